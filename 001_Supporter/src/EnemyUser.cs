@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Opponent player; everything comes from UserBase.
+/// </summary>
+public class EnemyUser : UserBase 
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component.
+/// </summary>
+public class Exp : MonoBehaviour
+{
+
+}

@@ -1,0 +1,49 @@
+namespace Mucho
+{
+	/// <summary>
+	/// Flattens any login-info version into the newest layout.
+	/// </summary>
+	public class MS_DBLoginInfo : MS_DBLoginInfo5
+	{
+		/// <summary>
+		/// The fields of the base version are always copied. Fields from later versions are copied
+		/// only when the runtime type is exactly that version.
+		/// </summary>
+		public MS_DBLoginInfo(MS_DBLoginInfoBase __info)
+		{
+			this.szLoginToken		= __info.szLoginToken;
+			this.nUserNo			= __info.nUserNo;
+			this.osNickName			= __info.osNickName;
+			this.bSiteKey			= __info.bSiteKey;
+			this.bPlatform			= __info.bPlatform;
+			this.bMale				= __info.bMale;
+			this.szEmail			= __info.szEmail;
+			this.bEmailAuthorized	= __info.bEmailAuthorized;
+			this.szCountry			= __info.szCountry;
+			this.bUserType			= __info.bUserType;
+			this.havePremiumTicket	= __info.havePremiumTicket;
+
+
+			// This is an exact type match, so a subclass of version 4 or 5 gets only the base
+			// fields. Version 5 does not also receive the version 4 fields here.
+			if(__info.GetType().Equals(typeof(MS_DBLoginInfo4)))
+				SetType((MS_DBLoginInfo4)__info);
+
+			if(__info.GetType().Equals(typeof(MS_DBLoginInfo5)))
+				SetType((MS_DBLoginInfo5)__info);
+		}
+
+		public void SetType(MS_DBLoginInfo4 __info)
+		{
+			this.szAvata			= __info.szAvata;
+			this.bChatBlock			= __info.bChatBlock;
+			this.nAgent				= __info.nAgent;
+			this.n64Diamond			= __info.n64Diamond;
+		}
+
+		public void SetType(MS_DBLoginInfo5 __info)
+		{
+			this.n64Gold			= __info.n64Gold;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Base for collectors keyed in a dictionary; it adds nothing to its parent.
+/// </summary>
+public abstract class ObserverBaseParamInDictionary<TDictionaryCollector> : ClassSingletonInDictionary<TDictionaryCollector> where TDictionaryCollector : class
+{
+	// Nothing Code
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Uses the base notice behaviour unchanged.
+/// </summary>
+public class TopNotification_RoyalHoldem : TopNotification
+{
+}
