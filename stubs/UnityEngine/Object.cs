@@ -1,0 +1,225 @@
+// Stand-in for UnityEngine.Object: names, Unity's null for destroyed objects, Instantiate, Destroy, Find.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public enum HideFlags
+    {
+        None = 0,
+        HideInHierarchy = 1,
+        HideInInspector = 2,
+        DontSaveInEditor = 4,
+        NotEditable = 8,
+        DontSaveInBuild = 16,
+        DontUnloadUnusedAsset = 32,
+        DontSave = 52,
+        HideAndDontSave = 61
+    }
+
+    public class Object
+    {
+        static int s_nextId;
+        internal string _name = "";
+        internal bool _destroyed;
+        internal bool _dontDestroyOnLoad;
+        readonly int _id = ++s_nextId;
+
+        public HideFlags hideFlags { get; set; }
+
+        public string name
+        {
+            get { return this is Component c ? (c._gameObject != null ? c._gameObject._name : "") : _name; }
+            set { if (this is Component c) { if (c._gameObject != null) c._gameObject._name = value; } else _name = value; }
+        }
+
+        public int GetInstanceID() { return _id; }
+
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        public override bool Equals(object other)
+        {
+            if (other == null) return this == null;
+            return other is Object o && this == o;
+        }
+
+        public override int GetHashCode() { return _id; }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = a is null || a._destroyed;
+            bool bn = b is null || b._destroyed;
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+        public static implicit operator bool(Object o) { return !(o == null); }
+
+        // ---- Instantiate ----
+        public static T Instantiate<T>(T original) where T : Object { return (T)CloneObject(original, null, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)CloneObject(original, parent, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)CloneObject(original, parent, instantiateInWorldSpace, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)CloneObject(original, null, false, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)CloneObject(original, parent, false, position, rotation); }
+        public static Object Instantiate(Object original) { return CloneObject(original, null, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return CloneObject(original, parent, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return CloneObject(original, parent, instantiateInWorldSpace, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return CloneObject(original, null, false, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return CloneObject(original, parent, false, position, rotation); }
+
+        static Object CloneObject(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject ?? (original as Component)?._gameObject;
+            if (srcGo == null)
+            {
+                Object copy = (Object)original.MemberwiseClone();
+                copy._destroyed = false;
+                copy._dontDestroyOnLoad = false;
+                copy._name = original._name + "(Clone)";
+                return copy;
+            }
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            var pairs = new List<Component>();
+            GameObject go = CloneTree(srcGo, map, pairs);
+            foreach (Component c in pairs) RemapFields(c, map);
+            go._name = srcGo._name + "(Clone)";
+            Transform t = go.transform;
+            if (parent != null) t.SetParent(parent, worldSpace);
+            if (position.HasValue) t.position = position.Value;
+            if (rotation.HasValue) t.rotation = rotation.Value;
+            if (go.activeInHierarchy) GameObject.Activate(go, new HashSet<Component>());
+            return map[original];
+        }
+
+        static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<Component> comps)
+        {
+            var go = new GameObject(src._name);
+            go._activeSelf = src._activeSelf;
+            go._tag = src._tag;
+            go.layer = src.layer;
+            go.hideFlags = src.hideFlags;
+            map[src] = go;
+            Transform st = src.transform, t = go.transform;
+            map[st] = t;
+            t._localPosition = st._localPosition;
+            t._localRotation = st._localRotation;
+            t._localScale = st._localScale;
+            foreach (Component comp in src._components)
+            {
+                if (comp is Transform || comp._destroyed) continue;
+                var c = (Component)comp.MemberwiseClone();
+                c._gameObject = go;
+                c.ResetForClone();
+                go._components.Add(c);
+                map[comp] = c;
+                comps.Add(c);
+            }
+            foreach (Transform child in st._children.ToArray())
+            {
+                if (child._destroyed) continue;
+                GameObject cgo = CloneTree(child._gameObject, map, comps);
+                cgo.transform._parent = t;
+                t._children.Add(cgo.transform);
+            }
+            return go;
+        }
+
+        static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
+
+        static FieldInfo[] FieldsOf(Type type)
+        {
+            if (s_fields.TryGetValue(type, out FieldInfo[] fs)) return fs;
+            var list = new List<FieldInfo>();
+            for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    list.Add(f);
+            fs = list.ToArray();
+            s_fields[type] = fs;
+            return fs;
+        }
+
+        static void RemapFields(Component c, Dictionary<Object, Object> map)
+        {
+            foreach (FieldInfo f in FieldsOf(c.GetType()))
+            {
+                object v = f.GetValue(c);
+                if (v == null) continue;
+                if (v is Object o)
+                {
+                    if (map.TryGetValue(o, out Object n)) f.SetValue(c, n);
+                }
+                else if (v is Array arr && !(v is byte[]))
+                {
+                    var copy = (Array)arr.Clone();
+                    for (int i = 0; i < copy.Length; i++)
+                        if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object ne)) copy.SetValue(ne, i);
+                    f.SetValue(c, copy);
+                }
+                else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    var copy = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object ne) ? ne : e);
+                    f.SetValue(c, copy);
+                }
+            }
+        }
+
+        // ---- Destroy ----
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj == null) return;
+            EngineHost.QueueDestroy(obj, t);
+        }
+
+        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
+
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (obj == null) return;
+            EngineHost.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            if (target == null) return;
+            GameObject go = target as GameObject ?? (target as Component)?._gameObject;
+            if (go != null)
+            {
+                go.transform.SetParent(null);
+                go._dontDestroyOnLoad = true;
+            }
+            target._dontDestroyOnLoad = true;
+        }
+
+        // ---- Find ----
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T), false); }
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return (T)FindObjectOfType(typeof(T), includeInactive); }
+        public static Object FindObjectOfType(Type type) { return FindObjectOfType(type, false); }
+
+        public static Object FindObjectOfType(Type type, bool includeInactive)
+        {
+            foreach (Object o in EngineHost.FindAll(type, includeInactive)) return o;
+            return null;
+        }
+
+        public static Object[] FindObjectsOfType(Type type) { return EngineHost.FindAll(type, false).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return EngineHost.FindAll(type, includeInactive).ToArray(); }
+
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType<T>(false); }
+
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
+        {
+            List<Object> all = EngineHost.FindAll(typeof(T), includeInactive);
+            var res = new T[all.Count];
+            for (int i = 0; i < res.Length; i++) res[i] = (T)all[i];
+            return res;
+        }
+    }
+}
