@@ -1,6 +1,5 @@
 using DefineMC;
-using FPDefineMC;
-using MiniGame;
+using static FPDefineMC;
 using SimpleJSON;
 using System;
 using System.Collections;
@@ -9,7 +8,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
-using static DefineMC.Define;
 using static GameManager;
 using Debug = UnityEngine.Debug;
 

@@ -373,7 +373,7 @@ public class BetDealerTipChip : MonoBehaviour
 	void UpdateLablePos()
 	{
 		Define.eMoneyType eMType = Define.eMoneyType.MONEY_DEFAULT;
-		if (Define.BITGAMETOURNA(_iGameKind) || Define.BITGAMEKIND((uint)Define.gsp_gamekind.QUAREVAN, (uint)_iGameKind))
+		if (Define.BITGAMETOURNA(_iGameKind) || Define.BITGAMEKIND((uint)DailyQuestDefine.E_GameKind.SitAndGo, (uint)_iGameKind))
 			eMType = Define.eMoneyType.MONEY_SETTING_TOURNA;
 
 		if (_lMoney > 0)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStructXmlTable;
 
 /// <summary>
 /// Password change popup: checks lengths and rules locally, then sends old and new passwords as a

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stores;
 
 /// <summary>
 /// Adds the player's ticket choice to a server option; it always starts unselected.

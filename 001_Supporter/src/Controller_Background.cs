@@ -1,5 +1,4 @@
 using syviTia;
-using Tournament;
 using UnityEngine;
 
 public class Controller_Background : ControllerBase

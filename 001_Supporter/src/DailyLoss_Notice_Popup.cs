@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// Notice shown when the daily loss limit is hit. If a game reference is given, closing it leaves

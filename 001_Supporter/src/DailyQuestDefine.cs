@@ -48,6 +48,7 @@ public class DailyQuestDefine
         Common = 0,
         Holdem = 1,
         Omaha = 3,
+        AnteHoldem = 8,
         SitAndGo = 16,
 
         Tournament = 101,   // Count

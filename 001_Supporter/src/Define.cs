@@ -8,7 +8,13 @@ public class Define
     public enum E_Currency
     {
         eCurrency_First = 0,
-        eCurrency_Second
+        eCurrency_Second,
+        CHIP = eCurrency_First,
+        Money = eCurrency_First,
+        PlayMoney = eCurrency_First,
+        GOLD = eCurrency_Second,
+        Gold = eCurrency_Second,
+        GoldMine = eCurrency_Second,
     };
 
 	public const int PANEL_NUM_TABLE = 0 ;
@@ -111,7 +117,7 @@ public class Define
     /// </summary>
     public static bool IS_EFFECTIVE_CARD( byte _bCard )	        { return ( _bCard > 0 && _bCard < 53 ) ; }				// 유효한 카드 값인 지 검사
 
-	public enum eStage											    { STAGE_LOGIN, STAGE_LOBBY, STAGE_GAME } ;
+	public enum eStage											    { STAGE_LOGIN, STAGE_LOBBY, STAGE_GAME, STAGE_SPLASH } ;
 
 	public enum eGMAEUSER
 	{
@@ -131,6 +137,13 @@ public class Define
 		MONEY_GOLD		= 3,	//mini deck
 		MONEY_INGAME	= 4,	//ingame
 		MONEY_NONE		= 99,
+		GAME				= MONEY_DEFAULT,
+		MONEY_CHIP			= MONEY_DEFAULT,
+		MONEY_TYPE_CHIP		= MONEY_DEFAULT,
+		CHIP				= MONEY_TOURNA,
+		MONEY_SETTING_TOURNA	= MONEY_TOURNA,
+		GOLD				= MONEY_GOLD,
+		MONEY_TYPE_CHAMP	= MONEY_GOLD,
 	}
 
 	public enum eSNOW_EFFECT
@@ -141,6 +154,260 @@ public class Define
 		EFFECT_MINIGAME	= (1<<1),
 		EFFECT_WIN		= (1<<2),
     }
+
+	// 베팅 상태 비트: FPDefine.MD_BTN_* 와 같은 값
+	public const uint BETSTATE_SMALLBLIND	= FPDefine.MD_BTN_SMALL;
+	public const uint BETSTATE_BIGBLIND		= FPDefine.MD_BTN_BIG;
+	public const uint BETSTATE_POSTBLIND	= FPDefine.MD_BTN_POST;
+	public const uint BETSTATE_CHECK		= FPDefine.MD_BTN_CHECK;
+	public const uint BETSTATE_BET			= FPDefine.MD_BTN_BET;
+	public const uint BETSTATE_CALL			= FPDefine.MD_BTN_CALL;
+	public const uint BETSTATE_RAISE		= FPDefine.MD_BTN_RAISE;
+	public const uint BETSTATE_ALLIN_CALL	= FPDefine.MD_BTN_ALLIN_CALL;
+	public const uint BETSTATE_ALLIN_RAISE	= FPDefine.MD_BTN_ALLIN_RAISE;
+	public const uint BETSTATE_FOLD			= FPDefine.MD_BTN_FOLD;
+	public const uint BETSTATE_ANTEPLUS		= FPDefine.MD_BTN_ANTE;
+
+	public enum eBetState : uint
+	{
+		BET_STATE_SMALL_BLIND	= FPDefine.MD_BTN_SMALL,
+		BET_STATE_BIG_BLIND		= FPDefine.MD_BTN_BIG,
+		BET_STATE_POST			= FPDefine.MD_BTN_POST,
+		BET_STATE_CHECK			= FPDefine.MD_BTN_CHECK,
+		BET_STATE_BET			= FPDefine.MD_BTN_BET,
+		BET_STATE_CALL			= FPDefine.MD_BTN_CALL,
+		BET_STATE_RAISE			= FPDefine.MD_BTN_RAISE,
+		BET_STATE_ALLIN_CALL	= FPDefine.MD_BTN_ALLIN_CALL,
+		BET_STATE_ALL_IN		= FPDefine.MD_BTN_ALLIN_RAISE,
+		BET_STATE_FOLD			= FPDefine.MD_BTN_FOLD,
+		BET_STATE_STRADDLE		= FPDefine.MD_BTN_STRADDLE,
+		BET_STATE_ANTE			= FPDefine.MD_BTN_ANTE,
+		BET_STATE_ST_BET		= 0x8000000,
+		BET_STATE_RAISE_CAP		= 0x10000000,
+	}
+
+	public enum gsp_bettype : uint
+	{
+		PLAYER_SBLIND		= FPDefine.MD_BTN_SMALL,
+		PLAYER_BBLIND		= FPDefine.MD_BTN_BIG,
+		PLAYER_PBLIND		= FPDefine.MD_BTN_POST,
+		PLAYER_CHECK		= FPDefine.MD_BTN_CHECK,
+		PLAYER_BET			= FPDefine.MD_BTN_BET,
+		PLAYER_CALL			= FPDefine.MD_BTN_CALL,
+		PLAYER_RAISE		= FPDefine.MD_BTN_RAISE,
+		PLAYER_ALLINCALL	= FPDefine.MD_BTN_ALLIN_CALL,
+		PLAYER_ALLIN		= FPDefine.MD_BTN_ALLIN_RAISE,
+		PLAYER_FOLD			= FPDefine.MD_BTN_FOLD,
+		PLAYER_ANTEE		= FPDefine.MD_BTN_ANTE,
+	}
+
+	public enum SERVICEGAME
+	{
+		HOLDEM		= FPDefine.MD_CLIENTTYPE_GOLD_HO,
+		OMAHAHILO	= FPDefine.MD_CLIENTTYPE_GOLD_OH,
+	}
+
+	// 테이블 옵션 비트(bOptionType): FPDefine.MD_GAME_TYPE2_* 와 같은 값
+	public enum BITOPTIONTYPE
+	{
+		PRIVATE_MATCH			= FPDefine.MD_GAME_TYPE2_SECREITROOM,
+		RUN_IT_TWICE			= FPDefine.MD_GAME_TYPE2_RUN_IT_TWICE,
+		GOLD_MATCH				= FPDefine.MD_GAME_TYPE2_GOLD_FREE_ROOM,
+		BET_INC_SECOND			= 0x40,
+		EVENT_BET_GOLD_CHANCE	= 0x100,
+	}
+
+	public enum E_JOIN_TYPE_GAME
+	{
+		DEFAULT = 0,
+		MOBILE_AVATAR = 1,
+	}
+
+	public enum E_SELECT_GAME
+	{
+		TOURNAMENT = 100,
+	}
+
+	public enum E_CLIENT_TYPE
+	{
+		CLIENT_BASIC	= FPDefine.MD_CLIENTTYPE_HO,
+		CLIENT_FLH		= FPDefine.MD_CLIENTTYPE_FL_HO,
+	}
+
+	public enum OFC_STATE : uint
+	{
+		OFC_STATE_MASK = 0xFF,
+	}
+
+	public enum _eBOAD_INFO_TYPE
+	{
+		USER_INFO_GAME,
+	}
+
+	public static class STRING_TABLE_NAME
+	{
+		public const string STRING_TICKET_U = "STRING_TICKET_U";
+		public const string STRING_MAKING_TICKET_SAFE = "STRING_MAKING_TICKET_SAFE";
+		public const string STRING_MAKING_TICKET_SPECIAL = "STRING_MAKING_TICKET_SPECIAL";
+		public const string STRING_MAKING_TICKET_BIGTOURNAMENT = "STRING_MAKING_TICKET_BIGTOURNAMENT";
+		public const string STRING_TOURNAMENT_U = "STRING_TOURNAMENT_U";
+	}
+
+	public enum CS_LMCS_MESSAGE : uint
+	{
+		HWORD_CHIPS_TRANSFER_REQ = FPPacket_LSMC.HPD_LM_ASK,
+	}
+
+	public enum CS_LMCS_CHIPS_TRANSFER_MESSAGE : uint
+	{
+		LWORD_CHIP_TRANSFER_REQ			= FPPacket_LSMC.LMCS_CHIPS_TRANSFER_REQ_TAG,
+		LWORD_CHECK_CHIP_TRANSFER_REQ	= FPPacket_LSMC.LMCS_CHECK_CHIPS_TRANSFER_REQ_TAG,
+	}
+
+	// 미니게임 하루 최대 횟수
+	public const int DAY_MAX_CNT = 5;
+
+	// 토너먼트 종류(bTournamentType): FPDefineMC.ME_TourType 와 같은 값
+	public const byte VALUE_TOURNAMENTTYPE_BIG = (byte)FPDefineMC.ME_TourType.TT_BIG;
+	public const byte VALUE_TOURNAMENTTYPE_QUAREVAN = (byte)FPDefineMC.ME_TourType.TT_SIT_AND_GO;
+
+	public enum eTournamentType
+	{
+		QUAREVAN = (int)FPDefineMC.ME_TourType.TT_SIT_AND_GO,
+	}
+
+	public enum eTournamentState
+	{
+		eEnabledReg = FPDefineMC.MD_CTS_REGISTRATION,
+	}
+
+	public enum eTournament_Status
+	{
+		eTournaStatus_PlayingTournament = FPDefineMC.MD_CTS_PLAY,
+	}
+
+	// 상금 종류: FPDefineMC.MD_PT_* 와 같은 값
+	public enum eTournament_Prize_Set
+	{
+		ePRIZE_KIND_CHIP			= FPDefineMC.MD_PT_MONEY,
+		ePRIZE_KIND_TICKET			= FPDefineMC.MD_PT_TICKET,
+		ePRIZE_KIND_TICKET_OR_CHIP	= FPDefineMC.MD_PT_MONEY | FPDefineMC.MD_PT_TICKET,
+	}
+
+	public enum eTournament_Prize_Type
+	{
+		ePRIZE_KIND_TICKET = FPDefineMC.MD_PT_TICKET,
+	}
+
+	public enum eTournaView_Type
+	{
+		eBASE_VIEW,
+		ePOP_VIEW,
+	}
+
+	// 좌석 상태 비트(dwSeatState): FPDefine.MD_ST_* 와 같은 값
+	public enum eSeatState : uint
+	{
+		SEAT_STATE_READY			= FPDefine.MD_ST_SITDOWN,
+		SEAT_STATE_SITOUT			= FPDefine.MD_ST_SITOUT,
+		SEAT_STATE_SITOUT_NEXTHAND	= FPDefine.MD_ST_SITOUTNEXTHAND,
+	}
+
+	public enum eUserSetState : uint
+	{
+		seat_sitout		= FPDefine.MD_ST_SITOUT,
+		seat_player		= FPDefine.MD_ST_SITPLAY,
+		seat_ready		= FPDefine.MD_ST_PLAY_RESERVE,
+		seat_nextsitout	= FPDefine.MD_ST_SITOUTNEXTHAND,
+	}
+
+	public enum eUSER_STATE_FLAG : uint
+	{
+		USTATE_F_SITOUT		= FPDefine.MD_ST_SITOUT,
+		USTATE_F_LEAVE		= FPDefine.MD_ST_STANDUPNEXTHAND,
+		USTATE_F_DISCONNECT	= 0x10000,
+	}
+
+	public enum eBTN_FLAG : uint
+	{
+		BTN_F_NONE = FPDefine.MD_BTN_NONE,
+	}
+
+	// 시스템 에러 코드: FPDefineString.IDS_* 와 같은 값
+	public static class eSYS_ERROR
+	{
+		public const uint SYSERR_NOTSERVICE = FPDefineString.IDS_TABLE_CLOSE;
+		public const uint SYSERR_STAND_UP = FPDefineString.IDS_STAND_UP;
+	}
+
+	public enum eSysMsg
+	{
+		SM_BONUSHAND = 1,
+	}
+
+	public enum eOPTION_EVT_TYPE
+	{
+		EVT_TYPE_SITOUT = 1,
+	}
+
+	public static class eNextHandState
+	{
+		public const byte e_tinyman_std = 1;
+		public const byte e_call_std = 2;
+		public const byte e_tea = 3;
+		public const byte e_smoke_std = 4;
+	}
+
+	public enum eOFC_ResultBonus
+	{
+		eOFC_BONUSRESULT_FANTASY = 1,
+		eOFC_BONUSRESULT_FANTASYNEXT,
+	}
+
+	public enum eCARD_STATE
+	{
+		eCARD_BGCOIN = 0x80,
+	}
+
+	public enum eBankingType
+	{
+		IN = 1,
+		OUT = 2,
+	}
+
+	public enum eReportCategory
+	{
+		CHAT = 1,
+		ID,
+		PHOTO,
+		CHEATING,
+		ETC,
+	}
+
+	public enum eServerGameType
+	{
+		LIVE = 1,
+	}
+
+	public enum eServerError
+	{
+		SUCCESS = 0,
+	}
+
+	public enum eActionMode
+	{
+		set = 1,
+	}
+
+	public enum eActionEvent
+	{
+		League = 1,
+	}
+
+	public enum eActionLeagueValue
+	{
+		ReceiveReward = 1,
+	}
 
 	/// <summary>
 	/// long 타입을 byte[]로 변환한다

@@ -1,7 +1,6 @@
 using System.Text;
 using SimpleJSON;
 using System;
-using DG.Tweening;
 using System.Linq;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Firebase;
 using Firebase.Auth;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;

@@ -3,14 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using DarkTonic.MasterAudio;
-using DG.Tweening;
 using MPSC;
-using MyCommonAPI;
-using MyUtil;
 using SimpleJSON;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class GameManager : MonoBehaviour

@@ -292,7 +292,7 @@ public class GameSceneManager : MonoBehaviour
 	/// </summary>
 	public void CreateCommunityPopup()
 	{
-		if (GlobalDefine.eLanguage == ServiceStringLanguage.KOREA)
+		if (GlobalDefine.eLanguage == E_LANGUAGE.eLanguage_Kor)
 		{
 			GameObject go = GameObject.Instantiate(_refCommunityPopupKorea);
 			go.transform.parent = _Ingame_PopupTF;

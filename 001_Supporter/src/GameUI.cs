@@ -6,10 +6,8 @@ using System;
 using syviTia;
 
 using Network.Packet.ToClient;
-using Network.Packet.ToServer;
 
-using Protocol.Query;
-using HandHistoryData;
+using static HandHistoryData;
 using MonthlyArena;
 
 /// <summary>

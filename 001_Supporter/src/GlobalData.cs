@@ -11,6 +11,7 @@ public static class GlobalData
 	public enum eLOGIN_TYPE { eLoginType_Calrivia = 0, eLoginType_Facebook = 1, eLoginType_Google = 2, eLoginType_Guest = 3,
 		eLoginType_GameCenter = 4,
 		eLoginType_SigninWithApple = 5,
+		eLoginType_Fulpot = eLoginType_Calrivia,
 	};
 
 	private static eLOGIN_TYPE _eLoginType = eLOGIN_TYPE.eLoginType_Calrivia;

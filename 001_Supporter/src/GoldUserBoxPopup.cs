@@ -1,5 +1,4 @@
 using LMSC;
-using LobbyMessage;
 using SimpleJSON;
 using System.Collections;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using FPDefineMC;
+using static FPDefineMC;
 
 /// <summary> Top view </summary>
 public class GoldView_Top : ViewBase

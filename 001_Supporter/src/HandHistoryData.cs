@@ -1,4 +1,3 @@
-using Spine.Unity.Returner;
 
 public class HandHistoryData
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NSHandHistoryDefine;
 using UnityEngine;
 
 public class HandHistoryPopup : PopupBase, IPopupOption_CloseOnCurtainClick, IPopupOption_CurtainAlphaClear_OnInGame

@@ -1,4 +1,3 @@
-using Protocols;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Rotating carousel of event banners, filled by three chained banner requests: LAST, then FIRST,

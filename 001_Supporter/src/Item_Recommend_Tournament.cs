@@ -1,6 +1,5 @@
 using SimpleJSON;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Recommended tournament card; it mirrors the tournament's state and opens the detail popup.

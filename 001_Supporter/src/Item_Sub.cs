@@ -1,4 +1,4 @@
-using FPDefineMC;
+using static FPDefineMC;
 using System;
 using UnityEngine;
 /// <summary>
@@ -127,7 +127,7 @@ public class Item_Sub : BaseItemGold
         bool isTurbo = Define.BITCOMPARE(data.bOptionType, (uint)TableOptionType.TABLEOPTION_TURBO);
         // Ante is detected from the game kind number, not from the option bit flags used for
         // buy-in, private and turbo.
-        bool isAnte = Define.BITCOMPAREEQUAL(data.bSINo, (uint)eGameKind.ANTEHOLDEM);
+        bool isAnte = Define.BITCOMPAREEQUAL(data.bSINo, (uint)DailyQuestDefine.E_GameKind.AnteHoldem);
         bool isVip = GetIsBuyin();
 
         long myMoney = GlobalData.lAccountGold;

@@ -1,9 +1,4 @@
 using UnityEngine;
-using GameStruct;
-using HCBaseLib;
-using NS_DATA;
-using NS_ResourceManager;
-using GameFramework.Asset;
 using System;
 
 public class KeyPadRaise : KeyPad

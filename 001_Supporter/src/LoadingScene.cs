@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.IO;
-using Crosstales;
 
-using UnityEngine.SceneManagement;
 
 
 

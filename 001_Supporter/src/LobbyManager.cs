@@ -1,4 +1,3 @@
-using BestHTTP.SocketIO;
 
 using System.Collections.Generic;
 
@@ -8,8 +7,6 @@ using SimpleJSON;
 using System;
 
 using syviTia.Event;
-using syviTia.General.Api;
-using syviTia.General.Platform;
 
 public class LobbyManager : MonoBehaviour
 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using EventDefine;
-using JsonFx.Json;
-using Facebook.Unity;
 
 public class LobbyScene : ChildPrefabSystem, IEscapeKey
 {

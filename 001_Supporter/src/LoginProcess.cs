@@ -12,7 +12,8 @@ public class LoginProcess : Singleton<LoginProcess>
         GOOGLE,
         GAMECENTER,
         GUEST,
-        SigninWithApple
+        SigninWithApple,
+        FULPOT = CALRIVIA,
     }
 
     LoginReqType    curLoginReqType;

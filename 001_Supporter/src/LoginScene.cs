@@ -1,5 +1,4 @@
 using DataCache;
-using PacketDefine;
 using SimpleJSON;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using FMiniGameAPI;
 using SimpleJSON;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using FMiniGameAPI;
 using SimpleJSON;
 
 // 미니게임 룰렛 플레이 요청 및 응답

@@ -1,4 +1,3 @@
-using FMiniGameAPI;
 using SimpleJSON;
 
 // 미니게임 유저 정보 요청 및 응답

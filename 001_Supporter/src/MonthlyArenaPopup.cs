@@ -1,5 +1,4 @@
 using UnityEngine;
-using KS.Reboot.Logic;
 
 public class MonthlyArenaPopup : PopupBase
 {

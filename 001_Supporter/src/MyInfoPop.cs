@@ -1,6 +1,5 @@
 using UnityEngine;
-using Define;
-using Event;
+using static Define;
 
 /// <summary>
 /// Profile popup, refilled from the login info every time it is enabled.

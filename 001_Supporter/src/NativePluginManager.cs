@@ -3,7 +3,6 @@ using UnityEngine;
 using System.IO;
 
 using System;
-using GameCore;
 
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using SimpleJSON;
-using DG.Tweening;
 
 
 /// <summary>

@@ -2,18 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Constant;
-using NaiveObserver;
 
-using PacketCommonSpace;
-using VariationGamePPacket;
-using HoldemPHandler;
-using OmahaPHandler;
 using CommonPacket;
 
-using Ea = EnumAnimation;
-using IG.Communications;
-using IG.Commands;
 
 using System.Collections;
 

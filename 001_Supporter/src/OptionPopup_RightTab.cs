@@ -59,7 +59,7 @@ public class OptionPopup_RightTab : OptionPopup.ITab
         if (SceneManager.Instance._eOpenScene == SceneManager.eScene.Lobby || SceneManager.Instance._eOpenScene == SceneManager.eScene.None)
         {
             // Email and password changes are offered only for the AccessInfo login type.
-            if (GlobalData.g_eLoginType == ME_LoginType.eME_LoginType_AccessInfo)
+            if (GlobalData.g_eLoginType == GlobalData.eLOGIN_TYPE.eLoginType_Calrivia)
             {
                 _btnChangeEMail.enabled = true;
                 _btnChangeEMail.SetState(UIButtonColor.State.Normal, true);

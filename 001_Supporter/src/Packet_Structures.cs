@@ -427,7 +427,8 @@ public class LMSC_EventNotice : HS_PK_HEADER
 	public enum eEvent
 	{
 		eEvent_Sports,		
-		eEvent_Omaha
+		eEvent_Omaha,
+		eEvent_ReserveCoupon,
 	}
 	
     public byte bEventType;

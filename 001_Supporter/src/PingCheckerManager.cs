@@ -1,10 +1,7 @@
-using DarkTonic.MasterAudio;
 using SimpleJSON;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 /// <summary>
 /// Reports connection quality by pinging one relay domain every three seconds; only started on the

@@ -1,6 +1,4 @@
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Base for popups that close by back key, by button or, when the subclass also implements

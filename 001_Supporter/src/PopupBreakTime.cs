@@ -14,7 +14,8 @@ public class PopupBreakTime : MonoBehaviour
 		NONE,
 		CENTER,
 		USER_INFO,
-		MINI_GAME
+		MINI_GAME,
+		WAITING,
 	}
 
 	/// <summary>

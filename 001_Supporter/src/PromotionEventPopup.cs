@@ -35,7 +35,7 @@ public class PromotionEventPopup : MonoBehaviour
 		isLoading = true;
 		string param = $"USN={GlobalData.g_iMyUserNo}";
 		string webUrl = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_api_LuckyBoxCount, param);
-		DownManager.Add(EDownManagerType.API, webUrl, null, bRetry: false, base.gameObject, "CBisLuckyBoxEvent", "CBFail_CallAPI");
+		DownManager.Add(EDownManagerType.API, webUrl, null, false, base.gameObject, "CBisLuckyBoxEvent", "CBFail_CallAPI");
 	}
 
 	/// <summary>
@@ -80,7 +80,7 @@ public class PromotionEventPopup : MonoBehaviour
 			isLoading = true;
 			string param = $"USN={GlobalData.g_iMyUserNo}";
 			string webUrl = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_api_LuckyBoxCount, param);
-			DownManager.Add(EDownManagerType.API, webUrl, null, bRetry: false, base.gameObject, "CBMyLuckyBoxCount", "CBFail_CallAPI");
+			DownManager.Add(EDownManagerType.API, webUrl, null, false, base.gameObject, "CBMyLuckyBoxCount", "CBFail_CallAPI");
 		}
 	}
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Security;
 using SimpleJSON;
-using static CommonEnums;
 using Protocols;
 
 /// <summary>

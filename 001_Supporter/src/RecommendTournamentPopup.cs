@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using SimpleJSON;
-using DanielLochner.Assets.SimpleScrollSnap;
 
 /// <summary>
 /// Popup for one recommended tournament. SetInitTournament must run before SetTournaInfo, because
@@ -565,7 +564,7 @@ public class RecommendTournamentPopup : PopupBase, IEventProcess, IPopupOption_C
 		{
 			case Item_Tournament.StateType.REGISTER:
 				isClosePopup = Registration();
-				if ( LobbyManager.Instance.LobbyTabKind == eLOBBY_CURRENT_TAB.TAB_BASE )
+				if ( LobbyManager.Instance.LobbyTabKind == LobbyManager.eLobby_Tab_Type.Tab_Event )
 					TrackingManager.Instance.InAppEvent( "featured_tourney_reg" ); // 출전하기
 				break;
 			case Item_Tournament.StateType.REGISTERING:
@@ -573,7 +572,7 @@ public class RecommendTournamentPopup : PopupBase, IEventProcess, IPopupOption_C
 				break;
 			case Item_Tournament.StateType.LATEREGI:
 				isClosePopup = Registration();
-				if ( LobbyManager.Instance.LobbyTabKind == eLOBBY_CURRENT_TAB.TAB_BASE )
+				if ( LobbyManager.Instance.LobbyTabKind == LobbyManager.eLobby_Tab_Type.Tab_Event )
 					TrackingManager.Instance.InAppEvent( "featured_tourney_reg" ); // 출전하기
 				break;
 			case Item_Tournament.StateType.PLAYING:
@@ -581,7 +580,7 @@ public class RecommendTournamentPopup : PopupBase, IEventProcess, IPopupOption_C
 				break;
 			case Item_Tournament.StateType.REENTRY:
 				isClosePopup = Registration();
-				if ( LobbyManager.Instance.LobbyTabKind == eLOBBY_CURRENT_TAB.TAB_BASE )
+				if ( LobbyManager.Instance.LobbyTabKind == LobbyManager.eLobby_Tab_Type.Tab_Event )
 					TrackingManager.Instance.InAppEvent( "featured_tourney_reg" ); // 출전하기
 				break;
 		}

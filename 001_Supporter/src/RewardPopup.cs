@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 /// <summary>
 /// Bonus reward popup showing either a chip amount or a ticket entry with an optional count.

@@ -1,4 +1,3 @@
-using Protocol;
 using UnityEngine;
 /// <summary>
 /// Adds nothing to Item_Chanel, so it only gives the channel item a distinct component type.

@@ -34,6 +34,14 @@ public class SceneManager : MonoBehaviour
 
 		// OFC
 		OFC = 7,
+
+		// 이 값 이하의 화면에서 로비 연결이 끊기면 로그인으로 돌아간다
+		PlayGame = 8,
+		None = 9,
+
+		// 게임 종류(SINo) 값
+		ROYAL_HOLDEM = FPDefine.MD_CLIENTTYPE_ROYAL_HO,
+		COLLEGE_HOLDEM = 17,
 	}
 
 	public enum eClass

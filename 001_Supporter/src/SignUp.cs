@@ -14,7 +14,7 @@ using syviTia;
 /// </summary>
 public class SignUp : MonoBehaviour 
 {
-	public enum eSignInType {eSignInType_Fulpot, eSignInType_ETC}
+	public enum eSignInType {eSignInType_Fulpot, eSignInType_ETC, eSignInType_Calrivia = eSignInType_Fulpot}
 
 	eSignInType _eType;
 

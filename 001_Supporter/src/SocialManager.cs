@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-using SimplePopup;
 using SimpleFriends;
 
 using UnityEngine.Networking;

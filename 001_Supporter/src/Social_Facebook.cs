@@ -100,7 +100,7 @@ public class Social_Facebook : MonoBehaviour
 	{
 		string postParam = string.Format("USN={0}", GlobalData.g_iMyUserNo);
 		string webUrl = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_FriendSendSMS, postParam);
-		DownManager.Add(EDownManagerType.API, webUrl, isEnc: false, base.gameObject, "CBApiFriendInviteInfo", "CBApiFailFriendInviteInfo");
+		DownManager.Add(EDownManagerType.API, webUrl, false, base.gameObject, "CBApiFriendInviteInfo", "CBApiFailFriendInviteInfo");
 	}
 
 	private void CBApiFriendInviteInfo(CDownManagerItem item)
@@ -267,7 +267,7 @@ public class Social_Facebook : MonoBehaviour
 		// Same endpoint as the info request. Here the friend ID goes in the form field "Phone"
 		// instead of a query parameter.
 		string webUrl = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_FriendSendSMS, null);
-		DownManager.Add(EDownManagerType.API, webUrl, wWWForm, isEnc: false, base.gameObject, "CBApiInviteComplete", "CBApiFailInvite");
+		DownManager.Add(EDownManagerType.API, webUrl, wWWForm, false, base.gameObject, "CBApiInviteComplete", "CBApiFailInvite");
 	}
 
 	private void CBApiInviteComplete(CDownManagerItem item)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniGame;
 
 /// <summary>
 /// Basic tier wheel: eight slots alternating 1 and 2, spent against Ticket1 and requested as tier

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using FPDefineMC;
+using static FPDefineMC;
 
 /// <summary> 골드 Tab Type </summary>
 public class TabGoldType : BaseTabType

@@ -1,4 +1,3 @@
-using DragonPlus.Setting;
 using System.Collections.Generic;
 
 /// <summary>

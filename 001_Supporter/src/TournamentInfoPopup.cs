@@ -1,4 +1,3 @@
-using Packet;
 using UnityEngine;
 
 //목록에서 참가 버튼 눌렀을 때.

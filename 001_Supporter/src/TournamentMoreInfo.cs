@@ -1,6 +1,5 @@
 using syviTia;
 using UnityEngine;
-using syviTiaBuild;
 
 public class TournamentMoreInfo : MonoBehaviour
 {	

@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using MiniJSON;
 using SimpleJSON;
-using LitJson;
 
 using AppsFlyerSDK;
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using HoldemClasses;
-using Define;
+using static Define;
 
 public class UI_SitAndGo : MonoBehaviour
 {

@@ -6,7 +6,6 @@ using MonthlyArena;
 using SimpleJSON;
 using UnityEngine;
 
-using LANVANIACommonLibrary;
 
 
 

@@ -6,8 +6,6 @@ using syviTia;
 
 using UnityEngine;
 
-using DanielLochner.Assets.SimpleScrollSnap;
-using Global;
 using MonthlyArena;
 using MonthlyArena.Data;
 using DEF = Global.Define;

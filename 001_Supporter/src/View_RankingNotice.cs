@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UIDefine;
 
 /// <summary>
 /// Shows a league season notice in two states: the result of the season just ended, and the newly

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using FPDefineMC;
+using static FPDefineMC;
 using Spine.Unity;
 
 /// <summary> Top view </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 
 /// <summary>
 /// Bridge to the browser page that hosts the game. UTW_ methods call into the page with

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using DBDefine;
 using UnityEngine;
 
 public class itemBonusPackage : MonoBehaviour

@@ -138,6 +138,10 @@ namespace UnityEngine
             _stateStart = Time.time - (float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
         }
 
+        public void Play(int stateNameHash, int layer, float normalizedTime) { Play(stateNameHash == 0 ? _state : stateNameHash.ToString(), layer, normalizedTime); }
+
+        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
+
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 
         public void SetBool(string name, bool value) { _params[name] = value; }

@@ -45,6 +45,7 @@ namespace UnityEngine
         // Runs one frame.
         public static void Frame()
         {
+            WebTransfer.WaitPending();
             Time.Advance(FrameTime);
             List<MonoBehaviour> all = Behaviours();
             foreach (MonoBehaviour b in all)
@@ -99,6 +100,7 @@ namespace UnityEngine
             s_later.Clear();
             ActiveScene = "";
             Time.ResetClock();
+            Input.EndFrame();
             Application.ResetState();
         }
 
@@ -149,7 +151,11 @@ namespace UnityEngine
         internal static void Register(GameObject go) { s_objects.Add(go); }
 
         // An asset (a loaded prefab) is no part of the scene: not found, not updated, not unloaded.
-        internal static void MarkAsset(GameObject go) { s_objects.Remove(go); }
+        internal static void MarkAsset(GameObject go)
+        {
+            go._asset = true;
+            s_objects.Remove(go);
+        }
 
         // Runs a after the end of the current frame.
         internal static void Later(Action a) { s_later.Add(a); }
@@ -266,7 +272,7 @@ namespace UnityEngine
                 if (UnityEngine.Time.time < e.Time) continue;
                 if (e.Repeat > 0f) e.Time += e.Repeat;
                 else s_invokes.Remove(e);
-                if (e.Target.isActiveAndEnabled || e.Repeat <= 0f) CallMessage(e.Target, e.Method, null, false);
+                CallMessage(e.Target, e.Method, null, false);
             }
         }
 

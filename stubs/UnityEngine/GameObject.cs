@@ -15,6 +15,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
+        internal bool _asset;
         internal string _tag = "Untagged";
         Transform _transform;
 
@@ -55,7 +56,7 @@ namespace UnityEngine
             {
                 if (_destroyed) return false;
                 for (Transform t = _transform; t != null; t = t._parent)
-                    if (!t._gameObject._activeSelf) return false;
+                    if (!t._gameObject._activeSelf || t._gameObject._asset) return false;
                 return true;
             }
         }

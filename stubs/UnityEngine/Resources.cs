@@ -14,7 +14,6 @@ namespace UnityEngine
             if (systemTypeInstance == null || systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))
             {
                 var go = new GameObject(name);
-                go.SetActive(false);
                 EngineHost.MarkAsset(go);
                 return go;
             }

@@ -22,17 +22,33 @@ namespace UnityEngine
         public bool NetworkError;
         public Dictionary<string, string> Headers;
 
+        static readonly List<Task> s_pending = new List<Task>();
+
         public bool Done { get { return Task.IsCompleted; } }
 
         public WebTransfer(string url, string method, byte[] body, Dictionary<string, string> headers)
         {
             Task = Task.Run(() => Run(url, method, body, headers));
+            lock (s_pending) s_pending.Add(Task);
         }
 
+        // Called by each frame: lets every transfer started so far finish (up to 30 s), so a request is done by the next frame.
+        internal static void WaitPending()
+        {
+            Task[] tasks;
+            lock (s_pending)
+            {
+                tasks = s_pending.ToArray();
+                s_pending.Clear();
+            }
+            if (tasks.Length > 0) Task.WaitAll(tasks, 30000);
+        }
+
+        // The address a http(s) url is sent to: UNITY_STUB_WEB with the url's path and query; null when unset.
         public static string Redirect(string url)
         {
             string web = Environment.GetEnvironmentVariable("UNITY_STUB_WEB");
-            if (string.IsNullOrEmpty(web) || !Uri.TryCreate(url, UriKind.Absolute, out Uri u) || (u.Scheme != "http" && u.Scheme != "https")) return url;
+            if (string.IsNullOrEmpty(web) || !Uri.TryCreate(url, UriKind.Absolute, out Uri u)) return null;
             return web.TrimEnd('/') + u.PathAndQuery;
         }
 
@@ -48,8 +64,8 @@ namespace UnityEngine
                     Headers = new Dictionary<string, string>();
                     return;
                 }
-                string target = Redirect(url);
-                if (target == url) throw new HttpRequestException("Cannot resolve destination host");
+                string target = u.Scheme == "http" || u.Scheme == "https" ? Redirect(url) : null;
+                if (target == null) throw new HttpRequestException("Cannot resolve destination host");
                 var req = new HttpRequestMessage(new HttpMethod(method), target);
                 if (body != null) req.Content = new ByteArrayContent(body);
                 if (headers != null)

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using Galravio;
 
-using LeagueDefine;
 using syviTia;
 using System;
 

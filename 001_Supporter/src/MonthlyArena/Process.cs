@@ -1,7 +1,5 @@
 using System;
 using syviTia;
-using MonthlyArena.Data;
-using Stores;
 
 namespace MonthlyArena
 {

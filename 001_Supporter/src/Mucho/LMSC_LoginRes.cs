@@ -1,5 +1,3 @@
-namespace Mucho
-{
 	/// <summary>
 	/// Login result codes.
 	/// </summary>
@@ -43,4 +41,3 @@ namespace Mucho
 		{
 		}
 	}
-}

@@ -1,5 +1,3 @@
-namespace Mucho
-{
 	/// <summary>
 	/// Flattens any login-info version into the newest layout.
 	/// </summary>
@@ -46,4 +44,3 @@ namespace Mucho
 			this.n64Gold			= __info.n64Gold;
 		}
 	}
-}

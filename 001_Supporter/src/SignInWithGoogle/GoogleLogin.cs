@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Firebase;
 using Firebase.Auth;
 
 namespace SignInWithGoogle

@@ -1,0 +1,4 @@
+public class APIBonusSpin_MegaSpinGet_Res : API_HEADER_RES
+{
+	public int ReturnCode;
+}

@@ -1,0 +1,5 @@
+// PopupManager.CreatePopup_Ok 의 세번째 인자(글자 크기, 기본 30)로 넘겨진다
+public static class CLEAR_OPEN_SCENE_TYPE
+{
+	public const int LOUNGE = 30;
+}

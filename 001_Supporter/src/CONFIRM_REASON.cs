@@ -1,0 +1,4 @@
+public enum CONFIRM_REASON
+{
+	USER_INTENTION,
+}

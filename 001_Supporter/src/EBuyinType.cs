@@ -1,0 +1,4 @@
+public enum EBuyinType
+{
+	infi = 0x04,
+}

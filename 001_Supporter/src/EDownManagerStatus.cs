@@ -1,0 +1,8 @@
+public enum EDownManagerStatus
+{
+	FAIL,
+	UNLOADED,
+	DOWNLOADING,
+	SUCCESS,
+	WAITING_RETRY,
+}

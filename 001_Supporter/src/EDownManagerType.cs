@@ -1,0 +1,8 @@
+public enum EDownManagerType
+{
+	API,
+	ASSETBUNDLE,
+	TEXTURE2D_FORCEDOWN,
+	TEXTURE2D,
+	STRING,
+}

@@ -1,0 +1,19 @@
+public enum EParam
+{
+	Evt_MonthlyArenaReward,
+	Evt_MonthlyArenaRewardOff,
+	Evt_ChangeNickName,
+	Evt_UpdateMoney,
+	Evt_LimitTimeOfferOff,
+	Evt_Purchase,
+	Evt_InBoxMsgReadAll,
+	Evt_InBoxMsgNew,
+	Evt_ChangeAvatar,
+	Evt_TicketRedDot,
+	Evt_TicketCheckEnd,
+	UPDATE_MONEY,
+	NET_DisConnect,
+	LobbyUserInfoChange,
+	Emoney1GetSuccess,
+	Currency_Refresh,
+}

@@ -1,0 +1,7 @@
+public enum E_SERVER
+{
+	REAL,
+	DEVELOPER,
+	SERVER_DEV,
+	QA,
+}

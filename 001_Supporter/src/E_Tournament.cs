@@ -1,0 +1,5 @@
+public enum E_Tournament
+{
+	Gold = 1,
+	Infinity = 255,
+}

@@ -1,0 +1,6 @@
+public enum E_UIIndex
+{
+	TABLE_BALANING,
+	ACTIVE_UI_SMALL,
+	ACTIVE_UI_LARGE,
+}

@@ -1,0 +1,4 @@
+public enum OPTION
+{
+	FORCE_CONFIRM,
+}

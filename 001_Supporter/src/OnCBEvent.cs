@@ -1,0 +1,4 @@
+/// <summary>
+/// A plain callback: popup buttons, finished animations.
+/// </summary>
+public delegate void OnCBEvent();

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A scroll list of rows made from one prefab. SpawnNewList makes a row per data entry under
+/// this object; RefreshAllItems hands each row and its data index to the refresh callback.
+/// </summary>
+public class SuperScrollListWrapper : MonoBehaviour
+{
+	public delegate void OnItemRefresh(GameObject __go, int __iIndex);
+
+	private OnItemRefresh	_onItemRefresh;
+	private List<Transform>	_listItem = new List<Transform>();
+	private float			_fProgress = 0f;
+
+	public UIGrid Grid
+	{
+		get { return GetComponent<UIGrid>(); }
+	}
+
+	public UIScrollView ScrollView
+	{
+		get { return GetComponentInParent<UIScrollView>(); }
+	}
+
+	public float Progress
+	{
+		get { return _fProgress; }
+	}
+
+	public void SetRefreshCallback(OnItemRefresh __onItemRefresh)
+	{
+		_onItemRefresh = __onItemRefresh;
+	}
+
+	public void SetProgress(float __fProgress)
+	{
+		_fProgress = Mathf.Clamp01(__fProgress);
+	}
+
+	/// <summary>
+	/// Replaces the rows with __iCount new ones and hands them to __onSpawned.
+	/// </summary>
+	public void SpawnNewList(GameObject __goRefItem, int __iCount, float __fProgress = 0f, bool isScrollReset = true, System.Action<List<Transform>> __onSpawned = null)
+	{
+		for (int i = 0; i < _listItem.Count; i++)
+		{
+			if (_listItem[i] != null)
+			{
+				Destroy(_listItem[i].gameObject);
+			}
+		}
+		_listItem.Clear();
+
+		for (int i = 0; i < __iCount; i++)
+		{
+			GameObject go = (GameObject)Instantiate(__goRefItem, transform);
+			go.name = i.ToString();
+			go.transform.localScale = Vector3.one;
+			go.SetActive(true);
+			_listItem.Add(go.transform);
+		}
+		SetProgress(isScrollReset ? 0f : __fProgress);
+
+		if (Grid != null)
+		{
+			Grid.Reposition();
+		}
+		if (__onSpawned != null)
+		{
+			__onSpawned(_listItem);
+		}
+	}
+
+	public void RefreshAllItems()
+	{
+		if (_onItemRefresh == null)
+		{
+			return;
+		}
+		for (int i = 0; i < _listItem.Count; i++)
+		{
+			if (_listItem[i] != null)
+			{
+				_onItemRefresh(_listItem[i].gameObject, i);
+			}
+		}
+	}
+}

@@ -1,0 +1,4 @@
+public enum eBITGAMEINFO
+{
+	BUYIN_ONLY = 1,
+}

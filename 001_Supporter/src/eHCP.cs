@@ -1,0 +1,5 @@
+public enum eHCP
+{
+	eHCP_BACK,
+	eHCP_FRONT,
+}

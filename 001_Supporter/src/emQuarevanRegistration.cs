@@ -1,0 +1,4 @@
+public enum emQuarevanRegistration
+{
+	ER_NO_SERVER_MOVE = 1,
+}
