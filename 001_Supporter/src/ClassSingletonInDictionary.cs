@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using System.Reflection;
 
 /// <summary>
-/// One instance per key, built on first request. The key defaults to -999, the key the
-/// packet side and the screens share.
+/// One instance per key, built on first request and, like ClassSingleton, given its Init once.
+/// The key defaults to -999, the key the packet side and the screens share.
 /// </summary>
 public abstract class ClassSingletonInDictionary<T> where T : class
 {
@@ -15,6 +16,12 @@ public abstract class ClassSingletonInDictionary<T> where T : class
 		{
 			instance = System.Activator.CreateInstance<T>();
 			_dicInstance.Add(__iKey, instance);
+			// Init is protected on the instance's own base, so it is found by name.
+			MethodInfo init = typeof(T).GetMethod("Init", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+			if (init != null)
+			{
+				init.Invoke(instance, null);
+			}
 		}
 		return instance;
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A scroll list of rows made from one prefab. SpawnNewList makes a row per data entry under
-/// this object; RefreshAllItems hands each row and its data index to the refresh callback.
+/// its grid; RefreshAllItems hands each row and its data index to the refresh callback.
 /// </summary>
 public class SuperScrollListWrapper : MonoBehaviour
 {
@@ -15,7 +15,7 @@ public class SuperScrollListWrapper : MonoBehaviour
 
 	public UIGrid Grid
 	{
-		get { return GetComponent<UIGrid>(); }
+		get { return GetComponentInChildren<UIGrid>(); }
 	}
 
 	public UIScrollView ScrollView
@@ -52,9 +52,11 @@ public class SuperScrollListWrapper : MonoBehaviour
 		}
 		_listItem.Clear();
 
+		UIGrid grid = Grid;
+		Transform parent = (grid != null) ? grid.transform : transform;
 		for (int i = 0; i < __iCount; i++)
 		{
-			GameObject go = (GameObject)Instantiate(__goRefItem, transform);
+			GameObject go = (GameObject)Instantiate(__goRefItem, parent);
 			go.name = i.ToString();
 			go.transform.localScale = Vector3.one;
 			go.SetActive(true);
@@ -62,9 +64,9 @@ public class SuperScrollListWrapper : MonoBehaviour
 		}
 		SetProgress(isScrollReset ? 0f : __fProgress);
 
-		if (Grid != null)
+		if (grid != null)
 		{
-			Grid.Reposition();
+			grid.Reposition();
 		}
 		if (__onSpawned != null)
 		{

@@ -1,7 +1,7 @@
 /// <summary>
 /// What the ticket list areas report to TicketListPopup.
 /// </summary>
-public partial class TicketListEvent
+public class TicketListEvent
 {
 	public enum eEvent
 	{

@@ -8,7 +8,7 @@ using UnityEngine;
 
 using MonthlyArena;
 using MonthlyArena.Data;
-using DEF = Global.Define;
+using DEF = Define;
 
 /// <summary>
 /// Main monthly tournament screen. It fills its widgets from the arena and user-info packets once

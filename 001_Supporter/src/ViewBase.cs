@@ -10,4 +10,12 @@ public class ViewBase : MonoBehaviour {
     {
         rootViewManager = __viewManager;
     }
+
+    public virtual void Init(params object[] pArr)
+    {
+    }
+
+    protected virtual void OnDespawned()
+    {
+    }
 }

@@ -14,23 +14,9 @@ namespace UnityEngine
         ClampForever = 8
     }
 
-    public enum PlayMode
-    {
-        StopSameLayer = 0,
-        StopAll = 4
-    }
-
-    public enum QueueMode
-    {
-        CompleteOthers = 0,
-        PlayNow = 2
-    }
-
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
     }
 
     public class AnimationState
@@ -46,16 +32,14 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
     }
 
-    // Clips are known by name (AddClip or a first Play); a played clip counts as finished at once.
+    // Clips are known by name from their first use; a played clip counts as finished at once.
     public class Animation : Behaviour, IEnumerable
     {
         readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { return false; } }
-        public string lastPlayed { get; private set; }
 
         public AnimationState this[string name] { get { return State(name); } }
 
@@ -66,30 +50,18 @@ namespace UnityEngine
             return s;
         }
 
-        public void AddClip(AnimationClip clip, string newName) { _states[newName] = new AnimationState { name = newName, clip = clip }; }
-        public void RemoveClip(string clipName) { _states.Remove(clipName); }
-        public AnimationClip GetClip(string name) { return _states.TryGetValue(name, out AnimationState s) ? s.clip : null; }
         public int GetClipCount() { return _states.Count; }
 
         public bool Play() { return Play(clip != null ? clip.name : null); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public bool Play(string animation, PlayMode mode) { return Play(animation); }
 
         public bool Play(string animation)
         {
             if (animation == null) return false;
             State(animation).time = 0f;
-            lastPlayed = animation;
             return true;
         }
 
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { Play(animation); return State(animation); }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void Rewind() { }
-        public void Rewind(string name) { }
-        public void Sample() { }
+        public AnimationState PlayQueued(string animation) { Play(animation); return State(animation); }
         public void Stop() { }
         public void Stop(string name) { }
         public bool IsPlaying(string name) { return false; }
@@ -104,17 +76,9 @@ namespace UnityEngine
 
         public bool IsName(string name) { return _name == name; }
         public float normalizedTime { get { return _normalizedTime; } }
-        public float length { get { return 1f; } }
-        public float speed { get { return 1f; } }
-        public int fullPathHash { get { return _name == null ? 0 : _name.GetHashCode(); } }
-        public int shortNameHash { get { return fullPathHash; } }
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-    }
-
-    // Each state lasts one second of game time (times speed); parameters are kept for reading back.
+    // Each state lasts one second of game time (times speed); parameters are only kept.
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> _params = new Dictionary<string, object>();
@@ -122,7 +86,6 @@ namespace UnityEngine
         float _stateStart;
 
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -140,18 +103,7 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime) { Play(stateNameHash == 0 ? _state : stateNameHash.ToString(), layer, normalizedTime); }
 
-        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
-
         public void SetBool(string name, bool value) { _params[name] = value; }
-        public bool GetBool(string name) { return _params.TryGetValue(name, out object v) && v is bool b && b; }
         public void SetInteger(string name, int value) { _params[name] = value; }
-        public int GetInteger(string name) { return _params.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { _params[name] = value; }
-        public float GetFloat(string name) { return _params.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetTrigger(string name) { _params[name] = true; }
-        public void ResetTrigger(string name) { _params.Remove(name); }
-        public void Rebind() { _state = null; }
     }
 }

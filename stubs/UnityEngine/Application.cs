@@ -44,13 +44,8 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string identifier { get; set; } = "com.unity.stub";
-        public static string version { get; set; } = "1.0";
         public static string absoluteURL { get; set; } = "";
-        public static string unityVersion { get { return "2019.4.0f1"; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool isFocused { get; set; } = true;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static bool isQuitting { get; private set; }
@@ -59,7 +54,6 @@ namespace UnityEngine
         public static string lastOpenedURL { get; private set; }
 
         public static event Action<string> deepLinkActivated;
-        public static event Action<string, string, LogType> logMessageReceived;
 
         // env UNITY_STUB_DATA, else a folder under the temp directory.
         public static string persistentDataPath
@@ -77,8 +71,6 @@ namespace UnityEngine
         }
 
         public static string dataPath { get { return Path.Combine(persistentDataPath, "Data"); } }
-        public static string streamingAssetsPath { get { return Path.Combine(persistentDataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "Cache"); } }
 
         public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("Application.OpenURL " + url); }
 
@@ -91,11 +83,7 @@ namespace UnityEngine
             EngineHost.Quit();
         }
 
-        public static void Quit(int exitCode) { Quit(); }
-
         public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.LoadScene(name); }
-        public static void LoadLevel(string name) { EngineHost.LoadScene(name); }
-        public static string loadedLevelName { get { return EngineHost.ActiveScene; } }
 
         // No advertising id here: answers with an empty id, tracking off.
         public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
@@ -112,14 +100,5 @@ namespace UnityEngine
             isQuitting = false;
             s_data = null;
         }
-    }
-
-    public enum LogType
-    {
-        Error = 0,
-        Assert = 1,
-        Warning = 2,
-        Log = 3,
-        Exception = 4
     }
 }

@@ -160,8 +160,6 @@ namespace UnityEngine
         // Runs a after the end of the current frame.
         internal static void Later(Action a) { s_later.Add(a); }
 
-        internal static void CallScriptable(ScriptableObject o, string name) { CallMessage(o, name, null, false); }
-
         internal static List<GameObject> AllGameObjects()
         {
             var res = new List<GameObject>();
@@ -269,7 +267,7 @@ namespace UnityEngine
                     s_invokes.Remove(e);
                     continue;
                 }
-                if (UnityEngine.Time.time < e.Time) continue;
+                if (UnityEngine.Time.time + 1e-5f < e.Time) continue;
                 if (e.Repeat > 0f) e.Time += e.Repeat;
                 else s_invokes.Remove(e);
                 CallMessage(e.Target, e.Method, null, false);

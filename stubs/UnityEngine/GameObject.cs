@@ -46,8 +46,6 @@ namespace UnityEngine
             set { _tag = value; }
         }
 
-        public bool CompareTag(string tag) { return _tag == tag; }
-
         public bool activeSelf { get { return _activeSelf; } }
 
         public bool activeInHierarchy
@@ -129,12 +127,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>() { return Cast<T>(GetComponents(typeof(T))); }
 
         public Component[] GetComponents(Type type)
@@ -205,16 +197,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var list = new List<Component>();
-            for (Transform t = _transform; t != null; t = t._parent)
-                if (includeInactive || t._gameObject.activeInHierarchy) list.AddRange(t._gameObject.GetComponents(typeof(T)));
-            return Cast<T>(list.ToArray());
-        }
-
         internal static T[] Cast<T>(Component[] src)
         {
             var res = new T[src.Length];
@@ -234,12 +216,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !mb._destroyed) any |= EngineHost.CallMessage(mb, methodName, value, true);
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = _transform; t != null; t = t._parent)
-                t._gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -273,14 +249,6 @@ namespace UnityEngine
                 if (ok && (!rooted || t._parent == null)) return go;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -22,20 +22,11 @@ namespace UnityEngine
         MirrorOnce = 3
     }
 
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
-    }
-
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public TextureWrapMode wrapMode { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public int anisoLevel { get; set; }
     }
 
     public class Texture2D : Texture
@@ -64,37 +55,10 @@ namespace UnityEngine
             if (x >= 0 && y >= 0 && x < width && y < height) _pixels[y * width + x] = color;
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            return x >= 0 && y >= 0 && x < width && y < height ? (Color)_pixels[y * width + x] : new Color(0f, 0f, 0f, 0f);
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            for (int i = 0; i < colors.Length && i < _pixels.Length; i++) _pixels[i] = colors[i];
-        }
-
-        public Color[] GetPixels()
-        {
-            var res = new Color[_pixels.Length];
-            for (int i = 0; i < res.Length; i++) res[i] = _pixels[i];
-            return res;
-        }
-
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
         // Nothing is drawn on screen: the read leaves the pixels blank.
         public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-
-        public bool Resize(int w, int h, TextureFormat f, bool hasMipMap)
-        {
-            format = f;
-            Resize(w, h);
-            return true;
-        }
 
         // Reads the size from a PNG header (other images keep the current size); pixels stay blank.
         public bool LoadImage(byte[] data) { return LoadImage(data, false); }
@@ -145,8 +109,6 @@ namespace UnityEngine
             return png.ToArray();
         }
 
-        public byte[] EncodeToJPG() { return EncodeToPNG(); }
-
         static void WriteBE(byte[] b, int o, int v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
 
         static void Chunk(Stream s, string type, byte[] data)
@@ -168,26 +130,13 @@ namespace UnityEngine
         }
     }
 
-    public class RenderTexture : Texture
-    {
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-
-        public static RenderTexture active { get; set; }
-    }
-
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
     }
 
     public class Shader : Object
     {
         public static Shader Find(string name) { return new Shader { _name = name }; }
-
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public class Material : Object
@@ -201,7 +150,6 @@ namespace UnityEngine
             shader = source.shader;
             mainTexture = source.mainTexture;
             renderQueue = source.renderQueue;
-            color = source.color;
             foreach (var kv in source._props) _props[kv.Key] = kv.Value;
         }
 
@@ -211,30 +159,17 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
         public int renderQueue { get; set; } = 3000;
-        public Color color { get; set; } = Color.white;
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
-        public int passCount { get { return 1; } }
 
         public bool HasProperty(string name) { return _props.ContainsKey(name); }
         public void SetInt(string name, int value) { _props[name] = value; }
         public int GetInt(string name) { return _props.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { _props[name] = value; }
-        public float GetFloat(string name) { return _props.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetColor(string name, Color value) { _props[name] = value; }
-        public Color GetColor(string name) { return _props.TryGetValue(name, out object v) && v is Color c ? c : Color.clear; }
-        public void SetTexture(string name, Texture value) { _props[name] = value; }
-        public Texture GetTexture(string name) { return _props.TryGetValue(name, out object v) ? v as Texture : null; }
-        public void SetVector(string name, Vector4 value) { _props[name] = value; }
-        public void SetTextureOffset(string name, Vector2 value) { _props[name + "_ST_offset"] = value; }
+        public void SetTextureOffset(string name, Vector2 value) { _props[name + "_offset"] = value; }
         public bool SetPass(int pass) { return true; }
     }
 
     public struct LayerMask
     {
         int _mask;
-
-        public int value { get { return _mask; } set { _mask = value; } }
 
         public static implicit operator int(LayerMask mask) { return mask._mask; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { _mask = intVal }; }
@@ -253,24 +188,6 @@ namespace UnityEngine
                 s_user[layerName ?? ""] = l;
             }
             return l;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer >= 0 && layer < s_layers.Length) return s_layers[layer];
-            foreach (var kv in s_user) if (kv.Value == layer) return kv.Key;
-            return "";
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) m |= 1 << l;
-            }
-            return m;
         }
 
         static readonly System.Collections.Generic.Dictionary<string, int> s_user = new System.Collections.Generic.Dictionary<string, int>();

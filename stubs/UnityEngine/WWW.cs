@@ -279,22 +279,10 @@ namespace UnityEngine
         public byte[] bytes { get; private set; }
         public bool isStreamedSceneAssetBundle { get { return true; } }
 
-        public static AssetBundle LoadFromMemory(byte[] binary) { return new AssetBundle(binary); }
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(File.ReadAllBytes(path)) : null; }
-
-        public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
-        public Object LoadAsset(string name, Type type) { return Resources.Load(name, type); }
-        public string[] GetAllScenePaths() { return new string[0]; }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             s_loaded.Remove(this);
             _destroyed = true;
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (AssetBundle b in s_loaded.ToArray()) b.Unload(unloadAllObjects);
         }
     }
 

@@ -130,7 +130,7 @@ namespace UnityEngine
             object w = _wait;
             if (w == null) return false;
             if (w is WaitForEndOfFrame) return !endOfFrame;
-            if (w is WaitForSeconds) return Time.time < _waitUntil;
+            if (w is WaitForSeconds) return Time.time + 1e-5f < _waitUntil;
             if (w is Coroutine c) return !c._done;
             if (w is AsyncOperation op) return !op.isDone;
             if (w is CustomYieldInstruction cy) return cy.keepWaiting;

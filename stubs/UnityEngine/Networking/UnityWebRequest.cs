@@ -132,24 +132,6 @@ namespace UnityEngine.Networking
     {
     }
 
-    public sealed class DownloadHandlerTexture : DownloadHandler
-    {
-        public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
-
-        public Texture2D texture
-        {
-            get
-            {
-                var t = new Texture2D(2, 2);
-                if (data != null) t.LoadImage(data);
-                return t;
-            }
-        }
-
-        public static Texture2D GetContent(UnityWebRequest www) { return ((DownloadHandlerTexture)www.downloadHandler).texture; }
-    }
-
     public abstract class UploadHandler : IDisposable
     {
         public byte[] data { get; protected set; }

@@ -53,7 +53,6 @@ namespace UnityEngine.Video
         public bool isPlaying { get; private set; }
         public double time { get; set; }
         public Texture texture { get; private set; }
-        public RenderTexture targetTexture { get; set; }
 
         public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }

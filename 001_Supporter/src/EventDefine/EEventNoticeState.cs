@@ -1,0 +1,7 @@
+namespace EventDefine
+{
+	public enum EEventNoticeState
+	{
+		RUNNING = 1,
+	}
+}

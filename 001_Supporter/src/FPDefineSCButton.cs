@@ -1,0 +1,7 @@
+public enum FPDefineSCButton
+{
+	SC_HLS_BTN_NONE,
+	SC_HLS_BTN_HI,
+	SC_HLS_BTN_LOW,
+	SC_HLS_BTN_SWING,
+}

@@ -1,0 +1,12 @@
+public enum ITEM_TYPE
+{
+	GAME_CHIP,
+	TICKET,
+	CARD_PACK_NINE,
+	GOLD,
+	VOUCHER,
+	DIA,
+	AVATA,
+	SPECIAL,
+	CARD_PACK,
+}

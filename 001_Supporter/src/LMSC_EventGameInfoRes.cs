@@ -1,0 +1,7 @@
+public static class LMSC_EventGameInfoRes
+{
+	public enum EventGameType
+	{
+		ROYAL_HOLDEM = (int)EventGameDefine.E_GameType.ROYAL_HOLDEM,
+	}
+}

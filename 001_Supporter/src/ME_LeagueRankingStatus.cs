@@ -1,0 +1,4 @@
+public enum ME_LeagueRankingStatus
+{
+	WaitingSeason,
+}

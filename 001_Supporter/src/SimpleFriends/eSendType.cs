@@ -1,0 +1,8 @@
+namespace SimpleFriends
+{
+	public enum eSendType
+	{
+		Friend,
+		Invite,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Tournament
+{
+	public enum Event_InGame
+	{
+		eEvt_NoRegistration,
+	}
+}

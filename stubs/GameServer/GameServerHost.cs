@@ -1,0 +1,115 @@
+// Stand-in for the game's servers: starts the web part and the lobby part on 127.0.0.1 and holds the accounts.
+#if GAME_SERVER_STUB
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+
+namespace StubServer
+{
+    /// <summary>One account of the stand-in's in-memory table.</summary>
+    public class Account
+    {
+        public string Id;
+        public string Password;
+        public int UserNo;
+        public long Money;
+        public string LoginToken = "";
+    }
+
+    /// <summary>
+    /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
+    /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2", default "player1:secret1"),
+    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000).
+    /// </summary>
+    public class GameServerHost : IDisposable
+    {
+        public const string Address = "127.0.0.1";
+
+        public int WebPort { get; private set; }
+        public int LobbyPort { get; private set; }
+        public string WebUrl { get { return "http://" + Address + ":" + WebPort; } }
+        public string Country { get; set; }
+        public Action<string> Log = Console.WriteLine;
+
+        readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+        WebServer _web;
+        LobbyServer _lobby;
+
+        public GameServerHost(int __webPort = -1, int __lobbyPort = -1, string __accounts = null)
+        {
+            WebPort = __webPort >= 0 ? __webPort : Setting("STUB_WEB_PORT", 0);
+            LobbyPort = __lobbyPort >= 0 ? __lobbyPort : Setting("STUB_LOBBY_PORT", 0);
+            Country = Environment.GetEnvironmentVariable("STUB_COUNTRY") ?? "US";
+            long money = Setting("STUB_MONEY", 1000000);
+            string list = __accounts ?? Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
+            foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int colon = entry.IndexOf(':');
+                if (colon <= 0)
+                    continue;
+                Account account = new Account();
+                account.Id = entry.Substring(0, colon).Trim();
+                account.Password = entry.Substring(colon + 1).Trim();
+                account.UserNo = 1001 + _accounts.Count;
+                account.Money = money;
+                _accounts[account.Id] = account;
+            }
+        }
+
+        static int Setting(string __name, int __default)
+        {
+            int value;
+            return int.TryParse(Environment.GetEnvironmentVariable(__name), out value) ? value : __default;
+        }
+
+        public Account FindAccount(string __id)
+        {
+            Account account;
+            lock (_accounts)
+            {
+                return __id != null && _accounts.TryGetValue(__id, out account) ? account : null;
+            }
+        }
+
+        public IEnumerable<Account> Accounts { get { return _accounts.Values; } }
+
+        /// <summary>Binds both parts; a port of 0 becomes the free port the system picked.</summary>
+        public void Start()
+        {
+            TcpListener lobbyListener = new TcpListener(IPAddress.Parse(Address), LobbyPort);
+            lobbyListener.Start();
+            LobbyPort = ((IPEndPoint)lobbyListener.LocalEndpoint).Port;
+            TcpListener webListener = new TcpListener(IPAddress.Parse(Address), WebPort);
+            webListener.Start();
+            WebPort = ((IPEndPoint)webListener.LocalEndpoint).Port;
+
+            _lobby = new LobbyServer(this, lobbyListener);
+            _web = new WebServer(this, webListener);
+            Write("[server] web " + WebUrl + "  lobby " + Address + ":" + LobbyPort);
+        }
+
+        public void Stop()
+        {
+            if (_web != null)
+                _web.Stop();
+            if (_lobby != null)
+                _lobby.Stop();
+            _web = null;
+            _lobby = null;
+        }
+
+        public void Dispose()
+        {
+            Stop();
+        }
+
+        internal void Write(string __line)
+        {
+            Action<string> log = Log;
+            if (log != null)
+                log(__line);
+        }
+    }
+}
+#endif
