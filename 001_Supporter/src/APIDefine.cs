@@ -65,6 +65,8 @@ public class APIDefine
 				return string.Format("{0}/mobile/member/api_Member_Recommend_Set.asp?", GlobalDefine.szApiUrl);		
 			case "API_TutorialReq":
 				return string.Format("{0}/mobile/lobby/api_Tutorial_Set.asp?", GlobalDefine.szApiUrl);	
+			case "API_ActionEmoticon_Req":
+				return string.Format("{0}/api/GameData/ActionEmoticonInfo/", GlobalDefine.szApiUrl2);
 			// Unlisted types get an empty address, and GetWebUrl then returns only the parameter
 			// text, or an empty string.
 			default:

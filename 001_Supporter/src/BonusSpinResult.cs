@@ -65,7 +65,7 @@ public class BonusSpinResult : MonoBehaviour
 		bonusSpinPopup.SetSpinState(BonusSpinPopup.SpinState.RESULT);
 		// Server counts are in item units. Each shown amount is multiplied by
 		// FPDefine.MD_MULTIPLY_CHIPS.
-		long curItemValues = info.ItemCount * FPDefine.MD_MULTIPLY_CHIPS;		
+		long curItemValues = (long)(info.ItemCount * FPDefine.MD_MULTIPLY_CHIPS);		
 		lbl_Panel_WinChip.text = string.Format("{0:N0}", curItemValues);
 
 		isMega = (info.SpinType == (int)BonusSpinPopup.SpinType.MEGA_SPIN);
@@ -74,24 +74,24 @@ public class BonusSpinResult : MonoBehaviour
 			con_MainSpinInfo.gameObject.SetActive(true);
 			con_MegaSpinInfo.gameObject.SetActive(false);
 
-			long total_WinChip = info.ItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_WinChip = (long)(info.ItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 			lbl_WinChip_value.text = string.Format("{0:N0}", total_WinChip);
 			// The labels count up from 0 to the final value over 1 second.
 			lbl_WinChip_value.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_WinChip, 1f);
 			
-			long total_dailyStrikeBonus = info.SpinGradeBonusItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_dailyStrikeBonus = (long)(info.SpinGradeBonusItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 						
 			lbl_DailyStreak_value.text = string.Format(StringPack.GetString("STRING_SPIN_BONUS_SPIN_RESULT1"), info.SpinGradeBonusPercent);					
 			lbl_DailyStreakChip_value.text = string.Format("{0:N0}", total_dailyStrikeBonus);
 			lbl_DailyStreakChip_value.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_dailyStrikeBonus, 1f);
 			
-			long total_tierBonus = info.UserGradeBonusItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_tierBonus = (long)(info.UserGradeBonusItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 
 			lbl_TiearBonus_value.text = string.Format(StringPack.GetString("STRING_SPIN_BONUS_SPIN_RESULT2"), info.UserGradeBonusPercent);
 			lbl_TiearBonusChip_value.text = string.Format("{0:N0}", total_tierBonus);
 			lbl_TiearBonusChip_value.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_tierBonus, 1f);
 			
-			long total_getChip = info.TotalItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_getChip = (long)(info.TotalItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 			lbl_Total_GainChip.text = string.Format("{0:N0}", total_getChip);
 			lbl_Total_GainChip.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_getChip, 1f);
 					
@@ -108,15 +108,15 @@ public class BonusSpinResult : MonoBehaviour
 			con_MainSpinInfo.gameObject.SetActive(false);
 			con_MegaSpinInfo.gameObject.SetActive(true);
 
-			long total_WinChip = info.ItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_WinChip = (long)(info.ItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 			lbl_MegaWinChip_value.text = string.Format("{0:N0}", total_WinChip);
 			lbl_MegaWinChip_value.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_WinChip, 1f);
 			
-			long total_dailyStrikeBonus = info.MegaSpinBonusItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_dailyStrikeBonus = (long)(info.MegaSpinBonusItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 			lbl_MegaBonusChip_value.text = string.Format("{0:N0}", total_dailyStrikeBonus);
 			lbl_MegaBonusChip_value.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_dailyStrikeBonus, 1f);
 			
-			long total_getChip = info.TotalItemCount * FPDefine.MD_MULTIPLY_CHIPS;
+			long total_getChip = (long)(info.TotalItemCount * FPDefine.MD_MULTIPLY_CHIPS);
 			lbl_MegaTotal_GainChip_value.text = string.Format("{0:N0}", total_getChip);
 			lbl_MegaTotal_GainChip_value.GetComponent<UILabelIncrease_SetValue>().SetInfo(0, total_getChip, 1f);
 

@@ -626,6 +626,11 @@ public class LMSC_TLBlindOption : HS_PK_HEADER
 
 public class LMSC_TMLobbyInfoRes : HS_PK_HEADER
 {
+    public enum eState
+    {
+        eST_TMT_RUNNING_REBUYADDONEND,
+    }
+
     // ticketNo와 일치하는 tournament info 
     public MS_T_TourInfo t_tour_info = new MS_T_TourInfo();
     public string wszTournamentName = "";      // 하나만 보낼 목적으로 E_NAME을 사용한다.

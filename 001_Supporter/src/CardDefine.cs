@@ -17,6 +17,14 @@ public class CardDefine
 	public const int CX_CARD_DIAMOND            = 2;
 	public const int CX_CARD_SPADE              = 3;
 	public const int CX_CARD_SUIT_JOKER         = 4;
+
+	public enum CX_CARD_SHAPE
+	{
+		SHAPE_CLUB = CX_CARD_CLOVER,
+		SHAPE_HEART = CX_CARD_HEART,
+		SHAPE_DIA = CX_CARD_DIAMOND,
+		SHAPE_SPADE = CX_CARD_SPADE,
+	}
 	
 	//////////////////////////////////////////////////////////////////////////
 	public static int CX_CARD_SUIT(int x)

@@ -123,7 +123,7 @@ public abstract class DailyQuestItemBase : MonoBehaviour
 
 		// The table reward is divided by FPDefine.MD_MULTIPLY_CHIPS before formatting, unlike the
 		// lobby item which formats the raw amount.
-		long rewardChip			= _questInfo.GetRewardChip() / FPDefine.MD_MULTIPLY_CHIPS;
+		long rewardChip			= (long)(_questInfo.GetRewardChip() / FPDefine.MD_MULTIPLY_CHIPS);
         string rewardText       = GameManager.Instance.ToStringMoney(rewardChip, Define.eMoneyType.MONEY_DEFAULT, true, false, true);
         this.lblQuestReward.text    = rewardText;
 

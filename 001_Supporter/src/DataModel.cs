@@ -604,6 +604,27 @@ public class TableOptions
 		return list;
 	}
 
+	/// <summary>
+	/// Arena tables (byType, the monthly SINo 20 to 22) or all other tables, lowest seed money
+	/// first.
+	/// </summary>
+	public List<TableOption> List_SortTop(bool byType = false)
+	{
+		List<TableOption> list = new List<TableOption>();
+
+		foreach (KeyValuePair<uint, TableOption> item in table)
+		{
+			bool isArena = item.Value.bSINo >= FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO && item.Value.bSINo <= FPDefine.MD_CLIENTTYPE_MONTHLY_ALLIN_FOLD_HO;
+			if (isArena == byType)
+			{
+				list.Add(item.Value);
+			}
+		}
+
+		list.Sort((__a, __b) => __a.n64SeedMoney.CompareTo(__b.n64SeedMoney));
+		return list;
+	}
+
 	public void RemoveSINo(byte bSINo)
 	{
 		List<uint> list = new List<uint>();

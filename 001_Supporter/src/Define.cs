@@ -366,7 +366,7 @@ public class Define
 
 	public enum eCARD_STATE
 	{
-		eCARD_BGCOIN = 0x80,
+		eCARD_BGCOIN = CardDefine.CX_CARD_BLANK,
 	}
 
 	public enum eBankingType

@@ -249,6 +249,12 @@ public class GameManager : MonoBehaviour
         "万"
     }.AsReadOnly();
 
+    // 접속 유형(__bJoinType): 토너먼트 입장은 다른 호출처처럼 1
+    public enum eGameMode
+    {
+        TOURNAMENT = 1,
+    }
+
     public enum eWebReqAddressType
     {
         eWebReqAddressType_GetMemoListCall,
@@ -1691,7 +1697,7 @@ public class GameManager : MonoBehaviour
     }
 
     // web request 주소 생성
-    public string GetWebUrl(eWebReqAddressType type, string str)
+    public string GetWebUrl(eWebReqAddressType type, string str = null)
     {
         string url = null;
         string api_url = string.Format("{0}/api/", GlobalDefine.szApiUrl);
@@ -2344,7 +2350,7 @@ public class GameManager : MonoBehaviour
         return strNumber;
     }
 
-    public string GetCardFileName(int nCardNum, bool b4ColorDeck)
+    public string GetCardFileName(int nCardNum, bool b4ColorDeck = false)
     {
         string fileName = "";
 

@@ -465,7 +465,7 @@ public class GameSceneManager : MonoBehaviour
 	{
 		if (listEnterRoom.ContainsKey(iServerId) == false)
 		{
-			SceneManager.Instance.SetScene(SceneManager.eScene.Lobby, viewProgress: true);
+			SceneManager.Instance.SetScene(SceneManager.eScene.Lobby, __isShowLoading: true);
 			return;
 		}
 
@@ -486,7 +486,7 @@ public class GameSceneManager : MonoBehaviour
 			 || PopupManager.Instance.GetPopupByType(PopupManager.Popup_Type.TOURNAMENT_END) != null)
 				return;
 
-			SceneManager.Instance.SetScene(SceneManager.eScene.Lobby, viewProgress: true);
+			SceneManager.Instance.SetScene(SceneManager.eScene.Lobby, __isShowLoading: true);
 		}
 		else if (listEnterRoom.Count > 0)
 		{

@@ -226,4 +226,53 @@ public class GlobalDefine
     public static string strCountryCode = "EN";
 
     public static bool m_IsVideo = false;
+
+    // 헤즈업 테이블 좌석 수 (HoldemGame: 최대 2명이면 헤즈업 로고)
+    public const byte HeadsupTableMaxSeat = 2;
+
+    // GameObject.layer 값: 유니티 사용자 레이어는 8 부터
+    public enum ELAYER
+    {
+        HEART = 8,
+        TIP = 9,
+    }
+
+    // 아래는 E_LANGUAGE 의 다른 이름들
+    public static class eLANGUAGE
+    {
+        public const E_LANGUAGE LANGUAGE_KOR = E_LANGUAGE.eLanguage_Kor;
+    }
+
+    public static class eLanguageList
+    {
+        public const E_LANGUAGE Korean = E_LANGUAGE.eLanguage_Kor;
+    }
+
+    public static class eLanguageType
+    {
+        public const E_LANGUAGE KO = E_LANGUAGE.eLanguage_Kor;
+        public const E_LANGUAGE ko = E_LANGUAGE.eLanguage_Kor;
+        public const E_LANGUAGE KOREAN = E_LANGUAGE.eLanguage_Kor;
+    }
+
+    public enum GLanguageType
+    {
+        eKorea = (int)E_LANGUAGE.eLanguage_Kor,
+    }
+
+    // 로그인 API 의 ReturnCode: 0 성공, 나머지는 STRING_SIGNIN_ERROR_{코드} 문자열과 짝
+    public enum JSON_Login_State_Code
+    {
+        eJSON_Login_State_Code_Success = 0,
+        eJSON_Login_State_Code_AlreadyFBAccount = 21,
+        eJSON_Login_State_Code_AlreadyMemberSNSAccount = 22,
+        eJSON_Login_State_Code_WrongPW_Too_Many = 23,
+        eJSON_Login_State_Code_WrongPW = 24,
+        eJSON_Login_State_Code_NotExist_ID = 25,
+        eJSON_Login_State_Code_WrongAccessToken = 26,
+        eJSON_Login_State_Code_AccountProhibition = 27,
+        eJSON_Login_State_Code_AccountProhibition_Withdraw = 28,
+        eJSON_Login_State_Code_AccountProhibition_Expired = 29,
+        eJSON_Login_State_Code_DB_FAIL = 99,
+    }
 }

@@ -305,7 +305,7 @@ public class GoldProfilePopup : PopupBase, IEventProcess, IPopupOption_CloseOnCu
 
     public void OnClickLeague()
     {
-        if (ClassSingleton<ObserverLeagueRanking>.Instance.RankData.RankingStatus == (int)lt.eLC_LEAGUE_RANKING_STATUS.LIRS_SEASON_END)
+        if (ClassSingleton<ObserverLeagueRanking>.Instance.RankData.RankingStatus == (int)ME_LeagueRankingStatus.WaitingSeason)
             return;
 
         var scene = SceneManager.Instance.getOpenScene.GetComponent<LobbyScene>();
@@ -367,7 +367,7 @@ public class GoldProfilePopup : PopupBase, IEventProcess, IPopupOption_CloseOnCu
                        StringPack.GetString("STRING_TOOLTIP_PROFILE_MONEYOVER3") + "\n\n" +
                        StringPack.GetString("STRING_TOOLTIP_PROFILE_MONEYOVER4") + "\n\n" +
                        StringPack.GetString("STRING_TOOLTIP_PROFILE_MONEYOVER5");
-            var ts = new TimeSpan(value: lLeftSecondTime * TimeSpan.TicksPerSecond);
+            var ts = new TimeSpan(lLeftSecondTime * TimeSpan.TicksPerSecond);
 #if UNITY_EDITOR
             LimitMoney = string.Format(LimitMoney
                            , "[FFFFFF]"

@@ -21,7 +21,7 @@ public class Item_Product_SpecialOffer : MonoBehaviour
 
         if (lbl_resultPrice != null)
         {
-            if (GlobalDefine.eLanguage == GlobalDefine.GLanguageType.eKorea)
+            if ((GlobalDefine.GLanguageType)GlobalDefine.eLanguage == GlobalDefine.GLanguageType.eKorea)
                 lbl_resultPrice.text = string.Format("￦ {0:#,###}", info.resultPrice); 
             else 
                 lbl_resultPrice.text = string.Format("$ {0:G}", info.resultPrice); 

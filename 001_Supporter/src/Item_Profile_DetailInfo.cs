@@ -75,7 +75,7 @@ public class Item_Profile_DetailInfo : MonoBehaviour
 
 	private bool _isGoldMoneyType;
 
-	public void SetDetailInfo(Profile_DetailInfo __profileInfo, bool isGoldMoneyType)
+	public void SetDetailInfo(Profile_DetailInfo __profileInfo, bool isGoldMoneyType = false)
 	{
 		_isGoldMoneyType = isGoldMoneyType;
 		_lbl_TotalHand_orTournaTotPlay_value.text = __profileInfo.str_totalHand_orTournaTotPlay;

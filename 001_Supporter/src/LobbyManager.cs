@@ -550,4 +550,12 @@ public class LobbyManager : MonoBehaviour
 
         return null;
     }
+
+    /// <summary>
+    /// Opens the monthly arena popup, as the lobby's arena buttons do.
+    /// </summary>
+    public void GotoArenaListViewer()
+    {
+        PopupManager.Instance.CreatePopup(PopupManager.Popup_Type.MONTHLY_ARENA_POPUP, PopupManager.Popup_ActionType.ScaleAction);
+    }
 }

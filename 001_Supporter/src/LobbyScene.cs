@@ -3907,7 +3907,7 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 
 	void OnResponse(LMSC_TLBlindOption packet)
 	{
-		T_Blind[] _info = packet.t_blind_info;
+		MS_T_BlindInfo _info = packet.t_blind_info;
 
 		DataHelper.Instance().FindOrCreateNew<TournaBlindData>().Add(packet.nTournamentNo, packet.t_blind_info);
 	}

@@ -5,6 +5,13 @@ using System.Collections;
 /// </summary>
 public class MPCS_MoreChipsReq : HS_PK_HEADER
 {
+	// bButton of an add-on: bit 0x04 marks it (HoldemGame.OnMoreChipsResult), 0x08 pays by ticket.
+	public enum AddData
+	{
+		e_ADDON			= 0x04,
+		e_ADDON_TICKET	= 0x04 | 0x08,
+	}
+
 	public byte		bButton;
 	public byte		bMethod;
 

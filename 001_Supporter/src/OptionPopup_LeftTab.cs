@@ -6,6 +6,13 @@ public class OptionPopup_LeftTab : OptionPopup.ITab
 {
     private OptionPopup _optionPopup = null;
 
+    // OptionPopup 의 탭 번호: 0 게임 설정(왼쪽), 1 계정(오른쪽)
+    public enum E_LeftTabs
+    {
+        GameSupport,
+        Account,
+    }
+
     /// <summary>
     /// Values are used directly as indexes into arrGameOptionRadioObjectButton, so the order here
     /// must match the order of the radio objects assigned in the inspector.

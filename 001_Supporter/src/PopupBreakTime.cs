@@ -201,7 +201,7 @@ public class PopupBreakTime : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (Singleton<StopWatchManager>.Instance().IsRunning(STR_STOPWATCH_KEY))
+		if (syviTia.Singleton<StopWatchManager>.Instance().IsRunning(STR_STOPWATCH_KEY))
 		{
 			StartCoroutine("IECounting");
 		}
@@ -211,9 +211,9 @@ public class PopupBreakTime : MonoBehaviour
 	{
 		// Disabling the popup discards the stopwatch, so a later SetBreakTime can start a fresh
 		// countdown.
-		if (Singleton<StopWatchManager>.Instance().IsRunning(STR_STOPWATCH_KEY))
+		if (syviTia.Singleton<StopWatchManager>.Instance().IsRunning(STR_STOPWATCH_KEY))
 		{
-			Singleton<StopWatchManager>.Instance().Remove(STR_STOPWATCH_KEY);
+			syviTia.Singleton<StopWatchManager>.Instance().Remove(STR_STOPWATCH_KEY);
 		}
 	}
 
@@ -223,7 +223,7 @@ public class PopupBreakTime : MonoBehaviour
 		{
 			return false;
 		}
-		if (Singleton<StopWatchManager>.Instance().IsRunning(STR_STOPWATCH_KEY))
+		if (syviTia.Singleton<StopWatchManager>.Instance().IsRunning(STR_STOPWATCH_KEY))
 		{
 			return false;
 		}
@@ -231,7 +231,7 @@ public class PopupBreakTime : MonoBehaviour
 		_TopBreakTime.RefreshLabelTitle(StringPack.GetString("STRING_TOURNAMENT_BREAK_TIME"));
 		_fTotalTime = __dwTime;
 		_dwPrevSeconds = (int)__dwTime;
-		Singleton<StopWatchManager>.Instance().StartNew(STR_STOPWATCH_KEY);
+		syviTia.Singleton<StopWatchManager>.Instance().StartNew(STR_STOPWATCH_KEY);
 		return true;
 	}
 
@@ -242,7 +242,7 @@ public class PopupBreakTime : MonoBehaviour
 		{
 			// Remaining whole seconds are found by truncation. For example, 60 total minus 12.7
 			// played gives 47.
-			_dwCurrSeconds = (int)(_fTotalTime - Singleton<StopWatchManager>.Instance().GetTotalPlayedTimeSeconds(STR_STOPWATCH_KEY));
+			_dwCurrSeconds = (int)(_fTotalTime - syviTia.Singleton<StopWatchManager>.Instance().GetTotalPlayedTimeSeconds(STR_STOPWATCH_KEY));
 			// It polls every 0.1 s but updates labels only when the whole second changes.
 			if (_dwCurrSeconds == _dwPrevSeconds)
 			{
@@ -275,7 +275,7 @@ public class PopupBreakTime : MonoBehaviour
 	{
 		StopCoroutine("IECounting");
 		_goReStart.SetActive(false);
-		Singleton<StopWatchManager>.Instance().Remove(STR_STOPWATCH_KEY);
+		syviTia.Singleton<StopWatchManager>.Instance().Remove(STR_STOPWATCH_KEY);
 		if (!_goEffect.activeSelf)
 		{
 			SendPacketManager.Send_MPCS_MemoryRankingReq();

@@ -164,6 +164,12 @@ public class PopupManager : MonoBehaviour
 		DownMoveAction	= 5,
 		FadeInAction		= 6
 	}
+
+	// CreatePopup_Ok 의 세번째 인자(글자 크기, 기본 30)로 넘겨진다
+	public static class E_PopupIdx
+	{
+		public const int ePopupIdx_Ok = 30;
+	}
 	
 	[Header("Panel PopupRoot")]
 	public GameObject _goPopupRoot;

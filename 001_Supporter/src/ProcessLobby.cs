@@ -328,7 +328,7 @@ public class ProcessLobby : MonoBehaviour
                 EventPopInfo tempInfo = LobbyManager.Instance.FindEventPopInfo(iBannerSeq);
                 if (tempInfo != null)
                 {
-                    PopupManager.Instance.AddOrderOpenBannerPopup(tempInfo.iNo, tempInfo.strImg, tempInfo.iType, tempInfo.strContent, true);
+                    PopupManager.Instance.AddOrderOpenBannerPopup(tempInfo.iNo, tempInfo.strImg, tempInfo.iType, tempInfo.strContent, true, tempInfo.iSortNum);
                     ClassSingleton<PopupOrderManager>.Instance.PopupOrderDequeue();//배너 출력
                 }
             }

@@ -142,7 +142,7 @@ public class ProfileInfo : MonoBehaviour
         pos.x += _lblGoodsUp.width + 30;
 
         string str = "[-][60FF67]+ " + totalGold;
-        GameObject obj = DirectionManager.Instance.CreateDirObject(DirectionManager.DIR_OBJECT_TYPE.LABEL, Define.NO_POSITION, str);
+        GameObject obj = DirectionManager.Instance.CreateDirObject(DirectionManager.DIR_OBJECT_TYPE.LABEL, Define.NO_POSITION, str, "");
         Vector3 endPos = pos;
         endPos.y += 20f;
 

@@ -478,18 +478,18 @@ public class ProfilePopup : PopupBase, IEventProcess, IPopupOption_CloseOnCurtai
             long money = lPublicLimitChips - lUserLimitChips;
             if (money > 0)
             {
-                moneyOver = "-" + GameManager.Instance.ToStringMoney(money, true, false, true);
+                moneyOver = "-" + GameManager.Instance.ToStringMoney(money, Define.eMoneyType.MONEY_DEFAULT, true, false, true);
                 moneyColor = "[FF0000]";
             }
             else if (money == 0)
             {
-                moneyOver = GameManager.Instance.ToStringMoney(0, true, false, true);
+                moneyOver = GameManager.Instance.ToStringMoney(0, Define.eMoneyType.MONEY_DEFAULT, true, false, true);
                 moneyColor = "[FFFFFF]";
             }
             else
             {
                 money = -money;
-                moneyOver = GameManager.Instance.ToStringMoney(money, true, false, true);
+                moneyOver = GameManager.Instance.ToStringMoney(money, Define.eMoneyType.MONEY_DEFAULT, true, false, true);
                 moneyColor = "[00FF00]";
             }
 
@@ -503,7 +503,7 @@ public class ProfilePopup : PopupBase, IEventProcess, IPopupOption_CloseOnCurtai
             TimeSpan timeSpan = new TimeSpan(lLeftSecondTime * 10000000);
             // Argument order must match the {0}..{7} placeholders in the concatenated MONEYOVER
             // strings.
-            strToolTip = string.Format(strToolTip, "[FFFFFF]", GameManager.Instance.ToStringMoney(lPublicLimitChips, true, false, true), moneyColor, moneyOver, "[FFFFFF]", GameManager.Instance.ToStringMoney(lUserLimitChips, true, false, true), "[FF0000]" + timeSpan.Hours.ToString("00"), timeSpan.Minutes.ToString("00"));
+            strToolTip = string.Format(strToolTip, "[FFFFFF]", GameManager.Instance.ToStringMoney(lPublicLimitChips, Define.eMoneyType.MONEY_DEFAULT, true, false, true), moneyColor, moneyOver, "[FFFFFF]", GameManager.Instance.ToStringMoney(lUserLimitChips, Define.eMoneyType.MONEY_DEFAULT, true, false, true), "[FF0000]" + timeSpan.Hours.ToString("00"), timeSpan.Minutes.ToString("00"));
 
             string LikeTooltip = StringPack.GetString("STRING_TOOLTIP_PROFILE_LIKE1") + " \n\n" + StringPack.GetString("STRING_TOOLTIP_PROFILE_LIKE2");
             string TournamentTooltip = StringPack.GetString("STRING_TOOLTIP_PROFILE_TOURNAMENT1") + "\n" + StringPack.GetString("STRING_TOOLTIP_PROFILE_TOURNAMENT2");

@@ -275,8 +275,8 @@ public class SendChip : MonoBehaviour
 
         LMCS_CheckChipsTransferReq packReq = new LMCS_CheckChipsTransferReq();
 
-        packReq.HWord = (uint)Define.CS_LMCS_MESSAGE.HWORD_CHIPS_TRANSFER_REQ;
-        packReq.LWord = (uint)Define.CS_LMCS_CHIPS_TRANSFER_MESSAGE.LWORD_CHECK_CHIP_TRANSFER_REQ;
+        packReq.HWord = (ushort)Define.CS_LMCS_MESSAGE.HWORD_CHIPS_TRANSFER_REQ;
+        packReq.LWord = (ushort)Define.CS_LMCS_CHIPS_TRANSFER_MESSAGE.LWORD_CHECK_CHIP_TRANSFER_REQ;
 
         packReq.nRecverUserNo = _nUserNo;
         // The amount is converted back to raw chips only here, when the packet is sent.

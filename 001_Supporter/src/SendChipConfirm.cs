@@ -33,8 +33,8 @@ public class SendChipConfirm : MonoBehaviour
         // Uses LWORD_CHIP_TRANSFER_REQ, which is different from the check request sent by
         // SendChip.
         LMCS_ChipsTransferReq packReq = new LMCS_ChipsTransferReq();
-        packReq.HWord = (uint)Define.CS_LMCS_MESSAGE.HWORD_CHIPS_TRANSFER_REQ;
-        packReq.LWord = (uint)Define.CS_LMCS_CHIPS_TRANSFER_MESSAGE.LWORD_CHIP_TRANSFER_REQ;
+        packReq.HWord = (ushort)Define.CS_LMCS_MESSAGE.HWORD_CHIPS_TRANSFER_REQ;
+        packReq.LWord = (ushort)Define.CS_LMCS_CHIPS_TRANSFER_MESSAGE.LWORD_CHIP_TRANSFER_REQ;
 
         packReq.nRecverUserNo = m_iUsn;
         packReq.n64TransferMoney = m_lTransMoney;

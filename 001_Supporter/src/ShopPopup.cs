@@ -63,7 +63,7 @@ public class ShopPopup : PopupBase, IPopupOption_CloseOnCurtainClick
 
 				// Rebuilds the list only when the server flag differs from the stored status,
 				// which avoids respawning items on every purchase refresh.
-				bool isEventStatusDifferent = AssignManager.Instance.eventStatus != (AssignManager.SpecialOfferStatus)res.EventYN;
+				bool isEventStatusDifferent = AssignManager.Instance.eventStatus != (AssignManager.EventStatus)res.EventYN;
 
 				if (curgameSpecialOffer == false && isEventStatusDifferent) {
 

@@ -129,7 +129,7 @@ public class Social_Facebook : MonoBehaviour
 			int asInt = p_node["SendCount"].AsInt;
 			_ = p_node["SendCompleteStep"].AsInt;
 			_todayInviteCnt = p_node["TodaySendCount"].AsInt;
-			invite_progress.SetCurrentCount(maxCount: false, asInt);
+			invite_progress.SetCurrentCount(__isAnim: false, asInt);
 			lbl_curInviteCount.text = asInt.ToString();
 			scr_FBUserList.ResetPosition();
 			SimpleJSON.JSONNode jSONNode = p_node["PhoneNumber"];

@@ -205,7 +205,7 @@ public class Social_PrivateMatch : MonoBehaviour, IEventProcess
 			}
 			else
 			{
-				string msg = string.Format(StringPack.GetString("STRING_SYS_BUYIN_FAIL_FOR_MAX_TABLE"), "-" + GameManager.Instance.ToStringMoney(-num, Define.eMoneyType.MONEY_DEFAULT, showMoneyLabel: true, signed: false, comma: true));
+				string msg = string.Format(StringPack.GetString("STRING_SYS_BUYIN_FAIL_FOR_MAX_TABLE"), "-" + GameManager.Instance.ToStringMoney(-num, Define.eMoneyType.MONEY_DEFAULT, true, false, true));
 				PopupManager.Instance.CreatePopup_Ok(msg, null);
 			}
 		}

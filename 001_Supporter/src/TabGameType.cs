@@ -127,7 +127,7 @@ public class TabGameType : BaseTabType
 		if (null != _lobbyScene)
 		{
 			LobbyManager.Instance.LobbyTabKind = _curGameType;
-			_lobbyScene.Bridge_SelectLobbyMenu((int)_curGameType);
+			_lobbyScene.Bridge_SelectLobbyMenu((int)_curGameType, true);
 		}
 	}
 

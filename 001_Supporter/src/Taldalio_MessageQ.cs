@@ -215,6 +215,70 @@ public class FPDefineMC
         eES_ViewEnd = 127            // 강제 중지 또는 전체 숨기기
     }
 
+    // 아래는 위 상수들(MD_CTS_*, MD_TOT_*, MD_BT_*, MD_TRT_*)과 ME_TourType 의 값을 쓴다
+    public enum ME_TournamentState
+    {
+        REGISTERING = MD_CTS_REGISTRATION,
+        FINISHED = MD_CTS_END,
+    }
+
+    public enum ME_TourState
+    {
+        TS_REGIST = MD_CTS_REGISTRATION,
+        TS_END = MD_CTS_END,
+        TS_TERATE = MD_CTS_CRASH,
+    }
+
+    public enum ME_TourOptionType
+    {
+        DOUBLE = MD_TOT_DOUBLE_BUYIN,
+        SECRET = MD_TOT_SECRET,
+    }
+
+    public enum ME_TourOption
+    {
+        TO_ACC_DOUBLE = MD_TOT_DOUBLE_BUYIN,
+        TO_SECRET = MD_TOT_SECRET,
+    }
+
+    public enum ME_TourBuyinType
+    {
+        TBT_MONEY = MD_BT_MONEY,
+        TBT_TICKETONLY = MD_BT_TICKET,
+    }
+
+    public enum ME_TourBuyinFlag
+    {
+        TBF_NORMAL = MD_TRT_BUYIN,
+        TBF_ACCRE = MD_TRT_DOUBLE_BUYIN,
+        TBF_TICKET = MD_TRT_TICKET,
+        TBF_TICKET_ACCRE = MD_TRT_DOUBLE_TICKET,
+        TBF_UNREGISTER = MD_TRT_BUYIN_CANCEL,
+    }
+
+    public enum ME_TournamentRegistrationType
+    {
+        ETC_CANCEL = MD_TRT_BUYIN_CANCEL,
+    }
+
+    // 접속 유형(__bJoinType): TargetGameTable.eJoinType.ROOM_CONNECT_JOIN 과 같은 값
+    public enum ME_ServiceType
+    {
+        ST_PLAYGAME = 1,
+    }
+
+    public enum SIGN_TOUR_TYPE
+    {
+        STT_BIG = (int)ME_TourType.TT_BIG,
+        STT_FREEROLL_BIG = (int)ME_TourType.TT_LOAT_TO_BIG,
+        STT_FREENOMAL = (int)ME_TourType.TT_FREEROLL,
+    }
+
+    public enum SITE_KEY
+    {
+        K_VELBEVAN,
+    }
+
     public static bool IS_SPECIAL_TAB_TOUR(byte __bType)
     {
         // The third comparison tests the tour type against the version-check bit number 13, not
@@ -880,7 +944,7 @@ public class MS_T_SemiInfo
 
         // Reading this record also stores the rebuy count on the shared GameManager. Each parse
         // overwrites that value, so the last record read decides it.
-        GameManager.Instance.bTournamentRebuyCount = (int)this.bRebuyCount;
+        GameManager.Instance.bTournamentRebuyCount = this.bRebuyCount;
 
         return index;
     }

@@ -135,7 +135,7 @@ public class TournamentGamePopup : MonoBehaviour
 
     public void ShowPopup_AddOnSuccess()
     {
-        PopupManager.Instance.CreatePopup_Ok(StringPack.GetString("STRING_TOURNAMENT_ADDON_COMPLETE1"), null, (int)Define.Popup_Button_Panel_Sort.Ok_Only);
+        PopupManager.Instance.CreatePopup_Ok(StringPack.GetString("STRING_TOURNAMENT_ADDON_COMPLETE1"));
 
         var btnController = _gameSceneManager.GetEventBetButtonController();
         if (btnController != null)
@@ -221,7 +221,7 @@ public class TournamentGamePopup : MonoBehaviour
     /// </summary>
     public void CloseResultReEntry()
     {
-        PopupManager.Instance.CreatePopup_Ok(StringPack.GetString("STRING_SYS_TOUR_DESTROY"), null, (int)Define.Popup_Button_Panel_Sort.Ok_Only);
+        PopupManager.Instance.CreatePopup_Ok(StringPack.GetString("STRING_SYS_TOUR_DESTROY"));
 
         var resultPopup = PopupManager.Instance.GetPopupByType(PopupManager.Popup_Type.TOURNAMENT_RESULT);
         if (resultPopup == null)

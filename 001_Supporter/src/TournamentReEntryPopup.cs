@@ -355,7 +355,7 @@ public class TournamentReEntryPopup : TournamentChipRefillBase, IEventProcess
 
         if (ClassSingleton<TournamentController>.Instance.bTournamentOver)
         {
-            PopupManager.Instance.CreatePopup_Ok(StringPack.GetString("STRING_SYS_TOUR_DESTROY"), null, (int)PopupManager.Popup_OkButton.OneButton);
+            PopupManager.Instance.CreatePopup_Ok(StringPack.GetString("STRING_SYS_TOUR_DESTROY"));
         }
         else
         {

@@ -29,7 +29,7 @@ public class UILabelIncrease : MonoBehaviour {
         _lbl = gameObject.GetComponent<UILabel>();
     }
 
-    public void SetInfo(long __lStartNum, long __lEndNum, float __fAniTime, float __fDelayTime)
+    public void SetInfo(long __lStartNum, long __lEndNum, float __fAniTime, float __fDelayTime = 0f)
     {
         _lStartNum = __lStartNum;
         _lEndNum = __lEndNum;

@@ -494,25 +494,25 @@ public class UserManager : MonoBehaviour
             // 0 to 2 are passed on as the per-row values.
             if (_nScore[iSeat0, iSeat1, 3] > 0)
             {
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.SCORE_SUCCES_EVENT);
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.SCORE_FAILURE_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.SCORE_SUCCES_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.SCORE_FAILURE_EVENT);
             }
             // Checked after the first pair test, so if both totals are positive the second seat's
             // success event is the one applied last.
             if (_nScore[iSeat1, iSeat0, 3] > 0)
             {
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.SCORE_SUCCES_EVENT);
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.SCORE_FAILURE_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.SCORE_SUCCES_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.SCORE_FAILURE_EVENT);
             }
             // Foul events are set after the success and failure events so they replace them for a
             // fouled seat.
             if (_arrUserData[iSeat0].IsFoul())
             {
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.FOUL_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.FOUL_EVENT);
             }
 		    if (_arrUserData[iSeat1].IsFoul())
             {
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.FOUL_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.FOUL_EVENT);
             }
 
             // _arrScoreExpose is indexed by seat number, not by screen slot, so the score panel
@@ -559,21 +559,21 @@ public class UserManager : MonoBehaviour
         {
             if (_nScore[iSeat0, iSeat1, 3] > 0)
             {
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.SCORE_SUCCES_EVENT);
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.SCORE_FAILURE_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.SCORE_SUCCES_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.SCORE_FAILURE_EVENT);
             }
             if (_nScore[iSeat1, iSeat0, 3] > 0)
             {
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.SCORE_SUCCES_EVENT);
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.SCORE_FAILURE_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.SCORE_SUCCES_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.SCORE_FAILURE_EVENT);
             }
             if (_arrUserData[iSeat0].IsFoul())
             {
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.FOUL_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.FOUL_EVENT);
             }
 		    if (_arrUserData[iSeat1].IsFoul())
             {
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.FOUL_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.FOUL_EVENT);
             }
 
 		    // The first argument differs from one pair to the next and, with MoveScore's front or
@@ -615,21 +615,21 @@ public class UserManager : MonoBehaviour
         {
             if (_nScore[iSeat0, iSeat1, 3] > 0)
             {
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.SCORE_SUCCES_EVENT);
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.SCORE_FAILURE_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.SCORE_SUCCES_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.SCORE_FAILURE_EVENT);
             }
             if (_nScore[iSeat1, iSeat0, 3] > 0)
             {
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.SCORE_SUCCES_EVENT);
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.SCORE_FAILURE_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.SCORE_SUCCES_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.SCORE_FAILURE_EVENT);
             }
             if (_arrUserData[iSeat0].IsFoul())
             {
-                _arrUserData[iSeat0].EvtCard_SetEvent((byte)EVENT.FOUL_EVENT);
+                _arrUserData[iSeat0].EvtCard_SetEvent((sbyte)EVENT.FOUL_EVENT);
             }
 		    if (_arrUserData[iSeat1].IsFoul())
             {
-                _arrUserData[iSeat1].EvtCard_SetEvent((byte)EVENT.FOUL_EVENT);
+                _arrUserData[iSeat1].EvtCard_SetEvent((sbyte)EVENT.FOUL_EVENT);
             }
 
 		    _arrScoreExpose[iSeat0].SetScoreAni(1, bColor, _lStake, _nScore[iSeat0, iSeat1, 0], _nScore[iSeat0, iSeat1, 1], _nScore[iSeat0, iSeat1, 2], _nScore[iSeat0, iSeat1, 3]);

@@ -246,7 +246,7 @@ public static class Util
     /// </summary>
     /// <param name="arrStr"></param>
     /// <returns></returns>
-    public static string GetMakeString(string[] arrStr)
+    public static string GetMakeString(params string[] arrStr)
     {    
         // All calls share one builder, so the lock keeps concurrent callers from mixing their
         // pieces.

@@ -521,7 +521,7 @@ public class itemMessage : MonoBehaviour
 			float delay = 0.7f;
 			Vector3 calculatePos = DirectionManager.Instance.GetCalculatePos(startPos);
 			Vector3 calculatePos2 = DirectionManager.Instance.GetCalculatePos(endPos);
-			GameObject gameObject = DirectionManager.Instance.CreateDirObject(DirectionManager.DIR_OBJECT_TYPE.SPRITE);
+			GameObject gameObject = DirectionManager.Instance.CreateDirObject(DirectionManager.DIR_OBJECT_TYPE.SPRITE, "", "");
 			// The text passed here becomes the floating "+" label once the sprite arrives.
 			PassParam target = new PassParam("1000");
 			Vector3 zero = Vector3.zero;

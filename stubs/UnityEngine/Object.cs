@@ -129,44 +129,81 @@ namespace UnityEngine
             return go;
         }
 
-        static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
+        // The fields a clone copies (with references into the copied hierarchy remapped) and, for the game's own classes,
+        // those Unity does not serialize, which a clone takes fresh from the constructor as in Unity.
+        static readonly Dictionary<Type, (FieldInfo[] copy, FieldInfo[] fresh)> s_fields = new Dictionary<Type, (FieldInfo[], FieldInfo[])>();
+        static readonly MethodInfo s_memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        static FieldInfo[] FieldsOf(Type type)
+        static bool EngineType(Type t) { return t.Assembly == typeof(Object).Assembly && (t.Namespace ?? "").StartsWith("UnityEngine"); }
+
+        static (FieldInfo[] copy, FieldInfo[] fresh) FieldsOf(Type type)
         {
-            if (s_fields.TryGetValue(type, out FieldInfo[] fs)) return fs;
-            var list = new List<FieldInfo>();
-            for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            if (s_fields.TryGetValue(type, out var fs)) return fs;
+            var copy = new List<FieldInfo>();
+            var fresh = new List<FieldInfo>();
+            for (Type t = type; t != null && t != typeof(object) && !EngineType(t); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    list.Add(f);
-            fs = list.ToArray();
+                {
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && SerializedType(f.FieldType);
+                    (serialized || t.Assembly == typeof(Object).Assembly ? copy : fresh).Add(f);
+                }
+            fs = (copy.ToArray(), fresh.ToArray());
             s_fields[type] = fs;
             return fs;
         }
 
+        static bool SerializedType(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && SerializedType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializedType(t.GetGenericArguments()[0]);
+            if (t.IsAbstract || t.IsInterface || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t)) return false;
+            return EngineType(t) ? t.IsValueType : t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly == typeof(Object).Assembly;
+        }
+
         static void RemapFields(Component c, Dictionary<Object, Object> map)
         {
-            foreach (FieldInfo f in FieldsOf(c.GetType()))
+            var (copy, fresh) = FieldsOf(c.GetType());
+            foreach (FieldInfo f in copy) f.SetValue(c, CopyValue(f.GetValue(c), map, 0));
+            if (fresh.Length == 0) return;
+            object blank;
+            try
             {
-                object v = f.GetValue(c);
-                if (v == null) continue;
-                if (v is Object o)
-                {
-                    if (map.TryGetValue(o, out Object n)) f.SetValue(c, n);
-                }
-                else if (v is Array arr && !(v is byte[]))
-                {
-                    var copy = (Array)arr.Clone();
-                    for (int i = 0; i < copy.Length; i++)
-                        if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object ne)) copy.SetValue(ne, i);
-                    f.SetValue(c, copy);
-                }
-                else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    var copy = (IList)Activator.CreateInstance(v.GetType());
-                    foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object ne) ? ne : e);
-                    f.SetValue(c, copy);
-                }
+                blank = Activator.CreateInstance(c.GetType(), true);
             }
+            catch (Exception)
+            {
+                return;
+            }
+            foreach (FieldInfo f in fresh) f.SetValue(c, f.GetValue(blank));
+        }
+
+        // Copies a serialized value: object references are remapped, arrays, lists and serializable classes are copied.
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null) return null;
+            if (v is Object o) return map.TryGetValue(o, out Object n) ? n : o;
+            Type t = v.GetType();
+            if (t.IsPrimitive || t.IsEnum || v is string || depth > 7 || !SerializedType(t)) return v;
+            if (v is Array arr)
+            {
+                var a = (Array)arr.Clone();
+                if (!t.GetElementType().IsPrimitive)
+                    for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
+                return a;
+            }
+            if (v is IList list)
+            {
+                var l = (IList)Activator.CreateInstance(t);
+                foreach (object e in list) l.Add(CopyValue(e, map, depth + 1));
+                return l;
+            }
+            if (t.IsValueType) return v;
+            object c = s_memberwise.Invoke(v, null);
+            for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
+                foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    f.SetValue(c, CopyValue(f.GetValue(c), map, depth + 1));
+            return c;
         }
 
         // ---- Destroy ----

@@ -179,8 +179,7 @@ namespace UnityEngine
                     _stack.Push(nested);
                     continue;
                 }
-                if (y is CustomYieldInstruction cy && !cy.keepWaiting) continue;
-                _wait = y;
+                _wait = y is WaitForSecondsRealtime rt && !rt.keepWaiting ? null : y;
                 if (y is WaitForSeconds ws) _waitUntil = Time.time + ws._seconds;
                 return;
             }

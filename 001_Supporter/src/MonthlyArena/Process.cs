@@ -93,5 +93,18 @@ namespace MonthlyArena
 		{
 			packetData.RestoreData();
 		}
+
+		public MonthlyArena.Data.PacketData GetDataPacket()
+		{
+			return packetData;
+		}
+
+		/// <summary>
+		/// Drops the ranking kept from the last look, so the ranking view asks again.
+		/// </summary>
+		public void ClearRankBackupInfo()
+		{
+			packetData.RestoreData();
+		}
 	}
 }

@@ -12,7 +12,7 @@ namespace Supporter
         /// </summary>
         public static void ExecuteProcess(string __strCmdMessage, string __strArguments, bool __useShellExecute = true)
         {
-            Debug.LogWarning("strCmdMessage_: "+__strCmdMessage + "strArguments_: " + __strArguments);
+            UnityEngine.Debug.LogWarning("strCmdMessage_: "+__strCmdMessage + "strArguments_: " + __strArguments);
             var _p = Process.Start(new ProcessStartInfo(__strCmdMessage, __strArguments)
             {
                 CreateNoWindow = true, 

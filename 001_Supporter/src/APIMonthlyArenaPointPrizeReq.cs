@@ -1,0 +1,7 @@
+/// <summary>
+/// Sent as a path segment: ".../api/MonthlyArena/PointPrize/{USN}".
+/// </summary>
+public class APIMonthlyArenaPointPrizeReq : API_BASE_REQ<APIMonthlyArenaPointPrizeReq>
+{
+	public int USN;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Called by DirectionManager when a move ends.
+/// </summary>
+public delegate void CallBackFunc(PassParam objParam);

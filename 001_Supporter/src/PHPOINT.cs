@@ -1,0 +1,13 @@
+// 족보 값(dwPKHand): FPDefine.MD_PKHAND_* 와 같은 값
+public static class PHPOINT
+{
+	public const int PHPOINT_POKER_ROYALFLUSH = FPDefine.MD_PKHAND_ROYALFLUSH;
+	public const int PHPOINT_POKER_STRAIGHTFLUSH = FPDefine.MD_PKHAND_STRAIGHTFLUSH;
+	public const int PHPOINT_POKER_FOUR = FPDefine.MD_PKHAND_FOURCARD;
+	public const int PHPOINT_POKER_FULLHOUSE = FPDefine.MD_PKHAND_FULLHOUSE;
+	public const int PHPOINT_POKER_FLUSH = FPDefine.MD_PKHAND_FLUSH;
+	public const int PHPOINT_POKER_STRAIGHT = FPDefine.MD_PKHAND_STRAIGHT;
+	public const int PHPOINT_POKER_THREE = FPDefine.MD_PKHAND_THREECARD;
+	public const int PHPOINT_POKER_TWOCARD = FPDefine.MD_PKHAND_TWOPAIR;
+	public const int PHPOINT_POKER_ONECARD = FPDefine.MD_PKHAND_ONEPAIR;
+}

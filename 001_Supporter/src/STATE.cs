@@ -1,0 +1,7 @@
+// 토너먼트 상태 비트(bCurrentState): FPDefineMC.MD_CTS_* 와 같은 값
+public enum STATE
+{
+	eSTATE_REGISTER = FPDefineMC.MD_CTS_REGISTRATION,
+	eSTATE_REGISTERFAIL = FPDefineMC.MD_CTS_REG_CANCEL,
+	eSTATE_FINISH = FPDefineMC.MD_CTS_END,
+}

@@ -1,0 +1,7 @@
+// 테이블 옵션 비트(bOptionType): FPDefine.MD_GAME_TYPE2_* 와 같은 값
+public enum TableOptionType
+{
+	TABLEOPTION_TURBO = FPDefine.MD_GAME_TYPE2_HIGHSPEED,
+	TABLEOPTION_PRIVATE = FPDefine.MD_GAME_TYPE2_SECREITROOM,
+	TABLEOPTION_BUYIN = 0x40,
+}

@@ -1,0 +1,8 @@
+// 게임 종류(SINo): FPDefine.MD_CLIENTTYPE_* 와 같은 값
+public static class eSI
+{
+	public const byte SINO_HOLDEM_ANTE = FPDefine.MD_CLIENTTYPE_AN_HO;
+	public const byte SINO_HOLDEM_MONTHLY_ANTE = FPDefine.MD_CLIENTTYPE_MONTHLY_ANTE_HO;
+	public const byte SINO_HOLDEM_MONTHLY_TURBO = FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO;
+	public const byte SINO_HOLDEM_MONTHLY_ALLIN = FPDefine.MD_CLIENTTYPE_MONTHLY_ALLIN_FOLD_HO;
+}

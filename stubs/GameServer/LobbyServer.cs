@@ -1,0 +1,325 @@
+// Stand-in for the game's lobby server: the client's framing and cipher (the game's own HSSendBuffer/HSRecvBuffer), handshake, login and the lobby's start-up requests.
+#if GAME_SERVER_STUB
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Threading;
+
+namespace StubServer
+{
+    public class LobbyServer
+    {
+        readonly GameServerHost _host;
+        readonly TcpListener _listener;
+        readonly List<TcpClient> _clients = new List<TcpClient>();
+        volatile bool _stopped;
+
+        public LobbyServer(GameServerHost __host, TcpListener __listener)
+        {
+            _host = __host;
+            _listener = __listener;
+            Thread thread = new Thread(AcceptLoop);
+            thread.IsBackground = true;
+            thread.Name = "StubServer.Lobby";
+            thread.Start();
+        }
+
+        public void Stop()
+        {
+            _stopped = true;
+            _listener.Stop();
+            lock (_clients)
+            {
+                foreach (TcpClient client in _clients)
+                    client.Close();
+                _clients.Clear();
+            }
+        }
+
+        void AcceptLoop()
+        {
+            while (!_stopped)
+            {
+                TcpClient client;
+                try
+                {
+                    client = _listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                lock (_clients)
+                {
+                    _clients.Add(client);
+                }
+                Thread thread = new Thread(() => new LobbySession(_host, client).Run());
+                thread.IsBackground = true;
+                thread.Name = "StubServer.LobbySession";
+                thread.Start();
+            }
+        }
+    }
+
+    /// <summary>
+    /// One client connection. Packets are the game's HS_PK_HEADER layout (Length, HWord, LWord,
+    /// wKeyIndex, bRelay, bReserved, then the body), read as the client's WriteContent writes them
+    /// and answered as the client's ReadContent reads them.
+    /// </summary>
+    public class LobbySession
+    {
+        // Login result codes (LMSC_LoginRes.Code): ER_NO, ER_NO_ID, ER_PASSWORD.
+        const byte ER_NO = 0;
+        const byte ER_NO_ID = 2;
+        const byte ER_PASSWORD = 3;
+
+        readonly GameServerHost _host;
+        readonly TcpClient _client;
+        readonly HSRecvBuffer _recv = new HSRecvBuffer();
+        readonly HSSendBuffer _send = new HSSendBuffer();
+        NetworkStream _stream;
+
+        public LobbySession(GameServerHost __host, TcpClient __client)
+        {
+            _host = __host;
+            _client = __client;
+        }
+
+        public void Run()
+        {
+            _recv.InitBuf();
+            _send.InitBuf();
+            byte[] chunk = new byte[8192];
+            try
+            {
+                _stream = _client.GetStream();
+                _host.Write("[lobby] connected " + _client.Client.RemoteEndPoint);
+                int read;
+                while ((read = _stream.Read(chunk, 0, chunk.Length)) > 0)
+                {
+                    byte[] data = new byte[read];
+                    Buffer.BlockCopy(chunk, 0, data, 0, read);
+                    _recv.AddRecvData(data);
+                    while (_recv.EndReadWaiting() > 0)
+                        Handle((byte[])_recv.recvPacketData.ToArray(typeof(byte)));
+                }
+            }
+            catch (Exception e)
+            {
+                _host.Write("[lobby] " + e.Message);
+            }
+            _host.Write("[lobby] closed");
+            _client.Close();
+        }
+
+        void Handle(byte[] __pk)
+        {
+            if (__pk.Length < HS_PK_HEADER.header_length)
+                return;
+            int hWord = BitConverter.ToUInt16(__pk, 2);
+            int lWord = BitConverter.ToUInt16(__pk, 4);
+            int at = HS_PK_HEADER.header_length;
+            _host.Write("[lobby] packet " + hWord + "/" + lWord + " (" + __pk.Length + " bytes)");
+
+            switch ((hWord, lWord))
+            {
+                case (FPPacket_LSMC.HSD_PK_SYSTEM, FPPacket_LSMC.HSD_PK_ALIVE_PING):
+                    Send(FPPacket_LSMC.HSD_PK_SYSTEM, FPPacket_LSMC.HSD_PK_ALIVE_PING, new ArrayList());
+                    break;
+                case (FPPacket_LSMC.HSD_PK_SYSTEM, FPPacket_LSMC.HSD_PK_REQ_SECRET_NUM):
+                    OnSecretNumReq();
+                    break;
+                case (FPPacket_LSMC.HSD_PK_SYSTEM, FPPacket_LSMC.HSD_PK_RPT_CL_SECRET):
+                    break;
+                case (FPPacket_LSMC.HPD_LM_SYNC, FPPacket_LSMC.LMCS_LOGIN_REQ4_TAG):
+                    // LMCS_LoginReq4: szID 51, szPW 16, lMacAddress 8, bSiteKey, bPlatform, bLanguage...
+                    OnLogin(__pk, HS_PK_HEADER.ReadASCIIArray(__pk, at + 51, 16), false, at + 75,
+                        FPPacket_LSMC.HPD_LM_SYNC, FPPacket_LSMC.LMSC_LOGIN_RES5_TAG);
+                    break;
+                case (FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMCS_LOGIN_BY_TOKEN_REQ3_TAG):
+                    // LMCS_LoginByTokenReq3: szID 51, szLoginToken 33, bSiteKey, bPlatform, bLanguage...
+                    OnLogin(__pk, HS_PK_HEADER.ReadASCIIArray(__pk, at + 51, 33), true, at + 84,
+                        FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_LOGIN_BY_TOKEN_RES5_TAG);
+                    break;
+                case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_FREEREFILL_GET_REQ_TAG):
+                {
+                    // LMSC_FreeRefillGetRes: n64FreeRefillMoney, bRemainFreeRefillCount, bDailyFreeRefillCount.
+                    ArrayList body = new ArrayList();
+                    body.AddRange(BitConverter.GetBytes(0L));
+                    body.Add((byte)0);
+                    body.Add((byte)0);
+                    Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_FREEREFILL_GET_RES_TAG, body);
+                    break;
+                }
+                case (FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLELIST_REQ_TAG):
+                {
+                    // LMSC_MTableListRes: bSINo as asked, no channels.
+                    ArrayList body = new ArrayList();
+                    body.Add(__pk.Length > at ? __pk[at] : (byte)0);
+                    body.Add((byte)0);
+                    Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLELIST_RES_TAG, body);
+                    break;
+                }
+                case (FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_OPTION_LIST_2_REQ_TAG):
+                {
+                    // LMSC_QuarevanOptionListRes: bCount 0, bSendAll 1, no option in play.
+                    ArrayList body = new ArrayList();
+                    body.Add((byte)0);
+                    body.Add((byte)1);
+                    body.AddRange(BitConverter.GetBytes((ushort)0));
+                    body.AddRange(BitConverter.GetBytes(0));
+                    Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_OPTION_LIST_2_RES_TAG, body);
+                    break;
+                }
+                case (FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_USERINFO_REQ_TAG):
+                    // LMSC_MonthlyArenaUserInfoRes: no points, ranks or prizes (55 bytes).
+                    Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_USERINFO_RES_TAG, new ArrayList(new byte[55]));
+                    break;
+                case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG):
+                    // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (4 longs, empty box), nMaxHistoryCount, todaySetLeftTime.
+                    Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, new ArrayList(new byte[1 + 32 + 4 + 4]));
+                    break;
+                case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_HISTORY_REQ_TAG):
+                {
+                    // LMSC_SafeBoxHistoryRes: ER_EMPTY (11), nCount 0, bSendAll 1.
+                    ArrayList body = new ArrayList();
+                    body.Add((byte)11);
+                    body.AddRange(BitConverter.GetBytes(0));
+                    body.Add((byte)1);
+                    Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_HISTORY_RES_TAG, body);
+                    break;
+                }
+                default:
+                    _host.Write("[lobby] no answer for " + hWord + "/" + lWord);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// MPSC_SecretNumRes: eight numbers, sent under the initial state. The client then receives
+        /// with [0],[1],[2],[7] and sends with [3..6] (Networker.OnSecretNumRes), so this side
+        /// takes the pairs the other way round.
+        /// </summary>
+        void OnSecretNumReq()
+        {
+            uint[] secret = new uint[8];
+            ArrayList body = new ArrayList();
+            for (int i = 0; i < 8; i++)
+            {
+                secret[i] = (uint)RandomNumberGenerator.GetInt32(int.MaxValue);
+                body.AddRange(BitConverter.GetBytes(secret[i]));
+            }
+            Send(FPPacket_LSMC.HSD_PK_SYSTEM, FPPacket_LSMC.HSD_PK_RES_SECRET_NUM, body);
+            _send.SetState(secret[0], secret[1], secret[2], secret[7]);
+            _recv.SetState(secret[3], secret[4], secret[5], secret[6]);
+        }
+
+        /// <summary>
+        /// LMSC_LoginRes5 (or LMSC_LoginByTokenRes5): MS_DBLoginInfo5 then bErrorCode. The block is
+        /// sent whole, zeroed, with an error code too, because the client reads it either way. The ID
+        /// is at the body's start; site key and platform are echoed from __siteAt.
+        /// </summary>
+        void OnLogin(byte[] __pk, string __secret, bool __byToken, int __siteAt, int __hWord, int __lWord)
+        {
+            string id = HS_PK_HEADER.ReadASCIIArray(__pk, HS_PK_HEADER.header_length, 51);
+            Account account = _host.FindAccount(id);
+            byte error = ER_NO;
+            if (account == null)
+                error = ER_NO_ID;
+            else if (__secret != (__byToken ? account.LoginToken : account.Password) || __secret.Length == 0)
+                error = ER_PASSWORD;
+            _host.Write("[lobby] login " + id + (__byToken ? " by token" : "") + " -> " + error);
+
+            ArrayList body = new ArrayList();
+            if (error == ER_NO)
+            {
+                if (!__byToken)
+                    account.LoginToken = Guid.NewGuid().ToString("N");
+                WriteLoginInfo(body, account, __pk[__siteAt], __pk[__siteAt + 1]);
+            }
+            else
+            {
+                body.AddRange(new byte[LoginInfoSize()]);
+            }
+            body.Add(error);
+            Send(__hWord, __lWord, body);
+        }
+
+        /// <summary>The layout that MS_DBLoginInfo5.ReadContents reads.</summary>
+        static void WriteLoginInfo(ArrayList __body, Account __account, byte __siteKey, byte __platform)
+        {
+            // MS_AccountInfo
+            __body.AddRange(BitConverter.GetBytes(1));                  // nAccountSeqNo
+            __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalAccount
+            __body.AddRange(BitConverter.GetBytes((ushort)0));          // wTicketCount
+            __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalPlayMoney
+            __body.AddRange(BitConverter.GetBytes(0L));                 // n64RakeBack
+            __body.Add((byte)1);                                        // bUserLevel
+            __body.AddRange(BitConverter.GetBytes(0L));                 // n64FP
+            // MS_DBLoginInfoBase
+            HS_PK_HEADER.WriteASCIIArray(__body, __account.LoginToken, 33);
+            __body.AddRange(BitConverter.GetBytes(__account.UserNo));
+            HS_PK_HEADER.WriteASCIIArray(__body, __account.Id.Length <= 32 ? __account.Id : __account.Id.Substring(0, 32), 33);
+            __body.Add(__siteKey);                                      // bSiteKey
+            __body.Add(__platform);                                     // bPlatform
+            __body.Add((byte)1);                                        // bMale
+            HS_PK_HEADER.WriteASCIIArray(__body, "", 64);               // szEmail
+            __body.Add((byte)0);                                        // bEmailAuthorized
+            HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);              // szCountry
+            __body.Add((byte)0);                                        // bUserType
+            __body.Add((byte)0);                                        // havePremiumTicket
+            // MS_DBLoginInfo3: szAvata 5, bChatBlock, nAgent
+            __body.AddRange(new byte[5 + 1 + 4]);
+            // MS_DBLoginInfo4: n64Diamond; MS_DBLoginInfo5: n64Gold
+            __body.AddRange(BitConverter.GetBytes(0L));
+            __body.AddRange(BitConverter.GetBytes(0L));
+        }
+
+        static int LoginInfoSize()
+        {
+            ArrayList probe = new ArrayList();
+            WriteLoginInfo(probe, new Account { Id = "" }, 0, 0);
+            return probe.Count;
+        }
+
+        /// <summary>Frames the packet as HS_PK_HEADER.WritePacket does and scrambles it with the send state.</summary>
+        void Send(int __hWord, int __lWord, ArrayList __body)
+        {
+            RawPacket packet = new RawPacket((ushort)__hWord, (ushort)__lWord, __body);
+            ArrayList plain = new ArrayList();
+            packet.WritePacket(plain);
+            byte[] bytes = (byte[])plain.ToArray(typeof(byte));
+            lock (_send)
+            {
+                if (!_send.ScramblePacket(bytes, (uint)bytes.Length))
+                {
+                    _host.Write("[lobby] packet too long: " + __hWord + "/" + __lWord);
+                    return;
+                }
+                byte[] wire = (byte[])_send.lpPacket.ToArray(typeof(byte));
+                _stream.Write(wire, 0, wire.Length);
+            }
+        }
+
+        /// <summary>A reply whose body is already laid out.</summary>
+        class RawPacket : HS_PK_HEADER
+        {
+            readonly ArrayList _body;
+
+            public RawPacket(ushort __hWord, ushort __lWord, ArrayList __body)
+            {
+                HWord = __hWord;
+                LWord = __lWord;
+                _body = __body;
+            }
+
+            public override void WriteContent(ArrayList buffer)
+            {
+                buffer.AddRange(_body);
+            }
+        }
+    }
+}
+#endif
