@@ -1,5 +1,4 @@
 // Stand-in for the game's servers: starts the web part and the lobby part on 127.0.0.1 and holds the accounts.
-#if GAME_SERVER_STUB
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -112,4 +111,3 @@ namespace StubServer
         }
     }
 }
-#endif

@@ -1,5 +1,4 @@
 // Stand-in for the game's lobby server: the client's framing and cipher (the game's own HSSendBuffer/HSRecvBuffer), handshake, login and the lobby's start-up requests.
-#if GAME_SERVER_STUB
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -322,4 +321,3 @@ namespace StubServer
         }
     }
 }
-#endif

@@ -1,5 +1,4 @@
 // Stand-in for the game's servers, run on its own: `dotnet run --project stubs/GameServer` (settings as GameServerHost says).
-#if GAME_SERVER_STUB
 using System;
 using System.Threading;
 
@@ -22,4 +21,3 @@ namespace StubServer
         }
     }
 }
-#endif
