@@ -37,6 +37,9 @@ namespace UnityEngine
         // Called when the code loads a scene by name (after the old scene's objects are destroyed).
         public static Action<string> SceneLoader;
 
+        // The host's scene stand-in: scripts added from now on get blank placeholders for their unset references (see Placeholders).
+        public static bool Placeholders;
+
         // Where Debug.Log and friends go; default the console.
         public static Action<string> Log = Console.WriteLine;
 
@@ -156,6 +159,18 @@ namespace UnityEngine
             go._asset = true;
             s_objects.Remove(go);
         }
+
+        // A prefab asset for the host's scenes: outside the scene, never woken; Instantiate makes its live copies.
+        public static GameObject NewPrefab(string name)
+        {
+            var go = new GameObject(name);
+            MarkAsset(go);
+            go._blank = true;
+            return go;
+        }
+
+        // Marks a scene object the host builds as blank content: what the code finds under it appears on demand.
+        public static void MarkBlank(GameObject go) { go._blank = true; }
 
         // Runs a after the end of the current frame.
         internal static void Later(Action a) { s_later.Add(a); }

@@ -16,6 +16,8 @@ namespace UnityEngine
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
         internal bool _asset;
+        internal int _placeholderDepth;
+        internal bool _blank;   // stands for scene or prefab content: missing children and components appear on demand
         internal string _tag = "Untagged";
         Transform _transform;
 
@@ -107,6 +109,7 @@ namespace UnityEngine
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (t != null && GetComponent(t) == null) AddComponent(t);
+            if (EngineHost.Placeholders) UnityEngine.Placeholders.Fill(c);
             if (c is Behaviour b && activeInHierarchy) b.OnBecameActive();
             return c;
         }
@@ -117,6 +120,8 @@ namespace UnityEngine
         {
             foreach (Component c in _components)
                 if (!c._destroyed && type.IsInstanceOfType(c)) return c;
+            if (_blank && EngineHost.Placeholders && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+                return AddComponent(type);
             return null;
         }
 

@@ -101,6 +101,8 @@ namespace UnityEngine
             var go = new GameObject(src._name);
             go._activeSelf = src._activeSelf;
             go._tag = src._tag;
+            go._blank = src._blank;
+            go._placeholderDepth = src._placeholderDepth;
             go.layer = src.layer;
             go.hideFlags = src.hideFlags;
             map[src] = go;

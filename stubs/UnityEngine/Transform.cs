@@ -81,6 +81,8 @@ namespace UnityEngine
                 Transform found = null;
                 foreach (Transform c in t._children)
                     if (!c._destroyed && c._gameObject._name == part) { found = c; break; }
+                if (found == null && t._gameObject._blank && EngineHost.Placeholders)
+                    found = Placeholders.Child(t._gameObject, part).transform;
                 if (found == null) return null;
                 t = found;
             }

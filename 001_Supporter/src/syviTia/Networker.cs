@@ -513,8 +513,9 @@ namespace syviTia {
                     int nSendSize = Math.Min(_send_buf.Count, Init_Buffer_Size);
                     _send_event.SetBuffer((byte[])_send_buf.ToArray(typeof(byte)), 0, (int)nSendSize);
                     // When SendAsync finishes synchronously it returns false and Completed is not
-                    // raised, and that return value is not checked here.
-                    _socket.SendAsync(_send_event);
+                    // raised, so OnSend is called here.
+                    if (!_socket.SendAsync(_send_event))
+                        OnSend(_socket, _send_event);
                 }
                 catch (Exception e)
                 {
@@ -566,7 +567,8 @@ namespace syviTia {
                 // Reads into the start of _recv_unit. The length shrinks by the number of bytes
                 // still waiting to be decoded; the waiting bytes themselves stay in _recv_buf.
                 _recv_event.SetBuffer(_recv_unit, 0, _recv_unit.Length - _iCurrentSize);
-                _socket.ReceiveAsync(_recv_event);
+                if (!_socket.ReceiveAsync(_recv_event))
+                    OnReceive(_socket, _recv_event);
             }
             catch (Exception e)
             {                

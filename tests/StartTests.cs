@@ -1,0 +1,48 @@
+using System;
+using Xunit;
+
+// The start (J1-J3): the program from its first scene, as the README's command runs it, against the
+// server stand-in (default account player1:secret1).
+public class StartTests : IDisposable
+{
+    readonly ProgramRun _run = new ProgramRun();
+
+    public void Dispose()
+    {
+        _run.Dispose();
+    }
+
+    [Fact]
+    public void FirstStartReachesTheLoginScreenWithItsButtons()
+    {
+        _run.Start();
+        dynamic login = null;
+        Assert.True(_run.Run(() => (login = _run.Find("LoginScene")) != null && login.goBtnFulPot.activeSelf, 900));
+        Assert.Equal("Login", _run.OpenScene);
+        Assert.True(login.goBtnGoogle.activeSelf);
+        Assert.True(login.goBtnFacebook.activeSelf);
+    }
+
+    [Fact]
+    public void SavedIdLoginReachesTheLobbyWithTheServersAccount()
+    {
+        _run.SaveIdLogin("player1", "secret1");
+        _run.Start();
+        Assert.True(_run.Run(() => _run.OpenScene == "Lobby", 1200));
+        Assert.NotNull(_run.Find("LobbyScene"));
+        Assert.Equal("player1", (string)_run.Static("GlobalData", "g_strID"));
+        Assert.Equal("player1", (string)_run.Static("GlobalData", "GetDBLoginInfo").osNickName);
+    }
+
+    [Fact]
+    public void WrongPasswordBringsThePasswordErrorPopup()
+    {
+        _run.SaveIdLogin("player1", "wrong");
+        _run.Start();
+        dynamic popup = null;
+        Assert.True(_run.Run(() => (popup = _run.Find("CommonPopup")) != null, 900));
+        string expected = (string)_run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_LOGIN_PASSWORD" });
+        Assert.Equal(expected, (string)popup.lblMessage.text);
+        Assert.NotEqual("Lobby", _run.OpenScene);
+    }
+}
