@@ -1,5 +1,7 @@
 // Stand-in for the game's servers: starts the web part and the lobby part on 127.0.0.1 and holds the accounts.
 using System;
+using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -30,6 +32,16 @@ namespace StubServer
         public string WebUrl { get { return "http://" + Address + ":" + WebPort; } }
         public string Country { get; set; }
         public Action<string> Log = Console.WriteLine;
+
+        // What the stand-in was asked, in order: "GET /path?query" and "packet hWord/lWord" lines, and
+        // each lobby packet's bytes; tests read them.
+        public readonly ConcurrentQueue<string> Seen = new ConcurrentQueue<string>();
+        public readonly ConcurrentQueue<byte[]> Packets = new ConcurrentQueue<byte[]>();
+
+        // Answers beyond the start's, registered by the jobs' files of this folder: a lobby packet by
+        // (hWord, lWord), a web call by the last part of its path (lower case), from its query.
+        public static readonly Dictionary<(int, int), Action<LobbySession, byte[]>> LobbyAnswers = new Dictionary<(int, int), Action<LobbySession, byte[]>>();
+        public static readonly Dictionary<string, Func<Dictionary<string, string>, string>> WebAnswers = new Dictionary<string, Func<Dictionary<string, string>, string>>();
 
         readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
         WebServer _web;
@@ -101,6 +113,11 @@ namespace StubServer
         public void Dispose()
         {
             Stop();
+        }
+
+        internal void Saw(string __line)
+        {
+            Seen.Enqueue(__line);
         }
 
         internal void Write(string __line)

@@ -80,6 +80,10 @@ namespace StubServer
         readonly HSSendBuffer _send = new HSSendBuffer();
         NetworkStream _stream;
 
+        // The account logged in on this connection (null before the login); answers read it.
+        public Account User;
+        public GameServerHost Host { get { return _host; } }
+
         public LobbySession(GameServerHost __host, TcpClient __client)
         {
             _host = __host;
@@ -120,6 +124,8 @@ namespace StubServer
             int hWord = BitConverter.ToUInt16(__pk, 2);
             int lWord = BitConverter.ToUInt16(__pk, 4);
             int at = HS_PK_HEADER.header_length;
+            _host.Saw("packet " + hWord + "/" + lWord);
+            _host.Packets.Enqueue(__pk);
             _host.Write("[lobby] packet " + hWord + "/" + lWord + " (" + __pk.Length + " bytes)");
 
             switch ((hWord, lWord))
@@ -191,6 +197,12 @@ namespace StubServer
                     break;
                 }
                 default:
+                    Action<LobbySession, byte[]> job;
+                    if (GameServerHost.LobbyAnswers.TryGetValue((hWord, lWord), out job))
+                    {
+                        job(this, __pk);
+                        break;
+                    }
                     _host.Write("[lobby] no answer for " + hWord + "/" + lWord);
                     break;
             }
@@ -236,6 +248,7 @@ namespace StubServer
             {
                 if (!__byToken)
                     account.LoginToken = Guid.NewGuid().ToString("N");
+                User = account;
                 WriteLoginInfo(body, account, __pk[__siteAt], __pk[__siteAt + 1]);
             }
             else
@@ -284,7 +297,7 @@ namespace StubServer
         }
 
         /// <summary>Frames the packet as HS_PK_HEADER.WritePacket does and scrambles it with the send state.</summary>
-        void Send(int __hWord, int __lWord, ArrayList __body)
+        public void Send(int __hWord, int __lWord, ArrayList __body)
         {
             RawPacket packet = new RawPacket((ushort)__hWord, (ushort)__lWord, __body);
             ArrayList plain = new ArrayList();
