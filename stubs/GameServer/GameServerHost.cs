@@ -115,6 +115,30 @@ namespace StubServer
             Stop();
         }
 
+        // Accepts connections on a thread of its own, handing each to serve, until the listener stops.
+        internal static void Listen(TcpListener __listener, string __name, Action<TcpClient> __serve)
+        {
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient client;
+                    try
+                    {
+                        client = __listener.AcceptTcpClient();
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                    __serve(client);
+                }
+            });
+            thread.IsBackground = true;
+            thread.Name = __name;
+            thread.Start();
+        }
+
         internal void Saw(string __line)
         {
             Seen.Enqueue(__line);

@@ -13,21 +13,16 @@ namespace StubServer
         readonly GameServerHost _host;
         readonly TcpListener _listener;
         readonly List<TcpClient> _clients = new List<TcpClient>();
-        volatile bool _stopped;
 
         public LobbyServer(GameServerHost __host, TcpListener __listener)
         {
             _host = __host;
             _listener = __listener;
-            Thread thread = new Thread(AcceptLoop);
-            thread.IsBackground = true;
-            thread.Name = "StubServer.Lobby";
-            thread.Start();
+            GameServerHost.Listen(__listener, "StubServer.Lobby", Accept);
         }
 
         public void Stop()
         {
-            _stopped = true;
             _listener.Stop();
             lock (_clients)
             {
@@ -37,28 +32,16 @@ namespace StubServer
             }
         }
 
-        void AcceptLoop()
+        void Accept(TcpClient __client)
         {
-            while (!_stopped)
+            lock (_clients)
             {
-                TcpClient client;
-                try
-                {
-                    client = _listener.AcceptTcpClient();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                lock (_clients)
-                {
-                    _clients.Add(client);
-                }
-                Thread thread = new Thread(() => new LobbySession(_host, client).Run());
-                thread.IsBackground = true;
-                thread.Name = "StubServer.LobbySession";
-                thread.Start();
+                _clients.Add(__client);
             }
+            Thread thread = new Thread(() => new LobbySession(_host, __client).Run());
+            thread.IsBackground = true;
+            thread.Name = "StubServer.LobbySession";
+            thread.Start();
         }
     }
 
