@@ -64,6 +64,87 @@ public class PlayerHost : IDisposable
         return scene == null ? EngineHost.ActiveScene : scene._eOpenScene.ToString();
     }
 
+    // PopupManager's popup prefabs (fields typed PopupBase) and the script each prefab holds.
+    static readonly string[] PopupPrefabs =
+    {
+        "_RecommendTournamentPopup", "RecommendTournamentPopup",
+        "_miniGame", "MiniGamePopup",
+        "_MiniGameHelpPopup", "MiniGameHelpPopup",
+        "_MiniGameRewardPopup", "MiniGameRewardPopup",
+        "_dailyBonusPopup", "DailyBonusPopup",
+        "_newbieBonusPopup", "NewbieBonusPopup",
+        "_oldbieBonusPopup", "OldbieBonusPopup",
+        "_optionPopup", "OptionPopup",
+        "_rewardPopup", "RewardPopup",
+        "_storeConfirm", "StoreConfirmPopup",
+        "_storePopup", "StorePopup",
+        "_tutorialPopup", "TutorialPopup",
+        "_profilePopup", "ProfilePopup",
+        "_userBoxPopup", "UserBoxPopup",
+        "_changePasswordPopup", "ChangePassword",
+        "_changeEmailPopup", "ChangeEmail",
+        "_firstNickNamePopup", "FirstNickName",
+        "_inboxPopup", "InBoxPopup",
+        "_dailyQuestPopupGame", "DailyQuestPopupGame",
+        "_dailyQuestPopupLobby", "DailyQuestPopupLobby",
+        "_loginPopup", "LoginPopup",
+        "_socialPopup", "SocialPopup",
+        "_invitePopup", "InvitePopup",
+        "_shopPopup", "ShopPopup",
+        "_welcomPopup", "WelcomePopup",
+        "_cheerupPopup", "CheerupPopup",
+        "_bonusBoosterPopup", "BonusBoosterPopup",
+        "_ticketListPopup", "TicketListPopup",
+        "_shopInGamePopup", "ShopPopup",
+        "_handHistoryPopup", "HandHistoryPopup",
+        "_tournamentRebuyPopup", "TournamentRebuyPopup",
+        "_tournamentAddOnPopup", "TournamentAddOnPopup",
+        "_tournamentReEntryPopup", "TournamentReEntryPopup",
+        "_tournamentDetailInfoPopup", "TournamentDetailInfoPopup",
+        "_tournamentResultPopup", "TournamentResultPopup",
+        "_tournamentEndPopup", "TournamentEnd",
+        "_reportPopup", "ReportPopup",
+        "_evaluationPopup", "EvaluationPopup",
+        "_openBannerPopup", "OpenBannerPopup",
+        "_royalHoldem_RewardPopup", "RewardPopup_EventGame",
+        "_bonusSpinPopup", "BonusSpinPopup",
+        "_rankingPopup", "RankingPopup",
+        "_functionExpPopup", "FunctionExplainPopup",
+        "_tutorialStartPopup", "TutorialStartPopup",
+        "_newbieBonus", "NewbieBonusOkPopup",
+        "_oldbieBonus", "OldbieBonusOkPopup",
+        "_bonusPackage", "BonusPackagePopup",
+        "_monthlyArena", "MonthlyArenaPopup",
+        "_monthlyArena_RankList", "Arena_Popup_RankList",
+        "_ticketProduction", "TicketProdPopup",
+        "_ticketProductionReslut", "TicketProdResultPopup",
+        "_productConfirmPopup", "ProductListPopup",
+        "_tournaBreakRankingPopup", "Tourna_BreakRankingPopup",
+        "_makeRoom", "MakeRoomPopup",
+        "_secretRoom_Password", "SecretRoomPassword_Popup",
+        "_buyinPopup", "BuyinPopup",
+        "_goldprofilePopup", "GoldProfilePopup",
+        "_goldUserBoxPopup", "GoldUserBoxPopup",
+        "_safeBox", "SafeBox_Popup",
+        "_dailyLoss_Config", "DailyLoss_Config_Popup",
+        "_dailyLoss_Notice", "DailyLoss_Notice_Popup",
+        "_goldVoucherList", "VoucherListPopup",
+        "_goldTournaInfo", "TournamentInfoPopup",
+        "_gameQuickStart", "GameQuickStart",
+        "_advertisingPopup", "AdvertisingPopup",
+        "_referralPopup", "ReferralPopup",
+    };
+
+    // The lobby prefab's parts: the chip and the gold view manager, each holding one prefab per
+    // controller with its view, and the feature explainer fifth (made when it is asked for).
+    static readonly string[][] LobbyViews =
+    {
+        new[] { "TopController", "View_Top", "BottomController", "View_Bottom", "MainController", "View_Main",
+            "Controller_Background", "View_Background", "FunctionExplainController", null },
+        new[] { "GoldTopController", "GoldView_Top", "GoldBottomController", "GoldView_Bottom", "GoldBGController", "GoldView_BG",
+            "GoldCenterController", "GoldView_Center", "GoldExplainController", null },
+    };
+
     void LoadScene(string name)
     {
         Debug.Log("[player] loading scene " + name);
@@ -80,6 +161,13 @@ public class PlayerHost : IDisposable
             Prefab("Lobby", typeof(LobbyScene)),
             Prefab("HoldemGame", typeof(GameSceneManager)),
         };
+        // The login buttons wait hidden until the login screen's start-up shows them.
+        LoginScene login = screens[0].GetComponent<LoginScene>();
+        foreach (GameObject button in new[] { login.goBtnGoogle, login.goBtnFacebook, login.goBtnFulPot, login.goBtnSigninWithApple, login.goBtnGamecenter })
+            button.SetActive(false);
+        LobbyScene lobby = screens[1].GetComponent<LobbyScene>();
+        foreach (string[] views in LobbyViews)
+            lobby.listChildPrefabModel.Add(ViewManager(views));
         Type[] managers =
         {
             typeof(UnityThread), typeof(GameManager), typeof(NetworkManager), typeof(PopupManager),
@@ -99,6 +187,11 @@ public class PlayerHost : IDisposable
                 popups._goPopup = Prefab("CommonPopup", typeof(CommonPopup));
                 popups._goPopupNonClose = Prefab("CommonPopupNonClose", typeof(CommonPopup));
                 popups._goPopupSend = Prefab("SendPopUp", typeof(SendPopUp));
+                for (int p = 0; p < PopupPrefabs.Length; p += 2)
+                {
+                    Type script = typeof(PopupManager).Assembly.GetType(PopupPrefabs[p + 1]);
+                    typeof(PopupManager).GetField(PopupPrefabs[p]).SetValue(popups, Prefab(PopupPrefabs[p + 1], script).GetComponent(script));
+                }
             }
             if (c is SceneManager scene)
             {
@@ -110,6 +203,25 @@ public class PlayerHost : IDisposable
         }
         foreach (GameObject go in objects)
             go.SetActive(true);
+    }
+
+    // A view manager prefab: a child prefab per controller, holding the controller and its view.
+    static ChildPrefabSystem.ChildPrefabModel ViewManager(string[] views)
+    {
+        ChildPrefabSystem.ChildPrefabModel manager = new ChildPrefabSystem.ChildPrefabModel();
+        manager.refPrefab = Prefab("ViewManager", typeof(ViewManager));
+        ViewManager system = manager.refPrefab.GetComponent<ViewManager>();
+        for (int i = 0; i < views.Length; i += 2)
+        {
+            ChildPrefabSystem.ChildPrefabModel part = new ChildPrefabSystem.ChildPrefabModel();
+            part.refPrefab = Prefab(views[i], typeof(PopupManager).Assembly.GetType(views[i]));
+            if (views[i + 1] != null)
+                part.refPrefab.GetComponent<ControllerBase>().viewBase = (ViewBase)part.refPrefab.AddComponent(typeof(PopupManager).Assembly.GetType(views[i + 1]));
+            else
+                part.bCreateOnAwake = false;
+            system.listChildPrefabModel.Add(part);
+        }
+        return manager;
     }
 
     static GameObject Prefab(string name, Type root)

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Xunit;
 
 // The start (J1-J3): the program from its first scene, as the README's command runs it, against the
@@ -17,10 +18,13 @@ public class StartTests : IDisposable
     {
         _run.Start();
         dynamic login = null;
-        Assert.True(_run.Run(() => (login = _run.Find("LoginScene")) != null && login.goBtnFulPot.activeSelf, 900));
+        FieldInfo initComplete = _run.Type("LoginScene").GetField("isInitComplete", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.True(_run.Run(() => (login = _run.Find("LoginScene")) != null && (bool)initComplete.GetValue((object)login), 900));
         Assert.Equal("Login", _run.OpenScene);
+        Assert.True(login.goBtnFulPot.activeSelf);
         Assert.True(login.goBtnGoogle.activeSelf);
         Assert.True(login.goBtnFacebook.activeSelf);
+        Assert.False(login.goBtnGamecenter.activeSelf);
     }
 
     [Fact]

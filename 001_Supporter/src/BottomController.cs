@@ -404,9 +404,8 @@ public class BottomController : ControllerBase
 		long num = GlobalData.GetDBLoginInfo().n64TotalAccount + GlobalData.GetDBLoginInfo().n64TotalPlayMoney;
 		if (PlayerPrefs.GetInt("GameQuickStart_bSINo") == 1 || PlayerPrefs.GetInt("GameQuickStart_bSINo") == 3)
 		{
-			// Cash tables need 40 big blinds: seed 500 requires at least 500 * 2 * 40 = 40000. The
-			// product is int and can overflow for very large seeds.
-			result = ((num < PlayerPrefs.GetInt("GameQuickStart_nSeedMoney") * 2 * 40) ? false : true);
+			// Cash tables need 40 big blinds: seed 500 requires at least 500 * 2 * 40 = 40000.
+			result = ((num < (long)PlayerPrefs.GetInt("GameQuickStart_nSeedMoney") * 2 * 40) ? false : true);
 		}
 		else if (PlayerPrefs.GetInt("GameQuickStart_bSINo") == 16)
 		{

@@ -172,7 +172,7 @@ public class FindPassword : MonoBehaviour {
 	/// <summary>
 	/// This overload takes no arguments and is the one without the reply item.
 	/// </summary>
-	void CBApiFindPassword()
+	void CBApiFailFindPassword()
 	{
 		Debug.Log(string.Format("CBApiFailAvatarChange"));
 		PopupManager.Instance.DeleteLoading ();

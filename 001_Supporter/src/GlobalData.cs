@@ -8,9 +8,9 @@ using UnityEngine;
 public static class GlobalData
 {
 	public static int _Height = 0;
-	public enum eLOGIN_TYPE { eLoginType_Calrivia = 0, eLoginType_Facebook = 1, eLoginType_Google = 2, eLoginType_Guest = 3,
-		eLoginType_GameCenter = 4,
-		eLoginType_SigninWithApple = 5,
+	public enum eLOGIN_TYPE { eLoginType_Calrivia = 3, eLoginType_Facebook = 2, eLoginType_Google = 1, eLoginType_Guest = 4,
+		eLoginType_GameCenter = 5,
+		eLoginType_SigninWithApple = 6,
 		eLoginType_Fulpot = eLoginType_Calrivia,
 	};
 

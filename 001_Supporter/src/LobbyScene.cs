@@ -4607,6 +4607,9 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 		var arenaData 		  = DataHelper.Instance().FindOrCreateNew<MonthlyArena.Data.PacketData>();
 		var prevArenaInfo     = arenaData.PopPacket_ArenaInfoData();
 		arenaData.PushPacket_ArenaInfoData(packet);
+		MonthlyArenaPopup arenaPopup = PopupManager.Instance.GetSafePopupByType<MonthlyArenaPopup>(PopupManager.Popup_Type.MONTHLY_ARENA_POPUP);
+		if (arenaPopup != null)
+			arenaPopup.OnPacket_LMSC_MonthlyArenaInfoRes();
 
 		if(prevArenaInfo == null)
 		{
@@ -4633,6 +4636,9 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 	void OnResponse(LMSC_MonthlyArenaUserInfoRes packet)
 	{
 		DataHelper.Instance().FindOrCreateNew<MonthlyArena.Data.PacketData>().PushPacket_UserInfoData(packet);
+		MonthlyArenaPopup arenaPopup = PopupManager.Instance.GetSafePopupByType<MonthlyArenaPopup>(PopupManager.Popup_Type.MONTHLY_ARENA_POPUP);
+		if (arenaPopup != null)
+			arenaPopup.OnPacket_LMSC_MonthlyArenaUserInfoRes();
 
 		if(packet.bDayPointPrizeStep1 == 1 || 
 			packet.bDayPointPrizeStep2 == 1 ||

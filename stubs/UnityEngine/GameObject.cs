@@ -150,6 +150,7 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             Collect(this, type, includeInactive, list, true);
+            if (list.Count == 0 && _blank && (includeInactive || activeInHierarchy)) return GetComponent(type);
             return list.Count > 0 ? list[0] : null;
         }
 

@@ -51,7 +51,7 @@ namespace UnityEngine
                 if (type.Assembly != typeof(Placeholders).Assembly) go.SetActive(false);
                 return go.AddComponent(type);
             }
-            if (type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false)
+            if (type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(IDictionary).IsAssignableFrom(type)
                 && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
                 return Activator.CreateInstance(type);
             return null;

@@ -69,7 +69,12 @@ namespace UnityEngine
 
         public int childCount { get { return _children.Count; } }
 
-        public Transform GetChild(int index) { return _children[index]; }
+        public Transform GetChild(int index)
+        {
+            // A blank object (placeholder scene content) grows the children the code asks for.
+            while (index >= _children.Count && _gameObject._blank && EngineHost.Placeholders) Placeholders.Child(_gameObject, "Child" + _children.Count);
+            return _children[index];
+        }
 
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 

@@ -9,6 +9,13 @@
 		/// </summary>
 		public MS_DBLoginInfo(MS_DBLoginInfoBase __info)
 		{
+			this.nAccountSeqNo		= __info.nAccountSeqNo;
+			this.n64TotalAccount	= __info.n64TotalAccount;
+			this.wTicketCount		= __info.wTicketCount;
+			this.n64TotalPlayMoney	= __info.n64TotalPlayMoney;
+			this.n64RakeBack		= __info.n64RakeBack;
+			this.bUserLevel			= __info.bUserLevel;
+			this.n64FP				= __info.n64FP;
 			this.szLoginToken		= __info.szLoginToken;
 			this.nUserNo			= __info.nUserNo;
 			this.osNickName			= __info.osNickName;

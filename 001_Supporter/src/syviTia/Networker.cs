@@ -359,7 +359,8 @@ namespace syviTia {
                     socketEventArgs.UserToken = _socket;
                     socketEventArgs.RemoteEndPoint = new IPEndPoint(IPAddress.Parse(ip), port);
                     socketEventArgs.Completed += new EventHandler<SocketAsyncEventArgs>(OnConnect);
-                    _socket.ConnectAsync(socketEventArgs);
+                    if (!_socket.ConnectAsync(socketEventArgs))
+                        OnConnect(_socket, socketEventArgs);
                 }
                 else
                 {
@@ -373,7 +374,8 @@ namespace syviTia {
                     socketEventArgs.UserToken = _socket;
                     socketEventArgs.RemoteEndPoint = new IPEndPoint(addresses[0], port);
                     socketEventArgs.Completed += new EventHandler<SocketAsyncEventArgs>(OnConnect);
-                    _socket.ConnectAsync(socketEventArgs);
+                    if (!_socket.ConnectAsync(socketEventArgs))
+                        OnConnect(_socket, socketEventArgs);
                 }
 
                 // Checked right after the call, before the async connect completes. Real failures

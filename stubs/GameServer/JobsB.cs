@@ -1,0 +1,89 @@
+// Stand-in answers of the game's lobby and game servers for jobs J15-J21 (lobby lists, daily-loss check, joining a cash table); the game server is this same listener.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace StubServer
+{
+    static class JobsB
+    {
+        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha), seed; buy-in
+        // 20..100 big blinds (recommended 50). Each option has one table, numbered as the option; any
+        // table number a game connection names is served (own rooms, tournaments too).
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50) };
+        const byte GSNo = 1;
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            // LMCS_M_ViewChangeReq (bIsView): on entering the lobby view, the table options and the
+            // game servers (LMSC_TableOptionList, LMSC_GSList).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
+            {
+                _host = session.Host;
+                if (pk[HS_PK_HEADER.header_length] == 0)
+                    return;
+                ArrayList body = new ArrayList();
+                body.Add((byte)Options.Length);
+                body.Add((byte)1);
+                foreach (var o in Options)
+                {
+                    MS_TableOption option = new MS_TableOption();
+                    option.wTableOptionNo = o.no;
+                    option.n64SeedMoney = o.seed;
+                    option.n64TableMoney = o.seed * 100;
+                    option.bSINo = o.siNo;
+                    option.wBuyInLimitMin = 20;
+                    option.wBuyInLimitMax = 100;
+                    option.wBuyInLimitRecommend = 50;
+                    option.WriteContents(body);
+                }
+                session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_TABLEOPTION_LIST_TAG, body);
+                // LMSC_GSList: bSINo, bGSCount, bSendAll, MS_GSInfo (bSINo, bGSNo, dwServerIp, wGSPort).
+                ArrayList gs = new ArrayList();
+                gs.AddRange(new byte[] { 1, 1, 1, 1, GSNo, 127, 0, 0, 1 });
+                gs.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_GSLIST_TAG, gs);
+            };
+
+            // mem/userDailyLossLimitRemainCntGet.asp: the account's chips as today's remaining limit.
+            GameServerHost.WebAnswers["userdailylosslimitremaincntget.asp"] = query =>
+            {
+                long money = 0;
+                if (_host != null)
+                    foreach (Account a in _host.Accounts)
+                        if (query.ContainsKey("usn") && a.UserNo.ToString() == query["usn"])
+                            money = a.Money;
+                return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + money + ",\"public_daily_limit_chips\":" + money
+                    + ",\"proc_msg\":\"SUCCESS\",\"leftsecondtime\":3600}]}";
+            };
+
+            // LMCS_MTableInfoReq (bSINo, wTableOptionNo) -> LMSC_MTableInfoRes: the game server (this
+            // listener) and the option's table.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLEINFO_REQ_TAG)] = (session, pk) =>
+            {
+                ArrayList body = new ArrayList();
+                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                body.AddRange(BitConverter.GetBytes(BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length + 1)));
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLEINFO_RES_TAG, body);
+            };
+
+            // MPCS_R_ConnectReq (wClientType, versions, platform, language, wTableNo, szTablePW 26,
+            // szUserID 51, szLoginToken 33, bAutoSitdownType, cSeat) on the game connection ->
+            // MPSC_ConnectRes (nUserNo) when the ID and token match the lobby login.
+            GameServerHost.LobbyAnswers[(FPPacket_R.HPD_CONNECT_R, FPPacket_R.MPCS_R_CONNECT_REQ_TAG)] = (session, pk) =>
+            {
+                int at = HS_PK_HEADER.header_length;
+                Account user = session.Host.FindAccount(HS_PK_HEADER.ReadASCIIArray(pk, at + 36, 51));
+                if (user == null || user.LoginToken != HS_PK_HEADER.ReadASCIIArray(pk, at + 87, 33))
+                    return;
+                session.User = user;
+                session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
+            };
+        }
+
+        // The host of this run, as the lobby connection last named it (the web answers have only the query).
+        static GameServerHost _host;
+    }
+}

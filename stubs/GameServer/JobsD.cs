@@ -1,0 +1,185 @@
+// Stand-in answers of the game's servers for jobs J30-J37 (tickets, shop list, free refill, attendance, quests).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+
+namespace StubServer
+{
+    static class JobsD
+    {
+        // What each account holds here: free refills left today; its quests' states (0 in progress,
+        // 1 done, 2 rewarded) by quest number: daily 601-605, monthly 701-709, the first four daily ones done.
+        class State
+        {
+            public int RefillsLeft = 3;
+            public readonly SortedDictionary<ushort, byte> Quests = new SortedDictionary<ushort, byte>();
+
+            public State()
+            {
+                for (ushort no = 601; no <= 605; no++)
+                    Quests[no] = (byte)(no < 605 ? 1 : 0);
+                for (ushort no = 701; no <= 709; no++)
+                    Quests[no] = 0;
+            }
+        }
+
+        const long FreeRefillMoney = 50000;
+        // The shop's products, the ids the init info's CashShop names: id, chips, price.
+        static readonly string[][] Products = { new[] { "chips_1", "100000", "0.99" }, new[] { "chips_2", "500000", "4.99" } };
+        // By user number.
+        static readonly Dictionary<int, State> States = new Dictionary<int, State>();
+
+        static State Of(int __userNo)
+        {
+            lock (States)
+            {
+                State state;
+                if (!States.TryGetValue(__userNo, out state))
+                    States[__userNo] = state = new State();
+                return state;
+            }
+        }
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            // LMCS_UserTicketListReq -> LMSC_UserTicketListRes4 (count, bSendAll, MS_TicketInfo...): every
+            // account holds one stand-in tournament ticket, two of it, numbered by the account.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_USER_TICKET_LIST_REQ_TAG)] = (session, pk) =>
+            {
+                ArrayList body = new ArrayList();
+                body.Add((byte)1);
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(session.User.UserNo));   // nTicketNo
+                body.AddRange(BitConverter.GetBytes(0u));                    // tRemainTime: no expiry
+                body.AddRange(BitConverter.GetBytes(2));                     // nTicketCnt
+                body.Add((byte)0);                                           // bEnableChanging
+                body.Add((byte)0);                                           // bGold
+                body.AddRange(BitConverter.GetBytes(10000L));                // n64RegisterMoney
+                body.AddRange(BitConverter.GetBytes(1000L));                 // n64RegisterFee
+                body.Add((byte)0);                                           // no name
+                session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_USER_TICKET_LIST_RES4_TAG, body);
+            };
+
+            // LMCS_FreeRefillSetReq -> LMSC_FreeRefillSetRes (error, money, remaining, daily): a refill
+            // only below the refill amount, three a day.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_FREEREFILL_SET_REQ_TAG)] = (session, pk) =>
+            {
+                Account user = session.User;
+                State state = Of(user.UserNo);
+                byte error = 0;
+                lock (state)
+                {
+                    if (state.RefillsLeft == 0)
+                        error = 2;
+                    else if (user.Money >= FreeRefillMoney)
+                        error = 1;
+                    else
+                    {
+                        state.RefillsLeft--;
+                        user.Money += FreeRefillMoney;
+                    }
+                }
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.AddRange(BitConverter.GetBytes(error == 0 ? FreeRefillMoney : 0L));
+                body.AddRange(BitConverter.GetBytes(state.RefillsLeft));
+                body.AddRange(BitConverter.GetBytes(3));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_FREEREFILL_SET_RES_TAG, body);
+            };
+
+            // LMCS_QuestListReq -> LMSC_QuestListRes (error, daily and monthly final rewards taken, 14 MS_Quest).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_LIST_REQ_TAG)] = (session, pk) =>
+            {
+                State state = Of(session.User.UserNo);
+                ArrayList body = new ArrayList();
+                lock (state)
+                {
+                    body.Add((byte)0);
+                    body.Add(state.Quests[605] == 2 ? (byte)1 : (byte)0);
+                    body.Add(state.Quests[709] == 2 ? (byte)1 : (byte)0);
+                    foreach (KeyValuePair<ushort, byte> quest in state.Quests)
+                    {
+                        body.Add(quest.Value);
+                        body.AddRange(BitConverter.GetBytes(quest.Key));
+                        body.AddRange(BitConverter.GetBytes(quest.Value == 0 ? 0L : 1L));   // n64ProgressCount
+                    }
+                }
+                session.Send(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMSC_QUEST_LIST_RES_TAG, body);
+            };
+
+            // LMCS_QuestRewardReq (wQuestNo) -> LMSC_QuestRewardRes (error, status, quest): a done quest
+            // becomes rewarded; any other is refused (error 1) with its status unchanged.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_REWARD_REQ_TAG)] = (session, pk) =>
+            {
+                State state = Of(session.User.UserNo);
+                ushort no = BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length);
+                byte error = 1;
+                byte status = 0;
+                lock (state)
+                {
+                    if (state.Quests.TryGetValue(no, out status) && status == 1)
+                    {
+                        error = 0;
+                        state.Quests[no] = status = 2;
+                    }
+                }
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.Add(status);
+                body.AddRange(BitConverter.GetBytes(no));
+                session.Send(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMSC_QUEST_REWARD_RES_TAG, body);
+            };
+
+            // The quest table (QuestVersion 4): the daily quests 601-605 and monthly 701-709, reward 1000 chips a step.
+            GameServerHost.WebAnswers["api_dailyquestinfo_get.asp"] = query =>
+            {
+                string version;
+                if (!query.TryGetValue("QuestVersion", out version) || version != "4")
+                    return "{\"ReturnCode\":11}";
+                StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"DailyQuestVersion\":4,\"DailyQuestList\":[");
+                foreach (ushort no in new State().Quests.Keys)
+                {
+                    sb.Append(no == 601 ? "" : ",").Append("{\"ID\":").Append(no).Append(",\"Kind\":\"Normal\",\"GameKind\":0,\"Reward\":")
+                        .Append((no % 100) * 1000).Append(",\"AccountType\":0}");
+                }
+                return sb.Append("]}").ToString();
+            };
+
+            // The shop's chip products (ShopType 2, the normal shop); other shops have none here.
+            GameServerHost.WebAnswers["api_gamechipshoplist_get_v4.asp"] = query =>
+            {
+                string type;
+                if (!query.TryGetValue("ShopType", out type) || type != "2")
+                    return "{\"ReturnCode\":11}";
+                StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"Cash\":[");
+                for (int i = 0; i < Products.Length; i++)
+                {
+                    sb.Append(i == 0 ? "" : ",").Append("{\"MallCode\":\"").Append(Products[i][0]).Append("\",\"ItemType\":1,\"ItemCount\":").Append(Products[i][1])
+                        .Append(",\"BaseValue\":").Append(Products[i][1]).Append(",\"TotalValue\":").Append(Products[i][1]).Append(",\"BonusPercent\":0,\"BasePrice\":")
+                        .Append(Products[i][2]).Append(",\"ResultPrice\":").Append(Products[i][2]).Append(",\"Name\":\"").Append(Products[i][0])
+                        .Append("\",\"Image\":\"\",\"TagType\":\"\",\"BuyYN\":1}");
+                }
+                return sb.Append("],\"Event\":[]}").ToString();
+            };
+
+            // Attendance (CheckType 0, a user's read): seven days of chips, none taken yet, today's open.
+            GameServerHost.WebAnswers["api_attendance_get.asp"] = query =>
+            {
+                string type, usn;
+                int no;
+                if (!query.TryGetValue("CheckType", out type) || type != "0" || !query.TryGetValue("USN", out usn) || !int.TryParse(usn, out no) || no <= 0)
+                    return "{\"ReturnCode\":11}";
+                StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"AttendanceToday\":0,\"AttendanceLeftTime\":")
+                    .Append((int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds).Append(",\"AttendanceContent\":[");
+                for (int day = 1; day <= 7; day++)
+                {
+                    sb.Append(day == 1 ? "" : ",").Append("{\"AttendanceDay\":").Append(day)
+                        .Append(",\"StandardDate\":\"\",\"AttendanceCheck\":0,\"GiftType\":1,\"GiftCount\":").Append(day * 5).Append(",\"GiftName\":0}");
+                }
+                return sb.Append("]}").ToString();
+            };
+        }
+    }
+}

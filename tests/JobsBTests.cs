@@ -1,0 +1,186 @@
+using System;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+// Lobby and cash-table jobs (J15-J21) run from the lobby, against the server stand-in (whose lobby
+// listener is also the game server the lobby names).
+public class JobsBTests
+{
+    // What DataHelper keeps of the game's type name (DataHelper.Instance().Find<T>()).
+    static dynamic Data(ProgramRun run, string typeName)
+    {
+        object helper = run.Type("DataHelper").GetMethod("Instance").Invoke(null, null);
+        return helper.GetType().GetMethod("Find").MakeGenericMethod(run.Type(typeName)).Invoke(helper, null);
+    }
+
+    // The last packet (hWord, lWord) the server stand-in got, header included.
+    static byte[] Packet(ProgramRun run, int hWord, int lWord)
+    {
+        return ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
+            .LastOrDefault(p => BitConverter.ToUInt16(p, 2) == hWord && BitConverter.ToUInt16(p, 4) == lWord);
+    }
+
+    static string Ascii(byte[] pk, int at, int length)
+    {
+        return Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
+    }
+
+    // Enters the lobby, waits for the table options and joins the option's table as a channel item does.
+    static void JoinTable(ProgramRun run, int optionNo, string scene)
+    {
+        run.StartInLobby();
+        Assert.True(run.Run(() => Data(run, "TableOptions") != null && Data(run, "TableOptions").Find((uint)optionNo) != null, 300));
+        run.Find("LobbyManager").OnJoinRecommendTable(optionNo, false);
+        Assert.True(run.Run(() => run.OpenScene == scene, 600), "open scene " + run.OpenScene);
+    }
+
+    [Fact]
+    public void J15_LobbyAsksForItsListsAndKeepsTheOfferedTableOptions()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            Assert.True(run.RunUntilServerSaw("packet 20490/45063"));
+            Assert.True(run.Run(() => Data(run, "GameServerList") != null, 300));
+            dynamic holdem = Data(run, "TableOptions").Find(101u);
+            Assert.Equal(1, (int)holdem.bSINo);
+            Assert.Equal(50L * 2 * 20, (long)holdem.n64EnterFee);
+            Assert.NotNull(Data(run, "TableOptions").Find(301u));
+            Assert.Equal((int)run.Server.LobbyPort, (int)Data(run, "GameServerList").Find((byte)1).wGSPort);
+        }
+    }
+
+    [Fact]
+    public void J16_JoiningARecommendedHoldemTableConnectsToTheGameServerAndOpensTheTable()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 101, "HoldemGame");
+            Assert.True(run.ServerSaw("userDailyLossLimitRemainCntGet.asp?usn=1001"));
+            byte[] info = Packet(run, 20490, 45061);
+            Assert.Equal(101, BitConverter.ToUInt16(info, 11));
+            byte[] connect = Packet(run, 17, 1);
+            Assert.Equal(1, BitConverter.ToUInt16(connect, 10));
+            Assert.Equal(101, BitConverter.ToUInt16(connect, 18));
+            Assert.Equal("player1", Ascii(connect, 46, 51));
+            Assert.Equal(3, connect[130]);
+        }
+    }
+
+    [Fact]
+    public void J16_AJoinAboveTheDailyLossLimitShowsTheNoticeAndAsksForNoTable()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            Assert.True(run.Run(() => Data(run, "TableOptions") != null, 300));
+            run.Server.FindAccount("player1").Money = 1999L;
+            run.Find("LobbyManager").OnJoinRecommendTable(101, false);
+            Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") != null, 300));
+            Assert.False(run.ServerSaw("packet 20490/45061"));
+            Assert.Equal(1999L, (long)run.Static("GlobalData", "lLimitChips"));
+        }
+    }
+
+    [Fact]
+    public void J19_AnOmahaOptionOpensTheOmahaTable()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 301, "OmahaGame");
+            byte[] connect = Packet(run, 17, 1);
+            Assert.Equal(3, BitConverter.ToUInt16(connect, 10));
+            Assert.Equal(301, BitConverter.ToUInt16(connect, 18));
+        }
+    }
+
+    [Fact]
+    public void J20_LeavingTheTableAsksFirstAndThenReturnsToTheLobby()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 101, "HoldemGame");
+            run.Find("GameSceneManager").gameUI.OnClick_Exit();
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
+            string expected = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_BASEGAME_EXIT" });
+            Assert.Equal(expected, (string)popup.lblMessage.text);
+            Assert.Equal("HoldemGame", run.OpenScene);
+            popup.OnOkButton();
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+        }
+    }
+
+    [Fact]
+    public void J17_TheSitButtonChecksTheDailyLossLimitAndAsksForItsSeat()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 102, "HoldemGame");
+            // A seat's sit button, as the table prefab holds one for each seat (the host builds no seats).
+            object table = run.Find("GameSceneManager").gameObject;
+            dynamic sit = table.GetType().GetMethod("AddComponent", new[] { typeof(Type) }).Invoke(table, new object[] { run.Type("SitButton") });
+            sit.cSeat = (byte)4;
+            sit.OnSitButtonClick();
+            Assert.True(run.RunUntilServerSaw("packet 19/49"));
+            byte[] req = Packet(run, 19, 49);
+            Assert.Equal(new byte[] { 1, 4 }, new[] { req[10], req[12] });
+            Assert.Equal(2, ((System.Collections.Generic.IEnumerable<string>)run.Server.Seen).Count(l => l.Contains("userDailyLossLimitRemainCntGet.asp")));
+        }
+    }
+
+    // J18/J19: the hand meter's ranking of five cards (HandRanking_Calculator.checker); cards are
+    // 1-13 clubs A..K, 14-26 hearts, 27-39 diamonds, 40-52 spades.
+    [Theory]
+    [InlineData(new[] { 10, 11, 12, 13, 1 }, HandRanking_Calculator.HAND_RANKING.ROYAL_STRAIGHT_FLUSH)]
+    [InlineData(new[] { 22, 23, 24, 25, 26 }, HandRanking_Calculator.HAND_RANKING.STRAIGHT_FLUSH)]
+    [InlineData(new[] { 5, 18, 31, 44, 2 }, HandRanking_Calculator.HAND_RANKING.FOUR_OF_A_KINDS)]
+    [InlineData(new[] { 5, 18, 31, 3, 16 }, HandRanking_Calculator.HAND_RANKING.FULL_HOUSE)]
+    [InlineData(new[] { 2, 5, 7, 9, 12 }, HandRanking_Calculator.HAND_RANKING.FLUSH)]
+    [InlineData(new[] { 5, 19, 33, 47, 9 }, HandRanking_Calculator.HAND_RANKING.STRAIGHT)]
+    [InlineData(new[] { 1, 14, 3, 16, 5 }, HandRanking_Calculator.HAND_RANKING.TWO_FAIR)]
+    [InlineData(new[] { 1, 14, 27, 3, 18 }, HandRanking_Calculator.HAND_RANKING.THREE_OF_A_KINDS)]
+    [InlineData(new[] { 1, 14, 3, 18, 33 }, HandRanking_Calculator.HAND_RANKING.ONE_FAIR)]
+    [InlineData(new[] { 1, 16, 31, 46, 10 }, HandRanking_Calculator.HAND_RANKING.HIGH_CARD)]
+    public void J18_FiveCardsAreRankedByThePokerOrder(int[] cards, HandRanking_Calculator.HAND_RANKING expected)
+    {
+        int result = -1;
+        int[] modi = new int[5];
+        Assert.True(new HandRanking_Calculator().checker(cards, ref result, ref modi));
+        Assert.Equal(expected, (HandRanking_Calculator.HAND_RANKING)result);
+    }
+
+    // J19: of four Omaha hole cards, the pre-flop meter picks a pair over higher unpaired cards.
+    [Fact]
+    public void J19_OmahaPreflopPicksThePairOfTheFourHoleCards()
+    {
+        byte[] best = new HandRanking_Calculator().Check_FreFlopOmahaHand(new[] { 2, 13, 15, 40 });
+        Assert.Equal(new byte[] { 2, 15 }, best.OrderBy(b => b));
+    }
+
+    // J21: the viewer keeps the five newest hands, newest first, as copies; a hand is kept only when
+    // it started and has a pot.
+    [Fact]
+    public void J21_HandHistoryKeepsTheFiveNewestStartedHandsWithAPot()
+    {
+        HandHistoryData.Clear();
+        HandHistoryData.SetGameInfo(1, 9, 50, 100);
+        HandHistoryData.currentHandHistoryData.lTotalPot = 500;
+        HandHistoryData.SetFixGameInfo();
+        Assert.Equal(0, HandHistoryData.GetFixedHandHistoryCount());
+        HandHistoryData.Starting = true;
+        HandHistoryData.SetFixGameInfo();
+        Assert.Equal(0, HandHistoryData.GetFixedHandHistoryCount());
+        for (int pot = 1; pot <= 6; pot++)
+        {
+            HandHistoryData.Starting = true;
+            HandHistoryData.currentHandHistoryData.lTotalPot = pot;
+            HandHistoryData.SetFixGameInfo();
+        }
+        Assert.False(HandHistoryData.Starting);
+        Assert.Equal(0, HandHistoryData.currentHandHistoryData.lTotalPot);
+        Assert.Equal(new long[] { 6, 5, 4, 3, 2 }, HandHistoryData.fixedHandHistoryDatas.listInfo.Select(h => h.lTotalPot));
+        HandHistoryData.Clear();
+    }
+}

@@ -1,0 +1,337 @@
+using System;
+using System.Reflection;
+using Xunit;
+
+// Jobs J22-J29 (own and private rooms, quick play, Sit & Go, tournaments) run through the program
+// against the server stand-in (default account player1, 1000000 chips). J25 (OFC) opens only from a
+// table option of game kind 6 in the lobby's list, which the stand-in doesn't offer: its test covers
+// the hand rule the OFC table plays by. J26 (seven-card) is reached by no code path: no test.
+public class JobsCTests
+{
+    // J22: the gold lobby's create-table popup (as GoldBottomController.OnClickMakeTable opens it),
+    // Hold'em tab: the highest stake the player's gold affords (option 102, seed 500, 50 big blinds =
+    // 25000) goes to the lobby, and the room the lobby opens is created on the game server with it.
+    [Fact]
+    public void J22_CreateRoomAsksTheLobbyThenCreatesTheRoomOnTheGameServer()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            run.Type("GlobalData").GetProperty("lAccountGold").SetValue(null, 30000L);   // the stand-in's login gives no gold
+            FillPopupPrefab(run, "_makeRoom", 3);
+            dynamic popup = OpenPopup(run, "MAKE_ROOM_POPUP");
+            run.Run(() => false, 3);
+            dynamic holdem = Get(popup, "_toggle_GameKind_Holdem");
+            holdem.name = "GameKind.0";
+            holdem.group = 82;
+            holdem.value = true;
+            run.Click(Get(popup, "_btn_OK"));
+
+            byte[] pk = RunUntilPacket(run, 20484, 20481);
+            Assert.NotNull(pk);
+            Assert.Equal(24, pk[10]);                                   // bSINo: gold Hold'em
+            Assert.Equal(102, BitConverter.ToUInt16(pk, 11));           // wTableOptionNo
+            Assert.Equal(0, pk[13]);                                    // bOptionType: no turbo, no password
+            Assert.Equal(0xFF, pk[10 + 31 + 1]);                        // cSeat -1
+
+            pk = RunUntilPacket(run, 17, 5);
+            Assert.NotNull(pk);                                         // MPCS_CreateRoomReq on the game connection
+            Assert.Equal("player1", Ascii(pk, 10 + 36, 51));
+            Assert.Equal(102, BitConverter.ToUInt16(pk, 10 + 122 + 4));
+        }
+    }
+
+    // J23: Social popup, private-match tab: the limits come from the web, "create" checks the daily
+    // loss limit and asks the lobby for a free room, and the client opens it on the game server.
+    [Fact]
+    public void J23_PrivateMatchCreateChecksTheLimitsAndOpensAFreeRoom()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            dynamic social = OpenPopup(run, "SOCIAL_POPUP");
+            run.Run(() => false, 3);
+            dynamic tab = social.btn_toggle_private;
+            tab.name = "2_private";
+            run.Click(tab);
+            Assert.True(run.RunUntilServerSaw("api_FreeTableSitOpenMoney_get.asp?USN=1001"));
+            dynamic page = social.social_private;
+            Assert.True(run.Run(() => (string)page._lblBuyinMoney.text != "", 60));
+            long shown = 70000L * (long)run.Static("FPDefine", "MD_MULTIPLY_CHIPS");
+            Assert.Equal(shown.ToString("###,##0"), (string)page._lblBuyinMoney.text);   // the max limit, in chips shown
+
+            run.Click(page.btn_create);
+            Assert.True(run.RunUntilServerSaw("userDailyLossLimitRemainCntGet.asp?usn=1001"));
+            byte[] pk = RunUntilPacket(run, 20484, 20483);
+            Assert.NotNull(pk);
+            Assert.Equal(new byte[] { 1, 0, 0, 32, 9 }, pk[10..15]);    // Hold'em, option 0, free room, 9 seats
+            Assert.Equal(1000000L, (long)run.Find("LobbyManager")._lFriendMatchBuyinMoney);
+            pk = RunUntilPacket(run, 17, 5);
+            Assert.NotNull(pk);
+            Assert.Equal(32, pk[10 + 122 + 6]);
+        }
+    }
+
+    // J24: quick play with no saved setting opens the setting popup; with a saved cash-table setting
+    // it joins the saved option (daily loss check, then the table info request); with a saved stake
+    // the chips can't cover (40 big blinds, beyond int range here) it says so instead.
+    [Fact]
+    public void J24_QuickPlayOpensTheSettingOrJoinsTheSavedTable()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            dynamic bottom = Controller(run, "BottomController");
+            bottom.OnClick_btnQuickPlay();
+            Assert.True(run.Run(() => run.Find("GameQuickStart") != null, 10));
+
+            SetPref(run, "GameQuickStart_bSINo", 1);
+            SetPref(run, "GameQuickStart_wOptionNo", 102);
+            SetPref(run, "GameQuickStart_nSeedMoney", 30000000);          // 40 big blinds: 2.4e9 chips
+            bottom.OnClick_btnQuickPlay();
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 10));
+            Assert.Equal(StringPackText(run, "STRING_TN_MONEY"), (string)popup.lblMessage.text);
+            Assert.False(run.ServerSaw("userDailyLossLimitRemainCntGet.asp"));
+
+            SetPref(run, "GameQuickStart_nSeedMoney", 500);
+            bottom.OnClick_btnQuickPlay();
+            byte[] pk = RunUntilPacket(run, 20490, 45061);
+            Assert.NotNull(pk);
+            Assert.True(run.ServerSaw("userDailyLossLimitRemainCntGet.asp"));
+            Assert.Equal(102, BitConverter.ToUInt16(pk, 11));
+        }
+    }
+
+    // J25: how many dealt cards the OFC player must place this turn: 13 of a 14-card fantasy-land
+    // hand, all of the first 5, else 2 (of the 3 pineapple cards); none placed yet, so the hand isn't done.
+    [Theory]
+    [InlineData(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14 }, 13)]
+    [InlineData(new byte[] { 17, 18, 19, 20, 21 }, 5)]
+    [InlineData(new byte[] { 33, 34, 35 }, 2)]
+    public void J25_OfcCardsToPlaceFollowTheDealtHand(byte[] hand, int toPlace)
+    {
+        OFCCardArea area = new UnityEngine.GameObject("OFCCardArea").AddComponent<OFCCardArea>();
+        area.SetHandListReg(new System.Collections.Generic.List<byte>(hand));
+        Assert.Equal(toPlace, area.GetBoardDeployCnt());
+        Assert.Equal(1, area.CheckHandCard());
+    }
+
+    // J27: a Sit & Go row of the lobby (the stand-in runs option 7: 10000 + 1000 fee, 6 seats): an
+    // option the server doesn't run brings its "no tournament server" message; option 7 registers with
+    // chips and the client joins the tournament the server started on the game server.
+    [Fact]
+    public void J27_SitAndGoRegistersAndJoinsTheTournament()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            dynamic gone = SitAndGoItem(run, 8);
+            run.Run(() => false, 2);
+            run.Click(Get(gone, "_btnEnter"));
+            byte[] pk = RunUntilPacket(run, 33280, 33285);
+            Assert.NotNull(pk);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
+            Assert.Equal(StringPackText(run, "STRING_TNRES_NO_TMS"), (string)popup.lblMessage.text);
+            Assert.Null(Packet(run, 33, 1));
+
+            dynamic item = SitAndGoItem(run, 7);
+            run.Run(() => false, 2);
+            run.Server.Packets.Clear();
+            run.Click(Get(item, "_btnEnter"));
+            pk = RunUntilPacket(run, 33280, 33285);
+            Assert.Equal(7, BitConverter.ToUInt16(pk, 10));
+            Assert.Equal(1, pk[12]);                                    // paid with chips (MD_BT_MONEY)
+            Assert.Equal(11000L, (long)run.Find("GameManager").lTournamentRebuyMoney);
+            pk = RunUntilPacket(run, 33, 1);                            // MPCS_T_ConnectReq on the game connection
+            Assert.NotNull(pk);
+            Assert.Equal(7001, BitConverter.ToInt32(pk, 18));
+            Assert.Equal(7001, (int)run.Find("LobbyManager").iTournaRoomNo);
+        }
+    }
+
+    // J28: the Tournament tab asks for the list; the stand-in's tournament 9001 shows as a row, and
+    // "register" (with chips) sends its number; the server's yes marks the tournament joined and says so.
+    [Fact]
+    public void J28_TournamentTabListsAndRegisters()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            dynamic tabs = run.Find("View_Main")._tabGameType;
+            tabs.gameObject.SetActive(true);                            // the main view's tab bar, shown
+            run.Run(() => false, 2);
+            tabs.OnClickTabTounament();
+            tabs.CallbackEndMove();                                     // the tab marker's slide ends
+            byte[] pk = RunUntilPacket(run, 20486, 28673);
+            Assert.NotNull(pk);
+            object list = run.Find("View_Main")._tournaListController;
+            Assert.True(run.Run(() => Get(list, "list_Tournament") is System.Collections.IList l && l.Count > 0, 60));
+            // The scroll list shows its first row: a row's Item_Tournament given the first tournament.
+            dynamic row = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "Item_Tournament");
+            dynamic item = row.AddComponent(run.Type("Item_Tournament"));
+            dynamic toggles = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "Toggles");
+            toggles.transform.SetParent(row.transform, false);          // the row's prefab holds its toggles in a group
+            ((dynamic)Get(item, "_toggle_Double")).transform.SetParent(toggles.transform, false);
+            ((dynamic)Get(item, "_toggle_Ticket")).transform.SetParent(toggles.transform, false);
+            run.Run(() => false, 2);
+            list.GetType().GetMethod("OnTournamentItemRefresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { row, 0 });
+            Assert.Equal(9001, (int)item.TournaNo);
+
+            item.OnClickRegister();
+            pk = RunUntilPacket(run, 20486, 28721);
+            Assert.NotNull(pk);
+            Assert.Equal(9001, BitConverter.ToInt32(pk, 10));
+            Assert.Equal(1, pk[14]);                                    // with chips
+            dynamic shown = ((System.Collections.IList)Get(list, "list_Tournament"))[0];
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
+            Assert.Equal(StringPackText(run, "STRING_TN_SUCCESS"), (string)popup.lblMessage.text);
+            Assert.Equal(1, (int)shown.info.bParticipated);
+        }
+    }
+
+    // J29: the Sit & Go tournament's table opens on the game server's yes; the rebuy offer, opened
+    // as the table opens it on the server's rebuy button (TournamentGamePopup.ShowPopup_Rebuy), asks
+    // the game server for more chips with the rebuy bit when OK is pressed.
+    [Fact]
+    public void J29_TournamentTableOpensAndRebuyAsksForMoreChips()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            dynamic item = SitAndGoItem(run, 7);
+            run.Run(() => false, 2);
+            run.Click(Get(item, "_btnEnter"));
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+
+            Type currency = run.Type("Define+E_Currency");
+            run.Type("TournamentGamePopup").GetMethod("ShowPopup_Rebuy").Invoke(null,
+                new object[] { 1, 0u, (byte)1, 30u, Enum.Parse(currency, "Money") });
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("TournamentRebuyPopup")) != null, 10));
+            run.Run(() => false, 2);
+            popup.OnClick_OkButton();
+            byte[] pk = RunUntilPacket(run, 35, 132);
+            Assert.NotNull(pk);
+            Assert.Equal(1, pk[10]);                                    // bButton: rebuy
+        }
+    }
+
+    // ---- helpers ----
+
+    // A Sit & Go row as the lobby's list makes it for an option (6 seats, 10000 + 1000 fee).
+    static dynamic SitAndGoItem(ProgramRun run, int optionNo)
+    {
+        dynamic go = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "item_SitAndGo");
+        dynamic item = go.AddComponent(run.Type("item_SitAndGo"));
+        dynamic option = Activator.CreateInstance(run.Type("MS_QuarevanOption"));
+        option.wQuarevanOptionNo = (ushort)optionNo;
+        option.n64RegisterMoney = 10000L;
+        option.n64RegisterFee = 1000L;
+        option.bMaxSeat = (byte)6;
+        item.SetItem((dynamic)Activator.CreateInstance(run.Type("Client_QuarevanOption"), (object)option), false);
+        return item;
+    }
+
+    static string StringPackText(ProgramRun run, string key)
+    {
+        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
+    }
+
+    // The saved login's start up to the open lobby, until the table options and game servers the
+    // lobby asks for on opening have come.
+    static void StartWithTableOptions(ProgramRun run)
+    {
+        run.StartInLobby();
+        Assert.True(run.RunUntilServerSaw("packet 20490/45063"));
+        run.Run(() => false, 10);
+    }
+
+    // The open lobby's controller of that type.
+    static dynamic Controller(ProgramRun run, string type)
+    {
+        object lobby = run.Find("LobbyScene");
+        return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
+    }
+
+    // The first packet the server stand-in got with these words, running frames until it comes.
+    static byte[] RunUntilPacket(ProgramRun run, int hWord, int lWord, int maxFrames = 300)
+    {
+        byte[] found = null;
+        run.Run(() => (found = Packet(run, hWord, lWord)) != null, maxFrames);
+        return found;
+    }
+
+    static byte[] Packet(ProgramRun run, int hWord, int lWord)
+    {
+        foreach (byte[] pk in run.Server.Packets)
+            if (BitConverter.ToUInt16(pk, 2) == hWord && BitConverter.ToUInt16(pk, 4) == lWord)
+                return pk;
+        return null;
+    }
+
+    static string Ascii(byte[] pk, int at, int length)
+    {
+        return System.Text.Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
+    }
+
+    static Assembly Engine(ProgramRun run)
+    {
+        return ((object)run.Find("PopupManager")).GetType().BaseType.Assembly;
+    }
+
+    static void SetPref(ProgramRun run, string key, int value)
+    {
+        Engine(run).GetType("UnityEngine.PlayerPrefs").GetMethod("SetInt").Invoke(null, new object[] { key, value });
+    }
+
+    // A popup opened as the code opens it: PopupManager.CreatePopup.
+    static dynamic OpenPopup(ProgramRun run, string popupType)
+    {
+        object popups = run.Find("PopupManager");
+        Type kinds = run.Type("PopupManager+Popup_Type");
+        Type actions = run.Type("PopupManager+Popup_ActionType");
+        MethodInfo create = Array.Find(popups.GetType().GetMethods(), m => m.Name == "CreatePopup" && !m.IsGenericMethodDefinition && m.GetParameters().Length == 2);
+        return create.Invoke(popups, new[] { Enum.Parse(kinds, popupType), Enum.ToObject(actions, 0) });
+    }
+
+    // What the popup's prefab in PopupManager's field holds beyond placeholders: each empty widget
+    // list given `items` entries named "field.i".
+    static void FillPopupPrefab(ProgramRun run, string field, int items)
+    {
+        Assembly engine = Engine(run);
+        object popups = run.Find("PopupManager");
+        object popup = popups.GetType().GetField(field).GetValue(popups);
+        dynamic prefab = ((dynamic)popup).gameObject;
+        for (Type t = popup.GetType(); t.Assembly == popup.GetType().Assembly; t = t.BaseType)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                Type element = f.FieldType.GetElementType();
+                if (element == null || !engine.GetType("UnityEngine.Component").IsAssignableFrom(element))
+                    continue;
+                Array list = Array.CreateInstance(element, items);
+                for (int i = 0; i < items; i++)
+                {
+                    dynamic go = Activator.CreateInstance(engine.GetType("UnityEngine.GameObject"), f.Name + "." + i);
+                    go.transform.SetParent(prefab.transform, false);
+                    list.SetValue(go.AddComponent(element), i);
+                }
+                f.SetValue(popup, list);
+            }
+        }
+    }
+
+    static object Get(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null)
+                return f.GetValue(o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+}

@@ -1,0 +1,373 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+// Jobs J38-J45 run from the lobby through the game's own code against the server stand-in.
+public class JobsETests
+{
+    // The lobby packets (h/l) the server stand-in got so far.
+    static List<byte[]> Packets(ProgramRun run, int h, int l)
+    {
+        List<byte[]> found = new List<byte[]>();
+        foreach (byte[] pk in run.Server.Packets)
+            if (BitConverter.ToUInt16(pk, 2) == h && BitConverter.ToUInt16(pk, 4) == l)
+                found.Add(pk);
+        return found;
+    }
+
+    // A type of the engine stand-in (UnityEngine.*) in this run's load context.
+    static Type Engine(ProgramRun run, string name)
+    {
+        return ((object)run.Find("SceneManager").gameObject).GetType().Assembly.GetType(name, true);
+    }
+
+    // A new blank object (scene or prefab content: what the code looks for under it appears on demand).
+    static dynamic Blank(ProgramRun run, string name)
+    {
+        dynamic go = Activator.CreateInstance(Engine(run, "UnityEngine.GameObject"), name);
+        Engine(run, "UnityEngine.EngineHost").GetMethod("MarkBlank").Invoke(null, new object[] { go });
+        return go;
+    }
+
+    // A private field of a live object of the game.
+    static dynamic Field(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null)
+                return f.GetValue(o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    // The saved login's start up to the open lobby (its Start run), with what MainScene holds beyond
+    // the host's blank placeholders: the toast layer. beforeLobby runs once MainScene is up.
+    static void StartInLobby(ProgramRun run, long money = 0, Action beforeLobby = null)
+    {
+        run.SaveIdLogin("player1", "secret1");
+        run.Start();
+        if (money > 0)
+            run.Server.FindAccount("player1").Money = money;
+        Assert.True(run.Run(() => run.Find("SceneManager") != null, 900));
+        Toasts(run);
+        if (beforeLobby != null)
+            beforeLobby();
+        Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
+        Assert.True(run.Run(() => Field(run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene")), "listControllers") != null, 30));
+    }
+
+    // A text of the string table (the server stand-in's table holds only the start's texts).
+    static void Text(ProgramRun run, string key, string text)
+    {
+        object table = run.Type("StringPack").GetField("_dicString", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        ((dynamic)table)[key] = text;
+    }
+
+    // The views a ChildPrefabSystem makes when it wakes, one blank prefab holding each view's script.
+    static void Views(ProgramRun run, dynamic system, params string[] views)
+    {
+        system.gameObject.SetActive(true);
+        foreach (string view in views)
+        {
+            dynamic model = Model(run, view);
+            model.refPrefab.AddComponent(run.Type(view));
+            system.listChildPrefabModel.Add(model);
+        }
+    }
+
+    // The scene's toast layer that Singleton<ToastPopup> finds: the toast prefab and its three anchors.
+    static void Toasts(ProgramRun run)
+    {
+        dynamic toasts = Blank(run, "ToastPopup").AddComponent(run.Type("ToastPopup"));
+        Array anchors = Array.CreateInstance(Engine(run, "UnityEngine.Transform"), 3);
+        for (int i = 0; i < 3; i++)
+            anchors.SetValue(Blank(run, "anchor" + i).transform, i);
+        toasts.movePath = (dynamic)anchors;
+    }
+
+    // The text of the toast on show, or null.
+    static string Toast(ProgramRun run)
+    {
+        dynamic toast = run.Find("Toast");
+        return toast == null ? null : (string)Field(toast, "_lbl").text;
+    }
+
+    // The lobby's controller of that type (LobbyScene.GetController).
+    static dynamic Controller(ProgramRun run, string typeName)
+    {
+        object lobby = run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene"));
+        return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(typeName)).Invoke(lobby, null);
+    }
+
+    // A script on a new object of the lobby's scene (a tab or panel the scene would hold).
+    static dynamic Add(ProgramRun run, string typeName)
+    {
+        dynamic go = Activator.CreateInstance(Engine(run, "UnityEngine.GameObject"), typeName);
+        return go.AddComponent(run.Type(typeName));
+    }
+
+    // A ChildPrefabModel whose prefab is a new blank prefab asset.
+    static dynamic Model(ProgramRun run, string name)
+    {
+        dynamic model = Activator.CreateInstance(run.Type("ChildPrefabSystem+ChildPrefabModel"));
+        model.refPrefab = (dynamic)Engine(run, "UnityEngine.EngineHost").GetMethod("NewPrefab").Invoke(null, new object[] { name });
+        return model;
+    }
+
+    // The instance of a game's ClassSingleton<T>.
+    static dynamic ClassSingleton(ProgramRun run, string typeName)
+    {
+        return run.Type("ClassSingleton`1").MakeGenericType(run.Type(typeName)).GetProperty("Instance").GetValue(null);
+    }
+
+    // The open popup of that PopupManager.Popup_Type, or null.
+    static dynamic Popup(ProgramRun run, string type)
+    {
+        object popup = run.Static("PopupManager", "Instance").GetPopupByType((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), type));
+        return run.IsNull(popup) ? null : popup;
+    }
+
+    // What a popup's prefab in PopupManager's field holds beyond placeholders, set by fill on its script.
+    static void PopupPrefab(ProgramRun run, string field, Action<object> fill)
+    {
+        object manager = run.Static("PopupManager", "Instance");
+        fill(manager.GetType().GetField(field).GetValue(manager));
+    }
+
+    // Sets a field of a game object to n new blank objects, or their components (what a prefab's list holds).
+    static void Objects(ProgramRun run, object o, string name, int n)
+    {
+        FieldInfo f = o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+        Type element = f.FieldType.GetElementType();
+        Array objects = Array.CreateInstance(element, n);
+        for (int i = 0; i < n; i++)
+        {
+            dynamic go = Blank(run, "item" + i);
+            objects.SetValue(element == ((object)go).GetType() ? go : go.AddComponent(element), i);
+        }
+        f.SetValue(o, objects);
+    }
+
+    static string Money(ProgramRun run, long money)
+    {
+        dynamic type = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
+        return (string)run.Static("GameManager", "Instance").ToStringMoney(money, type, true, false, true);
+    }
+
+    [Fact]
+    public void J38_SafeBoxDepositMovesChipsFromTheAccountIntoTheBox()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run);
+            PopupPrefab(run, "_safeBox", p => { Objects(run, p, "_tabList", 3); Objects(run, p, "_tabList_Selected", 3); });
+            Text(run, "STRING_SAFESYSTEM_TOASTPOPUP1", "Deposited {0}");
+            int asked = Packets(run, 20485, 24660).Count;
+            Controller(run, "TopController").OnClick_SafeBox();
+            dynamic popup = null;
+            Assert.True(run.Run(() => Packets(run, 20485, 24660).Count > asked && (popup = Popup(run, "SAFEBOX_POPUP")) != null
+                && (bool)Field(popup, "_obj_DepositGroup").activeSelf, 100));
+
+            dynamic keypad = Field(popup, "_keypad");
+            keypad.OnClickNumber("2");
+            keypad.OnClickNumber("5");
+            popup.OnClick_Deposit();
+            Assert.True(run.RunUntilServerSaw("packet 20485/24662", 100));
+            byte[] req = Packets(run, 20485, 24662)[0];
+            Assert.Equal(new byte[] { 0, 1 }, req.Skip(10).Take(2).ToArray());
+            Assert.Equal(25000L, BitConverter.ToInt64(req, 12));
+
+            Assert.True(run.Run(() => (string)Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
+            Assert.Equal(1000000L - 25000, (long)run.Static("GlobalData", "lAccountMoney"));
+            Assert.Equal("Deposited " + Money(run, 25000), Toast(run));
+
+            popup.OnTap_Kind(Field(popup, "_tabList")[2]);
+            Assert.False((bool)Field(popup, "_lbl_NoneHistory").activeSelf);
+        }
+    }
+
+    [Fact]
+    public void J38_DailyLossLimitIsSetAndThenLockedForTheDay()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run);
+            PopupPrefab(run, "_dailyLoss_Config", p => Objects(run, p, "_buttonList_Money", 5));
+            Add(run, "OptionPopup_RightTab").OnClick_DailyLossLimit();
+            dynamic popup = Popup(run, "DAILYLOSS_CONFIG_POPUP");
+            dynamic buttons = Field(popup, "_buttonList_Money");
+            Assert.True(run.Run(() => (int)Field(popup, "_idx_Setup") == 4, 100));
+
+            popup.OnClick_Money(buttons[0]);
+            popup.OnClick_ChangeDailyLoss();
+            popup.OnClick_ConfirmPopup_OK();
+            Assert.True(run.RunUntilServerSaw("packet 20485/24667", 100));
+            byte[] req = Packets(run, 20485, 24667)[0];
+            Assert.Equal(70000000L, BitConverter.ToInt64(req, 11));
+            Assert.True(run.Run(() => (bool)Field(popup, "_isLocked"), 100));
+            Assert.Equal(Money(run, 70000000), (string)Field(popup, "_lbl_LossMoney").text);
+            Assert.False((bool)buttons[1].GetComponent(Engine(run, "UnityEngine.BoxCollider")).enabled);
+        }
+    }
+
+    [Fact]
+    public void J39_SendChipsAsksTheLobbyToCheckTheTransferToTheChosenReceiver()
+    {
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                StartInLobby(run, 50000000);
+                dynamic lobby = run.Static("LobbyManager", "Instance");
+                lobby.SetSendChipInfo(null, 1002, "player2");
+                dynamic sendChip = lobby._sendChip;
+                Assert.True(run.Run(() => (bool)sendChip._btnSendChip.isEnabled, 100));
+                Assert.True(run.ServerSaw("userLoginChecker.asp?checkerUSN=1001&"));
+
+                sendChip.OnPlusClick();
+                sendChip.OnSendChipClick();
+                Assert.True(run.RunUntilServerSaw("packet 20485/24601", 100));
+                byte[] req = Packets(run, 20485, 24601)[0];
+                Assert.Equal(1002, BitConverter.ToInt32(req, 10));
+                Assert.Equal(11L * 1000000, BitConverter.ToInt64(req, 14));
+                Assert.False((bool)sendChip.gameObject.activeSelf);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
+        }
+    }
+
+    [Fact]
+    public void J40_CouponPageAndReferralRegistration()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run);
+            Add(run, "OptionPopup_LeftTab").OnClick_Coupon();
+            Assert.EndsWith("/mobile/lobby/api_CouponReward_get.asp?USN=1001",
+                (string)Engine(run, "UnityEngine.Application").GetProperty("lastOpenedURL").GetValue(null));
+
+            Text(run, "STRING_REFERRAL_TXT4", "Referral registered");
+            Add(run, "OptionPopup_RightTab").OnClick_ReferralCode();
+            dynamic popup = Popup(run, "REFERRAL_POPUP");
+            popup._inutReferral.value = "player2";
+            popup.OnClickOK();
+            Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=player2&SetType=1", 100));
+            Assert.True(run.Run(() => Popup(run, "REFERRAL_POPUP") == null, 100));
+            Assert.Equal("Referral registered", Toast(run));
+        }
+    }
+
+    [Fact]
+    public void J41_OpenedPushNotificationsRewardIsClaimedAndShownInTheLobby()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run, beforeLobby: () => OpenPush(run, new Dictionary<string, object> { { "RewardCode", "spring" } }));
+            Text(run, "STRING_REWARD_PUSH_CHIP", "You got {0}");
+            Assert.True(run.RunUntilServerSaw("api_PushReward_get.asp?RewardCode=spring&USN=1001", 300));
+            dynamic popup = null;
+            Assert.True(run.Run(() =>
+            {
+                dynamic banner = Popup(run, "OPEN_BANNER_POPUP");
+                if (banner != null)
+                    banner.ClosePopup();
+                return (popup = Popup(run, "REWARD_POPUP")) != null;
+            }, 300));
+            Assert.Equal("You got " + Money(run, 10000), (string)popup._lblChips.text);
+        }
+    }
+
+    // A push notification the user opened, as OneSignal hands it to the handler the game registered.
+    static void OpenPush(ProgramRun run, Dictionary<string, object> data)
+    {
+        Assembly sdk = run.Type("TrackingManager").GetMethod("HandleNotificationOpened").GetParameters()[0].ParameterType.Assembly;
+        object builder = sdk.GetType("OneSignal").GetField("builder", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        Delegate opened = (Delegate)Field(builder, "notificationOpenedDelegate");
+        dynamic result = Activator.CreateInstance(sdk.GetType("OSNotificationOpenedResult"));
+        result.action = (dynamic)Activator.CreateInstance(sdk.GetType("OSNotificationAction"));
+        result.notification = (dynamic)Activator.CreateInstance(sdk.GetType("OSNotification"));
+        result.notification.payload = (dynamic)Activator.CreateInstance(sdk.GetType("OSNotificationPayload"));
+        result.notification.payload.additionalData = data;
+        opened.DynamicInvoke((object)result);
+    }
+
+    [Fact]
+    public void J42_LeagueRankingButtonOpensTheRankingWithTheServersSeason()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run);
+            PopupPrefab(run, "_rankingPopup", p => Views(run, ((dynamic)p).childs, "View_RankingNotice", "View_RankingMain"));
+            int asked = Packets(run, 33024, 33025).Count;
+            Controller(run, "BottomController").OnClick_LeagueRanking();
+            dynamic popup = null;
+            Assert.True(run.Run(() => Packets(run, 33024, 33025).Count > asked && (popup = Popup(run, "RANKING_POPUP")) != null, 100));
+            Assert.True((bool)popup.view_RankingMain.gameObject.activeSelf);
+            Assert.False((bool)popup.view_RankingNotice.gameObject.activeSelf);
+            dynamic rank = ClassSingleton(run, "ObserverLeagueRanking").RankData;
+            Assert.Equal(1, (int)rank.MyRanking);
+            Assert.Equal(DateTime.UtcNow.Date.AddDays(6), ((DateTime)rank.dtEndDateUTC).Date, TimeSpan.FromDays(1));
+        }
+    }
+
+    [Fact]
+    public void J43_ArenaPopupShowsTheDaysPrizePoolFromTheLobby()
+    {
+        using (var run = new ProgramRun())
+        {
+            // The arena is on as the init answer's MonthlyArena=Y turns it on (the stand-in answers N).
+            StartInLobby(run, beforeLobby: () => run.Static("LobbyManager", "Instance").isMonthlyArenaActive = true);
+            PopupPrefab(run, "_monthlyArena", p =>
+            {
+                dynamic container = ((dynamic)p)._container.gameObject;
+                Views(run, container.AddComponent(run.Type("ChildPrefabSystem")), "VMonthlyArenaMain");
+            });
+            Controller(run, "TopController").OnClick_Arena();
+            Assert.True(run.RunUntilServerSaw("packet 33536/33537", 100));
+            dynamic main = null;
+            Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null
+                && (string)Field(main, "_lblPrize").text == (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
+                    (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false), 200));
+        }
+    }
+
+    [Fact]
+    public void J44_LobbyKeepsTheRunningRoyalHoldemEvent()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run);
+            Assert.True(run.RunUntilServerSaw("packet 20482/12301"));
+            object[] args = { Enum.Parse(run.Type("EventGameDefine+E_GameType"), "ROYAL_HOLDEM"), false };
+            dynamic game = null;
+            Assert.True(run.Run(() => (game = run.Type("EventGameManager").GetMethod("TryGetEventGame").Invoke((object)run.Find("EventGameManager"), args)) != null, 100));
+            Assert.Equal("Royal Holdem", (string)game.szGameName);
+            Assert.Equal(5000000L, (long)game.n64TotalRankingPrizeChips);
+        }
+    }
+
+    [Fact]
+    public void J45_OpeningBannersShowLargestSortFirstAndOneDayCloseIsRemembered()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartInLobby(run);
+            Assert.True(run.RunUntilServerSaw("api_MobilePromotionBanner_get.asp?Position=1&Lang="));
+            dynamic banner = null;
+            Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));
+            Assert.Equal(8, (int)Field(banner, "_iEventNo"));
+            banner.OnOnDayClose();
+            Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)Field(banner, "_iEventNo") == 7, 100));
+            MethodInfo getInt = Engine(run, "UnityEngine.PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
+            Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));
+        }
+    }
+
+}
