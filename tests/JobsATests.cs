@@ -34,7 +34,7 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             dynamic login = LoginScreen(run);
-            int serverInfo = Count(run, "ServerInfoGet_v1.asp");
+            int serverInfo = run.ServerSawCount("ServerInfoGet_v1.asp");
             Answer(run, login, "CBApiInitialize", "{\"proc_stat\":12,\"proc_msg\":\"Update now\"}");
             dynamic popup = LastPopup(run);
             Assert.Equal("Update now", (string)popup.lblMessage.text);
@@ -44,13 +44,13 @@ public class JobsATests
             Assert.Equal("Closed for maintenance", (string)popup.lblMessage.text);
             Assert.Equal("OnCloseApplication", OkCallback(popup));
             run.Run(() => false, 30);
-            Assert.Equal(serverInfo, Count(run, "ServerInfoGet_v1.asp"));
+            Assert.Equal(serverInfo, run.ServerSawCount("ServerInfoGet_v1.asp"));
             // An optional update (14) offers the update and goes on to the server info.
             Answer(run, login, "CBApiInitialize", "{\"proc_stat\":14,\"proc_msg\":\"Update available\"}");
             popup = LastPopup(run);
             Assert.Equal("Update available", (string)popup.lblMessage.text);
             Assert.Equal("OnWebUpdatePage", OkCallback(popup));
-            Assert.True(run.Run(() => Count(run, "ServerInfoGet_v1.asp") == serverInfo + 1, 100));
+            Assert.True(run.Run(() => run.ServerSawCount("ServerInfoGet_v1.asp") == serverInfo + 1, 100));
         }
     }
 
@@ -122,7 +122,7 @@ public class JobsATests
                 popups.CreatePopup((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), "FIRST_NICKNAME"), (dynamic)Enum.Parse(run.Type("PopupManager+Popup_ActionType"), "ScaleAction"));
                 dynamic nick = null;
                 Assert.True(run.Run(() => (nick = run.Find("FirstNickName")) != null, 30));
-                ((dynamic)Field(nick, "_inputScreenName")).value = "Lucky Ace";
+                ((dynamic)ProgramRun.Field(nick, "_inputScreenName")).value = "Lucky Ace";
                 nick.OnClickOk();
                 Assert.True(run.RunUntilServerSaw("api_UserScreenNameChange_set.asp"));
                 Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Lucky Ace", 100));
@@ -322,12 +322,12 @@ public class JobsATests
             foreach (string[] c in cases)
             {
                 foreach (string label in new[] { "_lblOldWarning", "_lblNewWarning", "_lblConfirmWarning" })
-                    ((dynamic)Field(change, label)).text = "";
+                    ((dynamic)ProgramRun.Field(change, label)).text = "";
                 change._inputOldPW.value = c[0];
                 change._inputNewPW.value = c[1];
                 change._inputConfirmPW.value = c[2];
                 change.OnClickChangePW();
-                Assert.Equal(c[4], (string)((dynamic)Field(change, c[3])).text);
+                Assert.Equal(c[4], (string)((dynamic)ProgramRun.Field(change, c[3])).text);
             }
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("packet 20485/24581"));
@@ -344,8 +344,8 @@ public class JobsATests
             run.StartInLobby();
             Strings(run, "STRING_POP_NETWORK_ERROR");
             run.Run(() => false, 170);
-            object lobby = Private(run.Server, "_lobby");
-            var clients = (System.Collections.IList)Private(lobby, "_clients");
+            object lobby = ProgramRun.Field(run.Server, "_lobby");
+            var clients = (System.Collections.IList)ProgramRun.Field(lobby, "_clients");
             lock (clients)
             {
                 foreach (object client in clients)
@@ -364,7 +364,7 @@ public class JobsATests
         run.Start();
         dynamic login = null;
         // Init complete: the server info has set the lobby's address (the buttons are blank placeholders, active from the start).
-        Assert.True(run.Run(() => (login = run.Find("LoginScene")) != null && (bool)Private(login, "isInitComplete"), 900));
+        Assert.True(run.Run(() => (login = run.Find("LoginScene")) != null && (bool)ProgramRun.Field(login, "isInitComplete"), 900));
         return login;
     }
 
@@ -440,18 +440,9 @@ public class JobsATests
     // The method the message box's OK button runs.
     static string OkCallback(dynamic popup)
     {
-        object type = Private(popup, "_PopupType");
+        object type = ProgramRun.Field(popup, "_PopupType");
         var ok = (Delegate)type.GetType().GetField("eventMethodOk").GetValue(type);
         return ok.Method.Name;
-    }
-
-    static int Count(ProgramRun run, string text)
-    {
-        int n = 0;
-        foreach (string line in run.Server.Seen)
-            if (line.Contains(text))
-                n++;
-        return n;
     }
 
     // The last LMCS_LoginReq4 (20481/3): szID 51 bytes, then szPW 16 at body offset 51.
@@ -475,16 +466,6 @@ public class JobsATests
         while (end < at + len && b[end] != 0)
             end++;
         return System.Text.Encoding.ASCII.GetString(b, at, end - at);
-    }
-
-    static object Private(object o, string field)
-    {
-        return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
-    static object Field(object o, string field)
-    {
-        return o.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
     }
 
     static void WithAccounts(string accounts, Action body) { WithSetting("STUB_ACCOUNTS", accounts, body); }

@@ -21,11 +21,11 @@ public class JobsCTests
             FillPopupPrefab(run, "_makeRoom", 3);
             dynamic popup = OpenPopup(run, "MAKE_ROOM_POPUP");
             run.Run(() => false, 3);
-            dynamic holdem = Get(popup, "_toggle_GameKind_Holdem");
+            dynamic holdem = ProgramRun.Field(popup, "_toggle_GameKind_Holdem");
             holdem.name = "GameKind.0";
             holdem.group = 82;
             holdem.value = true;
-            run.Click(Get(popup, "_btn_OK"));
+            run.Click(ProgramRun.Field(popup, "_btn_OK"));
 
             byte[] pk = RunUntilPacket(run, 20484, 20481);
             Assert.NotNull(pk);
@@ -128,7 +128,7 @@ public class JobsCTests
             StartWithTableOptions(run);
             dynamic gone = SitAndGoItem(run, 8);
             run.Run(() => false, 2);
-            run.Click(Get(gone, "_btnEnter"));
+            run.Click(ProgramRun.Field(gone, "_btnEnter"));
             byte[] pk = RunUntilPacket(run, 33280, 33285);
             Assert.NotNull(pk);
             dynamic popup = null;
@@ -139,7 +139,7 @@ public class JobsCTests
             dynamic item = SitAndGoItem(run, 7);
             run.Run(() => false, 2);
             run.Server.Packets.Clear();
-            run.Click(Get(item, "_btnEnter"));
+            run.Click(ProgramRun.Field(item, "_btnEnter"));
             pk = RunUntilPacket(run, 33280, 33285);
             Assert.Equal(7, BitConverter.ToUInt16(pk, 10));
             Assert.Equal(1, pk[12]);                                    // paid with chips (MD_BT_MONEY)
@@ -167,14 +167,14 @@ public class JobsCTests
             byte[] pk = RunUntilPacket(run, 20486, 28673);
             Assert.NotNull(pk);
             object list = run.Find("View_Main")._tournaListController;
-            Assert.True(run.Run(() => Get(list, "list_Tournament") is System.Collections.IList l && l.Count > 0, 60));
+            Assert.True(run.Run(() => ProgramRun.Field(list, "list_Tournament") is System.Collections.IList l && l.Count > 0, 60));
             // The scroll list shows its first row: a row's Item_Tournament given the first tournament.
             dynamic row = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "Item_Tournament");
             dynamic item = row.AddComponent(run.Type("Item_Tournament"));
             dynamic toggles = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "Toggles");
             toggles.transform.SetParent(row.transform, false);          // the row's prefab holds its toggles in a group
-            ((dynamic)Get(item, "_toggle_Double")).transform.SetParent(toggles.transform, false);
-            ((dynamic)Get(item, "_toggle_Ticket")).transform.SetParent(toggles.transform, false);
+            ((dynamic)ProgramRun.Field(item, "_toggle_Double")).transform.SetParent(toggles.transform, false);
+            ((dynamic)ProgramRun.Field(item, "_toggle_Ticket")).transform.SetParent(toggles.transform, false);
             run.Run(() => false, 2);
             list.GetType().GetMethod("OnTournamentItemRefresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { row, 0 });
             Assert.Equal(9001, (int)item.TournaNo);
@@ -184,7 +184,7 @@ public class JobsCTests
             Assert.NotNull(pk);
             Assert.Equal(9001, BitConverter.ToInt32(pk, 10));
             Assert.Equal(1, pk[14]);                                    // with chips
-            dynamic shown = ((System.Collections.IList)Get(list, "list_Tournament"))[0];
+            dynamic shown = ((System.Collections.IList)ProgramRun.Field(list, "list_Tournament"))[0];
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
             Assert.Equal(StringPackText(run, "STRING_TN_SUCCESS"), (string)popup.lblMessage.text);
@@ -203,7 +203,7 @@ public class JobsCTests
             StartWithTableOptions(run);
             dynamic item = SitAndGoItem(run, 7);
             run.Run(() => false, 2);
-            run.Click(Get(item, "_btnEnter"));
+            run.Click(ProgramRun.Field(item, "_btnEnter"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
 
             Type currency = run.Type("Define+E_Currency");
@@ -324,14 +324,4 @@ public class JobsCTests
         }
     }
 
-    static object Get(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-                return f.GetValue(o);
-        }
-        throw new MissingFieldException(o.GetType().Name, name);
-    }
 }

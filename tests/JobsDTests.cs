@@ -133,7 +133,7 @@ public class JobsDTests
             Assert.True(run.ServerSaw("GET /api/Attendance/NewUserInfo/1001"));
             run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
             run.Find("SubMenu").OnClick_btnCheck();
-            Assert.True(run.Run(() => Count(run, "GET /api/Attendance/NewUserInfo/1001") == 2, 100));
+            Assert.True(run.Run(() => run.ServerSawCount("GET /api/Attendance/NewUserInfo/1001") == 2, 100));
             Assert.True(run.Run(() => run.Find("OldbieBonusPopup") != null, 100));
             Assert.Null(run.Find("DailyBonusPopup"));
         }
@@ -215,7 +215,7 @@ public class JobsDTests
             StartInLobby(run);
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
-            Assert.True(run.Run(() => (bool)Field(top, "bAbleAd"), 100));
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
             top.OnClick_btnAdvertising();
             Assert.NotNull(run.Find("AdvertisingPopup"));
             dynamic ads = run.Type("Singleton`1").MakeGenericType(run.Type("AdvertisingManager")).GetProperty("Instance").GetValue(null);
@@ -237,7 +237,7 @@ public class JobsDTests
         run.Find("TopController").OnClick_btnStore();
         dynamic shop = run.Find("ShopPopup");
         dynamic products = null;
-        Assert.True(run.Run(() => (products = Field(shop, "list_Product")) != null && products.Count > 0, 150));
+        Assert.True(run.Run(() => (products = ProgramRun.Field(shop, "list_Product")) != null && products.Count > 0, 150));
         return products;
     }
 
@@ -257,17 +257,6 @@ public class JobsDTests
         return Activator.CreateInstance(((object)run.Find("SceneManager").gameObject).GetType(), name);
     }
 
-    static object Field(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-                return f.GetValue(o);
-        }
-        throw new MissingFieldException(o.GetType().Name, name);
-    }
-
     // The last lobby packet of this group and tag (header included).
     static byte[] Packet(ProgramRun run, int h, int l)
     {
@@ -277,15 +266,6 @@ public class JobsDTests
                 last = pk;
         Assert.NotNull(last);
         return last;
-    }
-
-    static int Count(ProgramRun run, string text)
-    {
-        int n = 0;
-        foreach (string line in run.Server.Seen)
-            if (line.Contains(text))
-                n++;
-        return n;
     }
 
     // The saved login's start up to the open lobby, with the shop's product row as its prefab holds

@@ -31,18 +31,6 @@ public class JobsETests
         return go;
     }
 
-    // A private field of a live object of the game.
-    static dynamic Field(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-                return f.GetValue(o);
-        }
-        throw new MissingFieldException(o.GetType().Name, name);
-    }
-
     // The saved login's start up to the open lobby (its Start run), with what MainScene holds beyond
     // the host's blank placeholders: the toast layer. beforeLobby runs once MainScene is up.
     static void StartInLobby(ProgramRun run, long money = 0, Action beforeLobby = null)
@@ -56,7 +44,7 @@ public class JobsETests
         if (beforeLobby != null)
             beforeLobby();
         Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
-        Assert.True(run.Run(() => Field(run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene")), "listControllers") != null, 30));
+        Assert.True(run.Run(() => ProgramRun.Field(run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene")), "listControllers") != null, 30));
     }
 
     // A text of the string table (the server stand-in's table holds only the start's texts).
@@ -92,7 +80,7 @@ public class JobsETests
     static string Toast(ProgramRun run)
     {
         dynamic toast = run.Find("Toast");
-        return toast == null ? null : (string)Field(toast, "_lbl").text;
+        return toast == null ? null : (string)ProgramRun.Field(toast, "_lbl").text;
     }
 
     // The lobby's controller of that type (LobbyScene.GetController).
@@ -169,9 +157,9 @@ public class JobsETests
             Controller(run, "TopController").OnClick_SafeBox();
             dynamic popup = null;
             Assert.True(run.Run(() => Packets(run, 20485, 24660).Count > asked && (popup = Popup(run, "SAFEBOX_POPUP")) != null
-                && (bool)Field(popup, "_obj_DepositGroup").activeSelf, 100));
+                && (bool)ProgramRun.Field(popup, "_obj_DepositGroup").activeSelf, 100));
 
-            dynamic keypad = Field(popup, "_keypad");
+            dynamic keypad = ProgramRun.Field(popup, "_keypad");
             keypad.OnClickNumber("2");
             keypad.OnClickNumber("5");
             popup.OnClick_Deposit();
@@ -180,12 +168,12 @@ public class JobsETests
             Assert.Equal(new byte[] { 0, 1 }, req.Skip(10).Take(2).ToArray());
             Assert.Equal(25000L, BitConverter.ToInt64(req, 12));
 
-            Assert.True(run.Run(() => (string)Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
             Assert.Equal(1000000L - 25000, (long)run.Static("GlobalData", "lAccountMoney"));
             Assert.Equal("Deposited " + Money(run, 25000), Toast(run));
 
-            popup.OnTap_Kind(Field(popup, "_tabList")[2]);
-            Assert.False((bool)Field(popup, "_lbl_NoneHistory").activeSelf);
+            popup.OnTap_Kind(ProgramRun.Field(popup, "_tabList")[2]);
+            Assert.False((bool)ProgramRun.Field(popup, "_lbl_NoneHistory").activeSelf);
         }
     }
 
@@ -198,8 +186,8 @@ public class JobsETests
             PopupPrefab(run, "_dailyLoss_Config", p => Objects(run, p, "_buttonList_Money", 5));
             Add(run, "OptionPopup_RightTab").OnClick_DailyLossLimit();
             dynamic popup = Popup(run, "DAILYLOSS_CONFIG_POPUP");
-            dynamic buttons = Field(popup, "_buttonList_Money");
-            Assert.True(run.Run(() => (int)Field(popup, "_idx_Setup") == 4, 100));
+            dynamic buttons = ProgramRun.Field(popup, "_buttonList_Money");
+            Assert.True(run.Run(() => (int)ProgramRun.Field(popup, "_idx_Setup") == 4, 100));
 
             popup.OnClick_Money(buttons[0]);
             popup.OnClick_ChangeDailyLoss();
@@ -207,8 +195,8 @@ public class JobsETests
             Assert.True(run.RunUntilServerSaw("packet 20485/24667", 100));
             byte[] req = Packets(run, 20485, 24667)[0];
             Assert.Equal(70000000L, BitConverter.ToInt64(req, 11));
-            Assert.True(run.Run(() => (bool)Field(popup, "_isLocked"), 100));
-            Assert.Equal(Money(run, 70000000), (string)Field(popup, "_lbl_LossMoney").text);
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(popup, "_isLocked"), 100));
+            Assert.Equal(Money(run, 70000000), (string)ProgramRun.Field(popup, "_lbl_LossMoney").text);
             Assert.False((bool)buttons[1].GetComponent(Engine(run, "UnityEngine.BoxCollider")).enabled);
         }
     }
@@ -289,7 +277,7 @@ public class JobsETests
     {
         Assembly sdk = run.Type("TrackingManager").GetMethod("HandleNotificationOpened").GetParameters()[0].ParameterType.Assembly;
         object builder = sdk.GetType("OneSignal").GetField("builder", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-        Delegate opened = (Delegate)Field(builder, "notificationOpenedDelegate");
+        Delegate opened = (Delegate)ProgramRun.Field(builder, "notificationOpenedDelegate");
         dynamic result = Activator.CreateInstance(sdk.GetType("OSNotificationOpenedResult"));
         result.action = (dynamic)Activator.CreateInstance(sdk.GetType("OSNotificationAction"));
         result.notification = (dynamic)Activator.CreateInstance(sdk.GetType("OSNotification"));
@@ -333,7 +321,7 @@ public class JobsETests
             Assert.True(run.RunUntilServerSaw("packet 33536/33537", 100));
             dynamic main = null;
             Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null
-                && (string)Field(main, "_lblPrize").text == (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
+                && (string)ProgramRun.Field(main, "_lblPrize").text == (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
                     (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false), 200));
         }
     }
@@ -362,9 +350,9 @@ public class JobsETests
             Assert.True(run.RunUntilServerSaw("api_MobilePromotionBanner_get.asp?Position=1&Lang="));
             dynamic banner = null;
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));
-            Assert.Equal(8, (int)Field(banner, "_iEventNo"));
+            Assert.Equal(8, (int)ProgramRun.Field(banner, "_iEventNo"));
             banner.OnOnDayClose();
-            Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)Field(banner, "_iEventNo") == 7, 100));
+            Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)ProgramRun.Field(banner, "_iEventNo") == 7, 100));
             MethodInfo getInt = Engine(run, "UnityEngine.PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
             Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));
         }

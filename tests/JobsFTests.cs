@@ -40,17 +40,6 @@ public class JobsFTests
         return Engine(run, "PlayerPrefs").GetMethod(method, new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
-    static object Field(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (f != null)
-                return f.GetValue(o);
-        }
-        throw new MissingFieldException(name);
-    }
-
     // The first packet (hWord, lWord) the server stand-in got, header included.
     static byte[] Packet(ProgramRun run, int hWord, int lWord)
     {
@@ -77,7 +66,7 @@ public class JobsFTests
             run.Find("TopController").OnClick_btnProfile();
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null, 300));
-            Assert.Equal("player1", (string)((dynamic)Field(popup, "_lbl_ScreenName")).text);
+            Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
             Assert.True(run.RunUntilServerSaw("api_UserProfileView_Get.asp"));
             // LMCS_AllStatisticsReq, LMCS_UserProfileReq and LMCS_GoldUserProfileReq, each for the own user number.
             foreach (int tag in new[] { 24650, 24585, 24652 })
@@ -120,11 +109,11 @@ public class JobsFTests
                 tab.transform.GetChild(0).SetParent(content.transform, false);
             popup._arrTab = (dynamic)tabs;
             dynamic gift = tabs.GetValue(0);
-            Assert.True(run.Run(() => (string)Field(gift, "_lblBottomCnt").text == "1", 300));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 300));
             Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
             gift.OnClickDeleteAll();
             Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
-            Assert.True(run.Run(() => (bool)((dynamic)Field(gift, "_presentPopup")).gameObject.activeSelf, 300));
+            Assert.True(run.Run(() => (bool)((dynamic)ProgramRun.Field(gift, "_presentPopup")).gameObject.activeSelf, 300));
             Assert.Equal(0, ((System.Collections.ICollection)run.Type("InBoxPopup").GetField("_listApiDataGift").GetValue(null)).Count);
         }
     }
@@ -137,9 +126,9 @@ public class JobsFTests
             run.StartInLobby();
             run.Find("BottomController").OnClick_btnProfile();
             // The prefab's radio buttons: 13 options, each an on and an off object.
-            dynamic left = Field(run.Find("OptionPopup"), "leftTab");
+            dynamic left = ProgramRun.Field(run.Find("OptionPopup"), "leftTab");
             Fill(run, left, "arrGameOptionRadioObjectButton", 13);
-            foreach (object radio in (Array)Field(left, "arrGameOptionRadioObjectButton"))
+            foreach (object radio in (Array)ProgramRun.Field(left, "arrGameOptionRadioObjectButton"))
                 Fill(run, radio, "_arrGoRadioObject", 2);
             run.Run(() => false, 3);
             // Default mask 4081 (effect, BGM, push, vibration, card animation, voice, hand rank, auto rebuy):
@@ -185,7 +174,7 @@ public class JobsFTests
             start.OnClick_OK();
             dynamic tutorial = run.Find("TutorialPopup");
             Assert.NotNull(tutorial);
-            Assert.Equal("HOLDEM", Field(tutorial, "curMode").ToString());
+            Assert.Equal("HOLDEM", ProgramRun.Field(tutorial, "curMode").ToString());
             tutorial.ClosePopup();
             run.Run(() => run.Find("TutorialPopup") == null, 100);
             lobby.Bridge_SelectLobbyMenu(1, true);
@@ -203,7 +192,7 @@ public class JobsFTests
             object prefab = ((dynamic)run.Find("PopupManager"))._evaluationPopup;
             dynamic stars = NewObject(run, "Stars", ((dynamic)prefab).gameObject).AddComponent(run.Type("UISerializeObject"));
             Fill(run, stars, "_arrGoSerializedObject", 5);
-            ((dynamic)Field(prefab, "_starRateController")).soSelectedStar = stars;
+            ((dynamic)ProgramRun.Field(prefab, "_starRateController")).soSelectedStar = stars;
             // The shortcut banner's rating check answers 0 (may rate): the popup opens.
             dynamic check = Activator.CreateInstance(run.Type("APIGameEvaluationGetRes"));
             check.ReturnCode = 0;
@@ -224,7 +213,7 @@ public class JobsFTests
                 popup.OnClick_BottomButton();
             }
             Assert.True(run.RunUntilServerSaw("api_GameEvaluation_Set.asp?USN=1001&Answer1=4&Answer2=5&Answer3=3"));
-            Assert.True(run.Run(() => Field(popup, "_ePageCurrent").ToString() == "_4_CLOSING", 100));
+            Assert.True(run.Run(() => ProgramRun.Field(popup, "_ePageCurrent").ToString() == "_4_CLOSING", 100));
         }
     }
 
