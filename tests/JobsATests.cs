@@ -66,9 +66,9 @@ public class JobsATests
             popup.OnClickLogin();
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
             Assert.Equal("player1", LoginPacketId(run));
-            Assert.Equal("player1", Prefs(run, "GetString", "id"));
-            Assert.Equal("secret1", Prefs(run, "GetString", "pw"));
-            Assert.Equal(3, (int)Prefs(run, "GetInt", "LoginType"));
+            Assert.Equal("player1", run.Prefs("GetString", "id"));
+            Assert.Equal("secret1", run.Prefs("GetString", "pw"));
+            Assert.Equal(3, (int)run.Prefs("GetInt", "LoginType"));
         }
     }
 
@@ -114,7 +114,7 @@ public class JobsATests
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
                 Assert.True(run.ServerSaw("api_Member_set.asp?UserId=fb%40stub-user"));
                 Assert.Equal("fb@stub-user", LoginPacketId(run));
-                Assert.Equal(2, (int)Prefs(run, "GetInt", "LoginType"));
+                Assert.Equal(2, (int)run.Prefs("GetInt", "LoginType"));
 
                 // The lobby's CheckNickName queues FIRST_NICKNAME for an SNS name; opened here as the queue opens it.
                 Assert.Equal("fb@stub-user", (string)run.Static("GlobalData", "g_strNickName"));
@@ -143,7 +143,7 @@ public class JobsATests
                 login.OnClickGoogle();
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
                 Assert.Equal("go@stub-user", LoginPacketId(run));
-                Assert.Equal(1, (int)Prefs(run, "GetInt", "LoginType"));
+                Assert.Equal(1, (int)run.Prefs("GetInt", "LoginType"));
             }
         });
     }
@@ -289,12 +289,12 @@ public class JobsATests
             change._inputConfirmPW.value = "newsecret12";
             change.OnClickChangePW();
             Assert.True(run.RunUntilServerSaw("packet 20485/24581"));
-            Assert.True(run.Run(() => Prefs(run, "GetString", "pw") == "newsecret12", 100));
+            Assert.True(run.Run(() => run.Prefs("GetString", "pw") == "newsecret12", 100));
 
             options.OnClickLogout();
             Assert.True(run.Run(() => run.OpenScene == "Login", 300));
-            Assert.False((bool)Prefs(run, "HasKey", "LoginType"));
-            Assert.False((bool)Prefs(run, "HasKey", "pw"));
+            Assert.False((bool)run.Prefs("HasKey", "LoginType"));
+            Assert.False((bool)run.Prefs("HasKey", "pw"));
         }
     }
 
@@ -407,13 +407,6 @@ public class JobsATests
         var table = (Dictionary<string, string>)run.Type("StringPack").GetField("_dicString", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         foreach (string key in keys)
             table[key] = key;
-    }
-
-    static dynamic Prefs(ProgramRun run, string method, string key)
-    {
-        object popups = run.Find("PopupManager");
-        Assembly engine = ((object)((dynamic)popups).gameObject).GetType().Assembly;
-        return engine.GetType("UnityEngine.PlayerPrefs").GetMethod(method, new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     // The newest message box (CommonPopup) open.

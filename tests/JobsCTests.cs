@@ -169,9 +169,9 @@ public class JobsCTests
             object list = run.Find("View_Main")._tournaListController;
             Assert.True(run.Run(() => ProgramRun.Field(list, "list_Tournament") is System.Collections.IList l && l.Count > 0, 60));
             // The scroll list shows its first row: a row's Item_Tournament given the first tournament.
-            dynamic row = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "Item_Tournament");
+            dynamic row = Activator.CreateInstance(run.EngineType("GameObject"), "Item_Tournament");
             dynamic item = row.AddComponent(run.Type("Item_Tournament"));
-            dynamic toggles = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "Toggles");
+            dynamic toggles = Activator.CreateInstance(run.EngineType("GameObject"), "Toggles");
             toggles.transform.SetParent(row.transform, false);          // the row's prefab holds its toggles in a group
             ((dynamic)ProgramRun.Field(item, "_toggle_Double")).transform.SetParent(toggles.transform, false);
             ((dynamic)ProgramRun.Field(item, "_toggle_Ticket")).transform.SetParent(toggles.transform, false);
@@ -224,7 +224,7 @@ public class JobsCTests
     // A Sit & Go row as the lobby's list makes it for an option (6 seats, 10000 + 1000 fee).
     static dynamic SitAndGoItem(ProgramRun run, int optionNo)
     {
-        dynamic go = Activator.CreateInstance(Engine(run).GetType("UnityEngine.GameObject"), "item_SitAndGo");
+        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), "item_SitAndGo");
         dynamic item = go.AddComponent(run.Type("item_SitAndGo"));
         dynamic option = Activator.CreateInstance(run.Type("MS_QuarevanOption"));
         option.wQuarevanOptionNo = (ushort)optionNo;
@@ -277,14 +277,9 @@ public class JobsCTests
         return System.Text.Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
     }
 
-    static Assembly Engine(ProgramRun run)
-    {
-        return ((object)run.Find("PopupManager")).GetType().BaseType.Assembly;
-    }
-
     static void SetPref(ProgramRun run, string key, int value)
     {
-        Engine(run).GetType("UnityEngine.PlayerPrefs").GetMethod("SetInt").Invoke(null, new object[] { key, value });
+        run.EngineType("PlayerPrefs").GetMethod("SetInt").Invoke(null, new object[] { key, value });
     }
 
     // A popup opened as the code opens it: PopupManager.CreatePopup.
@@ -301,7 +296,6 @@ public class JobsCTests
     // list given `items` entries named "field.i".
     static void FillPopupPrefab(ProgramRun run, string field, int items)
     {
-        Assembly engine = Engine(run);
         object popups = run.Find("PopupManager");
         object popup = popups.GetType().GetField(field).GetValue(popups);
         dynamic prefab = ((dynamic)popup).gameObject;
@@ -310,12 +304,12 @@ public class JobsCTests
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
                 Type element = f.FieldType.GetElementType();
-                if (element == null || !engine.GetType("UnityEngine.Component").IsAssignableFrom(element))
+                if (element == null || !run.EngineType("Component").IsAssignableFrom(element))
                     continue;
                 Array list = Array.CreateInstance(element, items);
                 for (int i = 0; i < items; i++)
                 {
-                    dynamic go = Activator.CreateInstance(engine.GetType("UnityEngine.GameObject"), f.Name + "." + i);
+                    dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), f.Name + "." + i);
                     go.transform.SetParent(prefab.transform, false);
                     list.SetValue(go.AddComponent(element), i);
                 }

@@ -17,17 +17,11 @@ public class JobsETests
         return found;
     }
 
-    // A type of the engine stand-in (UnityEngine.*) in this run's load context.
-    static Type Engine(ProgramRun run, string name)
-    {
-        return ((object)run.Find("SceneManager").gameObject).GetType().Assembly.GetType(name, true);
-    }
-
     // A new blank object (scene or prefab content: what the code looks for under it appears on demand).
     static dynamic Blank(ProgramRun run, string name)
     {
-        dynamic go = Activator.CreateInstance(Engine(run, "UnityEngine.GameObject"), name);
-        Engine(run, "UnityEngine.EngineHost").GetMethod("MarkBlank").Invoke(null, new object[] { go });
+        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), name);
+        run.EngineType("EngineHost").GetMethod("MarkBlank").Invoke(null, new object[] { go });
         return go;
     }
 
@@ -70,7 +64,7 @@ public class JobsETests
     static void Toasts(ProgramRun run)
     {
         dynamic toasts = Blank(run, "ToastPopup").AddComponent(run.Type("ToastPopup"));
-        Array anchors = Array.CreateInstance(Engine(run, "UnityEngine.Transform"), 3);
+        Array anchors = Array.CreateInstance(run.EngineType("Transform"), 3);
         for (int i = 0; i < 3; i++)
             anchors.SetValue(Blank(run, "anchor" + i).transform, i);
         toasts.movePath = (dynamic)anchors;
@@ -93,7 +87,7 @@ public class JobsETests
     // A script on a new object of the lobby's scene (a tab or panel the scene would hold).
     static dynamic Add(ProgramRun run, string typeName)
     {
-        dynamic go = Activator.CreateInstance(Engine(run, "UnityEngine.GameObject"), typeName);
+        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), typeName);
         return go.AddComponent(run.Type(typeName));
     }
 
@@ -101,7 +95,7 @@ public class JobsETests
     static dynamic Model(ProgramRun run, string name)
     {
         dynamic model = Activator.CreateInstance(run.Type("ChildPrefabSystem+ChildPrefabModel"));
-        model.refPrefab = (dynamic)Engine(run, "UnityEngine.EngineHost").GetMethod("NewPrefab").Invoke(null, new object[] { name });
+        model.refPrefab = (dynamic)run.EngineType("EngineHost").GetMethod("NewPrefab").Invoke(null, new object[] { name });
         return model;
     }
 
@@ -197,7 +191,7 @@ public class JobsETests
             Assert.Equal(70000000L, BitConverter.ToInt64(req, 11));
             Assert.True(run.Run(() => (bool)ProgramRun.Field(popup, "_isLocked"), 100));
             Assert.Equal(Money(run, 70000000), (string)ProgramRun.Field(popup, "_lbl_LossMoney").text);
-            Assert.False((bool)buttons[1].GetComponent(Engine(run, "UnityEngine.BoxCollider")).enabled);
+            Assert.False((bool)buttons[1].GetComponent(run.EngineType("BoxCollider")).enabled);
         }
     }
 
@@ -239,7 +233,7 @@ public class JobsETests
             StartInLobby(run);
             Add(run, "OptionPopup_LeftTab").OnClick_Coupon();
             Assert.EndsWith("/mobile/lobby/api_CouponReward_get.asp?USN=1001",
-                (string)Engine(run, "UnityEngine.Application").GetProperty("lastOpenedURL").GetValue(null));
+                (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
 
             Text(run, "STRING_REFERRAL_TXT4", "Referral registered");
             Add(run, "OptionPopup_RightTab").OnClick_ReferralCode();
@@ -353,7 +347,7 @@ public class JobsETests
             Assert.Equal(8, (int)ProgramRun.Field(banner, "_iEventNo"));
             banner.OnOnDayClose();
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)ProgramRun.Field(banner, "_iEventNo") == 7, 100));
-            MethodInfo getInt = Engine(run, "UnityEngine.PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
+            MethodInfo getInt = run.EngineType("PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
             Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));
         }
     }

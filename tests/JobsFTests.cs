@@ -5,15 +5,11 @@ using Xunit;
 // Social, profile and settings jobs (J46-J52), run from the lobby against the server stand-in.
 public class JobsFTests
 {
-    static Type Engine(ProgramRun run, string name)
-    {
-        return ((object)run.Find("SceneManager").gameObject).GetType().Assembly.GetType("UnityEngine." + name, true);
-    }
 
     // A scene object under parent (null: at the root).
     static dynamic NewObject(ProgramRun run, string name, dynamic parent)
     {
-        dynamic go = Activator.CreateInstance(Engine(run, "GameObject"), name);
+        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), name);
         if (parent != null)
             go.transform.SetParent(parent.transform, false);
         return go;
@@ -30,14 +26,9 @@ public class JobsFTests
         for (int i = 0; i < count; i++)
         {
             dynamic go = NewObject(run, field + i, ((dynamic)script).gameObject);
-            items.SetValue(element == Engine(run, "GameObject") ? go : go.AddComponent(element), i);
+            items.SetValue(element == run.EngineType("GameObject") ? go : go.AddComponent(element), i);
         }
         f.SetValue(script, items);
-    }
-
-    static object Prefs(ProgramRun run, string method, string key)
-    {
-        return Engine(run, "PlayerPrefs").GetMethod(method, new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     // The first packet (hWord, lWord) the server stand-in got, header included.
@@ -134,7 +125,7 @@ public class JobsFTests
             // Default mask 4081 (effect, BGM, push, vibration, card animation, voice, hand rank, auto rebuy):
             // turning the effect sound off keeps the others and drops the unused bit 128.
             left.OnClickGameOption(NewObject(run, "@SoundEffect", null));
-            Assert.Equal(3697, (int)Prefs(run, "GetInt", "Option"));
+            Assert.Equal(3697, (int)run.Prefs("GetInt", "Option"));
             Assert.False((bool)run.Find("GameManager").GetOption((dynamic)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_SOUND_EFFECT")));
             Assert.True(run.RunUntilServerSaw("api_UserProfileSetting_set.asp?USN=1001&ProfileOpenYN=1"));
             // Each button flips its own option's bit, and only that one.
@@ -148,9 +139,9 @@ public class JobsFTests
             };
             foreach (string[] button in buttons)
             {
-                int before = (int)Prefs(run, "GetInt", "Option");
+                int before = (int)run.Prefs("GetInt", "Option");
                 left.OnClickGameOption(NewObject(run, button[0], null));
-                Assert.Equal((int)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_" + button[1]), before ^ (int)Prefs(run, "GetInt", "Option"));
+                Assert.Equal((int)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_" + button[1]), before ^ (int)run.Prefs("GetInt", "Option"));
             }
             // Hiding the profile is told to the server.
             Assert.True(run.RunUntilServerSaw("ProfileOpenYN=0"));
@@ -170,7 +161,7 @@ public class JobsFTests
             lobby.Bridge_SelectLobbyMenu(1, true);
             dynamic start = null;
             Assert.True(run.Run(() => (start = run.Find("TutorialStartPopup")) != null, 300));
-            Assert.True((bool)Prefs(run, "HasKey", "IS_TUTORIALPOPUP_START"));
+            Assert.True((bool)run.Prefs("HasKey", "IS_TUTORIALPOPUP_START"));
             start.OnClick_OK();
             dynamic tutorial = run.Find("TutorialPopup");
             Assert.NotNull(tutorial);
@@ -224,9 +215,9 @@ public class JobsFTests
         {
             run.Start();
             Assert.True(run.Run(() => run.Find("LoginScene") != null && (bool)run.Find("LoginScene").goBtnFulPot.activeSelf, 900));
-            PropertyInfo quitting = Engine(run, "Application").GetProperty("isQuitting");
+            PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
             Assert.False((bool)quitting.GetValue(null));
-            Engine(run, "Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(Engine(run, "KeyCode"), "Escape") });
+            run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
             Assert.True(run.Run(() => (bool)quitting.GetValue(null), 5));
         }
     }
@@ -247,12 +238,12 @@ public class JobsFTests
                 run.Run(() => false, 30);
             }
             Assert.Equal(0, (int)orders.getRegisteredOrderCount);
-            PropertyInfo quitting = Engine(run, "Application").GetProperty("isQuitting");
+            PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
             // The first visit's function explainer is on top: the first back closes it.
             dynamic popup = null;
             for (int i = 0; i < 3 && popup == null; i++)
             {
-                Engine(run, "Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(Engine(run, "KeyCode"), "Escape") });
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
                 run.Run(() => (popup = run.Find("CommonPopup")) != null, 30);
             }
             Assert.NotNull(popup);
