@@ -7,7 +7,7 @@ using System.Threading;
 using StubServer;
 using UnityEngine;
 
-public class PlayerHost : IDisposable
+public partial class PlayerHost : IDisposable
 {
     public GameServerHost Server;
 
@@ -201,9 +201,27 @@ public class PlayerHost : IDisposable
                 scene.goTempScene = null;
             }
         }
+        // Each job group's part of MainScene and its prefabs (PlayerHost.*.cs), before the scene wakes.
+        BuildCommon(screens, objects);
+        BuildAccount(screens, objects);
+        BuildLobby(screens, objects);
+        BuildTable(screens, objects);
+        BuildRooms(screens, objects);
+        BuildTournament(screens, objects);
+        BuildEconomy(screens, objects);
+        BuildSocial(screens, objects);
         foreach (GameObject go in objects)
             go.SetActive(true);
     }
+
+    partial void BuildCommon(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildAccount(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildLobby(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildTable(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildRooms(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildTournament(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildEconomy(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildSocial(GameObject[] __screens, GameObject[] __managers);
 
     // A view manager prefab: a child prefab per controller, holding the controller and its view.
     static ChildPrefabSystem.ChildPrefabModel ViewManager(string[] views)
