@@ -48,18 +48,6 @@ public class JobsETests
         ((dynamic)table)[key] = text;
     }
 
-    // The views a ChildPrefabSystem makes when it wakes, one blank prefab holding each view's script.
-    static void Views(ProgramRun run, dynamic system, params string[] views)
-    {
-        system.gameObject.SetActive(true);
-        foreach (string view in views)
-        {
-            dynamic model = Model(run, view);
-            model.refPrefab.AddComponent(run.Type(view));
-            system.listChildPrefabModel.Add(model);
-        }
-    }
-
     // The scene's toast layer that Singleton<ToastPopup> finds: the toast prefab and its three anchors.
     static void Toasts(ProgramRun run)
     {
@@ -89,20 +77,6 @@ public class JobsETests
     {
         dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), typeName);
         return go.AddComponent(run.Type(typeName));
-    }
-
-    // A ChildPrefabModel whose prefab is a new blank prefab asset.
-    static dynamic Model(ProgramRun run, string name)
-    {
-        dynamic model = Activator.CreateInstance(run.Type("ChildPrefabSystem+ChildPrefabModel"));
-        model.refPrefab = (dynamic)run.EngineType("EngineHost").GetMethod("NewPrefab").Invoke(null, new object[] { name });
-        return model;
-    }
-
-    // The instance of a game's ClassSingleton<T>.
-    static dynamic ClassSingleton(ProgramRun run, string typeName)
-    {
-        return run.Type("ClassSingleton`1").MakeGenericType(run.Type(typeName)).GetProperty("Instance").GetValue(null);
     }
 
     // The open popup of that PopupManager.Popup_Type, or null.
@@ -281,42 +255,82 @@ public class JobsETests
     }
 
     [Fact]
-    public void J42_LeagueRankingButtonOpensTheRankingWithTheServersSeason()
+    public void J42_LeagueRankingShowsLastSeasonsPrizeTakesItAndThenTheAccountsPlace()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        try
         {
-            StartInLobby(run);
-            PopupPrefab(run, "_rankingPopup", p => Views(run, ((dynamic)p).childs, "View_RankingNotice", "View_RankingMain"));
-            int asked = Packets(run, 33024, 33025).Count;
-            Controller(run, "BottomController").OnClick_LeagueRanking();
-            dynamic popup = null;
-            Assert.True(run.Run(() => Packets(run, 33024, 33025).Count > asked && (popup = Popup(run, "RANKING_POPUP")) != null, 100));
-            Assert.True((bool)popup.view_RankingMain.gameObject.activeSelf);
-            Assert.False((bool)popup.view_RankingNotice.gameObject.activeSelf);
-            dynamic rank = ClassSingleton(run, "ObserverLeagueRanking").RankData;
-            Assert.Equal(1, (int)rank.MyRanking);
-            Assert.Equal(DateTime.UtcNow.Date.AddDays(6), ((DateTime)rank.dtEndDateUTC).Date, TimeSpan.FromDays(1));
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                // The lobby's own league check at its start is answered first.
+                Assert.True(run.RunUntilServerSaw("packet 33024/33025"));
+                run.Run(() => false, 10);
+                dynamic user = run.Server.FindAccount("player1");
+                user.LeaguePoints = 300L;
+                user.LeaguePrize = 25000L;
+                run.Server.FindAccount("player2").LeaguePoints = 900L;
+                Controller(run, "BottomController").OnClick_LeagueRanking();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
+                // Last season's prize waits: the notice shows it, and a tap takes it.
+                dynamic notice = popup.view_RankingNotice;
+                Assert.True((bool)notice.gameObject.activeSelf);
+                Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(25000L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false, true, true),
+                    (string)notice.lbl_Prize.text);
+                Assert.True(run.Run(() => (int)notice.btn_Tap.onClick.Count > 0, 10));
+                run.Click(notice.btn_Tap);
+                Assert.True(run.Run(() => (long)user.Money == 1025000L && (bool)ProgramRun.Field(notice, "isPlaced"), 100));
+                Assert.Equal(0L, (long)user.LeaguePrize);
+                // The next time, the league: second of the grade's two accounts.
+                run.Click(notice.btn_Tap);
+                Assert.True(run.Run(() => Popup(run, "RANKING_POPUP") == null, 100));
+                Controller(run, "BottomController").OnClick_LeagueRanking();
+                Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
+                dynamic main = popup.view_RankingMain;
+                Assert.True((bool)main.gameObject.activeSelf);
+                Assert.Equal("2", (string)main.subview_MainInfo.lbl_Rank.text);
+                Assert.True(run.RunUntilServerSaw("api_RankingList_Get.asp?USN=1001", 100));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
         }
     }
 
     [Fact]
-    public void J43_ArenaPopupShowsTheDaysPrizePoolFromTheLobby()
+    public void J43_ArenaPopupShowsThePoolOffersTheArenaTableAndRanksTheAccountsByPoints()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        try
         {
-            // The arena is on as the init answer's MonthlyArena=Y turns it on (the stand-in answers N).
-            StartInLobby(run, beforeLobby: () => run.Static("LobbyManager", "Instance").isMonthlyArenaActive = true);
-            PopupPrefab(run, "_monthlyArena", p =>
+            using (var run = new ProgramRun())
             {
-                dynamic container = ((dynamic)p)._container.gameObject;
-                Views(run, container.AddComponent(run.Type("ChildPrefabSystem")), "VMonthlyArenaMain");
-            });
-            Controller(run, "TopController").OnClick_Arena();
-            Assert.True(run.RunUntilServerSaw("packet 33536/33537", 100));
-            dynamic main = null;
-            Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null
-                && (string)ProgramRun.Field(main, "_lblPrize").text == (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
-                    (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false), 200));
+                run.StartInLobby();
+                run.Server.FindAccount("player1").ArenaPoints = 7000L;
+                run.Server.FindAccount("player2").ArenaPoints = 9000L;
+                Controller(run, "TopController").OnClick_Arena();
+                dynamic main = null;
+                string pool = (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
+                    (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false);
+                Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_lblPrize") != null
+                    && (string)ProgramRun.Field(main, "_lblPrize").text == pool, 200));
+                // The arena's table option came with the table list.
+                object data = run.Static("DataHelper", "Instance");
+                dynamic options = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions")).Invoke(data, null);
+                Assert.True(run.Run(() => options.Find((ushort)2001) != null, 100));
+                run.Click(ProgramRun.Field(main, "_btnRank"));
+                dynamic rank = null;
+                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ProgramRun.Field(rank, "_lblNickName")[1] != null
+                    && (string)ProgramRun.Field(rank, "_lblNickName")[1].text == "player1", 100));
+                Assert.Equal("player2", (string)ProgramRun.Field(rank, "_lblNickName")[0].text);
+                Assert.Equal(0, BitConverter.ToInt32(Packets(run, 33536, 33541)[0], 10));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
         }
     }
 
@@ -325,7 +339,7 @@ public class JobsETests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("packet 20482/12301"));
             object[] args = { Enum.Parse(run.Type("EventGameDefine+E_GameType"), "ROYAL_HOLDEM"), false };
             dynamic game = null;
@@ -340,7 +354,7 @@ public class JobsETests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_MobilePromotionBanner_get.asp?Position=1&Lang="));
             dynamic banner = null;
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));

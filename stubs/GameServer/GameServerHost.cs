@@ -16,12 +16,19 @@ namespace StubServer
         public int UserNo;
         public long Money;
         public string LoginToken = "";
+        // League: grade (1 lowest to 5), this season's points, last season's prize not yet taken.
+        public byte LeagueGrade = 1;
+        public long LeaguePoints;
+        public long LeaguePrize;
+        // This month's arena points.
+        public long ArenaPoints;
     }
 
     /// <summary>
     /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
     /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2", default "player1:secret1"),
-    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000).
+    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000),
+    /// STUB_MONTHLY_ARENA (the init info's MonthlyArena switch, default Y).
     /// </summary>
     public class GameServerHost : IDisposable
     {
@@ -31,6 +38,7 @@ namespace StubServer
         public int LobbyPort { get; private set; }
         public string WebUrl { get { return "http://" + Address + ":" + WebPort; } }
         public string Country { get; set; }
+        public bool MonthlyArena { get; set; }
         public Action<string> Log = Console.WriteLine;
 
         // What the stand-in was asked, in order: "GET /path?query" and "packet hWord/lWord" lines, and
@@ -52,6 +60,7 @@ namespace StubServer
             WebPort = __webPort >= 0 ? __webPort : Setting("STUB_WEB_PORT", 0);
             LobbyPort = __lobbyPort >= 0 ? __lobbyPort : Setting("STUB_LOBBY_PORT", 0);
             Country = Environment.GetEnvironmentVariable("STUB_COUNTRY") ?? "US";
+            MonthlyArena = Environment.GetEnvironmentVariable("STUB_MONTHLY_ARENA") != "N";
             long money = Setting("STUB_MONEY", 1000000);
             string list = __accounts ?? Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
             foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))

@@ -14,6 +14,10 @@ namespace StubServer
         static readonly HashSet<string> Referred = new HashSet<string>();
         static readonly HashSet<string> Claimed = new HashSet<string>();
 
+        // The monthly arena: the turbo Holdem arena on table option 2001, seed 100.
+        internal const byte ArenaSINo = FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO;
+        const ushort ArenaOption = 2001;
+
         static uint Now { get { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -148,33 +152,60 @@ namespace StubServer
                 return "{\"ReturnCode\":0,\"ItemType\":1,\"ItemCount\":10000,\"ItemValue\":0}";
             };
 
-            // LMCS_LeagueRankingInfoReq -> LMSC_LeagueRankingInfoRes: a week's season 1 running (status 1),
-            // the user first of grade 1 with no points, no prize to open (bPrizeOpenYN 1).
+            // LMCS_LeagueRankingInfoReq -> LMSC_LeagueRankingInfoRes: a week's season 1 running (status 1);
+            // the user's grade, points and place among the accounts of that grade (more points first),
+            // a prize to open (bPrizeOpenYN 0) while last season's is not taken.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMCS_LEAGUE_RANKING_INFO_REQ_TAG)] = (session, pk) =>
             {
+                Account user = session.User;
+                int rank = 1, group = 0;
+                foreach (Account a in session.Host.Accounts)
+                {
+                    if (a.LeagueGrade != user.LeagueGrade)
+                        continue;
+                    group++;
+                    if (a.LeaguePoints > user.LeaguePoints)
+                        rank++;
+                }
                 ArrayList body = new ArrayList();
                 body.Add((byte)1);                                      // bRankingStatus
                 body.Add((byte)1);                                      // bSeasonNo
                 body.AddRange(BitConverter.GetBytes(Now - 86400));      // tStartDate
                 body.AddRange(BitConverter.GetBytes(Now + 6 * 86400));  // tEndDate
-                body.Add((byte)1);                                      // bRankGrade
-                body.AddRange(BitConverter.GetBytes(1));                // nRankingNo
-                body.AddRange(new byte[8 + 8 + 8]);                     // win points, prize, total prize
-                body.Add((byte)1);                                      // bPrizeOpenYN
-                body.Add((byte)0);                                      // bPreRankGrade
-                body.AddRange(new byte[4 + 8 + 8]);                     // last season's rank, points, prize
-                body.AddRange(BitConverter.GetBytes(1));                // nGroupUserCount
+                body.Add(user.LeagueGrade);                             // bRankGrade
+                body.AddRange(BitConverter.GetBytes(rank));             // nRankingNo
+                body.AddRange(BitConverter.GetBytes(user.LeaguePoints));// n64WinPoint
+                body.AddRange(new byte[8 + 8]);                         // prize, total prize
+                body.Add((byte)(user.LeaguePrize > 0 ? 0 : 1));         // bPrizeOpenYN
+                LeaguePreSeason(body, user);
+                body.AddRange(BitConverter.GetBytes(group));            // nGroupUserCount
                 session.Send(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMSC_LEAGUE_RANKING_INFO_RES_TAG, body);
             };
 
-            // LMCS_MonthlyArenaInfoReq -> LMSC_MonthlyArenaInfoRes: the turbo arena (SINo 20) on table
-            // option 2001, running since an hour, until the day ends; a pool of 3,000,000 a day.
+            // LMCS_LeagueRankingRewardReq -> LMSC_LeagueRankingRewardRes: last season's prize goes to the
+            // chips, once (bResult 0; 11 when there is none).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMCS_LEAGUE_RANKING_REWARD_REQ_TAG)] = (session, pk) =>
+            {
+                Account user = session.User;
+                ArrayList body = new ArrayList();
+                lock (user)
+                {
+                    body.Add((byte)(user.LeaguePrize > 0 ? 0 : 11));
+                    LeaguePreSeason(body, user);
+                    user.Money += user.LeaguePrize;
+                    user.LeaguePrize = 0;
+                }
+                session.Send(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMSC_LEAGUE_RANKING_REWARD_RES_TAG, body);
+            };
+
+            // LMCS_MonthlyArenaInfoReq -> LMSC_MonthlyArenaInfoRes: the arena running since an hour, until
+            // the day ends; a pool of 3,000,000 a day.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_INFO_REQ_TAG)] = (session, pk) =>
             {
                 long pool = 3000000;
                 ArrayList body = new ArrayList();
-                body.Add((byte)FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO);
-                body.AddRange(BitConverter.GetBytes((ushort)2001));
+                body.Add(ArenaSINo);
+                body.AddRange(BitConverter.GetBytes(ArenaOption));
                 body.AddRange(BitConverter.GetBytes(0u));                                   // dwStartRemainTime
                 body.AddRange(BitConverter.GetBytes((uint)(86400 - Now % 86400)));          // dwEndRemainTime
                 body.AddRange(BitConverter.GetBytes((ushort)60));                           // wRunningMinutes
@@ -183,6 +214,32 @@ namespace StubServer
                 foreach (long share in new long[] { 30, 20, 10, 5, 2, 1 })
                     body.AddRange(BitConverter.GetBytes(pool * share));                     // monthly prizes by rank band
                 session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_INFO_RES_TAG, body);
+            };
+
+            // LMCS_MonthlyArenaRankingListReq (nReqMonth: 0 this month, n months before) ->
+            // LMSC_MonthlyArenaRankingListRes, all at once: this month's accounts with arena points, more
+            // points first, and the user's place (0 without points); the months before hold no ranking.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_RANKING_LIST_REQ_TAG)] = (session, pk) =>
+            {
+                List<Account> ranked = new List<Account>();
+                if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) == 0)
+                    foreach (Account a in session.Host.Accounts)
+                        if (a.ArenaPoints > 0)
+                            ranked.Add(a);
+                ranked.Sort((a, b) => b.ArenaPoints.CompareTo(a.ArenaPoints));
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes((ushort)ranked.Count));
+                body.Add((byte)1);                                                          // bSendAll
+                body.AddRange(BitConverter.GetBytes(ranked.IndexOf(session.User) + 1));
+                body.AddRange(BitConverter.GetBytes(ranked.Contains(session.User) ? session.User.ArenaPoints : 0L));
+                for (int i = 0; i < ranked.Count; i++)
+                {
+                    body.AddRange(BitConverter.GetBytes(i + 1));
+                    body.AddRange(BitConverter.GetBytes(ranked[i].UserNo));
+                    HS_PK_HEADER.WriteASCIIArray(body, ranked[i].Id, 33);
+                    body.AddRange(BitConverter.GetBytes(ranked[i].ArenaPoints));
+                }
+                session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_RANKING_LIST_RES_TAG, body);
             };
 
             // LMCS_EventGameNoticeReq -> LMSC_EventGameNoticeRes: a Royal Hold'em event (type 1) running
@@ -217,6 +274,29 @@ namespace StubServer
                     + "{\"BannerSeq\":7,\"BannerImage\":\"banner/" + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
                     + "{\"BannerSeq\":8,\"BannerImage\":\"banner/" + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"event\",\"SortNum\":5}]}";
             };
+        }
+
+        // Last season's grade, place, points and prize (the stand-in keeps only the prize): the grade
+        // kept, first with no points.
+        static void LeaguePreSeason(ArrayList __body, Account __user)
+        {
+            __body.Add(__user.LeagueGrade);
+            __body.AddRange(BitConverter.GetBytes(1));
+            __body.AddRange(BitConverter.GetBytes(0L));
+            __body.AddRange(BitConverter.GetBytes(__user.LeaguePrize));
+        }
+
+        // The arena's channel of the table list (MS_MCChannelInfo): option, seed, table money, users,
+        // usable tables, seats, 5 reserved bytes.
+        internal static void ArenaChannel(ArrayList __body)
+        {
+            __body.AddRange(BitConverter.GetBytes(ArenaOption));
+            __body.AddRange(BitConverter.GetBytes(100L));
+            __body.AddRange(BitConverter.GetBytes(100L * 50));
+            __body.AddRange(BitConverter.GetBytes(0));
+            __body.AddRange(BitConverter.GetBytes(1));
+            __body.Add((byte)9);
+            __body.AddRange(new byte[5]);
         }
 
         static int NextSeqNo(Account __user)

@@ -143,10 +143,13 @@ namespace StubServer
                 }
                 case (FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLELIST_REQ_TAG):
                 {
-                    // LMSC_MTableListRes: bSINo as asked, no channels.
+                    // LMSC_MTableListRes: bSINo as asked; no channels, but the arena's own (JobsE) while it is on.
                     ArrayList body = new ArrayList();
-                    body.Add(__pk.Length > at ? __pk[at] : (byte)0);
-                    body.Add((byte)0);
+                    byte siNo = __pk.Length > at ? __pk[at] : (byte)0;
+                    body.Add(siNo);
+                    body.Add((byte)(_host.MonthlyArena && siNo == JobsE.ArenaSINo ? 1 : 0));
+                    if (_host.MonthlyArena && siNo == JobsE.ArenaSINo)
+                        JobsE.ArenaChannel(body);
                     Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLELIST_RES_TAG, body);
                     break;
                 }

@@ -1,0 +1,155 @@
+// MainScene's part for the competition and social jobs (J42-J52): what the ranking, arena, profile,
+// social, inbox and option popups' prefabs hold beyond the blank placeholders.
+using UnityEngine;
+
+public partial class PlayerHost
+{
+    partial void BuildSocial(GameObject[] __screens, GameObject[] __managers)
+    {
+        PopupManager popups = null;
+        foreach (GameObject go in __managers)
+            if (go.name == typeof(PopupManager).Name)
+                popups = (PopupManager)go.GetComponent(typeof(PopupManager));
+        BuildRanking(popups._rankingPopup as RankingPopup);
+        BuildArena(popups._monthlyArena as MonthlyArenaPopup);
+        BuildUserBox(popups._userBoxPopup as UserBoxPopup);
+        BuildSocialList(popups._socialPopup as SocialPopup);
+        BuildInbox(popups._inboxPopup as InBoxPopup);
+        BuildOptions(popups._optionPopup as OptionPopup);
+    }
+
+    // The ranking popup's two views (0 the season notice, 1 the league), made when it wakes; the
+    // zone colours (promotion, safe, relegation), the top three rows and the list's row.
+    static void BuildRanking(RankingPopup __popup)
+    {
+        Color[] zones = { new Color(0.2f, 0.6f, 1f), Color.white, new Color(1f, 0.3f, 0.3f) };
+        View_RankingMain main = (View_RankingMain)ChildViews(__popup.childs, typeof(View_RankingNotice), typeof(View_RankingMain))[1];
+        main.subview_MainInfo.promocolors = zones;
+        SubView_MyLeagueRanking league = main.subview_MyLeague;
+        league.color_Zone = zones;
+        league.item_SpecialRanker = new Item_LeagueRanker[3];
+        for (int i = 0; i < 3; i++)
+            league.item_SpecialRanker[i] = PartOf<Item_LeagueRanker>(league.gameObject, "Ranker" + (i + 1));
+        league.ref_Item_LeagueRanker = (Item_LeagueRanker)Prefab("Item_LeagueRanker", typeof(Item_LeagueRanker)).GetComponent(typeof(Item_LeagueRanker));
+    }
+
+    // The arena popup's container makes its views by EMONTHLY_POPUP's order: the main view when it
+    // wakes, the daily points, rank, rule and reward views when asked for.
+    static void BuildArena(MonthlyArenaPopup __popup)
+    {
+        ChildPrefabSystem views = (ChildPrefabSystem)__popup._container.gameObject.AddComponent(typeof(ChildPrefabSystem));
+        ChildViews(views, typeof(VMonthlyArenaMain), typeof(VMonthlyArena_DailyPointPopup), typeof(VMonthlyArena_RankPopup),
+            typeof(VMonthlyArena_RulePopup), typeof(VMonthlyArena_RewardInfoPopup));
+        for (int i = 1; i < views.listChildPrefabModel.Count; i++)
+            views.listChildPrefabModel[i].bCreateOnAwake = false;
+    }
+
+    // Another user's profile: the play counts by mode (holdem, omaha, tournament, sit & go) and the
+    // fold rates by street (pre-flop, flop, turn, river).
+    static void BuildUserBox(UserBoxPopup __popup)
+    {
+        LabelsUnder(__popup, "_lbl_GamePlayCount", "_objGamePlayCountRoot", 4);
+        LabelsUnder(__popup, "_lbl_Fold", "_objFoldRoot", 4);
+    }
+
+    // The friend tab's list shows, and its row prefab holds the row script.
+    static void BuildSocialList(SocialPopup __popup)
+    {
+        Social_FriendList friends = __popup.social_friend;
+        friends._listWrapper.gameObject.SetActive(true);
+        friends._ref_Item_SocialUser = Prefab("Item_SocialUser", typeof(Item_SocialUser));
+    }
+
+    // The inbox's gift tab, shown on open: its object holds only the rows it lists, what it refers
+    // to (labels, the present popup, the row prefab with its five post-type layouts) sits beside it.
+    static void BuildInbox(InBoxPopup __popup)
+    {
+        GiftTabInbox gift = PartOf<GiftTabInbox>(__popup.gameObject, "Tab_Gift");
+        GameObject beside = PartOf<Transform>(__popup.gameObject, "Tab_Gift_Parts").gameObject;
+        while (gift.transform.childCount > 0)
+            gift.transform.GetChild(0).SetParent(beside.transform, false);
+        itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage)).GetComponent(typeof(itemMessage));
+        row._arrOjbectType = new GameObject[5];
+        for (int i = 0; i < row._arrOjbectType.Length; i++)
+        {
+            row._arrOjbectType[i] = PartOf<Transform>(row.gameObject, "type" + i).gameObject;
+            row._arrOjbectType[i].SetActive(false);
+        }
+        gift.refMessage = row;
+        __popup._arrTab = new BaseTabInbox[] { gift };
+    }
+
+    // The options' two pages (game support, account) behind the tab radio, and the game support
+    // page's radio buttons, in E_ButtonType's order, each an on and an off object, a click sending
+    // the button to OnClickGameOption.
+    static readonly string[] OptionButtons =
+    {
+        "@SoundEffect", "@BGM", "@Notification", "@Vibration", "@HideMyProfile", "@AutoRebuy", "@4ColorDeck",
+        "@CardOpenAni", "@Voice", "@HandRanking", "@QuestNotice", "@DeductChip", "@Straddle",
+    };
+
+    static void BuildOptions(OptionPopup __popup)
+    {
+        OptionPopup_LeftTab left = (OptionPopup_LeftTab)FieldOf(__popup, "leftTab");
+        OptionPopup_RightTab right = (OptionPopup_RightTab)FieldOf(__popup, "rightTab");
+        RadioObjects((UIRadioObject)FieldOf(__popup, "toggleTab"), left.gameObject, right.gameObject);
+        UIRadioObject[] buttons = new UIRadioObject[OptionButtons.Length];
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            buttons[i] = PartOf<UIRadioObject>(left.gameObject, OptionButtons[i]);
+            RadioObjects(buttons[i], PartOf<Transform>(buttons[i].gameObject, "On").gameObject, PartOf<Transform>(buttons[i].gameObject, "Off").gameObject);
+            EventDelegate click = new EventDelegate(left, "OnClickGameOption");
+            click.parameters[0] = new EventDelegate.Parameter(buttons[i].gameObject);
+            ((UIButton)buttons[i].gameObject.AddComponent(typeof(UIButton))).onClick.Add(click);
+        }
+        typeof(OptionPopup_LeftTab).GetField("arrGameOptionRadioObjectButton", Private).SetValue(left, buttons);
+    }
+
+    const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
+    static object FieldOf(object __o, string __name)
+    {
+        return __o.GetType().GetField(__name, Private).GetValue(__o);
+    }
+
+    static void RadioObjects(UIRadioObject __radio, params GameObject[] __objects)
+    {
+        typeof(UIRadioObject).GetField("_arrGoRadioObject", Private).SetValue(__radio, __objects);
+    }
+
+    // A prefab's array of labels, each a child of the object that shows them.
+    static void LabelsUnder(object __script, string __field, string __root, int __count)
+    {
+        GameObject root = (GameObject)FieldOf(__script, __root);
+        UILabel[] labels = new UILabel[__count];
+        for (int i = 0; i < __count; i++)
+            labels[i] = PartOf<UILabel>(root, __field + i);
+        __script.GetType().GetField(__field, Private).SetValue(__script, labels);
+    }
+
+    // A ChildPrefabSystem that makes one prefab per view under itself when it wakes; the views' scripts.
+    static MonoBehaviour[] ChildViews(ChildPrefabSystem __system, params System.Type[] __views)
+    {
+        __system.gameObject.SetActive(true);
+        MonoBehaviour[] scripts = new MonoBehaviour[__views.Length];
+        for (int i = 0; i < __views.Length; i++)
+        {
+            System.Type view = __views[i];
+            ChildPrefabSystem.ChildPrefabModel model = new ChildPrefabSystem.ChildPrefabModel();
+            model.refPrefab = Prefab(view.Name, view);
+            model.trsParent = __system.transform;
+            scripts[i] = (MonoBehaviour)model.refPrefab.GetComponent(view);
+            __system.listChildPrefabModel.Add(model);
+        }
+        return scripts;
+    }
+
+    // A blank part of a prefab under parent, holding a script.
+    static T PartOf<T>(GameObject __parent, string __name) where T : Component
+    {
+        GameObject go = new GameObject(__name);
+        EngineHost.MarkBlank(go);
+        go.transform.SetParent(__parent.transform, false);
+        return (T)(typeof(T) == typeof(Transform) ? go.transform : go.AddComponent(typeof(T)));
+    }
+}
