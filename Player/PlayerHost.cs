@@ -28,7 +28,9 @@ public partial class PlayerHost : IDisposable
         root.SetActive(false);
         EngineHost.MarkBlank(root);
         ControlMovie movie = root.AddComponent<ControlMovie>();
-        root.AddComponent<LoadingScene>().m_ControlVideo = movie;
+        LoadingScene loading = root.AddComponent<LoadingScene>();
+        loading.m_ControlVideo = movie;
+        AddButtons(loading._messagePopup);
         root.SetActive(true);
     }
 
@@ -184,8 +186,8 @@ public partial class PlayerHost : IDisposable
             if (c is PopupManager popups)
             {
                 // The message boxes' prefabs hold the popup scripts.
-                popups._goPopup = Prefab("CommonPopup", typeof(CommonPopup));
-                popups._goPopupNonClose = Prefab("CommonPopupNonClose", typeof(CommonPopup));
+                popups._goPopup = MessageBox("CommonPopup", typeof(CommonPopup));
+                popups._goPopupNonClose = MessageBox("CommonPopupNonClose", typeof(CommonPopup_NonClose));
                 popups._goPopupSend = Prefab("SendPopUp", typeof(SendPopUp));
                 for (int p = 0; p < PopupPrefabs.Length; p += 2)
                 {

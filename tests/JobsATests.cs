@@ -100,6 +100,28 @@ public class JobsATests
         }
     }
 
+    // J3: the back key on the login popup asks first; the box's Cancel button keeps the popup open, its
+    // OK button runs the box's callback, which closes the popup.
+    [Fact]
+    public void J3_BackKeyOnTheLoginPopupAsksAndTheBoxsButtonsAnswer()
+    {
+        using (var run = new ProgramRun())
+        {
+            OpenLoginPopup(run);
+            Strings(run, "STRING_LOGIN_POPUP_OFF_MAG");
+            foreach (int button in new[] { 1, 0 })
+            {
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null, 30));
+                Assert.Equal("STRING_LOGIN_POPUP_OFF_MAG", (string)box.lblMessage.text);
+                run.Click(box.goButtons[button]);
+                Assert.True(run.Run(() => LastPopup(run) == null, 30));
+                Assert.Equal(button == 1, run.Run(() => run.Find("LoginPopup") == null, 30) == false);
+            }
+        }
+    }
+
     // J4 + J12: Facebook sign-in sends fb@{user} to the sign-in API, logs in to the lobby with the token
     // it answers; the lobby then asks for a first nickname, which the nickname API takes.
     [Fact]

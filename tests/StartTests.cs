@@ -48,5 +48,8 @@ public class StartTests : IDisposable
         string expected = (string)_run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_LOGIN_PASSWORD" });
         Assert.Equal(expected, (string)popup.lblMessage.text);
         Assert.NotEqual("Lobby", _run.OpenScene);
+        // Its OK button (the box's first) closes it.
+        _run.Click(popup.goButtons[0]);
+        Assert.True(_run.Run(() => _run.Find("CommonPopup") == null, 30));
     }
 }
