@@ -251,7 +251,6 @@ public class JobsATests
             dynamic popup = OpenLoginPopup(run);
             Strings(run, "STRING_SIGNIN_ID_ERROR_1");
             dynamic page = popup.page_SignUp;
-            Labels(run, page);
             popup.OnClick_MainSwitch();
             Assert.True(run.Run(() => (bool)page.gameObject.activeSelf, 30));
             page.input_UserID.value = "player1";
@@ -399,20 +398,6 @@ public class JobsATests
         Assert.True(run.Run(() => (popup = run.Find("LoginPopup")) != null, 30));
         run.Run(() => false, 2);
         return popup;
-    }
-
-    // The text labels the prefab gives its input fields (NGUI's UIInput.label), which placeholders leave unset.
-    static void Labels(ProgramRun run, object owner)
-    {
-        foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
-        {
-            dynamic input = f.GetValue(owner);
-            if (input != null && f.FieldType.Name.StartsWith("UIInput") && input.label == null)
-            {
-                Type label = ((object)input).GetType().GetField("label").FieldType;
-                input.label = ((dynamic)input.gameObject).AddComponent(label);
-            }
-        }
     }
 
     static dynamic NewObject(ProgramRun run, string type)

@@ -7,7 +7,7 @@ public class UIInput : MonoBehaviour
 	public static UIInput current;
 	public static UIInput selection;
 
-	public UILabel label;
+	[PrefabPart] public UILabel label;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 

@@ -8,7 +8,7 @@ public class UIToggle : UIWidgetContainer
 	public static UIToggle current;
 
 	public int group;
-	public UIWidget activeSprite;
+	[PrefabPart] public UIWidget activeSprite;
 	public bool startsActive;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 

@@ -8,6 +8,13 @@ namespace UnityEngine
     {
     }
 
+    // Marks a stand-in widget's reference that the vendor's prefabs always set (an input's label), which
+    // placeholders then give it.
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+    internal sealed class PrefabPartAttribute : Attribute
+    {
+    }
+
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
     public sealed class HideInInspector : Attribute
     {

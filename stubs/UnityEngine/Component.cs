@@ -81,6 +81,7 @@ namespace UnityEngine
             if (!_awoken)
             {
                 _awoken = true;
+                Placeholders.Wake(this);
                 EngineHost.CallMessage(this, "Awake", null, false);
                 if (_destroyed || !_gameObject.activeInHierarchy) return;
             }

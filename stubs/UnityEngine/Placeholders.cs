@@ -8,20 +8,34 @@ namespace UnityEngine
     // When EngineHost.Placeholders is on, a script added to an object gets, before it wakes, what Unity's
     // serializer would hand it: a blank child object (holding the field's component) for each unset
     // GameObject, Transform or component reference (a game script's one inactive), empty arrays and lists, "" for strings and a new
-    // instance for [Serializable] classes. Placeholders nest at most MaxDepth deep.
+    // instance for [Serializable] classes; a stand-in widget gets the parts its vendor's prefabs always hold ([PrefabPart]).
+    // Placeholders nest MaxDepth deep when added; a script deeper gets its references when it wakes.
     internal static class Placeholders
     {
         const int MaxDepth = 3;
 
         internal static void Fill(Component c)
         {
+            Fill(c, c.gameObject._placeholderDepth < MaxDepth);
+        }
+
+        // Before a script's Awake: the references it was not given for its depth.
+        internal static void Wake(Component c)
+        {
+            if (EngineHost.Placeholders && c.gameObject._placeholderDepth >= MaxDepth) Fill(c, true);
+        }
+
+        static void Fill(Component c, bool references)
+        {
             GameObject owner = c.gameObject;
-            if (owner._placeholderDepth >= MaxDepth || c.GetType().Assembly == typeof(Placeholders).Assembly) return;
-            for (Type t = c.GetType(); t != null && t.Assembly != typeof(Placeholders).Assembly; t = t.BaseType)
+            for (Type t = c.GetType(); t != null; t = t.BaseType)
             {
+                bool standIn = t.Assembly == typeof(Placeholders).Assembly;
+                if (!standIn && !references) continue;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+                    if (standIn ? !f.IsDefined(typeof(PrefabPartAttribute), false)
+                        : f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
                     if (f.GetValue(c) == null) f.SetValue(c, Make(f.FieldType, f.Name, owner));
                 }
             }
