@@ -110,41 +110,48 @@ public class JobsFTests
     }
 
     [Fact]
-    public void J49_OptionToggleSavesTheOptionMaskAndSendsTheProfileSetting()
+    public void J49_OptionRadiosFlipTheirOwnBitsTellTheServerTheProfileSettingAndTheBackKeyCloses()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
             run.Find("BottomController").OnClick_btnProfile();
-            // The prefab's radio buttons: 13 options, each an on and an off object.
-            dynamic left = ProgramRun.Field(run.Find("OptionPopup"), "leftTab");
-            Fill(run, left, "arrGameOptionRadioObjectButton", 13);
-            foreach (object radio in (Array)ProgramRun.Field(left, "arrGameOptionRadioObjectButton"))
-                Fill(run, radio, "_arrGoRadioObject", 2);
-            run.Run(() => false, 3);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(popup, "leftTab"), "_optionPopup") != null, 100));
+            dynamic left = ProgramRun.Field(popup, "leftTab");
+            Assert.False((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
+            Array buttons = (Array)ProgramRun.Field(left, "arrGameOptionRadioObjectButton");
             // Default mask 4081 (effect, BGM, push, vibration, card animation, voice, hand rank, auto rebuy):
             // turning the effect sound off keeps the others and drops the unused bit 128.
-            left.OnClickGameOption(NewObject(run, "@SoundEffect", null));
+            run.Click(buttons.GetValue(0));
             Assert.Equal(3697, (int)run.Prefs("GetInt", "Option"));
             Assert.False((bool)run.Find("GameManager").GetOption((dynamic)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_SOUND_EFFECT")));
             Assert.True(run.RunUntilServerSaw("api_UserProfileSetting_set.asp?USN=1001&ProfileOpenYN=1"));
-            // Each button flips its own option's bit, and only that one.
-            string[][] buttons =
+            // Each button (in the order of the popup's buttons) flips its own option's bit, and only that one.
+            string[] options =
             {
-                new[] { "@SoundEffect", "SOUND_EFFECT" }, new[] { "@BGM", "BGM" }, new[] { "@Notification", "PUSH" },
-                new[] { "@Vibration", "VIBRATION" }, new[] { "@HideMyProfile", "HIDE_PROFILE" }, new[] { "@AutoRebuy", "AUTOREBUY" },
-                new[] { "@4ColorDeck", "4COLORDECK" }, new[] { "@CardOpenAni", "CARD_OPEN_ANI" }, new[] { "@Voice", "VOICE" },
-                new[] { "@HandRanking", "HAND_RANK" }, new[] { "@QuestNotice", "QUEST_NOTICE" }, new[] { "@DeductChip", "DEDUCT_CHIP" },
-                new[] { "@Straddle", "STRADDLE" },
+                "SOUND_EFFECT", "BGM", "PUSH", "VIBRATION", "HIDE_PROFILE", "AUTOREBUY", "4COLORDECK", "CARD_OPEN_ANI", "VOICE",
+                "HAND_RANK", "QUEST_NOTICE", "DEDUCT_CHIP", "STRADDLE",
             };
-            foreach (string[] button in buttons)
+            for (int i = 0; i < options.Length; i++)
             {
                 int before = (int)run.Prefs("GetInt", "Option");
-                left.OnClickGameOption(NewObject(run, button[0], null));
-                Assert.Equal((int)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_" + button[1]), before ^ (int)run.Prefs("GetInt", "Option"));
+                run.Click(buttons.GetValue(i));
+                Assert.Equal((int)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_" + options[i]), before ^ (int)run.Prefs("GetInt", "Option"));
             }
             // Hiding the profile is told to the server.
             Assert.True(run.RunUntilServerSaw("ProfileOpenYN=0"));
+            // The account tab shows its page; the back key closes the popup.
+            popup.OnClickTabAccount();
+            Assert.True((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
+            Assert.False((bool)left.gameObject.activeSelf);
+            // (The lobby's start-up banners may still come over it: the back key closes the topmost first.)
+            for (int i = 0; i < 4 && run.Find("OptionPopup") != null; i++)
+            {
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                run.Run(() => run.Find("OptionPopup") == null, 15);
+            }
+            Assert.Null(run.Find("OptionPopup"));
         }
     }
 
