@@ -252,7 +252,8 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        if (_done)
+        // A tween that no call launched (one a prefab or a placeholder holds) has nothing to move.
+        if (_done || _args == null)
             return;
         if (!_running)
         {
