@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
         static readonly List<DestroyEntry> s_destroy = new List<DestroyEntry>();
-        static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, Type), MethodInfo> s_methods = new Dictionary<(Type, string, Type), MethodInfo>();
         static readonly List<string> s_sceneLoads = new List<string>();
         static readonly List<AsyncOperation> s_sceneOps = new List<AsyncOperation>();
         static readonly List<Action> s_later = new List<Action>();
@@ -206,14 +206,26 @@ namespace UnityEngine
         }
 
         // ---- messages by reflection ----
-        internal static MethodInfo FindMethod(Type type, string name)
+        // Of the overloads (none or one parameter) on the nearest class that has the name, the one whose
+        // parameter takes the argument's type, else the parameterless one, else the first.
+        internal static MethodInfo FindMethod(Type type, string name, Type argType = null)
         {
-            if (s_methods.TryGetValue((type, name), out MethodInfo m)) return m;
+            if (s_methods.TryGetValue((type, name, argType), out MethodInfo m)) return m;
             m = null;
+            int best = -1;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
                 foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.IsGenericMethodDefinition && (m == null || mi.GetParameters().Length == 0)) m = mi;
-            s_methods[(type, name)] = m;
+                {
+                    ParameterInfo[] ps = mi.GetParameters();
+                    if (mi.Name != name || ps.Length > 1 || mi.IsGenericMethodDefinition) continue;
+                    int rank = ps.Length == 0 ? 1 : argType != null && ps[0].ParameterType.IsAssignableFrom(argType) ? 2 : 0;
+                    if (rank > best)
+                    {
+                        m = mi;
+                        best = rank;
+                    }
+                }
+            s_methods[(type, name, argType)] = m;
             return m;
         }
 
@@ -226,7 +238,7 @@ namespace UnityEngine
         // Calls target's method `name` (with arg if it takes one); exceptions are logged as Unity does.
         internal static object CallMessage(Object target, string name, object arg, bool passArg, out bool found)
         {
-            MethodInfo m = FindMethod(target.GetType(), name);
+            MethodInfo m = FindMethod(target.GetType(), name, arg?.GetType());
             found = m != null;
             if (m == null) return null;
             ParameterInfo[] ps = m.GetParameters();

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var method = EngineHost.FindMethod(GetType(), methodName);
+            var method = EngineHost.FindMethod(GetType(), methodName, value?.GetType());
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
