@@ -18,6 +18,7 @@ namespace UnityEngine
         internal bool _asset;
         internal int _placeholderDepth;
         internal bool _blank;   // stands for scene or prefab content: missing children and components appear on demand
+        internal bool _heldInactive;   // a placeholder's game script waiting for the code to show it (or a copy of it)
         internal string _tag = "Untagged";
         Transform _transform;
 
@@ -63,6 +64,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            _heldInactive = false;
             if (_activeSelf == value || _destroyed) return;
             if (!value)
             {

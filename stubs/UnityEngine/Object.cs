@@ -88,6 +88,8 @@ namespace UnityEngine
             GameObject go = CloneTree(srcGo, map, pairs);
             foreach (Component c in pairs) RemapFields(c, map);
             go._name = srcGo._name + "(Clone)";
+            // A placeholder's script stands for a prefab, whose copy comes active.
+            if (srcGo._heldInactive) go._activeSelf = true;
             Transform t = go.transform;
             if (parent != null) t.SetParent(parent, worldSpace);
             if (position.HasValue) t.position = position.Value;
