@@ -8,14 +8,67 @@ using System.Net.Sockets;
 
 namespace StubServer
 {
-    /// <summary>One account of the stand-in's in-memory table.</summary>
+    /// <summary>
+    /// One account of the stand-in's in-memory table: the whole state that every answer, web and
+    /// lobby, reads and changes.
+    /// </summary>
     public class Account
     {
+        // What a free refill gives, and how many a day.
+        public const long FreeRefillMoney = 50000;
+        public const int DailyFreeRefills = 3;
+
         public string Id;
         public string Password;
+        public string Nickname;
+        public string Email = "";
         public int UserNo;
         public long Money;
+        public long Gold;
+        public long SafeBox;
+        public long DailyLossLimit;
+        public int RefillsLeft = DailyFreeRefills;
         public string LoginToken = "";
+        // Tournament tickets held: ticket number -> how many.
+        public readonly Dictionary<int, int> Tickets = new Dictionary<int, int>();
+        // The tournaments registered for, by number.
+        public readonly List<int> Registrations = new List<int>();
+        // Gifts waiting in the inbox, until collected.
+        public readonly List<Gift> Inbox = new List<Gift>();
+        // Friends, by user number.
+        public readonly List<int> Friends = new List<int>();
+    }
+
+    /// <summary>A gift in an account's inbox: ItemType as the inbox list names it (0 chips), how much, from whom.</summary>
+    public class Gift
+    {
+        public int Seq;
+        public int ItemType;
+        public long Count;
+        public string Sender;
+        public string Title;
+    }
+
+    /// <summary>
+    /// A web call's parameters (the query, then a posted form), the path segments after its
+    /// controller and action, and the server it came to.
+    /// </summary>
+    public class WebQuery : Dictionary<string, string>
+    {
+        public GameServerHost Host;
+        public string[] Segments = new string[0];
+
+        public WebQuery() : base(StringComparer.OrdinalIgnoreCase)
+        {
+        }
+
+        /// <summary>The account whose user number the parameter names (USN, usn...), or null.</summary>
+        public Account User(string __key)
+        {
+            string value;
+            int userNo;
+            return TryGetValue(__key, out value) && int.TryParse(value, out userNo) ? Host.FindAccount(userNo) : null;
+        }
     }
 
     /// <summary>
@@ -39,9 +92,11 @@ namespace StubServer
         public readonly ConcurrentQueue<byte[]> Packets = new ConcurrentQueue<byte[]>();
 
         // Answers beyond the start's, registered by the jobs' files of this folder: a lobby packet by
-        // (hWord, lWord), a web call by the last part of its path (lower case), from its query.
+        // (hWord, lWord); a web call by the last part of its path ("api_x_get.asp") or by its controller
+        // and action ("shop/bonuspackage", the path segments after them handed on), lower case, from its
+        // parameters.
         public static readonly Dictionary<(int, int), Action<LobbySession, byte[]>> LobbyAnswers = new Dictionary<(int, int), Action<LobbySession, byte[]>>();
-        public static readonly Dictionary<string, Func<Dictionary<string, string>, string>> WebAnswers = new Dictionary<string, Func<Dictionary<string, string>, string>>();
+        public static readonly Dictionary<string, Func<WebQuery, string>> WebAnswers = new Dictionary<string, Func<WebQuery, string>>();
 
         readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
         WebServer _web;
@@ -63,7 +118,12 @@ namespace StubServer
                 account.Id = entry.Substring(0, colon).Trim();
                 account.Password = entry.Substring(colon + 1).Trim();
                 account.UserNo = 1001 + _accounts.Count;
+                account.Nickname = account.Id;
                 account.Money = money;
+                // Each account starts with one kind of tournament ticket, numbered by the account, and
+                // the operator's welcome gift of chips.
+                account.Tickets[account.UserNo] = 2;
+                account.Inbox.Add(new Gift { Seq = 1, ItemType = 0, Count = 10000, Sender = "Operator", Title = "Welcome" });
                 _accounts[account.Id] = account;
             }
         }
@@ -80,6 +140,19 @@ namespace StubServer
             lock (_accounts)
             {
                 return __id != null && _accounts.TryGetValue(__id, out account) ? account : null;
+            }
+        }
+
+        public Account FindAccount(int __userNo)
+        {
+            lock (_accounts)
+            {
+                foreach (Account account in _accounts.Values)
+                {
+                    if (account.UserNo == __userNo)
+                        return account;
+                }
+                return null;
             }
         }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace StubServer
 {
@@ -16,38 +17,46 @@ namespace StubServer
             GameServerHost.WebAnswers["api_member_set.asp"] = query =>
             {
                 string id;
-                string pw = query.TryGetValue("UserId", out id) ? Password(id) : null;
-                return pw == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + pw + "\"}";
+                Account account = query.TryGetValue("UserId", out id) ? query.Host.FindAccount(id) : null;
+                return account == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + account.Password + "\"}";
             };
             // Guest sign-in: the first guest account ("gu@..."), else 99 (DB error).
             GameServerHost.WebAnswers["api_member_guest_set.asp"] = query =>
             {
-                foreach (KeyValuePair<string, string> account in Accounts())
+                foreach (Account account in query.Host.Accounts)
                 {
-                    if (account.Key.StartsWith("gu@"))
-                        return "{\"ReturnCode\":\"0\",\"UserId\":\"" + account.Key + "\",\"Token\":\"" + account.Value + "\"}";
+                    if (account.Id.StartsWith("gu@"))
+                        return "{\"ReturnCode\":\"0\",\"UserId\":\"" + account.Id + "\",\"Token\":\"" + account.Password + "\"}";
                 }
                 return "{\"ReturnCode\":\"99\"}";
             };
-            // Nickname change: 11 (taken) when an account is named so, else 0.
+            // Nickname change (USN, ScreenName): 11 (taken) when an account is named so, else 0 and the
+            // USN's account takes the name.
             GameServerHost.WebAnswers["api_userscreennamechange_set.asp"] = query =>
             {
                 string name;
                 query.TryGetValue("ScreenName", out name);
-                return "{\"ReturnCode\":" + (string.IsNullOrEmpty(name) || Password(name) != null ? 11 : 0) + "}";
+                if (string.IsNullOrEmpty(name) || query.Host.Accounts.Any(a => string.Equals(a.Nickname, name, StringComparison.OrdinalIgnoreCase)))
+                    return "{\"ReturnCode\":11}";
+                Account user = query.User("USN");
+                if (user != null)
+                    user.Nickname = name;
+                return "{\"ReturnCode\":0}";
             };
-            // Sign-up field check (checkType 1 ID, 2 nickname, 3 e-mail; checkVal): return_value 1 when free,
-            // 0 when an account already has it (the stand-in's nicknames are the account ids).
+            // Sign-up field check (checkType 1 ID, 2 e-mail, 3 nickname, as SignUp asks; checkVal):
+            // return_value 1 when free, 0 when an account already has it.
             GameServerHost.WebAnswers["memberregistrationchecker.asp"] = query =>
             {
-                string value;
-                return "{\"proc_stat\":0,\"return_value\":" + (query.TryGetValue("checkVal", out value) && Password(value) == null ? 1 : 0) + "}";
+                string value = query.GetValueOrDefault("checkVal") ?? "";
+                string type = query.GetValueOrDefault("checkType");
+                bool taken = query.Host.Accounts.Any(a => string.Equals(type == "2" ? a.Email : type == "3" ? a.Nickname : a.Id, value, StringComparison.OrdinalIgnoreCase));
+                return "{\"proc_stat\":0,\"return_value\":" + (value.Length > 0 && !taken ? 1 : 0) + "}";
             };
             // Password mail: 0 for an existing ID, 12 (no such ID) otherwise.
             GameServerHost.WebAnswers["api_passwordmail_get.asp"] = query =>
             {
                 string id;
-                return "{\"ReturnCode\":" + (query.TryGetValue("UserId", out id) && Password(id) != null ? 0 : 12) + ",\"ReturnMsg\":\"\"}";
+                return "{\"ReturnCode\":" + (query.TryGetValue("UserId", out id) && query.Host.FindAccount(id) != null ? 0 : 12) + ",\"ReturnMsg\":\"\"}";
             };
             // LMCS_PasswordChangeReq (old 16, new 16) -> LMSC_PasswordChangeRes (bErrorCode, szNewPassword 16):
             // ER_PREV_NO_MATCH (1) when the old one is not the account's.
@@ -63,28 +72,6 @@ namespace StubServer
                 HS_PK_HEADER.WriteASCIIArray(body, error == 0 ? newPw : "", 16);
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_PASSWORD_CHANGE_RES_TAG, body);
             };
-        }
-
-        // The accounts as the server stand-in reads them (STUB_ACCOUNTS, default player1:secret1).
-        static IEnumerable<KeyValuePair<string, string>> Accounts()
-        {
-            string list = Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
-            foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                int colon = entry.IndexOf(':');
-                if (colon > 0)
-                    yield return new KeyValuePair<string, string>(entry.Substring(0, colon).Trim(), entry.Substring(colon + 1).Trim());
-            }
-        }
-
-        static string Password(string __id)
-        {
-            foreach (KeyValuePair<string, string> account in Accounts())
-            {
-                if (string.Equals(account.Key, __id, StringComparison.OrdinalIgnoreCase))
-                    return account.Value;
-            }
-            return null;
         }
     }
 }

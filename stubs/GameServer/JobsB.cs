@@ -20,7 +20,6 @@ namespace StubServer
             // game servers (LMSC_TableOptionList, LMSC_GSList).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
             {
-                _host = session.Host;
                 if (pk[HS_PK_HEADER.header_length] == 0)
                     return;
                 ArrayList body = new ArrayList();
@@ -49,11 +48,8 @@ namespace StubServer
             // mem/userDailyLossLimitRemainCntGet.asp: the account's chips as today's remaining limit.
             GameServerHost.WebAnswers["userdailylosslimitremaincntget.asp"] = query =>
             {
-                long money = 0;
-                if (_host != null)
-                    foreach (Account a in _host.Accounts)
-                        if (query.ContainsKey("usn") && a.UserNo.ToString() == query["usn"])
-                            money = a.Money;
+                Account user = query.User("usn");
+                long money = user == null ? 0 : user.Money;
                 return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + money + ",\"public_daily_limit_chips\":" + money
                     + ",\"proc_msg\":\"SUCCESS\",\"leftsecondtime\":3600}]}";
             };
@@ -82,8 +78,5 @@ namespace StubServer
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
             };
         }
-
-        // The host of this run, as the lobby connection last named it (the web answers have only the query).
-        static GameServerHost _host;
     }
 }

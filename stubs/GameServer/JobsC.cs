@@ -57,11 +57,12 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_CREATE_ROOM, FPPacket_LSMC.LMSC_CREATE_FREEROOM_RES_TAG, body);
             };
 
-            // lobby/api_FreeTableSitOpenMoney_get.asp: the private-match limits; the account's chips
-            // (each account starts with STUB_MONEY) are what it may sit with.
+            // lobby/api_FreeTableSitOpenMoney_get.asp (USN): the private-match limits; the account's chips
+            // are what it may sit with.
             GameServerHost.WebAnswers["api_freetablesitopenmoney_get.asp"] = query =>
             {
-                string money = Environment.GetEnvironmentVariable("STUB_MONEY") ?? "1000000";
+                Account user = query.User("USN");
+                long money = user == null ? 0 : user.Money;
                 return "{\"ReturnCode\":0,\"AccountReal\":" + money + ",\"SitOpenMaxMoney\":" + money
                     + ",\"ViewMinMoney\":1000,\"ViewMaxMoney\":70000,\"SendMsg\":\"\"}";
             };
@@ -69,22 +70,32 @@ namespace StubServer
             // LMCS_QuarevanRegistrationReq (wQuarevanOptionNo, bRegistrationType) ->
             // LMSC_QuarevanRegistrationRes (MS_T_GSInfo, nTournamentNo, bRegistrationType, bErrorCode):
             // an unknown option is ER_NO_TMS, chips short of money and fee (when not paying by ticket)
-            // ER_NO_MONEY, else a new tournament on this listener.
+            // ER_NO_MONEY, else a new tournament on this listener, registered, its money and fee paid.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 ushort optionNo = BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length);
                 byte type = pk[HS_PK_HEADER.header_length + 2];
                 byte error = (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TMS;
+                long cost = 0;
                 foreach (var o in SitAndGo)
                 {
                     if (o.no == optionNo)
-                        error = type != FPDefineMC.MD_BT_TICKET && session.User.Money < o.money + o.fee
-                            ? (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY : (byte)0;
+                    {
+                        cost = type != FPDefineMC.MD_BT_TICKET ? o.money + o.fee : 0;
+                        error = session.User.Money < cost ? (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY : (byte)0;
+                    }
+                }
+                int tournamentNo = 0;
+                if (error == 0)
+                {
+                    tournamentNo = Interlocked.Increment(ref _lastTournamentNo);
+                    session.User.Money -= cost;
+                    session.User.Registrations.Add(tournamentNo);
                 }
                 ArrayList body = new ArrayList();
                 body.AddRange(new byte[] { 127, 0, 0, 1 });
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
-                body.AddRange(BitConverter.GetBytes(error == 0 ? Interlocked.Increment(ref _lastTournamentNo) : 0));
+                body.AddRange(BitConverter.GetBytes(tournamentNo));
                 body.Add((byte)0);
                 body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_REGISTRATION_RES_TAG, body);
@@ -123,7 +134,7 @@ namespace StubServer
 
             // LMCS_TLRegistrationReq (nTournamentNo, bRegistrationType, szBuyinPassword 8) ->
             // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode): the listed
-            // tournament takes the registration (2, no such tournament, otherwise).
+            // tournament takes the registration, once (2, no such tournament, otherwise).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
@@ -131,6 +142,8 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
                 body.Add(pk[HS_PK_HEADER.header_length + 4]);
                 body.Add(tournamentNo == TournamentNo ? (byte)0 : (byte)2);
+                if (tournamentNo == TournamentNo && !session.User.Registrations.Contains(tournamentNo))
+                    session.User.Registrations.Add(tournamentNo);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
             };
 

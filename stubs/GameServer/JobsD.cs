@@ -8,11 +8,10 @@ namespace StubServer
 {
     static class JobsD
     {
-        // What each account holds here: free refills left today; its quests' states (0 in progress,
-        // 1 done, 2 rewarded) by quest number: daily 601-605, monthly 701-709, the first four daily ones done.
+        // What each account holds here: its quests' states (0 in progress, 1 done, 2 rewarded) by
+        // quest number: daily 601-605, monthly 701-709, the first four daily ones done.
         class State
         {
-            public int RefillsLeft = 3;
             public readonly SortedDictionary<ushort, byte> Quests = new SortedDictionary<ushort, byte>();
 
             public State()
@@ -24,7 +23,6 @@ namespace StubServer
             }
         }
 
-        const long FreeRefillMoney = 50000;
         // The shop's products, the ids the init info's CashShop names: id, chips, price.
         static readonly string[][] Products = { new[] { "chips_1", "100000", "0.99" }, new[] { "chips_2", "500000", "4.99" } };
         // By user number.
@@ -44,21 +42,27 @@ namespace StubServer
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
-            // LMCS_UserTicketListReq -> LMSC_UserTicketListRes4 (count, bSendAll, MS_TicketInfo...): every
-            // account holds one stand-in tournament ticket, two of it, numbered by the account.
+            // LMCS_UserTicketListReq -> LMSC_UserTicketListRes4 (count, bSendAll, MS_TicketInfo...): the
+            // account's tickets, each the stand-in's Sit & Go entry (10,000 and a 1,000 fee).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_USER_TICKET_LIST_REQ_TAG)] = (session, pk) =>
             {
                 ArrayList body = new ArrayList();
-                body.Add((byte)1);
-                body.Add((byte)1);
-                body.AddRange(BitConverter.GetBytes(session.User.UserNo));   // nTicketNo
-                body.AddRange(BitConverter.GetBytes(0u));                    // tRemainTime: no expiry
-                body.AddRange(BitConverter.GetBytes(2));                     // nTicketCnt
-                body.Add((byte)0);                                           // bEnableChanging
-                body.Add((byte)0);                                           // bGold
-                body.AddRange(BitConverter.GetBytes(10000L));                // n64RegisterMoney
-                body.AddRange(BitConverter.GetBytes(1000L));                 // n64RegisterFee
-                body.Add((byte)0);                                           // no name
+                lock (session.User.Tickets)
+                {
+                    body.Add((byte)session.User.Tickets.Count);
+                    body.Add((byte)1);
+                    foreach (KeyValuePair<int, int> ticket in session.User.Tickets)
+                    {
+                        body.AddRange(BitConverter.GetBytes(ticket.Key));        // nTicketNo
+                        body.AddRange(BitConverter.GetBytes(0u));                // tRemainTime: no expiry
+                        body.AddRange(BitConverter.GetBytes(ticket.Value));      // nTicketCnt
+                        body.Add((byte)0);                                       // bEnableChanging
+                        body.Add((byte)0);                                       // bGold
+                        body.AddRange(BitConverter.GetBytes(10000L));            // n64RegisterMoney
+                        body.AddRange(BitConverter.GetBytes(1000L));             // n64RegisterFee
+                        body.Add((byte)0);                                       // no name
+                    }
+                }
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_USER_TICKET_LIST_RES4_TAG, body);
             };
 
@@ -67,25 +71,24 @@ namespace StubServer
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_FREEREFILL_SET_REQ_TAG)] = (session, pk) =>
             {
                 Account user = session.User;
-                State state = Of(user.UserNo);
                 byte error = 0;
-                lock (state)
+                lock (user)
                 {
-                    if (state.RefillsLeft == 0)
+                    if (user.RefillsLeft == 0)
                         error = 2;
-                    else if (user.Money >= FreeRefillMoney)
+                    else if (user.Money >= Account.FreeRefillMoney)
                         error = 1;
                     else
                     {
-                        state.RefillsLeft--;
-                        user.Money += FreeRefillMoney;
+                        user.RefillsLeft--;
+                        user.Money += Account.FreeRefillMoney;
                     }
                 }
                 ArrayList body = new ArrayList();
                 body.Add(error);
-                body.AddRange(BitConverter.GetBytes(error == 0 ? FreeRefillMoney : 0L));
-                body.AddRange(BitConverter.GetBytes(state.RefillsLeft));
-                body.AddRange(BitConverter.GetBytes(3));
+                body.AddRange(BitConverter.GetBytes(error == 0 ? Account.FreeRefillMoney : 0L));
+                body.AddRange(BitConverter.GetBytes(user.RefillsLeft));
+                body.AddRange(BitConverter.GetBytes(Account.DailyFreeRefills));
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_FREEREFILL_SET_RES_TAG, body);
             };
 

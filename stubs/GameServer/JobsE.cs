@@ -7,8 +7,7 @@ namespace StubServer
 {
     static class JobsE
     {
-        // Each account's safe box (chips kept aside) and its balance's sequence number (the login sent 1).
-        static readonly Dictionary<Account, long> SafeBox = new Dictionary<Account, long>();
+        // Each account's balance's sequence number (the login sent 1).
         static readonly Dictionary<Account, int> SeqNo = new Dictionary<Account, int>();
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
@@ -28,30 +27,27 @@ namespace StubServer
                 long amount = BitConverter.ToInt64(pk, at + 2);
                 Account user = session.User;
                 byte error = 0;
-                lock (SafeBox)
+                lock (user)
                 {
-                    long box;
-                    SafeBox.TryGetValue(user, out box);
-                    long from = type == 1 ? user.Money : box;
+                    long from = type == 1 ? user.Money : user.SafeBox;
                     if (amount <= 0 || amount > from)
                         error = 11;
                     else if (type == 1)
                     {
                         user.Money -= amount;
-                        box += amount;
+                        user.SafeBox += amount;
                     }
                     else
                     {
                         user.Money += amount;
-                        box -= amount;
+                        user.SafeBox -= amount;
                     }
-                    SafeBox[user] = box;
                     ArrayList body = new ArrayList();
                     body.Add(error);
                     body.Add(pk[at]);
                     body.Add(type);
                     body.AddRange(BitConverter.GetBytes(amount));
-                    body.AddRange(BitConverter.GetBytes(box));
+                    body.AddRange(BitConverter.GetBytes(user.SafeBox));
                     body.AddRange(BitConverter.GetBytes(user.Money));
                     body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
                     session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_BANKING_RES_TAG, body);
@@ -74,6 +70,8 @@ namespace StubServer
             {
                 int at = HS_PK_HEADER.header_length;
                 long limit = BitConverter.ToInt64(pk, at + 1);
+                if (limit >= 0)
+                    session.User.DailyLossLimit = limit;
                 ArrayList body = new ArrayList();
                 body.Add((byte)(limit < 0 ? 11 : 0));
                 body.Add(pk[at]);
@@ -100,7 +98,7 @@ namespace StubServer
                 body.Add(error);
                 body.AddRange(BitConverter.GetBytes(to));
                 body.AddRange(BitConverter.GetBytes(amount));
-                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Id, 33);
+                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
             };
 
@@ -222,7 +220,8 @@ namespace StubServer
         static int NextSeqNo(Account __user)
         {
             int seq;
-            SeqNo[__user] = seq = (SeqNo.TryGetValue(__user, out seq) ? seq : 1) + 1;
+            lock (SeqNo)
+                SeqNo[__user] = seq = (SeqNo.TryGetValue(__user, out seq) ? seq : 1) + 1;
             return seq;
         }
     }

@@ -2,15 +2,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text;
 
 namespace StubServer
 {
     static class JobsF
     {
-        // Each user's inbox starts with the operator's welcome gift of chips, until collected.
-        const long WelcomeChips = 10000;
-        static readonly HashSet<string> Collected = new HashSet<string>();
-
         // The accounts that have sent their rating.
         static readonly HashSet<string> Rated = new HashSet<string>();
 
@@ -23,16 +20,13 @@ namespace StubServer
                     new ArrayList(new byte[new LMSC_AllGameStatisticsRes().ReadContent(new byte[256], 0)]));
 
             // LMCS_UserProfileReq (nUserNo) -> LMSC_UserProfileRes: MS_UserProfile of the asked account
-            // (nickname = its ID, country, level 1, nothing played), then the user number asked.
+            // (its nickname, country, level 1, nothing played), then the user number asked.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_USER_PROFILE_REQ_TAG)] = (session, pk) =>
             {
                 int userNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
-                Account account = null;
-                foreach (Account a in session.Host.Accounts)
-                    if (a.UserNo == userNo)
-                        account = a;
+                Account account = session.Host.FindAccount(userNo);
                 ArrayList body = new ArrayList();
-                HS_PK_HEADER.WriteASCIIArray(body, account == null ? "" : account.Id, 33);
+                HS_PK_HEADER.WriteASCIIArray(body, account == null ? "" : account.Nickname, 33);
                 HS_PK_HEADER.WriteASCIIArray(body, "US", 3);
                 body.Add((byte)1);
                 body.AddRange(new byte[new MS_UserProfile().ReadContents(new byte[1024], 0) - body.Count]);
@@ -40,29 +34,40 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_USER_PROFILE_RES_TAG, body);
             };
 
-            // Gift box (BoxType 2) of the USN asked: the welcome gift while not collected.
+            // Gift box (BoxType 2) of the USN asked: the gifts in the account's inbox.
             GameServerHost.WebAnswers["api_userinboxlist_get.asp"] = query =>
             {
-                string usn;
-                query.TryGetValue("USN", out usn);
-                bool has;
-                lock (Collected)
-                    has = usn != null && query.GetValueOrDefault("BoxType") == "2" && !Collected.Contains(usn);
-                return "{\"ReturnCode\":0,\"PostBoxList\":[" + (has ? "{\"Seq\":1,\"PostType\":1,\"SendUSN\":0,\"SendPicture\":\"\",\"SendScreenName\":\"Operator\","
-                    + "\"SendTitle\":\"Welcome\",\"ItemType\":0,\"ItemContent\":\"" + WelcomeChips + "\",\"SendDate\":\"\",\"EndDate\":\"\",\"RemainingDayCount\":30,"
-                    + "\"ViewYN\":0,\"SendMessage\":\"Welcome\"}" : "") + "]}";
+                Account user = query.User("USN");
+                StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"PostBoxList\":[");
+                if (user != null && query.GetValueOrDefault("BoxType") == "2")
+                {
+                    lock (user.Inbox)
+                    {
+                        foreach (Gift gift in user.Inbox)
+                        {
+                            sb.Append(gift == user.Inbox[0] ? "" : ",").Append("{\"Seq\":").Append(gift.Seq).Append(",\"PostType\":1,\"SendUSN\":0,\"SendPicture\":\"\",\"SendScreenName\":\"")
+                                .Append(gift.Sender).Append("\",\"SendTitle\":\"").Append(gift.Title).Append("\",\"ItemType\":").Append(gift.ItemType).Append(",\"ItemContent\":\"")
+                                .Append(gift.Count).Append("\",\"SendDate\":\"\",\"EndDate\":\"\",\"RemainingDayCount\":30,\"ViewYN\":0,\"SendMessage\":\"").Append(gift.Title).Append("\"}");
+                        }
+                    }
+                }
+                return sb.Append("]}").ToString();
             };
 
-            // Collect all gifts (BoxType 2): the welcome chips, once.
+            // Collect all gifts (BoxType 2): the inbox's chips go to the account's chips, the inbox empties.
             GameServerHost.WebAnswers["api_userinboxview_allclear_set.asp"] = query =>
             {
-                string usn;
-                query.TryGetValue("USN", out usn);
+                Account user = query.User("USN");
                 long chips = 0;
-                lock (Collected)
+                if (user != null && query.GetValueOrDefault("BoxType") == "2")
                 {
-                    if (usn != null && query.GetValueOrDefault("BoxType") == "2" && Collected.Add(usn))
-                        chips = WelcomeChips;
+                    lock (user.Inbox)
+                    {
+                        foreach (Gift gift in user.Inbox)
+                            chips += gift.ItemType == 0 ? gift.Count : 0;
+                        user.Inbox.RemoveAll(gift => gift.ItemType == 0);
+                        user.Money += chips;
+                    }
                 }
                 return "{\"ReturnCode\":0,\"TicketCount\":0,\"ReceiveChip\":" + chips + ",\"SendChip\":0,\"ReceiveGold\":0,\"ReceiveVoucher\":0}";
             };

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Threading;
@@ -133,11 +134,11 @@ namespace StubServer
                     break;
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_FREEREFILL_GET_REQ_TAG):
                 {
-                    // LMSC_FreeRefillGetRes: n64FreeRefillMoney, bRemainFreeRefillCount, bDailyFreeRefillCount.
+                    // LMSC_FreeRefillGetRes: n64FreeRefillMoney, bRemainFreeRefillCount, bDailyFreeRefillCount, the account's.
                     ArrayList body = new ArrayList();
-                    body.AddRange(BitConverter.GetBytes(0L));
-                    body.Add((byte)0);
-                    body.Add((byte)0);
+                    body.AddRange(BitConverter.GetBytes(Account.FreeRefillMoney));
+                    body.Add((byte)User.RefillsLeft);
+                    body.Add((byte)Account.DailyFreeRefills);
                     Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_FREEREFILL_GET_RES_TAG, body);
                     break;
                 }
@@ -166,9 +167,18 @@ namespace StubServer
                     Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_USERINFO_RES_TAG, new ArrayList(new byte[55]));
                     break;
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG):
-                    // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (4 longs, empty box), nMaxHistoryCount, todaySetLeftTime.
-                    Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, new ArrayList(new byte[1 + 32 + 4 + 4]));
+                {
+                    // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (daily loss limit, remaining
+                    // limit, box, reserved: the account's), nMaxHistoryCount, todaySetLeftTime.
+                    ArrayList body = new ArrayList();
+                    body.Add((byte)0);
+                    body.AddRange(BitConverter.GetBytes(User.DailyLossLimit));
+                    body.AddRange(BitConverter.GetBytes(User.DailyLossLimit));
+                    body.AddRange(BitConverter.GetBytes(User.SafeBox));
+                    body.AddRange(new byte[8 + 4 + 4]);
+                    Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, body);
                     break;
+                }
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_HISTORY_REQ_TAG):
                 {
                     // LMSC_SafeBoxHistoryRes: ER_EMPTY (11), nCount 0, bSendAll 1.
@@ -248,7 +258,7 @@ namespace StubServer
             // MS_AccountInfo
             __body.AddRange(BitConverter.GetBytes(1));                  // nAccountSeqNo
             __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalAccount
-            __body.AddRange(BitConverter.GetBytes((ushort)0));          // wTicketCount
+            __body.AddRange(BitConverter.GetBytes((ushort)__account.Tickets.Values.Sum()));  // wTicketCount
             __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalPlayMoney
             __body.AddRange(BitConverter.GetBytes(0L));                 // n64RakeBack
             __body.Add((byte)1);                                        // bUserLevel
@@ -260,7 +270,7 @@ namespace StubServer
             __body.Add(__siteKey);                                      // bSiteKey
             __body.Add(__platform);                                     // bPlatform
             __body.Add((byte)1);                                        // bMale
-            HS_PK_HEADER.WriteASCIIArray(__body, "", 64);               // szEmail
+            HS_PK_HEADER.WriteASCIIArray(__body, __account.Email ?? "", 64);  // szEmail
             __body.Add((byte)0);                                        // bEmailAuthorized
             HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);              // szCountry
             __body.Add((byte)0);                                        // bUserType
@@ -269,7 +279,7 @@ namespace StubServer
             __body.AddRange(new byte[5 + 1 + 4]);
             // MS_DBLoginInfo4: n64Diamond; MS_DBLoginInfo5: n64Gold
             __body.AddRange(BitConverter.GetBytes(0L));
-            __body.AddRange(BitConverter.GetBytes(0L));
+            __body.AddRange(BitConverter.GetBytes(__account.Gold));
         }
 
         static int LoginInfoSize()
