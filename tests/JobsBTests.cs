@@ -51,6 +51,34 @@ public class JobsBTests
         }
     }
 
+    // The tab bar asks for its tab's lists once its slide ends: the first tab (event) by itself at the
+    // start, the hold'em tab when pressed, whose list rows then show the offered options.
+    [Fact]
+    public void J15_ALobbyTabAsksForItsListAndFillsItsRows()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
+            dynamic view = run.Find("View_Main");
+            int asked = run.ServerSawCount("packet 20490/45059");
+            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(view._tabGameType, "_arrTabGame")[1], "_tf");
+            holdemTab.gameObject.SendMessage("OnPress", true);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
+            Assert.Equal(1, Packet(run, 20490, 45059)[10]);
+            dynamic rows = view._holdemListController.wrapper.transform;
+            Assert.True(run.Run(() => rows.childCount == 2, 100));
+            dynamic money = run.Find("GameManager");
+            dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
+            for (int i = 0; i < 2; i++)
+            {
+                dynamic row = rows.GetChild(i).GetComponent(run.Type("Item_Chanel"));
+                long seed = (int)row.GetOptionNo() == 101 ? 50L : (int)row.GetOptionNo() == 102 ? 500L : -1L;
+                Assert.Equal(money.ToStringMoney(seed, chips) + " / " + money.ToStringMoney(seed * 2, chips), (string)ProgramRun.Field(row, "_lblStake_value").text);
+            }
+        }
+    }
+
     [Fact]
     public void J16_JoiningARecommendedHoldemTableConnectsToTheGameServerAndOpensTheTable()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A scroll list of rows made from one prefab. SpawnNewList makes a row per data entry under
-/// its grid; RefreshAllItems hands each row and its data index to the refresh callback.
+/// its grid and hands each row and its data index to the refresh callback, as RefreshAllItems does.
 /// </summary>
 public class SuperScrollListWrapper : MonoBehaviour
 {
@@ -39,7 +39,8 @@ public class SuperScrollListWrapper : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Replaces the rows with __iCount new ones and hands them to __onSpawned.
+	/// Replaces the rows with __iCount new ones, hands them to __onSpawned, then fills each one
+	/// through the refresh callback.
 	/// </summary>
 	public void SpawnNewList(GameObject __goRefItem, int __iCount, float __fProgress = 0f, bool isScrollReset = true, System.Action<List<Transform>> __onSpawned = null)
 	{
@@ -72,6 +73,7 @@ public class SuperScrollListWrapper : MonoBehaviour
 		{
 			__onSpawned(_listItem);
 		}
+		RefreshAllItems();
 	}
 
 	public void RefreshAllItems()

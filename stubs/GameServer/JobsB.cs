@@ -1,4 +1,4 @@
-// Stand-in answers of the game's lobby and game servers for jobs J15-J21 (lobby lists, daily-loss check, joining a cash table); the game server is this same listener.
+// Stand-in answers of the game's lobby and game servers for jobs J15-J21 (lobby lists and channels, daily-loss check, joining a cash table); the game server is this same listener.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,6 +56,30 @@ namespace StubServer
                             money = a.Money;
                 return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + money + ",\"public_daily_limit_chips\":" + money
                     + ",\"proc_msg\":\"SUCCESS\",\"leftsecondtime\":3600}]}";
+            };
+
+            // LMCS_MTableListReq (bSINo) -> LMSC_MTableListRes: bSINo, the channel count, then an
+            // MS_MCChannelInfo (option no, seed, table money, users, usable tables, seats, 5 reserved)
+            // per option of that game kind: its one table, nobody seated, the game kind's full ring.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLELIST_REQ_TAG)] = (session, pk) =>
+            {
+                byte siNo = pk[HS_PK_HEADER.header_length];
+                ArrayList channels = new ArrayList();
+                foreach (var o in Options)
+                {
+                    if (o.siNo != siNo)
+                        continue;
+                    channels.AddRange(BitConverter.GetBytes(o.no));
+                    channels.AddRange(BitConverter.GetBytes(o.seed));
+                    channels.AddRange(BitConverter.GetBytes(o.seed * 100));
+                    channels.AddRange(BitConverter.GetBytes(0));
+                    channels.AddRange(BitConverter.GetBytes(1));
+                    channels.Add((byte)(siNo == 3 ? FPDefine.MD_OH_MAX_SEAT : FPDefine.MD_HO_MAX_SEAT));
+                    channels.AddRange(new byte[5]);
+                }
+                ArrayList body = new ArrayList { siNo, (byte)(channels.Count / 32) };
+                body.AddRange(channels);
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLELIST_RES_TAG, body);
             };
 
             // LMCS_MTableInfoReq (bSINo, wTableOptionNo) -> LMSC_MTableInfoRes: the game server (this

@@ -141,15 +141,6 @@ namespace StubServer
                     Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_FREEREFILL_GET_RES_TAG, body);
                     break;
                 }
-                case (FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLELIST_REQ_TAG):
-                {
-                    // LMSC_MTableListRes: bSINo as asked, no channels.
-                    ArrayList body = new ArrayList();
-                    body.Add(__pk.Length > at ? __pk[at] : (byte)0);
-                    body.Add((byte)0);
-                    Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLELIST_RES_TAG, body);
-                    break;
-                }
                 case (FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_OPTION_LIST_2_REQ_TAG):
                 {
                     // LMSC_QuarevanOptionListRes: bCount 0, bSendAll 1, no option in play.
