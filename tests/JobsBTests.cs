@@ -52,7 +52,7 @@ public class JobsBTests
     }
 
     // The tab bar asks for its tab's lists once its slide ends: the first tab (event) by itself at the
-    // start, the hold'em tab when pressed, whose list rows then show the offered options.
+    // start, the hold'em tab when pressed, whose list rows then slide in showing the offered options.
     [Fact]
     public void J15_ALobbyTabAsksForItsListAndFillsItsRows()
     {
@@ -67,7 +67,7 @@ public class JobsBTests
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.Equal(1, Packet(run, 20490, 45059)[10]);
             dynamic rows = view._holdemListController.wrapper.transform;
-            Assert.True(run.Run(() => rows.childCount == 2, 100));
+            Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(1).GetChild(0).gameObject.activeSelf, 100));
             dynamic money = run.Find("GameManager");
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
             for (int i = 0; i < 2; i++)
