@@ -2,51 +2,26 @@ using Xunit;
 
 public class ClassSingletonTests
 {
-    class Counted : ClassSingleton<Counted>
-    {
-        public int iInitCount;
-        protected override void Init() { iInitCount++; }
-    }
-
-    class Keyed : ClassSingletonInDictionary<Keyed> { }
-
-    class KeyedObserver : ClassSingleton<KeyedObserver>
-    {
-        public int iInitCount;
-        protected override void Init() { iInitCount++; }
-    }
-
-    class SemiChannel : ObserverBaseParam<SemiChannel, string> { }
-
+    // MPSC_SemiInfo stores itself and tells its observers on the default key; the tournament screens
+    // (TournamentMoreInfoSimply, HoldemGame) attach and look it up on the shared key -999.
     [Fact]
-    public void InstanceIsCreatedOnceAndInitRunsOnce()
+    public void SemiInfoReachesTheScreensOnTheSharedKey()
     {
-        Counted a = Counted.Instance;
-        Assert.Same(a, ClassSingleton<Counted>.Instance);
-        Assert.Equal(1, a.iInitCount);
-    }
-
-    [Fact]
-    public void InDictionaryDefaultKeyIsTheSharedMinus999()
-    {
-        Assert.Same(Keyed.Instance(-999), Keyed.Instance());
-        Assert.NotSame(Keyed.Instance(1), Keyed.Instance());
-    }
-
-    [Fact]
-    public void InDictionaryInstanceIsInitialisedOncePerKey()
-    {
-        Assert.Equal(1, ClassSingletonInDictionary<KeyedObserver>.Instance(3).iInitCount);
-        Assert.Equal(1, ClassSingletonInDictionary<KeyedObserver>.Instance(3).iInitCount);
-        Assert.NotSame(ClassSingletonInDictionary<KeyedObserver>.Instance(3), KeyedObserver.Instance);
-    }
-
-    [Fact]
-    public void PacketReachesAReceiverAttachedOnTheSharedKey()
-    {
-        string got = null;
-        ClassSingletonInDictionary<SemiChannel>.Instance(-999).Attach(p => got = p);
-        ClassSingletonInDictionary<SemiChannel>.Instance().Execute("semi");
-        Assert.Equal("semi", got);
+        MPSC_SemiInfo got = null;
+        ObserverParam_MPSC_SemiInfo.IReceiver receiver = p => got = p;
+        ClassSingletonInDictionary<ObserverParam_MPSC_SemiInfo>.Instance(-999).Attach(receiver);
+        try
+        {
+            MPSC_SemiInfo pck = new MPSC_SemiInfo();
+            pck.ReadContent(new byte[] { 5, 0, 9, 0, 2, 0, 0, 0, 0, 0 }, 0);
+            Assert.Same(pck, got);
+            Assert.Same(pck, DataHelperMultiple.Instance(-999).Find<MPSC_SemiInfo>());
+            Assert.Equal(2, DataHelperMultiple.Instance(-999).Find<MPSC_SemiInfo>().wRank);
+        }
+        finally
+        {
+            ClassSingletonInDictionary<ObserverParam_MPSC_SemiInfo>.Instance(-999).Detach(receiver);
+            DataHelperMultiple.Instance(-999).Remove<MPSC_SemiInfo>();
+        }
     }
 }

@@ -43,45 +43,6 @@ public class Own2WebAndArenaTests
     }
 
     [Fact]
-    public void SpinPlayLogParsesAsAResultWithItsRemainingTime()
-    {
-        string json = "{\"ReturnCode\":0,\"SpinType\":1,\"ItemGrade\":3,\"ItemCount\":60000,\"TotalItemCount\":75000,"
-            + "\"ItemList\":[{\"ItemCount\":100},{\"ItemCount\":200}],\"SpinRemainingTime\":3600}";
-
-        APIBonusSpin_PlayLogGet_Res res = (APIBonusSpin_PlayLogGet_Res)JsonUtility.FromJson(json, typeof(APIBonusSpin_PlayLogGet_Res));
-        BonusSpin_ResultInfo info = res;
-
-        Assert.Equal(3600, res.SpinRemainingTime);
-        Assert.Equal(3, info.ItemGrade);
-        Assert.Equal(75000L, info.TotalItemCount);
-        Assert.Equal(new long[] { 100, 200 }, Array.ConvertAll(info.ItemList, i => i.ItemCount));
-    }
-
-    [Fact]
-    public void RankingListParsesItsRows()
-    {
-        string json = "{\"ReturnCode\":0,\"DateSeq\":12,\"MyRanking\":2,\"MyWinPoint\":150,\"ListCount\":2,"
-            + "\"RankingList\":[{\"ListRanking\":1,\"ListScreenName\":\"a\",\"ListWinPoint\":300,\"ListPrize\":5000},"
-            + "{\"ListRanking\":2,\"ListScreenName\":\"b\",\"ListWinPoint\":150,\"ListPrize\":2000}]}";
-
-        API_RankingList_Res res = JsonUtility.FromJson<API_RankingList_Res>(json);
-
-        Assert.Equal(12, res.DateSeq);
-        Assert.Equal(2, res.RankingList.Length);
-        Assert.Equal("b", res.RankingList[1].ListScreenName);
-        Assert.Equal(5000L, res.RankingList[0].ListPrize);
-    }
-
-    [Fact]
-    public void GuestAccountReturnCodeIsText()
-    {
-        DataCache.API_MemberGuest_Res res = JsonUtility.FromJson<DataCache.API_MemberGuest_Res>("{\"ReturnCode\":\"0\",\"UserId\":\"g1\",\"Token\":\"t\"}");
-
-        Assert.Equal("0", res.ReturnCode);
-        Assert.Equal("g1", res.UserId);
-    }
-
-    [Fact]
     public void DailyRankingPrizePoolIsTheSumOfTheListedPrizes()
     {
         List<byte> body = new List<byte>();

@@ -406,7 +406,7 @@ public class BetChip : MonoBehaviour {
 		Define.eMoneyType MoneyType = Define.eMoneyType.MONEY_INGAME; 
 		// Tournament games and the Gun8 kind show the amount in CHIP units, and all others use
 		// in-game money.
-		MoneyType = Define.BITGAMETOURNA( _iGameKind ) || Define.BITGAMEKIND( (uint)DailyQuestDefine.E_GameKind.SitAndGo, (uint)_iGameKind ) ? Define.eMoneyType.CHIP : Define.eMoneyType.MONEY_INGAME;
+		MoneyType = Define.BITGAMETOURNA( _iGameKind ) || Define.BITGAMEKIND( (uint)eGAMEKIND.Gun8, (uint)_iGameKind ) ? Define.eMoneyType.CHIP : Define.eMoneyType.MONEY_INGAME;
 
 		if( 0 < _lMoney )
 		{

@@ -626,9 +626,12 @@ public class LMSC_TLBlindOption : HS_PK_HEADER
 
 public class LMSC_TMLobbyInfoRes : HS_PK_HEADER
 {
+    // A bit of t_tour_info.bCurrentState (FPDefineMC.MD_CTS_*): rebuy and add-on stay open during late
+    // registration, and when its bit clears (the lobby info asked after eSI_END_REBUYADDON) no
+    // more entries are taken.
     public enum eState
     {
-        eST_TMT_RUNNING_REBUYADDONEND,
+        eST_TMT_RUNNING_REBUYADDONEND = FPDefineMC.MD_CTS_LATERAGISTRATION,
     }
 
     // ticketNo와 일치하는 tournament info 

@@ -32,24 +32,18 @@ public class Card : MonoBehaviour
 
 	public byte bCardNum = 0;
 
-	private CARD_TYPE	_eCardType = CARD_TYPE.eCardType_User;
 	private int			_iServerID = 0;
 	private bool		_isFront = false;
-	private bool		_isDark = false;
-	private bool		_isEdge = false;
-	private bool		_isCurve = false;
 	private Vector3		_vScale = Vector3.one;
 
-	public CARD_TYPE eCardType { get { return _eCardType; } }
 	public int ServerID { get { return _iServerID; } }
 	public bool isFront { get { return _isFront; } }
-	public bool isDark { get { return _isDark; } }
-	public bool isEdge { get { return _isEdge; } }
-	public bool isCurve { get { return _isCurve; } }
 
+	/// <summary>
+	/// Nothing reads a card's type back, so it is not kept.
+	/// </summary>
 	public void SetCardType(CARD_TYPE __eCardType)
 	{
-		_eCardType = __eCardType;
 	}
 
 	public void SetServerID(int __iServerID)
@@ -72,7 +66,6 @@ public class Card : MonoBehaviour
 	{
 		bCardNum = 0;
 		_isFront = false;
-		_isCurve = false;
 		SetEdgeReset();
 		gameObject.SetActive(true);
 		UpdateSprite();
@@ -159,7 +152,6 @@ public class Card : MonoBehaviour
 	/// </summary>
 	public void Curver(bool __isCurve)
 	{
-		_isCurve = __isCurve;
 		transform.localRotation = __isCurve ? Quaternion.Euler(0f, 0f, -15f) : Quaternion.identity;
 	}
 
@@ -177,20 +169,16 @@ public class Card : MonoBehaviour
 
 	public void SetDark()
 	{
-		_isDark = true;
 		SetActive(_goDark, true);
 	}
 
 	public void SetEdge()
 	{
-		_isEdge = true;
 		SetActive(_goEdge, true);
 	}
 
 	public void SetEdgeReset()
 	{
-		_isDark = false;
-		_isEdge = false;
 		SetActive(_goDark, false);
 		SetActive(_goEdge, false);
 	}

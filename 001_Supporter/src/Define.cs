@@ -217,15 +217,30 @@ public class Define
 		EVENT_BET_GOLD_CHANCE	= 0x100,
 	}
 
+	// Kinds (SINo) that UserBase and PotMoney show in tournament money beside the tournaments. Heads-up
+	// is the sit & go heads-up kind (FPDefine_T.MD_CLIENTTYPE_SITNGO_HO); nothing names hash_Low, so
+	// it is taken as the same kind, which keeps the pot in the money the seats show.
+	public enum eGAMEKIND
+	{
+		BIT_GAMEKIND_HEADSUP = FPDefine_T.MD_CLIENTTYPE_SITNGO_HO,
+	}
+
+	public enum eGameKind
+	{
+		hash_Low = FPDefine_T.MD_CLIENTTYPE_SITNGO_HO,
+	}
+
 	public enum E_JOIN_TYPE_GAME
 	{
 		DEFAULT = 0,
 		MOBILE_AVATAR = 1,
 	}
 
+	// The game kind (SINo) given to a sit-and-go seat's connection: the sit-and-go kind that the table
+	// tests as 16
 	public enum E_SELECT_GAME
 	{
-		TOURNAMENT = 100,
+		TOURNAMENT = FPDefine.MD_CLIENTTYPE_SITGO,
 	}
 
 	public enum E_CLIENT_TYPE

@@ -38,7 +38,7 @@ public class Item_RankingShop : MonoBehaviour
 		curInfo = info;
 		// itemIndex must be inside _tex2dBGs, or this throws.
 		texBG.mainTexture = _tex2dBGs[info.itemIndex];
-		lbl_totalValue.text = GameManager.Instance.ToStringMoney_FullExp((long)curInfo.totalValue, Define.eMoneyType.MONEY_DEFAULT, false);
+		lbl_totalValue.text = GameManager.Instance.ToStringMoney_FullExp((long)curInfo.totalValue, Define.eMoneyType.MONEY_DEFAULT, true);
 		if (info.ibuyAble == 1)
 		{
 			SetEnable(__isEnable: true, __iMyGrade);

@@ -17,7 +17,6 @@ public class PopupType
 	}
 
 	public string txtMsg;
-	public int popupKind;
 	public int panelDepth;
 	public ePopupButton flagButton;
 	public bool isFontColorDefault;
@@ -33,7 +32,6 @@ public class PopupType
 	public PopupType(string __txtMsg, int __popupKind, int __panelDepth, ePopupButton __flagButton, bool __isFontColorDefault, OnCBEvent __eventMethodOk, OnCBEvent __eventMethodCancel, int __txtSize)
 	{
 		txtMsg = __txtMsg;
-		popupKind = __popupKind;
 		panelDepth = __panelDepth;
 		flagButton = __flagButton;
 		isFontColorDefault = __isFontColorDefault;

@@ -49,7 +49,7 @@ public class PotMoney : MonoBehaviour
 			Show();
 			Define.eMoneyType emType = Define.eMoneyType.MONEY_INGAME;
 			// Tournament games and hash_Low games show tournament money.
-			if (Define.BITGAMETOURNA(__bGameKind) || Define.BITGAMEKIND((uint)DailyQuestDefine.E_GameKind.SitAndGo, (uint)__bGameKind))
+			if (Define.BITGAMETOURNA(__bGameKind) || Define.BITGAMEKIND((uint)Define.eGameKind.hash_Low, (uint)__bGameKind))
 				emType = Define.eMoneyType.MONEY_TOURNA;
 
 			_sprChip.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);

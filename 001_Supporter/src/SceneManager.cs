@@ -35,8 +35,9 @@ public class SceneManager : MonoBehaviour
 		// OFC
 		OFC = 7,
 
-		// 이 값 이하의 화면에서 로비 연결이 끊기면 로그인으로 돌아간다
-		PlayGame = 8,
+		// Losing the lobby connection on a screen up to this one (loading, login, lobby) goes back
+		// to login; a table (HoldemGame..OFC) keeps its game connection and shows a popup.
+		PlayGame = Lobby,
 		None = 9,
 
 		// 게임 종류(SINo) 값

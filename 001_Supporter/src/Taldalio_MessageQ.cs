@@ -274,9 +274,10 @@ public class FPDefineMC
         STT_FREENOMAL = (int)ME_TourType.TT_FREEROLL,
     }
 
+    // The site key this app logs in with (GlobalDefine.iSiteKey).
     public enum SITE_KEY
     {
-        K_VELBEVAN,
+        K_VELBEVAN = 161,
     }
 
     public static bool IS_SPECIAL_TAB_TOUR(byte __bType)

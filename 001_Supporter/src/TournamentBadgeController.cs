@@ -26,12 +26,6 @@ public class TournamentBadgeController : MonoBehaviour
 		SetBadge(__eBadgeKind, false);
 	}
 
-	public bool IsShowBadge(E_BadgeKind __eBadgeKind)
-	{
-		int index = (int)__eBadgeKind;
-		return _arrGoBadge != null && index < _arrGoBadge.Length && _arrGoBadge[index] != null && _arrGoBadge[index].activeSelf;
-	}
-
 	void SetBadge(E_BadgeKind __eBadgeKind, bool __isShow)
 	{
 		int index = (int)__eBadgeKind;

@@ -438,7 +438,7 @@ public class UserBase : MonoBehaviour
 		Define.eMoneyType moneyType = Define.eMoneyType.MONEY_INGAME;
 		// Tournament and heads-up games format chips as tournament money; all others as in-game
 		// money. ReturnMoney and DeductMoney use the same rule.
-		if ( Define.BITGAMETOURNA( _GameKind ) || Define.BITGAMEKIND( (uint)DailyQuestDefine.E_GameKind.SitAndGo, _GameKind ))
+		if ( Define.BITGAMETOURNA( _GameKind ) || Define.BITGAMEKIND( (uint)Define.eGAMEKIND.BIT_GAMEKIND_HEADSUP, _GameKind ))
 			moneyType = Define.eMoneyType.MONEY_TOURNA;
 		_lUserMoney = i64Money;
 		_lblChip.text = GameManager.Instance.ToStringMoney(i64Money, moneyType);
@@ -1463,7 +1463,7 @@ public class UserBase : MonoBehaviour
 	public void ReturnMoney( long lMoney )
 	{
 		Define.eMoneyType moneyType = Define.eMoneyType.MONEY_INGAME;
-		if ( Define.BITGAMETOURNA( _GameKind ) || Define.BITGAMEKIND( (uint)DailyQuestDefine.E_GameKind.SitAndGo, _GameKind ))
+		if ( Define.BITGAMETOURNA( _GameKind ) || Define.BITGAMEKIND( (uint)Define.eGAMEKIND.BIT_GAMEKIND_HEADSUP, _GameKind ))
 			moneyType = Define.eMoneyType.MONEY_TOURNA;
 		_lbl_WinMoney.text = "+" + GameManager.Instance.ToStringMoney(lMoney, moneyType, false, true);
 		_animObj_WinMoney.gameObject.SetActive( true );
@@ -1485,7 +1485,7 @@ public class UserBase : MonoBehaviour
 	public void DeductMoney( long lMoney )
 	{
 		Define.eMoneyType moneyType = Define.eMoneyType.MONEY_INGAME;
-		if ( Define.BITGAMETOURNA( _GameKind ) || Define.BITGAMEKIND( (uint)DailyQuestDefine.E_GameKind.SitAndGo, _GameKind ))
+		if ( Define.BITGAMETOURNA( _GameKind ) || Define.BITGAMEKIND( (uint)Define.eGAMEKIND.BIT_GAMEKIND_HEADSUP, _GameKind ))
 			moneyType = Define.eMoneyType.MONEY_TOURNA;
 		Debug.Log("DeductMoney lMoney:" + lMoney + " moneyType:" + moneyType + " " + GameManager.Instance.ToStringMoney(lMoney, moneyType, false, true));
 		_lbl_DeductMoney.text = "D" + GameManager.Instance.ToStringMoney(lMoney, moneyType, false, true);		

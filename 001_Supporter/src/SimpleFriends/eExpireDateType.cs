@@ -1,8 +1,9 @@
 namespace SimpleFriends
 {
+	// The inbox send's BoxType, as SocialManager's note reads it (1: friend request, 2: show recommend)
 	public enum eExpireDateType
 	{
-		FriendRequest,
-		ShowRecommend,
+		FriendRequest = 1,
+		ShowRecommend = 2,
 	}
 }
