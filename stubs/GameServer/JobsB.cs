@@ -1,4 +1,4 @@
-// Stand-in answers of the game's lobby and game servers for jobs J15-J21 (lobby lists, daily-loss check, joining a cash table); the game server is this same listener.
+// Stand-in answers of the game's lobby and game servers for jobs J15-J21 (lobby lists and channels, daily-loss check, joining a cash table); the game server is this same listener.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,8 +9,9 @@ namespace StubServer
     {
         // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha), seed; buy-in
         // 20..100 big blinds (recommended 50). Each option has one table, numbered as the option; any
-        // table number a game connection names is served (own rooms, tournaments too).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50) };
+        // table number a game connection names is served (own rooms, tournaments too). The last is
+        // the monthly arena's (JobsE).
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (JobsE.ArenaOption, JobsE.ArenaSINo, 100) };
         const byte GSNo = 1;
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -20,7 +21,6 @@ namespace StubServer
             // game servers (LMSC_TableOptionList, LMSC_GSList).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
             {
-                _host = session.Host;
                 if (pk[HS_PK_HEADER.header_length] == 0)
                     return;
                 ArrayList body = new ArrayList();
@@ -49,13 +49,34 @@ namespace StubServer
             // mem/userDailyLossLimitRemainCntGet.asp: the account's chips as today's remaining limit.
             GameServerHost.WebAnswers["userdailylosslimitremaincntget.asp"] = query =>
             {
-                long money = 0;
-                if (_host != null)
-                    foreach (Account a in _host.Accounts)
-                        if (query.ContainsKey("usn") && a.UserNo.ToString() == query["usn"])
-                            money = a.Money;
+                Account user = query.User("usn");
+                long money = user == null ? 0 : user.Money;
                 return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + money + ",\"public_daily_limit_chips\":" + money
                     + ",\"proc_msg\":\"SUCCESS\",\"leftsecondtime\":3600}]}";
+            };
+
+            // LMCS_MTableListReq (bSINo) -> LMSC_MTableListRes: bSINo, the channel count, then an
+            // MS_MCChannelInfo (option no, seed, table money, users, usable tables, seats, 5 reserved)
+            // per option of that game kind: its one table, nobody seated, the game kind's full ring.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLELIST_REQ_TAG)] = (session, pk) =>
+            {
+                byte siNo = pk[HS_PK_HEADER.header_length];
+                ArrayList channels = new ArrayList();
+                foreach (var o in Options)
+                {
+                    if (o.siNo != siNo)
+                        continue;
+                    channels.AddRange(BitConverter.GetBytes(o.no));
+                    channels.AddRange(BitConverter.GetBytes(o.seed));
+                    channels.AddRange(BitConverter.GetBytes(o.seed * 100));
+                    channels.AddRange(BitConverter.GetBytes(0));
+                    channels.AddRange(BitConverter.GetBytes(1));
+                    channels.Add((byte)(siNo == 3 ? FPDefine.MD_OH_MAX_SEAT : FPDefine.MD_HO_MAX_SEAT));
+                    channels.AddRange(new byte[5]);
+                }
+                ArrayList body = new ArrayList { siNo, (byte)(channels.Count / 32) };
+                body.AddRange(channels);
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLELIST_RES_TAG, body);
             };
 
             // LMCS_MTableInfoReq (bSINo, wTableOptionNo) -> LMSC_MTableInfoRes: the game server (this
@@ -82,8 +103,5 @@ namespace StubServer
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
             };
         }
-
-        // The host of this run, as the lobby connection last named it (the web answers have only the query).
-        static GameServerHost _host;
     }
 }

@@ -7,16 +7,15 @@ namespace StubServer
 {
     static class JobsE
     {
-        // Each account's safe box (chips kept aside) and its balance's sequence number (the login sent 1).
-        static readonly Dictionary<Account, long> SafeBox = new Dictionary<Account, long>();
+        // Each account's balance's sequence number (the login sent 1).
         static readonly Dictionary<Account, int> SeqNo = new Dictionary<Account, int>();
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
         static readonly HashSet<string> Claimed = new HashSet<string>();
 
-        // The monthly arena: the turbo Holdem arena on table option 2001, seed 100.
+        // The monthly arena: the turbo Holdem arena on table option 2001 (a channel of JobsB's table list).
         internal const byte ArenaSINo = FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO;
-        const ushort ArenaOption = 2001;
+        internal const ushort ArenaOption = 2001;
 
         static uint Now { get { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -32,30 +31,27 @@ namespace StubServer
                 long amount = BitConverter.ToInt64(pk, at + 2);
                 Account user = session.User;
                 byte error = 0;
-                lock (SafeBox)
+                lock (user)
                 {
-                    long box;
-                    SafeBox.TryGetValue(user, out box);
-                    long from = type == 1 ? user.Money : box;
+                    long from = type == 1 ? user.Money : user.SafeBox;
                     if (amount <= 0 || amount > from)
                         error = 11;
                     else if (type == 1)
                     {
                         user.Money -= amount;
-                        box += amount;
+                        user.SafeBox += amount;
                     }
                     else
                     {
                         user.Money += amount;
-                        box -= amount;
+                        user.SafeBox -= amount;
                     }
-                    SafeBox[user] = box;
                     ArrayList body = new ArrayList();
                     body.Add(error);
                     body.Add(pk[at]);
                     body.Add(type);
                     body.AddRange(BitConverter.GetBytes(amount));
-                    body.AddRange(BitConverter.GetBytes(box));
+                    body.AddRange(BitConverter.GetBytes(user.SafeBox));
                     body.AddRange(BitConverter.GetBytes(user.Money));
                     body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
                     session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_BANKING_RES_TAG, body);
@@ -78,6 +74,8 @@ namespace StubServer
             {
                 int at = HS_PK_HEADER.header_length;
                 long limit = BitConverter.ToInt64(pk, at + 1);
+                if (limit >= 0)
+                    session.User.DailyLossLimit = limit;
                 ArrayList body = new ArrayList();
                 body.Add((byte)(limit < 0 ? 11 : 0));
                 body.Add(pk[at]);
@@ -104,7 +102,7 @@ namespace StubServer
                 body.Add(error);
                 body.AddRange(BitConverter.GetBytes(to));
                 body.AddRange(BitConverter.GetBytes(amount));
-                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Id, 33);
+                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
             };
 
@@ -286,23 +284,11 @@ namespace StubServer
             __body.AddRange(BitConverter.GetBytes(__user.LeaguePrize));
         }
 
-        // The arena's channel of the table list (MS_MCChannelInfo): option, seed, table money, users,
-        // usable tables, seats, 5 reserved bytes.
-        internal static void ArenaChannel(ArrayList __body)
-        {
-            __body.AddRange(BitConverter.GetBytes(ArenaOption));
-            __body.AddRange(BitConverter.GetBytes(100L));
-            __body.AddRange(BitConverter.GetBytes(100L * 50));
-            __body.AddRange(BitConverter.GetBytes(0));
-            __body.AddRange(BitConverter.GetBytes(1));
-            __body.Add((byte)9);
-            __body.AddRange(new byte[5]);
-        }
-
         static int NextSeqNo(Account __user)
         {
             int seq;
-            SeqNo[__user] = seq = (SeqNo.TryGetValue(__user, out seq) ? seq : 1) + 1;
+            lock (SeqNo)
+                SeqNo[__user] = seq = (SeqNo.TryGetValue(__user, out seq) ? seq : 1) + 1;
             return seq;
         }
     }
