@@ -65,14 +65,14 @@ public partial class PlayerHost
     static void BuildInbox(InBoxPopup __popup)
     {
         GiftTabInbox gift = PartOf<GiftTabInbox>(__popup.gameObject, "Tab_Gift");
-        GameObject beside = PartOf<Transform>(__popup.gameObject, "Tab_Gift_Parts").gameObject;
+        GameObject beside = Node(__popup.gameObject, "Tab_Gift_Parts");
         while (gift.transform.childCount > 0)
             gift.transform.GetChild(0).SetParent(beside.transform, false);
         itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage)).GetComponent(typeof(itemMessage));
         row._arrOjbectType = new GameObject[5];
         for (int i = 0; i < row._arrOjbectType.Length; i++)
         {
-            row._arrOjbectType[i] = PartOf<Transform>(row.gameObject, "type" + i).gameObject;
+            row._arrOjbectType[i] = Node(row.gameObject, "type" + i);
             row._arrOjbectType[i].SetActive(false);
         }
         gift.refMessage = row;
@@ -97,12 +97,12 @@ public partial class PlayerHost
         for (int i = 0; i < buttons.Length; i++)
         {
             buttons[i] = PartOf<UIRadioObject>(left.gameObject, OptionButtons[i]);
-            RadioObjects(buttons[i], PartOf<Transform>(buttons[i].gameObject, "On").gameObject, PartOf<Transform>(buttons[i].gameObject, "Off").gameObject);
+            RadioObjects(buttons[i], Node(buttons[i].gameObject, "On"), Node(buttons[i].gameObject, "Off"));
             EventDelegate click = new EventDelegate(left, "OnClickGameOption");
             click.parameters[0] = new EventDelegate.Parameter(buttons[i].gameObject);
             ((UIButton)buttons[i].gameObject.AddComponent(typeof(UIButton))).onClick.Add(click);
         }
-        typeof(OptionPopup_LeftTab).GetField("arrGameOptionRadioObjectButton", Private).SetValue(left, buttons);
+        SetField(left, "arrGameOptionRadioObjectButton", buttons);
     }
 
     const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
@@ -114,7 +114,7 @@ public partial class PlayerHost
 
     static void RadioObjects(UIRadioObject __radio, params GameObject[] __objects)
     {
-        typeof(UIRadioObject).GetField("_arrGoRadioObject", Private).SetValue(__radio, __objects);
+        SetField(__radio, "_arrGoRadioObject", __objects);
     }
 
     // A prefab's array of labels, each a child of the object that shows them.
@@ -124,7 +124,7 @@ public partial class PlayerHost
         UILabel[] labels = new UILabel[__count];
         for (int i = 0; i < __count; i++)
             labels[i] = PartOf<UILabel>(root, __field + i);
-        __script.GetType().GetField(__field, Private).SetValue(__script, labels);
+        SetField(__script, __field, labels);
     }
 
     // A ChildPrefabSystem that makes one prefab per view under itself when it wakes; the views' scripts.
@@ -147,9 +147,6 @@ public partial class PlayerHost
     // A blank part of a prefab under parent, holding a script.
     static T PartOf<T>(GameObject __parent, string __name) where T : Component
     {
-        GameObject go = new GameObject(__name);
-        EngineHost.MarkBlank(go);
-        go.transform.SetParent(__parent.transform, false);
-        return (T)(typeof(T) == typeof(Transform) ? go.transform : go.AddComponent(typeof(T)));
+        return (T)Node(__parent, __name).AddComponent(typeof(T));
     }
 }

@@ -64,8 +64,9 @@ public class JobsBTests
             int asked = run.ServerSawCount("packet 20490/45059");
             dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(view._tabGameType, "_arrTabGame")[1], "_tf");
             holdemTab.gameObject.SendMessage("OnPress", true);
-            Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
-            Assert.Equal(1, Packet(run, 20490, 45059)[10]);
+            // (With the monthly arena on, the tabs' arena info asks for the arena's list too.)
+            Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
+                .Where(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059).Skip(asked).Any(p => p[10] == 1), 100));
             dynamic rows = view._holdemListController.wrapper.transform;
             Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(1).GetChild(0).gameObject.activeSelf, 100));
             dynamic money = run.Find("GameManager");

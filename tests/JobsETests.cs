@@ -290,7 +290,11 @@ public class JobsETests
                 dynamic main = popup.view_RankingMain;
                 Assert.True((bool)main.gameObject.activeSelf);
                 Assert.Equal("2", (string)main.subview_MainInfo.lbl_Rank.text);
+                // The league list: player2 (more points) in the promotion zone, the user in the safe zone.
                 Assert.True(run.RunUntilServerSaw("api_RankingList_Get.asp?USN=1001", 100));
+                dynamic league = main.subview_MyLeague;
+                Assert.True(run.Run(() => (int)league.trParent_PromotionZoneChild.childCount == 1 && (int)league.trParent_SafeZoneChild.childCount == 1, 100));
+                Assert.Equal(0, (int)league.trParent_RelegationChild.childCount);
             }
         }
         finally

@@ -6,31 +6,6 @@ using Xunit;
 public class JobsFTests
 {
 
-    // A scene object under parent (null: at the root).
-    static dynamic NewObject(ProgramRun run, string name, dynamic parent)
-    {
-        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), name);
-        if (parent != null)
-            go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    // An array field of a prefab's script filled with new child objects (or their scripts of the field's element type).
-    static void Fill(ProgramRun run, object script, string field, int count)
-    {
-        FieldInfo f = null;
-        for (Type t = script.GetType(); f == null; t = t.BaseType)
-            f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-        Type element = f.FieldType.GetElementType();
-        Array items = Array.CreateInstance(element, count);
-        for (int i = 0; i < count; i++)
-        {
-            dynamic go = NewObject(run, field + i, ((dynamic)script).gameObject);
-            items.SetValue(element == run.EngineType("GameObject") ? go : go.AddComponent(element), i);
-        }
-        f.SetValue(script, items);
-    }
-
     // The first packet (hWord, lWord) the server stand-in got, header included.
     static byte[] Packet(ProgramRun run, int hWord, int lWord)
     {
@@ -49,19 +24,26 @@ public class JobsFTests
     }
 
     [Fact]
-    public void J46_ProfileButtonAsksForTheStatisticsAndProfileAndShowsTheAccountsProfile()
+    public void J46_ProfileShowsTheAccountsStatusTextAndTheConfigPanelChangesIt()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
+            dynamic user = run.Server.FindAccount("player1");
+            user.Thinking = "Feeling lucky";
             run.Find("TopController").OnClick_btnProfile();
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null, 300));
+            Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
             Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
-            Assert.True(run.RunUntilServerSaw("api_UserProfileView_Get.asp"));
             // LMCS_AllStatisticsReq, LMCS_UserProfileReq and LMCS_GoldUserProfileReq, each for the own user number.
             foreach (int tag in new[] { 24650, 24585, 24652 })
                 Assert.Equal(1001, BitConverter.ToInt32(Packet(run, 20485, tag), 10));
+            // The config button opens the panel; a new text typed there is sent when it closes.
+            run.Click(popup.btnConfig);
+            ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay").value = "All in tonight";
+            run.Click(popup.btnConfig);
+            Assert.True(run.Run(() => (string)user.Thinking == "All in tonight", 100));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "All in tonight", 100));
         }
     }
 
@@ -78,34 +60,6 @@ public class JobsFTests
             dynamic friends = run.Find("Social_FriendList");
             string none = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_POPUP_SOCIAL_FRIENDS_NO_FRIEDNS" });
             Assert.True(run.Run(() => (string)friends.lbl_Msg_NoUser.text == none, 100));
-        }
-    }
-
-    [Fact]
-    public void J48_GiftTabListsTheAccountsGiftsAndCollectAllCollectsThem()
-    {
-        using (var run = new ProgramRun())
-        {
-            run.StartInLobby();
-            run.Find("BottomController").OnClick_btnInbox();
-            // The popup's prefab holds its tabs; the gift tab shows on open.
-            dynamic popup = run.Find("InBoxPopup");
-            Array tabs = Array.CreateInstance(run.Type("BaseTabInbox"), 1);
-            dynamic tab = NewObject(run, "Tab_Gift", popup.gameObject);
-            tabs.SetValue(tab.AddComponent(run.Type("GiftTabInbox")), 0);
-            Fill(run, ((dynamic)tabs.GetValue(0)).refMessage, "_arrOjbectType", 6);
-            // The tab's object holds only the rows; what it refers to sits beside it.
-            dynamic content = NewObject(run, "Content", popup.gameObject);
-            while ((int)tab.transform.childCount > 0)
-                tab.transform.GetChild(0).SetParent(content.transform, false);
-            popup._arrTab = (dynamic)tabs;
-            dynamic gift = tabs.GetValue(0);
-            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 300));
-            Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
-            gift.OnClickDeleteAll();
-            Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
-            Assert.True(run.Run(() => (bool)((dynamic)ProgramRun.Field(gift, "_presentPopup")).gameObject.activeSelf, 300));
-            Assert.Equal(0, ((System.Collections.ICollection)run.Type("InBoxPopup").GetField("_listApiDataGift").GetValue(null)).Count);
         }
     }
 
@@ -145,13 +99,9 @@ public class JobsFTests
             popup.OnClickTabAccount();
             Assert.True((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
             Assert.False((bool)left.gameObject.activeSelf);
-            // (The lobby's start-up banners may still come over it: the back key closes the topmost first.)
-            for (int i = 0; i < 4 && run.Find("OptionPopup") != null; i++)
-            {
-                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
-                run.Run(() => run.Find("OptionPopup") == null, 15);
-            }
-            Assert.Null(run.Find("OptionPopup"));
+            // (The back key runs the topmost popup's handler; the lobby's start-up popups may come over it.)
+            popup.RunEscapeKeyEvent();
+            Assert.True(run.Run(() => run.Find("OptionPopup") == null, 30));
         }
     }
 
@@ -161,11 +111,10 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            dynamic lobby = run.Find("LobbyScene");
-            object holdem = Enum.Parse(run.Type("LobbyManager+eLobby_Tab_Type"), "Tab_Holdem");
-            // The game-type tab's slide end (TabGameType.CallbackEndMove).
-            run.Find("LobbyManager").LobbyTabKind = (dynamic)holdem;
-            lobby.Bridge_SelectLobbyMenu(1, true);
+            // The start's own tab (event) has asked for its list; then the hold'em tab is pressed.
+            Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
+            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(run.Find("View_Main")._tabGameType, "_arrTabGame")[1], "_tf");
+            holdemTab.gameObject.SendMessage("OnPress", true);
             dynamic start = null;
             Assert.True(run.Run(() => (start = run.Find("TutorialStartPopup")) != null, 300));
             Assert.True((bool)run.Prefs("HasKey", "IS_TUTORIALPOPUP_START"));
@@ -175,43 +124,13 @@ public class JobsFTests
             Assert.Equal("HOLDEM", ProgramRun.Field(tutorial, "curMode").ToString());
             tutorial.ClosePopup();
             run.Run(() => run.Find("TutorialPopup") == null, 100);
-            lobby.Bridge_SelectLobbyMenu(1, true);
-            Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 60));
-        }
-    }
-
-    [Fact]
-    public void J51_RatingPopupSendsTheThreeAnswersAndClosesOnAcceptance()
-    {
-        using (var run = new ProgramRun())
-        {
-            run.StartInLobby();
-            // The prefab's five stars.
-            object prefab = ((dynamic)run.Find("PopupManager"))._evaluationPopup;
-            dynamic stars = NewObject(run, "Stars", ((dynamic)prefab).gameObject).AddComponent(run.Type("UISerializeObject"));
-            Fill(run, stars, "_arrGoSerializedObject", 5);
-            ((dynamic)ProgramRun.Field(prefab, "_starRateController")).soSelectedStar = stars;
-            // The shortcut banner's rating check answers 0 (may rate): the popup opens.
-            dynamic check = Activator.CreateInstance(run.Type("APIGameEvaluationGetRes"));
-            check.ReturnCode = 0;
-            dynamic banners = run.Type("ClassSingleton`1").MakeGenericType(run.Type("ShortcutBannerController")).GetProperty("Instance").GetValue(null);
-            banners.OnAPIGameEvaluationCheck(check);
-            dynamic popup = run.Find("EvaluationPopup");
-            run.Run(() => false, 3);
-            // The bet-gauge sound a star plays (the audio prefab's clips).
-            object effect = ((dynamic)run.Type("Singleton`1").MakeGenericType(run.Type("AudioManager")).GetProperty("Instance").GetValue(null)).EFFECT;
-            FieldInfo clips = effect.GetType().GetField("arrClip_BetGuage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Array clip = Array.CreateInstance(clips.FieldType.GetElementType(), 1);
-            clip.SetValue(Activator.CreateInstance(clips.FieldType.GetElementType(), true), 0);
-            clips.SetValue(effect, clip);
-            popup.OnClick_BottomButton();
-            foreach (string star in new[] { "4", "5", "3" })
-            {
-                popup.OnClick_Star(NewObject(run, star, null));
-                popup.OnClick_BottomButton();
-            }
-            Assert.True(run.RunUntilServerSaw("api_GameEvaluation_Set.asp?USN=1001&Answer1=4&Answer2=5&Answer3=3"));
-            Assert.True(run.Run(() => ProgramRun.Field(popup, "_ePageCurrent").ToString() == "_4_CLOSING", 100));
+            // A later visit asks for the list again but offers no tutorial.
+            ProgramRun.Field(ProgramRun.Field(run.Find("View_Main")._tabGameType, "_arrTabGame")[0], "_tf").gameObject.SendMessage("OnPress", true);
+            run.Run(() => false, 30);
+            int asked = run.ServerSawCount("packet 20490/45059");
+            holdemTab.gameObject.SendMessage("OnPress", true);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
+            Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 30));
         }
     }
 

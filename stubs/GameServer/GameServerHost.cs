@@ -43,12 +43,18 @@ namespace StubServer
         public long LeaguePrize;
         // This month's arena points.
         public long ArenaPoints;
+        // The profile's status text, and whether a lobby connection is logged in as this account.
+        public string Thinking = "";
+        public bool Online;
     }
 
     /// <summary>A gift in an account's inbox: ItemType as the inbox list names it (0 chips), how much, from whom.</summary>
     public class Gift
     {
         public int Seq;
+        // The server's post type of a gift (1 the operator's, 2 a friend's present).
+        public int PostType = 1;
+        public int SenderNo;
         public int ItemType;
         public long Count;
         public string Sender;

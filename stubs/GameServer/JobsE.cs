@@ -2,6 +2,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
 
 namespace StubServer
 {
@@ -106,13 +108,11 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
             };
 
-            // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other user as online.
+            // Whether a user is logged in (SendChip.CheckLoginUser): another account with a lobby connection.
             GameServerHost.WebAnswers["userloginchecker.asp"] = query =>
             {
-                string user, checker;
-                query.TryGetValue("userUSN", out user);
-                query.TryGetValue("checkerUSN", out checker);
-                bool online = int.TryParse(user, out int usn) && usn > 0 && user != checker;
+                Account user = query.User("userUSN");
+                bool online = user != null && user.Online && user != query.User("checkerUSN");
                 return "[{\"login_check\":" + (online ? "true" : "false") + "}]";
             };
 
@@ -151,33 +151,45 @@ namespace StubServer
             };
 
             // LMCS_LeagueRankingInfoReq -> LMSC_LeagueRankingInfoRes: a week's season 1 running (status 1);
-            // the user's grade, points and place among the accounts of that grade (more points first),
+            // the user's grade, points and place among the accounts of that grade,
             // a prize to open (bPrizeOpenYN 0) while last season's is not taken.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMCS_LEAGUE_RANKING_INFO_REQ_TAG)] = (session, pk) =>
             {
                 Account user = session.User;
-                int rank = 1, group = 0;
-                foreach (Account a in session.Host.Accounts)
-                {
-                    if (a.LeagueGrade != user.LeagueGrade)
-                        continue;
-                    group++;
-                    if (a.LeaguePoints > user.LeaguePoints)
-                        rank++;
-                }
+                List<Account> group = LeagueGroup(session.Host, user);
                 ArrayList body = new ArrayList();
                 body.Add((byte)1);                                      // bRankingStatus
                 body.Add((byte)1);                                      // bSeasonNo
                 body.AddRange(BitConverter.GetBytes(Now - 86400));      // tStartDate
                 body.AddRange(BitConverter.GetBytes(Now + 6 * 86400));  // tEndDate
                 body.Add(user.LeagueGrade);                             // bRankGrade
-                body.AddRange(BitConverter.GetBytes(rank));             // nRankingNo
+                body.AddRange(BitConverter.GetBytes(group.IndexOf(user) + 1)); // nRankingNo
                 body.AddRange(BitConverter.GetBytes(user.LeaguePoints));// n64WinPoint
                 body.AddRange(new byte[8 + 8]);                         // prize, total prize
                 body.Add((byte)(user.LeaguePrize > 0 ? 0 : 1));         // bPrizeOpenYN
                 LeaguePreSeason(body, user);
-                body.AddRange(BitConverter.GetBytes(group));            // nGroupUserCount
+                body.AddRange(BitConverter.GetBytes(group.Count));      // nGroupUserCount
                 session.Send(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMSC_LEAGUE_RANKING_INFO_RES_TAG, body);
+            };
+
+            // The league list (api_RankingList_Get.asp, USN): the season in the server's time (UTC+9), the
+            // user's grade, place and points, last season's prize, and the grade's accounts in order;
+            // whole for an unknown user too (ReturnCode 12, no one listed), as the client reads the dates
+            // either way.
+            GameServerHost.WebAnswers["api_rankinglist_get.asp"] = query =>
+            {
+                Account user = query.User("USN") ?? new Account { Nickname = "", LeagueGrade = 0 };
+                List<Account> group = LeagueGroup(query.Host, user);
+                DateTime start = DateTime.UtcNow.AddDays(-1).AddHours(9);
+                StringBuilder sb = new StringBuilder("{\"ReturnCode\":").Append(user.LeagueGrade == 0 ? 12 : 0).Append(",\"RankingStatus\":1,\"DateSeq\":1,\"StartDate\":\"").Append(start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
+                    .Append("\",\"EndDate\":\"").Append(start.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("\",\"MyScreenName\":\"").Append(user.Nickname)
+                    .Append("\",\"RankGrade\":").Append(user.LeagueGrade).Append(",\"GroupIndex\":1,\"MyRanking\":").Append(group.IndexOf(user) + 1).Append(",\"MyWinPoint\":").Append(user.LeaguePoints)
+                    .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":1,\"PreWinPoint\":0,\"PrePrize\":").Append(user.LeaguePrize)
+                    .Append(",\"PrizeReceiveYN\":").Append(user.LeaguePrize > 0 ? 0 : 1).Append(",\"ListCount\":").Append(group.Count).Append(",\"RankingList\":[");
+                for (int i = 0; i < group.Count; i++)
+                    sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(group[i].Nickname)
+                        .Append("\",\"ListPicture\":\"\",\"ListWinPoint\":").Append(group[i].LeaguePoints).Append(",\"ListPrize\":0}");
+                return sb.Append("]}").ToString();
             };
 
             // LMCS_LeagueRankingRewardReq -> LMSC_LeagueRankingRewardRes: last season's prize goes to the
@@ -272,6 +284,17 @@ namespace StubServer
                     + "{\"BannerSeq\":7,\"BannerImage\":\"banner/" + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
                     + "{\"BannerSeq\":8,\"BannerImage\":\"banner/" + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"event\",\"SortNum\":5}]}";
             };
+        }
+
+        // The accounts of the user's league grade, more points first.
+        static List<Account> LeagueGroup(GameServerHost __host, Account __user)
+        {
+            List<Account> group = new List<Account>();
+            foreach (Account a in __host.Accounts)
+                if (a.LeagueGrade == __user.LeagueGrade)
+                    group.Add(a);
+            group.Sort((a, b) => b.LeaguePoints.CompareTo(a.LeaguePoints));
+            return group;
         }
 
         // Last season's grade, place, points and prize (the stand-in keeps only the prize): the grade

@@ -1,4 +1,4 @@
-// Stand-in answers of the game's lobby and web servers for jobs J46-J52 (profile, social, inbox, settings, tutorial, rating, quit).
+// Stand-in answers of the game's lobby and web servers for jobs J46-J52 (profile, social, inbox, settings, tutorial, report, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,8 +8,8 @@ namespace StubServer
 {
     static class JobsF
     {
-        // The accounts that have sent their rating.
-        static readonly HashSet<string> Rated = new HashSet<string>();
+        // A friend's present of chips.
+        const long PresentChips = 5000;
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
@@ -45,7 +45,7 @@ namespace StubServer
                     {
                         foreach (Gift gift in user.Inbox)
                         {
-                            sb.Append(gift == user.Inbox[0] ? "" : ",").Append("{\"Seq\":").Append(gift.Seq).Append(",\"PostType\":1,\"SendUSN\":0,\"SendPicture\":\"\",\"SendScreenName\":\"")
+                            sb.Append(gift == user.Inbox[0] ? "" : ",").Append("{\"Seq\":").Append(gift.Seq).Append(",\"PostType\":").Append(gift.PostType).Append(",\"SendUSN\":").Append(gift.SenderNo).Append(",\"SendPicture\":\"\",\"SendScreenName\":\"")
                                 .Append(gift.Sender).Append("\",\"SendTitle\":\"").Append(gift.Title).Append("\",\"ItemType\":").Append(gift.ItemType).Append(",\"ItemContent\":\"")
                                 .Append(gift.Count).Append("\",\"SendDate\":\"\",\"EndDate\":\"\",\"RemainingDayCount\":30,\"ViewYN\":0,\"SendMessage\":\"").Append(gift.Title).Append("\"}");
                         }
@@ -72,14 +72,160 @@ namespace StubServer
                 return "{\"ReturnCode\":0,\"TicketCount\":0,\"ReceiveChip\":" + chips + ",\"SendChip\":0,\"ReceiveGold\":0,\"ReceiveVoucher\":0}";
             };
 
-            // Game rating: taken once per USN (0), then 11 (already rated).
-            GameServerHost.WebAnswers["api_gameevaluation_set.asp"] = query =>
+            // One gift (USN, InboxSeq): SetMode 1 collects it (chips to the account's chips), 2 deletes
+            // it; 11 when the inbox holds no such gift.
+            GameServerHost.WebAnswers["api_userinboxview_set.asp"] = query =>
             {
-                string usn;
-                query.TryGetValue("USN", out usn);
-                lock (Rated)
-                    return "{\"ReturnCode\":" + (usn != null && Rated.Add(usn) ? 0 : 11) + "}";
+                Account user = query.User("USN");
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                lock (user.Inbox)
+                {
+                    Gift gift = user.Inbox.Find(g => g.Seq.ToString() == query.GetValueOrDefault("InboxSeq"));
+                    if (gift == null)
+                        return "{\"ReturnCode\":11}";
+                    if (query.GetValueOrDefault("SetMode") == "1" && gift.ItemType == 0)
+                        user.Money += gift.Count;
+                    user.Inbox.Remove(gift);
+                }
+                return "{\"ReturnCode\":0,\"Sub_ReturnCode\":0}";
             };
+
+            // Sending to another account's inbox (USN receiver, SendUSN sender): BoxType 2 with PostType 2
+            // is a present of chips (PresentChips, a friend's gift, post type 2), one at a time to each
+            // receiver (12 while it waits uncollected); BoxType 1 PostType 2 a friend request, which makes both friends at
+            // once (the stand-in has no message box to accept it in); 11 for an unknown account.
+            GameServerHost.WebAnswers["api_userinboxsend_set.asp"] = query =>
+            {
+                Account to = query.User("USN"), from = query.User("SendUSN");
+                if (to == null || from == null || to == from)
+                    return "{\"ReturnCode\":11}";
+                string box = query.GetValueOrDefault("BoxType"), post = query.GetValueOrDefault("PostType");
+                if (box == "1" && post == "2")
+                {
+                    lock (from.Friends)
+                    {
+                        if (!from.Friends.Contains(to.UserNo))
+                            from.Friends.Add(to.UserNo);
+                    }
+                    lock (to.Friends)
+                    {
+                        if (!to.Friends.Contains(from.UserNo))
+                            to.Friends.Add(from.UserNo);
+                    }
+                    return "{\"ReturnCode\":0}";
+                }
+                if (box != "2" || post != "2")
+                    return "{\"ReturnCode\":11}";
+                lock (to.Inbox)
+                {
+                    if (Presented(to, from))
+                        return "{\"ReturnCode\":12}";
+                    int seq = 1;
+                    foreach (Gift g in to.Inbox)
+                        seq = Math.Max(seq, g.Seq + 1);
+                    to.Inbox.Add(new Gift { Seq = seq, PostType = 2, SenderNo = from.UserNo, Count = PresentChips, Sender = from.Nickname, Title = from.Nickname });
+                }
+                return "{\"ReturnCode\":0}";
+            };
+
+            // The friend list (buddyServerCall.asp, method BUMsgSC_BuddyUserListAns) of the user whose
+            // login token is given, and the lobby's users (BUMsgSC_BuddyWaitListAns: the other accounts
+            // logged in); proc_stat 12 for a wrong token.
+            GameServerHost.WebAnswers["buddyservercall.asp"] = query =>
+            {
+                Account user = query.User("userUSN");
+                if (user == null || user.LoginToken != query.GetValueOrDefault("userLoginToken"))
+                    return "{\"proc_stat\":12}";
+                List<int> listed = new List<int>();
+                if (query.GetValueOrDefault("method") == "BUMsgSC_BuddyUserListAns")
+                {
+                    lock (user.Friends)
+                        listed.AddRange(user.Friends);
+                }
+                else
+                {
+                    foreach (Account a in query.Host.Accounts)
+                        if (a.Online && a != user)
+                            listed.Add(a.UserNo);
+                }
+                // No one listed: no list at all (the client's "no friends" branch).
+                if (listed.Count == 0)
+                    return "{\"proc_stat\":0}";
+                return "{\"proc_stat\":0,\"BUDDY_RETURN\":[" + string.Join(",", listed.ConvertAll(no => "{\"m_lusn\":" + no + "}")) + "]}";
+            };
+
+            // The listed users' details (api_UserListInfo_get.asp: USN "1002|1003|", MyUSN) and a search
+            // by nickname (api_UserOnlineListInfo_get.asp: ScreenName, USN the searcher).
+            GameServerHost.WebAnswers["api_userlistinfo_get.asp"] = query =>
+            {
+                List<Account> found = new List<Account>();
+                foreach (string no in query.GetValueOrDefault("USN", "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Account a = query.Host.FindAccount(int.TryParse(no, out int userNo) ? userNo : 0);
+                    if (a != null)
+                        found.Add(a);
+                }
+                return UserList(found, query.User("MyUSN"));
+            };
+            GameServerHost.WebAnswers["api_useronlinelistinfo_get.asp"] = query =>
+            {
+                List<Account> found = new List<Account>();
+                string name = query.GetValueOrDefault("ScreenName", "");
+                foreach (Account a in query.Host.Accounts)
+                    if (name.Length > 0 && a.Nickname.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                        found.Add(a);
+                return UserList(found, query.User("USN"));
+            };
+
+            // A profile's web part (LoginUSN looking at ProfileUSN): open, no likes, its status text.
+            GameServerHost.WebAnswers["api_userprofileview_get.asp"] = query =>
+            {
+                Account user = query.User("ProfileUSN");
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                return "{\"ReturnCode\":0,\"ProfileOpenYN\":1,\"LikeClickCount\":0,\"LikeClickLeftTime\":0,\"Thinking\":\"" + Escape(user.Thinking) + "\"}";
+            };
+
+            // The profile's status text (USN, Thinking), kept for the account.
+            GameServerHost.WebAnswers["api_todaythinking_set.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                user.Thinking = query.GetValueOrDefault("Thinking", "");
+                return "{\"ReturnCode\":0}";
+            };
+        }
+
+        // Whether a present of the sender's waits in the receiver's inbox (the inbox lock held).
+        static bool Presented(Account __to, Account __from)
+        {
+            return __to.Inbox.Exists(g => g.PostType == 2 && g.SenderNo == __from.UserNo);
+        }
+
+        // The social list's user entries (UserList) of these accounts, as seen by me: level 1, the
+        // lobby position (1 online), whether a present can be sent, and friendship (2 friends).
+        static string UserList(List<Account> __users, Account __me)
+        {
+            StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"TotalCheeringCount\":0,\"UserList\":[");
+            foreach (Account a in __users)
+            {
+                bool friend, presented;
+                lock (a.Friends)
+                    friend = __me != null && a.Friends.Contains(__me.UserNo);
+                lock (a.Inbox)
+                    presented = __me != null && Presented(a, __me);
+                sb.Append(a == __users[0] ? "" : ",").Append("{\"USN\":").Append(a.UserNo).Append(",\"ScreenName\":\"").Append(Escape(a.Nickname))
+                    .Append("\",\"AvatarUrl\":\"\",\"UserLevel\":1,\"ProfileOpenYN\":1,\"Position\":").Append(a.Online ? 1 : 0).Append(",\"GameType\":0,\"CheeringYN\":")
+                    .Append(presented ? 0 : 1).Append(",\"SendLeftTime\":").Append(presented ? 86400 : 0).Append(",\"FriendInviteCheck\":").Append(friend ? 2 : 0).Append("}");
+            }
+            return sb.Append("]}").ToString();
+        }
+
+        static string Escape(string __text)
+        {
+            return __text.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }

@@ -97,6 +97,8 @@ namespace StubServer
             {
                 _host.Write("[lobby] " + e.Message);
             }
+            if (User != null)
+                User.Online = false;
             _host.Write("[lobby] closed");
             _client.Close();
         }
@@ -233,6 +235,7 @@ namespace StubServer
                 if (!__byToken)
                     account.LoginToken = Guid.NewGuid().ToString("N");
                 User = account;
+                account.Online = true;
                 WriteLoginInfo(body, account, __pk[__siteAt], __pk[__siteAt + 1]);
             }
             else
