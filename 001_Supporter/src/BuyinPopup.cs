@@ -175,6 +175,7 @@ public class BuyinPopup : PopupBase, IPopupOption_CloseOnCurtainClick
     MPSC_BuyinInfo GetBuyinInfo(MPSC_BuyinInfo __info)
     {
         MPSC_BuyinInfo result = new MPSC_BuyinInfo();
+        result.cSeat = __info.cSeat;
         result.n64Min = __info.n64Min;
         result.n64DefaultBuyinAccount = __info.n64DefaultBuyinAccount;
         result.n64Max = __info.n64Max;

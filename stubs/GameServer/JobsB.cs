@@ -80,6 +80,10 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
+                // Then the table: an option's table plays as the option says, any other number as Hold'em.
+                ushort tableNo = BitConverter.ToUInt16(pk, at + 8);
+                var o = Array.Find(Options, x => x.no == tableNo);
+                Table.Get(session.Host, tableNo, o.siNo == 3, o.no != 0 ? o.seed : Options[0].seed).Join(session);
             };
         }
 

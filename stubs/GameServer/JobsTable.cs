@@ -1,0 +1,698 @@
+// Stand-in for the game server's tables (J17-J21, and the own rooms and tournaments that are tables too): each table, by its number, seats the players who connect and a house player who checks or calls, deals Hold'em or Omaha hands and settles them by the hand ranking.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace StubServer
+{
+    /// <summary>The game server's table packets, answered by the table the connection joined.</summary>
+    static class JobsTable
+    {
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            int at = HS_PK_HEADER.header_length;
+            // MPCS_SitDownReq (bType, bAutoSitdownType, cSeat).
+            On(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPCS_SITDOWN_REQ_TAG, (t, s, pk) => t.OnSitDown(s, pk[at], (sbyte)pk[at + 2]));
+            // MPCS_AccountReq (bType, n64Cash).
+            On(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPCS_ACCOUNT_REQ_TAG, (t, s, pk) => t.OnBuyin(s, BitConverter.ToInt64(pk, at + 1)));
+            // MPCS_HO_SelectRes / MPCS_OH_SelectRes (dwBtnFlags, n64Bet, dwTableActionID).
+            foreach (int hw in new[] { FPPacketHO.HPD_HO, FPPacketOH.HPD_OH })
+                On(hw, FPPacketHO.MPCS_HO_SELECT_RES_TAG, (t, s, pk) => t.OnSelect(s, BitConverter.ToUInt32(pk, at), BitConverter.ToInt64(pk, at + 4), BitConverter.ToUInt32(pk, at + 12)));
+            On(FPPacket.HPD_PLAY, FPPacket.MPCS_STAGE_END_RES_TAG, (t, s, pk) => t.OnStageEnd(s));
+            On(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG, (t, s, pk) => t.OnClose(s));
+            On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => t.PassOn(pk));
+            On(FPPacket.HPD_SYS, FPPacket.MPBT_DEFINED_MSG_TAG, (t, s, pk) => t.PassOn(pk));
+        }
+
+        static void On(int __hWord, int __lWord, Action<Table, LobbySession, byte[]> __answer)
+        {
+            GameServerHost.LobbyAnswers[(__hWord, __lWord)] = (session, pk) =>
+            {
+                Table table = Table.Of(session);
+                if (table != null)
+                    __answer(table, session, pk);
+            };
+        }
+    }
+
+    /// <summary>
+    /// One table of the game server. Packets are laid out as the client's ReadContent reads them;
+    /// Omaha uses its own group (HPD_OH) with the same tags, six seats and four hole cards.
+    /// </summary>
+    public class Table
+    {
+        /// <summary>A seat: a connected player's (Session set) or the house player's.</summary>
+        class Seat
+        {
+            public sbyte No;
+            public LobbySession Session;
+            public Account User;
+            public int UserNo;
+            public string Name;
+            public long Chips;
+            public long RoundBet;
+            public bool InHand;
+            public bool Folded;
+            public bool Acted;
+            public byte[] Cards;
+        }
+
+        const uint ST_SITDOWN = FPDefine.MD_ST_SITDOWN;
+        const uint ST_PLAY = FPDefine.MD_ST_SITDOWN | FPDefine.MD_ST_SITPLAY;
+        const int HouseUserNo = 999;
+
+        static readonly Dictionary<(GameServerHost, int), Table> Tables = new Dictionary<(GameServerHost, int), Table>();
+
+        public readonly int No;
+        public readonly bool Omaha;
+        public readonly long SBlind;
+        public readonly long BBlind;
+        readonly int _seats;
+        readonly int _hw;
+        readonly int _arrays;
+        readonly int _hole;
+        readonly Seat[] _seat;
+        readonly List<LobbySession> _viewers = new List<LobbySession>();
+        readonly Random _random;
+        uint _stageNo;
+        uint _actionId;
+        uint _state;
+        sbyte _dealer = -1;
+        sbyte _turn = -1;
+        long _curBet;
+        long _pot;
+        byte[] _board = new byte[5];
+        int _boardCount;
+        Queue<byte> _deck;
+        bool _waitEnd;
+
+        Table(int __no, bool __omaha, long __seed)
+        {
+            No = __no;
+            Omaha = __omaha;
+            SBlind = __seed;
+            BBlind = __seed * 2;
+            _seats = 6;
+            _hw = __omaha ? FPPacketOH.HPD_OH : FPPacketHO.HPD_HO;
+            _arrays = __omaha ? 6 : 9;
+            _hole = __omaha ? 4 : 2;
+            _seat = new Seat[_seats];
+            _random = new Random(__no);
+            // The house player sits at seat 0 with the table's largest buy-in.
+            _seat[0] = new Seat { No = 0, UserNo = HouseUserNo, Name = "house", Chips = BuyinMax };
+        }
+
+        public long BuyinMin { get { return BBlind * 20; } }
+        public long BuyinMax { get { return BBlind * 100; } }
+
+        /// <summary>The table of this number on this server, made on first use.</summary>
+        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed)
+        {
+            lock (Tables)
+            {
+                Table table;
+                if (!Tables.TryGetValue((__host, __no), out table))
+                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed);
+                return table;
+            }
+        }
+
+        /// <summary>The table a connection has joined, if any.</summary>
+        public static Table Of(LobbySession __session)
+        {
+            lock (Tables)
+            {
+                foreach (Table t in Tables.Values)
+                    lock (t)
+                        if (t._viewers.Contains(__session))
+                            return t;
+            }
+            return null;
+        }
+
+        Seat SeatOf(LobbySession __session)
+        {
+            return _seat.FirstOrDefault(s => s != null && s.Session == __session);
+        }
+
+        IEnumerable<Seat> Seated { get { return _seat.Where(s => s != null); } }
+
+        IEnumerable<Seat> InHand { get { return Seated.Where(s => s.InHand && !s.Folded); } }
+
+        void Broadcast(int __hWord, int __lWord, ArrayList __body)
+        {
+            foreach (LobbySession s in _viewers)
+                s.Send(__hWord, __lWord, __body);
+        }
+
+        // ---- joining, seats and buy-in ----
+
+        /// <summary>After the connect reply: the table option (0x101) and the table as this viewer sees it (0x140).</summary>
+        public void Join(LobbySession __session)
+        {
+            lock (this)
+            {
+                if (!_viewers.Contains(__session))
+                    _viewers.Add(__session);
+                ArrayList option = new ArrayList();
+                option.Add((byte)_seats);
+                option.Add((byte)0);
+                option.Add((byte)0);
+                option.AddRange(BitConverter.GetBytes(SBlind));
+                option.AddRange(BitConverter.GetBytes(BBlind));
+                option.Add((byte)15);
+                option.Add((byte)0);
+                __session.Send(_hw, FPPacketHO.MPSC_HO_TABLE_OPTION_TAG, option);
+                __session.Send(_hw, FPPacketHO.MPSC_HO_TABLE_INFO2_TAG, TableInfo(__session));
+            }
+        }
+
+        ArrayList TableInfo(LobbySession __viewer)
+        {
+            Seat me = SeatOf(__viewer);
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes((uint)No));
+            body.AddRange(BitConverter.GetBytes(_stageNo));
+            body.Add((byte)(me != null ? me.No : -1));
+            body.Add((byte)15);
+            body.AddRange(BitConverter.GetBytes(_state));
+            body.Add((byte)_dealer);
+            body.Add((byte)0xFF);
+            body.Add((byte)0);
+            body.Add((byte)0);
+            body.Add((byte)0);
+            for (int i = 0; i < _arrays; i++)
+                WriteSeatData(body, i < _seats ? _seat[i] : null);
+            for (int i = 0; i < _arrays; i++)
+                WriteCards(body, i < _seats ? _seat[i] : null, __viewer);
+            for (int b = 0; b < 2; b++)
+            {
+                body.Add((byte)_boardCount);
+                body.AddRange(b == 0 ? _board : new byte[5]);
+            }
+            for (int i = 0; i < _arrays; i++)
+                body.AddRange(BitConverter.GetBytes(i == 0 ? _pot : 0L));
+            for (int i = 0; i < _arrays; i++)
+                body.AddRange(BitConverter.GetBytes(i < _seats && _seat[i] != null ? _seat[i].RoundBet : 0L));
+            return body;
+        }
+
+        // MS_SeatData2: state, user no, chips, grade, level, income, nick 33, type, site, country 3,
+        // monthly ranking, tournament wins, platform, icon, avatar 3.
+        void WriteSeatData(ArrayList __body, Seat __s)
+        {
+            uint state = __s == null ? 0 : __s.InHand ? ST_PLAY | (__s.Folded ? (uint)FPDefine.MD_ST_FOLDED_SEAT : 0) : ST_SITDOWN;
+            __body.AddRange(BitConverter.GetBytes(state));
+            __body.AddRange(BitConverter.GetBytes(__s == null ? 0 : __s.UserNo));
+            __body.AddRange(BitConverter.GetBytes(__s == null ? 0L : __s.Chips));
+            __body.Add((byte)0);
+            __body.Add((byte)1);
+            __body.AddRange(BitConverter.GetBytes(0L));
+            HS_PK_HEADER.WriteASCIIArray(__body, __s == null ? "" : __s.Name, 33);
+            __body.Add((byte)0);
+            __body.Add((byte)161);
+            HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);
+            __body.Add((byte)0);
+            __body.AddRange(BitConverter.GetBytes(0));
+            __body.AddRange(new byte[5]);
+        }
+
+        // A seat's hole cards as this receiver may see them: its own, or face down (128).
+        void WriteCards(ArrayList __body, Seat __s, LobbySession __viewer)
+        {
+            bool has = __s != null && __s.InHand && __s.Cards != null;
+            __body.Add((byte)(has ? _hole : 0));
+            for (int c = 0; c < _hole; c++)
+                __body.Add(!has ? (byte)0 : __s.Session == __viewer ? __s.Cards[c] : (byte)128);
+        }
+
+        /// <summary>
+        /// MPCS_SitDownReq (bType 1 sit, 0 stand; bAutoSitdownType; cSeat): seat-down (3/50), then the
+        /// buy-in info (19/52) once the client knows its seat; standing gives the table chips back.
+        /// </summary>
+        public void OnSitDown(LobbySession __session, byte __type, sbyte __seat)
+        {
+            lock (this)
+            {
+                Seat mine = SeatOf(__session);
+                if (__type == 0)
+                {
+                    if (mine != null)
+                        Stand(mine);
+                    return;
+                }
+                if (mine != null || __seat < 0 || __seat >= _seats || _seat[__seat] != null || __session.User == null)
+                    return;
+                Account user = __session.User;
+                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = user.Id };
+                _seat[__seat] = s;
+                ArrayList down = new ArrayList();
+                down.Add((byte)s.No);
+                WriteSeatData(down, s);
+                Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_DOWN2_TAG, down);
+                ArrayList buyin = new ArrayList();
+                buyin.Add((byte)MPSC_BuyinInfo.Type.eBI_NORMAL);
+                buyin.Add((byte)s.No);
+                buyin.AddRange(BitConverter.GetBytes(Math.Min(BuyinMax, user.Money)));
+                buyin.AddRange(BitConverter.GetBytes(Math.Min(BuyinMin, user.Money)));
+                buyin.AddRange(BitConverter.GetBytes(user.Money));
+                buyin.AddRange(BitConverter.GetBytes(Math.Min(BBlind * 50, user.Money)));
+                __session.Send(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPSC_BUYIN_INFO_TAG, buyin);
+            }
+        }
+
+        /// <summary>
+        /// MPCS_AccountReq (bType, n64Cash): a buy-in within the range and the account's chips is
+        /// taken from the account, answered with 19/55 and the account change 2/39; then a hand starts.
+        /// </summary>
+        public void OnBuyin(LobbySession __session, long __cash)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s == null || s.Chips > 0)
+                    return;
+                Account user = s.User;
+                // Error 1: out of the range or more than the account holds.
+                byte error = (byte)(__cash < BuyinMin || __cash > BuyinMax || __cash > user.Money ? 1 : 0);
+                if (error == 0)
+                {
+                    user.Money -= __cash;
+                    s.Chips = __cash;
+                }
+                ArrayList res = new ArrayList();
+                res.Add((byte)MPSC_AccountCashRes.Type.eAR_BUYIN);
+                res.Add(error);
+                res.Add((byte)s.No);
+                res.AddRange(BitConverter.GetBytes(s.UserNo));
+                res.AddRange(BitConverter.GetBytes(s.Chips));
+                res.AddRange(BitConverter.GetBytes(user.Money));
+                Broadcast(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPSC_ACCOUNT_RES_TAG, res);
+                SendAccount(s);
+                if (error == 0 && _turn < 0 && !_waitEnd)
+                    StartHand();
+            }
+        }
+
+        // MPSC_ChangeAccount (2/39): MS_AccountInfo3 of the account.
+        static void SendAccount(Seat __s)
+        {
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes(1));
+            body.AddRange(BitConverter.GetBytes(__s.User.Money));
+            body.AddRange(BitConverter.GetBytes((ushort)0));
+            body.AddRange(BitConverter.GetBytes(__s.User.Money));
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.Add((byte)1);
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.AddRange(BitConverter.GetBytes(0L));
+            __s.Session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
+        }
+
+        // The seat's chips go back to the account; a player in a hand folds first.
+        void Stand(Seat __s)
+        {
+            if (__s.InHand && !__s.Folded && _turn >= 0)
+                Apply(__s, FPDefine.MD_BTN_FOLD, 0, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_CLOSE_REQUEST);
+            __s.User.Money += __s.Chips;
+            __s.Chips = 0;
+            _seat[__s.No] = null;
+            ArrayList info = new ArrayList();
+            info.Add((byte)__s.No);
+            info.AddRange(BitConverter.GetBytes(0u));
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_INFO_TAG, info);
+            if (__s.Session != null)
+                SendAccount(__s);
+        }
+
+        /// <summary>MPBT_ConnectClose (1/3): the close info (1/4) to the leaver, who stands up and leaves the table.</summary>
+        public void OnClose(LobbySession __session)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                ArrayList body = new ArrayList();
+                body.Add((byte)(s != null ? s.No : -1));
+                if (s != null)
+                    Stand(s);
+                __session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_CLOSE_INFO_TAG, body);
+                _viewers.Remove(__session);
+            }
+        }
+
+        /// <summary>A chat or emoticon (MPBT_SysMsg, MPBT_DefinedMsg) passed on to everyone at the table.</summary>
+        public void PassOn(byte[] __pk)
+        {
+            lock (this)
+            {
+                ArrayList body = new ArrayList();
+                for (int i = HS_PK_HEADER.header_length; i < __pk.Length; i++)
+                    body.Add(__pk[i]);
+                Broadcast(BitConverter.ToUInt16(__pk, 2), BitConverter.ToUInt16(__pk, 4), body);
+            }
+        }
+
+        // ---- a hand ----
+
+        void SendState(uint __state)
+        {
+            _state = __state;
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_TABLE_STATE_TAG, new ArrayList(BitConverter.GetBytes(__state)));
+        }
+
+        // Needs two seats with chips; the house player buys in again when it has none.
+        void StartHand()
+        {
+            if (_seat[0] != null && _seat[0].Chips < BBlind)
+                _seat[0].Chips = BuyinMax;
+            List<Seat> players = Seated.Where(s => s.Chips >= BBlind).ToList();
+            if (players.Count < 2)
+                return;
+            _stageNo++;
+            _pot = 0;
+            _curBet = 0;
+            _board = new byte[5];
+            _boardCount = 0;
+            List<byte> cards = Enumerable.Range(1, 52).Select(c => (byte)c).OrderBy(c => _random.Next()).ToList();
+            _deck = new Queue<byte>(cards);
+            uint mark = 0;
+            foreach (Seat s in Seated)
+            {
+                s.InHand = players.Contains(s);
+                s.Folded = false;
+                s.RoundBet = 0;
+                s.Cards = null;
+                if (s.InHand)
+                    mark |= 1u << s.No;
+            }
+            _dealer = Next(_dealer, o => o.Chips >= BBlind);
+            SendState((uint)FPDefineTableState.HO_STATE_START_TIME);
+            ArrayList stage = new ArrayList();
+            stage.AddRange(BitConverter.GetBytes(_stageNo));
+            stage.Add((byte)_dealer);
+            stage.AddRange(BitConverter.GetBytes(mark));
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_INFO_TAG, stage);
+            SendState((uint)FPDefineTableState.HO_STATE_BLIND);
+            // Heads-up the dealer posts the small blind; otherwise the seat after the dealer does.
+            Func<Seat, bool> playing = o => o.InHand && !o.Folded;
+            Seat sb = players.Count == 2 ? _seat[_dealer] : _seat[Next(_dealer, playing)];
+            Seat bb = _seat[Next(sb.No, playing)];
+            Blind(sb, FPDefine.MD_BTN_SMALL, SBlind);
+            Blind(bb, FPDefine.MD_BTN_BIG, BBlind);
+            foreach (Seat s in players)
+                s.Cards = Enumerable.Range(0, _hole).Select(i => _deck.Dequeue()).ToArray();
+            foreach (LobbySession viewer in _viewers)
+            {
+                ArrayList dealt = new ArrayList();
+                for (int i = 0; i < _arrays; i++)
+                    WriteCards(dealt, i < _seats ? _seat[i] : null, viewer);
+                viewer.Send(_hw, FPPacketHO.MPSC_HO_DEALTCARD_INFO_TAG, dealt);
+            }
+            SendState((uint)FPDefineTableState.HO_STATE_BET_FIRST);
+            foreach (Seat s in players)
+                s.Acted = false;
+            Ask(Next(bb.No, playing));
+        }
+
+        // The next seat after this one that holds (a seat with chips before a hand, one still in it during a hand).
+        sbyte Next(sbyte __from, Func<Seat, bool> __holds)
+        {
+            for (int i = 1; i <= _seats; i++)
+            {
+                Seat s = _seat[(__from + i + _seats) % _seats];
+                if (s != null && __holds(s))
+                    return s.No;
+            }
+            return __from;
+        }
+
+        void Blind(Seat __s, uint __flag, long __amount)
+        {
+            long bet = Math.Min(__amount, __s.Chips);
+            __s.Chips -= bet;
+            __s.RoundBet += bet;
+            _curBet = Math.Max(_curBet, __s.RoundBet);
+            ArrayList body = new ArrayList();
+            body.Add((byte)__s.No);
+            body.AddRange(BitConverter.GetBytes(__s.Chips));
+            body.AddRange(BitConverter.GetBytes(__flag));
+            body.AddRange(BitConverter.GetBytes(bet));
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.AddRange(BitConverter.GetBytes(__s.Chips + __s.RoundBet));
+            Broadcast(_hw, FPPacketHO.MPSC_HO_BLIND_INFO_TAG, body);
+        }
+
+        // The turn request (0x117) to the acting seat only; the house player answers at once.
+        void Ask(sbyte __seat)
+        {
+            _turn = __seat;
+            _actionId++;
+            Seat s = _seat[__seat];
+            long toCall = Math.Min(_curBet - s.RoundBet, s.Chips);
+            uint flags = FPDefine.MD_BTN_FOLD;
+            if (toCall == 0)
+                flags |= FPDefine.MD_BTN_CHECK | FPDefine.MD_BTN_BET;
+            else if (toCall >= s.Chips)
+                flags |= FPDefine.MD_BTN_ALLIN_CALL;
+            else
+                flags |= FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_RAISE;
+            if (s.Session == null)
+            {
+                Apply(s, toCall == 0 ? FPDefine.MD_BTN_CHECK : flags & (FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_ALLIN_CALL), toCall, 0);
+                return;
+            }
+            ArrayList body = new ArrayList();
+            body.Add((byte)s.No);
+            body.AddRange(BitConverter.GetBytes(s.Chips));
+            body.AddRange(BitConverter.GetBytes(flags));
+            body.AddRange(BitConverter.GetBytes(s.Chips + s.RoundBet));
+            body.AddRange(BitConverter.GetBytes(toCall));
+            body.AddRange(BitConverter.GetBytes(Math.Min(toCall + BBlind, s.Chips)));
+            body.AddRange(BitConverter.GetBytes(s.Chips));
+            body.AddRange(BitConverter.GetBytes(_pot));
+            body.AddRange(BitConverter.GetBytes(_pot / 2));
+            body.AddRange(BitConverter.GetBytes(_pot / 3));
+            body.AddRange(BitConverter.GetBytes(_actionId));
+            s.Session.Send(_hw, FPPacketHO.MPSC_HO_SELECT_REQ_TAG, body);
+        }
+
+        /// <summary>MPCS_HO_SelectRes / MPCS_OH_SelectRes (dwBtnFlags, n64Bet, dwTableActionID) of the seat whose turn it is.</summary>
+        public void OnSelect(LobbySession __session, uint __flags, long __bet, uint __actionId)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s == null || s.No != _turn || __actionId != _actionId)
+                    return;
+                Apply(s, __flags, __bet, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_USER);
+            }
+        }
+
+        // Applies an action, tells every seat (0x119) and moves the hand on.
+        void Apply(Seat __s, uint __flags, long __bet, byte __by)
+        {
+            long toCall = Math.Max(0, _curBet - __s.RoundBet);
+            long bet = 0;
+            if ((__flags & FPDefine.MD_BTN_FOLD) != 0)
+                __s.Folded = true;
+            else if ((__flags & (FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_ALLIN_CALL)) != 0)
+                bet = Math.Min(toCall, __s.Chips);
+            else if ((__flags & (FPDefine.MD_BTN_BET | FPDefine.MD_BTN_RAISE | FPDefine.MD_BTN_ALLIN_RAISE)) != 0)
+                bet = Math.Min(Math.Max(__bet, toCall + BBlind), __s.Chips);
+            __s.Chips -= bet;
+            __s.RoundBet += bet;
+            if (__s.RoundBet > _curBet)
+            {
+                _curBet = __s.RoundBet;
+                foreach (Seat o in InHand)
+                    o.Acted = false;
+            }
+            __s.Acted = true;
+            ArrayList body = new ArrayList();
+            body.Add(__by);
+            body.Add((byte)__s.No);
+            body.AddRange(BitConverter.GetBytes(__s.Chips));
+            body.AddRange(BitConverter.GetBytes(__flags));
+            body.AddRange(BitConverter.GetBytes(bet));
+            body.AddRange(BitConverter.GetBytes(__s.Chips + __s.RoundBet));
+            Broadcast(_hw, FPPacketHO.MPSC_HO_SELECT_INFO_TAG, body);
+            Proceed();
+        }
+
+        void Proceed()
+        {
+            List<Seat> live = InHand.ToList();
+            if (live.Count == 1)
+            {
+                Settle();
+                return;
+            }
+            Seat next = live.Where(o => o.Chips > 0 && (!o.Acted || o.RoundBet < _curBet)).OrderBy(o => (o.No - _turn - 1 + _seats) % _seats).FirstOrDefault();
+            if (next != null && (live.Count(o => o.Chips > 0) > 1 || next.RoundBet < _curBet))
+            {
+                Ask(next.No);
+                return;
+            }
+            // The round is over: its bets go to the pot and the next cards come, or the showdown.
+            foreach (Seat o in Seated)
+            {
+                _pot += o.RoundBet;
+                o.RoundBet = 0;
+                o.Acted = false;
+            }
+            _curBet = 0;
+            while (_boardCount < 5)
+            {
+                if (_boardCount == 0)
+                {
+                    SendState((uint)FPDefineTableState.HO_STATE_BET_SECOND);
+                    ArrayList flop = new ArrayList();
+                    for (int i = 0; i < 3; i++)
+                        flop.Add(_board[_boardCount++] = _deck.Dequeue());
+                    Broadcast(_hw, FPPacketHO.MPSC_HO_BCARD3_INFO_TAG, flop);
+                }
+                else
+                {
+                    SendState(_boardCount == 3 ? (uint)FPDefineTableState.HO_STATE_BET_THIRD : (uint)FPDefineTableState.HO_STATE_BET_THIRD << 1);
+                    ArrayList one = new ArrayList();
+                    one.Add((byte)_boardCount);
+                    one.Add(_board[_boardCount++] = _deck.Dequeue());
+                    Broadcast(_hw, FPPacketHO.MPSC_HO_BCARD1_INFO_TAG, one);
+                }
+                if (live.Count(o => o.Chips > 0) > 1)
+                {
+                    Ask(Next(_dealer, o => o.InHand && !o.Folded && o.Chips > 0));
+                    return;
+                }
+            }
+            Settle();
+        }
+
+        // Showdown (or a fold): shown cards (0x113), hands (0x133), the pot (0x134), the result
+        // (0x135), then the end request (3/69).
+        void Settle()
+        {
+            _turn = -1;
+            foreach (Seat o in Seated)
+            {
+                _pot += o.RoundBet;
+                o.RoundBet = 0;
+            }
+            List<Seat> live = InHand.ToList();
+            bool show = live.Count > 1;
+            SendState((uint)FPDefineTableState.HO_STATE_SHOW);
+            Dictionary<Seat, (long score, uint flag, byte[] best)> hands = new Dictionary<Seat, (long, uint, byte[])>();
+            foreach (Seat o in live)
+            {
+                if (show)
+                {
+                    ArrayList shown = new ArrayList();
+                    shown.Add((byte)o.No);
+                    shown.Add((byte)_hole);
+                    shown.AddRange(o.Cards);
+                    Broadcast(_hw, FPPacketHO.MPSC_HO_PCARD_INFO_TAG, shown);
+                }
+                hands[o] = show ? HandRank.Best(o.Cards, _board, Omaha) : (0L, 0u, new byte[5]);
+            }
+            ArrayList handsInfo = new ArrayList();
+            for (int i = 0; i < _arrays; i++)
+            {
+                Seat o = i < _seats ? _seat[i] : null;
+                bool has = o != null && hands.ContainsKey(o) && show;
+                handsInfo.Add((byte)(has ? 1 : 0));
+                handsInfo.AddRange(has ? hands[o].best : new byte[5]);
+                handsInfo.AddRange(BitConverter.GetBytes(has ? hands[o].flag : 0u));
+            }
+            Broadcast(_hw, FPPacketHO.MPSC_HO_HANDS_INFO_TAG, handsInfo);
+            long top = hands.Values.Max(h => h.score);
+            List<Seat> winners = live.Where(o => hands[o].score == top).ToList();
+            long[] won = new long[_arrays];
+            foreach (Seat w in winners)
+                won[w.No] = _pot / winners.Count;
+            won[winners[0].No] += _pot % winners.Count;
+            ArrayList pot = new ArrayList();
+            pot.Add((byte)0);
+            pot.AddRange(BitConverter.GetBytes(_pot));
+            foreach (long w in won)
+                pot.AddRange(BitConverter.GetBytes(w));
+            Broadcast(_hw, FPPacketHO.MPSC_HO_POT_INFO_TAG, pot);
+            foreach (Seat w in winners)
+                w.Chips += won[w.No];
+            ArrayList result = new ArrayList();
+            for (int i = 0; i < _arrays; i++)
+                result.AddRange(BitConverter.GetBytes(i < _seats && _seat[i] != null ? _seat[i].Chips : 0L));
+            for (int i = 0; i < _arrays; i++)
+                result.AddRange(BitConverter.GetBytes(won[i]));
+            Broadcast(_hw, FPPacketHO.MPSC_HO_RESULT_INFO_TAG, result);
+            _pot = 0;
+            _waitEnd = true;
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_END_REQ_TAG, new ArrayList());
+        }
+
+        /// <summary>MPCS_StageEndRes (3/70): the stage clear (3/71), then the next hand.</summary>
+        public void OnStageEnd(LobbySession __session)
+        {
+            lock (this)
+            {
+                if (!_waitEnd)
+                    return;
+                _waitEnd = false;
+                foreach (Seat o in Seated)
+                {
+                    o.InHand = false;
+                    o.Cards = null;
+                }
+                _state = 0;
+                Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_CLEAR_TAG, new ArrayList());
+                StartHand();
+            }
+        }
+    
+        /// <summary>
+        /// The best five cards of a hand by the game's hand ranking (HandRanking_Calculator), ties
+        /// broken by the ranks; Omaha uses exactly two hole cards and three of the board. The flag
+        /// is the rank as the client names it (GameManager.GetStringJokbo: 2 high card ... 2048 royal flush).
+        /// </summary>
+        static class HandRank
+        {
+            static readonly uint[] Flags = { 2, 8, 16, 32, 64, 128, 256, 512, 1024, 2048 };
+
+            public static (long score, uint flag, byte[] best) Best(byte[] __hole, byte[] __board, bool __omaha)
+            {
+                (long score, uint flag, byte[] best) top = (-1, 0, null);
+                byte[] all = __hole.Concat(__board).ToArray();
+                for (int mask = 0; mask < 1 << all.Length; mask++)
+                {
+                    int fromHole = Enumerable.Range(0, __hole.Length).Count(i => (mask & 1 << i) != 0);
+                    if (CountBits(mask) != 5 || __omaha && fromHole != 2)
+                        continue;
+                    byte[] five = Enumerable.Range(0, all.Length).Where(i => (mask & 1 << i) != 0).Select(i => all[i]).ToArray();
+                    int rank = 0;
+                    int[] modi = new int[5];
+                    new HandRanking_Calculator().checker(five.Select(c => (int)c).ToArray(), ref rank, ref modi);
+                    // Aces high, except in the five-high straight.
+                    int[] values = five.Select(c => (c - 1) % 13 == 0 ? 14 : (c - 1) % 13 + 1).ToArray();
+                    if ((rank == 4 || rank == 8) && values.Contains(14) && values.Contains(2))
+                        values = values.Select(v => v == 14 ? 1 : v).ToArray();
+                    long score = rank;
+                    foreach (int v in values.OrderByDescending(v => values.Count(w => w == v)).ThenByDescending(v => v))
+                        score = score * 16 + v;
+                    if (score > top.score)
+                        top = (score, Flags[rank], five);
+                }
+                return top;
+            }
+
+            static int CountBits(int __mask)
+            {
+                int n = 0;
+                for (; __mask != 0; __mask &= __mask - 1)
+                    n++;
+                return n;
+            }
+        }
+    }
+}
