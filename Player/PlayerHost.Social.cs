@@ -38,10 +38,14 @@ public partial class PlayerHost
     static void BuildArena(MonthlyArenaPopup __popup)
     {
         ChildPrefabSystem views = (ChildPrefabSystem)__popup._container.gameObject.AddComponent(typeof(ChildPrefabSystem));
-        ChildViews(views, typeof(VMonthlyArenaMain), typeof(VMonthlyArena_DailyPointPopup), typeof(VMonthlyArena_RankPopup),
-            typeof(VMonthlyArena_RulePopup), typeof(VMonthlyArena_RewardInfoPopup));
+        MonoBehaviour rank = ChildViews(views, typeof(VMonthlyArenaMain), typeof(VMonthlyArena_DailyPointPopup), typeof(VMonthlyArena_RankPopup),
+            typeof(VMonthlyArena_RulePopup), typeof(VMonthlyArena_RewardInfoPopup))[2];
         for (int i = 1; i < views.listChildPrefabModel.Count; i++)
             views.listChildPrefabModel[i].bCreateOnAwake = false;
+        // The rank view's top three: a press on a ranker's background opens that user's profile.
+        GameObject area = Node(Node(Node(rank.gameObject, "trPopup"), "trLeft"), "trRankArea");
+        for (int i = 1; i <= 3; i++)
+            PartOf<UIEventTrigger>(Node(area, "Ranker" + i), "sprBG" + i).onClick.Add(new EventDelegate(rank, "OnClickUserInfo"));
     }
 
     // Another user's profile: the play counts by mode (holdem, omaha, tournament, sit & go) and the

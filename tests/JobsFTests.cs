@@ -135,6 +135,47 @@ public class JobsFTests
     }
 
     [Fact]
+    public void J51_ReportFromTheArenaRankersProfileSendsTheReportOfThatUser()
+    {
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                run.Server.FindAccount("player2").ArenaPoints = 9000L;
+                run.Find("TopController").OnClick_Arena();
+                dynamic main = null;
+                Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_btnRank") != null, 100));
+                run.Click(ProgramRun.Field(main, "_btnRank"));
+                // The top ranker's profile: player2's, nothing played.
+                dynamic rank = null;
+                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ((int[])ProgramRun.Field(rank, "_iRankUsn"))[0] == 1002, 100));
+                run.Click(rank.transform.Find("trPopup/trLeft/trRankArea/Ranker1/sprBG1"));
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = run.Find("UserBoxPopup")) != null && (string)ProgramRun.Field(box, "_lbl_ScreenName").text == "player2", 100));
+                Assert.Equal(1002, BitConverter.ToInt32(Packet(run, 20485, 24585), 10));
+                foreach (dynamic count in (Array)ProgramRun.Field(box, "_lbl_GamePlayCount"))
+                    Assert.Equal("0", (string)count.text);
+                // Reported with a comment.
+                box.OnClickReport();
+                dynamic report = null;
+                Assert.True(run.Run(() => (report = run.Find("ReportPopup")) != null, 30));
+                ProgramRun.Field(report, "_inputContents").value = "rude chat";
+                report.OnClickSubmit();
+                Assert.True(run.RunUntilServerSaw("badUserReport.asp", 100));
+                Assert.Contains("plaintiffUsn=1001", Seen(run, "badUserReport.asp"));
+                Assert.Contains("defendantUsn=1002", Seen(run, "badUserReport.asp"));
+                Assert.Contains("reportComment=rude+chat", Seen(run, "badUserReport.asp"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
+        }
+    }
+
+    [Fact]
     public void J52_BackKeyOnTheLoginScreenQuitsTheApp()
     {
         using (var run = new ProgramRun())
