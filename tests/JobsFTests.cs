@@ -31,6 +31,7 @@ public class JobsFTests
             run.StartInLobby();
             dynamic user = run.Server.FindAccount("player1");
             user.Thinking = "Feeling lucky";
+            user.Avatars.Add("A7");
             run.Find("TopController").OnClick_btnProfile();
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
@@ -40,6 +41,10 @@ public class JobsFTests
                 Assert.Equal(1001, BitConverter.ToInt32(Packet(run, 20485, tag), 10));
             // The config button opens the panel; a new text typed there is sent when it closes.
             run.Click(popup.btnConfig);
+            // The panel lists the avatars owned after the Facebook slot.
+            dynamic grid = ProgramRun.Field(popup.profileConfigPanel, "_grid_AvatarList").transform;
+            Assert.True(run.Run(() => (int)grid.childCount == 2, 100));
+            Assert.True(run.ServerSaw("api_UserAvatarList_get.asp?USN=1001"));
             ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay").value = "All in tonight";
             run.Click(popup.btnConfig);
             Assert.True(run.Run(() => (string)user.Thinking == "All in tonight", 100));

@@ -43,8 +43,10 @@ namespace StubServer
         public long LeaguePrize;
         // This month's arena points.
         public long ArenaPoints;
-        // The profile's status text, and whether a lobby connection is logged in as this account.
+        // The profile's status text, the avatars owned (by code), and whether a lobby connection is
+        // logged in as this account.
         public string Thinking = "";
+        public readonly List<string> Avatars = new List<string>();
         public bool Online;
     }
 

@@ -108,11 +108,12 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
             };
 
-            // Whether a user is logged in (SendChip.CheckLoginUser): another account with a lobby connection.
+            // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other
+            // account as logged in (a run has one client), a number of no account as not.
             GameServerHost.WebAnswers["userloginchecker.asp"] = query =>
             {
                 Account user = query.User("userUSN");
-                bool online = user != null && user.Online && user != query.User("checkerUSN");
+                bool online = user != null && user != query.User("checkerUSN");
                 return "[{\"login_check\":" + (online ? "true" : "false") + "}]";
             };
 

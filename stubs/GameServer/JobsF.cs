@@ -187,6 +187,19 @@ namespace StubServer
                 return "{\"ReturnCode\":0,\"ProfileOpenYN\":1,\"LikeClickCount\":0,\"LikeClickLeftTime\":0,\"Thinking\":\"" + Escape(user.Thinking) + "\"}";
             };
 
+            // The avatars the account owns (mall/api_UserAvatarList_get.asp, USN): code, image, no time limit.
+            GameServerHost.WebAnswers["api_useravatarlist_get.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                List<string> avatars;
+                lock (user.Avatars)
+                    avatars = new List<string>(user.Avatars);
+                return "{\"ReturnCode\":0,\"Avatar\":[" + string.Join(",", avatars.ConvertAll(code => "{\"AvatarCode\":\"" + Escape(code) + "\",\"AvatarImage\":\""
+                    + query.Host.WebUrl + "/cdn/avatar/" + Uri.EscapeDataString(code) + ".png\",\"AvatarDate\":0}")) + "]}";
+            };
+
             // The profile's status text (USN, Thinking), kept for the account.
             GameServerHost.WebAnswers["api_todaythinking_set.asp"] = query =>
             {
