@@ -1,10 +1,27 @@
-// The host's part of what every screen meets: the message boxes (CommonPopup) as their prefabs hold them.
+// The host's part of what every screen meets: the message boxes (CommonPopup) as their prefabs hold them, and
+// MainScene's toast (ToastPopup).
 using UnityEngine;
 
 public partial class PlayerHost
 {
     // The handlers a message box's buttons call, in the order CommonPopup.goButtons indexes them (OK, Cancel).
     static readonly string[] MessageBoxButtons = { "OnOkButton", "OnCancelButton" };
+
+    // MainScene's toast, which Singleton<ToastPopup> finds there (one it made itself would not have started
+    // when first asked): an anchor per position (ToastPopup.ePos) and the toast prefab, a label with its Toast.
+    partial void BuildCommon(GameObject[] __screens, GameObject[] __managers)
+    {
+        GameObject go = new GameObject("ToastPopup");
+        go.SetActive(false);
+        EngineHost.MarkBlank(go);
+        ToastPopup toast = go.AddComponent<ToastPopup>();
+        toast.movePath = new Transform[System.Enum.GetValues(typeof(ToastPopup.ePos)).Length];
+        for (int i = 0; i < toast.movePath.Length; i++)
+            toast.movePath[i] = go.transform.GetChild(i);
+        toast._refToast = Prefab("Toast", typeof(Toast));
+        toast._refToast.AddComponent<UILabel>();
+        go.SetActive(true);
+    }
 
     // A message box prefab: the popup script with its buttons.
     static GameObject MessageBox(string name, System.Type script)
