@@ -80,7 +80,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             dynamic popup = OpenLoginPopup(run);
-            Strings(run, "STRING_SIGNIN_ERROR_30", "STRING_SIGNIN_ERROR_31", "STRING_SIGNIN_PW_ERROR_1");
             string[][] cases =
             {
                 new[] { "play@er1", "secret1", "STRING_SIGNIN_ERROR_30" },
@@ -155,7 +154,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             dynamic login = LoginScreen(run);
-            Strings(run, "STRING_SIGNIN_ERROR_25");
             login.OnClickFacebook();
             Assert.True(run.RunUntilServerSaw("api_Member_set.asp"));
             dynamic popup = null;
@@ -227,7 +225,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             dynamic popup = OpenLoginPopup(run);
-            Strings(run, "STRING_SIGNIN_ID_ERROR_1");
             dynamic page = popup.page_SignUp;
             Labels(run, page);
             popup.OnClick_MainSwitch();
@@ -257,7 +254,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             dynamic popup = OpenLoginPopup(run);
-            Strings(run, "STRING_FORGOT_PASS_ID_NOMATCH");
             popup.OnClick_FindPassword();
             dynamic page = popup.page_Password;
             page.input_UserID.value = "nobody1";
@@ -306,7 +302,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            Strings(run, "STRING_SIGNIN_PW_ERROR_3", "STRING_SIGN_CHANGE_PW_FAIL", "STRING_CHANGE_PW_NOT_MATCH");
             NewObject(run, "OptionPopup_RightTab").OnClickChangePassword();
             dynamic change = null;
             Assert.True(run.Run(() => (change = run.Find("ChangePassword")) != null, 30));
@@ -342,7 +337,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            Strings(run, "STRING_POP_NETWORK_ERROR");
             run.Run(() => false, 170);
             object lobby = ProgramRun.Field(run.Server, "_lobby");
             var clients = (System.Collections.IList)ProgramRun.Field(lobby, "_clients");
@@ -399,14 +393,6 @@ public class JobsATests
         Type goType = ((object)((dynamic)popups).gameObject).GetType();
         dynamic go = Activator.CreateInstance(goType, new object[] { type });
         return go.AddComponent(run.Type(type));
-    }
-
-    // Strings the test reads back: each key's text is the key itself.
-    static void Strings(ProgramRun run, params string[] keys)
-    {
-        var table = (Dictionary<string, string>)run.Type("StringPack").GetField("_dicString", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        foreach (string key in keys)
-            table[key] = key;
     }
 
     // The newest message box (CommonPopup) open.

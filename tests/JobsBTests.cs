@@ -104,8 +104,7 @@ public class JobsBTests
             run.Find("GameSceneManager").gameUI.OnClick_Exit();
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            string expected = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_BASEGAME_EXIT" });
-            Assert.Equal(expected, (string)popup.lblMessage.text);
+            Assert.Equal("STRING_BASEGAME_EXIT", (string)popup.lblMessage.text);          // the string table's text: its key
             Assert.Equal("HoldemGame", run.OpenScene);
             popup.OnOkButton();
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));

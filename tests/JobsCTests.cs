@@ -91,7 +91,7 @@ public class JobsCTests
             bottom.OnClick_btnQuickPlay();
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 10));
-            Assert.Equal(StringPackText(run, "STRING_TN_MONEY"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
             Assert.False(run.ServerSaw("userDailyLossLimitRemainCntGet.asp"));
 
             SetPref(run, "GameQuickStart_nSeedMoney", 500);
@@ -133,7 +133,7 @@ public class JobsCTests
             Assert.NotNull(pk);
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal(StringPackText(run, "STRING_TNRES_NO_TMS"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TNRES_NO_TMS", (string)popup.lblMessage.text);
             Assert.Null(Packet(run, 33, 1));
 
             dynamic item = SitAndGoItem(run, 7);
@@ -187,7 +187,7 @@ public class JobsCTests
             dynamic shown = ((System.Collections.IList)ProgramRun.Field(list, "list_Tournament"))[0];
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal(StringPackText(run, "STRING_TN_SUCCESS"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TN_SUCCESS", (string)popup.lblMessage.text);
             Assert.Equal(1, (int)shown.info.bParticipated);
         }
     }
@@ -233,11 +233,6 @@ public class JobsCTests
         option.bMaxSeat = (byte)6;
         item.SetItem((dynamic)Activator.CreateInstance(run.Type("Client_QuarevanOption"), (object)option), false);
         return item;
-    }
-
-    static string StringPackText(ProgramRun run, string key)
-    {
-        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     // The saved login's start up to the open lobby, until the table options and game servers the

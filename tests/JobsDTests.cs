@@ -83,7 +83,7 @@ public class JobsDTests
                 Assert.True(run.RunUntilServerSaw("api_CashInfo_get.asp?USN=1001", 100));
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-                Assert.Equal(StringPack(run, "STRING_PAYMENT_OVER"), (string)popup.lblMessage.text);
+                Assert.Equal("STRING_PAYMENT_OVER", (string)popup.lblMessage.text);
                 run.Run(() => false, 30);
                 Assert.False(run.ServerSaw("Payment+Fail"));
             }
@@ -109,7 +109,7 @@ public class JobsDTests
             store.OnClickFreeRefill();
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            Assert.Equal(StringPack(run, "STRING_POP_FREE_REFILL1"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_POP_FREE_REFILL1", (string)popup.lblMessage.text);
             Assert.Equal(before, (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount);
 
             run.Server.FindAccount("player1").Money = 0L;
@@ -201,7 +201,7 @@ public class JobsDTests
             Assert.Null(run.Find("MiniGamePopup"));
             dynamic popup = run.Find("CommonPopup");
             Assert.NotNull(popup);
-            Assert.Equal(StringPack(run, "STRING_OLYMPICPOPUP_EVENTEND"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_OLYMPICPOPUP_EVENTEND", (string)popup.lblMessage.text);
         }
     }
 
@@ -245,11 +245,6 @@ public class JobsDTests
     {
         return run.Find("PopupManager").CreatePopup((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), type),
             (dynamic)Enum.Parse(run.Type("PopupManager+Popup_ActionType"), "ScaleAction"));
-    }
-
-    static string StringPack(ProgramRun run, string key)
-    {
-        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     static dynamic NewObject(ProgramRun run, string name)

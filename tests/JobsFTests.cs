@@ -76,8 +76,7 @@ public class JobsFTests
             string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
             Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
             dynamic friends = run.Find("Social_FriendList");
-            string none = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_POPUP_SOCIAL_FRIENDS_NO_FRIEDNS" });
-            Assert.True(run.Run(() => (string)friends.lbl_Msg_NoUser.text == none, 100));
+            Assert.True(run.Run(() => (string)friends.lbl_Msg_NoUser.text == "STRING_POPUP_SOCIAL_FRIENDS_NO_FRIEDNS", 100));
         }
     }
 

@@ -45,8 +45,7 @@ public class StartTests : IDisposable
         _run.Start();
         dynamic popup = null;
         Assert.True(_run.Run(() => (popup = _run.Find("CommonPopup")) != null, 900));
-        string expected = (string)_run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_LOGIN_PASSWORD" });
-        Assert.Equal(expected, (string)popup.lblMessage.text);
+        Assert.Equal("STRING_LOGIN_PASSWORD", (string)popup.lblMessage.text);   // the string table's text: its key
         Assert.NotEqual("Lobby", _run.OpenScene);
     }
 }
