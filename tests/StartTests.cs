@@ -47,5 +47,8 @@ public class StartTests : IDisposable
         Assert.True(_run.Run(() => (popup = _run.Find("CommonPopup")) != null, 900));
         Assert.Equal("STRING_LOGIN_PASSWORD", (string)popup.lblMessage.text);   // the string table's text: its key
         Assert.NotEqual("Lobby", _run.OpenScene);
+        // Its OK button (the box's first) closes it.
+        _run.Click(popup.goButtons[0]);
+        Assert.True(_run.Run(() => _run.Find("CommonPopup") == null, 30));
     }
 }
