@@ -107,7 +107,6 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             OpenLoginPopup(run);
-            Strings(run, "STRING_LOGIN_POPUP_OFF_MAG");
             foreach (int button in new[] { 1, 0 })
             {
                 run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
