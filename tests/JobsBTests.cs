@@ -62,8 +62,7 @@ public class JobsBTests
             Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
             dynamic view = run.Find("View_Main");
             int asked = run.ServerSawCount("packet 20490/45059");
-            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(view._tabGameType, "_arrTabGame")[1], "_tf");
-            holdemTab.gameObject.SendMessage("OnPress", true);
+            run.Press(run.LobbyTab(1));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.Equal(1, Packet(run, 20490, 45059)[10]);
             dynamic rows = view._holdemListController.wrapper.transform;

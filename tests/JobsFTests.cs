@@ -154,11 +154,9 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            dynamic lobby = run.Find("LobbyScene");
-            object holdem = Enum.Parse(run.Type("LobbyManager+eLobby_Tab_Type"), "Tab_Holdem");
-            // The game-type tab's slide end (TabGameType.CallbackEndMove).
-            run.Find("LobbyManager").LobbyTabKind = (dynamic)holdem;
-            lobby.Bridge_SelectLobbyMenu(1, true);
+            // The hold'em tab, once the first tab's start-up lists went out.
+            Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
+            run.Press(run.LobbyTab(1));
             dynamic start = null;
             Assert.True(run.Run(() => (start = run.Find("TutorialStartPopup")) != null, 300));
             Assert.True((bool)run.Prefs("HasKey", "IS_TUTORIALPOPUP_START"));
@@ -168,7 +166,10 @@ public class JobsFTests
             Assert.Equal("HOLDEM", ProgramRun.Field(tutorial, "curMode").ToString());
             tutorial.ClosePopup();
             run.Run(() => run.Find("TutorialPopup") == null, 100);
-            lobby.Bridge_SelectLobbyMenu(1, true);
+            int asked = run.ServerSawCount("packet 20490/45059");
+            run.Press(run.LobbyTab(2));
+            run.Press(run.LobbyTab(1));
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 60));
         }
     }
