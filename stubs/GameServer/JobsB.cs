@@ -20,7 +20,6 @@ namespace StubServer
             // game servers (LMSC_TableOptionList, LMSC_GSList).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
             {
-                _host = session.Host;
                 if (pk[HS_PK_HEADER.header_length] == 0)
                     return;
                 ArrayList body = new ArrayList();
@@ -49,11 +48,8 @@ namespace StubServer
             // mem/userDailyLossLimitRemainCntGet.asp: the account's chips as today's remaining limit.
             GameServerHost.WebAnswers["userdailylosslimitremaincntget.asp"] = query =>
             {
-                long money = 0;
-                if (_host != null)
-                    foreach (Account a in _host.Accounts)
-                        if (query.ContainsKey("usn") && a.UserNo.ToString() == query["usn"])
-                            money = a.Money;
+                Account user = query.User("usn");
+                long money = user == null ? 0 : user.Money;
                 return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + money + ",\"public_daily_limit_chips\":" + money
                     + ",\"proc_msg\":\"SUCCESS\",\"leftsecondtime\":3600}]}";
             };
@@ -104,10 +100,11 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
+                // Then the table: an option's table plays as the option says, any other number as Hold'em.
+                ushort tableNo = BitConverter.ToUInt16(pk, at + 8);
+                var o = Array.Find(Options, x => x.no == tableNo);
+                Table.Get(session.Host, tableNo, o.siNo == 3, o.no != 0 ? o.seed : Options[0].seed).Join(session);
             };
         }
-
-        // The host of this run, as the lobby connection last named it (the web answers have only the query).
-        static GameServerHost _host;
     }
 }
