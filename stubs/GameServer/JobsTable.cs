@@ -63,6 +63,7 @@ namespace StubServer
         const uint ST_PLAY = FPDefine.MD_ST_SITDOWN | FPDefine.MD_ST_SITPLAY;
         const int HouseUserNo = 999;
 
+        static int _accountSeq = 1;
         static readonly Dictionary<(GameServerHost, int), Table> Tables = new Dictionary<(GameServerHost, int), Table>();
 
         public readonly int No;
@@ -296,11 +297,12 @@ namespace StubServer
             }
         }
 
-        // MPSC_ChangeAccount (2/39): MS_AccountInfo3 of the account.
+        // MPSC_ChangeAccount (2/39): MS_AccountInfo3 of the account, under a sequence number newer
+        // than the login's (the client drops older ones).
         static void SendAccount(Seat __s)
         {
             ArrayList body = new ArrayList();
-            body.AddRange(BitConverter.GetBytes(1));
+            body.AddRange(BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref _accountSeq)));
             body.AddRange(BitConverter.GetBytes(__s.User.Money));
             body.AddRange(BitConverter.GetBytes((ushort)0));
             body.AddRange(BitConverter.GetBytes(__s.User.Money));
