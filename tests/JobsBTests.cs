@@ -140,21 +140,40 @@ public class JobsBTests
         }
     }
 
+    // Joins the option's table and sits at a seat by its sit button (after the daily-loss check),
+    // then waits for the buy-in popup the seat-down opens.
+    static dynamic SitDown(ProgramRun run, int optionNo, string scene, int seat)
+    {
+        JoinTable(run, optionNo, scene);
+        dynamic sits = null;
+        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6, 200));
+        sits[seat].OnSitButtonClick();
+        dynamic popup = null;
+        Assert.True(run.Run(() => (popup = run.Find("BuyinPopup")) != null, 300));
+        return popup;
+    }
+
     [Fact]
-    public void J17_TheSitButtonChecksTheDailyLossLimitAndAsksForItsSeat()
+    public void J17_SittingWithABuyinTakesTheClampedAmountFromTheAccount()
     {
         using (var run = new ProgramRun())
         {
-            JoinTable(run, 102, "HoldemGame");
-            // A seat's sit button, as the table prefab holds one for each seat (the host builds no seats).
-            object table = run.Find("GameSceneManager").gameObject;
-            dynamic sit = table.GetType().GetMethod("AddComponent", new[] { typeof(Type) }).Invoke(table, new object[] { run.Type("SitButton") });
-            sit.cSeat = (byte)4;
-            sit.OnSitButtonClick();
-            Assert.True(run.RunUntilServerSaw("packet 19/49"));
+            dynamic popup = SitDown(run, 102, "HoldemGame", 4);
             byte[] req = Packet(run, 19, 49);
             Assert.Equal(new byte[] { 1, 4 }, new[] { req[10], req[12] });
-            Assert.Equal(2, ((System.Collections.Generic.IEnumerable<string>)run.Server.Seen).Count(l => l.Contains("userDailyLossLimitRemainCntGet.asp")));
+            Assert.Equal(2, run.ServerSawCount("userDailyLossLimitRemainCntGet.asp"));
+            // 200 000 typed on the keypad (entered in tenths) is above the table's 100 big blinds: the popup clamps it.
+            dynamic keypad = ProgramRun.Field(popup, "_keypad");
+            run.Run(() => false, 2);
+            foreach (int digit in new[] { 2, 0, 0, 0, 0, 0, 0 })
+                run.Click(keypad.btnNumber[digit]);
+            run.Click(keypad.btnEnter);
+            Assert.Equal(100000L, (long)ProgramRun.Field(popup, "_CurrentBuyin"));
+            run.Click(ProgramRun.Field(popup, "_btn_OK"));
+            Assert.True(run.RunUntilServerSaw("packet 19/53"));
+            Assert.Equal(100000L, BitConverter.ToInt64(Packet(run, 19, 53), 11));
+            Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == 1000000L - 100000L, 100));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 900000L, 200));
         }
     }
 

@@ -1,0 +1,219 @@
+// The host's part of MainScene for table play (J17-J21): the table screen's prefab as the code reads it,
+// the table scene with its three games, the seats, cards, chips and the table UI (GameUI), with blank art.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public partial class PlayerHost
+{
+    partial void BuildTable(GameObject[] __screens, GameObject[] __managers)
+    {
+        GameObject screen = __screens[2];
+        GameSceneManager scene = screen.GetComponent<GameSceneManager>();
+
+        // The card every seat and the board deal from (AssignManager.goCard). The manager objects are
+        // blank (a lookup adds what it asks for), so each is picked by its name.
+        Array.Find(__managers, m => m.name == "AssignManager").GetComponent<AssignManager>().goCard = CardPrefab("Card");
+        BuyinKeyPad(Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>()._buyinPopup.gameObject);
+
+        // The table scene: HoldemGame, OmahaGame and SevenGame on one prefab, each disabled until
+        // AddGameKind keeps one; they share the scene's parts.
+        GameObject game = EngineHost.NewPrefab("BaseGame");
+        UserSlot slot = UserSlot(game);
+        UserChip chips = Part<UserChip>(game, "UserChip");
+        chips._refBetChip = ChipPrefab("BetChip", typeof(BetChip));
+        chips._refBetAni = ChipPrefab("BetChipAni", typeof(BetChipAni));
+        chips._refBetDealerTipChip = ChipPrefab("BetDealerTipChip", typeof(BetChip));
+        chips._refBetDealerTipAni = ChipPrefab("BetDealerTipAni", typeof(BetChipAni));
+        chips._objsBetPos = Positions(chips.gameObject, "BetPos");
+        chips._objsDealerPos = Positions(chips.gameObject, "DealerPos");
+        chips._objsUserPos = Positions(chips.gameObject, "UserPos");
+        chips._objsDealerTipPos = Positions(chips.gameObject, "DealerTipPos");
+        chips._chipPots_Normal = Parts<PotMoney>(chips.gameObject, "PotNormal", 2);
+        chips._chipPots_2 = Parts<PotMoney>(chips.gameObject, "Pot2", 2);
+        chips._chipTwicePots = Parts<PotMoney>(chips.gameObject, "TwicePot", 2);
+        TableCard board = Part<TableCard>(game, "TableCard");
+        board._trCardPos = Transforms(board.gameObject, "CardPos", 5);
+        board._trRunitTwiceTopCardPos = Transforms(board.gameObject, "TopCardPos", 5);
+        board._trRunitTwiceBottomCardPos = Transforms(board.gameObject, "BottomCardPos", 5);
+        // The 3D card opening: the 52 faces, the card backs (an index per back the shop sells) and its materials.
+        CardOpenAction open = Part<CardOpenAction>(game, "CardOpenAction");
+        open.textures = Textures(52);
+        open.texCardBack = Textures(9);
+        open._matA = new Material((Shader)null);
+        open._matB = new Material((Shader)null);
+        open._matBack = new Material((Shader)null);
+        foreach (Type kind in new[] { typeof(HoldemGame), typeof(OmahaGame), typeof(SevenGame) })
+        {
+            BaseGame b = (BaseGame)game.AddComponent(kind);
+            b.enabled = false;
+            b._goUserSlot = slot;
+            b._goUserChip = chips;
+            b._goTableCard = board;
+            b._cardOpenAction = open;
+            b._refTexTableHoldem = Textures(3);
+            b._refTexTableHoldem_Dealer = Textures(3);
+            b._refTexTableOmaha = Textures(3);
+            b._refTexTableOmaha_Dealer = Textures(3);
+            b._refTexTable_MonthlyArena = Textures(3);
+            b._refTexTableBG = Textures(2);
+            b._refTexTableTournament = Textures(2);
+            b._refTexTableTournament_Dealer = Textures(2);
+            b._refTexTableGold = Textures(1);
+            b._refTexTableGold_Dealer = Textures(1);
+            b._refTexTableSitAndGo_Dealer = Textures(1);
+        }
+        slot._objGameScene = game;
+        scene.refBaseGameScene = game;
+
+        // The table UI: GameSceneManagerAddOn spawns GameUI under the screen and hands it the main
+        // camera (whose first child is the culling camera).
+        GameObject ui = EngineHost.NewPrefab("GameUI");
+        GameUI gameUI = ui.AddComponent<GameUI>();
+        EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
+        bet._qbtnBet = Parts<UIQuickBetButton>(bet.gameObject, "QuickBet", 3);
+        bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
+        bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
+        gameUI.eventBetController = bet;
+        bet.gameUI = gameUI;
+        ChildPrefabSystem change = Part<ChildPrefabSystem>(ui, "ChangeTable");
+        change.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = Prefab("UI_ChangeTable", typeof(UI_ChangeTable)) });
+        gameUI.obj_ChangeTable = change.gameObject;
+        change.gameObject.SetActive(false);
+        GameObject camera = Child(screen, "MainCamera");
+        Child(camera, "CullingCamera");
+        scene._goMainCamera = camera;
+        GameSceneManagerAddOn addOn = screen.AddComponent<GameSceneManagerAddOn>();
+        addOn.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = ui, trsParent = screen.transform });
+        typeof(GameSceneManagerAddOn).GetField("goMainCamera", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(addOn, camera);
+    }
+
+    // The buy-in popup's keypad: its digit buttons (the digit is the third part of the name), the
+    // back, clear and double-zero keys and Enter.
+    static void BuyinKeyPad(GameObject __popup)
+    {
+        Buyin_KeyPad keypad = Part<Buyin_KeyPad>(__popup, "KeyPad");
+        keypad.btnNumber = new UIButton[10];
+        for (int i = 0; i < 10; i++)
+            keypad.btnNumber[i] = Part<UIButton>(keypad.gameObject, "Btn_Num_" + i);
+        keypad.btnSpecial = Parts<UIButton>(keypad.gameObject, "Btn_Special", 3);
+        keypad.btnEnter = Part<UIButton>(keypad.gameObject, "Btn_Enter");
+        keypad.input_code = Part<UIInput_Event>(keypad.gameObject, "Input");
+        typeof(BuyinPopup).GetField("_keypad", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(__popup.GetComponent<BuyinPopup>(), keypad);
+    }
+
+    // The seats: positions per table size (2/3/5/6/9 seats), the player's and the others' seat
+    // prefabs, the sit and invite buttons.
+    static UserSlot UserSlot(GameObject __game)
+    {
+        UserSlot slot = Part<UserSlot>(__game, "UserSlot");
+        slot.gameObject.AddComponent<ChildPrefabSystem>().listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = EngineHost.NewPrefab("FinalTable") });
+        slot._objsUserPos = Positions(slot.gameObject, "UserPos");
+        slot._ref_Player = SeatPrefab("User(M)", typeof(PlayableUser));
+        slot._ref_Enemy = SeatPrefab("User(E)", typeof(EnemyUser));
+        GameObject sit = EngineHost.NewPrefab("SitButton");
+        sit.AddComponent<TweenPosition>();
+        sit.AddComponent<SitButton>();
+        slot._SitButton = sit;
+        slot._refInvite = Prefab("UserInvite", typeof(UserInvite));
+        return slot;
+    }
+
+    // A seat: the card positions, the fold cards.
+    static GameObject SeatPrefab(string __name, Type __script)
+    {
+        GameObject seat = EngineHost.NewPrefab(__name);
+        seat.AddComponent<TweenPosition>();
+        UserBase user = (UserBase)seat.AddComponent(__script);
+        user._trBackCard = new Transform[4];
+        user._trOpenCard = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            user._trBackCard[i] = Child(seat, "BackCard" + i).transform;
+            user._trOpenCard[i] = Child(seat, "OpenCard" + i).transform;
+        }
+        for (int i = 0; i < 2; i++)
+            user._FoldCard[i] = Child(seat, "FoldCard" + i).AddComponent<Card>();
+        if (user is PlayableUser player)
+        {
+            player.btn_Community = Parts<CommunityBubble>(seat, "Community", 6);
+            player.spr_HandRankKind = Parts<UISprite>(seat, "HandRankKind", 2);
+        }
+        return seat;
+    }
+
+    static GameObject CardPrefab(string __name)
+    {
+        GameObject card = EngineHost.NewPrefab(__name);
+        card.AddComponent<Card>();
+        return card;
+    }
+
+    // A stack of chips: the chip images it shows (BetChip, BetChipAni).
+    static GameObject ChipPrefab(string __name, Type __script)
+    {
+        GameObject chip = EngineHost.NewPrefab(__name);
+        Component c = chip.AddComponent(__script);
+        GameObject[] images = new GameObject[20];
+        for (int i = 0; i < images.Length; i++)
+        {
+            images[i] = Child(chip, "Chip" + i);
+            images[i].AddComponent<UISprite>();
+            images[i].AddComponent<TweenPosition>();
+        }
+        __script.GetField("_goChips").SetValue(c, images);
+        return chip;
+    }
+
+    // One position object per table size the code maps (2, 3, 5, 6, 9 seats); the seats under
+    // each are found by their numbers.
+    static GameObject[] Positions(GameObject __parent, string __name)
+    {
+        GameObject[] positions = new GameObject[5];
+        int[] sizes = { 2, 3, 5, 6, 9 };
+        for (int i = 0; i < 5; i++)
+        {
+            positions[i] = Child(__parent, __name + sizes[i]);
+            for (int s = 0; s < sizes[i]; s++)
+                Child(positions[i], s.ToString());
+        }
+        return positions;
+    }
+
+    static GameObject Child(GameObject __parent, string __name)
+    {
+        GameObject go = new GameObject(__name);
+        EngineHost.MarkBlank(go);
+        go.transform.SetParent(__parent.transform, false);
+        return go;
+    }
+
+    static T Part<T>(GameObject __parent, string __name) where T : Component
+    {
+        return Child(__parent, __name).AddComponent<T>();
+    }
+
+    static T[] Parts<T>(GameObject __parent, string __name, int __count) where T : Component
+    {
+        T[] parts = new T[__count];
+        for (int i = 0; i < __count; i++)
+            parts[i] = Part<T>(__parent, __name + i);
+        return parts;
+    }
+
+    static Transform[] Transforms(GameObject __parent, string __name, int __count)
+    {
+        Transform[] parts = new Transform[__count];
+        for (int i = 0; i < __count; i++)
+            parts[i] = Child(__parent, __name + i).transform;
+        return parts;
+    }
+
+    static Texture2D[] Textures(int __count)
+    {
+        Texture2D[] textures = new Texture2D[__count];
+        for (int i = 0; i < __count; i++)
+            textures[i] = new Texture2D(1, 1);
+        return textures;
+    }
+}
