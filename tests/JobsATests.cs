@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
 
-// Jobs J1-J14 (start, accounts, session) through the program as it runs, against the server stand-in,
-// beyond StartTests' paths (first start, saved ID login, wrong password).
+// Jobs J1-J14 (start, accounts, session) from the program's start through the handlers the UI calls,
+// against the server stand-in, beyond StartTests' paths (first start, saved ID login, stale password).
 public class JobsATests
 {
     // J1: a newer bundle of the client's own major version (bundle / 100) is downloaded; one of another
@@ -14,7 +14,7 @@ public class JobsATests
     [InlineData("2005501", "/2005402/MainScene_En.unity3d")]
     public void J1_BundleVersionIsRaisedOnlyWithinTheSameMajor(string serverBundle, string downloaded)
     {
-        WithSetting("STUB_BUNDLE_VERSION", serverBundle, () =>
+        WithSettings(() =>
         {
             using (var run = new ProgramRun())
             {
@@ -22,67 +22,68 @@ public class JobsATests
                 Assert.True(run.RunUntilServerSaw("MainScene_En.unity3d", 600));
                 Assert.True(run.ServerSaw("GET /cdn/assetbundle/android" + downloaded));
             }
-        });
+        }, "STUB_BUNDLE_VERSION", serverBundle);
     }
 
-    // J2: a forced-update answer shows the update box and goes no further (no server info); a
-    // maintenance answer shows its message and closes the app on OK; an optional update offers the
-    // update and goes on.
-    [Fact]
-    public void J2_UpdateAndMaintenanceAnswersShowTheirBoxAndOnlyTheOptionalUpdateGoesOn()
+    // J2: the server's state decides: a forced update shows a box that can't be closed and goes no
+    // further, maintenance shows its message and closes the app on OK, an optional update offers the
+    // update and goes on to the login screen.
+    [Theory]
+    [InlineData("13:Update now", "OnWebUpdatePage", false)]
+    [InlineData("3:Closed for maintenance", "OnCloseApplication", false)]
+    [InlineData("14:Update available", "OnWebUpdatePage", true)]
+    public void J2_ServerStateShowsItsBoxAndOnlyTheOptionalUpdateGoesOn(string state, string okCallback, bool goesOn)
     {
-        using (var run = new ProgramRun())
+        WithSettings(() =>
         {
-            dynamic login = LoginScreen(run);
-            int serverInfo = run.ServerSawCount("ServerInfoGet_v1.asp");
-            Answer(run, login, "CBApiInitialize", "{\"proc_stat\":12,\"proc_msg\":\"Update now\"}");
-            dynamic popup = LastPopup(run);
-            Assert.Equal("Update now", (string)popup.lblMessage.text);
-            Assert.Equal("OnWebUpdatePage", OkCallback(popup));
-            Answer(run, login, "CBApiInitialize", "{\"proc_stat\":3,\"proc_msg\":\"Closed for maintenance\"}");
-            popup = LastPopup(run);
-            Assert.Equal("Closed for maintenance", (string)popup.lblMessage.text);
-            Assert.Equal("OnCloseApplication", OkCallback(popup));
-            run.Run(() => false, 30);
-            Assert.Equal(serverInfo, run.ServerSawCount("ServerInfoGet_v1.asp"));
-            // An optional update (14) offers the update and goes on to the server info.
-            Answer(run, login, "CBApiInitialize", "{\"proc_stat\":14,\"proc_msg\":\"Update available\"}");
-            popup = LastPopup(run);
-            Assert.Equal("Update available", (string)popup.lblMessage.text);
-            Assert.Equal("OnWebUpdatePage", OkCallback(popup));
-            Assert.True(run.Run(() => run.ServerSawCount("ServerInfoGet_v1.asp") == serverInfo + 1, 100));
-        }
+            using (var run = new ProgramRun())
+            {
+                run.Start();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = LastPopup(run)) != null, 900));
+                Assert.Equal(state.Substring(state.IndexOf(':') + 1), (string)popup.lblMessage.text);
+                Assert.Equal(okCallback, OkCallback(popup));
+                Assert.Equal(goesOn, run.Run(() => run.ServerSaw("ServerInfoGet_v1.asp") && InitComplete(run), 60));
+                popup.OnOkButton();
+                Assert.Equal(okCallback == "OnCloseApplication", (bool)run.EngineType("Application").GetProperty("isQuitting").GetValue(null));
+            }
+        }, "STUB_INIT_STATE", state);
     }
 
     // J3: the login popup's own ID and password fields log in, the lobby opens, and the login is saved.
     [Fact]
     public void J3_LoginPopupIdAndPasswordOpenTheLobbyAndAreSaved()
     {
-        using (var run = new ProgramRun())
+        WithAccounts("ace77:queen12345", () =>
         {
-            dynamic popup = OpenLoginPopup(run);
-            popup.input_Id.value = "player1";
-            popup.input_Pw.value = "secret1";
-            popup.OnClickLogin();
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
-            Assert.Equal("player1", LoginPacketId(run));
-            Assert.Equal("player1", run.Prefs("GetString", "id"));
-            Assert.Equal("secret1", run.Prefs("GetString", "pw"));
-            Assert.Equal(3, (int)run.Prefs("GetInt", "LoginType"));
-        }
+            using (var run = new ProgramRun())
+            {
+                dynamic popup = OpenLoginPopup(run);
+                popup.input_Id.value = "ace77";
+                popup.input_Pw.value = "queen12345";
+                run.Click(popup.btn_Main);
+                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
+                Assert.Equal("ace77", LoginPacketId(run));
+                Assert.NotNull(run.Server.FindAccount("ace77").Session);
+                Assert.Equal("ace77", run.Prefs("GetString", "id"));
+                Assert.Equal("queen12345", run.Prefs("GetString", "pw"));
+                Assert.Equal(3, (int)run.Prefs("GetInt", "LoginType"));
+            }
+        });
     }
 
-    // J3: the popup's checks stop an ID with a special sign, an ID too short and a password too short
-    // with their own message, and nothing reaches the lobby.
+    // J3: the popup's checks stop an empty ID, an ID with a special sign, one too short and a password
+    // too short before connecting; the server refuses an unknown ID and a wrong password, each with its
+    // message, and the popup takes a second try.
     [Fact]
-    public void J3_LoginPopupRefusesMalformedIdsAndPasswordsBeforeConnecting()
+    public void J3_LoginPopupRefusesBadEntriesAndTheServerRefusesUnknownIdAndWrongPassword()
     {
         using (var run = new ProgramRun())
         {
             dynamic popup = OpenLoginPopup(run);
-            Strings(run, "STRING_SIGNIN_ERROR_30", "STRING_SIGNIN_ERROR_31", "STRING_SIGNIN_PW_ERROR_1");
             string[][] cases =
             {
+                new[] { "", "secret1", "STRING_LOGIN_NO_ID" },
                 new[] { "play@er1", "secret1", "STRING_SIGNIN_ERROR_30" },
                 new[] { "pl1", "secret1", "STRING_SIGNIN_ERROR_31" },
                 new[] { "player1", "abc", "STRING_SIGNIN_PW_ERROR_1" },
@@ -91,13 +92,73 @@ public class JobsATests
             {
                 popup.input_Id.value = c[0];
                 popup.input_Pw.value = c[1];
-                popup.OnClickLogin();
-                Assert.Equal(c[2], (string)LastPopup(run).lblMessage.text);
-                Assert.True((bool)popup._isLoginActive);
+                run.Click(popup.btn_Main);
+                Assert.StartsWith(Text(run, c[2]).Split('{')[0], (string)LastPopup(run).lblMessage.text);
             }
-            run.Run(() => false, 30);
+            run.Run(() => false, 10);
             Assert.False(run.ServerSaw("packet 20481/3"));
+
+            foreach (string[] c in new[] { new[] { "nobody1", "secret1", "STRING_LOGIN_NO_ID" }, new[] { "player1", "wrong12", "STRING_LOGIN_PASSWORD" } })
+            {
+                int logins = run.ServerSawCount("packet 20481/3");
+                popup.input_Id.value = c[0];
+                popup.input_Pw.value = c[1];
+                run.Click(popup.btn_Main);
+                dynamic box = null;
+                Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == logins + 1 && (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, c[2]), 300));
+                box.OnOkButton();
+                run.Run(() => false, 5);
+            }
+            Assert.Equal("Login", run.OpenScene);
+            Assert.Null(run.Server.FindAccount("player1").Session);
         }
+    }
+
+    // J3: an account logged in on another device is refused as already logged in; OK logs in again by
+    // force, which ends the other device's connection.
+    [Fact]
+    public void J3_AlreadyLoggedInElsewhereLogsInAgainByForceOnOk()
+    {
+        using (var first = new ProgramRun())
+        {
+            first.StartInLobby();
+            dynamic firstSession = first.Server.FindAccount("player1").Session;
+            Environment.SetEnvironmentVariable("UNITY_STUB_WEB", (string)first.Server.WebUrl);
+            using (var run = new ProgramRun())
+            {
+                dynamic popup = OpenLoginPopup(run);
+                popup.input_Id.value = "player1";
+                popup.input_Pw.value = "secret1";
+                run.Click(popup.btn_Main);
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_SYS_MULTI_LOGIN_ERROR1"), 300));
+                Assert.Same(firstSession, first.Server.FindAccount("player1").Session);
+                box.OnOkButton();
+                Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+                byte[] login = LoginPacket(first);
+                Assert.Equal(1, login[10 + 80]);
+                Assert.NotSame(firstSession, first.Server.FindAccount("player1").Session);
+            }
+        }
+    }
+
+    // J3: an account whose identity is not verified is refused; OK opens the verification page for it.
+    [Fact]
+    public void J3_UncertifiedAccountIsSentToTheVerificationPage()
+    {
+        WithSettings(() =>
+        {
+            using (var run = new ProgramRun())
+            {
+                run.SaveIdLogin("ace77", "queen12345");
+                run.Start();
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_LOGIN_NO_CERTIFICATION"), 900));
+                box.OnOkButton();
+                Assert.Contains("member/web_UserCert_check.asp?CertType=5&UserID=ace77", (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
+                Assert.NotEqual("Lobby", run.OpenScene);
+            }
+        }, "STUB_ACCOUNTS", "ace77:queen12345", "STUB_UNCERTIFIED", "ace77");
     }
 
     // J4 + J12: Facebook sign-in sends fb@{user} to the sign-in API, logs in to the lobby with the token
@@ -110,7 +171,7 @@ public class JobsATests
             using (var run = new ProgramRun())
             {
                 dynamic login = LoginScreen(run);
-                login.OnClickFacebook();
+                run.Click(login.goBtnFacebook);
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
                 Assert.True(run.ServerSaw("api_Member_set.asp?UserId=fb%40stub-user"));
                 Assert.Equal("fb@stub-user", LoginPacketId(run));
@@ -140,7 +201,7 @@ public class JobsATests
             using (var run = new ProgramRun())
             {
                 dynamic login = LoginScreen(run);
-                login.OnClickGoogle();
+                run.Click(login.goBtnGoogle);
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
                 Assert.Equal("go@stub-user", LoginPacketId(run));
                 Assert.Equal(1, (int)run.Prefs("GetInt", "LoginType"));
@@ -155,34 +216,35 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             dynamic login = LoginScreen(run);
-            Strings(run, "STRING_SIGNIN_ERROR_25");
-            login.OnClickFacebook();
+            run.Click(login.goBtnFacebook);
             Assert.True(run.RunUntilServerSaw("api_Member_set.asp"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = LastPopup(run)) != null, 100));
-            Assert.Equal("STRING_SIGNIN_ERROR_25", (string)popup.lblMessage.text);
+            Assert.Equal(Text(run, "STRING_SIGNIN_ERROR_25"), (string)popup.lblMessage.text);
             Assert.False(run.ServerSaw("packet 20481/3"));
         }
     }
 
-    // J6: with the init answer's Apple client secret, Sign in with Apple opens Apple's sign-in page in a
-    // web view and waits for its answer (the web view stand-in runs no page, so it goes no further).
+    // J6: Sign in with Apple, with the init answer's client secret, opens Apple's sign-in page in a web
+    // view; its answer names the user's e-mail, and the login goes on as ae@{local part} to the lobby.
     [Fact]
-    public void J6_AppleSignInShowsAppleSignInPage()
+    public void J6_AppleSignInReachesTheLobbyAsItsAppleId()
     {
-        using (var run = new ProgramRun())
+        WithSettings(() =>
         {
-            dynamic login = LoginScreen(run);
-            // The client secret the init answer's AppleCode gives (the stand-in's is empty).
-            object process = run.Type("Singleton`1").MakeGenericType(run.Type("LoginProcess")).GetProperty("Instance").GetValue(null);
-            ((dynamic)process).Apple_ClientSecret = "stub-apple-secret";
-            login.OnClick_SigninWithApple();
-            dynamic view = null;
-            Assert.True(run.Run(() => (view = run.Find("WebViewObject")) != null, 30));
-            Assert.True((bool)view.GetVisibility());
-            run.Run(() => false, 30);
-            Assert.False(run.ServerSaw("packet 20481/3"));
-        }
+            using (var run = new ProgramRun())
+            {
+                dynamic login = LoginScreen(run);
+                run.Click(login.goBtnSigninWithApple);
+                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
+                Assert.True(run.ServerSaw("api_Member_set.asp?UserId=ae%40apple7"));
+                Assert.Equal("ae@apple7", LoginPacketId(run));
+                Assert.Equal(6, (int)run.Prefs("GetInt", "LoginType"));
+                object apple = run.Type("SignInWithApple.AppleID").GetProperty("instance").GetValue(null);
+                Assert.Equal((string)run.Server.AppleClientSecret, (string)ProgramRun.Field(apple, "_client_secret"));
+                Assert.Null(run.Find("WebViewObject"));
+            }
+        }, "STUB_ACCOUNTS", "ae@apple7:aetoken07", "STUB_SIGNIN_ID", "apple7");
     }
 
     // J7 + J9: a saved Game Center login (LoginType 5) signs in again as ap@{Game Center user}.
@@ -201,7 +263,8 @@ public class JobsATests
         });
     }
 
-    // J8: guest sign-in takes the id and token the guest API gives and logs in with them.
+    // J8: guest sign-in takes the id and token the guest API gives and logs in with them (its button is
+    // hidden by the code; its handler is called).
     [Fact]
     public void J8_GuestSignInLogsInWithTheGivenGuestAccount()
     {
@@ -219,83 +282,143 @@ public class JobsATests
         });
     }
 
-    // J10: the sign-up page checks the typed ID with the server (a taken one is refused), and the
-    // create-account button posts the checked fields.
+    // J10: the sign-up page checks the typed ID, nickname and e-mail with the server, mails a code that
+    // is typed back, and the main button creates the account, which then logs in to the lobby.
     [Fact]
-    public void J10_SignUpChecksTheIdAndPostsTheNewAccount()
+    public void J10_SignUpCreatesTheAccountFromTheFormAndLogsIn()
     {
         using (var run = new ProgramRun())
         {
             dynamic popup = OpenLoginPopup(run);
-            Strings(run, "STRING_SIGNIN_ID_ERROR_1");
             dynamic page = popup.page_SignUp;
-            Labels(run, page);
-            popup.OnClick_MainSwitch();
-            Assert.True(run.Run(() => (bool)page.gameObject.activeSelf, 30));
-            page.input_UserID.value = "player1";
-            page.OnDeselectID();
-            Assert.True(run.RunUntilServerSaw("memberRegistrationChecker.asp?checkType=1&checkVal=player1"));
-            Assert.True(run.Run(() => (string)page.lbl_Warning_UserID.text == "STRING_SIGNIN_ID_ERROR_1", 100));
-            Assert.Equal("", (string)page.strID);
-
-            page.input_UserID.value = "newbie7";
-            page.OnDeselectID();
-            Assert.True(run.Run(() => (string)page.strID == "newbie7", 100));
-            // The other fields as their own checks leave them.
-            foreach (var f in new[] { new[] { "_strPW", "pass1234" }, new[] { "_strNickName", "Newbie" }, new[] { "_strEmail", "n@example.com" }, new[] { "_strCode", "123456" } })
-                ((object)page).GetType().GetField(f[0], BindingFlags.NonPublic | BindingFlags.Instance).SetValue((object)page, f[1]);
-            page.OnClickCreateAccount();
-            Assert.True(run.RunUntilServerSaw("POST /mobile/member/api_Member_set.asp"));
-            Assert.True(run.ServerSaw("UserId=newbie7&Password=pass1234&ScreenName=Newbie"));
+            run.Click(popup.btn_MainSwitch);
+            Assert.True(run.Run(() => (bool)page.gameObject.activeInHierarchy, 30));
+            Type(page.input_UserID, "player1");
+            Assert.True(run.Run(() => (string)page.lbl_Warning_UserID.text == Text(run, "STRING_SIGNIN_ID_ERROR_1"), 100));
+            Type(page.input_UserID, "newbie77");
+            Type(page.input_ScreenName, "Lucky7");
+            Type(page.input_Password, "pass123456");
+            Type(page.input_ConfirmPw, "pass123456");
+            page.input_Email.isSelected = true;
+            Assert.True((bool)page.btn_Verification.gameObject.activeSelf);
+            page.input_Email.value = "lucky@example.com";
+            page.input_Email.isSelected = false;
+            run.Click(page.btn_Verification);
+            string code = null;
+            Assert.True(run.Run(() => (code = SentCode(run, "lucky@example.com")) != null && (bool)page.btn_Reset.gameObject.activeSelf, 100));
+            page.input_ValidateCode.isSelected = true;
+            page.input_ValidateCode.value = code;
+            run.Click(page.btn_ValidateCodeConfirm);
+            Assert.True(run.Run(() => (bool)popup.btn_Main.isEnabled, 100));
+            run.Click(popup.btn_Main);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
+            dynamic account = run.Server.FindAccount("newbie77");
+            Assert.Equal("pass123456", (string)account.Password);
+            Assert.Equal("lucky@example.com", (string)account.Email);
+            Assert.Equal("newbie77", LoginPacketId(run));
         }
     }
 
-    // J11: the popup's find-password page sends the typed ID and e-mail; an unknown ID gets the ID warning.
+    // J10: in review mode (a Korean connection) the sign-up switch opens the terms first; agreeing to
+    // both enables the main button, which leads on to the sign-up page.
     [Fact]
-    public void J11_FindPasswordSendsTheIdAndMailAndMarksAnUnknownId()
+    public void J10_ReviewModeTermsLeadOnToSignUp()
     {
-        using (var run = new ProgramRun())
+        WithSettings(() =>
         {
-            dynamic popup = OpenLoginPopup(run);
-            Strings(run, "STRING_FORGOT_PASS_ID_NOMATCH");
-            popup.OnClick_FindPassword();
-            dynamic page = popup.page_Password;
-            page.input_UserID.value = "nobody1";
-            page.input_Email.value = "nobody@example.com";
-            page.OnClickFindPassword();
-            Assert.True(run.RunUntilServerSaw("api_PasswordMail_get.asp?UserId=nobody1&Email=nobody@example.com"));
-            Assert.True(run.Run(() => (string)page.lbl_Warning_UserID.text == "STRING_FORGOT_PASS_ID_NOMATCH", 100));
-
-            page.input_UserID.value = "player1";
-            page.OnClickFindPassword();
-            Assert.True(run.Run(() => (bool)page.lbl_SendCompleteMsg.gameObject.activeSelf, 200));
-        }
+            using (var run = new ProgramRun())
+            {
+                dynamic popup = OpenLoginPopup(run);
+                Assert.True((bool)run.Static("GlobalDefine", "isReview"));
+                run.Click(popup.btn_MainSwitch);
+                dynamic terms = popup.page_Agreement;
+                Assert.True(run.Run(() => (bool)terms.gameObject.activeInHierarchy, 30));
+                Assert.False((bool)popup.btn_Main.isEnabled);
+                terms.toggle_All_agree.value = true;
+                Assert.True((bool)popup.btn_Main.isEnabled);
+                run.Click(popup.btn_Main);
+                Assert.True(run.Run(() => (bool)popup.page_SignUp.gameObject.activeInHierarchy && !(bool)terms.gameObject.activeInHierarchy, 60));
+                Assert.True((bool)popup.page_SignUp.input_Phone.gameObject.activeSelf);
+            }
+        }, "STUB_COUNTRY", "KR");
     }
 
-    // J13: the options' password change sends old and new password and the lobby's answer saves the new
-    // one; logout clears the saved login and returns to the login screen.
+    // J11: the find-password page's button opens once the ID and e-mail pass their checks; the server
+    // refuses an e-mail that is not the account's and sends the mail for the right one.
     [Fact]
-    public void J13_ChangePasswordIsKeptAndLogoutClearsTheLogin()
+    public void J11_FindPasswordMailsOnlyTheAccountsOwnEmail()
     {
-        using (var run = new ProgramRun())
+        WithAccounts("ace77:queen12345:ace@example.com,king88:jack12345:king@example.com", () =>
         {
-            run.StartInLobby();
-            dynamic options = NewObject(run, "OptionPopup_RightTab");
-            options.OnClickChangePassword();
-            dynamic change = null;
-            Assert.True(run.Run(() => (change = run.Find("ChangePassword")) != null, 30));
-            change._inputOldPW.value = "secret1";
-            change._inputNewPW.value = "newsecret12";
-            change._inputConfirmPW.value = "newsecret12";
-            change.OnClickChangePW();
-            Assert.True(run.RunUntilServerSaw("packet 20485/24581"));
-            Assert.True(run.Run(() => run.Prefs("GetString", "pw") == "newsecret12", 100));
+            using (var run = new ProgramRun())
+            {
+                dynamic popup = OpenLoginPopup(run);
+                run.Click(popup.btn_FindPassword);
+                dynamic page = popup.page_Password;
+                Assert.True((bool)page.gameObject.activeInHierarchy);
+                Assert.False((bool)popup.btn_Main.isEnabled);
+                Type(page.input_UserID, "ace77");
+                Type(page.input_Email, "king@example.com");
+                Assert.True((bool)popup.btn_Main.isEnabled);
+                run.Click(popup.btn_Main);
+                Assert.True(run.RunUntilServerSaw("api_PasswordMail_get.asp?UserId=ace77&Email=king@example.com"));
+                Assert.True(run.Run(() => (string)page.lbl_Warning_Email.text == Text(run, "STRING_CHANGE_EMAIL_NOT_MATCH"), 100));
 
-            options.OnClickLogout();
-            Assert.True(run.Run(() => run.OpenScene == "Login", 300));
-            Assert.False((bool)run.Prefs("HasKey", "LoginType"));
-            Assert.False((bool)run.Prefs("HasKey", "pw"));
-        }
+                Type(page.input_Email, "ace@example.com");
+                run.Click(popup.btn_Main);
+                Assert.True(run.Run(() => (bool)page.lbl_SendCompleteMsg.gameObject.activeSelf, 200));
+                Assert.False((bool)page.objInputGroup.activeSelf);
+            }
+        });
+    }
+
+    // J13: the options' account tab changes the e-mail (another account's is refused) and the password,
+    // the server keeps both, and logout clears the saved login and returns to the login screen.
+    [Fact]
+    public void J13_ChangeEmailAndPasswordAreKeptAndLogoutClearsTheLogin()
+    {
+        WithAccounts("player1:secret1:old@example.com,king88:jack12345:king@example.com", () =>
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic account = OpenAccountTab(run);
+                run.Click(ProgramRun.Field(account, "_btnChangeEMail"));
+                dynamic change = null;
+                Assert.True(run.Run(() => (change = run.Find("ChangeEmail")) != null, 30));
+                run.Run(() => false, 2);
+                Assert.Equal("old@example.com", (string)change._inputCurrentEmail.value);
+                foreach (string email in new[] { "king@example.com", "new@example.com" })
+                {
+                    Type(change._inputNewEmail, email);
+                    Type(change._inputConfirmEmail, email);
+                    Assert.True((bool)change._btnChange.isEnabled);
+                    run.Click(change._btnChange);
+                    Assert.True(run.RunUntilServerSaw("api_UserEmail_set.asp?USN=1001&Email=" + email));
+                }
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_POPUP_EMAILCHANGE_ALERT_SUCCESSCHANGE"), 100));
+                Assert.Equal("new@example.com", (string)run.Server.FindAccount("player1").Email);
+                Assert.Equal("king@example.com", (string)run.Server.FindAccount("king88").Email);
+                Assert.Equal("new@example.com", (string)run.Static("GlobalData", "GetDBLoginInfo").szEmail);
+
+                run.Click(ProgramRun.Field(account, "_btnChangePassword"));
+                dynamic pw = null;
+                Assert.True(run.Run(() => (pw = run.Find("ChangePassword")) != null, 30));
+                pw._inputOldPW.value = "secret1";
+                pw._inputNewPW.value = "newsecret12";
+                pw._inputConfirmPW.value = "newsecret12";
+                pw.OnClickChangePW();
+                Assert.True(run.RunUntilServerSaw("packet 20485/24581"));
+                Assert.True(run.Run(() => run.Prefs("GetString", "pw") == "newsecret12", 100));
+                Assert.Equal("newsecret12", (string)run.Server.FindAccount("player1").Password);
+
+                run.Click(ProgramRun.Field(account, "_btnLogout"));
+                Assert.True(run.Run(() => run.OpenScene == "Login", 300));
+                Assert.False((bool)run.Prefs("HasKey", "LoginType"));
+                Assert.False((bool)run.Prefs("HasKey", "pw"));
+            }
+        });
     }
 
     // J13: the password change's own checks (old one's length, letters and digits, 10-15 long, not the old
@@ -306,8 +429,7 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            Strings(run, "STRING_SIGNIN_PW_ERROR_3", "STRING_SIGN_CHANGE_PW_FAIL", "STRING_CHANGE_PW_NOT_MATCH");
-            NewObject(run, "OptionPopup_RightTab").OnClickChangePassword();
+            run.Click(ProgramRun.Field(OpenAccountTab(run), "_btnChangePassword"));
             dynamic change = null;
             Assert.True(run.Run(() => (change = run.Find("ChangePassword")) != null, 30));
             run.Run(() => false, 2);
@@ -327,7 +449,7 @@ public class JobsATests
                 change._inputNewPW.value = c[1];
                 change._inputConfirmPW.value = c[2];
                 change.OnClickChangePW();
-                Assert.Equal(c[4], (string)((dynamic)ProgramRun.Field(change, c[3])).text);
+                Assert.Equal(Text(run, c[4]), (string)((dynamic)ProgramRun.Field(change, c[3])).text);
             }
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("packet 20485/24581"));
@@ -342,92 +464,116 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            Strings(run, "STRING_POP_NETWORK_ERROR");
             run.Run(() => false, 170);
-            object lobby = ProgramRun.Field(run.Server, "_lobby");
-            var clients = (System.Collections.IList)ProgramRun.Field(lobby, "_clients");
-            lock (clients)
-            {
-                foreach (object client in clients)
-                    ((System.Net.Sockets.TcpClient)client).Close();
-            }
+            DropLobby(run);
             Assert.True(run.Run(() => run.OpenScene == "Login", 300));
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = LastPopup(run)) != null && (string)popup.lblMessage.text == "STRING_POP_NETWORK_ERROR", 100));
+            Assert.True(run.Run(() => (popup = LastPopup(run)) != null && (string)popup.lblMessage.text == Text(run, "STRING_POP_NETWORK_ERROR"), 100));
+        }
+    }
+
+    // J14: a drop just after the network changed (Wi-Fi to mobile data) shows the top view's reconnect
+    // panel, which logs in again by force and reopens the lobby.
+    [Fact]
+    public void J14_DropAfterANetworkChangeReconnectsByForceAndReopensTheLobby()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            object lobby = run.Find("LobbyScene");
+            PropertyInfo reach = run.EngineType("Application").GetProperty("internetReachability");
+            reach.SetValue(null, Enum.Parse(reach.PropertyType, "ReachableViaCarrierDataNetwork"));
+            run.Run(() => false, 10);
+            DropLobby(run);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == 2, 300));
+            Assert.NotNull(run.Find("ReconnectLobby"));
+            Assert.Equal(1, LoginPacket(run)[10 + 80]);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby" && run.Find("LobbyScene") != null && !ReferenceEquals(run.Find("LobbyScene"), lobby), 300));
+            Assert.NotNull(run.Server.FindAccount("player1").Session);
         }
     }
 
     // ---- helpers ----
 
+    static bool InitComplete(ProgramRun run)
+    {
+        dynamic login = run.Find("LoginScene");
+        return login != null && (bool)ProgramRun.Field(login, "isInitComplete");
+    }
+
     static dynamic LoginScreen(ProgramRun run)
     {
         run.Start();
-        dynamic login = null;
-        // Init complete: the server info has set the lobby's address (the buttons are blank placeholders, active from the start).
-        Assert.True(run.Run(() => (login = run.Find("LoginScene")) != null && (bool)ProgramRun.Field(login, "isInitComplete"), 900));
-        return login;
+        Assert.True(run.Run(() => InitComplete(run), 900));
+        return run.Find("LoginScene");
     }
 
     // The login screen's login button opens the login popup.
     static dynamic OpenLoginPopup(ProgramRun run)
     {
         dynamic login = LoginScreen(run);
-        login.OnClickFulpotLogin();
+        run.Click(login.goBtnFulPot);
         dynamic popup = null;
         Assert.True(run.Run(() => (popup = run.Find("LoginPopup")) != null, 30));
         run.Run(() => false, 2);
         return popup;
     }
 
-    // The text labels the prefab gives its input fields (NGUI's UIInput.label), which placeholders leave unset.
-    static void Labels(ProgramRun run, object owner)
+    // The lobby's options (its profile button's handler), account tab.
+    static dynamic OpenAccountTab(ProgramRun run)
     {
-        foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+        run.Find("BottomController").OnClick_btnProfile();
+        dynamic options = null;
+        Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null, 30));
+        run.Run(() => false, 2);
+        return ProgramRun.Field(options, "rightTab");
+    }
+
+    // Typing into a field as NGUI does it: select, type, leave (the page checks the field on leaving).
+    static void Type(dynamic input, string text)
+    {
+        input.isSelected = true;
+        input.value = text;
+        input.isSelected = false;
+    }
+
+    // The string table's text for a key.
+    static string Text(ProgramRun run, string key)
+    {
+        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
+    }
+
+    // The code the server stand-in mailed to this e-mail (null before it did).
+    static string SentCode(ProgramRun run, string email)
+    {
+        dynamic codes = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsA").GetField("SentCodes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        return codes.ContainsKey(email) ? (string)codes[email] : null;
+    }
+
+    // The server stand-in closes its lobby connections, as a dropped network does.
+    static void DropLobby(ProgramRun run)
+    {
+        object lobby = ProgramRun.Field(run.Server, "_lobby");
+        var clients = (System.Collections.IList)ProgramRun.Field(lobby, "_clients");
+        lock (clients)
         {
-            dynamic input = f.GetValue(owner);
-            if (input != null && f.FieldType.Name.StartsWith("UIInput") && input.label == null)
-            {
-                Type label = ((object)input).GetType().GetField("label").FieldType;
-                input.label = ((dynamic)input.gameObject).AddComponent(label);
-            }
+            foreach (object client in clients)
+                ((System.Net.Sockets.TcpClient)client).Close();
         }
-    }
-
-    static dynamic NewObject(ProgramRun run, string type)
-    {
-        object popups = run.Find("PopupManager");
-        Type goType = ((object)((dynamic)popups).gameObject).GetType();
-        dynamic go = Activator.CreateInstance(goType, new object[] { type });
-        return go.AddComponent(run.Type(type));
-    }
-
-    // Strings the test reads back: each key's text is the key itself.
-    static void Strings(ProgramRun run, params string[] keys)
-    {
-        var table = (Dictionary<string, string>)run.Type("StringPack").GetField("_dicString", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        foreach (string key in keys)
-            table[key] = key;
     }
 
     // The newest message box (CommonPopup) open.
     static dynamic LastPopup(ProgramRun run)
     {
         object popups = run.Find("PopupManager");
+        if (popups == null)
+            return null;
         dynamic all = ((object)((dynamic)popups).gameObject).GetType().Assembly.GetType("UnityEngine.Object")
             .GetMethod("FindObjectsOfType", new[] { typeof(Type) }).Invoke(null, new object[] { run.Type("CommonPopup") });
         dynamic last = null;
         foreach (dynamic p in all)
             last = p;
         return last;
-    }
-
-    // A web answer handed to the callback the code gave DownManager.
-    static void Answer(ProgramRun run, dynamic target, string callback, string json)
-    {
-        object item = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(run.Type("CDownManagerItem"));
-        item.GetType().GetField("objDownloaded").SetValue(item, json);
-        ((object)target).GetType().GetMethod(callback, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new[] { item.GetType() }, null)
-            .Invoke(target, new[] { item });
     }
 
     // The method the message box's OK button runs.
@@ -461,19 +607,21 @@ public class JobsATests
         return System.Text.Encoding.ASCII.GetString(b, at, end - at);
     }
 
-    static void WithAccounts(string accounts, Action body) { WithSetting("STUB_ACCOUNTS", accounts, body); }
+    static void WithAccounts(string accounts, Action body) { WithSettings(body, "STUB_ACCOUNTS", accounts); }
 
-    // A setting of the server stand-in for one run.
-    static void WithSetting(string name, string value, Action body)
+    // Settings (name, value pairs) of the server and sign-in stand-ins for one run.
+    static void WithSettings(Action body, params string[] settings)
     {
-        Environment.SetEnvironmentVariable(name, value);
+        for (int i = 0; i < settings.Length; i += 2)
+            Environment.SetEnvironmentVariable(settings[i], settings[i + 1]);
         try
         {
             body();
         }
         finally
         {
-            Environment.SetEnvironmentVariable(name, null);
+            for (int i = 0; i < settings.Length; i += 2)
+                Environment.SetEnvironmentVariable(settings[i], null);
         }
     }
 }

@@ -38,8 +38,10 @@ public class StartTests : IDisposable
         Assert.Equal("player1", (string)_run.Static("GlobalData", "GetDBLoginInfo").osNickName);
     }
 
+    // J9: a saved password the server no longer takes brings the password error, clears the saved
+    // login and shows the login buttons again.
     [Fact]
-    public void WrongPasswordBringsThePasswordErrorPopup()
+    public void StaleSavedPasswordBringsThePasswordErrorAndTheLoginButtons()
     {
         _run.SaveIdLogin("player1", "wrong");
         _run.Start();
@@ -48,5 +50,10 @@ public class StartTests : IDisposable
         string expected = (string)_run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_LOGIN_PASSWORD" });
         Assert.Equal(expected, (string)popup.lblMessage.text);
         Assert.NotEqual("Lobby", _run.OpenScene);
+        Assert.False((bool)_run.Prefs("HasKey", "LoginType"));
+        Assert.False((bool)_run.Prefs("HasKey", "pw"));
+        dynamic login = _run.Find("LoginScene");
+        Assert.True(login.goBtnFulPot.activeSelf);
+        Assert.True(login.goBtnGoogle.activeSelf);
     }
 }

@@ -16,12 +16,18 @@ namespace StubServer
         public int UserNo;
         public long Money;
         public string LoginToken = "";
+        public string Email = "";
+        // False for an account whose identity is not verified yet (STUB_UNCERTIFIED): its lobby login is refused.
+        public bool Certified = true;
+        // The lobby connection logged in as this account, null when none is.
+        public LobbySession Session;
     }
 
     /// <summary>
     /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
-    /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2", default "player1:secret1"),
-    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000).
+    /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2:e-mail", default "player1:secret1"),
+    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000), STUB_UNCERTIFIED
+    /// (IDs whose identity is not verified), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]).
     /// </summary>
     public class GameServerHost : IDisposable
     {
@@ -42,6 +48,11 @@ namespace StubServer
         // (hWord, lWord), a web call by the last part of its path (lower case), from its query.
         public static readonly Dictionary<(int, int), Action<LobbySession, byte[]>> LobbyAnswers = new Dictionary<(int, int), Action<LobbySession, byte[]>>();
         public static readonly Dictionary<string, Func<Dictionary<string, string>, string>> WebAnswers = new Dictionary<string, Func<Dictionary<string, string>, string>>();
+        // Web answers that read or change the accounts, from the query and a posted form's fields.
+        public static readonly Dictionary<string, Func<GameServerHost, Dictionary<string, string>, string>> AccountAnswers = new Dictionary<string, Func<GameServerHost, Dictionary<string, string>, string>>();
+
+        // The Sign in with Apple client secret the init answer hands out (AppleCode).
+        public readonly string AppleClientSecret = Guid.NewGuid().ToString("N");
 
         readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
         WebServer _web;
@@ -62,9 +73,35 @@ namespace StubServer
                 Account account = new Account();
                 account.Id = entry.Substring(0, colon).Trim();
                 account.Password = entry.Substring(colon + 1).Trim();
+                // "id:pw:e-mail" gives the account its e-mail.
+                colon = account.Password.IndexOf(':');
+                if (colon >= 0)
+                {
+                    account.Email = account.Password.Substring(colon + 1).Trim();
+                    account.Password = account.Password.Substring(0, colon);
+                }
                 account.UserNo = 1001 + _accounts.Count;
                 account.Money = money;
                 _accounts[account.Id] = account;
+            }
+            foreach (string id in (Environment.GetEnvironmentVariable("STUB_UNCERTIFIED") ?? "").Split(','))
+            {
+                Account account = FindAccount(id.Trim());
+                if (account != null)
+                    account.Certified = false;
+            }
+        }
+
+        /// <summary>A new account (sign-up); null when the ID is taken.</summary>
+        public Account AddAccount(string __id, string __password, string __email)
+        {
+            lock (_accounts)
+            {
+                if (_accounts.ContainsKey(__id))
+                    return null;
+                Account account = new Account { Id = __id, Password = __password, Email = __email, UserNo = 1001 + _accounts.Count, Money = Setting("STUB_MONEY", 1000000) };
+                _accounts[__id] = account;
+                return account;
             }
         }
 
@@ -83,7 +120,7 @@ namespace StubServer
             }
         }
 
-        public IEnumerable<Account> Accounts { get { return _accounts.Values; } }
+        public IEnumerable<Account> Accounts { get { lock (_accounts) { return new List<Account>(_accounts.Values); } } }
 
         /// <summary>Binds both parts; a port of 0 becomes the free port the system picked.</summary>
         public void Start()

@@ -1,53 +1,110 @@
-// Stand-in for the game's servers, jobs J4-J13 (sign-in by SDK and guest, sign-up checks, nickname, find password, password change): answers computed from the request and the accounts.
+// Stand-in for the game's servers, jobs J3-J13 (sign-in by SDK and guest, sign-up, nickname, find password, e-mail and password change): answers computed from the request and the accounts.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Net;
 
 namespace StubServer
 {
     static class JobsA
     {
+        // The codes mailed for e-mail verification (registrationAuthMailSend.asp), by e-mail; the
+        // stand-in's mail goes to its log and here.
+        internal static readonly ConcurrentDictionary<string, string> SentCodes = new ConcurrentDictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
-            // SNS sign-in (api_Member_set.asp with UserId, also the reconnect's API_SignIn_Req): an
-            // account of that id gets its token (the account's password, which the lobby login checks);
-            // no such account: ReturnCode 25 (eJSON_Login_State_Code_NotExist_ID).
-            GameServerHost.WebAnswers["api_member_set.asp"] = query =>
+            // api_Member_set.asp. A posted sign-up form (UserId, Password, ScreenName, Email,
+            // IdentifyEmailCode, each escaped by the client before the form encodes it) creates the
+            // account: 23 a field missing, 11 the ID taken, 12 the nickname taken (the stand-in's
+            // nicknames are the account ids), 13 the e-mail taken, 22 the mailed code not given.
+            // Else SNS sign-in (UserId in the query, also the reconnect's API_SignIn_Req): an account
+            // of that id gets its token (the account's password, which the lobby login checks); no
+            // such account: 25 (eJSON_Login_State_Code_NotExist_ID).
+            GameServerHost.AccountAnswers["api_member_set.asp"] = (host, query) =>
             {
-                string id;
-                string pw = query.TryGetValue("UserId", out id) ? Password(id) : null;
-                return pw == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + pw + "\"}";
+                string id = Field(query, "UserId");
+                Account account = host.FindAccount(id);
+                if (!query.ContainsKey("Password"))
+                    return account == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + account.Password + "\"}";
+                string pw = Field(query, "Password"), name = Field(query, "ScreenName"), email = Field(query, "Email"), code;
+                int result = id.Length == 0 || pw.Length == 0 || name.Length == 0 ? 23
+                    : account != null ? 11
+                    : host.FindAccount(name) != null ? 12
+                    : email.Length > 0 && ByEmail(host, email) != null ? 13
+                    : email.Length > 0 && !(SentCodes.TryGetValue(email, out code) && code == Field(query, "IdentifyEmailCode")) ? 22
+                    : host.AddAccount(id, pw, email) == null ? 11 : 0;
+                host.Write("[web] sign-up " + id + " -> " + result);
+                return "{\"ReturnCode\":" + result + ",\"Token\":\"" + (result == 0 ? pw : "") + "\"}";
             };
             // Guest sign-in: the first guest account ("gu@..."), else 99 (DB error).
-            GameServerHost.WebAnswers["api_member_guest_set.asp"] = query =>
+            GameServerHost.AccountAnswers["api_member_guest_set.asp"] = (host, query) =>
             {
-                foreach (KeyValuePair<string, string> account in Accounts())
+                foreach (Account account in host.Accounts)
                 {
-                    if (account.Key.StartsWith("gu@"))
-                        return "{\"ReturnCode\":\"0\",\"UserId\":\"" + account.Key + "\",\"Token\":\"" + account.Value + "\"}";
+                    if (account.Id.StartsWith("gu@"))
+                        return "{\"ReturnCode\":\"0\",\"UserId\":\"" + account.Id + "\",\"Token\":\"" + account.Password + "\"}";
                 }
                 return "{\"ReturnCode\":\"99\"}";
             };
             // Nickname change: 11 (taken) when an account is named so, else 0.
-            GameServerHost.WebAnswers["api_userscreennamechange_set.asp"] = query =>
+            GameServerHost.AccountAnswers["api_userscreennamechange_set.asp"] = (host, query) =>
             {
-                string name;
-                query.TryGetValue("ScreenName", out name);
-                return "{\"ReturnCode\":" + (string.IsNullOrEmpty(name) || Password(name) != null ? 11 : 0) + "}";
+                string name = Field(query, "ScreenName");
+                return "{\"ReturnCode\":" + (name.Length == 0 || host.FindAccount(name) != null ? 11 : 0) + "}";
             };
-            // Sign-up field check (checkType 1 ID, 2 nickname, 3 e-mail; checkVal): return_value 1 when free,
-            // 0 when an account already has it (the stand-in's nicknames are the account ids).
-            GameServerHost.WebAnswers["memberregistrationchecker.asp"] = query =>
+            // Sign-up field check (checkType 1 ID, 2 e-mail, 3 nickname; checkVal): return_value 1 when
+            // free, 0 when an account already has it.
+            GameServerHost.AccountAnswers["memberregistrationchecker.asp"] = (host, query) =>
             {
-                string value;
-                return "{\"proc_stat\":0,\"return_value\":" + (query.TryGetValue("checkVal", out value) && Password(value) == null ? 1 : 0) + "}";
+                string value = Field(query, "checkVal");
+                bool taken = Field(query, "checkType") == "2" ? ByEmail(host, value) != null : host.FindAccount(value) != null;
+                return "{\"proc_stat\":0,\"return_value\":" + (value.Length > 0 && !taken ? 1 : 0) + "}";
             };
-            // Password mail: 0 for an existing ID, 12 (no such ID) otherwise.
-            GameServerHost.WebAnswers["api_passwordmail_get.asp"] = query =>
+            // The verification mail: a new six-digit code for the e-mail.
+            GameServerHost.AccountAnswers["registrationauthmailsend.asp"] = (host, query) =>
             {
-                string id;
-                return "{\"ReturnCode\":" + (query.TryGetValue("UserId", out id) && Password(id) != null ? 0 : 12) + ",\"ReturnMsg\":\"\"}";
+                string email = Field(query, "email");
+                if (email.Length == 0)
+                    return "{\"proc_stat\":1}";
+                string code = new Random().Next(100000, 1000000).ToString();
+                SentCodes[email] = code;
+                host.Write("[web] mail to " + email + ": code " + code);
+                return "{\"proc_stat\":0}";
+            };
+            // The code typed back: proc_stat 0 when it is the one mailed to that e-mail, else 1.
+            GameServerHost.WebAnswers["registrationcertinfocheck.asp"] = query =>
+            {
+                string code;
+                return "{\"proc_stat\":" + (SentCodes.TryGetValue(Field(query, "email"), out code) && code == Field(query, "authKey") ? 0 : 1) + "}";
+            };
+            // Password mail (UserId, Email): 12 no such ID, 13 not the account's e-mail, else 0 and
+            // the password goes to the account's e-mail.
+            GameServerHost.AccountAnswers["api_passwordmail_get.asp"] = (host, query) =>
+            {
+                Account account = host.FindAccount(Field(query, "UserId"));
+                int result = account == null ? 12 : !string.Equals(account.Email, Field(query, "Email"), StringComparison.OrdinalIgnoreCase) || account.Email.Length == 0 ? 13 : 0;
+                if (result == 0)
+                    host.Write("[web] mail to " + account.Email + ": password of " + account.Id);
+                return "{\"ReturnCode\":" + result + ",\"ReturnMsg\":\"\"}";
+            };
+            // E-mail change (USN, Email): 11 not an e-mail, 12 another account's, else 0 and the
+            // account of that user number takes it.
+            GameServerHost.AccountAnswers["api_useremail_set.asp"] = (host, query) =>
+            {
+                string email = Field(query, "Email");
+                Account owner = ByEmail(host, email), account = null;
+                foreach (Account a in host.Accounts)
+                {
+                    if (a.UserNo.ToString() == Field(query, "USN"))
+                        account = a;
+                }
+                int result = account == null || email.IndexOf('@') <= 0 ? 11 : owner != null && owner != account ? 12 : 0;
+                if (result == 0)
+                    account.Email = email;
+                return "{\"ReturnCode\":" + result + "}";
             };
             // LMCS_PasswordChangeReq (old 16, new 16) -> LMSC_PasswordChangeRes (bErrorCode, szNewPassword 16):
             // ER_PREV_NO_MATCH (1) when the old one is not the account's.
@@ -65,24 +122,20 @@ namespace StubServer
             };
         }
 
-        // The accounts as the server stand-in reads them (STUB_ACCOUNTS, default player1:secret1).
-        static IEnumerable<KeyValuePair<string, string>> Accounts()
+        // A request's field as the client meant it ("" when absent): the sign-up form's values come
+        // escaped once more by the client, so what is still escaped is decoded.
+        static string Field(Dictionary<string, string> __query, string __name)
         {
-            string list = Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
-            foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                int colon = entry.IndexOf(':');
-                if (colon > 0)
-                    yield return new KeyValuePair<string, string>(entry.Substring(0, colon).Trim(), entry.Substring(colon + 1).Trim());
-            }
+            string value;
+            return __query.TryGetValue(__name, out value) ? (value.Contains("%") ? WebUtility.UrlDecode(value) : value).Trim() : "";
         }
 
-        static string Password(string __id)
+        static Account ByEmail(GameServerHost __host, string __email)
         {
-            foreach (KeyValuePair<string, string> account in Accounts())
+            foreach (Account account in __host.Accounts)
             {
-                if (string.Equals(account.Key, __id, StringComparison.OrdinalIgnoreCase))
-                    return account.Value;
+                if (__email.Length > 0 && string.Equals(account.Email, __email, StringComparison.OrdinalIgnoreCase))
+                    return account;
             }
             return null;
         }

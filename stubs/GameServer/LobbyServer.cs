@@ -52,10 +52,12 @@ namespace StubServer
     /// </summary>
     public class LobbySession
     {
-        // Login result codes (LMSC_LoginRes.Code): ER_NO, ER_NO_ID, ER_PASSWORD.
+        // Login result codes (LMSC_LoginRes.Code): ER_NO, ER_NO_ID, ER_PASSWORD, ER_ALREADY_LOGINED, ER_NO_CERTIFICATION.
         const byte ER_NO = 0;
         const byte ER_NO_ID = 2;
         const byte ER_PASSWORD = 3;
+        const byte ER_ALREADY_LOGINED = 7;
+        const byte ER_NO_CERTIFICATION = 11;
 
         readonly GameServerHost _host;
         readonly TcpClient _client;
@@ -97,6 +99,8 @@ namespace StubServer
                 _host.Write("[lobby] " + e.Message);
             }
             _host.Write("[lobby] closed");
+            if (User != null && User.Session == this)
+                User.Session = null;
             _client.Close();
         }
 
@@ -123,12 +127,13 @@ namespace StubServer
                     break;
                 case (FPPacket_LSMC.HPD_LM_SYNC, FPPacket_LSMC.LMCS_LOGIN_REQ4_TAG):
                     // LMCS_LoginReq4: szID 51, szPW 16, lMacAddress 8, bSiteKey, bPlatform, bLanguage...
-                    OnLogin(__pk, HS_PK_HEADER.ReadASCIIArray(__pk, at + 51, 16), false, at + 75,
+                    // ...wMCVersion 2, bForceLoginYN.
+                    OnLogin(__pk, HS_PK_HEADER.ReadASCIIArray(__pk, at + 51, 16), false, __pk[at + 80] != 0, at + 75,
                         FPPacket_LSMC.HPD_LM_SYNC, FPPacket_LSMC.LMSC_LOGIN_RES5_TAG);
                     break;
                 case (FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMCS_LOGIN_BY_TOKEN_REQ3_TAG):
                     // LMCS_LoginByTokenReq3: szID 51, szLoginToken 33, bSiteKey, bPlatform, bLanguage...
-                    OnLogin(__pk, HS_PK_HEADER.ReadASCIIArray(__pk, at + 51, 33), true, at + 84,
+                    OnLogin(__pk, HS_PK_HEADER.ReadASCIIArray(__pk, at + 51, 33), true, true, at + 84,
                         FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_LOGIN_BY_TOKEN_RES5_TAG);
                     break;
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_FREEREFILL_GET_REQ_TAG):
@@ -213,9 +218,11 @@ namespace StubServer
         /// <summary>
         /// LMSC_LoginRes5 (or LMSC_LoginByTokenRes5): MS_DBLoginInfo5 then bErrorCode. The block is
         /// sent whole, zeroed, with an error code too, because the client reads it either way. The ID
-        /// is at the body's start; site key and platform are echoed from __siteAt.
+        /// is at the body's start; site key and platform are echoed from __siteAt. An account logged in
+        /// on another connection is refused unless the login is forced (then that connection is
+        /// closed); a token login continues its own login.
         /// </summary>
-        void OnLogin(byte[] __pk, string __secret, bool __byToken, int __siteAt, int __hWord, int __lWord)
+        void OnLogin(byte[] __pk, string __secret, bool __byToken, bool __force, int __siteAt, int __hWord, int __lWord)
         {
             string id = HS_PK_HEADER.ReadASCIIArray(__pk, HS_PK_HEADER.header_length, 51);
             Account account = _host.FindAccount(id);
@@ -224,6 +231,10 @@ namespace StubServer
                 error = ER_NO_ID;
             else if (__secret != (__byToken ? account.LoginToken : account.Password) || __secret.Length == 0)
                 error = ER_PASSWORD;
+            else if (!account.Certified)
+                error = ER_NO_CERTIFICATION;
+            else if (account.Session != null && account.Session != this && !__force)
+                error = ER_ALREADY_LOGINED;
             _host.Write("[lobby] login " + id + (__byToken ? " by token" : "") + " -> " + error);
 
             ArrayList body = new ArrayList();
@@ -231,6 +242,10 @@ namespace StubServer
             {
                 if (!__byToken)
                     account.LoginToken = Guid.NewGuid().ToString("N");
+                LobbySession other = account.Session;
+                if (other != null && other != this && !__byToken)
+                    other._client.Close();
+                account.Session = this;
                 User = account;
                 WriteLoginInfo(body, account, __pk[__siteAt], __pk[__siteAt + 1]);
             }
@@ -260,7 +275,7 @@ namespace StubServer
             __body.Add(__siteKey);                                      // bSiteKey
             __body.Add(__platform);                                     // bPlatform
             __body.Add((byte)1);                                        // bMale
-            HS_PK_HEADER.WriteASCIIArray(__body, "", 64);               // szEmail
+            HS_PK_HEADER.WriteASCIIArray(__body, __account.Email ?? "", 64);   // szEmail
             __body.Add((byte)0);                                        // bEmailAuthorized
             HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);              // szCountry
             __body.Add((byte)0);                                        // bUserType

@@ -1,0 +1,62 @@
+// The host's part of MainScene for the account jobs (J1-J14): the login popup's pages as the prefab
+// joins them, the e-mail change popup's fields and button, and the lobby top view's reconnect panel.
+using System.Reflection;
+using UnityEngine;
+
+public partial class PlayerHost
+{
+    partial void BuildAccount(GameObject[] __screens, GameObject[] __managers)
+    {
+        // The login screen's buttons.
+        LoginScene scene = __screens[0].GetComponent<LoginScene>();
+        foreach (string[] button in new[] { new[] { "goBtnGoogle", "OnClickGoogle" }, new[] { "goBtnFacebook", "OnClickFacebook" }, new[] { "goBtnFulPot", "OnClickFulpotLogin" },
+            new[] { "goBtnGuest", "OnClickGuestLogin" }, new[] { "goBtnSigninWithApple", "OnClick_SigninWithApple" }, new[] { "goBtnGamecenter", "OnClickGameCenter" } })
+            ((GameObject)typeof(LoginScene).GetField(button[0]).GetValue(scene)).AddComponent<UIButton>().onClick.Add(new EventDelegate(scene, button[1]));
+
+        PopupManager popups = null;
+        foreach (GameObject go in __managers)
+            popups = popups ?? (PopupManager)go.GetComponent("PopupManager");
+        LoginPopup login = (LoginPopup)popups._loginPopup;
+        // The pages belong to this popup and share its main button.
+        login.page_SignUp.loginPopup = login;
+        login.page_Agreement.loginPopup = login;
+        login.page_Password._loginPopup = login;
+        login.page_SignUp.btn_MainButton = login.btn_Main;
+        login.page_Agreement.btn_Main = login.btn_Main;
+        login.page_Author.btn_Main = login.btn_Main;
+        login.page_Password.btn_Main = login.btn_Main;
+        // The SMS consent toggle stands on a row of its own, shown only in review mode.
+        GameObject smsRow = new GameObject("row_smsConfirm");
+        smsRow.transform.SetParent(login.page_SignUp.transform, false);
+        login.page_SignUp.toggle_smsConfirm.transform.SetParent(smsRow.transform, false);
+        // SignUp.OnSelect knows the e-mail field by this name.
+        login.page_SignUp.input_Email.name = "input_email";
+
+        // ChangeEmail.OnSelect knows its fields by these names; its button sends the change.
+        ChangeEmail email = (ChangeEmail)popups._changeEmailPopup;
+        email._inputCurrentEmail.name = "inputCurrentEmail";
+        email._inputNewEmail.name = "inputNewEmail";
+        email._inputConfirmEmail.name = "inputConfirmEmail";
+        email._btnChange.onClick.Add(new EventDelegate(email, "OnClickChangeEmail"));
+
+        // The options' account tab: its buttons change the password and the e-mail and log out.
+        OptionPopup options = (OptionPopup)popups._optionPopup;
+        OptionPopup_RightTab account = (OptionPopup_RightTab)typeof(OptionPopup).GetField("rightTab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(options);
+        foreach (string[] button in new[] { new[] { "_btnChangePassword", "OnClickChangePassword" }, new[] { "_btnChangeEMail", "OnClickChangeEMail" }, new[] { "_btnLogout", "OnClickLogout" } })
+            ((UIButton)typeof(OptionPopup_RightTab).GetField(button[0], BindingFlags.Instance | BindingFlags.NonPublic).GetValue(account)).onClick.Add(new EventDelegate(account, button[1]));
+
+        // The lobby's top view holds the reconnect panel (both kinds; the panel keeps the one for
+        // the scene it wakes in), hidden until a drop shows it.
+        GameObject viewManager = __screens[1].GetComponent<LobbyScene>().listChildPrefabModel[0].refPrefab;
+        View_Top top = viewManager.GetComponent<ViewManager>().listChildPrefabModel[0].refPrefab.GetComponent<View_Top>();
+        ChildPrefabSystem reconnect = (ChildPrefabSystem)typeof(View_Top).GetField("_trReconnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top);
+        GameObject panel = Prefab("Reconnect", typeof(ReconnectLobby));
+        panel.AddComponent<ReconnectGame>();
+        panel.SetActive(false);
+        ChildPrefabSystem.ChildPrefabModel model = new ChildPrefabSystem.ChildPrefabModel();
+        model.refPrefab = panel;
+        model.trsParent = reconnect.transform;
+        reconnect.listChildPrefabModel.Add(model);
+        reconnect.gameObject.SetActive(true);
+    }
+}
