@@ -177,12 +177,25 @@ public class JobsATests
                 Assert.Equal("fb@stub-user", LoginPacketId(run));
                 Assert.Equal(2, (int)run.Prefs("GetInt", "LoginType"));
 
-                // The lobby's CheckNickName queues FIRST_NICKNAME for an SNS name; opened here as the queue opens it.
+                // The lobby's CheckNickName queues FIRST_NICKNAME for an SNS name; the queue opens it
+                // once the popups before it are closed.
                 Assert.Equal("fb@stub-user", (string)run.Static("GlobalData", "g_strNickName"));
-                dynamic popups = run.Find("PopupManager");
-                popups.CreatePopup((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), "FIRST_NICKNAME"), (dynamic)Enum.Parse(run.Type("PopupManager+Popup_ActionType"), "ScaleAction"));
                 dynamic nick = null;
-                Assert.True(run.Run(() => (nick = run.Find("FirstNickName")) != null, 30));
+                var closed = new List<object>();
+                Assert.True(run.Run(() =>
+                {
+                    if ((nick = run.Find("FirstNickName")) != null)
+                        return true;
+                    foreach (dynamic open in (Array)run.EngineType("Object").GetMethod("FindObjectsOfType", new[] { typeof(Type) }).Invoke(null, new object[] { run.Type("PopupBase") }))
+                    {
+                        if (!closed.Contains(open))
+                        {
+                            closed.Add(open);
+                            open.ClosePopup();
+                        }
+                    }
+                    return false;
+                }, 300));
                 ((dynamic)ProgramRun.Field(nick, "_inputScreenName")).value = "Lucky Ace";
                 nick.OnClickOk();
                 Assert.True(run.RunUntilServerSaw("api_UserScreenNameChange_set.asp"));
@@ -293,6 +306,7 @@ public class JobsATests
             dynamic page = popup.page_SignUp;
             run.Click(popup.btn_MainSwitch);
             Assert.True(run.Run(() => (bool)page.gameObject.activeInHierarchy, 30));
+            run.Run(() => false, 2);
             Type(page.input_UserID, "player1");
             Assert.True(run.Run(() => (string)page.lbl_Warning_UserID.text == Text(run, "STRING_SIGNIN_ID_ERROR_1"), 100));
             Type(page.input_UserID, "newbie77");
@@ -333,8 +347,9 @@ public class JobsATests
                 run.Click(popup.btn_MainSwitch);
                 dynamic terms = popup.page_Agreement;
                 Assert.True(run.Run(() => (bool)terms.gameObject.activeInHierarchy, 30));
+                run.Run(() => false, 2);
                 Assert.False((bool)popup.btn_Main.isEnabled);
-                terms.toggle_All_agree.value = true;
+                run.Click(terms.toggle_All_agree);
                 Assert.True((bool)popup.btn_Main.isEnabled);
                 run.Click(popup.btn_Main);
                 Assert.True(run.Run(() => (bool)popup.page_SignUp.gameObject.activeInHierarchy && !(bool)terms.gameObject.activeInHierarchy, 60));
@@ -356,6 +371,7 @@ public class JobsATests
                 run.Click(popup.btn_FindPassword);
                 dynamic page = popup.page_Password;
                 Assert.True((bool)page.gameObject.activeInHierarchy);
+                run.Run(() => false, 2);
                 Assert.False((bool)popup.btn_Main.isEnabled);
                 Type(page.input_UserID, "ace77");
                 Type(page.input_Email, "king@example.com");
