@@ -44,7 +44,7 @@ public class JobsATests
                 Assert.Equal(state.Substring(state.IndexOf(':') + 1), (string)popup.lblMessage.text);
                 Assert.Equal(okCallback, OkCallback(popup));
                 Assert.Equal(goesOn, run.Run(() => run.ServerSaw("ServerInfoGet_v1.asp") && InitComplete(run), 60));
-                popup.OnOkButton();
+                run.Click(popup.goButtons[0]);
                 Assert.Equal(okCallback == "OnCloseApplication", (bool)run.EngineType("Application").GetProperty("isQuitting").GetValue(null));
             }
         }, "STUB_INIT_STATE", state);
@@ -106,7 +106,7 @@ public class JobsATests
                 run.Click(popup.btn_Main);
                 dynamic box = null;
                 Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == logins + 1 && (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, c[2]), 300));
-                box.OnOkButton();
+                run.Click(box.goButtons[0]);
                 run.Run(() => false, 5);
             }
             Assert.Equal("Login", run.OpenScene);
@@ -133,7 +133,7 @@ public class JobsATests
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_SYS_MULTI_LOGIN_ERROR1"), 300));
                 Assert.Same(firstSession, first.Server.FindAccount("player1").Session);
-                box.OnOkButton();
+                run.Click(box.goButtons[0]);
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
                 byte[] login = LoginPacket(first);
                 Assert.Equal(1, login[10 + 80]);
@@ -154,11 +154,32 @@ public class JobsATests
                 run.Start();
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_LOGIN_NO_CERTIFICATION"), 900));
-                box.OnOkButton();
+                run.Click(box.goButtons[0]);
                 Assert.Contains("member/web_UserCert_check.asp?CertType=5&UserID=ace77", (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
                 Assert.NotEqual("Lobby", run.OpenScene);
             }
         }, "STUB_ACCOUNTS", "ace77:queen12345", "STUB_UNCERTIFIED", "ace77");
+    }
+
+    // J3: the back key on the login popup asks first; the box's Cancel button keeps the popup open, its
+    // OK button runs the box's callback, which closes the popup.
+    [Fact]
+    public void J3_BackKeyOnTheLoginPopupAsksAndTheBoxsButtonsAnswer()
+    {
+        using (var run = new ProgramRun())
+        {
+            OpenLoginPopup(run);
+            foreach (int button in new[] { 1, 0 })
+            {
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null, 30));
+                Assert.Equal(Text(run, "STRING_LOGIN_POPUP_OFF_MAG"), (string)box.lblMessage.text);
+                run.Click(box.goButtons[button]);
+                Assert.True(run.Run(() => LastPopup(run) == null, 30));
+                Assert.Equal(button == 1, run.Run(() => run.Find("LoginPopup") == null, 30) == false);
+            }
+        }
     }
 
     // J4 + J12: Facebook sign-in sends fb@{user} to the sign-in API, logs in to the lobby with the token

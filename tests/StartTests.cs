@@ -55,5 +55,8 @@ public class StartTests : IDisposable
         dynamic login = _run.Find("LoginScene");
         Assert.True(login.goBtnFulPot.activeSelf);
         Assert.True(login.goBtnGoogle.activeSelf);
+        // Its OK button (the box's first) closes it.
+        _run.Click(popup.goButtons[0]);
+        Assert.True(_run.Run(() => _run.Find("CommonPopup") == null, 30));
     }
 }
