@@ -432,12 +432,19 @@ public class JobsATests
                     Assert.True((bool)change._btnChange.isEnabled);
                     run.Click(change._btnChange);
                     Assert.True(run.RunUntilServerSaw("api_UserEmail_set.asp?USN=1001&Email=" + email));
+                    if (email.StartsWith("king"))
+                    {
+                        dynamic refused = null;
+                        Assert.True(run.Run(() => (refused = LastPopup(run)) != null, 100));
+                        Assert.Equal(Text(run, "STRING_SIGNIN_ERROR_26"), (string)refused.lblMessage.text);
+                        run.Click(refused.goButtons[0]);
+                        Assert.True(run.Run(() => LastPopup(run) == null, 30));
+                    }
                 }
-                dynamic box = null;
-                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_POPUP_EMAILCHANGE_ALERT_SUCCESSCHANGE"), 100));
+                Assert.True(run.Run(() => (string)run.Static("GlobalData", "GetDBLoginInfo").szEmail == "new@example.com", 100));
+                Assert.Equal(Text(run, "STRING_POPUP_EMAILCHANGE_ALERT_SUCCESSCHANGE"), (string)LastPopup(run).lblMessage.text);
                 Assert.Equal("new@example.com", (string)run.Server.FindAccount("player1").Email);
                 Assert.Equal("king@example.com", (string)run.Server.FindAccount("king88").Email);
-                Assert.Equal("new@example.com", (string)run.Static("GlobalData", "GetDBLoginInfo").szEmail);
 
                 run.Click(ProgramRun.Field(account, "_btnChangePassword"));
                 dynamic pw = null;
