@@ -501,7 +501,7 @@ public class JobsATests
     }
 
     // J14: when the lobby connection drops (the server closes it) the client returns to the login
-    // screen with the network error.
+    // screen with the network error, and the login popup opens again.
     [Fact]
     public void J14_LobbyConnectionDropReturnsToLoginWithTheNetworkError()
     {
@@ -513,6 +513,15 @@ public class JobsATests
             Assert.True(run.Run(() => run.OpenScene == "Login", 300));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = LastPopup(run)) != null && (string)popup.lblMessage.text == Text(run, "STRING_POP_NETWORK_ERROR"), 100));
+            run.Click(popup.goButtons[0]);
+            // The login screen offers its buttons again; the login popup opens with the saved ID.
+            dynamic login = null;
+            Assert.True(run.Run(() => (login = run.Find("LoginScene")) != null && (bool)login.goBtnFulPot.activeSelf, 300));
+            run.Click(login.goBtnFulPot);
+            dynamic again = null;
+            Assert.True(run.Run(() => (again = run.Find("LoginPopup")) != null, 30));
+            run.Run(() => false, 2);
+            Assert.Equal("player1", (string)again.input_Id.value);
         }
     }
 
