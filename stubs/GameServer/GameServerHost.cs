@@ -8,19 +8,71 @@ using System.Net.Sockets;
 
 namespace StubServer
 {
-    /// <summary>One account of the stand-in's in-memory table.</summary>
+    /// <summary>
+    /// One account of the stand-in's in-memory table: the whole state that every answer, web and
+    /// lobby, reads and changes.
+    /// </summary>
     public class Account
     {
+        // What a free refill gives, and how many a day.
+        public const long FreeRefillMoney = 50000;
+        public const int DailyFreeRefills = 3;
+
         public string Id;
         public string Password;
+        public string Nickname;
+        public string Email = "";
         public int UserNo;
         public long Money;
+        public long Gold;
+        public long SafeBox;
+        public long DailyLossLimit;
+        public int RefillsLeft = DailyFreeRefills;
         public string LoginToken = "";
-        public string Email = "";
         // False for an account whose identity is not verified yet (STUB_UNCERTIFIED): its lobby login is refused.
         public bool Certified = true;
         // The lobby connection logged in as this account, null when none is.
         public LobbySession Session;
+        // Tournament tickets held: ticket number -> how many.
+        public readonly Dictionary<int, int> Tickets = new Dictionary<int, int>();
+        // The tournaments registered for, by number.
+        public readonly List<int> Registrations = new List<int>();
+        // Gifts waiting in the inbox, until collected.
+        public readonly List<Gift> Inbox = new List<Gift>();
+        // Friends, by user number.
+        public readonly List<int> Friends = new List<int>();
+    }
+
+    /// <summary>A gift in an account's inbox: ItemType as the inbox list names it (0 chips), how much, from whom.</summary>
+    public class Gift
+    {
+        public int Seq;
+        public int ItemType;
+        public long Count;
+        public string Sender;
+        public string Title;
+    }
+
+    /// <summary>
+    /// A web call's parameters (the query, then a posted form), the path segments after its
+    /// controller and action, and the server it came to.
+    /// </summary>
+    public class WebQuery : Dictionary<string, string>
+    {
+        public GameServerHost Host;
+        public string[] Segments = new string[0];
+
+        public WebQuery() : base(StringComparer.OrdinalIgnoreCase)
+        {
+        }
+
+        /// <summary>The account whose user number the parameter names (USN, usn...), or null.</summary>
+        public Account User(string __key)
+        {
+            string value;
+            int userNo;
+            return TryGetValue(__key, out value) && int.TryParse(value, out userNo) ? Host.FindAccount(userNo) : null;
+        }
     }
 
     /// <summary>
@@ -45,11 +97,11 @@ namespace StubServer
         public readonly ConcurrentQueue<byte[]> Packets = new ConcurrentQueue<byte[]>();
 
         // Answers beyond the start's, registered by the jobs' files of this folder: a lobby packet by
-        // (hWord, lWord), a web call by the last part of its path (lower case), from its query.
+        // (hWord, lWord); a web call by the last part of its path ("api_x_get.asp") or by its controller
+        // and action ("shop/bonuspackage", the path segments after them handed on), lower case, from its
+        // parameters.
         public static readonly Dictionary<(int, int), Action<LobbySession, byte[]>> LobbyAnswers = new Dictionary<(int, int), Action<LobbySession, byte[]>>();
-        public static readonly Dictionary<string, Func<Dictionary<string, string>, string>> WebAnswers = new Dictionary<string, Func<Dictionary<string, string>, string>>();
-        // Web answers that read or change the accounts, from the query and a posted form's fields.
-        public static readonly Dictionary<string, Func<GameServerHost, Dictionary<string, string>, string>> AccountAnswers = new Dictionary<string, Func<GameServerHost, Dictionary<string, string>, string>>();
+        public static readonly Dictionary<string, Func<WebQuery, string>> WebAnswers = new Dictionary<string, Func<WebQuery, string>>();
 
         // The Sign in with Apple client secret the init answer hands out (AppleCode).
         public readonly string AppleClientSecret = Guid.NewGuid().ToString("N");
@@ -63,26 +115,15 @@ namespace StubServer
             WebPort = __webPort >= 0 ? __webPort : Setting("STUB_WEB_PORT", 0);
             LobbyPort = __lobbyPort >= 0 ? __lobbyPort : Setting("STUB_LOBBY_PORT", 0);
             Country = Environment.GetEnvironmentVariable("STUB_COUNTRY") ?? "US";
-            long money = Setting("STUB_MONEY", 1000000);
             string list = __accounts ?? Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
             foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int colon = entry.IndexOf(':');
                 if (colon <= 0)
                     continue;
-                Account account = new Account();
-                account.Id = entry.Substring(0, colon).Trim();
-                account.Password = entry.Substring(colon + 1).Trim();
                 // "id:pw:e-mail" gives the account its e-mail.
-                colon = account.Password.IndexOf(':');
-                if (colon >= 0)
-                {
-                    account.Email = account.Password.Substring(colon + 1).Trim();
-                    account.Password = account.Password.Substring(0, colon);
-                }
-                account.UserNo = 1001 + _accounts.Count;
-                account.Money = money;
-                _accounts[account.Id] = account;
+                string[] parts = entry.Substring(colon + 1).Split(new[] { ':' }, 2);
+                AddAccount(entry.Substring(0, colon).Trim(), parts[0].Trim(), parts.Length > 1 ? parts[1].Trim() : "");
             }
             foreach (string id in (Environment.GetEnvironmentVariable("STUB_UNCERTIFIED") ?? "").Split(','))
             {
@@ -92,15 +133,25 @@ namespace StubServer
             }
         }
 
-        /// <summary>A new account (sign-up); null when the ID is taken.</summary>
+        /// <summary>A new account (also a sign-up's), named by its ID; null when the ID is taken.</summary>
         public Account AddAccount(string __id, string __password, string __email)
         {
             lock (_accounts)
             {
                 if (_accounts.ContainsKey(__id))
                     return null;
-                Account account = new Account { Id = __id, Password = __password, Email = __email, UserNo = 1001 + _accounts.Count, Money = Setting("STUB_MONEY", 1000000) };
-                _accounts[__id] = account;
+                Account account = new Account();
+                account.Id = __id;
+                account.Password = __password;
+                account.Email = __email;
+                account.UserNo = 1001 + _accounts.Count;
+                account.Nickname = account.Id;
+                account.Money = Setting("STUB_MONEY", 1000000);
+                // Each account starts with one kind of tournament ticket, numbered by the account, and
+                // the operator's welcome gift of chips.
+                account.Tickets[account.UserNo] = 2;
+                account.Inbox.Add(new Gift { Seq = 1, ItemType = 0, Count = 10000, Sender = "Operator", Title = "Welcome" });
+                _accounts[account.Id] = account;
                 return account;
             }
         }
@@ -117,6 +168,19 @@ namespace StubServer
             lock (_accounts)
             {
                 return __id != null && _accounts.TryGetValue(__id, out account) ? account : null;
+            }
+        }
+
+        public Account FindAccount(int __userNo)
+        {
+            lock (_accounts)
+            {
+                foreach (Account account in _accounts.Values)
+                {
+                    if (account.UserNo == __userNo)
+                        return account;
+                }
+                return null;
             }
         }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 
 namespace StubServer
@@ -18,60 +19,69 @@ namespace StubServer
         {
             // api_Member_set.asp. A posted sign-up form (UserId, Password, ScreenName, Email,
             // IdentifyEmailCode, each escaped by the client before the form encodes it) creates the
-            // account: 23 a field missing, 11 the ID taken, 12 the nickname taken (the stand-in's
-            // nicknames are the account ids), 13 the e-mail taken, 22 the mailed code not given.
+            // account: 23 a field missing, 11 the ID taken, 12 the nickname taken, 13 the e-mail taken,
+            // 22 the mailed code not given.
             // Else SNS sign-in (UserId in the query, also the reconnect's API_SignIn_Req): an account
             // of that id gets its token (the account's password, which the lobby login checks); no
             // such account: 25 (eJSON_Login_State_Code_NotExist_ID).
-            GameServerHost.AccountAnswers["api_member_set.asp"] = (host, query) =>
+            GameServerHost.WebAnswers["api_member_set.asp"] = query =>
             {
                 string id = Field(query, "UserId");
-                Account account = host.FindAccount(id);
+                Account account = query.Host.FindAccount(id);
                 if (!query.ContainsKey("Password"))
                     return account == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + account.Password + "\"}";
                 string pw = Field(query, "Password"), name = Field(query, "ScreenName"), email = Field(query, "Email"), code;
                 int result = id.Length == 0 || pw.Length == 0 || name.Length == 0 ? 23
                     : account != null ? 11
-                    : host.FindAccount(name) != null ? 12
-                    : email.Length > 0 && ByEmail(host, email) != null ? 13
+                    : ByNickname(query.Host, name) != null ? 12
+                    : email.Length > 0 && ByEmail(query.Host, email) != null ? 13
                     : email.Length > 0 && !(SentCodes.TryGetValue(email, out code) && code == Field(query, "IdentifyEmailCode")) ? 22
-                    : host.AddAccount(id, pw, email) == null ? 11 : 0;
-                host.Write("[web] sign-up " + id + " -> " + result);
+                    : query.Host.AddAccount(id, pw, email) == null ? 11 : 0;
+                if (result == 0)
+                    query.Host.FindAccount(id).Nickname = name;
+                query.Host.Write("[web] sign-up " + id + " -> " + result);
                 return "{\"ReturnCode\":" + result + ",\"Token\":\"" + (result == 0 ? pw : "") + "\"}";
             };
             // Guest sign-in: the first guest account ("gu@..."), else 99 (DB error).
-            GameServerHost.AccountAnswers["api_member_guest_set.asp"] = (host, query) =>
+            GameServerHost.WebAnswers["api_member_guest_set.asp"] = query =>
             {
-                foreach (Account account in host.Accounts)
+                foreach (Account account in query.Host.Accounts)
                 {
                     if (account.Id.StartsWith("gu@"))
                         return "{\"ReturnCode\":\"0\",\"UserId\":\"" + account.Id + "\",\"Token\":\"" + account.Password + "\"}";
                 }
                 return "{\"ReturnCode\":\"99\"}";
             };
-            // Nickname change: 11 (taken) when an account is named so, else 0.
-            GameServerHost.AccountAnswers["api_userscreennamechange_set.asp"] = (host, query) =>
+            // Nickname change (USN, ScreenName): 11 (taken) when an account is named so, else 0 and the
+            // USN's account takes the name.
+            GameServerHost.WebAnswers["api_userscreennamechange_set.asp"] = query =>
             {
                 string name = Field(query, "ScreenName");
-                return "{\"ReturnCode\":" + (name.Length == 0 || host.FindAccount(name) != null ? 11 : 0) + "}";
+                if (name.Length == 0 || ByNickname(query.Host, name) != null)
+                    return "{\"ReturnCode\":11}";
+                Account user = query.User("USN");
+                if (user != null)
+                    user.Nickname = name;
+                return "{\"ReturnCode\":0}";
             };
-            // Sign-up field check (checkType 1 ID, 2 e-mail, 3 nickname; checkVal): return_value 1 when
-            // free, 0 when an account already has it.
-            GameServerHost.AccountAnswers["memberregistrationchecker.asp"] = (host, query) =>
+            // Sign-up field check (checkType 1 ID, 2 e-mail, 3 nickname, as SignUp asks; checkVal):
+            // return_value 1 when free, 0 when an account already has it.
+            GameServerHost.WebAnswers["memberregistrationchecker.asp"] = query =>
             {
                 string value = Field(query, "checkVal");
-                bool taken = Field(query, "checkType") == "2" ? ByEmail(host, value) != null : host.FindAccount(value) != null;
+                string type = Field(query, "checkType");
+                bool taken = (type == "2" ? ByEmail(query.Host, value) : type == "3" ? ByNickname(query.Host, value) : query.Host.FindAccount(value)) != null;
                 return "{\"proc_stat\":0,\"return_value\":" + (value.Length > 0 && !taken ? 1 : 0) + "}";
             };
             // The verification mail: a new six-digit code for the e-mail.
-            GameServerHost.AccountAnswers["registrationauthmailsend.asp"] = (host, query) =>
+            GameServerHost.WebAnswers["registrationauthmailsend.asp"] = query =>
             {
                 string email = Field(query, "email");
                 if (email.Length == 0)
                     return "{\"proc_stat\":1}";
                 string code = new Random().Next(100000, 1000000).ToString();
                 SentCodes[email] = code;
-                host.Write("[web] mail to " + email + ": code " + code);
+                query.Host.Write("[web] mail to " + email + ": code " + code);
                 return "{\"proc_stat\":0}";
             };
             // The code typed back: proc_stat 0 when it is the one mailed to that e-mail, else 1.
@@ -82,25 +92,20 @@ namespace StubServer
             };
             // Password mail (UserId, Email): 12 no such ID, 13 not the account's e-mail, else 0 and
             // the password goes to the account's e-mail.
-            GameServerHost.AccountAnswers["api_passwordmail_get.asp"] = (host, query) =>
+            GameServerHost.WebAnswers["api_passwordmail_get.asp"] = query =>
             {
-                Account account = host.FindAccount(Field(query, "UserId"));
+                Account account = query.Host.FindAccount(Field(query, "UserId"));
                 int result = account == null ? 12 : !string.Equals(account.Email, Field(query, "Email"), StringComparison.OrdinalIgnoreCase) || account.Email.Length == 0 ? 13 : 0;
                 if (result == 0)
-                    host.Write("[web] mail to " + account.Email + ": password of " + account.Id);
+                    query.Host.Write("[web] mail to " + account.Email + ": password of " + account.Id);
                 return "{\"ReturnCode\":" + result + ",\"ReturnMsg\":\"\"}";
             };
             // E-mail change (USN, Email): 11 not an e-mail, 12 another account's, else 0 and the
             // account of that user number takes it.
-            GameServerHost.AccountAnswers["api_useremail_set.asp"] = (host, query) =>
+            GameServerHost.WebAnswers["api_useremail_set.asp"] = query =>
             {
                 string email = Field(query, "Email");
-                Account owner = ByEmail(host, email), account = null;
-                foreach (Account a in host.Accounts)
-                {
-                    if (a.UserNo.ToString() == Field(query, "USN"))
-                        account = a;
-                }
+                Account owner = ByEmail(query.Host, email), account = query.User("USN");
                 int result = account == null || email.IndexOf('@') <= 0 ? 11 : owner != null && owner != account ? 12 : 0;
                 if (result == 0)
                     account.Email = email;
@@ -124,7 +129,7 @@ namespace StubServer
 
         // A request's field as the client meant it ("" when absent): the sign-up form's values come
         // escaped once more by the client, so what is still escaped is decoded.
-        static string Field(Dictionary<string, string> __query, string __name)
+        static string Field(WebQuery __query, string __name)
         {
             string value;
             return __query.TryGetValue(__name, out value) ? (value.Contains("%") ? WebUtility.UrlDecode(value) : value).Trim() : "";
@@ -132,12 +137,12 @@ namespace StubServer
 
         static Account ByEmail(GameServerHost __host, string __email)
         {
-            foreach (Account account in __host.Accounts)
-            {
-                if (__email.Length > 0 && string.Equals(account.Email, __email, StringComparison.OrdinalIgnoreCase))
-                    return account;
-            }
-            return null;
+            return __host.Accounts.FirstOrDefault(a => __email.Length > 0 && string.Equals(a.Email, __email, StringComparison.OrdinalIgnoreCase));
+        }
+
+        static Account ByNickname(GameServerHost __host, string __name)
+        {
+            return __host.Accounts.FirstOrDefault(a => string.Equals(a.Nickname, __name, StringComparison.OrdinalIgnoreCase));
         }
     }
 }
