@@ -38,8 +38,10 @@ public class StartTests : IDisposable
         Assert.Equal("player1", (string)_run.Static("GlobalData", "GetDBLoginInfo").osNickName);
     }
 
+    // J9: a saved password the server no longer takes brings the password error, clears the saved
+    // login and shows the login buttons again.
     [Fact]
-    public void WrongPasswordBringsThePasswordErrorPopup()
+    public void StaleSavedPasswordBringsThePasswordErrorAndTheLoginButtons()
     {
         _run.SaveIdLogin("player1", "wrong");
         _run.Start();
@@ -47,6 +49,11 @@ public class StartTests : IDisposable
         Assert.True(_run.Run(() => (popup = _run.Find("CommonPopup")) != null, 900));
         Assert.Equal("STRING_LOGIN_PASSWORD", (string)popup.lblMessage.text);   // the string table's text: its key
         Assert.NotEqual("Lobby", _run.OpenScene);
+        Assert.False((bool)_run.Prefs("HasKey", "LoginType"));
+        Assert.False((bool)_run.Prefs("HasKey", "pw"));
+        dynamic login = _run.Find("LoginScene");
+        Assert.True(login.goBtnFulPot.activeSelf);
+        Assert.True(login.goBtnGoogle.activeSelf);
         // Its OK button (the box's first) closes it.
         _run.Click(popup.goButtons[0]);
         Assert.True(_run.Run(() => _run.Find("CommonPopup") == null, 30));
