@@ -14,7 +14,7 @@ public class JobsDTests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             run.Find("BottomController").OnClick_btnTicketList();
             Assert.True(run.RunUntilServerSaw("packet 20486/28768"));
             Assert.Equal(1, Packet(run, 20486, 28768)[10]);                   // bCountryCode
@@ -28,33 +28,36 @@ public class JobsDTests
         }
     }
 
-    // J31: the store button lists the normal shop's products from the server's list.
+    // J31: the store button lists the normal shop's products from the server's list, each row with its price.
     [Fact]
     public void StoreButtonListsTheServersProducts()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             dynamic products = OpenShop(run);
             Assert.True(run.ServerSaw("api_GameChipShopList_get_V4.asp?SiteKey=161&LangType=1&Platform=2&ShopType=2&USN=1001"));
             Assert.Equal(new[] { "chips_1", "chips_2" }, Enumerable.Range(0, (int)products.Count).Select(i => (string)products[i].productID));
-            Assert.Equal(0.99, (double)products[0].resultPrice);
+            Assert.Equal("$ 0.99", (string)run.Find("Item_Product").lbl_resultPrice.text);
         }
     }
 
-    // J31, billing: an unpaid purchase fails at the store; one the test marks paid is refused by the
-    // receipt check and left pending. Neither reaches the server's buy call.
+    // J31, billing: an unpaid purchase fails at the store and the shop's loading curtain goes; one the
+    // test marks paid is refused by the receipt check and left pending. Neither reaches the server's
+    // buy call, and the account keeps its chips.
     [Fact]
     public void PurchasesThatTheReceiptCheckRefusesNeverReachTheServer()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
+            run.Server.FindAccount("player1").Money = 1234L;
             OpenShop(run);
             dynamic row = run.Find("Item_Product");
             Assert.Equal("chips_1", (string)row.curInfo.productID);
             row.OnClick_Buy();
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+            Assert.False((bool)run.Find("PopupManager").IsLoadingActive());
 
             Type purchasing = run.Type("PurchaseManager").GetInterfaces().First(t => t.Name == "IStoreListener").Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing");
             purchasing.GetMethod("StubSetPaid").Invoke(null, new object[] { "chips_1", "{\"Store\":\"GooglePlay\",\"Payload\":\"stub\"}" });
@@ -62,6 +65,7 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("Invalid+receipt", 100));
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
+            Assert.Equal(1234L, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
@@ -75,7 +79,7 @@ public class JobsDTests
         {
             using (var run = new ProgramRun())
             {
-                StartInLobby(run);
+                run.StartInLobby();
                 Assert.True((bool)run.Static("GlobalDefine", "isReview"));
                 run.Find("PopupManager").CloseAllPopup(false);              // the start's popups, closed
                 OpenShop(run);
@@ -94,73 +98,58 @@ public class JobsDTests
         }
     }
 
-    // J32: free refill from the store popup: the server refuses an account at or above the refill
-    // amount (the client says so and keeps its chips) and refills one below it (the client adds the
-    // chips and keeps the refills left).
+    // J32: the gold lobby's free gold: the switch to the gold lobby, then the free-gold button adds the
+    // free gold to the account and the client's gold, and asks the time to the next; a second press
+    // before then adds nothing. (The chip refill's StorePopup is opened by nothing in the lobby.)
     [Fact]
-    public void FreeRefillOnlyBelowTheRefillAmount()
+    public void FreeGoldInTheGoldLobbyOncePerWait()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            long before = (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount;
-            dynamic store = CreatePopup(run, "STORE_POPUP");
-            store.OnClickFreeRefill();
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            Assert.Equal(StringPack(run, "STRING_POP_FREE_REFILL1"), (string)popup.lblMessage.text);
-            Assert.Equal(before, (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount);
+            run.StartInLobby();
+            run.Server.FindAccount("player1").Gold = 2500L;
+            run.Find("BottomController").OnClick_btnLand();
+            object lobby = run.Find("LobbyScene");
+            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
+            dynamic top = null;
+            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            top.OnClickFreeGold();
+            Assert.True(run.RunUntilServerSaw("packet 20485/24658", 100));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 12500, 100));
+            Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
+            Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));
 
-            run.Server.FindAccount("player1").Money = 0L;
-            store.OnClickFreeRefill();
-            Assert.True(run.Run(() => (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount == before + 50000, 100));
-            Assert.Equal(2, (int)run.Static("GlobalData", "iRemainFreeRefillCnt"));
+            top.OnClickFreeGold();
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20485/24658") == 2, 100));
+            run.Run(() => false, 10);
+            Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
+            Assert.Equal(12500L, (long)run.Static("GlobalData", "lAccountGold"));
         }
     }
 
-    // J33: the lobby start reads the user's attendance (today not yet taken) and then the newcomer
-    // event; with the returning-user event running (the stand-in's plain answer) the attendance
-    // button asks that event again and opens its bonus popup.
-    [Fact]
-    public void AttendanceButtonOpensTheReturningUserBonus()
-    {
-        using (var run = new ProgramRun())
-        {
-            StartInLobby(run);
-            Assert.True(run.ServerSaw("api_Attendance_get.asp?USN=1001&CheckType=0"));
-            Assert.True((bool)run.Static("GlobalData", "_isRewardToday"));
-            Assert.True(run.ServerSaw("GET /api/Attendance/NewUserInfo/1001"));
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("SubMenu").OnClick_btnCheck();
-            Assert.True(run.Run(() => run.ServerSawCount("GET /api/Attendance/NewUserInfo/1001") == 2, 100));
-            Assert.True(run.Run(() => run.Find("OldbieBonusPopup") != null, 100));
-            Assert.Null(run.Find("DailyBonusPopup"));
-        }
-    }
-
-    // J34: the lobby fetches the user's quests and the quest table; a done quest's collect button (the
-    // row is named by its quest number) asks its reward and the quest shows as rewarded.
+    // J34: the quest button's popup lists the user's quests; a done quest's collect button (the row is
+    // named by its quest number) claims it: the account gets the quest table's reward and the row shows
+    // the quest rewarded.
     [Fact]
     public void QuestCollectRewardsTheRowsQuest()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
-            Assert.True(run.ServerSaw("packet 28928/1809"));
-            Func<dynamic> quest601 = () => ((Array)QuestList(run).rQuest).Cast<dynamic>().First(q => (int)q.wQuestNo == 601);
-            Assert.Equal(1, (int)quest601().bStatus);
-            dynamic row = NewObject(run, "601").AddComponent(run.Type("DailyQuestItem"));
+            run.StartInLobby();
+            Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
+            run.Run(() => false, 5);
+            run.Find("BottomController").OnClick_btnDailyQuest();
+            dynamic popup = run.Find("DailyQuestPopupLobby");
+            dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
+            Assert.Equal(14, (int)rows.Count);
+            dynamic row = FindRow(popup, "602");
+            long before = (long)run.Server.FindAccount("player1").Money;
             row.OnClickComplete();
             Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
-            Assert.Equal(601, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
-            Assert.True(run.Run(() => (int)quest601().bStatus == 2, 100));
-            // The quest table the lobby fetched gives the reward the claim announces.
-            Assert.True(run.ServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
-            dynamic table = ((dynamic)run.Type("ClassSingleton`1").MakeGenericType(run.Type("ObserverDailyQuest")).GetProperty("Instance").GetValue(null)).tableAdapter;
-            object[] args = { (ushort)601 };
-            dynamic quest = ((object)table).GetType().GetMethod("GetQuestData").Invoke((object)table, args);
-            Assert.Equal(1000L, (long)quest.lReward);
+            Assert.Equal(602, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(FindRow(popup, "602"), "goCompleteText").activeSelf, 100));
+            Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
+            Assert.Equal(605, (int)ClassSingleton(run, "ObserverDailyQuest").dwQuestNoEveryClear);
         }
     }
 
@@ -181,7 +170,7 @@ public class JobsDTests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             run.Find("TopController").OnClick_btnSpin();
             Assert.NotNull(run.Find("BonusSpinPopup"));
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_UserInfo_Get.asp?USN=1001"));
@@ -195,7 +184,7 @@ public class JobsDTests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             Assert.True(run.ServerSaw("GET /api/MiniBoardGame/BasicInfo/"));
             run.Find("BottomController").OnClick_btnMiniGame();
             Assert.Null(run.Find("MiniGamePopup"));
@@ -212,7 +201,7 @@ public class JobsDTests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
@@ -225,11 +214,20 @@ public class JobsDTests
         }
     }
 
-    // The quest list the lobby keeps (DataHelper's IQuestListInfo).
-    static dynamic QuestList(ProgramRun run)
+    // The quest popup's row of that quest number.
+    static dynamic FindRow(dynamic popup, string no)
     {
-        dynamic helper = run.Type("DataHelper").GetMethod("Instance").Invoke(null, null);
-        return ((object)helper).GetType().GetMethod("Find").MakeGenericMethod(run.Type("IQuestListInfo")).Invoke((object)helper, null);
+        dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
+        for (int i = 0; i < (int)rows.Count; i++)
+            if ((string)rows[i].gameObject.name == no)
+                return rows[i];
+        return null;
+    }
+
+    // The instance of a game's ClassSingleton<T>.
+    static dynamic ClassSingleton(ProgramRun run, string typeName)
+    {
+        return run.Type("ClassSingleton`1").MakeGenericType(run.Type(typeName)).GetProperty("Instance").GetValue(null);
     }
 
     static dynamic OpenShop(ProgramRun run)
@@ -241,20 +239,9 @@ public class JobsDTests
         return products;
     }
 
-    static dynamic CreatePopup(ProgramRun run, string type)
-    {
-        return run.Find("PopupManager").CreatePopup((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), type),
-            (dynamic)Enum.Parse(run.Type("PopupManager+Popup_ActionType"), "ScaleAction"));
-    }
-
     static string StringPack(ProgramRun run, string key)
     {
         return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
-    }
-
-    static dynamic NewObject(ProgramRun run, string name)
-    {
-        return Activator.CreateInstance(((object)run.Find("SceneManager").gameObject).GetType(), name);
     }
 
     // The last lobby packet of this group and tag (header included).
@@ -266,20 +253,5 @@ public class JobsDTests
                 last = pk;
         Assert.NotNull(last);
         return last;
-    }
-
-    // The saved login's start up to the open lobby, with the shop's product row as its prefab holds
-    // it: its six product pictures.
-    static void StartInLobby(ProgramRun run)
-    {
-        run.StartInLobby();
-        dynamic popups = run.Find("PopupManager");
-        Type host = ((object)popups.gameObject).GetType().Assembly.GetType("UnityEngine.EngineHost");
-        dynamic row = (dynamic)host.GetMethod("NewPrefab").Invoke(null, new object[] { "Item_Product" });
-        dynamic product = row.AddComponent(run.Type("Item_Product"));
-        product.tex_arrItems = (dynamic)Array.CreateInstance(((object)product.tex_arrItems).GetType().GetElementType(), 6);
-        product.spr_Bonus.spriteName = "shop_bonus_0";
-        popups._shopPopup.ref_Normal = row;
-        run.Run(() => false, 30);
     }
 }

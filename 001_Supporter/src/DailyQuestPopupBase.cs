@@ -112,9 +112,16 @@ public abstract class DailyQuestPopupBase : PopupBase, IPopupOption_CloseOnCurta
         // A fresh list is made on every enable. The items a previous enable created were cleared
         // in OnDisable.
         _listDailyQuestItem = new List<DailyQuestItemBase>();
+        // The popup shows the quest list the lobby keeps, and again on each list or reward answer.
+        ClassSingleton<ObserverDailyQuest>.Instance.Attach(OnQuestEvent);
+        DailyQuestUIRefresh(DataHelper.Instance().Find<IQuestListInfo>());
+    }
+    void OnQuestEvent(Quest.E_Event __event, object __tParam) {
+        DailyQuestUIRefresh(DataHelper.Instance().Find<IQuestListInfo>());
     }
     protected override void OnDisable(){
         base.OnDisable();
+        ClassSingleton<ObserverDailyQuest>.Instance.Detach(OnQuestEvent);
         // Each item is cleared before the list is emptied, so items get their own cleanup before
         // the references are dropped.
         if( _listDailyQuestItem != null) { 

@@ -15,6 +15,9 @@ namespace StubServer
         public string Password;
         public int UserNo;
         public long Money;
+        public long Gold;
+        // Gold put aside for the user from the rake of gold tables, until claimed.
+        public long GoldRakeBack;
         public string LoginToken = "";
     }
 

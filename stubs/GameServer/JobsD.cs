@@ -13,6 +13,8 @@ namespace StubServer
         class State
         {
             public int RefillsLeft = 3;
+            // When the next free gold may be taken.
+            public DateTime NextGoldRefill = DateTime.MinValue;
             public readonly SortedDictionary<ushort, byte> Quests = new SortedDictionary<ushort, byte>();
 
             public State()
@@ -25,10 +27,18 @@ namespace StubServer
         }
 
         const long FreeRefillMoney = 50000;
+        // The free gold: how much, and how long until the next.
+        const long FreeGold = 10000;
+        static readonly TimeSpan FreeGoldWait = TimeSpan.FromHours(1);
         // The shop's products, the ids the init info's CashShop names: id, chips, price.
         static readonly string[][] Products = { new[] { "chips_1", "100000", "0.99" }, new[] { "chips_2", "500000", "4.99" } };
         // By user number.
         static readonly Dictionary<int, State> States = new Dictionary<int, State>();
+
+        static long QuestReward(ushort __no)
+        {
+            return (__no % 100) * 1000;
+        }
 
         static State Of(int __userNo)
         {
@@ -89,6 +99,51 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_FREEREFILL_SET_RES_TAG, body);
             };
 
+            // LMCS_GoldRefillTimeReq -> LMSC_GoldRefillTimeRes (nRemainingSeconds until the free gold).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_GOLD_REFILL_TIME_REQ_TAG)] = (session, pk) =>
+            {
+                State state = Of(session.User.UserNo);
+                int seconds;
+                lock (state)
+                    seconds = Math.Max(0, (int)Math.Ceiling((state.NextGoldRefill - DateTime.UtcNow).TotalSeconds));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_GOLD_REFILL_TIME_RES_TAG, new ArrayList(BitConverter.GetBytes(seconds)));
+            };
+
+            // LMCS_GoldRefillReq -> LMSC_GoldRefillRes (n64TotalGold): the free gold once its wait is over;
+            // before that the gold stays as it is.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_GOLD_REFILL_REQ_TAG)] = (session, pk) =>
+            {
+                Account user = session.User;
+                State state = Of(user.UserNo);
+                lock (state)
+                {
+                    if (state.NextGoldRefill <= DateTime.UtcNow)
+                    {
+                        user.Gold += FreeGold;
+                        state.NextGoldRefill = DateTime.UtcNow + FreeGoldWait;
+                    }
+                }
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_GOLD_REFILL_RES_TAG, new ArrayList(BitConverter.GetBytes(user.Gold)));
+            };
+
+            // LMCS_GoldRakeBackReq -> LMSC_GoldRakeBackRes (ER_NO, n64RakeBackGold): the rake-back put
+            // aside moves into the account's gold.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_GOLD_RAKEBACK_REQ_TAG)] = (session, pk) =>
+            {
+                Account user = session.User;
+                long gold;
+                lock (user)
+                {
+                    gold = user.GoldRakeBack;
+                    user.Gold += gold;
+                    user.GoldRakeBack = 0;
+                }
+                ArrayList body = new ArrayList();
+                body.Add((byte)0);
+                body.AddRange(BitConverter.GetBytes(gold));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_GOLD_RAKEBACK_RES_TAG, body);
+            };
+
             // LMCS_QuestListReq -> LMSC_QuestListRes (error, daily and monthly final rewards taken, 14 MS_Quest).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_LIST_REQ_TAG)] = (session, pk) =>
             {
@@ -110,7 +165,9 @@ namespace StubServer
             };
 
             // LMCS_QuestRewardReq (wQuestNo) -> LMSC_QuestRewardRes (error, status, quest): a done quest
-            // becomes rewarded; any other is refused (error 1) with its status unchanged.
+            // becomes rewarded and its reward (the quest table's) is credited; any other is refused (error 1)
+            // with its status unchanged. Once the daily quests 601-604 are all rewarded, 605 (every quest
+            // cleared) is done.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_REWARD_REQ_TAG)] = (session, pk) =>
             {
                 State state = Of(session.User.UserNo);
@@ -123,6 +180,9 @@ namespace StubServer
                     {
                         error = 0;
                         state.Quests[no] = status = 2;
+                        session.User.Money += QuestReward(no);
+                        if (state.Quests[601] == 2 && state.Quests[602] == 2 && state.Quests[603] == 2 && state.Quests[604] == 2 && state.Quests[605] == 0)
+                            state.Quests[605] = 1;
                     }
                 }
                 ArrayList body = new ArrayList();
@@ -142,7 +202,7 @@ namespace StubServer
                 foreach (ushort no in new State().Quests.Keys)
                 {
                     sb.Append(no == 601 ? "" : ",").Append("{\"ID\":").Append(no).Append(",\"Kind\":\"Normal\",\"GameKind\":0,\"Reward\":")
-                        .Append((no % 100) * 1000).Append(",\"AccountType\":0}");
+                        .Append(QuestReward(no)).Append(",\"AccountType\":0}");
                 }
                 return sb.Append("]}").ToString();
             };

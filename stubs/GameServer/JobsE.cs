@@ -13,6 +13,8 @@ namespace StubServer
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
         static readonly HashSet<string> Claimed = new HashSet<string>();
+        // The chip transfers made: number, sender, receiver, amount, time.
+        static readonly List<(int Seq, Account From, Account To, long Amount, uint Time)> Transfers = new List<(int, Account, Account, long, uint)>();
 
         static uint Now { get { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -102,6 +104,83 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(amount));
                 HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Id, 33);
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
+            };
+
+            // LMCS_ChipsTransferReq (nRecverUserNo, n64TransferMoney) -> LMSC_ChipsTransferRes (error, isSender 1,
+            // transfer number, amount, receiver's number and nickname 33, seq no, chips left, date): the
+            // chips move from the sender's account to the receiver's, and the transfer is kept for the history.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_CHIPS_TRANSFER_REQ_TAG)] = (session, pk) =>
+            {
+                int at = HS_PK_HEADER.header_length;
+                int to = BitConverter.ToInt32(pk, at);
+                long amount = BitConverter.ToInt64(pk, at + 4);
+                Account user = session.User;
+                Account receiver = null;
+                foreach (Account account in session.Host.Accounts)
+                    if (account.UserNo == to && account != user)
+                        receiver = account;
+                byte error = receiver == null ? (byte)12 : amount <= 0 ? (byte)14 : amount > user.Money ? (byte)15 : (byte)0;
+                int seq = 0;
+                lock (Transfers)
+                {
+                    if (error == 0)
+                    {
+                        user.Money -= amount;
+                        receiver.Money += amount;
+                        Transfers.Add((seq = Transfers.Count + 1, user, receiver, amount, Now));
+                    }
+                }
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(seq));
+                body.AddRange(BitConverter.GetBytes(amount));
+                body.AddRange(BitConverter.GetBytes(to));
+                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Id, 33);
+                body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
+                body.AddRange(BitConverter.GetBytes(user.Money));
+                body.AddRange(BitConverter.GetBytes(Now));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHIPS_TRANSFER_RES_TAG, body);
+            };
+
+            // The user's transfers, sent and received, newest first (SendChipHistory reads the numbers as text).
+            GameServerHost.WebAnswers["userchiptransferhistoryget.asp"] = query =>
+            {
+                string usn;
+                query.TryGetValue("usn", out usn);
+                System.Text.StringBuilder sb = new System.Text.StringBuilder("{\"proc_stat\":0,\"CHIP_TRANSFER_LIST\":[");
+                lock (Transfers)
+                {
+                    bool first = true;
+                    for (int i = Transfers.Count - 1; i >= 0; i--)
+                    {
+                        var t = Transfers[i];
+                        Account from = t.From, to = t.To;
+                        if (from.UserNo.ToString() != usn && to.UserNo.ToString() != usn)
+                            continue;
+                        sb.Append(first ? "" : ",").Append("{\"transfer_seq\":\"").Append(t.Seq).Append("\",\"sender_usn\":").Append(from.UserNo)
+                            .Append(",\"sender_screen_name\":\"").Append(from.Id).Append("\",\"receiver_usn\":").Append(to.UserNo)
+                            .Append(",\"receiver_screen_name\":\"").Append(to.Id).Append("\",\"transfer_chip_cnt\":\"").Append(t.Amount)
+                            .Append("\",\"transfer_date\":\"\",\"transfer_dts\":\"").Append(t.Time).Append("\"}");
+                        first = false;
+                    }
+                }
+                return sb.Append("]}").ToString();
+            };
+
+            // LMCS_SafeBoxDataReq -> LMSC_SafeBoxDataRes: ER_NO, MS_SafeBoxData (loss limit, remaining, the
+            // box's chips, reserved), nMaxHistoryCount, todaySetLeftTime.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG)] = (session, pk) =>
+            {
+                long box;
+                lock (SafeBox)
+                    SafeBox.TryGetValue(session.User, out box);
+                ArrayList body = new ArrayList();
+                body.Add((byte)0);
+                body.AddRange(new byte[16]);
+                body.AddRange(BitConverter.GetBytes(box));
+                body.AddRange(new byte[8 + 4 + 4]);
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, body);
             };
 
             // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other user as online.
