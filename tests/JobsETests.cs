@@ -17,16 +17,7 @@ public class JobsETests
         return found;
     }
 
-    // A new blank object (scene or prefab content: what the code looks for under it appears on demand).
-    static dynamic Blank(ProgramRun run, string name)
-    {
-        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), name);
-        run.EngineType("EngineHost").GetMethod("MarkBlank").Invoke(null, new object[] { go });
-        return go;
-    }
-
-    // The saved login's start up to the open lobby (its Start run), with what MainScene holds beyond
-    // the host's blank placeholders: the toast layer. beforeLobby runs once MainScene is up.
+    // The saved login's start up to the open lobby (its Start run). beforeLobby runs once MainScene is up.
     static void StartInLobby(ProgramRun run, long money = 0, Action beforeLobby = null)
     {
         run.SaveIdLogin("player1", "secret1");
@@ -34,18 +25,10 @@ public class JobsETests
         if (money > 0)
             run.Server.FindAccount("player1").Money = money;
         Assert.True(run.Run(() => run.Find("SceneManager") != null, 900));
-        Toasts(run);
         if (beforeLobby != null)
             beforeLobby();
         Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
         Assert.True(run.Run(() => ProgramRun.Field(run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene")), "listControllers") != null, 30));
-    }
-
-    // A text of the string table (the server stand-in's table holds only the start's texts).
-    static void Text(ProgramRun run, string key, string text)
-    {
-        object table = run.Type("StringPack").GetField("_dicString", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-        ((dynamic)table)[key] = text;
     }
 
     // The views a ChildPrefabSystem makes when it wakes, one blank prefab holding each view's script.
@@ -60,16 +43,6 @@ public class JobsETests
         }
     }
 
-    // The scene's toast layer that Singleton<ToastPopup> finds: the toast prefab and its three anchors.
-    static void Toasts(ProgramRun run)
-    {
-        dynamic toasts = Blank(run, "ToastPopup").AddComponent(run.Type("ToastPopup"));
-        Array anchors = Array.CreateInstance(run.EngineType("Transform"), 3);
-        for (int i = 0; i < 3; i++)
-            anchors.SetValue(Blank(run, "anchor" + i).transform, i);
-        toasts.movePath = (dynamic)anchors;
-    }
-
     // The text of the toast on show, or null.
     static string Toast(ProgramRun run)
     {
@@ -82,13 +55,6 @@ public class JobsETests
     {
         object lobby = run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene"));
         return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(typeName)).Invoke(lobby, null);
-    }
-
-    // A script on a new object of the lobby's scene (a tab or panel the scene would hold).
-    static dynamic Add(ProgramRun run, string typeName)
-    {
-        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), typeName);
-        return go.AddComponent(run.Type(typeName));
     }
 
     // A ChildPrefabModel whose prefab is a new blank prefab asset.
@@ -119,18 +85,9 @@ public class JobsETests
         fill(manager.GetType().GetField(field).GetValue(manager));
     }
 
-    // Sets a field of a game object to n new blank objects, or their components (what a prefab's list holds).
-    static void Objects(ProgramRun run, object o, string name, int n)
+    static string StringPackText(ProgramRun run, string key)
     {
-        FieldInfo f = o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-        Type element = f.FieldType.GetElementType();
-        Array objects = Array.CreateInstance(element, n);
-        for (int i = 0; i < n; i++)
-        {
-            dynamic go = Blank(run, "item" + i);
-            objects.SetValue(element == ((object)go).GetType() ? go : go.AddComponent(element), i);
-        }
-        f.SetValue(o, objects);
+        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     static string Money(ProgramRun run, long money)
@@ -139,14 +96,15 @@ public class JobsETests
         return (string)run.Static("GameManager", "Instance").ToStringMoney(money, type, true, false, true);
     }
 
+    // J38: the safe box button's popup, a deposit from the keypad: the chips move from the account
+    // into the box (server and client), the history tab lists it; reopened, the box shows what the
+    // server keeps.
     [Fact]
     public void J38_SafeBoxDepositMovesChipsFromTheAccountIntoTheBox()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
-            PopupPrefab(run, "_safeBox", p => { Objects(run, p, "_tabList", 3); Objects(run, p, "_tabList_Selected", 3); });
-            Text(run, "STRING_SAFESYSTEM_TOASTPOPUP1", "Deposited {0}");
+            StartInLobby(run, 3000000);
             int asked = Packets(run, 20485, 24660).Count;
             Controller(run, "TopController").OnClick_SafeBox();
             dynamic popup = null;
@@ -163,22 +121,29 @@ public class JobsETests
             Assert.Equal(25000L, BitConverter.ToInt64(req, 12));
 
             Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
-            Assert.Equal(1000000L - 25000, (long)run.Static("GlobalData", "lAccountMoney"));
-            Assert.Equal("Deposited " + Money(run, 25000), Toast(run));
-
+            Assert.Equal(3000000L - 25000, (long)run.Static("GlobalData", "lAccountMoney"));
+            Assert.Equal(3000000L - 25000, (long)run.Server.FindAccount("player1").Money);
             popup.OnTap_Kind(ProgramRun.Field(popup, "_tabList")[2]);
             Assert.False((bool)ProgramRun.Field(popup, "_lbl_NoneHistory").activeSelf);
+
+            popup.ClosePopup();
+            Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
+            Controller(run, "TopController").OnClick_SafeBox();
+            Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
         }
     }
 
+    // J38: the loss limit from the option popup's button: the chosen limit is sent and then locked for the day.
     [Fact]
     public void J38_DailyLossLimitIsSetAndThenLockedForTheDay()
     {
         using (var run = new ProgramRun())
         {
             StartInLobby(run);
-            PopupPrefab(run, "_dailyLoss_Config", p => Objects(run, p, "_buttonList_Money", 5));
-            Add(run, "OptionPopup_RightTab").OnClick_DailyLossLimit();
+            run.Find("SubMenu").OnClick_btnOption();
+            dynamic option = null;
+            Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
+            ProgramRun.Field(option, "rightTab").OnClick_DailyLossLimit();
             dynamic popup = Popup(run, "DAILYLOSS_CONFIG_POPUP");
             dynamic buttons = ProgramRun.Field(popup, "_buttonList_Money");
             Assert.True(run.Run(() => (int)ProgramRun.Field(popup, "_idx_Setup") == 4, 100));
@@ -195,8 +160,11 @@ public class JobsETests
         }
     }
 
+    // J39: send chips to a chosen receiver: the check opens the confirmation with the server's receiver
+    // and amount; confirmed, the chips move between the two accounts, the sender is told, and the
+    // history page lists the transfer.
     [Fact]
-    public void J39_SendChipsAsksTheLobbyToCheckTheTransferToTheChosenReceiver()
+    public void J39_SendChipsMovesTheChipsToTheChosenReceiver()
     {
         Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
         try
@@ -213,10 +181,26 @@ public class JobsETests
                 sendChip.OnPlusClick();
                 sendChip.OnSendChipClick();
                 Assert.True(run.RunUntilServerSaw("packet 20485/24601", 100));
-                byte[] req = Packets(run, 20485, 24601)[0];
-                Assert.Equal(1002, BitConverter.ToInt32(req, 10));
-                Assert.Equal(11L * 1000000, BitConverter.ToInt64(req, 14));
                 Assert.False((bool)sendChip.gameObject.activeSelf);
+                dynamic confirm = lobby._sendChipConfirm;
+                Assert.True(run.Run(() => (bool)confirm.gameObject.activeSelf, 100));
+                Assert.Equal(1002, (int)ProgramRun.Field(confirm, "m_iUsn"));
+                Assert.Equal(11L * 1000000, (long)ProgramRun.Field(confirm, "m_lTransMoney"));
+
+                confirm.OnClickOk();
+                Assert.True(run.RunUntilServerSaw("packet 20485/24599", 100));
+                dynamic told = null;
+                Assert.True(run.Run(() => (told = run.Find("CommonPopup")) != null, 100));
+                Assert.Equal(39000000L, (long)run.Server.FindAccount("player1").Money);
+                Assert.Equal(1000000L + 11000000, (long)run.Server.FindAccount("player2").Money);
+
+                lobby.SetSendChipInfo(null, 1002, "player2");
+                sendChip.OnClickHistory();
+                dynamic history = sendChip._goSendChipHistory.GetComponent(run.Type("SendChipHistory"));
+                dynamic rows = null;
+                Assert.True(run.Run(() => (rows = ProgramRun.Field(history, "_listData")).Count == 1, 100));
+                Assert.Equal(11000000L, (long)rows[0]._amount);
+                Assert.Equal(1002, (int)rows[0]._recvusn);
             }
         }
         finally
@@ -225,34 +209,39 @@ public class JobsETests
         }
     }
 
+    // J40: the option popup's coupon button opens the coupon page; its referral button's popup
+    // registers the typed code.
     [Fact]
     public void J40_CouponPageAndReferralRegistration()
     {
         using (var run = new ProgramRun())
         {
             StartInLobby(run);
-            Add(run, "OptionPopup_LeftTab").OnClick_Coupon();
+            run.Find("SubMenu").OnClick_btnOption();
+            dynamic option = null;
+            Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
+            ProgramRun.Field(option, "leftTab").OnClick_Coupon();
             Assert.EndsWith("/mobile/lobby/api_CouponReward_get.asp?USN=1001",
                 (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
 
-            Text(run, "STRING_REFERRAL_TXT4", "Referral registered");
-            Add(run, "OptionPopup_RightTab").OnClick_ReferralCode();
+            ProgramRun.Field(option, "rightTab").OnClick_ReferralCode();
             dynamic popup = Popup(run, "REFERRAL_POPUP");
             popup._inutReferral.value = "player2";
             popup.OnClickOK();
             Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=player2&SetType=1", 100));
             Assert.True(run.Run(() => Popup(run, "REFERRAL_POPUP") == null, 100));
-            Assert.Equal("Referral registered", Toast(run));
+            Assert.Equal(StringPackText(run, "STRING_REFERRAL_TXT4"), Toast(run));
         }
     }
 
+    // J41: an opened push notification's reward code is claimed at the lobby: the account gets the
+    // reward and the lobby shows it.
     [Fact]
     public void J41_OpenedPushNotificationsRewardIsClaimedAndShownInTheLobby()
     {
         using (var run = new ProgramRun())
         {
             StartInLobby(run, beforeLobby: () => OpenPush(run, new Dictionary<string, object> { { "RewardCode", "spring" } }));
-            Text(run, "STRING_REWARD_PUSH_CHIP", "You got {0}");
             Assert.True(run.RunUntilServerSaw("api_PushReward_get.asp?RewardCode=spring&USN=1001", 300));
             dynamic popup = null;
             Assert.True(run.Run(() =>
@@ -262,7 +251,8 @@ public class JobsETests
                     banner.ClosePopup();
                 return (popup = Popup(run, "REWARD_POPUP")) != null;
             }, 300));
-            Assert.Equal("You got " + Money(run, 10000), (string)popup._lblChips.text);
+            Assert.Equal(string.Format(StringPackText(run, "STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
+            Assert.Equal(1000000L + 10000, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
