@@ -168,21 +168,6 @@ namespace StubServer
                 return sb.Append("]}").ToString();
             };
 
-            // LMCS_SafeBoxDataReq -> LMSC_SafeBoxDataRes: ER_NO, MS_SafeBoxData (loss limit, remaining, the
-            // box's chips, reserved), nMaxHistoryCount, todaySetLeftTime.
-            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG)] = (session, pk) =>
-            {
-                long box;
-                lock (SafeBox)
-                    SafeBox.TryGetValue(session.User, out box);
-                ArrayList body = new ArrayList();
-                body.Add((byte)0);
-                body.AddRange(new byte[16]);
-                body.AddRange(BitConverter.GetBytes(box));
-                body.AddRange(new byte[8 + 4 + 4]);
-                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, body);
-            };
-
             // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other user as online.
             GameServerHost.WebAnswers["userloginchecker.asp"] = query =>
             {

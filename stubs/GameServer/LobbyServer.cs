@@ -165,6 +165,10 @@ namespace StubServer
                     // LMSC_MonthlyArenaUserInfoRes: no points, ranks or prizes (55 bytes).
                     Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_USERINFO_RES_TAG, new ArrayList(new byte[55]));
                     break;
+                case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG):
+                    // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (4 longs, empty box), nMaxHistoryCount, todaySetLeftTime.
+                    Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, new ArrayList(new byte[1 + 32 + 4 + 4]));
+                    break;
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_HISTORY_REQ_TAG):
                 {
                     // LMSC_SafeBoxHistoryRes: ER_EMPTY (11), nCount 0, bSendAll 1.
