@@ -7,8 +7,7 @@ namespace StubServer
 {
     static class JobsE
     {
-        // Each account's safe box (chips kept aside) and its balance's sequence number (the login sent 1).
-        static readonly Dictionary<Account, long> SafeBox = new Dictionary<Account, long>();
+        // Each account's balance's sequence number (the login sent 1).
         static readonly Dictionary<Account, int> SeqNo = new Dictionary<Account, int>();
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
@@ -30,30 +29,27 @@ namespace StubServer
                 long amount = BitConverter.ToInt64(pk, at + 2);
                 Account user = session.User;
                 byte error = 0;
-                lock (SafeBox)
+                lock (user)
                 {
-                    long box;
-                    SafeBox.TryGetValue(user, out box);
-                    long from = type == 1 ? user.Money : box;
+                    long from = type == 1 ? user.Money : user.SafeBox;
                     if (amount <= 0 || amount > from)
                         error = 11;
                     else if (type == 1)
                     {
                         user.Money -= amount;
-                        box += amount;
+                        user.SafeBox += amount;
                     }
                     else
                     {
                         user.Money += amount;
-                        box -= amount;
+                        user.SafeBox -= amount;
                     }
-                    SafeBox[user] = box;
                     ArrayList body = new ArrayList();
                     body.Add(error);
                     body.Add(pk[at]);
                     body.Add(type);
                     body.AddRange(BitConverter.GetBytes(amount));
-                    body.AddRange(BitConverter.GetBytes(box));
+                    body.AddRange(BitConverter.GetBytes(user.SafeBox));
                     body.AddRange(BitConverter.GetBytes(user.Money));
                     body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
                     session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_BANKING_RES_TAG, body);
@@ -76,6 +72,8 @@ namespace StubServer
             {
                 int at = HS_PK_HEADER.header_length;
                 long limit = BitConverter.ToInt64(pk, at + 1);
+                if (limit >= 0)
+                    session.User.DailyLossLimit = limit;
                 ArrayList body = new ArrayList();
                 body.Add((byte)(limit < 0 ? 11 : 0));
                 body.Add(pk[at]);
@@ -102,7 +100,7 @@ namespace StubServer
                 body.Add(error);
                 body.AddRange(BitConverter.GetBytes(to));
                 body.AddRange(BitConverter.GetBytes(amount));
-                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Id, 33);
+                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
             };
 
@@ -136,7 +134,7 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(seq));
                 body.AddRange(BitConverter.GetBytes(amount));
                 body.AddRange(BitConverter.GetBytes(to));
-                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Id, 33);
+                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
                 body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
                 body.AddRange(BitConverter.GetBytes(user.Money));
                 body.AddRange(BitConverter.GetBytes(Now));
@@ -159,8 +157,8 @@ namespace StubServer
                         if (from.UserNo.ToString() != usn && to.UserNo.ToString() != usn)
                             continue;
                         sb.Append(first ? "" : ",").Append("{\"transfer_seq\":\"").Append(t.Seq).Append("\",\"sender_usn\":").Append(from.UserNo)
-                            .Append(",\"sender_screen_name\":\"").Append(from.Id).Append("\",\"receiver_usn\":").Append(to.UserNo)
-                            .Append(",\"receiver_screen_name\":\"").Append(to.Id).Append("\",\"transfer_chip_cnt\":\"").Append(t.Amount)
+                            .Append(",\"sender_screen_name\":\"").Append(from.Nickname).Append("\",\"receiver_usn\":").Append(to.UserNo)
+                            .Append(",\"receiver_screen_name\":\"").Append(to.Nickname).Append("\",\"transfer_chip_cnt\":\"").Append(t.Amount)
                             .Append("\",\"transfer_date\":\"\",\"transfer_dts\":\"").Append(t.Time).Append("\"}");
                         first = false;
                     }
@@ -286,7 +284,8 @@ namespace StubServer
         static int NextSeqNo(Account __user)
         {
             int seq;
-            SeqNo[__user] = seq = (SeqNo.TryGetValue(__user, out seq) ? seq : 1) + 1;
+            lock (SeqNo)
+                SeqNo[__user] = seq = (SeqNo.TryGetValue(__user, out seq) ? seq : 1) + 1;
             return seq;
         }
     }
