@@ -127,6 +127,47 @@ public class JobsDTests
         }
     }
 
+    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
+    // bonus, which claims today's day: the account gets day 1's chips, once. The attendance button
+    // then shows the day taken; a second claim the same day credits nothing.
+    [Fact]
+    public void DailyBonusClaimsTodayOnce()
+    {
+        Environment.SetEnvironmentVariable("STUB_MONEY", "2000000");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                Assert.True(run.ServerSaw("GET /api/Attendance/NewUserInfo/1001"));
+                Assert.True(run.Run(() =>
+                {
+                    CloseBanner(run);
+                    return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
+                }, 400));
+                Assert.False((bool)run.Static("GlobalData", "_isRewardToday"));
+                run.Find("PopupManager").CloseAllPopup(false);
+
+                run.Find("SubMenu").OnClick_btnCheck();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("DailyBonusPopup")) != null, 100));
+                dynamic days = null;
+                Assert.True(run.Run(() => (days = ProgramRun.Field(popup.view, "_arrItemDailyBonusSlot")) != null && (bool)days[4].gameObject.activeSelf, 100));
+                Assert.Equal("RECEIVED", days[0]._eReceivedState.ToString());
+                Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
+                days[1].OnClickReward();
+                Assert.True(run.Run(() => run.ServerSawCount("CheckType=1") == 2, 100));
+                run.Run(() => false, 10);
+                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_MONEY", null);
+        }
+    }
+
     // J34: the quest button's popup lists the user's quests; a done quest's collect button (the row is
     // named by its quest number) claims it: the account gets the quest table's reward and the row shows
     // the quest rewarded.
@@ -164,40 +205,60 @@ public class JobsDTests
             Assert.Equal(Quest.E_Quest_Type.Monthy, quests.GetQuesType(no));
     }
 
-    // J35: the spin button opens the bonus spin, which asks the user's spin state.
+    // J35: the spin button's wheel, pulled and released: the server draws the prize, the wheel stops
+    // there and the result shows the server's prize; collecting credits the prize with its bonus.
     [Fact]
-    public void SpinButtonAsksTheUsersSpinState()
+    public void BonusSpinCollectsTheServersPrize()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
             run.Find("TopController").OnClick_btnSpin();
-            Assert.NotNull(run.Find("BonusSpinPopup"));
+            dynamic popup = run.Find("BonusSpinPopup");
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_UserInfo_Get.asp?USN=1001"));
+            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "INIT", 100));
+            long before = (long)run.Server.FindAccount("player1").Money;
+
+            dynamic wheel = popup.mainSpin;
+            wheel.OnRelease();
+            dynamic result = null;
+            Assert.True(run.Run(() => (result = ProgramRun.Field(wheel, "curResultInfo")) != null, 100));
+            wheel.AnimTrigger_StopSpin();                                   // the spin clip's closing event
+            dynamic panel = popup.bonusSpin_resultInfo;
+            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 100));
+            Assert.Equal(string.Format("{0:N0}", (long)result.ItemCount * 10), (string)panel.lbl_Panel_WinChip.text);
+            Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
+
+            panel.OnClick_Collect();
+            Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinBonusItem_Set.asp?USN=1001", 100));
+            Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == before + (long)result.TotalItemCount * 10, 100));
+            Assert.True((long)result.TotalItemCount > (long)result.ItemCount);
         }
     }
 
-    // J36: the lobby asks the board game's basic info; with no event running the mini-game button
-    // says the event is over instead of opening the game.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets; a
+    // throw spends a ticket and moves the piece by the server's wheel, a prize square crediting it.
     [Fact]
-    public void MiniGameButtonWithoutARunningEventSaysItEnded()
+    public void MiniGameThrowMovesByTheServersWheel()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
             Assert.True(run.ServerSaw("GET /api/MiniBoardGame/BasicInfo/"));
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
             run.Find("BottomController").OnClick_btnMiniGame();
-            Assert.Null(run.Find("MiniGamePopup"));
-            dynamic popup = run.Find("CommonPopup");
-            Assert.NotNull(popup);
-            Assert.Equal(StringPack(run, "STRING_OLYMPICPOPUP_EVENTEND"), (string)popup.lblMessage.text);
+            Assert.NotNull(run.Find("MiniGamePopup"));
+            Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
+            dynamic game = ClassSingleton(run, "ObserverMiniGame");
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
         }
     }
 
-    // J37: the lobby asks the ad wait; once it has run out the ad button opens the ad popup, and a
-    // watched ad reports the view to the server.
+    // J37: the lobby asks the ad wait; none left, the ad button opens the ad popup, whose play button
+    // plays an ad; the watched ad is reported, the account gets the reward and the button waits again.
     [Fact]
-    public void AdButtonAfterTheWaitPlaysAnAdAndReportsIt()
+    public void AdButtonPlaysAnAdAndTheServerPaysIt()
     {
         using (var run = new ProgramRun())
         {
@@ -205,13 +266,26 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            long before = (long)run.Server.FindAccount("player1").Money;
             top.OnClick_btnAdvertising();
-            Assert.NotNull(run.Find("AdvertisingPopup"));
-            dynamic ads = run.Type("Singleton`1").MakeGenericType(run.Type("AdvertisingManager")).GetProperty("Instance").GetValue(null);
+            dynamic popup = run.Find("AdvertisingPopup");
+            Assert.NotNull(popup);
             run.Run(() => false, 2);
-            ads.playVungle(0);
+            popup.OnClick_Play();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/3/AOS", 100));
+            Assert.True(run.Run(() => run.IsNull(popup) || !(bool)popup.gameObject.activeInHierarchy, 100));
+            Assert.Equal(before + 10000, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => !(bool)ProgramRun.Field(top, "bAbleAd"), 30));
         }
+    }
+
+    // The opening banner of the lobby start, closed when it shows.
+    static void CloseBanner(ProgramRun run)
+    {
+        dynamic banner = run.Find("OpenBannerPopup");
+        if (banner != null)
+            banner.ClosePopup();
     }
 
     // The quest popup's row of that quest number.

@@ -125,6 +125,11 @@ public class JobsETests
             Assert.Equal(3000000L - 25000, (long)run.Server.FindAccount("player1").Money);
             popup.OnTap_Kind(ProgramRun.Field(popup, "_tabList")[2]);
             Assert.False((bool)ProgramRun.Field(popup, "_lbl_NoneHistory").activeSelf);
+
+            popup.ClosePopup();
+            Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
+            Controller(run, "TopController").OnClick_SafeBox();
+            Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
         }
     }
 
@@ -247,6 +252,7 @@ public class JobsETests
                 return (popup = Popup(run, "REWARD_POPUP")) != null;
             }, 300));
             Assert.Equal(string.Format(StringPackText(run, "STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
+            Assert.Equal(1000000L + 10000, (long)run.Server.FindAccount("player1").Money);
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in answers of the game's servers for jobs J30-J37 (tickets, shop list, free refill, attendance, quests).
+// Stand-in answers of the game's servers for jobs J30-J34 (tickets, shop list, free refill, gold refill and rake-back, quests).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -225,23 +225,6 @@ namespace StubServer
                         .Append("\",\"Image\":\"\",\"TagType\":\"\",\"BuyYN\":1}");
                 }
                 return sb.Append("],\"Event\":[]}").ToString();
-            };
-
-            // Attendance (CheckType 0, a user's read): seven days of chips, none taken yet, today's open.
-            GameServerHost.WebAnswers["api_attendance_get.asp"] = query =>
-            {
-                string type, usn;
-                int no;
-                if (!query.TryGetValue("CheckType", out type) || type != "0" || !query.TryGetValue("USN", out usn) || !int.TryParse(usn, out no) || no <= 0)
-                    return "{\"ReturnCode\":11}";
-                StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"AttendanceToday\":0,\"AttendanceLeftTime\":")
-                    .Append((int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds).Append(",\"AttendanceContent\":[");
-                for (int day = 1; day <= 7; day++)
-                {
-                    sb.Append(day == 1 ? "" : ",").Append("{\"AttendanceDay\":").Append(day)
-                        .Append(",\"StandardDate\":\"\",\"AttendanceCheck\":0,\"GiftType\":1,\"GiftCount\":").Append(day * 5).Append(",\"GiftName\":0}");
-                }
-                return sb.Append("]}").ToString();
             };
         }
     }

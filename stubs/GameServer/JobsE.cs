@@ -194,19 +194,22 @@ namespace StubServer
             };
 
             // Push reward claim (TrackingManager.OnApiRewardPush): each code once per user, 10,000 chips
-            // (ItemType 1); a code claimed before answers 13.
+            // (ItemType 1) credited to the account; a code claimed before answers 13.
             GameServerHost.WebAnswers["api_pushreward_get.asp"] = query =>
             {
                 string usn, code;
                 query.TryGetValue("USN", out usn);
                 query.TryGetValue("RewardCode", out code);
-                if (string.IsNullOrEmpty(code))
+                Account user = query.User("USN");
+                if (string.IsNullOrEmpty(code) || user == null)
                     return "{\"ReturnCode\":12}";
                 lock (Claimed)
                 {
                     if (!Claimed.Add(usn + "/" + code))
                         return "{\"ReturnCode\":13}";
                 }
+                lock (user)
+                    user.Money += 10000;
                 return "{\"ReturnCode\":0,\"ItemType\":1,\"ItemCount\":10000,\"ItemValue\":0}";
             };
 
