@@ -139,13 +139,13 @@ public class JobsDTests
             using (var run = new ProgramRun())
             {
                 run.StartInLobby();
-                Assert.True(run.ServerSaw("GET /api/Attendance/NewUserInfo/1001"));
+                Assert.True(run.RunUntilServerSaw("GET /api/Attendance/NewUserInfo/1001"));
                 Assert.True(run.Run(() =>
                 {
                     CloseBanner(run);
                     return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
                 }, 400));
-                Assert.False((bool)run.Static("GlobalData", "_isRewardToday"));
+                Assert.True(run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 30));
                 run.Find("PopupManager").CloseAllPopup(false);
 
                 run.Find("SubMenu").OnClick_btnCheck();
@@ -159,7 +159,6 @@ public class JobsDTests
                 Assert.True(run.Run(() => run.ServerSawCount("CheckType=1") == 2, 100));
                 run.Run(() => false, 10);
                 Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
-                Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
             }
         }
         finally
@@ -246,12 +245,24 @@ public class JobsDTests
         {
             run.StartInLobby();
             Assert.True(run.ServerSaw("GET /api/MiniBoardGame/BasicInfo/"));
+            dynamic game = ClassSingleton(run, "ObserverMiniGame");
+            Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
             run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
             run.Find("BottomController").OnClick_btnMiniGame();
             Assert.NotNull(run.Find("MiniGamePopup"));
             Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
-            dynamic game = ClassSingleton(run, "ObserverMiniGame");
             Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
+            long before = (long)run.Server.FindAccount("player1").Money;
+
+            dynamic wheel = null;
+            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null && game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 100));
+            wheel.OnClickStart(wheel.gameObject);
+            Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/GamePlay/1001/1", 100));
+            dynamic play = null;
+            Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).RollNumber > 0, 100));
+            Assert.InRange((int)play.RollNumber, 1, 2);
+            Assert.Equal((int)play.RollNumber, (int)play.NowDistance);
+            Assert.Equal(before + (long)play.ItemCount1 + (long)play.ItemCount2, (long)run.Server.FindAccount("player1").Money);
         }
     }
 

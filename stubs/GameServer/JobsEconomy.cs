@@ -33,7 +33,7 @@ namespace StubServer
         const int AttendanceDays = 5;
         // A bonus spin's six prizes (units) by item grade, the bonus percent by user grade and by spin grade.
         static readonly long[] SpinPrizes = { 1000, 2000, 3000, 5000, 10000, 20000 };
-        static readonly int[] UserGradeBonus = { 0, 5, 10, 15, 20, 25 };
+        static readonly int[] UserGradeBonus = { 5, 10, 15, 20, 25, 30 };
         static readonly int[] SpinGradeBonus = { 0, 10, 20, 30, 40, 50 };
         static readonly TimeSpan SpinWait = TimeSpan.FromHours(4);
         const long AdReward = 10000;
