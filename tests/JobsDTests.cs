@@ -237,7 +237,8 @@ public class JobsDTests
     }
 
     // J36: with the board game running, its button opens the game, which asks the user's tickets; a
-    // throw spends a ticket and moves the piece by the server's wheel, a prize square crediting it.
+    // throw of the basic wheel spends a ticket and moves the piece by the server's spin, the square it
+    // lands on crediting its prize.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -261,7 +262,8 @@ public class JobsDTests
             dynamic play = null;
             Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).RollNumber > 0, 100));
             Assert.InRange((int)play.RollNumber, 1, 2);
-            Assert.Equal((int)play.RollNumber, (int)play.NowDistance);
+            Assert.Equal((int)play.RollNumber * 10, (int)play.NowDistance);
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2, 100));
             Assert.Equal(before + (long)play.ItemCount1 + (long)play.ItemCount2, (long)run.Server.FindAccount("player1").Money);
         }
     }

@@ -38,11 +38,18 @@ namespace StubServer
         static readonly TimeSpan SpinWait = TimeSpan.FromHours(4);
         const long AdReward = 10000;
         static readonly TimeSpan AdWait = TimeSpan.FromMinutes(10);
-        // The board: its length, and the chips (ItemType 1) on some of its squares.
-        const int BoardLength = 20;
+        // The board: twenty squares of ten paces a round, and the chips (ItemType 1) on each square:
+        // every fifth square 20,000, the others 1,000; a first whole round pays 200,000.
+        const int Squares = 20;
         // The numbers on each ticket type's wheel (the basic, silver and gold spins).
         static readonly int[][] Wheels = { new[] { 1, 2 }, new[] { 1, 2, 3, 4 }, new[] { 4, 5, 6 } };
-        static readonly int[][] BoardPrizes = { new[] { 3, 5000 }, new[] { 7, 20000 }, new[] { 12, 50000 }, new[] { 18, 100000 } };
+        const int Pace = 10;
+        const long RoundPrize = 200000;
+
+        static long SquarePrize(int __square)
+        {
+            return __square % 5 == 4 ? 20000 : 1000;
+        }
 
         static readonly Dictionary<int, State> States = new Dictionary<int, State>();
         static readonly Random Dice = new Random();
@@ -209,7 +216,7 @@ namespace StubServer
             };
 
             // The board game (MiniBoardGame/BasicInfo): running till the day's end, one ticket type a
-            // blind, the board's prize squares and the prize for a whole round.
+            // blind, each square's prize and the prize for the first whole round.
             GameServerHost.WebAnswers["miniboardgame/basicinfo"] = query =>
             {
                 string end = DateTime.UtcNow.Date.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
@@ -218,9 +225,9 @@ namespace StubServer
                     .Append("\",\"NewCountingTime\":").Append(SecondsUntil(DateTime.UtcNow.Date.AddDays(1)))
                     .Append(",\"HoldemBlindInfo\":[{\"BigBlind\":100,\"TicketType\":1},{\"BigBlind\":1000,\"TicketType\":2},{\"BigBlind\":10000,\"TicketType\":3}]")
                     .Append(",\"OmahaBlindInfo\":[{\"BigBlind\":100,\"TicketType\":1}],\"Distance_PrizeInfo\":[");
-                for (int i = 0; i < BoardPrizes.Length; i++)
-                    sb.Append(i == 0 ? "" : ",").Append("{\"Distance\":").Append(BoardPrizes[i][0]).Append(",\"DistanceColor\":").Append(i % 3).Append(",\"ItemType\":1,\"ItemCount\":").Append(BoardPrizes[i][1]).Append('}');
-                return sb.Append("],\"TotalDistance_PrizeInfo\":[{\"Distance\":").Append(BoardLength).Append(",\"DistanceColor\":0,\"ItemType\":1,\"ItemCount\":200000}]}").ToString();
+                for (int i = 0; i < Squares; i++)
+                    sb.Append(i == 0 ? "" : ",").Append("{\"Distance\":").Append(i * Pace).Append(",\"DistanceColor\":").Append(i % 3).Append(",\"ItemType\":1,\"ItemCount\":").Append(SquarePrize(i)).Append('}');
+                return sb.Append("],\"TotalDistance_PrizeInfo\":[{\"Distance\":").Append(Squares * Pace).Append(",\"DistanceColor\":0,\"ItemType\":1,\"ItemCount\":").Append(RoundPrize).Append("}]}").ToString();
             };
 
             // The user's place on the board, tickets and today's throws (MiniBoardGame/UserInfo/{USN}).
@@ -258,17 +265,11 @@ namespace StubServer
                     int roll;
                     lock (Dice)
                         roll = wheel[Dice.Next(wheel.Length)];
-                    state.TotalDistance += roll;
-                    state.NowDistance += roll;
-                    long square = 0, round = 0;
-                    if (state.NowDistance >= BoardLength)
-                    {
-                        state.NowDistance -= BoardLength;
-                        round = 200000;
-                    }
-                    foreach (int[] prize in BoardPrizes)
-                        if (prize[0] == state.NowDistance)
-                            square = prize[1];
+                    // The piece moves roll squares; it takes the square it lands on, and the first whole round.
+                    long round = state.TotalDistance < Squares * Pace && state.TotalDistance + roll * Pace >= Squares * Pace ? RoundPrize : 0;
+                    state.TotalDistance += roll * Pace;
+                    state.NowDistance = state.TotalDistance % (Squares * Pace);
+                    long square = SquarePrize(state.NowDistance / Pace);
                     lock (user)
                         user.Money += square + round;
                     return "{\"Result\":0,\"RtnMsg\":\"\",\"RollNumber\":" + roll + ",\"TotalDistance\":" + state.TotalDistance + ",\"NowDistance\":" + state.NowDistance
