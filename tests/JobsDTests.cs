@@ -69,6 +69,32 @@ public class JobsDTests
         }
     }
 
+    // J31, the bonus package offer: the lobby's offer button lists the server's package; bought unpaid,
+    // the store fails and the offer is fetched again, and the account keeps its chips.
+    [Fact]
+    public void BonusPackageOfferListsTheServersPackageAndAnUnpaidBuyCreditsNothing()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            run.Find("TopController").OnClikc_BonusPackage();
+            Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
+            dynamic popup = run.Find("BonusPackagePopup");
+            dynamic items = null;
+            Assert.True(run.Run(() => (items = ProgramRun.Field(popup, "_listItem")).Count == 1, 100));
+            dynamic offer = items[0];
+            Assert.Equal("chips_1", (string)offer.curInfo.productID);
+            Assert.Equal(20, (int)offer.curInfo.bonusPercent);
+
+            offer.OnClickBuy();
+            Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+            Assert.True(run.Run(() => run.ServerSawCount("GET /api/Shop/BonusPackage/1001/") == 2, 100));
+            Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
+            Assert.Equal(1000000L, (long)run.Server.FindAccount("player1").Money);
+        }
+    }
+
     // J31, review mode (country KR): a purchase first asks the user's spending limit; without a
     // usable limit it is refused with the over-limit message and the store is never asked.
     [Fact]
