@@ -53,18 +53,75 @@ public class JobsFTests
     }
 
     [Fact]
-    public void J47_SocialButtonAsksForTheBuddyListWithTheLoginAndShowsNoFriends()
+    public void J47_FriendListShowsTheAccountsFriendsAndAPresentReachesTheFriendsInbox()
+    {
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic friend = run.Server.FindAccount("player2");
+                run.Server.FindAccount("player1").Friends.Add(1002);
+                friend.Friends.Add(1001);
+                run.Find("BottomController").OnClick_btnSocial();
+                Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
+                string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
+                Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
+                // One row, the friend (player3 is no friend), offline.
+                dynamic rows = run.Find("Social_FriendList")._listWrapper.transform;
+                dynamic row = null;
+                Assert.True(run.Run(() => (int)rows.childCount > 0 && (row = rows.GetChild(0).GetComponent(run.Type("Item_SocialUser"))) != null
+                    && (string)ProgramRun.Field(row, "lbl_name").text == "player2", 200));
+                Assert.Equal(1, (int)rows.childCount);
+                Assert.Equal(0, (int)row.GetInfo().iStateLogin);
+                // A present of chips: the friend's inbox holds it, from the user.
+                row.OnClick_PresentChip();
+                Assert.True(run.RunUntilServerSaw("api_UserInboxSend_Set.asp?BoxType=2&PostType=2&USN=1002&SendUSN=1001", 100));
+                Assert.True(run.Run(() => (int)friend.Inbox.Count == 2, 100));
+                Assert.Equal(1001, (int)friend.Inbox[1].SenderNo);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
+        }
+    }
+
+    [Fact]
+    public void J48_GiftTabListsTheAccountsGiftsCollectsOneAndThenTheRest()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("BottomController").OnClick_btnSocial();
-            Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
-            string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
-            Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
-            dynamic friends = run.Find("Social_FriendList");
-            string none = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_POPUP_SOCIAL_FRIENDS_NO_FRIEDNS" });
-            Assert.True(run.Run(() => (string)friends.lbl_Msg_NoUser.text == none, 100));
+            dynamic user = run.Server.FindAccount("player1");
+            // Beside the operator's welcome gift (10,000), a friend's present of 5,000.
+            dynamic present = Activator.CreateInstance(((object)user.Inbox[0]).GetType());
+            present.Seq = 2;
+            present.PostType = 2;
+            present.SenderNo = 1002;
+            present.Count = 5000L;
+            present.Sender = "player2";
+            present.Title = "player2";
+            user.Inbox.Add(present);
+            run.Find("BottomController").OnClick_btnInbox();
+            dynamic gift = null;
+            Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "2", 300));
+            Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
+            // The friend's present shows the gift layout with its title; collecting it credits it and the list shrinks.
+            dynamic row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
+            Assert.True((bool)row._arrOjbectType[4].activeSelf);
+            Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
+                (string)ProgramRun.Field(row, "_lblTitle").text);
+            row.OnClickCollect();
+            Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
+            Assert.Equal(1005000L, (long)user.Money);
+            // Collect all takes the rest.
+            gift.OnClickDeleteAll();
+            Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
+            Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
+            Assert.Equal(0, (int)user.Inbox.Count);
         }
     }
 
@@ -116,10 +173,9 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            // The start's own tab (event) has asked for its list; then the hold'em tab is pressed.
+            // The hold'em tab, once the first tab's start-up lists went out.
             Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
-            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(run.Find("View_Main")._tabGameType, "_arrTabGame")[1], "_tf");
-            holdemTab.gameObject.SendMessage("OnPress", true);
+            run.Press(run.LobbyTab(1));
             dynamic start = null;
             Assert.True(run.Run(() => (start = run.Find("TutorialStartPopup")) != null, 300));
             Assert.True((bool)run.Prefs("HasKey", "IS_TUTORIALPOPUP_START"));
@@ -129,13 +185,11 @@ public class JobsFTests
             Assert.Equal("HOLDEM", ProgramRun.Field(tutorial, "curMode").ToString());
             tutorial.ClosePopup();
             run.Run(() => run.Find("TutorialPopup") == null, 100);
-            // A later visit asks for the list again but offers no tutorial.
-            ProgramRun.Field(ProgramRun.Field(run.Find("View_Main")._tabGameType, "_arrTabGame")[0], "_tf").gameObject.SendMessage("OnPress", true);
-            run.Run(() => false, 30);
             int asked = run.ServerSawCount("packet 20490/45059");
-            holdemTab.gameObject.SendMessage("OnPress", true);
+            run.Press(run.LobbyTab(2));
+            run.Press(run.LobbyTab(1));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
-            Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 30));
+            Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 60));
         }
     }
 
