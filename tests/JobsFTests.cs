@@ -264,13 +264,24 @@ public class JobsFTests
                 run.Run(() => false, 30);
             }
             Assert.Equal(0, (int)orders.getRegisteredOrderCount);
+            // Their own message boxes (the daily bonus's) are closed too.
+            dynamic box = null;
+            for (int i = 0; i < 10 && (box = run.Find("CommonPopup")) != null; i++)
+            {
+                box.ClosePopup();
+                run.Run(() => false, 5);
+            }
             PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
-            // The first visit's function explainer is on top: the first back closes it.
+            // The first visit's function explainer (and a start-up popup's own message) may be on top:
+            // each back closes the topmost, until the lobby asks whether to quit.
+            string quit = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_MANAGER_QUIT_POP_MSG" });
             dynamic popup = null;
-            for (int i = 0; i < 3 && popup == null; i++)
+            for (int i = 0; i < 4 && popup == null; i++)
             {
                 run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
-                run.Run(() => (popup = run.Find("CommonPopup")) != null, 30);
+                run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == quit, 30);
+                if (popup != null && (string)popup.lblMessage.text != quit)
+                    popup = null;
             }
             Assert.NotNull(popup);
             Assert.False((bool)quitting.GetValue(null));
