@@ -310,10 +310,11 @@ public class JobsETests
                     (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false);
                 Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_lblPrize") != null
                     && (string)ProgramRun.Field(main, "_lblPrize").text == pool, 200));
-                // The arena's table option came with the table list.
+                // The arena's table option came with the lobby's table list: Play Now is on.
                 object data = run.Static("DataHelper", "Instance");
                 dynamic options = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions")).Invoke(data, null);
-                Assert.True(run.Run(() => options.Find((ushort)2001) != null, 100));
+                Assert.NotNull(options.Find((ushort)2001));
+                Assert.Equal("ENABLE", ((dynamic)run.Type("ClassSingleton`1").MakeGenericType(run.Type("MonthlyArena.Process")).GetProperty("Instance").GetValue(null))._eEnterButton.ToString());
                 run.Click(ProgramRun.Field(main, "_btnRank"));
                 dynamic rank = null;
                 Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ProgramRun.Field(rank, "_lblNickName")[1] != null
