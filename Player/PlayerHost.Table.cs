@@ -1,7 +1,6 @@
 // The host's part of MainScene for table play (J17-J21): the table screen's prefab as the code reads it,
 // the table scene with its three games, the seats, cards, chips and the table UI (GameUI), with blank art.
 using System;
-using System.Reflection;
 using UnityEngine;
 
 public partial class PlayerHost
@@ -43,6 +42,9 @@ public partial class PlayerHost
         open._matA = new Material((Shader)null);
         open._matB = new Material((Shader)null);
         open._matBack = new Material((Shader)null);
+        // The hand-rank display: an animator per rank (high card ... royal flush).
+        JokboAnimController jokbo = Part<JokboAnimController>(game, "JokboAnim");
+        SetField(jokbo, "_animators", Parts<Animator>(jokbo.gameObject, "Rank", 10));
         foreach (Type kind in new[] { typeof(HoldemGame), typeof(OmahaGame), typeof(SevenGame) })
         {
             BaseGame b = (BaseGame)game.AddComponent(kind);
@@ -51,6 +53,7 @@ public partial class PlayerHost
             b._goUserChip = chips;
             b._goTableCard = board;
             b._cardOpenAction = open;
+            b._jokboAnimCon = jokbo;
             b._refTexTableHoldem = Textures(3);
             b._refTexTableHoldem_Dealer = Textures(3);
             b._refTexTableOmaha = Textures(3);
@@ -74,18 +77,22 @@ public partial class PlayerHost
         bet._qbtnBet = Parts<UIQuickBetButton>(bet.gameObject, "QuickBet", 3);
         bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
         bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
+        // The fold, check and call buttons, each calling its handler.
+        bet._objFold = BetButton(bet, "Fold", "OnFoldButton");
+        bet._objCheck = BetButton(bet, "Check", "OnCheckButton");
+        bet._objCall = BetButton(bet, "Call", "OnCallButton");
         gameUI.eventBetController = bet;
         bet.gameUI = gameUI;
         ChildPrefabSystem change = Part<ChildPrefabSystem>(ui, "ChangeTable");
         change.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = Prefab("UI_ChangeTable", typeof(UI_ChangeTable)) });
         gameUI.obj_ChangeTable = change.gameObject;
         change.gameObject.SetActive(false);
-        GameObject camera = Child(screen, "MainCamera");
-        Child(camera, "CullingCamera");
+        GameObject camera = Node(screen, "MainCamera");
+        Node(camera, "CullingCamera");
         scene._goMainCamera = camera;
         GameSceneManagerAddOn addOn = screen.AddComponent<GameSceneManagerAddOn>();
         addOn.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = ui, trsParent = screen.transform });
-        typeof(GameSceneManagerAddOn).GetField("goMainCamera", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(addOn, camera);
+        SetField(addOn, "goMainCamera", camera);
     }
 
     // The buy-in popup's keypad: its digit buttons (the digit is the third part of the name), the
@@ -99,7 +106,16 @@ public partial class PlayerHost
         keypad.btnSpecial = Parts<UIButton>(keypad.gameObject, "Btn_Special", 3);
         keypad.btnEnter = Part<UIButton>(keypad.gameObject, "Btn_Enter");
         keypad.input_code = Part<UIInput_Event>(keypad.gameObject, "Input");
-        typeof(BuyinPopup).GetField("_keypad", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(__popup.GetComponent<BuyinPopup>(), keypad);
+        SetField(__popup.GetComponent<BuyinPopup>(), "_keypad", keypad);
+    }
+
+    // A button whose click calls the controller's handler (by name, as a prefab wires it, so a copy calls its own controller).
+    static GameObject BetButton(MonoBehaviour __controller, string __name, string __handler)
+    {
+        UIButton button = Part<UIButton>(__controller.gameObject, __name);
+        button.onClick.Add(new EventDelegate(__controller, __handler));
+        button.gameObject.SetActive(false);
+        return button.gameObject;
     }
 
     // The seats: positions per table size (2/3/5/6/9 seats), the player's and the others' seat
@@ -129,11 +145,19 @@ public partial class PlayerHost
         user._trOpenCard = new Transform[4];
         for (int i = 0; i < 4; i++)
         {
-            user._trBackCard[i] = Child(seat, "BackCard" + i).transform;
-            user._trOpenCard[i] = Child(seat, "OpenCard" + i).transform;
+            user._trBackCard[i] = Node(seat, "BackCard" + i).transform;
+            user._trOpenCard[i] = Node(seat, "OpenCard" + i).transform;
         }
         for (int i = 0; i < 2; i++)
-            user._FoldCard[i] = Child(seat, "FoldCard" + i).AddComponent<Card>();
+            user._FoldCard[i] = Node(seat, "FoldCard" + i).AddComponent<Card>();
+        // The turn timer (its ring sprite and colour tween) and the two run-it-twice boards' banners, hands and kickers.
+        GameObject turn = Node(seat, "TurnKey");
+        turn.AddComponent<UISprite>();
+        turn.AddComponent<TweenColor>();
+        user._TurnKey = turn.AddComponent<UserTurnAniKey>();
+        user._RIT_goWinner = new[] { Node(seat, "RITWinner0"), Node(seat, "RITWinner1") };
+        user._RIT_sprShowDownHand = Parts<UISprite>(seat, "RITHand", 2);
+        user._RIT_lblKicker = Parts<UILabel>(seat, "RITKicker", 2);
         if (user is PlayableUser player)
         {
             player.btn_Community = Parts<CommunityBubble>(seat, "Community", 6);
@@ -157,7 +181,7 @@ public partial class PlayerHost
         GameObject[] images = new GameObject[20];
         for (int i = 0; i < images.Length; i++)
         {
-            images[i] = Child(chip, "Chip" + i);
+            images[i] = Node(chip, "Chip" + i);
             images[i].AddComponent<UISprite>();
             images[i].AddComponent<TweenPosition>();
         }
@@ -173,24 +197,16 @@ public partial class PlayerHost
         int[] sizes = { 2, 3, 5, 6, 9 };
         for (int i = 0; i < 5; i++)
         {
-            positions[i] = Child(__parent, __name + sizes[i]);
+            positions[i] = Node(__parent, __name + sizes[i]);
             for (int s = 0; s < sizes[i]; s++)
-                Child(positions[i], s.ToString());
+                Node(positions[i], s.ToString());
         }
         return positions;
     }
 
-    static GameObject Child(GameObject __parent, string __name)
-    {
-        GameObject go = new GameObject(__name);
-        EngineHost.MarkBlank(go);
-        go.transform.SetParent(__parent.transform, false);
-        return go;
-    }
-
     static T Part<T>(GameObject __parent, string __name) where T : Component
     {
-        return Child(__parent, __name).AddComponent<T>();
+        return Node(__parent, __name).AddComponent<T>();
     }
 
     static T[] Parts<T>(GameObject __parent, string __name, int __count) where T : Component
@@ -205,7 +221,7 @@ public partial class PlayerHost
     {
         Transform[] parts = new Transform[__count];
         for (int i = 0; i < __count; i++)
-            parts[i] = Child(__parent, __name + i).transform;
+            parts[i] = Node(__parent, __name + i).transform;
         return parts;
     }
 

@@ -123,23 +123,6 @@ public class JobsBTests
         }
     }
 
-    [Fact]
-    public void J20_LeavingTheTableAsksFirstAndThenReturnsToTheLobby()
-    {
-        using (var run = new ProgramRun())
-        {
-            JoinTable(run, 101, "HoldemGame");
-            run.Find("GameSceneManager").gameUI.OnClick_Exit();
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            string expected = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_BASEGAME_EXIT" });
-            Assert.Equal(expected, (string)popup.lblMessage.text);
-            Assert.Equal("HoldemGame", run.OpenScene);
-            popup.OnOkButton();
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
-        }
-    }
-
     // Joins the option's table and sits at a seat by its sit button (after the daily-loss check),
     // then waits for the buy-in popup the seat-down opens.
     static dynamic SitDown(ProgramRun run, int optionNo, string scene, int seat)
@@ -174,6 +157,82 @@ public class JobsBTests
             Assert.Equal(100000L, BitConverter.ToInt64(Packet(run, 19, 53), 11));
             Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == 1000000L - 100000L, 100));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 900000L, 200));
+        }
+    }
+
+    // Sits with the default buy-in (the popup's OK) and plays the dealt hand: at each turn the
+    // bet controller's call or check button, or fold; returns once the hand is settled.
+    static dynamic PlayHand(ProgramRun run, int optionNo, string scene, bool fold)
+    {
+        dynamic popup = SitDown(run, optionNo, scene, 3);
+        run.Run(() => false, 2);
+        run.Click(ProgramRun.Field(popup, "_btn_OK"));
+        dynamic bet = null;
+        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
+        int turns = 0;
+        Assert.True(run.Run(() =>
+        {
+            if (run.ServerSaw("packet 3/70"))
+                return true;
+            foreach (string button in fold ? new[] { "_objFold" } : new[] { "_objCheck", "_objCall" })
+            {
+                dynamic go = ProgramRun.Field(bet, button);
+                if (go.activeSelf)
+                {
+                    turns++;
+                    run.Click(go);
+                    break;
+                }
+            }
+            return false;
+        }, 900), "turns " + turns);
+        return bet;
+    }
+
+    // The hand just played, as the table's hand history fixed it at the stage clear.
+    static dynamic LastHand(ProgramRun run)
+    {
+        Assert.True(run.Run(() => (int)run.Static("HandHistoryData", "GetFixedHandHistoryCount") > 0, 200));
+        return run.Static("HandHistoryData", "fixedHandHistoryDatas").GetItem(0);
+    }
+
+    [Fact]
+    public void J18_AHoldemHandCheckedDownShowsTheBoardAndTheResult()
+    {
+        using (var run = new ProgramRun())
+        {
+            PlayHand(run, 101, "HoldemGame", false);
+            // Seat 0 (the house) dealt and posted the small blind and called; the player at seat 3
+            // checked the big blind and each street.
+            Assert.Equal(4, run.ServerSawCount("packet 4097/280"));
+            dynamic hand = LastHand(run);
+            Assert.Equal(200L, (long)hand.lTotalPot);
+            Assert.DoesNotContain((byte)0, (byte[])hand.bArrBCard);
+            dynamic me = hand.arrHistoryUserInfo[3];
+            Assert.True(me.IsMe);
+            Assert.NotEqual(0, (int)me.bArrPCard[0]);
+            Assert.NotEqual(0u, (uint)me.board1.dwHand);
+            Assert.NotEqual("NONE", me.board1.eResult.ToString());
+        }
+    }
+
+    [Fact]
+    public void J20_AFoldedHandLostTheBlindAndLeavingReturnsTheRestToTheAccount()
+    {
+        using (var run = new ProgramRun())
+        {
+            PlayHand(run, 101, "HoldemGame", true);
+            dynamic hand = LastHand(run);
+            Assert.Equal("FOLD", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
+            Assert.Equal(1000000L - 5000L, (long)run.Server.FindAccount("player1").Money);
+            run.Find("GameSceneManager").gameUI.OnClick_Exit();
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
+            run.Click(popup.goButtons[0]);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+            Assert.True(run.ServerSaw("packet 1/3"));
+            // The next hand had started: the player, now the dealer, left its small blind too.
+            Assert.Equal(1000000L - 100L - 50L, (long)run.Server.FindAccount("player1").Money);
         }
     }
 

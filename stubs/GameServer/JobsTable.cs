@@ -682,8 +682,12 @@ namespace StubServer
                     long score = rank;
                     foreach (int v in values.OrderByDescending(v => values.Count(w => w == v)).ThenByDescending(v => v))
                         score = score * 16 + v;
+                    // The client reads the five as indexes (TableCardInfo.GetHICard): Hold'em 0-1 the
+                    // hole cards and 2-6 the board; Omaha two hole indexes, then three board indexes.
+                    int[] picked = Enumerable.Range(0, all.Length).Where(i => (mask & 1 << i) != 0).ToArray();
+                    byte[] indexes = picked.Select((i, n) => (byte)(__omaha && n >= 2 ? i - __hole.Length : i)).ToArray();
                     if (score > top.score)
-                        top = (score, Flags[rank], five);
+                        top = (score, Flags[rank], indexes);
                 }
                 return top;
             }
