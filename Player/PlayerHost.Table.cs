@@ -204,6 +204,12 @@ public partial class PlayerHost
         return positions;
     }
 
+    // A blank child of prefab content (the economy's part builds its prefabs with it too).
+    static GameObject Child(GameObject __parent, string __name)
+    {
+        return Node(__parent, __name);
+    }
+
     static T Part<T>(GameObject __parent, string __name) where T : Component
     {
         return Node(__parent, __name).AddComponent<T>();

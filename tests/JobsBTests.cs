@@ -62,8 +62,7 @@ public class JobsBTests
             Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
             dynamic view = run.Find("View_Main");
             int asked = run.ServerSawCount("packet 20490/45059");
-            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(view._tabGameType, "_arrTabGame")[1], "_tf");
-            holdemTab.gameObject.SendMessage("OnPress", true);
+            run.Press(run.LobbyTab(1));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.Equal(1, Packet(run, 20490, 45059)[10]);
             dynamic rows = view._holdemListController.wrapper.transform;
@@ -228,6 +227,7 @@ public class JobsBTests
             run.Find("GameSceneManager").gameUI.OnClick_Exit();
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
+            Assert.Equal("STRING_BASEGAME_EXIT", (string)popup.lblMessage.text);          // the string table's text: its key
             run.Click(popup.goButtons[0]);
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
             Assert.True(run.ServerSaw("packet 1/3"));

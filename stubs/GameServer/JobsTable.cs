@@ -247,7 +247,7 @@ namespace StubServer
                 if (mine != null || __seat < 0 || __seat >= _seats || _seat[__seat] != null || __session.User == null)
                     return;
                 Account user = __session.User;
-                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = user.Id };
+                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = string.IsNullOrEmpty(user.Nickname) ? user.Id : user.Nickname };
                 _seat[__seat] = s;
                 ArrayList down = new ArrayList();
                 down.Add((byte)s.No);
@@ -310,7 +310,7 @@ namespace StubServer
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(0L));
-            body.AddRange(BitConverter.GetBytes(0L));
+            body.AddRange(BitConverter.GetBytes(__s.User.Gold));
             __s.Session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
         }
 
