@@ -13,7 +13,9 @@ public partial class PlayerHost
         // The card every seat and the board deal from (AssignManager.goCard). The manager objects are
         // blank (a lookup adds what it asks for), so each is picked by its name.
         Array.Find(__managers, m => m.name == "AssignManager").GetComponent<AssignManager>().goCard = CardPrefab("Card");
-        BuyinKeyPad(Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>()._buyinPopup.gameObject);
+        PopupManager popups = Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
+        BuyinKeyPad(popups._buyinPopup.gameObject);
+        HandHistory(popups._handHistoryPopup.gameObject);
 
         // The table scene: HoldemGame, OmahaGame and SevenGame on one prefab, each disabled until
         // AddGameKind keeps one; they share the scene's parts.
@@ -116,6 +118,28 @@ public partial class PlayerHost
         button.onClick.Add(new EventDelegate(__controller, __handler));
         button.gameObject.SetActive(false);
         return button.gameObject;
+    }
+
+    // The hand-history popup: the rows' grid, the row prefab (a player's 4 hole cards and the 5 board
+    // cards) and a page button for each of the 5 hands it keeps.
+    static void HandHistory(GameObject __popup)
+    {
+        HandHistoryPopup popup = __popup.GetComponent<HandHistoryPopup>();
+        SetField(popup, "_grid", Node(__popup, "Grid").transform);
+        GameObject row = EngineHost.NewPrefab("itemHandHistory");
+        itemHandHistory item = row.AddComponent<itemHandHistory>();
+        SetField(item, "_arrSprPCard", Parts<UISprite>(row, "PCard", 4));
+        SetField(item, "_arrSprBCard", Parts<UISprite>(row, "BCard", 5));
+        SetField(popup, "_refItemHandHistory", item);
+        GameObject pages = Node(__popup, "PageGrid");
+        GameObject[] buttons = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            buttons[i] = Node(pages, "Page" + i);
+            buttons[i].AddComponent<UISprite>();
+        }
+        SetField(popup, "_goPageGrid", pages);
+        SetField(popup, "_arrGoBtnPage", buttons);
     }
 
     // The seats: positions per table size (2/3/5/6/9 seats), the player's and the others' seat

@@ -195,23 +195,29 @@ public class JobsBTests
         return run.Static("HandHistoryData", "fixedHandHistoryDatas").GetItem(0);
     }
 
+    // Plays a hand checked down: seat 0 (the house) deals, posts the small blind and calls; the
+    // player at seat 3 checks the big blind and each street (four answers of the game's group).
+    // The hand is kept with its full board and the player's ranked hand.
+    static dynamic CheckedDown(ProgramRun run, int optionNo, string scene, int hWord)
+    {
+        PlayHand(run, optionNo, scene, false);
+        Assert.Equal(4, run.ServerSawCount("packet " + hWord + "/280"));
+        dynamic hand = LastHand(run);
+        Assert.DoesNotContain((byte)0, (byte[])hand.bArrBCard);
+        Assert.True(hand.arrHistoryUserInfo[3].IsMe);
+        Assert.NotEqual(0u, (uint)hand.arrHistoryUserInfo[3].board1.dwHand);
+        return hand;
+    }
+
     [Fact]
     public void J18_AHoldemHandCheckedDownShowsTheBoardAndTheResult()
     {
         using (var run = new ProgramRun())
         {
-            PlayHand(run, 101, "HoldemGame", false);
-            // Seat 0 (the house) dealt and posted the small blind and called; the player at seat 3
-            // checked the big blind and each street.
-            Assert.Equal(4, run.ServerSawCount("packet 4097/280"));
-            dynamic hand = LastHand(run);
+            dynamic hand = CheckedDown(run, 101, "HoldemGame", 4097);
             Assert.Equal(200L, (long)hand.lTotalPot);
-            Assert.DoesNotContain((byte)0, (byte[])hand.bArrBCard);
-            dynamic me = hand.arrHistoryUserInfo[3];
-            Assert.True(me.IsMe);
-            Assert.NotEqual(0, (int)me.bArrPCard[0]);
-            Assert.NotEqual(0u, (uint)me.board1.dwHand);
-            Assert.NotEqual("NONE", me.board1.eResult.ToString());
+            Assert.NotEqual(0, (int)hand.arrHistoryUserInfo[3].bArrPCard[1]);
+            Assert.NotEqual("NONE", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
         }
     }
 
@@ -233,6 +239,47 @@ public class JobsBTests
             Assert.True(run.ServerSaw("packet 1/3"));
             // The next hand had started: the player, now the dealer, left its small blind too.
             Assert.Equal(1000000L - 100L - 50L, (long)run.Server.FindAccount("player1").Money);
+        }
+    }
+
+    [Fact]
+    public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic hand = CheckedDown(run, 301, "OmahaGame", 4099);
+            Assert.DoesNotContain((byte)0, (byte[])hand.arrHistoryUserInfo[3].bArrPCard);
+        }
+    }
+
+    [Fact]
+    public void J21_TheHandHistoryButtonShowsTheHandJustPlayed()
+    {
+        using (var run = new ProgramRun())
+        {
+            PlayHand(run, 101, "HoldemGame", false);
+            LastHand(run);
+            dynamic gameUI = run.Find("GameSceneManager").gameUI;
+            run.Click(gameUI.btn_HandHistory);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("HandHistoryPopup")) != null, 100));
+            run.Run(() => false, 2);
+            // A row for each of the two players, with its hole cards and the board.
+            dynamic grid = ProgramRun.Field(popup, "_grid");
+            Assert.Equal(2, (int)grid.childCount);
+            // Faces, not the card back: the cards of the showdown.
+            string back = (string)run.Static("GameManager", "Instance").strCardBackFileName;
+            for (int i = 0; i < 2; i++)
+            {
+                dynamic row = grid.GetChild(i).GetComponent(run.Type("itemHandHistory"));
+                dynamic cards = ProgramRun.Field(row, "_arrSprPCard");
+                Assert.True((bool)cards[1].gameObject.activeSelf);
+                Assert.NotEqual(back, (string)cards[1].spriteName);
+                Assert.NotEmpty((string)cards[1].spriteName);
+                dynamic board = ProgramRun.Field(row, "_arrSprBCard");
+                Assert.NotEqual(back, (string)board[4].spriteName);
+                Assert.NotEmpty((string)board[4].spriteName);
+            }
         }
     }
 

@@ -9,8 +9,9 @@ namespace StubServer
     {
         // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha), seed; buy-in
         // 20..100 big blinds (recommended 50). Each option has one table, numbered as the option; any
-        // table number a game connection names is served (own rooms, tournaments too).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50) };
+        // table number a game connection names is served (own rooms, tournaments too). Two of each
+        // kind, as the table-change panel steps to a neighbouring stake.
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (302, 3, 500) };
         const byte GSNo = 1;
 
         [System.Runtime.CompilerServices.ModuleInitializer]
