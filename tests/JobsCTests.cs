@@ -8,68 +8,117 @@ using Xunit;
 // the hand rule the OFC table plays by. J26 (seven-card) is reached by no code path: no test.
 public class JobsCTests
 {
-    // J22: the gold lobby's create-table popup (as GoldBottomController.OnClickMakeTable opens it),
-    // Hold'em tab: the highest stake the player's gold affords (option 102, seed 500, 50 big blinds =
-    // 25000) goes to the lobby, and the room the lobby opens is created on the game server with it.
+    // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
+    // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table and
+    // the maker enters it; back in the lobby the room is listed, a wrong password is refused and the
+    // right one joins it.
     [Fact]
-    public void J22_CreateRoomAsksTheLobbyThenCreatesTheRoomOnTheGameServer()
+    public void J22_AnOwnSecretRoomIsMadeListedAndJoinedWithItsPassword()
     {
         using (var run = new ProgramRun())
         {
-            StartWithTableOptions(run);
-            run.Type("GlobalData").GetProperty("lAccountGold").SetValue(null, 30000L);   // the stand-in's login gives no gold
-            FillPopupPrefab(run, "_makeRoom", 3);
-            dynamic popup = OpenPopup(run, "MAKE_ROOM_POPUP");
-            run.Run(() => false, 3);
-            dynamic holdem = ProgramRun.Field(popup, "_toggle_GameKind_Holdem");
-            holdem.name = "GameKind.0";
-            holdem.group = 82;
-            holdem.value = true;
+            run.SaveIdLogin("player1", "secret1");
+            run.Start();
+            run.Server.FindAccount("player1").Gold = 300000L;
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
+            run.Run(() => false, 60);
+            Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnLand"));
+            run.Run(() => false, 60);
+            dynamic tabs = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_TabGoldType");
+            ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[1], "_tf").gameObject.SendMessage("OnPress", true);
+            Assert.True(run.RunUntilServerSaw("packet 20482/8193"));
+            run.Run(() => false, 20);
+            Press(ProgramRun.Field(GoldController(run, "GoldBottomController").viewBase, "_BtnMakeTable"));
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("MakeRoomPopup")) != null, 10));
+            run.Run(() => false, 2);
+            ProgramRun.Field(popup, "_input_Password").value = "4321";
             run.Click(ProgramRun.Field(popup, "_btn_OK"));
+            Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
+            dynamic room = Rooms(run)[0];
+            Assert.Equal(25, (int)room.SINo);                            // gold Omaha
+            Assert.Equal(2501, (int)room.OptionNo);
+            Assert.Equal("4321", (string)room.Password);
+            Assert.Equal(8, (int)room.OptionType);                       // the password bit
 
-            byte[] pk = RunUntilPacket(run, 20484, 20481);
-            Assert.NotNull(pk);
-            Assert.Equal(24, pk[10]);                                   // bSINo: gold Hold'em
-            Assert.Equal(102, BitConverter.ToUInt16(pk, 11));           // wTableOptionNo
-            Assert.Equal(0, pk[13]);                                    // bOptionType: no turbo, no password
-            Assert.Equal(0xFF, pk[10 + 31 + 1]);                        // cSeat -1
-
-            pk = RunUntilPacket(run, 17, 5);
-            Assert.NotNull(pk);                                         // MPCS_CreateRoomReq on the game connection
-            Assert.Equal("player1", Ascii(pk, 10 + 36, 51));
-            Assert.Equal(102, BitConverter.ToUInt16(pk, 10 + 122 + 4));
+            LeaveTable(run);
+            run.Run(() => false, 40);
+            dynamic rows = null;
+            Assert.True(run.Run(() => (rows = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_arrSuperScrollListWrapper")[1].transform).childCount == 1, 100));
+            dynamic row = rows.GetChild(0).GetComponent(run.Type("Item_GoldOmaha"));
+            Assert.Equal((int)room.TableNo, (int)row.GetTableNumber());
+            ProgramRun.Field(row, "_Btn_Join").SendMessage("OnClick");
+            dynamic secret = null;
+            Assert.True(run.Run(() => (secret = run.Find("SecretRoomPassword_Popup")) != null, 60));
+            run.Run(() => false, 2);
+            ProgramRun.Field(secret, "_input_Password").value = "1111";
+            run.Click(ProgramRun.Field(secret, "_btn_OK"));
+            run.Run(() => false, 10);
+            Assert.True((bool)ProgramRun.Field(secret, "_is_PasswordWrong"));
+            Assert.Null(Packet(run, 17, 1));
+            ProgramRun.Field(secret, "_input_Password").value = "4321";
+            run.Click(ProgramRun.Field(secret, "_btn_OK"));
+            Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
+            byte[] connect = Packet(run, 17, 1);
+            Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(connect, 18));
+            Assert.Equal("4321", Ascii(connect, 20, 26));
         }
     }
 
-    // J23: Social popup, private-match tab: the limits come from the web, "create" checks the daily
-    // loss limit and asks the lobby for a free room, and the client opens it on the game server.
+    // J23: the sub-menu's social button, private-match tab: "create" (limits from the web, the daily
+    // loss check) opens a free room, a table whose join code the table shows; back in the lobby a
+    // wrong code is refused and the room's code joins it.
     [Fact]
-    public void J23_PrivateMatchCreateChecksTheLimitsAndOpensAFreeRoom()
+    public void J23_APrivateMatchIsMadeAndJoinedByItsCode()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic social = OpenPopup(run, "SOCIAL_POPUP");
-            run.Run(() => false, 3);
-            dynamic tab = social.btn_toggle_private;
-            tab.name = "2_private";
-            run.Click(tab);
-            Assert.True(run.RunUntilServerSaw("api_FreeTableSitOpenMoney_get.asp?USN=1001"));
-            dynamic page = social.social_private;
-            Assert.True(run.Run(() => (string)page._lblBuyinMoney.text != "", 60));
-            long shown = 70000L * (long)run.Static("FPDefine", "MD_MULTIPLY_CHIPS");
-            Assert.Equal(shown.ToString("###,##0"), (string)page._lblBuyinMoney.text);   // the max limit, in chips shown
-
+            dynamic page = OpenPrivateMatch(run);
             run.Click(page.btn_create);
             Assert.True(run.RunUntilServerSaw("userDailyLossLimitRemainCntGet.asp?usn=1001"));
-            byte[] pk = RunUntilPacket(run, 20484, 20483);
-            Assert.NotNull(pk);
-            Assert.Equal(new byte[] { 1, 0, 0, 32, 9 }, pk[10..15]);    // Hold'em, option 0, free room, 9 seats
-            Assert.Equal(1000000L, (long)run.Find("LobbyManager")._lFriendMatchBuyinMoney);
-            pk = RunUntilPacket(run, 17, 5);
-            Assert.NotNull(pk);
-            Assert.Equal(32, pk[10 + 122 + 6]);
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 300));
+            dynamic room = Rooms(run)[0];
+            int code = (int)room.Code;
+            Assert.InRange(code, 10000, 99999);
+            Assert.Equal(32, (int)room.OptionType);                      // a free room
+            Assert.True(run.Run(() => run.Find("SocialManager") != null && (int)run.Find("SocialManager").GetRoomPw() == code, 60));
+
+            LeaveTable(run);
+            run.Run(() => false, 30);
+            page = OpenPrivateMatch(run);
+            page.input_code.value = (code == 99999 ? 10000 : code + 1).ToString();
+            run.Click(page.btn_join);
+            Assert.True(run.RunUntilServerSaw("packet 20485/24609"));
+            run.Run(() => false, 20);
+            Assert.Equal("Lobby", run.OpenScene);
+            page.input_code.value = code.ToString();
+            run.Click(page.btn_join);
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 300));
+            Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(Packet(run, 17, 1), 18));
         }
+    }
+
+    // Leaves the table by its exit button and the box that asks first, back to the lobby.
+    static void LeaveTable(ProgramRun run)
+    {
+        run.Find("GameSceneManager").gameUI.OnClick_Exit();
+        dynamic box = null;
+        Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 100));
+        box.OnOkButton();
+        Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+    }
+
+    // The private-match page of the social popup, opened by the sub-menu's social button and its tab.
+    static dynamic OpenPrivateMatch(ProgramRun run)
+    {
+        ((dynamic)ProgramRun.Field(run.Find("SubMenu"), "_btnSocial")).SendMessage("OnPress", true);
+        dynamic social = null;
+        Assert.True(run.Run(() => (social = run.Find("SocialPopup")) != null, 30));
+        run.Run(() => false, 3);
+        run.Click(social.btn_toggle_private);
+        Assert.True(run.Run(() => (string)social.social_private._lblBuyinMoney.text != "", 60));
+        return social.social_private;
     }
 
     // J24: quick play with no saved setting opens the setting popup; with a saved cash-table setting
@@ -249,6 +298,25 @@ public class JobsCTests
         run.Run(() => false, 10);
     }
 
+    // A press on a lobby button (its first child holds the trigger).
+    static void Press(dynamic button)
+    {
+        button.transform.GetChild(0).gameObject.SendMessage("OnPress", true);
+    }
+
+    // The rooms the server stand-in opened.
+    static dynamic Rooms(ProgramRun run)
+    {
+        return ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsRooms").GetField("Rooms").GetValue(null);
+    }
+
+    // The open gold lobby's controller of that type.
+    static dynamic GoldController(ProgramRun run, string type)
+    {
+        object lobby = run.Find("LobbyScene");
+        return lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
+    }
+
     // The open lobby's controller of that type.
     static dynamic Controller(ProgramRun run, string type)
     {
@@ -281,41 +349,4 @@ public class JobsCTests
     {
         run.EngineType("PlayerPrefs").GetMethod("SetInt").Invoke(null, new object[] { key, value });
     }
-
-    // A popup opened as the code opens it: PopupManager.CreatePopup.
-    static dynamic OpenPopup(ProgramRun run, string popupType)
-    {
-        object popups = run.Find("PopupManager");
-        Type kinds = run.Type("PopupManager+Popup_Type");
-        Type actions = run.Type("PopupManager+Popup_ActionType");
-        MethodInfo create = Array.Find(popups.GetType().GetMethods(), m => m.Name == "CreatePopup" && !m.IsGenericMethodDefinition && m.GetParameters().Length == 2);
-        return create.Invoke(popups, new[] { Enum.Parse(kinds, popupType), Enum.ToObject(actions, 0) });
-    }
-
-    // What the popup's prefab in PopupManager's field holds beyond placeholders: each empty widget
-    // list given `items` entries named "field.i".
-    static void FillPopupPrefab(ProgramRun run, string field, int items)
-    {
-        object popups = run.Find("PopupManager");
-        object popup = popups.GetType().GetField(field).GetValue(popups);
-        dynamic prefab = ((dynamic)popup).gameObject;
-        for (Type t = popup.GetType(); t.Assembly == popup.GetType().Assembly; t = t.BaseType)
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                Type element = f.FieldType.GetElementType();
-                if (element == null || !run.EngineType("Component").IsAssignableFrom(element))
-                    continue;
-                Array list = Array.CreateInstance(element, items);
-                for (int i = 0; i < items; i++)
-                {
-                    dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), f.Name + "." + i);
-                    go.transform.SetParent(prefab.transform, false);
-                    list.SetValue(go.AddComponent(element), i);
-                }
-                f.SetValue(popup, list);
-            }
-        }
-    }
-
 }

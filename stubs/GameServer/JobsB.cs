@@ -2,16 +2,30 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace StubServer
 {
     static class JobsB
     {
-        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha), seed; buy-in
-        // 20..100 big blinds (recommended 50). Each option has one table, numbered as the option; any
-        // table number a game connection names is served (own rooms, tournaments too).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50) };
-        const byte GSNo = 1;
+        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha, 24/25 their gold
+        // rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
+        // numbered as the option; any table number a game connection names is served (own rooms,
+        // tournaments too).
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (2401, 24, 100), (2501, 25, 100) };
+
+        // The game server of a game kind (one per kind offered, all this listener): numbered as the kind.
+        public static byte GSNo(byte __siNo)
+        {
+            return __siNo;
+        }
+
+        // An option's seed (the first option's for an unknown one).
+        public static long Seed(ushort __optionNo)
+        {
+            var o = Array.Find(Options, x => x.no == __optionNo);
+            return o.no != 0 ? o.seed : Options[0].seed;
+        }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
@@ -38,10 +52,14 @@ namespace StubServer
                     option.WriteContents(body);
                 }
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_TABLEOPTION_LIST_TAG, body);
-                // LMSC_GSList: bSINo, bGSCount, bSendAll, MS_GSInfo (bSINo, bGSNo, dwServerIp, wGSPort).
-                ArrayList gs = new ArrayList();
-                gs.AddRange(new byte[] { 1, 1, 1, 1, GSNo, 127, 0, 0, 1 });
-                gs.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                // LMSC_GSList: bSINo, bGSCount, bSendAll, MS_GSInfo (bSINo, bGSNo, dwServerIp, wGSPort) per kind.
+                byte[] kinds = Options.Select(o => o.siNo).Distinct().ToArray();
+                ArrayList gs = new ArrayList { (byte)1, (byte)kinds.Length, (byte)1 };
+                foreach (byte k in kinds)
+                {
+                    gs.AddRange(new byte[] { k, GSNo(k), 127, 0, 0, 1 });
+                    gs.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                }
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_GSLIST_TAG, gs);
             };
 
@@ -103,7 +121,7 @@ namespace StubServer
                 // Then the table: an option's table plays as the option says, any other number as Hold'em.
                 ushort tableNo = BitConverter.ToUInt16(pk, at + 8);
                 var o = Array.Find(Options, x => x.no == tableNo);
-                Table.Get(session.Host, tableNo, o.siNo == 3, o.no != 0 ? o.seed : Options[0].seed).Join(session);
+                Table.Get(session.Host, tableNo, FPDefine.IS_GAMEKIND_OMAHA(o.siNo), Seed(tableNo)).Join(session);
             };
         }
     }

@@ -7,9 +7,7 @@ namespace StubServer
 {
     static class JobsC
     {
-        // Table numbers the stand-in gives the rooms it opens, and tournament numbers of the Sit & Go
-        // games it starts.
-        static int _lastTableNo = 500;
+        // Tournament numbers of the Sit & Go games the stand-in starts.
         static int _lastTournamentNo = 7000;
 
         // The Sit & Go options the stand-in runs: option no, register money, fee.
@@ -24,33 +22,35 @@ namespace StubServer
         internal static void Register()
         {
             // LMCS_CreateRoomReq (MS_CreateRoom, bAutoSitdownType, cSeat) -> LMSC_CreateRoomRes: the room
-            // opened on game server 1 (the one the lobby's GS list names, this listener), a new table.
+            // opened as a new table (JobsRooms) on the game server of its kind.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_CREATE_ROOM, FPPacket_LSMC.LMCS_CREATEROOM_REQ_TAG)] = (session, pk) =>
             {
-                MS_CreateRoom room = new MS_CreateRoom();
-                int at = room.ReadContents(pk, HS_PK_HEADER.header_length);
+                MS_CreateRoom req = new MS_CreateRoom();
+                int at = req.ReadContents(pk, HS_PK_HEADER.header_length);
+                Room room = JobsRooms.Open(session.Host, req, false);
                 ArrayList body = new ArrayList();
-                room.WriteContents(body);
-                body.Add((byte)1);
-                body.AddRange(BitConverter.GetBytes((ushort)Interlocked.Increment(ref _lastTableNo)));
+                req.WriteContents(body);
+                body.Add(JobsB.GSNo(room.SINo));
+                body.AddRange(BitConverter.GetBytes(room.TableNo));
                 body.Add(pk[at]);
                 body.Add(pk[at + 1]);
                 body.Add((byte)0);
                 session.Send(FPPacket_LSMC.HPD_LM_CREATE_ROOM, FPPacket_LSMC.LMSC_CREATEROOM_RES_TAG, body);
             };
 
-            // LMCS_CreateFreeRoomReq (MS_CreateRoom) -> LMSC_CreateFreeRoomRes: the room opened on this
-            // listener, a new table, auto-sit.
+            // LMCS_CreateFreeRoomReq (MS_CreateRoom) -> LMSC_CreateFreeRoomRes: the private match opened as
+            // a new table with a join code (JobsRooms) on this listener, auto-sit.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_CREATE_ROOM, FPPacket_LSMC.LMCS_CREATE_FREEROOM_REQ_TAG)] = (session, pk) =>
             {
-                MS_CreateRoom room = new MS_CreateRoom();
-                room.ReadContents(pk, HS_PK_HEADER.header_length);
+                MS_CreateRoom req = new MS_CreateRoom();
+                req.ReadContents(pk, HS_PK_HEADER.header_length);
+                Room room = JobsRooms.Open(session.Host, req, true);
                 ArrayList body = new ArrayList();
-                room.WriteContents(body);
-                body.Add((byte)1);
+                req.WriteContents(body);
+                body.Add(JobsB.GSNo(room.SINo));
                 body.AddRange(new byte[] { 127, 0, 0, 1 });
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
-                body.AddRange(BitConverter.GetBytes((ushort)Interlocked.Increment(ref _lastTableNo)));
+                body.AddRange(BitConverter.GetBytes(room.TableNo));
                 body.Add((byte)1);
                 body.Add((byte)0xFF);
                 body.Add((byte)0);
