@@ -121,34 +121,34 @@ public class JobsCTests
         return social.social_private;
     }
 
-    // J24: quick play with no saved setting opens the setting popup; with a saved cash-table setting
-    // it joins the saved option (daily loss check, then the table info request); with a saved stake
-    // the chips can't cover (40 big blinds, beyond int range here) it says so instead.
+    // J24: quick play with no saved setting opens the setting popup; Omaha chosen there (its one
+    // stake, option 301) and started, it joins the Omaha table; back in the lobby quick play joins
+    // the saved Omaha table at once.
     [Fact]
-    public void J24_QuickPlayOpensTheSettingOrJoinsTheSavedTable()
+    public void J24_QuickPlaySavesTheChosenOmahaSettingAndJoinsItsTable()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic bottom = Controller(run, "BottomController");
-            bottom.OnClick_btnQuickPlay();
-            Assert.True(run.Run(() => run.Find("GameQuickStart") != null, 10));
-
-            SetPref(run, "GameQuickStart_bSINo", 1);
-            SetPref(run, "GameQuickStart_wOptionNo", 102);
-            SetPref(run, "GameQuickStart_nSeedMoney", 30000000);          // 40 big blinds: 2.4e9 chips
-            bottom.OnClick_btnQuickPlay();
+            dynamic button = ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay");
+            Press(button);
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 10));
-            Assert.Equal(StringPackText(run, "STRING_TN_MONEY"), (string)popup.lblMessage.text);
-            Assert.False(run.ServerSaw("userDailyLossLimitRemainCntGet.asp"));
+            Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
+            run.Run(() => false, 3);
+            popup.GameKindPopupList.value = StringPackText(run, "STRING_OMAHA_U");
+            Assert.Equal(3, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
+            Assert.Equal(301, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+            run.Click(popup.btnOk);
+            Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
+            Assert.Equal(301, BitConverter.ToUInt16(Packet(run, 17, 1), 18));
 
-            SetPref(run, "GameQuickStart_nSeedMoney", 500);
-            bottom.OnClick_btnQuickPlay();
-            byte[] pk = RunUntilPacket(run, 20490, 45061);
-            Assert.NotNull(pk);
-            Assert.True(run.ServerSaw("userDailyLossLimitRemainCntGet.asp"));
-            Assert.Equal(102, BitConverter.ToUInt16(pk, 11));
+            LeaveTable(run);
+            run.Run(() => false, 30);
+            int joins = run.ServerSawCount("packet 20490/45061");
+            Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay"));
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
+            Assert.Equal(301, BitConverter.ToUInt16(LastPacket(run, 20490, 45061), 11));
+            Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
         }
     }
 
@@ -332,6 +332,15 @@ public class JobsCTests
         return found;
     }
 
+    static byte[] LastPacket(ProgramRun run, int hWord, int lWord)
+    {
+        byte[] last = null;
+        foreach (byte[] pk in run.Server.Packets)
+            if (BitConverter.ToUInt16(pk, 2) == hWord && BitConverter.ToUInt16(pk, 4) == lWord)
+                last = pk;
+        return last;
+    }
+
     static byte[] Packet(ProgramRun run, int hWord, int lWord)
     {
         foreach (byte[] pk in run.Server.Packets)
@@ -343,10 +352,5 @@ public class JobsCTests
     static string Ascii(byte[] pk, int at, int length)
     {
         return System.Text.Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
-    }
-
-    static void SetPref(ProgramRun run, string key, int value)
-    {
-        run.EngineType("PlayerPrefs").GetMethod("SetInt").Invoke(null, new object[] { key, value });
     }
 }
