@@ -52,9 +52,10 @@ public class JobsBTests
     }
 
     // The tab bar asks for its tab's lists once its slide ends: the first tab (event) by itself at the
-    // start, the hold'em tab when pressed, whose list rows then slide in showing the offered options.
+    // start, the omaha tab when pressed, whose list rows then slide in showing the offered option (301);
+    // the land button then switches to the gold lobby, which asks for its hold'em list.
     [Fact]
-    public void J15_ALobbyTabAsksForItsListAndFillsItsRows()
+    public void J15_ALobbyTabFillsItsRowsAndTheLandButtonOpensTheGoldLobby()
     {
         using (var run = new ProgramRun())
         {
@@ -62,20 +63,26 @@ public class JobsBTests
             Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
             dynamic view = run.Find("View_Main");
             int asked = run.ServerSawCount("packet 20490/45059");
-            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(view._tabGameType, "_arrTabGame")[1], "_tf");
-            holdemTab.gameObject.SendMessage("OnPress", true);
+            dynamic omahaTab = ProgramRun.Field(ProgramRun.Field(view._tabGameType, "_arrTabGame")[2], "_tf");
+            omahaTab.gameObject.SendMessage("OnPress", true);
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
-            Assert.Equal(1, Packet(run, 20490, 45059)[10]);
-            dynamic rows = view._holdemListController.wrapper.transform;
-            Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(1).GetChild(0).gameObject.activeSelf, 100));
+            Assert.Equal(3, Packet(run, 20490, 45059)[10]);
+            dynamic rows = view._omahaListController.wrapper.transform;
+            Assert.True(run.Run(() => rows.childCount == 1 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
+            dynamic row = rows.GetChild(0).GetComponent(run.Type("Item_Chanel"));
+            Assert.Equal(301, (int)row.GetOptionNo());
             dynamic money = run.Find("GameManager");
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
-            for (int i = 0; i < 2; i++)
-            {
-                dynamic row = rows.GetChild(i).GetComponent(run.Type("Item_Chanel"));
-                long seed = (int)row.GetOptionNo() == 101 ? 50L : (int)row.GetOptionNo() == 102 ? 500L : -1L;
-                Assert.Equal(money.ToStringMoney(seed, chips) + " / " + money.ToStringMoney(seed * 2, chips), (string)ProgramRun.Field(row, "_lblStake_value").text);
-            }
+            Assert.Equal(money.ToStringMoney(50L, chips) + " / " + money.ToStringMoney(100L, chips), (string)ProgramRun.Field(row, "_lblStake_value").text);
+
+            object lobby = run.Find("LobbyScene");
+            dynamic bottom = lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type("BottomController")).Invoke(lobby, null);
+            dynamic land = ProgramRun.Field(bottom.viewBase, "_btnLand");
+            land.transform.GetChild(0).gameObject.SendMessage("OnPress", true);
+            dynamic gold = ProgramRun.Field(lobby, "_GoldViewManager");
+            Assert.True(run.Run(() => gold.gameObject.activeSelf && run.ServerSaw("packet 20490/45059"), 100));
+            Assert.True(run.Run(() => Packet(run, 20490, 45059)[10] == 24, 100));
+            Assert.Equal("GOLD", run.Find("LobbyManager").CUR_VIEW_STATE.ToString());
         }
     }
 
