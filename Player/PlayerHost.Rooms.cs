@@ -21,14 +21,6 @@ public partial class PlayerHost
         GoldView_Center center = LobbyPart(__screens[1].GetComponent<LobbyScene>(), 1, typeof(GoldCenterController)).GetComponent<GoldView_Center>();
         SetField(center.GetComponentInChildren<GoldItemControlHoldem>(true), "_RefItem", Row("Item_GoldHoldem", typeof(Item_GoldHoldem)));
         SetField(center.GetComponentInChildren<GoldItemControlOmaha>(true), "_RefItem", Row("Item_GoldOmaha", typeof(Item_GoldOmaha)));
-
-        // TEMP (economy group builds it): the loading curtain.
-        GameObject curtain = new GameObject("SceneLoadingUI");
-        curtain.SetActive(false);
-        EngineHost.MarkBlank(curtain);
-        curtain.AddComponent<UIPanel>();
-        curtain.AddComponent<SceneLoadingUI>();
-        curtain.SetActive(true);
     }
 
     // The create-room popup: its game-kind toggles (group 82, named by MakeRoom.GameKind.TYPE), the

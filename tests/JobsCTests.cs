@@ -135,7 +135,7 @@ public class JobsCTests
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
             run.Run(() => false, 3);
-            popup.GameKindPopupList.value = StringPackText(run, "STRING_OMAHA_U");
+            popup.GameKindPopupList.value = "STRING_OMAHA_U";
             Assert.Equal(3, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
             Assert.Equal(301, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
             run.Click(popup.btnOk);
@@ -182,7 +182,7 @@ public class JobsCTests
             Assert.NotNull(pk);
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal(StringPackText(run, "STRING_TNRES_NO_TMS"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TNRES_NO_TMS", (string)popup.lblMessage.text);
             Assert.Null(Packet(run, 33, 1));
 
             dynamic item = SitAndGoItem(run, 7);
@@ -236,7 +236,7 @@ public class JobsCTests
             dynamic shown = ((System.Collections.IList)ProgramRun.Field(list, "list_Tournament"))[0];
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal(StringPackText(run, "STRING_TN_SUCCESS"), (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TN_SUCCESS", (string)popup.lblMessage.text);
             Assert.Equal(1, (int)shown.info.bParticipated);
         }
     }
@@ -282,11 +282,6 @@ public class JobsCTests
         option.bMaxSeat = (byte)6;
         item.SetItem((dynamic)Activator.CreateInstance(run.Type("Client_QuarevanOption"), (object)option), false);
         return item;
-    }
-
-    static string StringPackText(ProgramRun run, string key)
-    {
-        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     // The saved login's start up to the open lobby, until the table options and game servers the

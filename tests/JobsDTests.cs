@@ -14,7 +14,7 @@ public class JobsDTests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             run.Find("BottomController").OnClick_btnTicketList();
             Assert.True(run.RunUntilServerSaw("packet 20486/28768"));
             Assert.Equal(1, Packet(run, 20486, 28768)[10]);                   // bCountryCode
@@ -28,33 +28,36 @@ public class JobsDTests
         }
     }
 
-    // J31: the store button lists the normal shop's products from the server's list.
+    // J31: the store button lists the normal shop's products from the server's list, each row with its price.
     [Fact]
     public void StoreButtonListsTheServersProducts()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             dynamic products = OpenShop(run);
             Assert.True(run.ServerSaw("api_GameChipShopList_get_V4.asp?SiteKey=161&LangType=1&Platform=2&ShopType=2&USN=1001"));
             Assert.Equal(new[] { "chips_1", "chips_2" }, Enumerable.Range(0, (int)products.Count).Select(i => (string)products[i].productID));
-            Assert.Equal(0.99, (double)products[0].resultPrice);
+            Assert.Equal("$ 0.99", (string)run.Find("Item_Product").lbl_resultPrice.text);
         }
     }
 
-    // J31, billing: an unpaid purchase fails at the store; one the test marks paid is refused by the
-    // receipt check and left pending. Neither reaches the server's buy call.
+    // J31, billing: an unpaid purchase fails at the store and the shop's loading curtain goes; one the
+    // test marks paid is refused by the receipt check and left pending. Neither reaches the server's
+    // buy call, and the account keeps its chips.
     [Fact]
     public void PurchasesThatTheReceiptCheckRefusesNeverReachTheServer()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
+            run.Server.FindAccount("player1").Money = 1234L;
             OpenShop(run);
             dynamic row = run.Find("Item_Product");
             Assert.Equal("chips_1", (string)row.curInfo.productID);
             row.OnClick_Buy();
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+            Assert.False((bool)run.Find("PopupManager").IsLoadingActive());
 
             Type purchasing = run.Type("PurchaseManager").GetInterfaces().First(t => t.Name == "IStoreListener").Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing");
             purchasing.GetMethod("StubSetPaid").Invoke(null, new object[] { "chips_1", "{\"Store\":\"GooglePlay\",\"Payload\":\"stub\"}" });
@@ -62,6 +65,33 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("Invalid+receipt", 100));
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
+            Assert.Equal(1234L, (long)run.Server.FindAccount("player1").Money);
+        }
+    }
+
+    // J31, the bonus package offer: the lobby's offer button lists the server's package; bought unpaid,
+    // the store fails and the offer is fetched again, and the account keeps its chips.
+    [Fact]
+    public void BonusPackageOfferListsTheServersPackageAndAnUnpaidBuyCreditsNothing()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            run.Find("TopController").OnClikc_BonusPackage();
+            Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
+            dynamic popup = run.Find("BonusPackagePopup");
+            dynamic items = null;
+            Assert.True(run.Run(() => (items = ProgramRun.Field(popup, "_listItem")).Count == 1, 100));
+            dynamic offer = items[0];
+            Assert.Equal("chips_1", (string)offer.curInfo.productID);
+            Assert.Equal(20, (int)offer.curInfo.bonusPercent);
+
+            offer.OnClickBuy();
+            Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+            Assert.True(run.Run(() => run.ServerSawCount("GET /api/Shop/BonusPackage/1001/") == 2, 100));
+            Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
+            Assert.Equal(1000000L, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
@@ -75,7 +105,7 @@ public class JobsDTests
         {
             using (var run = new ProgramRun())
             {
-                StartInLobby(run);
+                run.StartInLobby();
                 Assert.True((bool)run.Static("GlobalDefine", "isReview"));
                 run.Find("PopupManager").CloseAllPopup(false);              // the start's popups, closed
                 OpenShop(run);
@@ -94,73 +124,98 @@ public class JobsDTests
         }
     }
 
-    // J32: free refill from the store popup: the server refuses an account at or above the refill
-    // amount (the client says so and keeps its chips) and refills one below it (the client adds the
-    // chips and keeps the refills left).
+    // J32: the gold lobby's free gold: the switch to the gold lobby, then the free-gold button adds the
+    // free gold to the account and the client's gold, and asks the time to the next; a second press
+    // before then adds nothing. (The chip refill's StorePopup is opened by nothing in the lobby.)
     [Fact]
-    public void FreeRefillOnlyBelowTheRefillAmount()
+    public void FreeGoldInTheGoldLobbyOncePerWait()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            long before = (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount;
-            dynamic store = CreatePopup(run, "STORE_POPUP");
-            store.OnClickFreeRefill();
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            Assert.Equal(StringPack(run, "STRING_POP_FREE_REFILL1"), (string)popup.lblMessage.text);
-            Assert.Equal(before, (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount);
+            run.StartInLobby();
+            run.Server.FindAccount("player1").Gold = 2500L;
+            run.Find("BottomController").OnClick_btnLand();
+            object lobby = run.Find("LobbyScene");
+            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
+            dynamic top = null;
+            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            top.OnClickFreeGold();
+            Assert.True(run.RunUntilServerSaw("packet 20485/24658", 100));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 12500, 100));
+            Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
+            Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));
 
-            run.Server.FindAccount("player1").Money = 0L;
-            store.OnClickFreeRefill();
-            Assert.True(run.Run(() => (long)run.Static("GlobalData", "GetDBLoginInfo").n64TotalAccount == before + 50000, 100));
-            Assert.Equal(2, (int)run.Static("GlobalData", "iRemainFreeRefillCnt"));
+            top.OnClickFreeGold();
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20485/24658") == 2, 100));
+            run.Run(() => false, 10);
+            Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
+            Assert.Equal(12500L, (long)run.Static("GlobalData", "lAccountGold"));
         }
     }
 
-    // J33: the lobby start reads the user's attendance (today not yet taken) and then the newcomer
-    // event; with the returning-user event running (the stand-in's plain answer) the attendance
-    // button asks that event again and opens its bonus popup.
+    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
+    // bonus, which claims today's day: the account gets day 1's chips, once. The attendance button
+    // then shows the day taken; a second claim the same day credits nothing.
     [Fact]
-    public void AttendanceButtonOpensTheReturningUserBonus()
+    public void DailyBonusClaimsTodayOnce()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_MONEY", "2000000");
+        try
         {
-            StartInLobby(run);
-            Assert.True(run.ServerSaw("api_Attendance_get.asp?USN=1001&CheckType=0"));
-            Assert.True((bool)run.Static("GlobalData", "_isRewardToday"));
-            Assert.True(run.ServerSaw("GET /api/Attendance/NewUserInfo/1001"));
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("SubMenu").OnClick_btnCheck();
-            Assert.True(run.Run(() => run.ServerSawCount("GET /api/Attendance/NewUserInfo/1001") == 2, 100));
-            Assert.True(run.Run(() => run.Find("OldbieBonusPopup") != null, 100));
-            Assert.Null(run.Find("DailyBonusPopup"));
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                Assert.True(run.RunUntilServerSaw("GET /api/Attendance/NewUserInfo/1001"));
+                Assert.True(run.Run(() =>
+                {
+                    CloseBanner(run);
+                    return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
+                }, 400));
+                Assert.True(run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 30));
+                run.Find("PopupManager").CloseAllPopup(false);
+
+                run.Find("SubMenu").OnClick_btnCheck();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("DailyBonusPopup")) != null, 100));
+                dynamic days = null;
+                Assert.True(run.Run(() => (days = ProgramRun.Field(popup.view, "_arrItemDailyBonusSlot")) != null && (bool)days[4].gameObject.activeSelf, 100));
+                Assert.Equal("RECEIVED", days[0]._eReceivedState.ToString());
+                Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
+                days[1].OnClickReward();
+                Assert.True(run.Run(() => run.ServerSawCount("CheckType=1") == 2, 100));
+                run.Run(() => false, 10);
+                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_MONEY", null);
         }
     }
 
-    // J34: the lobby fetches the user's quests and the quest table; a done quest's collect button (the
-    // row is named by its quest number) asks its reward and the quest shows as rewarded.
+    // J34: the quest button's popup lists the user's quests; a done quest's collect button (the row is
+    // named by its quest number) claims it: the account gets the quest table's reward and the row shows
+    // the quest rewarded.
     [Fact]
     public void QuestCollectRewardsTheRowsQuest()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
-            Assert.True(run.ServerSaw("packet 28928/1809"));
-            Func<dynamic> quest601 = () => ((Array)QuestList(run).rQuest).Cast<dynamic>().First(q => (int)q.wQuestNo == 601);
-            Assert.Equal(1, (int)quest601().bStatus);
-            dynamic row = NewObject(run, "601").AddComponent(run.Type("DailyQuestItem"));
+            run.StartInLobby();
+            Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
+            run.Run(() => false, 5);
+            run.Find("BottomController").OnClick_btnDailyQuest();
+            dynamic popup = run.Find("DailyQuestPopupLobby");
+            dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
+            Assert.Equal(14, (int)rows.Count);
+            dynamic row = FindRow(popup, "602");
+            long before = (long)run.Server.FindAccount("player1").Money;
             row.OnClickComplete();
             Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
-            Assert.Equal(601, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
-            Assert.True(run.Run(() => (int)quest601().bStatus == 2, 100));
-            // The quest table the lobby fetched gives the reward the claim announces.
-            Assert.True(run.ServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
-            dynamic table = ((dynamic)run.Type("ClassSingleton`1").MakeGenericType(run.Type("ObserverDailyQuest")).GetProperty("Instance").GetValue(null)).tableAdapter;
-            object[] args = { (ushort)601 };
-            dynamic quest = ((object)table).GetType().GetMethod("GetQuestData").Invoke((object)table, args);
-            Assert.Equal(1000L, (long)quest.lReward);
+            Assert.Equal(602, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(FindRow(popup, "602"), "goCompleteText").activeSelf, 100));
+            Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
+            Assert.Equal(605, (int)ClassSingleton(run, "ObserverDailyQuest").dwQuestNoEveryClear);
         }
     }
 
@@ -175,61 +230,117 @@ public class JobsDTests
             Assert.Equal(Quest.E_Quest_Type.Monthy, quests.GetQuesType(no));
     }
 
-    // J35: the spin button opens the bonus spin, which asks the user's spin state.
+    // J35: the spin button's wheel, pulled and released: the server draws the prize, the wheel stops
+    // there and the result shows the server's prize; collecting credits the prize with its bonus.
     [Fact]
-    public void SpinButtonAsksTheUsersSpinState()
+    public void BonusSpinCollectsTheServersPrize()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
             run.Find("TopController").OnClick_btnSpin();
-            Assert.NotNull(run.Find("BonusSpinPopup"));
+            dynamic popup = run.Find("BonusSpinPopup");
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_UserInfo_Get.asp?USN=1001"));
+            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "INIT", 100));
+            long before = (long)run.Server.FindAccount("player1").Money;
+
+            dynamic wheel = popup.mainSpin;
+            wheel.OnRelease();
+            dynamic result = null;
+            Assert.True(run.Run(() => (result = ProgramRun.Field(wheel, "curResultInfo")) != null, 100));
+            wheel.AnimTrigger_StopSpin();                                   // the spin clip's closing event
+            dynamic panel = popup.bonusSpin_resultInfo;
+            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 100));
+            Assert.Equal(string.Format("{0:N0}", (long)result.ItemCount * 10), (string)panel.lbl_Panel_WinChip.text);
+            Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
+
+            panel.OnClick_Collect();
+            Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinBonusItem_Set.asp?USN=1001", 100));
+            Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == before + (long)result.TotalItemCount * 10, 100));
+            Assert.True((long)result.TotalItemCount > (long)result.ItemCount);
         }
     }
 
-    // J36: the lobby asks the board game's basic info; with no event running the mini-game button
-    // says the event is over instead of opening the game.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets; a
+    // throw of the basic wheel spends a ticket and moves the piece by the server's spin, the square it
+    // lands on crediting its prize.
     [Fact]
-    public void MiniGameButtonWithoutARunningEventSaysItEnded()
+    public void MiniGameThrowMovesByTheServersWheel()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             Assert.True(run.ServerSaw("GET /api/MiniBoardGame/BasicInfo/"));
+            dynamic game = ClassSingleton(run, "ObserverMiniGame");
+            Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
             run.Find("BottomController").OnClick_btnMiniGame();
-            Assert.Null(run.Find("MiniGamePopup"));
-            dynamic popup = run.Find("CommonPopup");
-            Assert.NotNull(popup);
-            Assert.Equal(StringPack(run, "STRING_OLYMPICPOPUP_EVENTEND"), (string)popup.lblMessage.text);
+            Assert.NotNull(run.Find("MiniGamePopup"));
+            Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
+            long before = (long)run.Server.FindAccount("player1").Money;
+
+            dynamic wheel = null;
+            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null && game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 100));
+            wheel.OnClickStart(wheel.gameObject);
+            Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/GamePlay/1001/1", 100));
+            dynamic play = null;
+            Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).RollNumber > 0, 100));
+            Assert.InRange((int)play.RollNumber, 1, 2);
+            Assert.Equal((int)play.RollNumber * 10, (int)play.NowDistance);
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2, 100));
+            Assert.Equal(before + (long)play.ItemCount1 + (long)play.ItemCount2, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
-    // J37: the lobby asks the ad wait; once it has run out the ad button opens the ad popup, and a
-    // watched ad reports the view to the server.
+    // J37: the lobby asks the ad wait; none left, the ad button opens the ad popup, whose play button
+    // plays an ad; the watched ad is reported, the account gets the reward and the button waits again.
     [Fact]
-    public void AdButtonAfterTheWaitPlaysAnAdAndReportsIt()
+    public void AdButtonPlaysAnAdAndTheServerPaysIt()
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
+            run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
+            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            long before = (long)run.Server.FindAccount("player1").Money;
             top.OnClick_btnAdvertising();
-            Assert.NotNull(run.Find("AdvertisingPopup"));
-            dynamic ads = run.Type("Singleton`1").MakeGenericType(run.Type("AdvertisingManager")).GetProperty("Instance").GetValue(null);
+            dynamic popup = run.Find("AdvertisingPopup");
+            Assert.NotNull(popup);
             run.Run(() => false, 2);
-            ads.playVungle(0);
+            popup.OnClick_Play();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/3/AOS", 100));
+            Assert.True(run.Run(() => run.IsNull(popup) || !(bool)popup.gameObject.activeInHierarchy, 100));
+            Assert.Equal(before + 10000, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => !(bool)ProgramRun.Field(top, "bAbleAd"), 30));
         }
     }
 
-    // The quest list the lobby keeps (DataHelper's IQuestListInfo).
-    static dynamic QuestList(ProgramRun run)
+    // The opening banner of the lobby start, closed when it shows.
+    static void CloseBanner(ProgramRun run)
     {
-        dynamic helper = run.Type("DataHelper").GetMethod("Instance").Invoke(null, null);
-        return ((object)helper).GetType().GetMethod("Find").MakeGenericMethod(run.Type("IQuestListInfo")).Invoke((object)helper, null);
+        dynamic banner = run.Find("OpenBannerPopup");
+        if (banner != null)
+            banner.ClosePopup();
+    }
+
+    // The quest popup's row of that quest number.
+    static dynamic FindRow(dynamic popup, string no)
+    {
+        dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
+        for (int i = 0; i < (int)rows.Count; i++)
+            if ((string)rows[i].gameObject.name == no)
+                return rows[i];
+        return null;
+    }
+
+    // The instance of a game's ClassSingleton<T>.
+    static dynamic ClassSingleton(ProgramRun run, string typeName)
+    {
+        return run.Type("ClassSingleton`1").MakeGenericType(run.Type(typeName)).GetProperty("Instance").GetValue(null);
     }
 
     static dynamic OpenShop(ProgramRun run)
@@ -241,20 +352,9 @@ public class JobsDTests
         return products;
     }
 
-    static dynamic CreatePopup(ProgramRun run, string type)
-    {
-        return run.Find("PopupManager").CreatePopup((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), type),
-            (dynamic)Enum.Parse(run.Type("PopupManager+Popup_ActionType"), "ScaleAction"));
-    }
-
     static string StringPack(ProgramRun run, string key)
     {
         return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
-    }
-
-    static dynamic NewObject(ProgramRun run, string name)
-    {
-        return Activator.CreateInstance(((object)run.Find("SceneManager").gameObject).GetType(), name);
     }
 
     // The last lobby packet of this group and tag (header included).
@@ -266,20 +366,5 @@ public class JobsDTests
                 last = pk;
         Assert.NotNull(last);
         return last;
-    }
-
-    // The saved login's start up to the open lobby, with the shop's product row as its prefab holds
-    // it: its six product pictures.
-    static void StartInLobby(ProgramRun run)
-    {
-        run.StartInLobby();
-        dynamic popups = run.Find("PopupManager");
-        Type host = ((object)popups.gameObject).GetType().Assembly.GetType("UnityEngine.EngineHost");
-        dynamic row = (dynamic)host.GetMethod("NewPrefab").Invoke(null, new object[] { "Item_Product" });
-        dynamic product = row.AddComponent(run.Type("Item_Product"));
-        product.tex_arrItems = (dynamic)Array.CreateInstance(((object)product.tex_arrItems).GetType().GetElementType(), 6);
-        product.spr_Bonus.spriteName = "shop_bonus_0";
-        popups._shopPopup.ref_Normal = row;
-        run.Run(() => false, 30);
     }
 }

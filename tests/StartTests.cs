@@ -38,16 +38,22 @@ public class StartTests : IDisposable
         Assert.Equal("player1", (string)_run.Static("GlobalData", "GetDBLoginInfo").osNickName);
     }
 
+    // J9: a saved password the server no longer takes brings the password error, clears the saved
+    // login and shows the login buttons again.
     [Fact]
-    public void WrongPasswordBringsThePasswordErrorPopup()
+    public void StaleSavedPasswordBringsThePasswordErrorAndTheLoginButtons()
     {
         _run.SaveIdLogin("player1", "wrong");
         _run.Start();
         dynamic popup = null;
         Assert.True(_run.Run(() => (popup = _run.Find("CommonPopup")) != null, 900));
-        string expected = (string)_run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_LOGIN_PASSWORD" });
-        Assert.Equal(expected, (string)popup.lblMessage.text);
+        Assert.Equal("STRING_LOGIN_PASSWORD", (string)popup.lblMessage.text);   // the string table's text: its key
         Assert.NotEqual("Lobby", _run.OpenScene);
+        Assert.False((bool)_run.Prefs("HasKey", "LoginType"));
+        Assert.False((bool)_run.Prefs("HasKey", "pw"));
+        dynamic login = _run.Find("LoginScene");
+        Assert.True(login.goBtnFulPot.activeSelf);
+        Assert.True(login.goBtnGoogle.activeSelf);
         // Its OK button (the box's first) closes it.
         _run.Click(popup.goButtons[0]);
         Assert.True(_run.Run(() => _run.Find("CommonPopup") == null, 30));

@@ -25,10 +25,16 @@ namespace StubServer
         public int UserNo;
         public long Money;
         public long Gold;
+        // Gold put aside for the user from the rake of gold tables, until claimed.
+        public long GoldRakeBack;
         public long SafeBox;
         public long DailyLossLimit;
         public int RefillsLeft = DailyFreeRefills;
         public string LoginToken = "";
+        // False for an account whose identity is not verified yet (STUB_UNCERTIFIED): its lobby login is refused.
+        public bool Certified = true;
+        // The lobby connection logged in as this account, null when none is.
+        public LobbySession Session;
         // Tournament tickets held: ticket number -> how many.
         public readonly Dictionary<int, int> Tickets = new Dictionary<int, int>();
         // The tournaments registered for, by number.
@@ -73,8 +79,9 @@ namespace StubServer
 
     /// <summary>
     /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
-    /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2", default "player1:secret1"),
-    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000).
+    /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2:e-mail", default "player1:secret1"),
+    /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000), STUB_UNCERTIFIED
+    /// (IDs whose identity is not verified), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]).
     /// </summary>
     public class GameServerHost : IDisposable
     {
@@ -98,6 +105,9 @@ namespace StubServer
         public static readonly Dictionary<(int, int), Action<LobbySession, byte[]>> LobbyAnswers = new Dictionary<(int, int), Action<LobbySession, byte[]>>();
         public static readonly Dictionary<string, Func<WebQuery, string>> WebAnswers = new Dictionary<string, Func<WebQuery, string>>();
 
+        // The Sign in with Apple client secret the init answer hands out (AppleCode).
+        public readonly string AppleClientSecret = Guid.NewGuid().ToString("N");
+
         readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
         WebServer _web;
         LobbyServer _lobby;
@@ -107,24 +117,44 @@ namespace StubServer
             WebPort = __webPort >= 0 ? __webPort : Setting("STUB_WEB_PORT", 0);
             LobbyPort = __lobbyPort >= 0 ? __lobbyPort : Setting("STUB_LOBBY_PORT", 0);
             Country = Environment.GetEnvironmentVariable("STUB_COUNTRY") ?? "US";
-            long money = Setting("STUB_MONEY", 1000000);
             string list = __accounts ?? Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
             foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int colon = entry.IndexOf(':');
                 if (colon <= 0)
                     continue;
+                // "id:pw:e-mail" gives the account its e-mail.
+                string[] parts = entry.Substring(colon + 1).Split(new[] { ':' }, 2);
+                AddAccount(entry.Substring(0, colon).Trim(), parts[0].Trim(), parts.Length > 1 ? parts[1].Trim() : "");
+            }
+            foreach (string id in (Environment.GetEnvironmentVariable("STUB_UNCERTIFIED") ?? "").Split(','))
+            {
+                Account account = FindAccount(id.Trim());
+                if (account != null)
+                    account.Certified = false;
+            }
+        }
+
+        /// <summary>A new account (also a sign-up's), named by its ID; null when the ID is taken.</summary>
+        public Account AddAccount(string __id, string __password, string __email)
+        {
+            lock (_accounts)
+            {
+                if (_accounts.ContainsKey(__id))
+                    return null;
                 Account account = new Account();
-                account.Id = entry.Substring(0, colon).Trim();
-                account.Password = entry.Substring(colon + 1).Trim();
+                account.Id = __id;
+                account.Password = __password;
+                account.Email = __email;
                 account.UserNo = 1001 + _accounts.Count;
                 account.Nickname = account.Id;
-                account.Money = money;
+                account.Money = Setting("STUB_MONEY", 1000000);
                 // Each account starts with one kind of tournament ticket, numbered by the account, and
                 // the operator's welcome gift of chips.
                 account.Tickets[account.UserNo] = 2;
                 account.Inbox.Add(new Gift { Seq = 1, ItemType = 0, Count = 10000, Sender = "Operator", Title = "Welcome" });
                 _accounts[account.Id] = account;
+                return account;
             }
         }
 
@@ -156,7 +186,7 @@ namespace StubServer
             }
         }
 
-        public IEnumerable<Account> Accounts { get { return _accounts.Values; } }
+        public IEnumerable<Account> Accounts { get { lock (_accounts) { return new List<Account>(_accounts.Values); } } }
 
         /// <summary>Binds both parts; a port of 0 becomes the free port the system picked.</summary>
         public void Start()
