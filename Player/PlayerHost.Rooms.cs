@@ -1,5 +1,6 @@
-// The host's part of MainScene for own rooms, private matches and OFC (J22-J25): the room popups'
-// toggles, labels and buttons as their prefabs hold them, with blank art.
+// The host's part of MainScene for own rooms and private matches (J22, J23): the room popups' toggles,
+// labels and password inputs, the social popup's tab names and the gold lobby's table rows, as their
+// prefabs hold them, with blank art.
 using System;
 using UnityEngine;
 
@@ -24,8 +25,7 @@ public partial class PlayerHost
     }
 
     // The create-room popup: its game-kind toggles (group 82, named by MakeRoom.GameKind.TYPE), the
-    // seat-count toggles (group 83, by MakeRoom.MaxSeat's index) with their labels, and the four
-    // password letters.
+    // seat-count toggles (group 83, by MakeRoom.MaxSeat's index) with their labels, and the password.
     static void BuildMakeRoom(MakeRoomPopup __popup)
     {
         GameObject go = __popup.gameObject;

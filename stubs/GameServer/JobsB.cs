@@ -88,7 +88,7 @@ namespace StubServer
                     channels.AddRange(BitConverter.GetBytes(o.seed * 100));
                     channels.AddRange(BitConverter.GetBytes(0));
                     channels.AddRange(BitConverter.GetBytes(1));
-                    channels.Add((byte)(siNo == 3 ? FPDefine.MD_OH_MAX_SEAT : FPDefine.MD_HO_MAX_SEAT));
+                    channels.Add((byte)(FPDefine.IS_GAMEKIND_OMAHA(siNo) ? FPDefine.MD_OH_MAX_SEAT : FPDefine.MD_HO_MAX_SEAT));
                     channels.AddRange(new byte[5]);
                 }
                 ArrayList body = new ArrayList { siNo, (byte)(channels.Count / 32) };
@@ -118,7 +118,7 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
-                // Then the table: an option's table plays as the option says, any other number as Hold'em.
+                // Then the table: an option's table plays as the option says, a room as it was made (JobsRooms), any other number as Hold'em.
                 ushort tableNo = BitConverter.ToUInt16(pk, at + 8);
                 var o = Array.Find(Options, x => x.no == tableNo);
                 Table.Get(session.Host, tableNo, FPDefine.IS_GAMEKIND_OMAHA(o.siNo), Seed(tableNo)).Join(session);
