@@ -90,7 +90,9 @@ public class JobsCTests
             page.input_code.value = (code == 99999 ? 10000 : code + 1).ToString();
             run.Click(page.btn_join);
             Assert.True(run.RunUntilServerSaw("packet 20485/24609"));
-            run.Run(() => false, 20);
+            dynamic toast = null;
+            Assert.True(run.Run(() => (toast = run.Find("Toast")) != null, 30));
+            Assert.Equal("STRING_POPUP_SOCIAL_PRIVATE_ALERT_ERROR_WORNG_NUMBER", (string)ProgramRun.Field(toast, "_lbl").text);
             Assert.Equal("Lobby", run.OpenScene);
             page.input_code.value = code.ToString();
             run.Click(page.btn_join);
