@@ -19,7 +19,11 @@ namespace StubServer
             On(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPCS_ACCOUNT_REQ_TAG, (t, s, pk) => t.OnBuyin(s, BitConverter.ToInt64(pk, at + 1)));
             // MPCS_HO_SelectRes / MPCS_OH_SelectRes (dwBtnFlags, n64Bet, dwTableActionID).
             foreach (int hw in new[] { FPPacketHO.HPD_HO, FPPacketOH.HPD_OH })
+            {
                 On(hw, FPPacketHO.MPCS_HO_SELECT_RES_TAG, (t, s, pk) => t.OnSelect(s, BitConverter.ToUInt32(pk, at), BitConverter.ToInt64(pk, at + 4), BitConverter.ToUInt32(pk, at + 12)));
+                // MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat).
+                On(hw, FPPacketHO.MPBT_HO_CHECKOPTION_INFO_TAG, (t, s, pk) => t.OnCheckOption(s, pk[at], pk[at + 1]));
+            }
             On(FPPacket.HPD_PLAY, FPPacket.MPCS_STAGE_END_RES_TAG, (t, s, pk) => t.OnStageEnd(s));
             On(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG, (t, s, pk) => t.OnClose(s));
             On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => t.PassOn(pk));
@@ -56,6 +60,7 @@ namespace StubServer
             public bool InHand;
             public bool Folded;
             public bool Acted;
+            public bool SitOut;
             public byte[] Cards;
         }
 
@@ -345,6 +350,27 @@ namespace StubServer
             }
         }
 
+        /// <summary>
+        /// MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat): told back to the
+        /// table with the seat; type 2 (sit out next hand) keeps the seat out of the hands until it
+        /// is unticked (I'm back), when a hand starts if none is running.
+        /// </summary>
+        public void OnCheckOption(LobbySession __session, byte __type, byte __check)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s == null)
+                    return;
+                Broadcast(_hw, FPPacketHO.MPBT_HO_CHECKOPTION_INFO_TAG, new ArrayList(new[] { __type, __check, (byte)s.No }));
+                if (__type != (byte)MPBT_HO_CheckOptionInfo.Type.eCI_SITOUTNEXTHAND)
+                    return;
+                s.SitOut = __check != 0;
+                if (!s.SitOut && _turn < 0 && !_waitEnd)
+                    StartHand();
+            }
+        }
+
         /// <summary>A chat or emoticon (MPBT_SysMsg, MPBT_DefinedMsg) passed on to everyone at the table.</summary>
         public void PassOn(byte[] __pk)
         {
@@ -370,7 +396,7 @@ namespace StubServer
         {
             if (_seat[0] != null && _seat[0].Chips < BBlind)
                 _seat[0].Chips = BuyinMax;
-            List<Seat> players = Seated.Where(s => s.Chips >= BBlind).ToList();
+            List<Seat> players = Seated.Where(s => s.Chips >= BBlind && !s.SitOut).ToList();
             if (players.Count < 2)
                 return;
             _stageNo++;
