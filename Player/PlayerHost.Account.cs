@@ -1,5 +1,6 @@
 // The host's part of MainScene for the account jobs (J1-J14): the login popup's pages as the prefab
-// joins them, the e-mail change popup's fields and button, and the lobby top view's reconnect panel.
+// joins them, the login screen's buttons, the e-mail change popup's fields and button, the options'
+// account buttons, and the reconnect panel of the lobby's top view and of the table UI.
 using System.Reflection;
 using UnityEngine;
 
@@ -45,18 +46,24 @@ public partial class PlayerHost
         foreach (string[] button in new[] { new[] { "_btnChangePassword", "OnClickChangePassword" }, new[] { "_btnChangeEMail", "OnClickChangeEMail" }, new[] { "_btnLogout", "OnClickLogout" } })
             ((UIButton)typeof(OptionPopup_RightTab).GetField(button[0], BindingFlags.Instance | BindingFlags.NonPublic).GetValue(account)).onClick.Add(new EventDelegate(account, button[1]));
 
-        // The lobby's top view holds the reconnect panel (both kinds; the panel keeps the one for
-        // the scene it wakes in), hidden until a drop shows it.
-        GameObject viewManager = __screens[1].GetComponent<LobbyScene>().listChildPrefabModel[0].refPrefab;
-        View_Top top = viewManager.GetComponent<ViewManager>().listChildPrefabModel[0].refPrefab.GetComponent<View_Top>();
-        ChildPrefabSystem reconnect = (ChildPrefabSystem)typeof(View_Top).GetField("_trReconnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top);
+        // The lobby's top view and the table UI each hold the reconnect panel (both kinds; the panel
+        // keeps the one for the scene it wakes in), hidden until a drop shows it.
         GameObject panel = Prefab("Reconnect", typeof(ReconnectLobby));
         panel.AddComponent<ReconnectGame>();
         panel.SetActive(false);
+        GameObject viewManager = __screens[1].GetComponent<LobbyScene>().listChildPrefabModel[0].refPrefab;
+        View_Top top = viewManager.GetComponent<ViewManager>().listChildPrefabModel[0].refPrefab.GetComponent<View_Top>();
+        ReconnectPanel((ChildPrefabSystem)typeof(View_Top).GetField("_trReconnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(top), panel);
+        GameObject gameUI = ((GameSceneManagerAddOn)__screens[2].GetComponent("GameSceneManagerAddOn")).listChildPrefabModel[0].refPrefab;
+        ReconnectPanel(((GameUI)gameUI.GetComponent("GameUI")).trReconnect.gameObject.AddComponent<ChildPrefabSystem>(), panel);
+    }
+
+    static void ReconnectPanel(ChildPrefabSystem __system, GameObject __panel)
+    {
         ChildPrefabSystem.ChildPrefabModel model = new ChildPrefabSystem.ChildPrefabModel();
-        model.refPrefab = panel;
-        model.trsParent = reconnect.transform;
-        reconnect.listChildPrefabModel.Add(model);
-        reconnect.gameObject.SetActive(true);
+        model.refPrefab = __panel;
+        model.trsParent = __system.transform;
+        __system.listChildPrefabModel.Add(model);
+        __system.gameObject.SetActive(true);
     }
 }

@@ -205,9 +205,10 @@ public partial class PlayerHost : IDisposable
         }
         // Each job group's part of MainScene and its prefabs (PlayerHost.*.cs), before the scene wakes.
         BuildCommon(screens, objects);
-        BuildAccount(screens, objects);
         BuildLobby(screens, objects);
         BuildTable(screens, objects);
+        // After the table's: the account part puts the reconnect panel into the table UI too.
+        BuildAccount(screens, objects);
         BuildRooms(screens, objects);
         BuildTournament(screens, objects);
         BuildEconomy(screens, objects);

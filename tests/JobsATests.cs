@@ -546,6 +546,37 @@ public class JobsATests
         }
     }
 
+    // J14: a drop at a table just after the network changed shows the table's reconnect panel, which
+    // logs in to the lobby again by force and rejoins the same table on its game server.
+    [Fact]
+    public void J14_DropAtATableAfterANetworkChangeRejoinsTheTable()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            object helper = run.Type("DataHelper").GetMethod("Instance").Invoke(null, null);
+            MethodInfo options = helper.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions"));
+            Assert.True(run.Run(() => (dynamic)options.Invoke(helper, null) != null && ((dynamic)options.Invoke(helper, null)).Find((uint)101) != null, 300));
+            run.Find("LobbyManager").OnJoinRecommendTable(101, false);
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600));
+            int joins = run.ServerSawCount("packet 17/1");
+            PropertyInfo reach = run.EngineType("Application").GetProperty("internetReachability");
+            reach.SetValue(null, Enum.Parse(reach.PropertyType, "ReachableViaCarrierDataNetwork"));
+            run.Run(() => false, 10);
+            DropLobby(run);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == 2 && run.ServerSawCount("packet 17/1") == joins + 1, 300));
+            Assert.NotNull(run.Find("ReconnectGame"));
+            Assert.Equal(1, LoginPacket(run)[10 + 80]);
+            // MPCS_R_ConnectReq (17/1): the same table number as the first join.
+            var tables = new List<ushort>();
+            foreach (byte[] pk in run.Server.Packets)
+                if (BitConverter.ToUInt16(pk, 2) == 17 && BitConverter.ToUInt16(pk, 4) == 1)
+                    tables.Add(BitConverter.ToUInt16(pk, 18));
+            Assert.Equal(tables[0], tables[tables.Count - 1]);
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 300));
+        }
+    }
+
     // ---- helpers ----
 
     static bool InitComplete(ProgramRun run)

@@ -22,11 +22,14 @@ public class ConnectGameInfo : ClassSingleton<ConnectGameInfo>
 
 	public void ConnectGameServerInfo(MS_GSInfo __gsInfo, ushort __wTableNo, byte __bGSNo, byte __bSINo, byte __bSeatType = 0, byte __bJoinType = 1, ushort __wOptionNo = 0, int __nTournamentNo = 0, string __strPW = null)
 	{
+		// The game server joined is the one a reconnect at the table rejoins.
+		ReconnectGame.SetGameServer(__gsInfo);
 		SetRequest(__gsInfo.dwServerIp, __gsInfo.wGSPort, new TargetGameTable(__wTableNo, __bGSNo, __bSINo, __bSeatType, __bJoinType, __wOptionNo, __nTournamentNo, __strPW));
 	}
 
 	public void ConnectGameServerInfo(MS_T_GSInfo __gsInfo, ushort __wTableNo, byte __bGSNo, byte __bSINo, byte __bSeatType = 0, byte __bJoinType = 1, ushort __wOptionNo = 0, int __nTournamentNo = 0, string __strPW = null)
 	{
+		ReconnectGame.SetGameServer(__gsInfo);
 		SetRequest(__gsInfo.dwServerIp, __gsInfo.wPort, new TargetGameTable(__wTableNo, __bGSNo, __bSINo, __bSeatType, __bJoinType, __wOptionNo, __nTournamentNo, __strPW));
 	}
 
