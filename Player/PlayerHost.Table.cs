@@ -11,11 +11,10 @@ public partial class PlayerHost
         GameObject screen = __screens[2];
         GameSceneManager scene = screen.GetComponent<GameSceneManager>();
 
-        // The card every seat and the board deal from (AssignManager.goCard).
-        GameObject card = CardPrefab("Card");
-        foreach (GameObject manager in __managers)
-            if (manager.GetComponent<AssignManager>() != null)
-                manager.GetComponent<AssignManager>().goCard = card;
+        // The card every seat and the board deal from (AssignManager.goCard). The manager objects are
+        // blank (a lookup adds what it asks for), so each is picked by its name.
+        Array.Find(__managers, m => m.name == "AssignManager").GetComponent<AssignManager>().goCard = CardPrefab("Card");
+        BuyinKeyPad(Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>()._buyinPopup.gameObject);
 
         // The table scene: HoldemGame, OmahaGame and SevenGame on one prefab, each disabled until
         // AddGameKind keeps one; they share the scene's parts.
@@ -76,19 +75,31 @@ public partial class PlayerHost
         bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
         bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
         gameUI.eventBetController = bet;
+        bet.gameUI = gameUI;
         ChildPrefabSystem change = Part<ChildPrefabSystem>(ui, "ChangeTable");
         change.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = Prefab("UI_ChangeTable", typeof(UI_ChangeTable)) });
         gameUI.obj_ChangeTable = change.gameObject;
         change.gameObject.SetActive(false);
-        GameObject camera = new GameObject("MainCamera");
-        camera.transform.SetParent(screen.transform, false);
-        camera.AddComponent<Camera>();
-        new GameObject("CullingCamera").transform.SetParent(camera.transform, false);
-        camera.transform.GetChild(0).gameObject.AddComponent<Camera>();
+        GameObject camera = Child(screen, "MainCamera");
+        Child(camera, "CullingCamera");
         scene._goMainCamera = camera;
         GameSceneManagerAddOn addOn = screen.AddComponent<GameSceneManagerAddOn>();
         addOn.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = ui, trsParent = screen.transform });
         typeof(GameSceneManagerAddOn).GetField("goMainCamera", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(addOn, camera);
+    }
+
+    // The buy-in popup's keypad: its digit buttons (the digit is the third part of the name), the
+    // back, clear and double-zero keys and Enter.
+    static void BuyinKeyPad(GameObject __popup)
+    {
+        Buyin_KeyPad keypad = Part<Buyin_KeyPad>(__popup, "KeyPad");
+        keypad.btnNumber = new UIButton[10];
+        for (int i = 0; i < 10; i++)
+            keypad.btnNumber[i] = Part<UIButton>(keypad.gameObject, "Btn_Num_" + i);
+        keypad.btnSpecial = Parts<UIButton>(keypad.gameObject, "Btn_Special", 3);
+        keypad.btnEnter = Part<UIButton>(keypad.gameObject, "Btn_Enter");
+        keypad.input_code = Part<UIInput_Event>(keypad.gameObject, "Input");
+        typeof(BuyinPopup).GetField("_keypad", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(__popup.GetComponent<BuyinPopup>(), keypad);
     }
 
     // The seats: positions per table size (2/3/5/6/9 seats), the player's and the others' seat

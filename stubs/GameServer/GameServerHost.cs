@@ -25,6 +25,8 @@ namespace StubServer
         public int UserNo;
         public long Money;
         public long Gold;
+        // Gold put aside for the user from the rake of gold tables, until claimed.
+        public long GoldRakeBack;
         public long SafeBox;
         public long DailyLossLimit;
         public int RefillsLeft = DailyFreeRefills;
