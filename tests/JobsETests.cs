@@ -160,9 +160,9 @@ public class JobsETests
         }
     }
 
-    // J39: send chips to a chosen receiver: the check opens the confirmation with the server's receiver
-    // and amount; confirmed, the chips move between the two accounts, the sender is told, and the
-    // history page lists the transfer.
+    // J39: send chips to a friend chosen in the receiver search (the server's friend list): the check
+    // opens the confirmation with the server's receiver and amount; confirmed, the chips move between
+    // the two accounts, the sender is told, and the history page lists the transfer.
     [Fact]
     public void J39_SendChipsMovesTheChipsToTheChosenReceiver()
     {
@@ -172,9 +172,15 @@ public class JobsETests
             using (var run = new ProgramRun())
             {
                 StartInLobby(run, 50000000);
+                run.Server.FindAccount("player1").Friends.Add(1002);
                 dynamic lobby = run.Static("LobbyManager", "Instance");
-                lobby.SetSendChipInfo(null, 1002, "player2");
                 dynamic sendChip = lobby._sendChip;
+                sendChip.OnReceiverSearch();
+                Assert.True(run.RunUntilServerSaw("loginBuddyListGet.asp?userUSN=1001&", 100));
+                dynamic friend = null;
+                Assert.True(run.Run(() => (friend = run.Find("SendChipUserItem")) != null, 100));
+                Assert.Equal("player2", (string)friend._lblNickName.text);
+                friend.OnUserClick();
                 Assert.True(run.Run(() => (bool)sendChip._btnSendChip.isEnabled, 100));
                 Assert.True(run.ServerSaw("userLoginChecker.asp?checkerUSN=1001&"));
 
