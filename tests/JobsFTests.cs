@@ -228,12 +228,14 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            // The start-up popups come one after another; the user closes each.
+            // The start-up popups come one after another; the user closes each (the daily bonus once
+            // it has taken today's day: before, closing it asks first).
             dynamic orders = run.Type("ClassSingleton`1").MakeGenericType(run.Type("PopupOrderManager")).GetProperty("Instance").GetValue(null);
             for (int i = 0; i < 20 && (int)orders.getRegisteredOrderCount > 0; i++)
             {
                 dynamic open = null;
-                if (run.Run(() => (open = run.Find("PopupBase")) != null, 120))
+                if (run.Run(() => (open = run.Find("PopupBase")) != null, 120)
+                    && (((object)open).GetType().Name != "DailyBonusPopup" || run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 300)))
                     open.ClosePopup();
                 run.Run(() => false, 30);
             }
