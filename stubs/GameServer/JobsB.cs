@@ -2,17 +2,32 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace StubServer
 {
     static class JobsB
     {
-        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha), seed; buy-in
-        // 20..100 big blinds (recommended 50). Each option has one table, numbered as the option; any
-        // table number a game connection names is served (own rooms, tournaments too). The last is
-        // the monthly arena's (JobsE).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (JobsE.ArenaOption, JobsE.ArenaSINo, 100) };
-        const byte GSNo = 1;
+        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha, 24/25 their gold
+        // rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
+        // numbered as the option; any table number a game connection names is served (own rooms,
+        // tournaments too). Two Hold'em and two Omaha stakes, as the table-change panel steps to a
+        // neighbouring one; the last is the monthly arena's (JobsE).
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (302, 3, 500), (2401, 24, 100), (2501, 25, 100),
+            (JobsE.ArenaOption, JobsE.ArenaSINo, 100) };
+
+        // The game server of a game kind (one per kind offered, all this listener): numbered as the kind.
+        public static byte GSNo(byte __siNo)
+        {
+            return __siNo;
+        }
+
+        // An option's seed (the first option's for an unknown one).
+        public static long Seed(ushort __optionNo)
+        {
+            var o = Array.Find(Options, x => x.no == __optionNo);
+            return o.no != 0 ? o.seed : Options[0].seed;
+        }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
@@ -39,10 +54,14 @@ namespace StubServer
                     option.WriteContents(body);
                 }
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_TABLEOPTION_LIST_TAG, body);
-                // LMSC_GSList: bSINo, bGSCount, bSendAll, MS_GSInfo (bSINo, bGSNo, dwServerIp, wGSPort).
-                ArrayList gs = new ArrayList();
-                gs.AddRange(new byte[] { 1, 1, 1, 1, GSNo, 127, 0, 0, 1 });
-                gs.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                // LMSC_GSList: bSINo, bGSCount, bSendAll, MS_GSInfo (bSINo, bGSNo, dwServerIp, wGSPort) per kind.
+                byte[] kinds = Options.Select(o => o.siNo).Distinct().ToArray();
+                ArrayList gs = new ArrayList { (byte)1, (byte)kinds.Length, (byte)1 };
+                foreach (byte k in kinds)
+                {
+                    gs.AddRange(new byte[] { k, GSNo(k), 127, 0, 0, 1 });
+                    gs.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                }
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_GSLIST_TAG, gs);
             };
 
@@ -71,7 +90,7 @@ namespace StubServer
                     channels.AddRange(BitConverter.GetBytes(o.seed * 100));
                     channels.AddRange(BitConverter.GetBytes(0));
                     channels.AddRange(BitConverter.GetBytes(1));
-                    channels.Add((byte)(siNo == 3 ? FPDefine.MD_OH_MAX_SEAT : FPDefine.MD_HO_MAX_SEAT));
+                    channels.Add((byte)(FPDefine.IS_GAMEKIND_OMAHA(siNo) ? FPDefine.MD_OH_MAX_SEAT : FPDefine.MD_HO_MAX_SEAT));
                     channels.AddRange(new byte[5]);
                 }
                 ArrayList body = new ArrayList { siNo, (byte)(channels.Count / 32) };
@@ -101,10 +120,10 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
-                // Then the table: an option's table plays as the option says, any other number as Hold'em.
+                // Then the table: an option's table plays as the option says, a room as it was made (JobsRooms), any other number as Hold'em.
                 ushort tableNo = BitConverter.ToUInt16(pk, at + 8);
                 var o = Array.Find(Options, x => x.no == tableNo);
-                Table.Get(session.Host, tableNo, o.siNo == 3, o.no != 0 ? o.seed : Options[0].seed).Join(session);
+                Table.Get(session.Host, tableNo, FPDefine.IS_GAMEKIND_OMAHA(o.siNo), Seed(tableNo)).Join(session);
             };
         }
     }
