@@ -316,6 +316,8 @@ public class JobsETests
                     (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false);
                 Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_lblPrize") != null
                     && (string)ProgramRun.Field(main, "_lblPrize").text == pool, 200));
+                // The user's place this month: second, behind player2.
+                Assert.True(run.Run(() => (string)ProgramRun.Field(main, "_lblTotalRank").text == "2", 100));
                 // The arena's table option came with the lobby's table list: Play Now is on.
                 object data = run.Static("DataHelper", "Instance");
                 dynamic options = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions")).Invoke(data, null);

@@ -294,17 +294,28 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_INFO_RES_TAG, body);
             };
 
+            // LMCS_MonthlyArenaUserInfoReq -> LMSC_MonthlyArenaUserInfoRes: the month's points and place
+            // (as the ranking list counts them), today's the same, no earlier ranks, prizes or reached steps.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_USERINFO_REQ_TAG)] = (session, pk) =>
+            {
+                List<Account> ranked = ArenaRanking(session.Host);
+                int place = ranked.IndexOf(session.User) + 1;
+                long points = place > 0 ? session.User.ArenaPoints : 0;
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(points));
+                body.AddRange(BitConverter.GetBytes(place));
+                body.AddRange(BitConverter.GetBytes(points));
+                body.AddRange(BitConverter.GetBytes(place));
+                body.AddRange(new byte[4 + 8 + 1 + 4 + 8 + 1 + 5]);
+                session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_USERINFO_RES_TAG, body);
+            };
+
             // LMCS_MonthlyArenaRankingListReq (nReqMonth: 0 this month, n months before) ->
             // LMSC_MonthlyArenaRankingListRes, all at once: this month's accounts with arena points, more
             // points first, and the user's place (0 without points); the months before hold no ranking.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_RANKING_LIST_REQ_TAG)] = (session, pk) =>
             {
-                List<Account> ranked = new List<Account>();
-                if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) == 0)
-                    foreach (Account a in session.Host.Accounts)
-                        if (a.ArenaPoints > 0)
-                            ranked.Add(a);
-                ranked.Sort((a, b) => b.ArenaPoints.CompareTo(a.ArenaPoints));
+                List<Account> ranked = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) == 0 ? ArenaRanking(session.Host) : new List<Account>();
                 ArrayList body = new ArrayList();
                 body.AddRange(BitConverter.GetBytes((ushort)ranked.Count));
                 body.Add((byte)1);                                                          // bSendAll
@@ -352,6 +363,17 @@ namespace StubServer
                     + "{\"BannerSeq\":7,\"BannerImage\":\"banner/" + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
                     + "{\"BannerSeq\":8,\"BannerImage\":\"banner/" + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"event\",\"SortNum\":5}]}";
             };
+        }
+
+        // This month's arena ranking: the accounts with arena points, more points first.
+        static List<Account> ArenaRanking(GameServerHost __host)
+        {
+            List<Account> ranked = new List<Account>();
+            foreach (Account a in __host.Accounts)
+                if (a.ArenaPoints > 0)
+                    ranked.Add(a);
+            ranked.Sort((a, b) => b.ArenaPoints.CompareTo(a.ArenaPoints));
+            return ranked;
         }
 
         // The accounts of the user's league grade, more points first.

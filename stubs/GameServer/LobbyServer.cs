@@ -160,10 +160,6 @@ namespace StubServer
                     Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_OPTION_LIST_2_RES_TAG, body);
                     break;
                 }
-                case (FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_USERINFO_REQ_TAG):
-                    // LMSC_MonthlyArenaUserInfoRes: no points, ranks or prizes (55 bytes).
-                    Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_USERINFO_RES_TAG, new ArrayList(new byte[55]));
-                    break;
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG):
                 {
                     // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (daily loss limit, remaining
