@@ -155,10 +155,10 @@ public class JobsFTests
         {
             run.StartInLobby();
             dynamic lobby = run.Find("LobbyScene");
-            object holdem = Enum.Parse(run.Type("LobbyManager+eLobby_Tab_Type"), "Tab_Holdem");
-            // The game-type tab's slide end (TabGameType.CallbackEndMove).
-            run.Find("LobbyManager").LobbyTabKind = (dynamic)holdem;
-            lobby.Bridge_SelectLobbyMenu(1, true);
+            // The hold'em tab pressed on the lobby's tab bar, once the start's own tab has settled.
+            Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
+            dynamic holdemTab = ProgramRun.Field(ProgramRun.Field(run.Find("View_Main")._tabGameType, "_arrTabGame")[1], "_tf");
+            holdemTab.gameObject.SendMessage("OnPress", true);
             dynamic start = null;
             Assert.True(run.Run(() => (start = run.Find("TutorialStartPopup")) != null, 300));
             Assert.True((bool)run.Prefs("HasKey", "IS_TUTORIALPOPUP_START"));
