@@ -1,24 +1,46 @@
-// Stand-in for the game's servers, jobs J4-J13 (sign-in by SDK and guest, sign-up checks, nickname, find password, password change): answers computed from the request and the accounts.
+// Stand-in for the game's servers, jobs J3-J13 (sign-in by SDK and guest, sign-up, nickname, find password, e-mail and password change): answers computed from the request and the accounts.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 
 namespace StubServer
 {
     static class JobsA
     {
+        // The codes mailed for e-mail verification (registrationAuthMailSend.asp), by e-mail; the
+        // stand-in's mail goes to its log and here.
+        internal static readonly ConcurrentDictionary<string, string> SentCodes = new ConcurrentDictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
-            // SNS sign-in (api_Member_set.asp with UserId, also the reconnect's API_SignIn_Req): an
-            // account of that id gets its token (the account's password, which the lobby login checks);
-            // no such account: ReturnCode 25 (eJSON_Login_State_Code_NotExist_ID).
+            // api_Member_set.asp. A posted sign-up form (UserId, Password, ScreenName, Email,
+            // IdentifyEmailCode, each escaped by the client before the form encodes it) creates the
+            // account: 23 a field missing, 11 the ID taken, 12 the nickname taken, 13 the e-mail taken,
+            // 22 the mailed code not given.
+            // Else SNS sign-in (UserId in the query, also the reconnect's API_SignIn_Req): an account
+            // of that id gets its token (the account's password, which the lobby login checks); no
+            // such account: 25 (eJSON_Login_State_Code_NotExist_ID).
             GameServerHost.WebAnswers["api_member_set.asp"] = query =>
             {
-                string id;
-                Account account = query.TryGetValue("UserId", out id) ? query.Host.FindAccount(id) : null;
-                return account == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + account.Password + "\"}";
+                string id = Field(query, "UserId");
+                Account account = query.Host.FindAccount(id);
+                if (!query.ContainsKey("Password"))
+                    return account == null ? "{\"ReturnCode\":25}" : "{\"ReturnCode\":0,\"Token\":\"" + account.Password + "\"}";
+                string pw = Field(query, "Password"), name = Field(query, "ScreenName"), email = Field(query, "Email"), code;
+                int result = id.Length == 0 || pw.Length == 0 || name.Length == 0 ? 23
+                    : account != null ? 11
+                    : ByNickname(query.Host, name) != null ? 12
+                    : email.Length > 0 && ByEmail(query.Host, email) != null ? 13
+                    : email.Length > 0 && !(SentCodes.TryGetValue(email, out code) && code == Field(query, "IdentifyEmailCode")) ? 22
+                    : query.Host.AddAccount(id, pw, email) == null ? 11 : 0;
+                if (result == 0)
+                    query.Host.FindAccount(id).Nickname = name;
+                query.Host.Write("[web] sign-up " + id + " -> " + result);
+                return "{\"ReturnCode\":" + result + ",\"Token\":\"" + (result == 0 ? pw : "") + "\"}";
             };
             // Guest sign-in: the first guest account ("gu@..."), else 99 (DB error).
             GameServerHost.WebAnswers["api_member_guest_set.asp"] = query =>
@@ -34,9 +56,8 @@ namespace StubServer
             // USN's account takes the name.
             GameServerHost.WebAnswers["api_userscreennamechange_set.asp"] = query =>
             {
-                string name;
-                query.TryGetValue("ScreenName", out name);
-                if (string.IsNullOrEmpty(name) || query.Host.Accounts.Any(a => string.Equals(a.Nickname, name, StringComparison.OrdinalIgnoreCase)))
+                string name = Field(query, "ScreenName");
+                if (name.Length == 0 || ByNickname(query.Host, name) != null)
                     return "{\"ReturnCode\":11}";
                 Account user = query.User("USN");
                 if (user != null)
@@ -47,16 +68,48 @@ namespace StubServer
             // return_value 1 when free, 0 when an account already has it.
             GameServerHost.WebAnswers["memberregistrationchecker.asp"] = query =>
             {
-                string value = query.GetValueOrDefault("checkVal") ?? "";
-                string type = query.GetValueOrDefault("checkType");
-                bool taken = query.Host.Accounts.Any(a => string.Equals(type == "2" ? a.Email : type == "3" ? a.Nickname : a.Id, value, StringComparison.OrdinalIgnoreCase));
+                string value = Field(query, "checkVal");
+                string type = Field(query, "checkType");
+                bool taken = (type == "2" ? ByEmail(query.Host, value) : type == "3" ? ByNickname(query.Host, value) : query.Host.FindAccount(value)) != null;
                 return "{\"proc_stat\":0,\"return_value\":" + (value.Length > 0 && !taken ? 1 : 0) + "}";
             };
-            // Password mail: 0 for an existing ID, 12 (no such ID) otherwise.
+            // The verification mail: a new six-digit code for the e-mail.
+            GameServerHost.WebAnswers["registrationauthmailsend.asp"] = query =>
+            {
+                string email = Field(query, "email");
+                if (email.Length == 0)
+                    return "{\"proc_stat\":1}";
+                string code = new Random().Next(100000, 1000000).ToString();
+                SentCodes[email] = code;
+                query.Host.Write("[web] mail to " + email + ": code " + code);
+                return "{\"proc_stat\":0}";
+            };
+            // The code typed back: proc_stat 0 when it is the one mailed to that e-mail, else 1.
+            GameServerHost.WebAnswers["registrationcertinfocheck.asp"] = query =>
+            {
+                string code;
+                return "{\"proc_stat\":" + (SentCodes.TryGetValue(Field(query, "email"), out code) && code == Field(query, "authKey") ? 0 : 1) + "}";
+            };
+            // Password mail (UserId, Email): 12 no such ID, 13 not the account's e-mail, else 0 and
+            // the password goes to the account's e-mail.
             GameServerHost.WebAnswers["api_passwordmail_get.asp"] = query =>
             {
-                string id;
-                return "{\"ReturnCode\":" + (query.TryGetValue("UserId", out id) && query.Host.FindAccount(id) != null ? 0 : 12) + ",\"ReturnMsg\":\"\"}";
+                Account account = query.Host.FindAccount(Field(query, "UserId"));
+                int result = account == null ? 12 : !string.Equals(account.Email, Field(query, "Email"), StringComparison.OrdinalIgnoreCase) || account.Email.Length == 0 ? 13 : 0;
+                if (result == 0)
+                    query.Host.Write("[web] mail to " + account.Email + ": password of " + account.Id);
+                return "{\"ReturnCode\":" + result + ",\"ReturnMsg\":\"\"}";
+            };
+            // E-mail change (USN, Email): 11 not an e-mail, 12 another account's, else 0 and the
+            // account of that user number takes it.
+            GameServerHost.WebAnswers["api_useremail_set.asp"] = query =>
+            {
+                string email = Field(query, "Email");
+                Account owner = ByEmail(query.Host, email), account = query.User("USN");
+                int result = account == null || email.IndexOf('@') <= 0 ? 11 : owner != null && owner != account ? 12 : 0;
+                if (result == 0)
+                    account.Email = email;
+                return "{\"ReturnCode\":" + result + "}";
             };
             // LMCS_PasswordChangeReq (old 16, new 16) -> LMSC_PasswordChangeRes (bErrorCode, szNewPassword 16):
             // ER_PREV_NO_MATCH (1) when the old one is not the account's.
@@ -72,6 +125,24 @@ namespace StubServer
                 HS_PK_HEADER.WriteASCIIArray(body, error == 0 ? newPw : "", 16);
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_PASSWORD_CHANGE_RES_TAG, body);
             };
+        }
+
+        // A request's field as the client meant it ("" when absent): the sign-up form's values come
+        // escaped once more by the client, so what is still escaped is decoded.
+        static string Field(WebQuery __query, string __name)
+        {
+            string value;
+            return __query.TryGetValue(__name, out value) ? (value.Contains("%") ? WebUtility.UrlDecode(value) : value).Trim() : "";
+        }
+
+        static Account ByEmail(GameServerHost __host, string __email)
+        {
+            return __host.Accounts.FirstOrDefault(a => __email.Length > 0 && string.Equals(a.Email, __email, StringComparison.OrdinalIgnoreCase));
+        }
+
+        static Account ByNickname(GameServerHost __host, string __name)
+        {
+            return __host.Accounts.FirstOrDefault(a => string.Equals(a.Nickname, __name, StringComparison.OrdinalIgnoreCase));
         }
     }
 }

@@ -12,6 +12,8 @@ namespace StubServer
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
         static readonly HashSet<string> Claimed = new HashSet<string>();
+        // The chip transfers made: number, sender, receiver, amount, time.
+        static readonly List<(int Seq, Account From, Account To, long Amount, uint Time)> Transfers = new List<(int, Account, Account, long, uint)>();
 
         static uint Now { get { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -102,6 +104,68 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
             };
 
+            // LMCS_ChipsTransferReq (nRecverUserNo, n64TransferMoney) -> LMSC_ChipsTransferRes (error, isSender 1,
+            // transfer number, amount, receiver's number and nickname 33, seq no, chips left, date): the
+            // chips move from the sender's account to the receiver's, and the transfer is kept for the history.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_CHIPS_TRANSFER_REQ_TAG)] = (session, pk) =>
+            {
+                int at = HS_PK_HEADER.header_length;
+                int to = BitConverter.ToInt32(pk, at);
+                long amount = BitConverter.ToInt64(pk, at + 4);
+                Account user = session.User;
+                Account receiver = null;
+                foreach (Account account in session.Host.Accounts)
+                    if (account.UserNo == to && account != user)
+                        receiver = account;
+                byte error = receiver == null ? (byte)12 : amount <= 0 ? (byte)14 : amount > user.Money ? (byte)15 : (byte)0;
+                int seq = 0;
+                lock (Transfers)
+                {
+                    if (error == 0)
+                    {
+                        user.Money -= amount;
+                        receiver.Money += amount;
+                        Transfers.Add((seq = Transfers.Count + 1, user, receiver, amount, Now));
+                    }
+                }
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(seq));
+                body.AddRange(BitConverter.GetBytes(amount));
+                body.AddRange(BitConverter.GetBytes(to));
+                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
+                body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
+                body.AddRange(BitConverter.GetBytes(user.Money));
+                body.AddRange(BitConverter.GetBytes(Now));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHIPS_TRANSFER_RES_TAG, body);
+            };
+
+            // The user's transfers, sent and received, newest first (SendChipHistory reads the numbers as text).
+            GameServerHost.WebAnswers["userchiptransferhistoryget.asp"] = query =>
+            {
+                string usn;
+                query.TryGetValue("usn", out usn);
+                System.Text.StringBuilder sb = new System.Text.StringBuilder("{\"proc_stat\":0,\"CHIP_TRANSFER_LIST\":[");
+                lock (Transfers)
+                {
+                    bool first = true;
+                    for (int i = Transfers.Count - 1; i >= 0; i--)
+                    {
+                        var t = Transfers[i];
+                        Account from = t.From, to = t.To;
+                        if (from.UserNo.ToString() != usn && to.UserNo.ToString() != usn)
+                            continue;
+                        sb.Append(first ? "" : ",").Append("{\"transfer_seq\":\"").Append(t.Seq).Append("\",\"sender_usn\":").Append(from.UserNo)
+                            .Append(",\"sender_screen_name\":\"").Append(from.Nickname).Append("\",\"receiver_usn\":").Append(to.UserNo)
+                            .Append(",\"receiver_screen_name\":\"").Append(to.Nickname).Append("\",\"transfer_chip_cnt\":\"").Append(t.Amount)
+                            .Append("\",\"transfer_date\":\"\",\"transfer_dts\":\"").Append(t.Time).Append("\"}");
+                        first = false;
+                    }
+                }
+                return sb.Append("]}").ToString();
+            };
+
             // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other user as online.
             GameServerHost.WebAnswers["userloginchecker.asp"] = query =>
             {
@@ -130,19 +194,22 @@ namespace StubServer
             };
 
             // Push reward claim (TrackingManager.OnApiRewardPush): each code once per user, 10,000 chips
-            // (ItemType 1); a code claimed before answers 13.
+            // (ItemType 1) credited to the account; a code claimed before answers 13.
             GameServerHost.WebAnswers["api_pushreward_get.asp"] = query =>
             {
                 string usn, code;
                 query.TryGetValue("USN", out usn);
                 query.TryGetValue("RewardCode", out code);
-                if (string.IsNullOrEmpty(code))
+                Account user = query.User("USN");
+                if (string.IsNullOrEmpty(code) || user == null)
                     return "{\"ReturnCode\":12}";
                 lock (Claimed)
                 {
                     if (!Claimed.Add(usn + "/" + code))
                         return "{\"ReturnCode\":13}";
                 }
+                lock (user)
+                    user.Money += 10000;
                 return "{\"ReturnCode\":0,\"ItemType\":1,\"ItemCount\":10000,\"ItemValue\":0}";
             };
 
