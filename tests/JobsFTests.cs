@@ -228,13 +228,20 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            // The start-up popups come one after another; the user closes each.
+            // The start-up popups come one after another; the user closes each, and presses OK where
+            // closing asks first (the daily bonus not yet taken).
             dynamic orders = run.Type("ClassSingleton`1").MakeGenericType(run.Type("PopupOrderManager")).GetProperty("Instance").GetValue(null);
-            for (int i = 0; i < 20 && (int)orders.getRegisteredOrderCount > 0; i++)
+            for (int i = 0; i < 20 && ((int)orders.getRegisteredOrderCount > 0 || run.Find("PopupBase") != null); i++)
             {
                 dynamic open = null;
                 if (run.Run(() => (open = run.Find("PopupBase")) != null, 120))
-                    open.ClosePopup();
+                {
+                    dynamic box = run.Find("CommonPopup");
+                    if (box != null)
+                        run.Click(box.goButtons[0]);
+                    else
+                        open.ClosePopup();
+                }
                 run.Run(() => false, 30);
             }
             Assert.Equal(0, (int)orders.getRegisteredOrderCount);
@@ -248,7 +255,7 @@ public class JobsFTests
             }
             Assert.NotNull(popup);
             Assert.False((bool)quitting.GetValue(null));
-            popup.OnOkButton();
+            run.Click(popup.goButtons[0]);
             Assert.True((bool)quitting.GetValue(null));
         }
     }
