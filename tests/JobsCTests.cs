@@ -117,37 +117,37 @@ public class JobsCTests
         Assert.Equal(1, area.CheckHandCard());
     }
 
-    // J27: a Sit & Go row of the lobby (the stand-in runs option 7: 10000 + 1000 fee, 6 seats): an
-    // option the server doesn't run brings its "no tournament server" message; option 7 registers with
-    // chips and the client joins the tournament the server started on the game server.
+    // J27: the Sit & Go tab lists the server's options (3, 5 and 9 seats); the 3-seat row, with the
+    // account short of its 5500 on the server, brings the "no money" message; the 5-seat row then
+    // registers with chips (11000 paid, the registration kept) and the client joins that tournament
+    // on the game server.
     [Fact]
     public void J27_SitAndGoRegistersAndJoinsTheTournament()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic gone = SitAndGoItem(run, 8);
-            run.Run(() => false, 2);
-            run.Click(ProgramRun.Field(gone, "_btnEnter"));
-            byte[] pk = RunUntilPacket(run, 33280, 33285);
-            Assert.NotNull(pk);
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.RunUntilServerSaw("packet 33280/33297"));
+            Assert.True(run.Run(() => SitAndGoRow(run, 9) != null, 60));
+            run.Run(() => false, 5);                                    // the rows start
+            dynamic account = run.Server.FindAccount("player1");
+            account.Money = 5000L;
+            run.Click(ProgramRun.Field(SitAndGoRow(run, 3), "_btnEnter"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal("STRING_TNRES_NO_TMS", (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
+            Assert.Equal(5000L, (long)account.Money);
             Assert.Null(Packet(run, 33, 1));
 
-            dynamic item = SitAndGoItem(run, 7);
-            run.Run(() => false, 2);
-            run.Server.Packets.Clear();
-            run.Click(ProgramRun.Field(item, "_btnEnter"));
-            pk = RunUntilPacket(run, 33280, 33285);
-            Assert.Equal(7, BitConverter.ToUInt16(pk, 10));
-            Assert.Equal(1, pk[12]);                                    // paid with chips (MD_BT_MONEY)
-            Assert.Equal(11000L, (long)run.Find("GameManager").lTournamentRebuyMoney);
-            pk = RunUntilPacket(run, 33, 1);                            // MPCS_T_ConnectReq on the game connection
+            account.Money = 20000L;
+            run.Click(ProgramRun.Field(SitAndGoRow(run, 5), "_btnEnter"));
+            byte[] pk = RunUntilPacket(run, 33, 1);                     // MPCS_T_ConnectReq on the game connection
             Assert.NotNull(pk);
-            Assert.Equal(7001, BitConverter.ToInt32(pk, 18));
-            Assert.Equal(7001, (int)run.Find("LobbyManager").iTournaRoomNo);
+            Assert.Equal(9000L, (long)account.Money);
+            int tournamentNo = BitConverter.ToInt32(pk, 18);
+            Assert.Equal(new[] { tournamentNo }, ((System.Collections.Generic.List<int>)account.Registrations).ToArray());
+            Assert.Equal(tournamentNo, (int)run.Find("LobbyManager").iTournaRoomNo);
         }
     }
 
@@ -201,9 +201,9 @@ public class JobsCTests
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic item = SitAndGoItem(run, 7);
-            run.Run(() => false, 2);
-            run.Click(ProgramRun.Field(item, "_btnEnter"));
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.Run(() => SitAndGoRow(run, 3) != null, 300));
+            run.Click(ProgramRun.Field(SitAndGoRow(run, 3), "_btnEnter"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
 
             Type currency = run.Type("Define+E_Currency");
@@ -221,18 +221,18 @@ public class JobsCTests
 
     // ---- helpers ----
 
-    // A Sit & Go row as the lobby's list makes it for an option (6 seats, 10000 + 1000 fee).
-    static dynamic SitAndGoItem(ProgramRun run, int optionNo)
+    // The Sit & Go list's row of an option, as the lobby's list shows it (null until it does).
+    static dynamic SitAndGoRow(ProgramRun run, int optionNo)
     {
-        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), "item_SitAndGo");
-        dynamic item = go.AddComponent(run.Type("item_SitAndGo"));
-        dynamic option = Activator.CreateInstance(run.Type("MS_QuarevanOption"));
-        option.wQuarevanOptionNo = (ushort)optionNo;
-        option.n64RegisterMoney = 10000L;
-        option.n64RegisterFee = 1000L;
-        option.bMaxSeat = (byte)6;
-        item.SetItem((dynamic)Activator.CreateInstance(run.Type("Client_QuarevanOption"), (object)option), false);
-        return item;
+        dynamic wrapper = run.Find("View_Main")._sitandgoListController.wrapper;
+        foreach (dynamic row in wrapper.transform)
+        {
+            dynamic item = row.gameObject.GetComponent(run.Type("item_SitAndGo"));
+            object option = run.IsNull(item) ? null : ProgramRun.Field(item, "_option");
+            if (option != null && (int)((dynamic)option).wQuarevanOptionNo == optionNo)
+                return item;
+        }
+        return null;
     }
 
     // The saved login's start up to the open lobby, until the table options and game servers the

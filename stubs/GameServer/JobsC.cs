@@ -12,8 +12,10 @@ namespace StubServer
         static int _lastTableNo = 500;
         static int _lastTournamentNo = 7000;
 
-        // The Sit & Go options the stand-in runs: option no, register money, fee.
-        static readonly (ushort no, long money, long fee)[] SitAndGo = { (7, 10000, 1000) };
+        // The Sit & Go options the stand-in runs (UI_SitAndGo splits prizes for 3, 5 or 9 seats):
+        // option no, seats, register money, fee; the 5-seat one also takes the account's tickets (of
+        // its register money, as the ticket list says).
+        internal static readonly (ushort no, byte seats, long money, long fee)[] SitAndGo = { (3, 3, 5000, 500), (5, 5, 10000, 1000), (9, 9, 50000, 5000) };
 
         // The scheduled tournament the stand-in lists: number, name, buy-in, fee; it starts an hour
         // after it is listed.
@@ -69,36 +71,53 @@ namespace StubServer
 
             // LMCS_QuarevanRegistrationReq (wQuarevanOptionNo, bRegistrationType) ->
             // LMSC_QuarevanRegistrationRes (MS_T_GSInfo, nTournamentNo, bRegistrationType, bErrorCode):
-            // an unknown option is ER_NO_TMS, chips short of money and fee (when not paying by ticket)
-            // ER_NO_MONEY, else a new tournament on this listener, registered, its money and fee paid.
+            // an unknown option is ER_NO_TMS, one already joined ER_ALREADY_REGISTRATION; by ticket
+            // (MD_BT_TICKET) a ticket of the option's register money is spent (ER_NO_TICKET without
+            // one), else chips short of money and fee are ER_NO_MONEY. Otherwise a new tournament on
+            // this listener, its other seats taken by house players so that its table is full.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 ushort optionNo = BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length);
                 byte type = pk[HS_PK_HEADER.header_length + 2];
-                byte error = (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TMS;
-                long cost = 0;
-                foreach (var o in SitAndGo)
-                {
-                    if (o.no == optionNo)
-                    {
-                        cost = type != FPDefineMC.MD_BT_TICKET ? o.money + o.fee : 0;
-                        error = session.User.Money < cost ? (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY : (byte)0;
-                    }
-                }
+                Account user = session.User;
+                var o = Array.Find(SitAndGo, x => x.no == optionNo);
+                LMSC_QuarevanRegistrationRes.E_ResultCode error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO;
                 int tournamentNo = 0;
-                if (error == 0)
+                lock (user)
                 {
-                    tournamentNo = Interlocked.Increment(ref _lastTournamentNo);
-                    session.User.Money -= cost;
-                    session.User.Registrations.Add(tournamentNo);
+                    if (o.no == 0)
+                        error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TMS;
+                    else if (JobsTournament.SitAndGoOf(user) != null)
+                        error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_ALREADY_REGISTRATION;
+                    else if (type == FPDefineMC.MD_BT_TICKET ? !JobsTournament.SpendTicket(user, o.money) : user.Money < o.money + o.fee)
+                        error = type == FPDefineMC.MD_BT_TICKET ? LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TICKET : LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY;
+                    else
+                    {
+                        if (type != FPDefineMC.MD_BT_TICKET)
+                            user.Money -= o.money + o.fee;
+                        tournamentNo = Interlocked.Increment(ref _lastTournamentNo);
+                        JobsTournament.Open(tournamentNo, optionNo, o.seats, o.money, user);
+                    }
                 }
                 ArrayList body = new ArrayList();
                 body.AddRange(new byte[] { 127, 0, 0, 1 });
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
-                body.Add((byte)0);
-                body.Add(error);
+                body.Add((byte)0);                                             // bRegistrationType: not a server move
+                body.Add((byte)error);
                 session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_REGISTRATION_RES_TAG, body);
+            };
+
+            // LMCS_QuarevanInplayConnectInfoReq (nInplayTournamentNo) -> LMSC_QuarevanInplayConnectInfoRes
+            // (MS_T_GSInfo): this listener while the account plays that Sit & Go, port 0 once it is over.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_INPLAY_CONNECT_INFO_REQ_TAG)] = (session, pk) =>
+            {
+                JobsTournament.Tournament t = JobsTournament.SitAndGoOf(session.User);
+                bool playing = t != null && t.No == BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                ArrayList body = new ArrayList();
+                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.AddRange(BitConverter.GetBytes((ushort)(playing ? session.Host.LobbyPort : 0)));
+                session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_INPLAY_CONNECT_INFO_RES_TAG, body);
             };
 
             // LMCS_T_ListReq (bSINo) -> LMSC_T_ListRes (RES6: bSINo, wTournamentCnt, bSendAll, then per

@@ -149,12 +149,23 @@ namespace StubServer
                 }
                 case (FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_OPTION_LIST_2_REQ_TAG):
                 {
-                    // LMSC_QuarevanOptionListRes: bCount 0, bSendAll 1, no option in play.
+                    // LMSC_QuarevanOptionListRes: bCount, bSendAll 1, the option and tournament the
+                    // account plays in, then JobsC's options (MS_QuarevanOption).
                     ArrayList body = new ArrayList();
-                    body.Add((byte)0);
+                    body.Add((byte)JobsC.SitAndGo.Length);
                     body.Add((byte)1);
-                    body.AddRange(BitConverter.GetBytes((ushort)0));
-                    body.AddRange(BitConverter.GetBytes(0));
+                    JobsTournament.Tournament playing = JobsTournament.SitAndGoOf(User);
+                    body.AddRange(BitConverter.GetBytes(playing == null ? (ushort)0 : playing.OptionNo));
+                    body.AddRange(BitConverter.GetBytes(playing == null ? 0 : playing.No));
+                    foreach (var o in JobsC.SitAndGo)
+                    {
+                        body.AddRange(BitConverter.GetBytes(o.no));
+                        body.AddRange(BitConverter.GetBytes(o.money));
+                        body.AddRange(BitConverter.GetBytes(o.fee));
+                        body.Add((byte)(JobsTournament.TicketMoney == o.money ? 1 : 0));    // bTicketBuyinYn
+                        body.Add(o.seats);
+                        body.AddRange(BitConverter.GetBytes((ushort)0));                  // bUserCnt
+                    }
                     Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_OPTION_LIST_2_RES_TAG, body);
                     break;
                 }
