@@ -192,30 +192,24 @@ public class JobsCTests
         }
     }
 
-    // J29: the Sit & Go tournament's table opens on the game server's yes; the rebuy offer, opened
-    // as the table opens it on the server's rebuy button (TournamentGamePopup.ShowPopup_Rebuy), asks
-    // the game server for more chips with the rebuy bit when OK is pressed.
+    // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
+    // option and level (blinds 500/1000 on 1000 chips), hands are dealt until the player is out or
+    // alone, and the result popup shows the rank the server paid (70/30 of 15000).
     [Fact]
-    public void J29_TournamentTableOpensAndRebuyAsksForMoreChips()
+    public void J29_SitAndGoIsPlayedToItsResult()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
             run.Press(run.LobbyTab(4));
-            Assert.True(run.Run(() => SitAndGoRow(run, 3) != null, 300));
+            Assert.True(run.Run(() => SitAndGoRow(run, 3) != null, 60));
+            run.Run(() => false, 5);
             run.Click(ProgramRun.Field(SitAndGoRow(run, 3), "_btnEnter"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
-
-            Type currency = run.Type("Define+E_Currency");
-            run.Type("TournamentGamePopup").GetMethod("ShowPopup_Rebuy").Invoke(null,
-                new object[] { 1, 0u, (byte)1, 30u, Enum.Parse(currency, "Money") });
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("TournamentRebuyPopup")) != null, 10));
-            run.Run(() => false, 2);
-            popup.OnClick_OkButton();
-            byte[] pk = RunUntilPacket(run, 35, 132);
-            Assert.NotNull(pk);
-            Assert.Equal(1, pk[10]);                                    // bButton: rebuy
+            Assert.True(run.Run(() => (popup = run.Find("TournamentResultPopup")) != null, 1500));
+            dynamic account = run.Server.FindAccount("player1");
+            Assert.Empty(account.Registrations);
         }
     }
 

@@ -170,7 +170,7 @@ namespace StubServer
             // versions, platform, language, nTournamentNo, wTableNo, szUserID 51, szLoginToken 33,
             // nMCUserNo, bTakeMySeat) on the game connection ->
             // MPSC_ConnectRes (nUserNo) when the ID and token match the lobby login and the
-            // tournament is one the stand-in runs.
+            // tournament is one the stand-in runs; a Sit & Go's player then sits at its table.
             GameServerHost.LobbyAnswers[(33, 1)] = (session, pk) =>
             {
                 int at = HS_PK_HEADER.header_length;
@@ -181,6 +181,9 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
+                JobsTournament.Tournament t = JobsTournament.Find(tournamentNo);
+                if (t != null && !t.Finished)
+                    JobsTournament.Sit(session, t);
             };
         }
     }

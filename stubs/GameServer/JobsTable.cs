@@ -88,14 +88,18 @@ namespace StubServer
         int _boardCount;
         Queue<byte> _deck;
         bool _waitEnd;
+        // A tournament's table: its starting chips, no buy-in; the house players don't buy in again,
+        // and after each hand HandOver (the tournament's) says whether the next one is dealt.
+        long _startChips;
+        public Func<Table, bool> HandOver;
 
-        Table(int __no, bool __omaha, long __seed)
+        Table(int __no, bool __omaha, long __seed, int __seats = 6)
         {
             No = __no;
             Omaha = __omaha;
             SBlind = __seed;
             BBlind = __seed * 2;
-            _seats = 6;
+            _seats = __seats;
             _hw = __omaha ? FPPacketOH.HPD_OH : FPPacketHO.HPD_HO;
             _arrays = __omaha ? 6 : 9;
             _hole = __omaha ? 4 : 2;
@@ -118,6 +122,50 @@ namespace StubServer
                     Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed);
                 return table;
             }
+        }
+
+        /// <summary>
+        /// A tournament's table (numbered as the tournament): each seat but the last taken by a house
+        /// player, all with the same starting chips.
+        /// </summary>
+        public static Table Tournament(GameServerHost __host, int __no, int __seats, long __chips, long __seed)
+        {
+            lock (Tables)
+            {
+                Table table;
+                if (!Tables.TryGetValue((__host, __no), out table))
+                {
+                    Tables[(__host, __no)] = table = new Table(__no, false, __seed, __seats);
+                    table._startChips = __chips;
+                    for (sbyte i = 0; i < __seats - 1; i++)
+                        table._seat[i] = new Seat { No = i, UserNo = HouseUserNo - i, Name = "house" + i, Chips = __chips };
+                }
+                return table;
+            }
+        }
+
+        /// <summary>
+        /// A tournament player comes to the table: seated in the free seat with the starting chips,
+        /// shown the table, told the tournament's state (__seated), then the first hand starts.
+        /// </summary>
+        public void Enter(LobbySession __session, Action __seated)
+        {
+            lock (this)
+            {
+                sbyte free = (sbyte)Array.IndexOf(_seat, null);
+                if (SeatOf(__session) == null && free >= 0)
+                    _seat[free] = new Seat { No = free, Session = __session, User = __session.User, UserNo = __session.User.UserNo, Name = __session.User.Id, Chips = _startChips };
+                Join(__session);
+                __seated();
+                if (_turn < 0 && !_waitEnd)
+                    StartHand();
+            }
+        }
+
+        /// <summary>Chips of the seats still in play (with chips), by whether the seat is this connection's.</summary>
+        public List<(bool mine, long chips)> Stacks(LobbySession __session)
+        {
+            return Seated.Where(s => s.Chips > 0).Select(s => (s.Session == __session, s.Chips)).ToList();
         }
 
         /// <summary>The table a connection has joined, if any.</summary>
@@ -368,9 +416,9 @@ namespace StubServer
         // Needs two seats with chips; the house player buys in again when it has none.
         void StartHand()
         {
-            if (_seat[0] != null && _seat[0].Chips < BBlind)
+            if (_startChips == 0 && _seat[0] != null && _seat[0].Chips < BBlind)
                 _seat[0].Chips = BuyinMax;
-            List<Seat> players = Seated.Where(s => s.Chips >= BBlind).ToList();
+            List<Seat> players = Seated.Where(s => s.Chips >= (_startChips == 0 ? BBlind : 1)).ToList();
             if (players.Count < 2)
                 return;
             _stageNo++;
@@ -390,7 +438,7 @@ namespace StubServer
                 if (s.InHand)
                     mark |= 1u << s.No;
             }
-            _dealer = Next(_dealer, o => o.Chips >= BBlind);
+            _dealer = Next(_dealer, o => o.InHand);
             SendState((uint)FPDefineTableState.HO_STATE_START_TIME);
             ArrayList stage = new ArrayList();
             stage.AddRange(BitConverter.GetBytes(_stageNo));
@@ -649,7 +697,8 @@ namespace StubServer
                 }
                 _state = 0;
                 Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_CLEAR_TAG, new ArrayList());
-                StartHand();
+                if (HandOver == null || HandOver(this))
+                    StartHand();
             }
         }
     

@@ -1,6 +1,7 @@
 // Stand-in for the game's tournament server (J27-J30): the Sit & Go games and tournaments it runs, who
 // registered, the account's tickets spent on them, and the tournament's table on the game server.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -25,6 +26,14 @@ namespace StubServer
         }
 
         static readonly Dictionary<int, Tournament> Tournaments = new Dictionary<int, Tournament>();
+
+        // Play: the starting chips and the one blind level (small blind), short so that a game is
+        // over in a few hands; the prize pool (seats x register money) split by rank, in percent
+        // as UI_SitAndGo shows it (3 seats: all to the winner, 5: 70/30, 9: 50/30/20).
+        internal const long StartChips = 1000;
+        const long SmallBlind = 500;
+        const ushort LevelSeconds = 60;
+        static readonly Dictionary<int, int[]> Splits = new Dictionary<int, int[]> { { 3, new[] { 100 } }, { 5, new[] { 70, 30 } }, { 9, new[] { 50, 30, 20 } } };
 
         /// <summary>A new Sit & Go game of an option, with its first player registered.</summary>
         internal static Tournament Open(int __no, ushort __optionNo, int __seats, long __money, Account __user)
@@ -53,6 +62,68 @@ namespace StubServer
                 return null;
             lock (Tournaments)
                 return Tournaments.Values.FirstOrDefault(t => t.OptionNo != 0 && !t.Finished && t.Players.Contains(__user));
+        }
+
+        /// <summary>
+        /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
+        /// table, then the tournament option (0x3065/0x201: running, seconds to the next level, one
+        /// level, no add-on) and the level (35/116); then the first hand starts.
+        /// </summary>
+        internal static void Sit(LobbySession __session, Tournament __t)
+        {
+            Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, StartChips, SmallBlind);
+            table.HandOver = tb => Next(__session, __t, tb);
+            table.Enter(__session, () =>
+            {
+                // A Sit & Go's option gives its register money (in thousands) as the rebuy money.
+                ArrayList option = new ArrayList();
+                option.Add((byte)0);
+                option.AddRange(BitConverter.GetBytes((uint)LevelSeconds));
+                option.Add((byte)1);
+                option.AddRange(BitConverter.GetBytes((uint)(__t.Money / 1000)));
+                option.AddRange(new byte[4 * 3 + 1 + 5]);
+                __session.Send(0x3065, 0x201, option);
+                ArrayList level = new ArrayList();
+                level.Add((byte)1);
+                level.AddRange(BitConverter.GetBytes(0L));
+                level.AddRange(BitConverter.GetBytes(SmallBlind));
+                level.AddRange(BitConverter.GetBytes(SmallBlind * 2));
+                level.AddRange(BitConverter.GetBytes(LevelSeconds));
+                __session.Send(35, 116, level);
+            });
+        }
+
+        // After a hand: play goes on while the player and another seat have chips; otherwise the
+        // player's rank (1 when alone with chips, else one behind those left), the prize of that rank
+        // paid to the account (MPSC_PrizeInfo3, 35/118), and the game is over for the account.
+        static bool Next(LobbySession __session, Tournament __t, Table __table)
+        {
+            List<(bool mine, long chips)> stacks = __table.Stacks(__session);
+            bool inPlay = stacks.Exists(x => x.mine);
+            if (inPlay && stacks.Count > 1)
+                return true;
+            int rank = inPlay ? 1 : stacks.Count + 1;
+            int[] split = Splits[__t.Seats];
+            long prize = rank <= split.Length ? __t.Seats * __t.Money / 100 * split[rank - 1] : 0;
+            Account user = __session.User;
+            lock (user)
+            {
+                user.Money += prize;
+                user.Registrations.Remove(__t.No);
+                __t.Finished = true;
+            }
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes((ushort)rank));
+            body.Add((byte)(prize > 0 ? 1 : 0));                        // bTicketType: chips, or no prize
+            body.AddRange(BitConverter.GetBytes(prize));
+            body.AddRange(new byte[101 * 2]);                           // no ticket name
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.Add((byte)1);
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.Add(unchecked((byte)-1));                              // cTopRankSeatIdx: not the final table's end
+            body.Add((byte)0);                                          // bShowReEntry
+            __session.Send(35, 118, body);
+            return false;
         }
 
         /// <summary>Spends one of the account's tickets on an entry of this register money; false when it has none for it.</summary>

@@ -1,0 +1,36 @@
+// The host's part of MainScene for the tournament jobs (J27-J30): the table screen's tournament parts
+// (the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
+// and Sit & Go waiting popups' prefabs), with blank art.
+using UnityEngine;
+
+public partial class PlayerHost
+{
+    partial void BuildTournament(GameObject[] __screens, GameObject[] __managers)
+    {
+        GameSceneManager scene = __screens[2].GetComponent<GameSceneManager>();
+        SetField(scene, "_refPopupBreakTime", Prefab("PopupBreakTime", typeof(PopupBreakTime)));
+        SetField(scene, "_refPopupWaitingQuarevan", Prefab("PopupWaitingQuarevan", typeof(PopupWaitingQuarevan)));
+
+        // The tournament message: its three child prefabs in the order TournamentGameUI.Start takes
+        // them (message, blind-up, situation animation); the message's radio object holds a part per
+        // E_UIIndex.
+        GameObject game = scene.refBaseGameScene;
+        TournamentGameUI message = Part<TournamentGameUI>(game, "TournamentGameUI");
+        ChildPrefabSystem parts = message.gameObject.AddComponent<ChildPrefabSystem>();
+        GameObject msg = Prefab("TournamentMessage", typeof(TournamentMessage));
+        SetField(msg.AddComponent<UIRadioObject>(), "_arrGoRadioObject", new[] { Child(msg, "TableBalancing"), Child(msg, "Small"), Child(msg, "Large") });
+        foreach (GameObject prefab in new[] { msg, Prefab("TournamentBlindUp", typeof(TournamentBlindUp)), Prefab("TournamentSituationallyMsg", typeof(TournamentSituationallyMsgAnimController)) })
+            parts.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = prefab, trsParent = message.transform });
+
+        // The Sit & Go header: a prize label (on its row) for each place of the largest game (9 seats).
+        UI_SitAndGo sitAndGo = Part<UI_SitAndGo>(game, "SitAndGo");
+        sitAndGo._lblListPrize = new UILabel[9];
+        for (int i = 0; i < sitAndGo._lblListPrize.Length; i++)
+            sitAndGo._lblListPrize[i] = Part<UILabel>(Child(sitAndGo.gameObject, "PrizeRow" + i), "Prize");
+        foreach (BaseGame b in game.GetComponents<BaseGame>())
+        {
+            b._goTournamentMsg = message;
+            b._SitAndGo = sitAndGo;
+        }
+    }
+}
