@@ -295,7 +295,7 @@ namespace StubServer
                 if (mine != null || __seat < 0 || __seat >= _seats || _seat[__seat] != null || __session.User == null)
                     return;
                 Account user = __session.User;
-                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = user.Id };
+                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = string.IsNullOrEmpty(user.Nickname) ? user.Id : user.Nickname };
                 _seat[__seat] = s;
                 ArrayList down = new ArrayList();
                 down.Add((byte)s.No);
@@ -358,7 +358,7 @@ namespace StubServer
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(0L));
-            body.AddRange(BitConverter.GetBytes(0L));
+            body.AddRange(BitConverter.GetBytes(__s.User.Gold));
             __s.Session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
         }
 
@@ -731,8 +731,12 @@ namespace StubServer
                     long score = rank;
                     foreach (int v in values.OrderByDescending(v => values.Count(w => w == v)).ThenByDescending(v => v))
                         score = score * 16 + v;
+                    // The client reads the five as indexes (TableCardInfo.GetHICard): Hold'em 0-1 the
+                    // hole cards and 2-6 the board; Omaha two hole indexes, then three board indexes.
+                    int[] picked = Enumerable.Range(0, all.Length).Where(i => (mask & 1 << i) != 0).ToArray();
+                    byte[] indexes = picked.Select((i, n) => (byte)(__omaha && n >= 2 ? i - __hole.Length : i)).ToArray();
                     if (score > top.score)
-                        top = (score, Flags[rank], five);
+                        top = (score, Flags[rank], indexes);
                 }
                 return top;
             }
