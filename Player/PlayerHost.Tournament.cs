@@ -1,6 +1,6 @@
 // The host's part of MainScene for the tournament jobs (J27-J30): the table screen's tournament parts
 // (the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
-// and Sit & Go waiting popups' prefabs), with blank art.
+// and Sit & Go waiting popups' prefabs) and the result popup's groups, with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -32,5 +32,13 @@ public partial class PlayerHost
             b._goTournamentMsg = message;
             b._SitAndGo = sitAndGo;
         }
+
+        // The result popup's groups, as SetSubGroup picks them: places 1-3, a prize beyond, no prize.
+        PopupManager popups = System.Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
+        GameObject result = popups._tournamentResultPopup.gameObject;
+        GameObject[] groups = new GameObject[5];
+        for (int i = 0; i < groups.Length; i++)
+            groups[i] = Part<TournamentResultSubGroup>(result, "SubGroup" + i).gameObject;
+        SetField(popups._tournamentResultPopup, "_arrSubGroup", groups);
     }
 }

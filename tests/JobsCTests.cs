@@ -210,6 +210,11 @@ public class JobsCTests
             Assert.True(run.Run(() => (popup = run.Find("TournamentResultPopup")) != null, 1500));
             dynamic account = run.Server.FindAccount("player1");
             Assert.Empty(account.Registrations);
+            int rank = (int)ProgramRun.Field(popup, "_iRank");
+            Assert.Equal(rank == 1 ? 1009500L : 994500L, (long)account.Money);   // 5500 paid, 15000 to the winner
+            Assert.Equal(rank.ToString(), (string)((dynamic)ProgramRun.Field(popup, "_subGroup"))._lblRank.text);
+            popup.OnClick_Ok();                                          // the popup's OK: leave the table
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
         }
     }
 
