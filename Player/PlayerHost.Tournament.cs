@@ -1,6 +1,7 @@
 // The host's part of MainScene for the tournament jobs (J27-J30): the table screen's tournament parts
-// (the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
+// (the tournament row's toggle group, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
 // and Sit & Go waiting popups' prefabs) and the result popup's groups, with blank art.
+using System.Reflection;
 using UnityEngine;
 
 public partial class PlayerHost
@@ -32,6 +33,14 @@ public partial class PlayerHost
             b._goTournamentMsg = message;
             b._SitAndGo = sitAndGo;
         }
+
+        // The tournament list's row holds its double and ticket toggles in a group (Update_MoreInfo
+        // hides the group).
+        View_Main lobby = LobbyPart(__screens[1].GetComponent<LobbyScene>(), 0, typeof(MainController)).GetComponent<View_Main>();
+        GameObject row = lobby._tournaListController.ref_ListItem;
+        GameObject toggles = Node(row, "Toggles");
+        foreach (string toggle in new[] { "_toggle_Double", "_toggle_Ticket" })
+            ((UIToggle)typeof(Item_Tournament).GetField(toggle, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<Item_Tournament>())).transform.SetParent(toggles.transform, false);
 
         // The result popup's groups, as SetSubGroup picks them: places 1-3, a prize beyond, no prize.
         PopupManager popups = System.Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();

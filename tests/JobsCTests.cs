@@ -151,44 +151,46 @@ public class JobsCTests
         }
     }
 
-    // J28: the Tournament tab asks for the list; the stand-in's tournament 9001 shows as a row, and
-    // "register" (with chips) sends its number; the server's yes marks the tournament joined and says so.
+    // J28: the Tournament tab lists the server's tournament 9001; its register button first opens the
+    // detail (the server's tournament info), then registers: with the account short of 11000 the
+    // server says "no money"; with chips it takes 11000 and keeps the registration; the same button
+    // then unregisters, and the chips come back.
     [Fact]
-    public void J28_TournamentTabListsAndRegisters()
+    public void J28_TournamentTabRegistersAndUnregisters()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic tabs = run.Find("View_Main")._tabGameType;
-            tabs.gameObject.SetActive(true);                            // the main view's tab bar, shown
-            run.Run(() => false, 2);
-            tabs.OnClickTabTounament();
-            tabs.CallbackEndMove();                                     // the tab marker's slide ends
-            byte[] pk = RunUntilPacket(run, 20486, 28673);
-            Assert.NotNull(pk);
-            object list = run.Find("View_Main")._tournaListController;
-            Assert.True(run.Run(() => ProgramRun.Field(list, "list_Tournament") is System.Collections.IList l && l.Count > 0, 60));
-            // The scroll list shows its first row: a row's Item_Tournament given the first tournament.
-            dynamic row = Activator.CreateInstance(run.EngineType("GameObject"), "Item_Tournament");
-            dynamic item = row.AddComponent(run.Type("Item_Tournament"));
-            dynamic toggles = Activator.CreateInstance(run.EngineType("GameObject"), "Toggles");
-            toggles.transform.SetParent(row.transform, false);          // the row's prefab holds its toggles in a group
-            ((dynamic)ProgramRun.Field(item, "_toggle_Double")).transform.SetParent(toggles.transform, false);
-            ((dynamic)ProgramRun.Field(item, "_toggle_Ticket")).transform.SetParent(toggles.transform, false);
-            run.Run(() => false, 2);
-            list.GetType().GetMethod("OnTournamentItemRefresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { row, 0 });
-            Assert.Equal(9001, (int)item.TournaNo);
+            run.Press(run.LobbyTab(3));
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = Row(run, "_tournaListController", "Item_Tournament")) != null, 100));
+            run.Run(() => false, 10);                                   // the row appears
+            Assert.Equal(9001, (int)row.TournaNo);
+            dynamic register = ProgramRun.Field(row, "_btn_Register");
+            run.Click(register);
+            Assert.True(run.RunUntilServerSaw("packet 20490/45057"));
+            Assert.True(run.Run(() => (bool)row.isOpen, 100));          // the detail with the server's info
 
-            item.OnClickRegister();
-            pk = RunUntilPacket(run, 20486, 28721);
-            Assert.NotNull(pk);
-            Assert.Equal(9001, BitConverter.ToInt32(pk, 10));
-            Assert.Equal(1, pk[14]);                                    // with chips
-            dynamic shown = ((System.Collections.IList)ProgramRun.Field(list, "list_Tournament"))[0];
+            dynamic account = run.Server.FindAccount("player1");
+            account.Money = 10999L;
+            run.Click(register);
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal("STRING_TN_SUCCESS", (string)popup.lblMessage.text);
-            Assert.Equal(1, (int)shown.info.bParticipated);
+            Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
+            Assert.Empty(account.Registrations);
+            popup.OnOkButton();
+
+            account.Money = 50000L;
+            run.Click(register);
+            Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
+            Assert.Equal(39000L, (long)account.Money);
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
+            popup.OnOkButton();
+            run.Run(() => false, 10);
+
+            run.Click(register);                                        // now the unregister button
+            Assert.True(run.Run(() => account.Registrations.Count == 0, 60));
+            Assert.Equal(50000L, (long)account.Money);
         }
     }
 
@@ -223,15 +225,32 @@ public class JobsCTests
     // The Sit & Go list's row of an option, as the lobby's list shows it (null until it does).
     static dynamic SitAndGoRow(ProgramRun run, int optionNo)
     {
-        dynamic wrapper = run.Find("View_Main")._sitandgoListController.wrapper;
-        foreach (dynamic row in wrapper.transform)
+        foreach (dynamic item in Rows(run, "_sitandgoListController", "item_SitAndGo"))
         {
-            dynamic item = row.gameObject.GetComponent(run.Type("item_SitAndGo"));
-            object option = run.IsNull(item) ? null : ProgramRun.Field(item, "_option");
+            object option = ProgramRun.Field(item, "_option");
             if (option != null && (int)((dynamic)option).wQuarevanOptionNo == optionNo)
                 return item;
         }
         return null;
+    }
+
+    // The first row a list of the lobby's main view shows (null until it does).
+    static dynamic Row(ProgramRun run, string list, string script)
+    {
+        foreach (dynamic item in Rows(run, list, script))
+            return item;
+        return null;
+    }
+
+    static System.Collections.Generic.IEnumerable<dynamic> Rows(ProgramRun run, string list, string script)
+    {
+        dynamic wrapper = ProgramRun.Field(run.Find("View_Main"), list).wrapper;
+        foreach (dynamic row in wrapper.transform)
+        {
+            dynamic item = row.gameObject.GetComponent(run.Type(script));
+            if (!run.IsNull(item))
+                yield return item;
+        }
     }
 
     // The saved login's start up to the open lobby, until the table options and game servers the

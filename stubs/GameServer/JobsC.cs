@@ -1,6 +1,7 @@
 // Stand-in answers of the game's lobby and game servers for jobs J22-J29 (own and private rooms, Sit & Go, tournaments).
 using System;
 using System.Collections;
+using System.Linq;
 using System.Threading;
 
 namespace StubServer
@@ -17,10 +18,40 @@ namespace StubServer
         // its register money, as the ticket list says).
         internal static readonly (ushort no, byte seats, long money, long fee)[] SitAndGo = { (3, 3, 5000, 500), (5, 5, 10000, 1000), (9, 9, 50000, 5000) };
 
-        // The scheduled tournament the stand-in lists: number, name, buy-in, fee; it starts an hour
-        // after it is listed.
+        // The scheduled tournament the stand-in lists: number, name.
         const int TournamentNo = 9001;
         const string TournamentName = "Daily 10K";
+
+        // The scheduled tournament's buy-in and fee; it starts an hour after the stand-in begins.
+        const long Buyin = 10000;
+        const long Fee = 1000;
+        static readonly DateTimeOffset _scheduledStart = DateTimeOffset.UtcNow.AddHours(1);
+        static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 9, Money = Buyin };
+
+        // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, money
+        // buy-in and fee, a guarantee, registering, whether the account joined, Hold'em, the chip lobby.
+        static void WriteTourInfo(ArrayList __body, Account __user)
+        {
+            __body.AddRange(BitConverter.GetBytes(TournamentNo));
+            __body.AddRange(BitConverter.GetBytes((uint)_scheduledStart.ToUnixTimeSeconds()));
+            __body.Add((byte)FPDefineMC.MD_BT_MONEY);                            // bBuyinType
+            __body.AddRange(BitConverter.GetBytes((uint)Buyin));                   // dwBuyin
+            __body.AddRange(BitConverter.GetBytes((uint)Fee));                     // dwFee
+            __body.AddRange(BitConverter.GetBytes(100u));                          // lGuarantee in thousands
+            __body.Add((byte)0);                                                   // bOptionType
+            __body.Add((byte)TournamentName.Length);
+            lock (Scheduled)
+            {
+                __body.AddRange(BitConverter.GetBytes((ushort)Scheduled.Players.Count));   // wTotalEntrantCnt
+                __body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);                          // bCurrentState: registering
+                __body.Add((byte)(Scheduled.Players.Contains(__user) ? 1 : 0));            // bParticipated
+            }
+            __body.Add((byte)0);                                                   // bTournamentType
+            __body.Add((byte)1);                                                   // bSINo: Hold'em
+            __body.Add((byte)0);                                                   // bGold
+            __body.Add((byte)1);                                                   // bDisplaySkin: the chip lobby's
+            __body.AddRange(new byte[2 + 1 + 4]);                                  // wPrizeFeeRate, bReEntryLimitedCount, dwAddonFee
+        }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
@@ -89,7 +120,7 @@ namespace StubServer
                         error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TMS;
                     else if (JobsTournament.SitAndGoOf(user) != null)
                         error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_ALREADY_REGISTRATION;
-                    else if (type == FPDefineMC.MD_BT_TICKET ? !JobsTournament.SpendTicket(user, o.money) : user.Money < o.money + o.fee)
+                    else if (type == FPDefineMC.MD_BT_TICKET ? JobsTournament.SpendTicket(user, o.money) == 0 : user.Money < o.money + o.fee)
                         error = type == FPDefineMC.MD_BT_TICKET ? LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TICKET : LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY;
                     else
                     {
@@ -122,47 +153,121 @@ namespace StubServer
 
             // LMCS_T_ListReq (bSINo) -> LMSC_T_ListRes (RES6: bSINo, wTournamentCnt, bSendAll, then per
             // tournament MS_T_TourInfo, wBustOutRanking, n64TotalPrize, the UTF-16 name): the one
-            // tournament, registering, not yet joined by anyone.
+            // tournament, registering.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_T_LIST_REQ_TAG)] = (session, pk) =>
             {
                 ArrayList body = new ArrayList();
                 body.Add(pk[HS_PK_HEADER.header_length]);
                 body.AddRange(BitConverter.GetBytes((ushort)1));
                 body.Add((byte)(1 | 16));                                      // bSendAll: a fresh list, its last part
-                body.AddRange(BitConverter.GetBytes(TournamentNo));
-                body.AddRange(BitConverter.GetBytes((uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()));
-                body.Add((byte)FPDefineMC.MD_BT_MONEY);                        // bBuyinType
-                body.AddRange(BitConverter.GetBytes(10000u));                  // dwBuyin
-                body.AddRange(BitConverter.GetBytes(1000u));                   // dwFee
-                body.AddRange(BitConverter.GetBytes(100u));                    // lGuarantee in thousands
-                body.Add((byte)0);                                             // bOptionType
-                body.Add((byte)TournamentName.Length);
-                body.AddRange(BitConverter.GetBytes((ushort)0));               // wTotalEntrantCnt
-                body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);                // bCurrentState: registering
-                body.Add((byte)0);                                             // bParticipated
-                body.Add((byte)0);                                             // bTournamentType
-                body.Add((byte)1);                                             // bSINo: Hold'em
-                body.Add((byte)0);                                             // bGold
-                body.Add((byte)1);                                             // bDisplaySkin: the chip lobby's
-                body.AddRange(new byte[2 + 1 + 4]);                            // wPrizeFeeRate, bReEntryLimitedCount, dwAddonFee
+                WriteTourInfo(body, session.User);
                 body.AddRange(BitConverter.GetBytes((ushort)0));               // wBustOutRanking
                 body.AddRange(BitConverter.GetBytes(0L));                      // n64TotalPrize
                 body.AddRange(System.Text.Encoding.Unicode.GetBytes(TournamentName));
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_LIST_RES6_TAG, body);
             };
 
+            // LMCS_TMLobbyInfoReq (nTournamentNo) -> LMSC_TMLobbyInfoRes2: MS_T_TourInfo, MS_T_SemiInfo
+            // (Hold'em, 9 seats, starting chips, no rebuy or add-on), MS_T_ChipInfo (buy-ins so far),
+            // the seconds to the start, the entrants, then the name. An unknown tournament has no answer.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_TM_LOBBYINFO_REQ_TAG)] = (session, pk) =>
+            {
+                if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) != TournamentNo)
+                    return;
+                JobsTournament.Tournament t = Scheduled;
+                ArrayList body = new ArrayList();
+                WriteTourInfo(body, session.User);
+                body.AddRange(new byte[] { 1, 0, 9, 5, 5, 4 });                // bSINo, bGameType, bMaxSeat, level-up, break minutes, levels to a break
+                body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
+                body.AddRange(new byte[1 + 1 + 4 + 4]);                        // no rebuy, add-on
+                body.AddRange(new byte[] { 10, 0 });                           // bMaxLevel, bAnteLevel
+                body.AddRange(BitConverter.GetBytes((uint)_scheduledStart.ToUnixTimeSeconds()));
+                body.AddRange(BitConverter.GetBytes((ushort)0));               // no description
+                lock (t)
+                    body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
+                body.AddRange(new byte[2 + 2 + 2]);                            // double buy-ins, rebuys, add-ons
+                body.Add((byte)0);                                             // bPrizeSet
+                body.AddRange(BitConverter.GetBytes((uint)Math.Max(0, (_scheduledStart - DateTimeOffset.UtcNow).TotalSeconds)));
+                lock (t)
+                    body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
+                body.AddRange(BitConverter.GetBytes((ushort)t.Seats));          // wMaxRegistration
+                body.AddRange(BitConverter.GetBytes((ushort)2));                // wMinRegistration
+                body.AddRange(BitConverter.GetBytes(0L));                       // n64PrizePerTicket
+                body.AddRange(new byte[1 + 1 + 4 + 4]);                         // no ticket name, popup, prev, next
+                body.AddRange(System.Text.Encoding.Unicode.GetBytes(TournamentName));
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_TM_LOBBYINFO_RES2_TAG, body);
+            };
+
+            // LMCS_EnableTicketReq (nTournamentNo) -> LMSC_EnabelTicketRes (nTournamentNo,
+            // bIncludeFeeYN, nTicketCnt): the account's tickets that pay this tournament's buy-in.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_ENABLE_TICKET_REQ_TAG)] = (session, pk) =>
+            {
+                int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                int count = 0;
+                if (tournamentNo == TournamentNo && Buyin == JobsTournament.TicketMoney)
+                    lock (session.User.Tickets)
+                        count = session.User.Tickets.Values.Sum();
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(tournamentNo));
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(count));
+                session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_ENABLE_TICKET_RES_TAG, body);
+            };
+
             // LMCS_TLRegistrationReq (nTournamentNo, bRegistrationType, szBuyinPassword 8) ->
-            // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode): the listed
-            // tournament takes the registration, once (2, no such tournament, otherwise).
+            // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode). Types (MD_TRT_*):
+            // 1 buy-in + fee, 2 double (two buy-ins, one fee), 3 a ticket, 4 a ticket and a buy-in,
+            // 6 cancel (what was paid goes back). Errors: 2 no such tournament (or nothing to cancel),
+            // 5 already registered, 6 chips short, 10 no ticket for it.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                byte type = pk[HS_PK_HEADER.header_length + 4];
+                Account user = session.User;
+                JobsTournament.Tournament t = Scheduled;
+                byte error = 0;
+                lock (user)
+                    lock (t)
+                    {
+                        bool registered = t.Paid.ContainsKey(user);
+                        long money = type == FPDefineMC.MD_TRT_BUYIN ? Buyin + Fee : type == FPDefineMC.MD_TRT_DOUBLE_BUYIN ? 2 * Buyin + Fee
+                            : type == FPDefineMC.MD_TRT_DOUBLE_TICKET ? Buyin : 0;
+                        bool ticket = type == FPDefineMC.MD_TRT_TICKET || type == FPDefineMC.MD_TRT_DOUBLE_TICKET;
+                        if (tournamentNo != TournamentNo || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
+                            error = 2;
+                        else if (type == FPDefineMC.MD_TRT_BUYIN_CANCEL)
+                        {
+                            (long paid, int ticketNo) = t.Paid[user];
+                            user.Money += paid;
+                            if (ticketNo != 0)
+                                lock (user.Tickets)
+                                    user.Tickets[ticketNo] = (user.Tickets.TryGetValue(ticketNo, out int n) ? n : 0) + 1;
+                            t.Paid.Remove(user);
+                            t.Players.Remove(user);
+                            user.Registrations.Remove(tournamentNo);
+                        }
+                        else if (registered)
+                            error = 5;
+                        else if (user.Money < money)
+                            error = 6;
+                        else
+                        {
+                            int ticketNo = ticket ? JobsTournament.SpendTicket(user, Buyin) : 0;
+                            if (ticket && ticketNo == 0)
+                                error = 10;
+                            else
+                            {
+                                user.Money -= money;
+                                t.Paid[user] = (money, ticketNo);
+                                t.Players.Add(user);
+                                user.Registrations.Add(tournamentNo);
+                            }
+                        }
+                    }
                 ArrayList body = new ArrayList();
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
-                body.Add(pk[HS_PK_HEADER.header_length + 4]);
-                body.Add(tournamentNo == TournamentNo ? (byte)0 : (byte)2);
-                if (tournamentNo == TournamentNo && !session.User.Registrations.Contains(tournamentNo))
-                    session.User.Registrations.Add(tournamentNo);
+                body.Add(type);
+                body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
             };
 

@@ -23,6 +23,8 @@ namespace StubServer
             public long Money;
             public bool Finished;
             public readonly List<Account> Players = new List<Account>();
+            // What each registered account paid: chips, and the ticket spent (its number, 0 for none).
+            public readonly Dictionary<Account, (long money, int ticketNo)> Paid = new Dictionary<Account, (long, int)>();
         }
 
         static readonly Dictionary<int, Tournament> Tournaments = new Dictionary<int, Tournament>();
@@ -126,17 +128,17 @@ namespace StubServer
             return false;
         }
 
-        /// <summary>Spends one of the account's tickets on an entry of this register money; false when it has none for it.</summary>
-        internal static bool SpendTicket(Account __user, long __money)
+        /// <summary>Spends one of the account's tickets on an entry of this register money: the ticket's number, 0 when it has none for it.</summary>
+        internal static int SpendTicket(Account __user, long __money)
         {
             lock (__user.Tickets)
             {
                 int no = __user.Tickets.Where(k => k.Value > 0).Select(k => k.Key).FirstOrDefault();
                 if (__money != TicketMoney || no == 0)
-                    return false;
+                    return 0;
                 if (--__user.Tickets[no] == 0)
                     __user.Tickets.Remove(no);
-                return true;
+                return no;
             }
         }
     }
