@@ -1,7 +1,6 @@
 // Stand-in answers of the game's lobby and game servers for jobs J22-J29 (own and private rooms, Sit & Go, tournaments).
 using System;
 using System.Collections;
-using System.Linq;
 using System.Threading;
 
 namespace StubServer
@@ -23,17 +22,17 @@ namespace StubServer
         const string TournamentName = "Daily 10K";
 
         // The scheduled tournament's buy-in and fee; it starts an hour after the stand-in begins.
-        const long Buyin = 10000;
+        internal const long Buyin = 10000;
         const long Fee = 1000;
-        static readonly DateTimeOffset _scheduledStart = DateTimeOffset.UtcNow.AddHours(1);
-        static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 9, Money = Buyin };
+        internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddHours(1);
+        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 9, Money = Buyin };
 
         // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, money
         // buy-in and fee, a guarantee, registering, whether the account joined, Hold'em, the chip lobby.
         static void WriteTourInfo(ArrayList __body, Account __user)
         {
             __body.AddRange(BitConverter.GetBytes(TournamentNo));
-            __body.AddRange(BitConverter.GetBytes((uint)_scheduledStart.ToUnixTimeSeconds()));
+            __body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
             __body.Add((byte)FPDefineMC.MD_BT_MONEY);                            // bBuyinType
             __body.AddRange(BitConverter.GetBytes((uint)Buyin));                   // dwBuyin
             __body.AddRange(BitConverter.GetBytes((uint)Fee));                     // dwFee
@@ -181,13 +180,13 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
                 body.AddRange(new byte[1 + 1 + 4 + 4]);                        // no rebuy, add-on
                 body.AddRange(new byte[] { 10, 0 });                           // bMaxLevel, bAnteLevel
-                body.AddRange(BitConverter.GetBytes((uint)_scheduledStart.ToUnixTimeSeconds()));
+                body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
                 body.AddRange(BitConverter.GetBytes((ushort)0));               // no description
                 lock (t)
                     body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
                 body.AddRange(new byte[2 + 2 + 2]);                            // double buy-ins, rebuys, add-ons
                 body.Add((byte)0);                                             // bPrizeSet
-                body.AddRange(BitConverter.GetBytes((uint)Math.Max(0, (_scheduledStart - DateTimeOffset.UtcNow).TotalSeconds)));
+                body.AddRange(BitConverter.GetBytes((uint)Math.Max(0, (ScheduledStart - DateTimeOffset.UtcNow).TotalSeconds)));
                 lock (t)
                     body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
                 body.AddRange(BitConverter.GetBytes((ushort)t.Seats));          // wMaxRegistration
@@ -203,10 +202,7 @@ namespace StubServer
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_ENABLE_TICKET_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
-                int count = 0;
-                if (tournamentNo == TournamentNo && Buyin == JobsTournament.TicketMoney)
-                    lock (session.User.Tickets)
-                        count = session.User.Tickets.Values.Sum();
+                int count = tournamentNo == TournamentNo ? JobsTournament.TicketCount(session.User, Buyin) : 0;
                 ArrayList body = new ArrayList();
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
                 body.Add((byte)1);

@@ -53,7 +53,8 @@ namespace StubServer
         internal static void Register()
         {
             // LMCS_UserTicketListReq -> LMSC_UserTicketListRes4 (count, bSendAll, MS_TicketInfo...): the
-            // account's tickets, each the stand-in's Sit & Go entry (10,000 and a 1,000 fee).
+            // account's tickets, each kind with the register money it pays (JobsTournament.TicketValue)
+            // and a tenth of it as the fee.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_USER_TICKET_LIST_REQ_TAG)] = (session, pk) =>
             {
                 ArrayList body = new ArrayList();
@@ -68,8 +69,8 @@ namespace StubServer
                         body.AddRange(BitConverter.GetBytes(ticket.Value));      // nTicketCnt
                         body.Add((byte)0);                                       // bEnableChanging
                         body.Add((byte)0);                                       // bGold
-                        body.AddRange(BitConverter.GetBytes(10000L));            // n64RegisterMoney
-                        body.AddRange(BitConverter.GetBytes(1000L));             // n64RegisterFee
+                        body.AddRange(BitConverter.GetBytes(JobsTournament.TicketValue(ticket.Key)));        // n64RegisterMoney
+                        body.AddRange(BitConverter.GetBytes(JobsTournament.TicketValue(ticket.Key) / 10));   // n64RegisterFee
                         body.Add((byte)0);                                       // no name
                     }
                 }

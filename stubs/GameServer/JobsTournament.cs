@@ -9,10 +9,23 @@ namespace StubServer
 {
     static class JobsTournament
     {
-        // What every ticket of the stand-in pays for: the register money of the Sit & Go it enters
-        // (the ticket list names it, with the fee).
+        // A ticket's number is its kind: the kind every account starts with pays a register money of
+        // 10000 (the 5-seat Sit & Go's and the scheduled tournament's buy-in); the kinds the ticket
+        // making gives are numbered by their value (30000 and up). The fee is a tenth of it.
         internal const long TicketMoney = 10000;
-        internal const long TicketFee = 1000;
+        static readonly long[] MakingValues = { 50, 100, 500, 1000, 3000, 5000, 10000, 15000, 30 };
+
+        internal static long TicketValue(int __no)
+        {
+            return __no >= 30000 ? __no : TicketMoney;
+        }
+
+        // How many tickets of this value the account holds.
+        internal static int TicketCount(Account __user, long __value)
+        {
+            lock (__user.Tickets)
+                return __user.Tickets.Where(k => TicketValue(k.Key) == __value).Sum(k => k.Value);
+        }
 
         /// <summary>A Sit & Go game or a scheduled tournament: its option, seats, entry and players.</summary>
         internal class Tournament
@@ -36,6 +49,77 @@ namespace StubServer
         const long SmallBlind = 500;
         const ushort LevelSeconds = 60;
         static readonly Dictionary<int, int[]> Splits = new Dictionary<int, int[]> { { 3, new[] { 100 } }, { 5, new[] { 70, 30 } }, { 9, new[] { 50, 30, 20 } } };
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            // LMCS_MEnableRegTourReq (nTicketNo) -> LMSC_M_EnabelRegTourRes (nTicketNo, wTournamentCnt,
+            // bSendAll, MS_M_EnableRegTourInfo...): the tournaments whose buy-in that ticket pays.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_ENABLE_REG_TOUR_REQ_TAG)] = (session, pk) =>
+            {
+                int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(no));
+                bool fits = TicketValue(no) == JobsC.Buyin;
+                body.AddRange(BitConverter.GetBytes((ushort)(fits ? 1 : 0)));
+                body.Add((byte)1);
+                if (fits)
+                    lock (JobsC.Scheduled)
+                    {
+                        body.AddRange(BitConverter.GetBytes(JobsC.Scheduled.No));
+                        body.AddRange(BitConverter.GetBytes((uint)JobsC.ScheduledStart.ToUnixTimeSeconds()));
+                        body.AddRange(BitConverter.GetBytes((uint)JobsC.ScheduledStart.ToUnixTimeSeconds()));
+                        body.AddRange(BitConverter.GetBytes(0L));
+                        body.Add((byte)0);
+                        body.AddRange(BitConverter.GetBytes((ushort)JobsC.Scheduled.Players.Count));
+                        body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);
+                        body.Add((byte)(JobsC.Scheduled.Players.Contains(session.User) ? 1 : 0));
+                    }
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_ENABLE_REG_TOUR_RES_TAG, body);
+            };
+
+            // LMCS_TicketMakingListReq2 -> LMSC_TicketMakingListRes2 (bErrorCode, then the account's
+            // tickets of each value the making knows: 50, 100, 500, 1000, 3000, 5000, 10000, 15000 and
+            // 30 thousand).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_TICKET_MAKING_LIST_REQ2_TAG)] = (session, pk) =>
+            {
+                ArrayList body = new ArrayList();
+                body.Add((byte)0);
+                foreach (long value in MakingValues)
+                    body.AddRange(BitConverter.GetBytes(TicketCount(session.User, value * 1000)));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_TICKET_MAKING_LIST_RES2_TAG, body);
+            };
+
+            // LMCS_TicketMakingReq2 (bMixType, nMixValue, nSourceValue) -> LMSC_TicketMakingRes
+            // (bErrorCode, bResultType, nResultTicketValue): as many source tickets as the made value
+            // holds of them (two for the 30 thousand ones, as the making list asks) become one ticket
+            // of the made value; short of them, ER_NOT_ENOUGH_TICKET (12). Both mix types succeed.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_TICKET_MAKING_REQ_TAG2)] = (session, pk) =>
+            {
+                int at = HS_PK_HEADER.header_length;
+                int made = BitConverter.ToInt32(pk, at + 1);
+                int source = BitConverter.ToInt32(pk, at + 5);
+                int need = source == 30000 ? 2 : source > 0 ? made / source : 0;
+                Account user = session.User;
+                byte error = (byte)LMSC_TicketMakingRes.ErrorCode.ER_NOT_ENOUGH_TICKET;
+                lock (user.Tickets)
+                {
+                    if (need > 0 && source >= 30000 && made >= 30000 && TicketCount(user, source) >= need)
+                    {
+                        user.Tickets[source] -= need;
+                        if (user.Tickets[source] == 0)
+                            user.Tickets.Remove(source);
+                        user.Tickets[made] = (user.Tickets.TryGetValue(made, out int n) ? n : 0) + 1;
+                        error = (byte)LMSC_TicketMakingRes.ErrorCode.ER_NO;
+                    }
+                }
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.Add((byte)(error == 0 ? LMSC_TicketMakingRes.ResultType.RESULT_TYPE_NORMAL_SUCCESS : LMSC_TicketMakingRes.ResultType.RESULT_TYPE_FAILED));
+                body.AddRange(BitConverter.GetBytes(error == 0 ? made : 0));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_TICKET_MAKING_RES_TAG, body);
+            };
+        }
 
         /// <summary>A new Sit & Go game of an option, with its first player registered.</summary>
         internal static Tournament Open(int __no, ushort __optionNo, int __seats, long __money, Account __user)
@@ -133,8 +217,8 @@ namespace StubServer
         {
             lock (__user.Tickets)
             {
-                int no = __user.Tickets.Where(k => k.Value > 0).Select(k => k.Key).FirstOrDefault();
-                if (__money != TicketMoney || no == 0)
+                int no = __user.Tickets.Where(k => k.Value > 0 && TicketValue(k.Key) == __money).Select(k => k.Key).FirstOrDefault();
+                if (no == 0)
                     return 0;
                 if (--__user.Tickets[no] == 0)
                     __user.Tickets.Remove(no);
