@@ -245,6 +245,42 @@ public class JobsCTests
         }
     }
 
+    // J28, by ticket: with the ticket toggle on, a registration whose ticket the account no longer
+    // holds on the server brings "no ticket"; with one, the ticket is spent and no chips.
+    [Fact]
+    public void J28_TournamentRegistrationByTicketSpendsOne()
+    {
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            run.Press(run.LobbyTab(3));
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = Row(run, "_tournaListController", "Item_Tournament")) != null, 100));
+            run.Run(() => false, 10);
+            dynamic register = ProgramRun.Field(row, "_btn_Register");
+            run.Click(register);
+            Assert.True(run.Run(() => (bool)row.isOpen && (int)ProgramRun.Field(row, "_iTicketCnt") == 2, 100));
+            run.Click(ProgramRun.Field(row, "_toggle_Ticket"));
+            Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
+
+            dynamic account = run.Server.FindAccount("player1");
+            account.Tickets.Clear();
+            run.Click(register);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
+            Assert.Equal("STRING_TNRES_NO_TICKET", (string)popup.lblMessage.text);
+            popup.OnOkButton();
+
+            account.Tickets[1001] = 2;
+            run.Click(ProgramRun.Field(row, "_toggle_Ticket"));          // the failed registration turned it off
+            Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
+            run.Click(register);
+            Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
+            Assert.Equal(1, (int)account.Tickets[1001]);
+            Assert.Equal(1000000L, (long)account.Money);
+        }
+    }
+
     // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
     // option and level (blinds 500/1000 on 1000 chips), hands are dealt until the player is out or
     // alone, and the result popup shows the rank the server paid (70/30 of 15000).
