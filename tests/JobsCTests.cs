@@ -211,16 +211,10 @@ public class JobsCTests
     {
         using (var run = new ProgramRun())
         {
-            StartWithTableOptions(run);
-            run.Press(run.LobbyTab(3));
-            dynamic row = null;
-            Assert.True(run.Run(() => (row = Row(run, "_tournaListController", "Item_Tournament")) != null, 100));
-            run.Run(() => false, 10);                                   // the row appears
+            dynamic row = OpenTournament(run);
             Assert.Equal(9001, (int)row.TournaNo);
+            Assert.True(run.ServerSaw("packet 20490/45057"));          // the detail with the server's info
             dynamic register = ProgramRun.Field(row, "_btn_Register");
-            run.Click(register);
-            Assert.True(run.RunUntilServerSaw("packet 20490/45057"));
-            Assert.True(run.Run(() => (bool)row.isOpen, 100));          // the detail with the server's info
 
             dynamic account = run.Server.FindAccount("player1");
             account.Money = 10999L;
@@ -252,14 +246,9 @@ public class JobsCTests
     {
         using (var run = new ProgramRun())
         {
-            StartWithTableOptions(run);
-            run.Press(run.LobbyTab(3));
-            dynamic row = null;
-            Assert.True(run.Run(() => (row = Row(run, "_tournaListController", "Item_Tournament")) != null, 100));
-            run.Run(() => false, 10);
+            dynamic row = OpenTournament(run);
             dynamic register = ProgramRun.Field(row, "_btn_Register");
-            run.Click(register);
-            Assert.True(run.Run(() => (bool)row.isOpen && (int)ProgramRun.Field(row, "_iTicketCnt") == 2, 100));
+            Assert.True(run.Run(() => (int)ProgramRun.Field(row, "_iTicketCnt") == 2, 100));
             run.Click(ProgramRun.Field(row, "_toggle_Ticket"));
             Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
 
@@ -319,6 +308,19 @@ public class JobsCTests
                 return item;
         }
         return null;
+    }
+
+    // From the lobby: the Tournament tab, its row, whose register button opens the detail.
+    static dynamic OpenTournament(ProgramRun run)
+    {
+        StartWithTableOptions(run);
+        run.Press(run.LobbyTab(3));
+        dynamic row = null;
+        Assert.True(run.Run(() => (row = Row(run, "_tournaListController", "Item_Tournament")) != null, 100));
+        run.Run(() => false, 10);                                       // the row appears
+        run.Click(ProgramRun.Field(row, "_btn_Register"));
+        Assert.True(run.Run(() => (bool)row.isOpen, 100));
+        return row;
     }
 
     // The first row a list of the lobby's main view shows (null until it does).
