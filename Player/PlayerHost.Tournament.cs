@@ -1,5 +1,5 @@
 // The host's part of MainScene for the tournament jobs (J27-J30): the table screen's tournament parts
-// (the tournament row's toggle group, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
+// (the tournament row's toggle group, the seats' tournament badges, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
 // and Sit & Go waiting popups' prefabs) and the result popup's groups, with blank art.
 using System.Reflection;
 using UnityEngine;
@@ -32,6 +32,15 @@ public partial class PlayerHost
         {
             b._goTournamentMsg = message;
             b._SitAndGo = sitAndGo;
+        }
+
+        // Each seat's tournament badges (chip leader, table boss, table killer), a child prefab it makes on Start.
+        UserSlot slot = game.GetComponent<HoldemGame>()._goUserSlot;
+        foreach (GameObject seat in new[] { slot._ref_Player, slot._ref_Enemy })
+        {
+            GameObject badges = Prefab("TournamentBadge", typeof(TournamentBadgeController));
+            badges.GetComponent<TournamentBadgeController>()._arrGoBadge = new[] { Child(badges, "ChipLeader"), Child(badges, "TableBoss"), Child(badges, "TableKiller") };
+            SetField(seat.GetComponent<UserBase>(), "_cpmTournamentSituationallyMsgIconController", new ChildPrefabSystem.ChildPrefabModel { refPrefab = badges, trsParent = seat.transform });
         }
 
         // The tournament list's row holds its double and ticket toggles in a group (Update_MoreInfo

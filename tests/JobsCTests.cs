@@ -270,6 +270,34 @@ public class JobsCTests
         }
     }
 
+    // J28, the start: the stand-in's tournament (made to start 20 s after the server) sends the
+    // registered player its start notice; the client connects to the tournament's table, where it
+    // is played to the result popup.
+    [Fact]
+    public void J28_RegisteredTournamentStartsAndIsPlayed()
+    {
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                dynamic account = run.Server.FindAccount("player1");
+                Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
+                byte[] pk = RunUntilPacket(run, 33, 1, 900);                // the notice's MPCS_T_ConnectReq
+                Assert.NotNull(pk);
+                Assert.Equal(9001, BitConverter.ToInt32(pk, 18));
+                Assert.True(run.Run(() => run.Find("TournamentResultPopup") != null, 1500));
+                Assert.Empty(account.Registrations);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+
     // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
     // option and level (blinds 500/1000 on 1000 chips), hands are dealt until the player is out or
     // alone, and the result popup shows the rank the server paid (70/30 of 15000).

@@ -19,11 +19,48 @@ namespace StubServer
         const int TournamentNo = 9001;
         const string TournamentName = "Daily 10K";
 
-        // The scheduled tournament's buy-in and fee; it starts an hour after the stand-in begins.
+        // The scheduled tournament's buy-in and fee; it starts an hour after the stand-in begins (or
+        // STUB_TOURNAMENT_START seconds), and plays at one 3-seat table.
         internal const long Buyin = 10000;
         const long Fee = 1000;
-        internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddHours(1);
-        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 9, Money = Buyin };
+        internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddSeconds(
+            int.TryParse(Environment.GetEnvironmentVariable("STUB_TOURNAMENT_START"), out int seconds) ? seconds : 3600);
+        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin };
+        static Timer _start;
+        // Its game kind: Hold'em's as a tournament's (the kind + 100, Define.BITGAMETOURNA).
+        const byte TournamentSINo = 101;
+
+        static bool Started { get { return DateTimeOffset.UtcNow >= ScheduledStart; } }
+
+        // At the start: LMSC_TEntranceNotice2 to each registered account's lobby connection (this
+        // listener as the game server, tournament start, 3 seats, tournament Hold'em), so that the client connects.
+        static void Start()
+        {
+            lock (Scheduled)
+                foreach (Account user in Scheduled.Players)
+                {
+                    LobbySession session = user.Session;
+                    if (session == null)
+                        continue;
+                    ArrayList body = new ArrayList();
+                    body.AddRange(new byte[] { 127, 0, 0, 1 });
+                    body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                    body.AddRange(BitConverter.GetBytes(TournamentNo));
+                    body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
+                    body.Add((byte)Scheduled.Seats);
+                    body.Add((byte)TournamentSINo);
+                    body.Add((byte)0);
+                    body.AddRange(new byte[8]);
+                    try
+                    {
+                        session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_ENTRANCE_NOTICE_TAG, body);
+                    }
+                    catch (Exception)
+                    {
+                        // The connection closed meanwhile.
+                    }
+                }
+        }
 
         // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, money
         // buy-in and fee, a guarantee, registering, whether the account joined, Hold'em, the chip lobby.
@@ -40,11 +77,11 @@ namespace StubServer
             lock (Scheduled)
             {
                 __body.AddRange(BitConverter.GetBytes((ushort)Scheduled.Players.Count));   // wTotalEntrantCnt
-                __body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);                          // bCurrentState: registering
+                __body.Add((byte)(Started ? FPDefineMC.MD_CTS_PLAY : FPDefineMC.MD_CTS_REGISTRATION));   // bCurrentState
                 __body.Add((byte)(Scheduled.Players.Contains(__user) ? 1 : 0));            // bParticipated
             }
             __body.Add((byte)0);                                                   // bTournamentType
-            __body.Add((byte)1);                                                   // bSINo: Hold'em
+            __body.Add((byte)TournamentSINo);
             __body.Add((byte)0);                                                   // bGold
             __body.Add((byte)1);                                                   // bDisplaySkin: the chip lobby's
             __body.AddRange(new byte[2 + 1 + 4]);                                  // wPrizeFeeRate, bReEntryLimitedCount, dwAddonFee
@@ -53,6 +90,9 @@ namespace StubServer
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
+            TimeSpan due = ScheduledStart - DateTimeOffset.UtcNow;
+            _start = new Timer(_ => Start(), null, due > TimeSpan.Zero ? due : TimeSpan.Zero, Timeout.InfiniteTimeSpan);
+
             // LMCS_CreateRoomReq (MS_CreateRoom, bAutoSitdownType, cSeat) -> LMSC_CreateRoomRes: the room
             // opened as a new table (JobsRooms) on the game server of its kind.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_CREATE_ROOM, FPPacket_LSMC.LMCS_CREATEROOM_REQ_TAG)] = (session, pk) =>
@@ -176,7 +216,7 @@ namespace StubServer
                 JobsTournament.Tournament t = Scheduled;
                 ArrayList body = new ArrayList();
                 WriteTourInfo(body, session.User);
-                body.AddRange(new byte[] { 1, 0, 9, 5, 5, 4 });                // bSINo, bGameType, bMaxSeat, level-up, break minutes, levels to a break
+                body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 5, 5, 4 });     // bSINo, bGameType, bMaxSeat, level-up, break minutes, levels to a break
                 body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
                 body.AddRange(new byte[1 + 1 + 4 + 4]);                        // no rebuy, add-on
                 body.AddRange(new byte[] { 10, 0 });                           // bMaxLevel, bAnteLevel
@@ -214,7 +254,7 @@ namespace StubServer
             // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode). Types (MD_TRT_*):
             // 1 buy-in + fee, 2 double (two buy-ins, one fee), 3 a ticket, 4 a ticket and a buy-in,
             // 6 cancel (what was paid goes back). Errors: 2 no such tournament (or nothing to cancel),
-            // 5 already registered, 6 chips short, 10 no ticket for it.
+            // 3 started already, 5 already registered, 6 chips short, 10 no ticket for it.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
@@ -231,6 +271,8 @@ namespace StubServer
                         bool ticket = type == FPDefineMC.MD_TRT_TICKET || type == FPDefineMC.MD_TRT_DOUBLE_TICKET;
                         if (tournamentNo != TournamentNo || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
                             error = 2;
+                        else if (Started)
+                            error = 3;
                         else if (type == FPDefineMC.MD_TRT_BUYIN_CANCEL)
                         {
                             (long paid, int ticketNo) = t.Paid[user];
@@ -282,8 +324,8 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
-                JobsTournament.Tournament t = JobsTournament.Find(tournamentNo);
-                if (t != null && !t.Finished)
+                JobsTournament.Tournament t = tournamentNo == TournamentNo ? Scheduled : JobsTournament.Find(tournamentNo);
+                if (t != null && !t.Finished && t.Players.Contains(user))
                     JobsTournament.Sit(session, t);
             };
         }
