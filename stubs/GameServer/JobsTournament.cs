@@ -53,6 +53,26 @@ namespace StubServer
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
+            // MPCS_LobbyInfoReq (36/162) at a tournament's table -> MPSC_LobbyInfoRes (36/163): the
+            // buy-ins (every seat), no rebuys or add-ons, the next level (the one level's blinds
+            // stay), one table left.
+            GameServerHost.LobbyAnswers[(36, 162)] = (session, pk) =>
+            {
+                Table table = Table.Of(session);
+                Tournament t = table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : Find(table.No);
+                if (t == null)
+                    return;
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+                body.AddRange(new byte[2 + 2]);
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(SmallBlind));
+                body.AddRange(BitConverter.GetBytes(SmallBlind * 2));
+                body.AddRange(BitConverter.GetBytes(0L));
+                body.AddRange(BitConverter.GetBytes((ushort)1));
+                session.Send(36, 163, body);
+            };
+
             // LMCS_MEnableRegTourReq (nTicketNo) -> LMSC_M_EnabelRegTourRes (nTicketNo, wTournamentCnt,
             // bSendAll, MS_M_EnableRegTourInfo...): the tournaments whose buy-in that ticket pays.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_ENABLE_REG_TOUR_REQ_TAG)] = (session, pk) =>
@@ -153,7 +173,7 @@ namespace StubServer
         /// <summary>
         /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
         /// table, then the tournament option (0x3065/0x201: running, seconds to the next level, one
-        /// level, no add-on) and the level (35/116); then the first hand starts.
+        /// level, no add-on), the level (35/116) and the standing (36/161); then the first hand starts.
         /// </summary>
         internal static void Sit(LobbySession __session, Tournament __t)
         {
@@ -176,7 +196,20 @@ namespace StubServer
                 level.AddRange(BitConverter.GetBytes(SmallBlind * 2));
                 level.AddRange(BitConverter.GetBytes(LevelSeconds));
                 __session.Send(35, 116, level);
+                SendSemiInfo(__session, __t, table.Stacks(__session));
             });
+        }
+
+        // MPSC_SemiInfo (36/161): players left, entrants (every seat), the player's rank by chips, no break.
+        static void SendSemiInfo(LobbySession __session, Tournament __t, List<(bool mine, long chips)> __stacks)
+        {
+            long mine = __stacks.Where(x => x.mine).Select(x => x.chips).FirstOrDefault();
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes((ushort)__stacks.Count));
+            body.AddRange(BitConverter.GetBytes((ushort)__t.Seats));
+            body.AddRange(BitConverter.GetBytes((ushort)(1 + __stacks.Count(x => !x.mine && x.chips > mine))));
+            body.AddRange(BitConverter.GetBytes(0u));
+            __session.Send(36, 161, body);
         }
 
         // After a hand: play goes on while the player and another seat have chips; otherwise the
@@ -187,7 +220,10 @@ namespace StubServer
             List<(bool mine, long chips)> stacks = __table.Stacks(__session);
             bool inPlay = stacks.Exists(x => x.mine);
             if (inPlay && stacks.Count > 1)
+            {
+                SendSemiInfo(__session, __t, stacks);
                 return true;
+            }
             int rank = inPlay ? 1 : stacks.Count + 1;
             int[] split = Splits[__t.Seats];
             long prize = rank <= split.Length ? __t.Seats * __t.Money / 100 * split[rank - 1] : 0;
