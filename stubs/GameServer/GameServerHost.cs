@@ -43,12 +43,26 @@ namespace StubServer
         public readonly List<Gift> Inbox = new List<Gift>();
         // Friends, by user number.
         public readonly List<int> Friends = new List<int>();
+        // League: grade (1 lowest to 5), this season's points, last season's prize not yet taken.
+        public byte LeagueGrade = 1;
+        public long LeaguePoints;
+        public long LeaguePrize;
+        // This month's arena points.
+        public long ArenaPoints;
+        // The profile's status text, the avatars owned (by code), and whether a lobby connection is
+        // logged in as this account.
+        public string Thinking = "";
+        public readonly List<string> Avatars = new List<string>();
+        public bool Online;
     }
 
     /// <summary>A gift in an account's inbox: ItemType as the inbox list names it (0 chips), how much, from whom.</summary>
     public class Gift
     {
         public int Seq;
+        // The server's post type of a gift (1 the operator's, 2 a friend's present).
+        public int PostType = 1;
+        public int SenderNo;
         public int ItemType;
         public long Count;
         public string Sender;
@@ -81,7 +95,8 @@ namespace StubServer
     /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
     /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2:e-mail", default "player1:secret1"),
     /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000), STUB_UNCERTIFIED
-    /// (IDs whose identity is not verified), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]).
+    /// (IDs whose identity is not verified), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]),
+    /// STUB_MONTHLY_ARENA (the init info's MonthlyArena switch, default Y).
     /// </summary>
     public class GameServerHost : IDisposable
     {
@@ -91,6 +106,7 @@ namespace StubServer
         public int LobbyPort { get; private set; }
         public string WebUrl { get { return "http://" + Address + ":" + WebPort; } }
         public string Country { get; set; }
+        public bool MonthlyArena { get; set; }
         public Action<string> Log = Console.WriteLine;
 
         // What the stand-in was asked, in order: "GET /path?query" and "packet hWord/lWord" lines, and
@@ -117,6 +133,7 @@ namespace StubServer
             WebPort = __webPort >= 0 ? __webPort : Setting("STUB_WEB_PORT", 0);
             LobbyPort = __lobbyPort >= 0 ? __lobbyPort : Setting("STUB_LOBBY_PORT", 0);
             Country = Environment.GetEnvironmentVariable("STUB_COUNTRY") ?? "US";
+            MonthlyArena = Environment.GetEnvironmentVariable("STUB_MONTHLY_ARENA") != "N";
             string list = __accounts ?? Environment.GetEnvironmentVariable("STUB_ACCOUNTS") ?? "player1:secret1";
             foreach (string entry in list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
