@@ -1,5 +1,5 @@
 // The host's part of MainScene for the tournament jobs (J27-J30): the table screen's tournament parts
-// (the tournament row's toggle group, the seats' tournament badges, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
+// (the tournament row's toggle group, the seats' tournament badges, the rebuy/add-on/re-entry choices, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
 // and Sit & Go waiting popups' prefabs) and the result popup's groups, with blank art.
 using System.Reflection;
 using UnityEngine;
@@ -58,5 +58,13 @@ public partial class PlayerHost
         for (int i = 0; i < groups.Length; i++)
             groups[i] = Part<TournamentResultSubGroup>(result, "SubGroup" + i).gameObject;
         SetField(popups._tournamentResultPopup, "_arrSubGroup", groups);
+
+        // The rebuy, add-on and re-entry popups' choices (double, ticket, OK): each radio object holds
+        // its off and on parts, which a choice steps through.
+        foreach (Component popup in new Component[] { popups._tournamentRebuyPopup, popups._tournamentAddOnPopup, popups._tournamentReEntryPopup })
+            for (System.Type t = popup.GetType(); t != typeof(PopupBase); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(UIRadioObject) && f.GetValue(popup) is UIRadioObject choice)
+                        SetField(choice, "_arrGoRadioObject", new[] { Child(choice.gameObject, "Off"), Child(choice.gameObject, "On") });
     }
 }
