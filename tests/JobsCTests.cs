@@ -168,122 +168,206 @@ public class JobsCTests
         Assert.Equal(1, area.CheckHandCard());
     }
 
-    // J27: a Sit & Go row of the lobby (the stand-in runs option 7: 10000 + 1000 fee, 6 seats): an
-    // option the server doesn't run brings its "no tournament server" message; option 7 registers with
-    // chips and the client joins the tournament the server started on the game server.
+    // J27: the Sit & Go tab lists the server's options (3, 5 and 9 seats); the 3-seat row, with the
+    // account short of its 5500 on the server, brings the "no money" message; the 5-seat row then
+    // registers with chips (11000 paid, the registration kept) and the client joins that tournament
+    // on the game server.
     [Fact]
     public void J27_SitAndGoRegistersAndJoinsTheTournament()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic gone = SitAndGoItem(run, 8);
-            run.Run(() => false, 2);
-            run.Click(ProgramRun.Field(gone, "_btnEnter"));
-            byte[] pk = RunUntilPacket(run, 33280, 33285);
-            Assert.NotNull(pk);
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.RunUntilServerSaw("packet 33280/33297"));
+            Assert.True(run.Run(() => SitAndGoRow(run, 9) != null, 60));
+            run.Run(() => false, 5);                                    // the rows start
+            dynamic account = run.Server.FindAccount("player1");
+            account.Money = 5000L;
+            run.Click(ProgramRun.Field(SitAndGoRow(run, 3), "_btnEnter"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal("STRING_TNRES_NO_TMS", (string)popup.lblMessage.text);
+            Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
+            Assert.Equal(5000L, (long)account.Money);
             Assert.Null(Packet(run, 33, 1));
 
-            dynamic item = SitAndGoItem(run, 7);
-            run.Run(() => false, 2);
-            run.Server.Packets.Clear();
-            run.Click(ProgramRun.Field(item, "_btnEnter"));
-            pk = RunUntilPacket(run, 33280, 33285);
-            Assert.Equal(7, BitConverter.ToUInt16(pk, 10));
-            Assert.Equal(1, pk[12]);                                    // paid with chips (MD_BT_MONEY)
-            Assert.Equal(11000L, (long)run.Find("GameManager").lTournamentRebuyMoney);
-            pk = RunUntilPacket(run, 33, 1);                            // MPCS_T_ConnectReq on the game connection
+            account.Money = 20000L;
+            run.Click(ProgramRun.Field(SitAndGoRow(run, 5), "_btnEnter"));
+            byte[] pk = RunUntilPacket(run, 33, 1);                     // MPCS_T_ConnectReq on the game connection
             Assert.NotNull(pk);
-            Assert.Equal(7001, BitConverter.ToInt32(pk, 18));
-            Assert.Equal(7001, (int)run.Find("LobbyManager").iTournaRoomNo);
+            Assert.Equal(9000L, (long)account.Money);
+            int tournamentNo = BitConverter.ToInt32(pk, 18);
+            Assert.Equal(new[] { tournamentNo }, ((System.Collections.Generic.List<int>)account.Registrations).ToArray());
+            Assert.Equal(tournamentNo, (int)run.Find("LobbyManager").iTournaRoomNo);
         }
     }
 
-    // J28: the Tournament tab asks for the list; the stand-in's tournament 9001 shows as a row, and
-    // "register" (with chips) sends its number; the server's yes marks the tournament joined and says so.
+    // J28: the Tournament tab lists the server's tournament 9001; its register button first opens the
+    // detail (the server's tournament info), then registers: with the account short of 11000 the
+    // server says "no money"; with chips it takes 11000 and keeps the registration; the same button
+    // then unregisters, and the chips come back.
     [Fact]
-    public void J28_TournamentTabListsAndRegisters()
+    public void J28_TournamentTabRegistersAndUnregisters()
     {
         using (var run = new ProgramRun())
         {
-            StartWithTableOptions(run);
-            dynamic tabs = run.Find("View_Main")._tabGameType;
-            tabs.gameObject.SetActive(true);                            // the main view's tab bar, shown
-            run.Run(() => false, 2);
-            tabs.OnClickTabTounament();
-            tabs.CallbackEndMove();                                     // the tab marker's slide ends
-            byte[] pk = RunUntilPacket(run, 20486, 28673);
-            Assert.NotNull(pk);
-            object list = run.Find("View_Main")._tournaListController;
-            Assert.True(run.Run(() => ProgramRun.Field(list, "list_Tournament") is System.Collections.IList l && l.Count > 0, 60));
-            // The scroll list shows its first row: a row's Item_Tournament given the first tournament.
-            dynamic row = Activator.CreateInstance(run.EngineType("GameObject"), "Item_Tournament");
-            dynamic item = row.AddComponent(run.Type("Item_Tournament"));
-            dynamic toggles = Activator.CreateInstance(run.EngineType("GameObject"), "Toggles");
-            toggles.transform.SetParent(row.transform, false);          // the row's prefab holds its toggles in a group
-            ((dynamic)ProgramRun.Field(item, "_toggle_Double")).transform.SetParent(toggles.transform, false);
-            ((dynamic)ProgramRun.Field(item, "_toggle_Ticket")).transform.SetParent(toggles.transform, false);
-            run.Run(() => false, 2);
-            list.GetType().GetMethod("OnTournamentItemRefresh", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { row, 0 });
-            Assert.Equal(9001, (int)item.TournaNo);
+            dynamic row = OpenTournament(run);
+            Assert.Equal(9001, (int)row.TournaNo);
+            Assert.True(run.ServerSaw("packet 20490/45057"));          // the detail with the server's info
+            dynamic register = ProgramRun.Field(row, "_btn_Register");
 
-            item.OnClickRegister();
-            pk = RunUntilPacket(run, 20486, 28721);
-            Assert.NotNull(pk);
-            Assert.Equal(9001, BitConverter.ToInt32(pk, 10));
-            Assert.Equal(1, pk[14]);                                    // with chips
-            dynamic shown = ((System.Collections.IList)ProgramRun.Field(list, "list_Tournament"))[0];
+            dynamic account = run.Server.FindAccount("player1");
+            account.Money = 10999L;
+            run.Click(register);
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
-            Assert.Equal("STRING_TN_SUCCESS", (string)popup.lblMessage.text);
-            Assert.Equal(1, (int)shown.info.bParticipated);
+            Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
+            Assert.Empty(account.Registrations);
+            popup.OnOkButton();
+
+            account.Money = 50000L;
+            run.Click(register);
+            Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
+            Assert.Equal(39000L, (long)account.Money);
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
+            popup.OnOkButton();
+            run.Run(() => false, 10);
+
+            run.Click(register);                                        // now the unregister button
+            Assert.True(run.Run(() => account.Registrations.Count == 0, 60));
+            Assert.Equal(50000L, (long)account.Money);
         }
     }
 
-    // J29: the Sit & Go tournament's table opens on the game server's yes; the rebuy offer, opened
-    // as the table opens it on the server's rebuy button (TournamentGamePopup.ShowPopup_Rebuy), asks
-    // the game server for more chips with the rebuy bit when OK is pressed.
+    // J28, by ticket: with the ticket toggle on, a registration whose ticket the account no longer
+    // holds on the server brings "no ticket"; with one, the ticket is spent and no chips.
     [Fact]
-    public void J29_TournamentTableOpensAndRebuyAsksForMoreChips()
+    public void J28_TournamentRegistrationByTicketSpendsOne()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic row = OpenTournament(run);
+            dynamic register = ProgramRun.Field(row, "_btn_Register");
+            Assert.True(run.Run(() => (int)ProgramRun.Field(row, "_iTicketCnt") == 2, 100));
+            run.Click(ProgramRun.Field(row, "_toggle_Ticket"));
+            Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
+
+            dynamic account = run.Server.FindAccount("player1");
+            account.Tickets.Clear();
+            run.Click(register);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
+            Assert.Equal("STRING_TNRES_NO_TICKET", (string)popup.lblMessage.text);
+            popup.OnOkButton();
+
+            account.Tickets[1001] = 2;
+            run.Click(ProgramRun.Field(row, "_toggle_Ticket"));          // the failed registration turned it off
+            Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
+            run.Click(register);
+            Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
+            Assert.Equal(1, (int)account.Tickets[1001]);
+            Assert.Equal(1000000L, (long)account.Money);
+        }
+    }
+
+    // J28, the start: the stand-in's tournament (made to start 20 s after the server) sends the
+    // registered player its start notice; the client connects to the tournament's table, where it
+    // is played to the result popup.
+    [Fact]
+    public void J28_RegisteredTournamentStartsAndIsPlayed()
+    {
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                dynamic account = run.Server.FindAccount("player1");
+                Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
+                byte[] pk = RunUntilPacket(run, 33, 1, 900);                // the notice's MPCS_T_ConnectReq
+                Assert.NotNull(pk);
+                Assert.Equal(9001, BitConverter.ToInt32(pk, 18));
+                Assert.True(run.Run(() => run.Find("TournamentResultPopup") != null, 1500));
+                Assert.Empty(account.Registrations);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+
+    // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
+    // option and level (blinds 500/1000 on 1000 chips), hands are dealt until the player is out or
+    // alone, and the result popup shows the rank the server paid (70/30 of 15000).
+    [Fact]
+    public void J29_SitAndGoIsPlayedToItsResult()
     {
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
-            dynamic item = SitAndGoItem(run, 7);
-            run.Run(() => false, 2);
-            run.Click(ProgramRun.Field(item, "_btnEnter"));
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.Run(() => SitAndGoRow(run, 3) != null, 60));
+            run.Run(() => false, 5);
+            run.Click(ProgramRun.Field(SitAndGoRow(run, 3), "_btnEnter"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
-
-            Type currency = run.Type("Define+E_Currency");
-            run.Type("TournamentGamePopup").GetMethod("ShowPopup_Rebuy").Invoke(null,
-                new object[] { 1, 0u, (byte)1, 30u, Enum.Parse(currency, "Money") });
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("TournamentRebuyPopup")) != null, 10));
-            run.Run(() => false, 2);
-            popup.OnClick_OkButton();
-            byte[] pk = RunUntilPacket(run, 35, 132);
-            Assert.NotNull(pk);
-            Assert.Equal(1, pk[10]);                                    // bButton: rebuy
+            Assert.True(run.Run(() => (popup = run.Find("TournamentResultPopup")) != null, 1500));
+            dynamic account = run.Server.FindAccount("player1");
+            Assert.Empty(account.Registrations);
+            int rank = (int)ProgramRun.Field(popup, "_iRank");
+            Assert.Equal(rank == 1 ? 1009500L : 994500L, (long)account.Money);   // 5500 paid, 15000 to the winner
+            Assert.Equal(rank.ToString(), (string)((dynamic)ProgramRun.Field(popup, "_subGroup"))._lblRank.text);
+            popup.OnClick_Ok();                                          // the popup's OK: leave the table
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
         }
     }
 
     // ---- helpers ----
 
-    // A Sit & Go row as the lobby's list makes it for an option (6 seats, 10000 + 1000 fee).
-    static dynamic SitAndGoItem(ProgramRun run, int optionNo)
+    // The Sit & Go list's row of an option, as the lobby's list shows it (null until it does).
+    static dynamic SitAndGoRow(ProgramRun run, int optionNo)
     {
-        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), "item_SitAndGo");
-        dynamic item = go.AddComponent(run.Type("item_SitAndGo"));
-        dynamic option = Activator.CreateInstance(run.Type("MS_QuarevanOption"));
-        option.wQuarevanOptionNo = (ushort)optionNo;
-        option.n64RegisterMoney = 10000L;
-        option.n64RegisterFee = 1000L;
-        option.bMaxSeat = (byte)6;
-        item.SetItem((dynamic)Activator.CreateInstance(run.Type("Client_QuarevanOption"), (object)option), false);
-        return item;
+        foreach (dynamic item in Rows(run, "_sitandgoListController", "item_SitAndGo"))
+        {
+            object option = ProgramRun.Field(item, "_option");
+            if (option != null && (int)((dynamic)option).wQuarevanOptionNo == optionNo)
+                return item;
+        }
+        return null;
+    }
+
+    // From the lobby: the Tournament tab, its row, whose register button opens the detail.
+    static dynamic OpenTournament(ProgramRun run)
+    {
+        StartWithTableOptions(run);
+        run.Press(run.LobbyTab(3));
+        dynamic row = null;
+        Assert.True(run.Run(() => (row = Row(run, "_tournaListController", "Item_Tournament")) != null, 100));
+        run.Run(() => false, 10);                                       // the row appears
+        run.Click(ProgramRun.Field(row, "_btn_Register"));
+        Assert.True(run.Run(() => (bool)row.isOpen, 100));
+        return row;
+    }
+
+    // The first row a list of the lobby's main view shows (null until it does).
+    static dynamic Row(ProgramRun run, string list, string script)
+    {
+        foreach (dynamic item in Rows(run, list, script))
+            return item;
+        return null;
+    }
+
+    static System.Collections.Generic.IEnumerable<dynamic> Rows(ProgramRun run, string list, string script)
+    {
+        dynamic wrapper = ProgramRun.Field(run.Find("View_Main"), list).wrapper;
+        foreach (dynamic row in wrapper.transform)
+        {
+            dynamic item = row.gameObject.GetComponent(run.Type(script));
+            if (!run.IsNull(item))
+                yield return item;
+        }
     }
 
     // The saved login's start up to the open lobby, until the table options and game servers the

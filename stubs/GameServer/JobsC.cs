@@ -10,17 +10,89 @@ namespace StubServer
         // Tournament numbers of the Sit & Go games the stand-in starts.
         static int _lastTournamentNo = 7000;
 
-        // The Sit & Go options the stand-in runs: option no, register money, fee.
-        static readonly (ushort no, long money, long fee)[] SitAndGo = { (7, 10000, 1000) };
+        // The Sit & Go options the stand-in runs (UI_SitAndGo splits prizes for 3, 5 or 9 seats):
+        // option no, seats, register money, fee; the 5-seat one also takes the account's tickets (of
+        // its register money, as the ticket list says).
+        internal static readonly (ushort no, byte seats, long money, long fee)[] SitAndGo = { (3, 3, 5000, 500), (5, 5, 10000, 1000), (9, 9, 50000, 5000) };
 
-        // The scheduled tournament the stand-in lists: number, name, buy-in, fee; it starts an hour
-        // after it is listed.
+        // The scheduled tournament the stand-in lists: number, name.
         const int TournamentNo = 9001;
         const string TournamentName = "Daily 10K";
+
+        // The scheduled tournament's buy-in and fee; it starts an hour after the stand-in begins (or
+        // STUB_TOURNAMENT_START seconds), and plays at one 3-seat table.
+        internal const long Buyin = 10000;
+        const long Fee = 1000;
+        internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddSeconds(
+            int.TryParse(Environment.GetEnvironmentVariable("STUB_TOURNAMENT_START"), out int seconds) ? seconds : 3600);
+        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin };
+        static Timer _start;
+        // Its game kind: Hold'em's as a tournament's (the kind + 100, Define.BITGAMETOURNA).
+        const byte TournamentSINo = 101;
+
+        static bool Started { get { return DateTimeOffset.UtcNow >= ScheduledStart; } }
+
+        // At the start: LMSC_TEntranceNotice2 to each registered account's lobby connection (this
+        // listener as the game server, tournament start, 3 seats, tournament Hold'em), so that the client connects.
+        static void Start()
+        {
+            lock (Scheduled)
+                foreach (Account user in Scheduled.Players)
+                {
+                    LobbySession session = user.Session;
+                    if (session == null)
+                        continue;
+                    ArrayList body = new ArrayList();
+                    body.AddRange(new byte[] { 127, 0, 0, 1 });
+                    body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
+                    body.AddRange(BitConverter.GetBytes(TournamentNo));
+                    body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
+                    body.Add((byte)Scheduled.Seats);
+                    body.Add((byte)TournamentSINo);
+                    body.Add((byte)0);
+                    body.AddRange(new byte[8]);
+                    try
+                    {
+                        session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_ENTRANCE_NOTICE_TAG, body);
+                    }
+                    catch (Exception)
+                    {
+                        // The connection closed meanwhile.
+                    }
+                }
+        }
+
+        // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, money
+        // buy-in and fee, a guarantee, registering, whether the account joined, Hold'em, the chip lobby.
+        static void WriteTourInfo(ArrayList __body, Account __user)
+        {
+            __body.AddRange(BitConverter.GetBytes(TournamentNo));
+            __body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
+            __body.Add((byte)FPDefineMC.MD_BT_MONEY);                            // bBuyinType
+            __body.AddRange(BitConverter.GetBytes((uint)Buyin));                   // dwBuyin
+            __body.AddRange(BitConverter.GetBytes((uint)Fee));                     // dwFee
+            __body.AddRange(BitConverter.GetBytes(100u));                          // lGuarantee in thousands
+            __body.Add((byte)0);                                                   // bOptionType
+            __body.Add((byte)TournamentName.Length);
+            lock (Scheduled)
+            {
+                __body.AddRange(BitConverter.GetBytes((ushort)Scheduled.Players.Count));   // wTotalEntrantCnt
+                __body.Add((byte)(Started ? FPDefineMC.MD_CTS_PLAY : FPDefineMC.MD_CTS_REGISTRATION));   // bCurrentState
+                __body.Add((byte)(Scheduled.Players.Contains(__user) ? 1 : 0));            // bParticipated
+            }
+            __body.Add((byte)0);                                                   // bTournamentType
+            __body.Add((byte)TournamentSINo);
+            __body.Add((byte)0);                                                   // bGold
+            __body.Add((byte)1);                                                   // bDisplaySkin: the chip lobby's
+            __body.AddRange(new byte[2 + 1 + 4]);                                  // wPrizeFeeRate, bReEntryLimitedCount, dwAddonFee
+        }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
+            TimeSpan due = ScheduledStart - DateTimeOffset.UtcNow;
+            _start = new Timer(_ => Start(), null, due > TimeSpan.Zero ? due : TimeSpan.Zero, Timeout.InfiniteTimeSpan);
+
             // LMCS_CreateRoomReq (MS_CreateRoom, bAutoSitdownType, cSeat) -> LMSC_CreateRoomRes: the room
             // opened as a new table (JobsRooms) on the game server of its kind.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_CREATE_ROOM, FPPacket_LSMC.LMCS_CREATEROOM_REQ_TAG)] = (session, pk) =>
@@ -69,81 +141,171 @@ namespace StubServer
 
             // LMCS_QuarevanRegistrationReq (wQuarevanOptionNo, bRegistrationType) ->
             // LMSC_QuarevanRegistrationRes (MS_T_GSInfo, nTournamentNo, bRegistrationType, bErrorCode):
-            // an unknown option is ER_NO_TMS, chips short of money and fee (when not paying by ticket)
-            // ER_NO_MONEY, else a new tournament on this listener, registered, its money and fee paid.
+            // an unknown option is ER_NO_TMS, one already joined ER_ALREADY_REGISTRATION; by ticket
+            // (MD_BT_TICKET) a ticket of the option's register money is spent (ER_NO_TICKET without
+            // one), else chips short of money and fee are ER_NO_MONEY. Otherwise a new tournament on
+            // this listener, its other seats taken by house players so that its table is full.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 ushort optionNo = BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length);
                 byte type = pk[HS_PK_HEADER.header_length + 2];
-                byte error = (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TMS;
-                long cost = 0;
-                foreach (var o in SitAndGo)
-                {
-                    if (o.no == optionNo)
-                    {
-                        cost = type != FPDefineMC.MD_BT_TICKET ? o.money + o.fee : 0;
-                        error = session.User.Money < cost ? (byte)LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY : (byte)0;
-                    }
-                }
+                Account user = session.User;
+                var o = Array.Find(SitAndGo, x => x.no == optionNo);
+                LMSC_QuarevanRegistrationRes.E_ResultCode error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO;
                 int tournamentNo = 0;
-                if (error == 0)
+                lock (user)
                 {
-                    tournamentNo = Interlocked.Increment(ref _lastTournamentNo);
-                    session.User.Money -= cost;
-                    session.User.Registrations.Add(tournamentNo);
+                    if (o.no == 0)
+                        error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TMS;
+                    else if (JobsTournament.SitAndGoOf(user) != null)
+                        error = LMSC_QuarevanRegistrationRes.E_ResultCode.ER_ALREADY_REGISTRATION;
+                    else if (type == FPDefineMC.MD_BT_TICKET ? JobsTournament.SpendTicket(user, o.money) == 0 : user.Money < o.money + o.fee)
+                        error = type == FPDefineMC.MD_BT_TICKET ? LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_TICKET : LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO_MONEY;
+                    else
+                    {
+                        if (type != FPDefineMC.MD_BT_TICKET)
+                            user.Money -= o.money + o.fee;
+                        tournamentNo = Interlocked.Increment(ref _lastTournamentNo);
+                        JobsTournament.Open(tournamentNo, optionNo, o.seats, o.money, user);
+                    }
                 }
                 ArrayList body = new ArrayList();
                 body.AddRange(new byte[] { 127, 0, 0, 1 });
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
-                body.Add((byte)0);
-                body.Add(error);
+                body.Add((byte)0);                                             // bRegistrationType: not a server move
+                body.Add((byte)error);
                 session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_REGISTRATION_RES_TAG, body);
+            };
+
+            // LMCS_QuarevanInplayConnectInfoReq (nInplayTournamentNo) -> LMSC_QuarevanInplayConnectInfoRes
+            // (MS_T_GSInfo): this listener while the account plays that Sit & Go, port 0 once it is over.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_INPLAY_CONNECT_INFO_REQ_TAG)] = (session, pk) =>
+            {
+                JobsTournament.Tournament t = JobsTournament.SitAndGoOf(session.User);
+                bool playing = t != null && t.No == BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                ArrayList body = new ArrayList();
+                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.AddRange(BitConverter.GetBytes((ushort)(playing ? session.Host.LobbyPort : 0)));
+                session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_INPLAY_CONNECT_INFO_RES_TAG, body);
             };
 
             // LMCS_T_ListReq (bSINo) -> LMSC_T_ListRes (RES6: bSINo, wTournamentCnt, bSendAll, then per
             // tournament MS_T_TourInfo, wBustOutRanking, n64TotalPrize, the UTF-16 name): the one
-            // tournament, registering, not yet joined by anyone.
+            // tournament, registering.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_T_LIST_REQ_TAG)] = (session, pk) =>
             {
                 ArrayList body = new ArrayList();
                 body.Add(pk[HS_PK_HEADER.header_length]);
                 body.AddRange(BitConverter.GetBytes((ushort)1));
                 body.Add((byte)(1 | 16));                                      // bSendAll: a fresh list, its last part
-                body.AddRange(BitConverter.GetBytes(TournamentNo));
-                body.AddRange(BitConverter.GetBytes((uint)DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()));
-                body.Add((byte)FPDefineMC.MD_BT_MONEY);                        // bBuyinType
-                body.AddRange(BitConverter.GetBytes(10000u));                  // dwBuyin
-                body.AddRange(BitConverter.GetBytes(1000u));                   // dwFee
-                body.AddRange(BitConverter.GetBytes(100u));                    // lGuarantee in thousands
-                body.Add((byte)0);                                             // bOptionType
-                body.Add((byte)TournamentName.Length);
-                body.AddRange(BitConverter.GetBytes((ushort)0));               // wTotalEntrantCnt
-                body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);                // bCurrentState: registering
-                body.Add((byte)0);                                             // bParticipated
-                body.Add((byte)0);                                             // bTournamentType
-                body.Add((byte)1);                                             // bSINo: Hold'em
-                body.Add((byte)0);                                             // bGold
-                body.Add((byte)1);                                             // bDisplaySkin: the chip lobby's
-                body.AddRange(new byte[2 + 1 + 4]);                            // wPrizeFeeRate, bReEntryLimitedCount, dwAddonFee
+                WriteTourInfo(body, session.User);
                 body.AddRange(BitConverter.GetBytes((ushort)0));               // wBustOutRanking
                 body.AddRange(BitConverter.GetBytes(0L));                      // n64TotalPrize
                 body.AddRange(System.Text.Encoding.Unicode.GetBytes(TournamentName));
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_LIST_RES6_TAG, body);
             };
 
+            // LMCS_TMLobbyInfoReq (nTournamentNo) -> LMSC_TMLobbyInfoRes2: MS_T_TourInfo, MS_T_SemiInfo
+            // (Hold'em, 9 seats, starting chips, no rebuy or add-on), MS_T_ChipInfo (buy-ins so far),
+            // the seconds to the start, the entrants, then the name. An unknown tournament has no answer.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_TM_LOBBYINFO_REQ_TAG)] = (session, pk) =>
+            {
+                if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) != TournamentNo)
+                    return;
+                JobsTournament.Tournament t = Scheduled;
+                ArrayList body = new ArrayList();
+                WriteTourInfo(body, session.User);
+                body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 5, 5, 4 });     // bSINo, bGameType, bMaxSeat, level-up, break minutes, levels to a break
+                body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
+                body.AddRange(new byte[1 + 1 + 4 + 4]);                        // no rebuy, add-on
+                body.AddRange(new byte[] { 10, 0 });                           // bMaxLevel, bAnteLevel
+                body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
+                body.AddRange(BitConverter.GetBytes((ushort)0));               // no description
+                lock (t)
+                    body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
+                body.AddRange(new byte[2 + 2 + 2]);                            // double buy-ins, rebuys, add-ons
+                body.Add((byte)0);                                             // bPrizeSet
+                body.AddRange(BitConverter.GetBytes((uint)Math.Max(0, (ScheduledStart - DateTimeOffset.UtcNow).TotalSeconds)));
+                lock (t)
+                    body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
+                body.AddRange(BitConverter.GetBytes((ushort)t.Seats));          // wMaxRegistration
+                body.AddRange(BitConverter.GetBytes((ushort)2));                // wMinRegistration
+                body.AddRange(BitConverter.GetBytes(0L));                       // n64PrizePerTicket
+                body.AddRange(new byte[1 + 1 + 4 + 4]);                         // no ticket name, popup, prev, next
+                body.AddRange(System.Text.Encoding.Unicode.GetBytes(TournamentName));
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_TM_LOBBYINFO_RES2_TAG, body);
+            };
+
+            // LMCS_EnableTicketReq (nTournamentNo) -> LMSC_EnabelTicketRes (nTournamentNo,
+            // bIncludeFeeYN, nTicketCnt): the account's tickets that pay this tournament's buy-in.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_ENABLE_TICKET_REQ_TAG)] = (session, pk) =>
+            {
+                int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                int count = tournamentNo == TournamentNo ? JobsTournament.TicketCount(session.User, Buyin) : 0;
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(tournamentNo));
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(count));
+                session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_ENABLE_TICKET_RES_TAG, body);
+            };
+
             // LMCS_TLRegistrationReq (nTournamentNo, bRegistrationType, szBuyinPassword 8) ->
-            // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode): the listed
-            // tournament takes the registration, once (2, no such tournament, otherwise).
+            // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode). Types (MD_TRT_*):
+            // 1 buy-in + fee, 2 double (two buy-ins, one fee), 3 a ticket, 4 a ticket and a buy-in,
+            // 6 cancel (what was paid goes back). Errors: 2 no such tournament (or nothing to cancel),
+            // 3 started already, 5 already registered, 6 chips short, 10 no ticket for it.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                byte type = pk[HS_PK_HEADER.header_length + 4];
+                Account user = session.User;
+                JobsTournament.Tournament t = Scheduled;
+                byte error = 0;
+                lock (user)
+                    lock (t)
+                    {
+                        bool registered = t.Paid.ContainsKey(user);
+                        long money = type == FPDefineMC.MD_TRT_BUYIN ? Buyin + Fee : type == FPDefineMC.MD_TRT_DOUBLE_BUYIN ? 2 * Buyin + Fee
+                            : type == FPDefineMC.MD_TRT_DOUBLE_TICKET ? Buyin : 0;
+                        bool ticket = type == FPDefineMC.MD_TRT_TICKET || type == FPDefineMC.MD_TRT_DOUBLE_TICKET;
+                        if (tournamentNo != TournamentNo || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
+                            error = 2;
+                        else if (Started)
+                            error = 3;
+                        else if (type == FPDefineMC.MD_TRT_BUYIN_CANCEL)
+                        {
+                            (long paid, int ticketNo) = t.Paid[user];
+                            user.Money += paid;
+                            if (ticketNo != 0)
+                                lock (user.Tickets)
+                                    user.Tickets[ticketNo] = (user.Tickets.TryGetValue(ticketNo, out int n) ? n : 0) + 1;
+                            t.Paid.Remove(user);
+                            t.Players.Remove(user);
+                            user.Registrations.Remove(tournamentNo);
+                        }
+                        else if (registered)
+                            error = 5;
+                        else if (user.Money < money)
+                            error = 6;
+                        else
+                        {
+                            int ticketNo = ticket ? JobsTournament.SpendTicket(user, Buyin) : 0;
+                            if (ticket && ticketNo == 0)
+                                error = 10;
+                            else
+                            {
+                                user.Money -= money;
+                                t.Paid[user] = (money, ticketNo);
+                                t.Players.Add(user);
+                                user.Registrations.Add(tournamentNo);
+                            }
+                        }
+                    }
                 ArrayList body = new ArrayList();
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
-                body.Add(pk[HS_PK_HEADER.header_length + 4]);
-                body.Add(tournamentNo == TournamentNo ? (byte)0 : (byte)2);
-                if (tournamentNo == TournamentNo && !session.User.Registrations.Contains(tournamentNo))
-                    session.User.Registrations.Add(tournamentNo);
+                body.Add(type);
+                body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
             };
 
@@ -151,7 +313,7 @@ namespace StubServer
             // versions, platform, language, nTournamentNo, wTableNo, szUserID 51, szLoginToken 33,
             // nMCUserNo, bTakeMySeat) on the game connection ->
             // MPSC_ConnectRes (nUserNo) when the ID and token match the lobby login and the
-            // tournament is one the stand-in runs.
+            // tournament is one the stand-in runs; a Sit & Go's player then sits at its table.
             GameServerHost.LobbyAnswers[(33, 1)] = (session, pk) =>
             {
                 int at = HS_PK_HEADER.header_length;
@@ -162,6 +324,9 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
+                JobsTournament.Tournament t = tournamentNo == TournamentNo ? Scheduled : JobsTournament.Find(tournamentNo);
+                if (t != null && !t.Finished && t.Players.Contains(user))
+                    JobsTournament.Sit(session, t);
             };
         }
     }

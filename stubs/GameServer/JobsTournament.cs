@@ -1,0 +1,265 @@
+// Stand-in for the game's tournament server (J27-J30): the Sit & Go games and tournaments it runs, who
+// registered, the account's tickets spent on them, and the tournament's table on the game server.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace StubServer
+{
+    static class JobsTournament
+    {
+        // A ticket's number is its kind: the kind every account starts with pays a register money of
+        // 10000 (the 5-seat Sit & Go's and the scheduled tournament's buy-in); the kinds the ticket
+        // making gives are numbered by their value (30000 and up). The fee is a tenth of it.
+        internal const long TicketMoney = 10000;
+        static readonly long[] MakingValues = { 50, 100, 500, 1000, 3000, 5000, 10000, 15000, 30 };
+
+        internal static long TicketValue(int __no)
+        {
+            return __no >= 30000 ? __no : TicketMoney;
+        }
+
+        // How many tickets of this value the account holds.
+        internal static int TicketCount(Account __user, long __value)
+        {
+            lock (__user.Tickets)
+                return __user.Tickets.Where(k => TicketValue(k.Key) == __value).Sum(k => k.Value);
+        }
+
+        /// <summary>A Sit & Go game or a scheduled tournament: its option, seats, entry and players.</summary>
+        internal class Tournament
+        {
+            public int No;
+            public ushort OptionNo;
+            public int Seats;
+            public long Money;
+            public bool Finished;
+            public readonly List<Account> Players = new List<Account>();
+            // What each registered account paid: chips, and the ticket spent (its number, 0 for none).
+            public readonly Dictionary<Account, (long money, int ticketNo)> Paid = new Dictionary<Account, (long, int)>();
+        }
+
+        static readonly Dictionary<int, Tournament> Tournaments = new Dictionary<int, Tournament>();
+
+        // Play: the starting chips and the one blind level (small blind), short so that a game is
+        // over in a few hands; the prize pool (seats x register money) split by rank, in percent
+        // as UI_SitAndGo shows it (3 seats: all to the winner, 5: 70/30, 9: 50/30/20).
+        internal const long StartChips = 1000;
+        const long SmallBlind = 500;
+        const ushort LevelSeconds = 60;
+        static readonly Dictionary<int, int[]> Splits = new Dictionary<int, int[]> { { 3, new[] { 100 } }, { 5, new[] { 70, 30 } }, { 9, new[] { 50, 30, 20 } } };
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            // MPCS_LobbyInfoReq (36/162) at a tournament's table -> MPSC_LobbyInfoRes (36/163): the
+            // buy-ins (every seat), no rebuys or add-ons, the next level (the one level's blinds
+            // stay), one table left.
+            GameServerHost.LobbyAnswers[(36, 162)] = (session, pk) =>
+            {
+                Table table = Table.Of(session);
+                Tournament t = table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : Find(table.No);
+                if (t == null)
+                    return;
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+                body.AddRange(new byte[2 + 2]);
+                body.Add((byte)1);
+                body.AddRange(BitConverter.GetBytes(SmallBlind));
+                body.AddRange(BitConverter.GetBytes(SmallBlind * 2));
+                body.AddRange(BitConverter.GetBytes(0L));
+                body.AddRange(BitConverter.GetBytes((ushort)1));
+                session.Send(36, 163, body);
+            };
+
+            // LMCS_MEnableRegTourReq (nTicketNo) -> LMSC_M_EnabelRegTourRes (nTicketNo, wTournamentCnt,
+            // bSendAll, MS_M_EnableRegTourInfo...): the tournaments whose buy-in that ticket pays.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_ENABLE_REG_TOUR_REQ_TAG)] = (session, pk) =>
+            {
+                int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(no));
+                bool fits = TicketValue(no) == JobsC.Buyin;
+                body.AddRange(BitConverter.GetBytes((ushort)(fits ? 1 : 0)));
+                body.Add((byte)1);
+                if (fits)
+                    lock (JobsC.Scheduled)
+                    {
+                        body.AddRange(BitConverter.GetBytes(JobsC.Scheduled.No));
+                        body.AddRange(BitConverter.GetBytes((uint)JobsC.ScheduledStart.ToUnixTimeSeconds()));
+                        body.AddRange(BitConverter.GetBytes((uint)JobsC.ScheduledStart.ToUnixTimeSeconds()));
+                        body.AddRange(BitConverter.GetBytes(0L));
+                        body.Add((byte)0);
+                        body.AddRange(BitConverter.GetBytes((ushort)JobsC.Scheduled.Players.Count));
+                        body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);
+                        body.Add((byte)(JobsC.Scheduled.Players.Contains(session.User) ? 1 : 0));
+                    }
+                session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_ENABLE_REG_TOUR_RES_TAG, body);
+            };
+
+            // LMCS_TicketMakingListReq2 -> LMSC_TicketMakingListRes2 (bErrorCode, then the account's
+            // tickets of each value the making knows: 50, 100, 500, 1000, 3000, 5000, 10000, 15000 and
+            // 30 thousand).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_TICKET_MAKING_LIST_REQ2_TAG)] = (session, pk) =>
+            {
+                ArrayList body = new ArrayList();
+                body.Add((byte)0);
+                foreach (long value in MakingValues)
+                    body.AddRange(BitConverter.GetBytes(TicketCount(session.User, value * 1000)));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_TICKET_MAKING_LIST_RES2_TAG, body);
+            };
+
+            // LMCS_TicketMakingReq2 (bMixType, nMixValue, nSourceValue) -> LMSC_TicketMakingRes
+            // (bErrorCode, bResultType, nResultTicketValue): as many source tickets as the made value
+            // holds of them (two for the 30 thousand ones, as the making list asks) become one ticket
+            // of the made value; short of them, ER_NOT_ENOUGH_TICKET (12). Both mix types succeed.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_TICKET_MAKING_REQ_TAG2)] = (session, pk) =>
+            {
+                int at = HS_PK_HEADER.header_length;
+                int made = BitConverter.ToInt32(pk, at + 1);
+                int source = BitConverter.ToInt32(pk, at + 5);
+                int need = source == 30000 ? 2 : source > 0 ? made / source : 0;
+                Account user = session.User;
+                byte error = (byte)LMSC_TicketMakingRes.ErrorCode.ER_NOT_ENOUGH_TICKET;
+                lock (user.Tickets)
+                {
+                    if (need > 0 && source >= 30000 && made >= 30000 && TicketCount(user, source) >= need)
+                    {
+                        user.Tickets[source] -= need;
+                        if (user.Tickets[source] == 0)
+                            user.Tickets.Remove(source);
+                        user.Tickets[made] = (user.Tickets.TryGetValue(made, out int n) ? n : 0) + 1;
+                        error = (byte)LMSC_TicketMakingRes.ErrorCode.ER_NO;
+                    }
+                }
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.Add((byte)(error == 0 ? LMSC_TicketMakingRes.ResultType.RESULT_TYPE_NORMAL_SUCCESS : LMSC_TicketMakingRes.ResultType.RESULT_TYPE_FAILED));
+                body.AddRange(BitConverter.GetBytes(error == 0 ? made : 0));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_TICKET_MAKING_RES_TAG, body);
+            };
+        }
+
+        /// <summary>A new Sit & Go game of an option, with its first player registered.</summary>
+        internal static Tournament Open(int __no, ushort __optionNo, int __seats, long __money, Account __user)
+        {
+            Tournament t = new Tournament { No = __no, OptionNo = __optionNo, Seats = __seats, Money = __money };
+            t.Players.Add(__user);
+            __user.Registrations.Add(__no);
+            lock (Tournaments)
+                Tournaments[__no] = t;
+            return t;
+        }
+
+        internal static Tournament Find(int __no)
+        {
+            lock (Tournaments)
+            {
+                Tournament t;
+                return Tournaments.TryGetValue(__no, out t) ? t : null;
+            }
+        }
+
+        /// <summary>The Sit & Go game this account is registered for and that is not over, if any.</summary>
+        internal static Tournament SitAndGoOf(Account __user)
+        {
+            if (__user == null)
+                return null;
+            lock (Tournaments)
+                return Tournaments.Values.FirstOrDefault(t => t.OptionNo != 0 && !t.Finished && t.Players.Contains(__user));
+        }
+
+        /// <summary>
+        /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
+        /// table, then the tournament option (0x3065/0x201: running, seconds to the next level, one
+        /// level, no add-on), the level (35/116) and the standing (36/161); then the first hand starts.
+        /// </summary>
+        internal static void Sit(LobbySession __session, Tournament __t)
+        {
+            Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, StartChips, SmallBlind);
+            table.HandOver = tb => Next(__session, __t, tb);
+            table.Enter(__session, () =>
+            {
+                // A Sit & Go's option gives its register money (in thousands) as the rebuy money.
+                ArrayList option = new ArrayList();
+                option.Add((byte)0);
+                option.AddRange(BitConverter.GetBytes((uint)LevelSeconds));
+                option.Add((byte)1);
+                option.AddRange(BitConverter.GetBytes((uint)(__t.Money / 1000)));
+                option.AddRange(new byte[4 * 3 + 1 + 5]);
+                __session.Send(0x3065, 0x201, option);
+                ArrayList level = new ArrayList();
+                level.Add((byte)1);
+                level.AddRange(BitConverter.GetBytes(0L));
+                level.AddRange(BitConverter.GetBytes(SmallBlind));
+                level.AddRange(BitConverter.GetBytes(SmallBlind * 2));
+                level.AddRange(BitConverter.GetBytes(LevelSeconds));
+                __session.Send(35, 116, level);
+                SendSemiInfo(__session, __t, table.Stacks(__session));
+            });
+        }
+
+        // MPSC_SemiInfo (36/161): players left, entrants (every seat), the player's rank by chips, no break.
+        static void SendSemiInfo(LobbySession __session, Tournament __t, List<(bool mine, long chips)> __stacks)
+        {
+            long mine = __stacks.Where(x => x.mine).Select(x => x.chips).FirstOrDefault();
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes((ushort)__stacks.Count));
+            body.AddRange(BitConverter.GetBytes((ushort)__t.Seats));
+            body.AddRange(BitConverter.GetBytes((ushort)(1 + __stacks.Count(x => !x.mine && x.chips > mine))));
+            body.AddRange(BitConverter.GetBytes(0u));
+            __session.Send(36, 161, body);
+        }
+
+        // After a hand: play goes on while the player and another seat have chips; otherwise the
+        // player's rank (1 when alone with chips, else one behind those left), the prize of that rank
+        // paid to the account (MPSC_PrizeInfo3, 35/118), and the game is over for the account.
+        static bool Next(LobbySession __session, Tournament __t, Table __table)
+        {
+            List<(bool mine, long chips)> stacks = __table.Stacks(__session);
+            bool inPlay = stacks.Exists(x => x.mine);
+            if (inPlay && stacks.Count > 1)
+            {
+                SendSemiInfo(__session, __t, stacks);
+                return true;
+            }
+            int rank = inPlay ? 1 : stacks.Count + 1;
+            int[] split = Splits[__t.Seats];
+            long prize = rank <= split.Length ? __t.Seats * __t.Money / 100 * split[rank - 1] : 0;
+            Account user = __session.User;
+            lock (user)
+            {
+                user.Money += prize;
+                user.Registrations.Remove(__t.No);
+                __t.Finished = true;
+            }
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes((ushort)rank));
+            body.Add((byte)(prize > 0 ? 1 : 0));                        // bTicketType: chips, or no prize
+            body.AddRange(BitConverter.GetBytes(prize));
+            body.AddRange(new byte[101 * 2]);                           // no ticket name
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.Add((byte)1);
+            body.AddRange(BitConverter.GetBytes(0L));
+            body.Add(unchecked((byte)-1));                              // cTopRankSeatIdx: not the final table's end
+            body.Add((byte)0);                                          // bShowReEntry
+            __session.Send(35, 118, body);
+            return false;
+        }
+
+        /// <summary>Spends one of the account's tickets on an entry of this register money: the ticket's number, 0 when it has none for it.</summary>
+        internal static int SpendTicket(Account __user, long __money)
+        {
+            lock (__user.Tickets)
+            {
+                int no = __user.Tickets.Where(k => k.Value > 0 && TicketValue(k.Key) == __money).Select(k => k.Key).FirstOrDefault();
+                if (no == 0)
+                    return 0;
+                if (--__user.Tickets[no] == 0)
+                    __user.Tickets.Remove(no);
+                return no;
+            }
+        }
+    }
+}
