@@ -22,6 +22,7 @@ public partial class PlayerHost
         GoldView_Center center = LobbyPart(__screens[1].GetComponent<LobbyScene>(), 1, typeof(GoldCenterController)).GetComponent<GoldView_Center>();
         SetField(center.GetComponentInChildren<GoldItemControlHoldem>(true), "_RefItem", Row("Item_GoldHoldem", typeof(Item_GoldHoldem)));
         SetField(center.GetComponentInChildren<GoldItemControlOmaha>(true), "_RefItem", Row("Item_GoldOmaha", typeof(Item_GoldOmaha)));
+        BuildOFC(__screens);
     }
 
     // The create-room popup: its game-kind toggles (group 82, named by MakeRoom.GameKind.TYPE), the

@@ -3,9 +3,8 @@ using System.Reflection;
 using Xunit;
 
 // Jobs J22-J29 (own and private rooms, quick play, Sit & Go, tournaments) run through the program
-// against the server stand-in (default account player1, 1000000 chips). J25 (OFC) opens only from a
-// table option of game kind 6 in the lobby's list, which the stand-in doesn't offer: its test covers
-// the hand rule the OFC table plays by. J26 (seven-card) is reached by no code path: no test.
+// against the server stand-in (default account player1, 1000000 chips). J25 (OFC) is listed by no
+// lobby tab: its test joins the OFC option's table by the lobby's connect path. J26 (seven-card) is reached by no code path: no test.
 public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
@@ -154,18 +153,39 @@ public class JobsCTests
         }
     }
 
-    // J25: how many dealt cards the OFC player must place this turn: 13 of a 14-card fantasy-land
-    // hand, all of the first 5, else 2 (of the 3 pineapple cards); none placed yet, so the hand isn't done.
-    [Theory]
-    [InlineData(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14 }, 13)]
-    [InlineData(new byte[] { 17, 18, 19, 20, 21 }, 5)]
-    [InlineData(new byte[] { 33, 34, 35 }, 2)]
-    public void J25_OfcCardsToPlaceFollowTheDealtHand(byte[] hand, int toPlace)
+    // J25: no lobby list shows an OFC option (kind 6): the client's option list keeps no kind-6 option
+    // and its channel and room lists filter it out. The lobby's connect path (as Item_Sub.ConnectTable
+    // joins a listed table) with the game server the lobby lists for kind 6 opens the OFC option's
+    // table (601); the player sits at seat 1 (the house holds seat 0), places each turn's cards with
+    // the auto-move and confirm buttons, and the stand-in scores the thirteen-card boards row by row.
+    [Fact]
+    public void J25_AnOfcHandIsPlacedAndScoredByItsRows()
     {
-        OFCCardArea area = new UnityEngine.GameObject("OFCCardArea").AddComponent<OFCCardArea>();
-        area.SetHandListReg(new System.Collections.Generic.List<byte>(hand));
-        Assert.Equal(toPlace, area.GetBoardDeployCnt());
-        Assert.Equal(1, area.CheckHandCard());
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            object data = run.Static("DataHelper", "Instance");
+            dynamic servers = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("GameServerList")).Invoke(data, null);
+            dynamic gs = servers.Find((byte)6);
+            dynamic connect = run.Type("ClassSingleton`1").MakeGenericType(run.Type("ConnectGameInfo")).GetProperty("Instance").GetValue(null);
+            connect.ConnectGameServerInfo(gs, (ushort)601, (byte)6, (byte)6, (byte)0, (byte)1, (ushort)601, 0, null);
+            Assert.True(run.Run(() => run.OpenScene == "OFC", 300));
+            dynamic game = null;
+            Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game._UserManager._arrUserData[1]._CardArea._arrBCard.Length == 13, 60));
+            run.Run(() => false, 10);
+            long money = run.Server.FindAccount("player1").Money;
+            game._UserManager._arrUserData[1].OnClickSitButton();
+            dynamic buttons = game._ButtonController;
+            for (int turn = 1; turn <= 5; turn++)
+            {
+                Assert.True(run.Run(() => buttons._btnAutoMove.gameObject.activeSelf, 200), "turn " + turn);
+                run.Click(buttons._btnAutoMove);
+                Assert.True(run.Run(() => buttons._btnConfirm.gameObject.activeSelf, 60), "confirm " + turn);
+                run.Click(buttons._btnConfirm);
+                Assert.True(run.Run(() => run.ServerSawCount("packet 4102/273") == turn, 60));
+            }
+            Assert.True(run.Run(() => run.ServerSaw("x"), 300));
+        }
     }
 
     // J27: a Sit & Go row of the lobby (the stand-in runs option 7: 10000 + 1000 fee, 6 seats): an

@@ -8,11 +8,11 @@ namespace StubServer
 {
     static class JobsB
     {
-        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha, 24/25 their gold
-        // rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
+        // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha, 6 OFC, 24/25 their
+        // gold rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
         // numbered as the option; any table number a game connection names is served (own rooms,
         // tournaments too).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (2401, 24, 100), (2501, 25, 100) };
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (601, 6, 50), (2401, 24, 100), (2501, 25, 100) };
 
         // The game server of a game kind (one per kind offered, all this listener): numbered as the kind.
         public static byte GSNo(byte __siNo)
@@ -118,9 +118,14 @@ namespace StubServer
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
-                // Then the table: an option's table plays as the option says, a room as it was made (JobsRooms), any other number as Hold'em.
+                // Then the table: an option's table plays as the option says (OFC's: JobsOFC), a room as it was made (JobsRooms), any other number as Hold'em.
                 ushort tableNo = BitConverter.ToUInt16(pk, at + 8);
                 var o = Array.Find(Options, x => x.no == tableNo);
+                if (o.siNo == FPDefine.MD_CLIENTTYPE_OFC)
+                {
+                    OfcTable.Get(session.Host, tableNo, o.seed).Join(session);
+                    return;
+                }
                 Table.Get(session.Host, tableNo, FPDefine.IS_GAMEKIND_OMAHA(o.siNo), Seed(tableNo)).Join(session);
             };
         }

@@ -33,6 +33,8 @@ namespace StubServer
                 Table table = Table.Of(session);
                 if (table != null)
                     __answer(table, session, pk);
+                else
+                    OfcTable.Of(session)?.OnShared(__hWord, __lWord, session, pk);
             };
         }
     }

@@ -1,0 +1,79 @@
+// The host's part of MainScene for the OFC table (J25): the table screen's OFC prefab (refOFCGameScene) as the
+// code reads it: OFCGame with its UserManager (three OFC seats, their score boards and dealer positions), each
+// seat's card area (13 board cards, the hand, the row labels) and the OFC buttons, with blank art.
+using System;
+using UnityEngine;
+
+public partial class PlayerHost
+{
+    // Called from BuildRooms: the OFC table is one more table the lobby's channel options can open.
+    static void BuildOFC(GameObject[] __screens)
+    {
+        GameObject game = EngineHost.NewPrefab("OFCGame");
+        OFCGame ofc = game.AddComponent<OFCGame>();
+        ofc.enabled = false;
+        UserManager users = Part<UserManager>(game, "UserManager");
+        EventOFCButtonController buttons = Part<EventOFCButtonController>(game, "EventOFCButtonController");
+        ofc._UserManager = users;
+        ofc._ButtonController = buttons;
+        users._EvtButtonController = buttons;
+        buttons._UserManager = users;
+        users._objDealer = Child(game, "Dealer");
+        users._objDealer.AddComponent<TweenPosition>();
+        users._vecDealer = new Vector3[3];
+        users._arrUserScore = new UserScore[3];
+        users._arrUserData = new OFCUser[3];
+        GameObject card = EngineHost.NewPrefab("OFCCard");
+        card.AddComponent<OFCCard>();
+        for (int i = 0; i < 3; i++)
+        {
+            UserScore score = Part<UserScore>(game, "UserScore" + i);
+            score._lblFrontScore = Parts<UILabel>(score.gameObject, "FrontScore", 3);
+            score._sprFrontScore = Parts<UISprite>(score.gameObject, "FrontScoreBG", 3);
+            score._lblBackScore = Parts<UILabel>(score.gameObject, "BackScore", 3);
+            score._sprBackScore = Parts<UISprite>(score.gameObject, "BackScoreBG", 3);
+            users._arrUserScore[i] = score;
+            OFCUser user = Part<OFCUser>(users.gameObject, "OFCUser" + i);
+            user._UserArea = Part<OFCUserArea>(user.gameObject, "UserArea");
+            user._CardArea = CardArea(user.gameObject, card, buttons.gameObject);
+            users._arrUserData[i] = user;
+        }
+        // The thrown-away cards the buttons' panel shows, and its buttons' handlers.
+        buttons._arrThrowAwayCard = new OFCCard[4];
+        for (int i = 0; i < 4; i++)
+            buttons._arrThrowAwayCard[i] = Part<OFCCard>(buttons.gameObject, "ThrowAwayCard" + i);
+        buttons._btnAutoMove = Button(buttons, "BtnAutoMove", "OnAutoMove");
+        buttons._btnConfirm = Button(buttons, "BtnConfirm", "OnConfirm");
+        buttons._btnUnder = Button(buttons, "BtnUnder", "OnUnder");
+        buttons._btnAddOn = Button(buttons, "BtnAddOn", "OnAddOn");
+        // Hidden until a turn's cards are dealt (UpdateButtonCheck shows them).
+        buttons._btnAutoMove.gameObject.SetActive(false);
+        buttons._btnConfirm.gameObject.SetActive(false);
+        buttons._btnUnder.gameObject.SetActive(false);
+        __screens[2].GetComponent<GameSceneManager>().refOFCGameScene = game;
+    }
+
+    // A seat's card area: the 13 board places (bottom 0-4, middle 5-9, top 10-12), the hand's grid,
+    // the rows' hand names, their backgrounds and scores; its card events go to the OFC buttons.
+    static OFCCardArea CardArea(GameObject __user, GameObject __card, GameObject __buttons)
+    {
+        OFCCardArea area = Part<OFCCardArea>(__user, "CardArea");
+        area._arrBCard = Parts<OFCCard>(area.gameObject, "BCard", 13);
+        area._refOFCCard = __card;
+        area._refMoveCard = __card;
+        area._objCardEventObject = __buttons;
+        area._gridHand = Part<UIGrid>(area.gameObject, "Hand");
+        area._trHand = area._gridHand.transform;
+        area._lblHandHi = Parts<UILabel>(area.gameObject, "HandHi", 3);
+        area._sprHandHiBG = Parts<UISprite>(area.gameObject, "HandHiBG", 3);
+        area._lblScore = Parts<UILabel>(area.gameObject, "Score", 3);
+        return area;
+    }
+
+    static UIButton Button(MonoBehaviour __owner, string __name, string __handler)
+    {
+        UIButton button = Part<UIButton>(__owner.gameObject, __name);
+        button.onClick.Add(new EventDelegate(__owner, __handler));
+        return button;
+    }
+}
