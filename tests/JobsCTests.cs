@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -100,6 +101,13 @@ public class JobsCTests
         }
     }
 
+    // The board the OFC table (601) of the stand-in holds for this user.
+    static byte[] OfcBoard(ProgramRun run, int userNo)
+    {
+        object server = run.Server;
+        return (byte[])server.GetType().Assembly.GetType("StubServer.OfcTable").GetMethod("BoardOf").Invoke(null, new object[] { server, 601, userNo });
+    }
+
     // Leaves the table by its exit button and the box that asks first, back to the lobby.
     static void LeaveTable(ProgramRun run)
     {
@@ -184,7 +192,21 @@ public class JobsCTests
                 run.Click(buttons._btnConfirm);
                 Assert.True(run.Run(() => run.ServerSawCount("packet 4102/273") == turn, 60));
             }
-            Assert.True(run.Run(() => run.ServerSaw("x"), 300));
+            // The board the stand-in took is the one the seat shows, all 13 places filled.
+            dynamic users = game._UserManager;
+            byte[] board = OfcBoard(run, 1001);
+            Assert.Equal(13, board.Distinct().Count(c => c != 0));
+            for (int i = 0; i < 13; i++)
+                Assert.Equal(board[i], (byte)users._arrUserData[1]._CardArea._arrBCard[i]._bCardNum);
+            // The result: my rows against the house (bottom, middle, top, scoop bonus), shown on my
+            // score board (panel 0) once the result has played; each point moves the seed (50).
+            Assert.True(run.Run(() => (bool)users.GetResutAnimation(), 100));
+            Assert.True(run.Run(() => !(bool)users.GetResutAnimation(), 300));
+            int total = (int)users._nScore[1, 0, 0] + (int)users._nScore[1, 0, 1] + (int)users._nScore[1, 0, 2] + (int)users._nScore[1, 0, 3];
+            Assert.Equal(total > 0 ? "+" + total : total.ToString(), (string)users._arrUserScore[0]._lblTotalScore.text);
+            Assert.Equal(money - 5000, (long)run.Server.FindAccount("player1").Money);
+            LeaveTable(run);
+            Assert.Equal(money + total * 50, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
