@@ -1,7 +1,6 @@
 // The host's part of MainScene for the OFC table (J25): the table screen's OFC prefab (refOFCGameScene) as the
 // code reads it: OFCGame with its UserManager (three OFC seats, their score boards and dealer positions), each
-// seat's card area (13 board cards, the hand, the row labels) and the OFC buttons, with blank art.
-using System;
+// seat's sit button and card area (13 board cards, the hand, the row labels) and the OFC buttons, with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -35,6 +34,7 @@ public partial class PlayerHost
             users._arrUserScore[i] = score;
             OFCUser user = Part<OFCUser>(users.gameObject, "OFCUser" + i);
             user._UserArea = Part<OFCUserArea>(user.gameObject, "UserArea");
+            user._UserArea._objSitButton = Button(user._UserArea, "SitButton", "OnClickSitButton").gameObject;
             user._CardArea = CardArea(user.gameObject, card, buttons.gameObject);
             users._arrUserData[i] = user;
         }

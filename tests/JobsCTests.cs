@@ -182,7 +182,9 @@ public class JobsCTests
             Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game._UserManager._arrUserData[1]._CardArea._arrBCard.Length == 13, 60));
             run.Run(() => false, 10);
             long money = run.Server.FindAccount("player1").Money;
-            game._UserManager._arrUserData[1].OnClickSitButton();
+            dynamic sit = game._UserManager._arrUserData[1]._UserArea._objSitButton;
+            Assert.True((bool)sit.activeSelf);
+            run.Click(sit);
             dynamic buttons = game._ButtonController;
             for (int turn = 1; turn <= 5; turn++)
             {
