@@ -52,7 +52,7 @@ public class JobsBTests
     }
 
     // The tab bar asks for its tab's lists once its slide ends: the first tab (event) by itself at the
-    // start, the omaha tab when pressed, whose list rows then slide in showing the offered option (301);
+    // start, the omaha tab when pressed, whose list rows then slide in showing the offered options (301, 302);
     // the land button then switches to the gold lobby, which asks for its hold'em list.
     [Fact]
     public void J15_ALobbyTabFillsItsRowsAndTheLandButtonOpensTheGoldLobby()
@@ -67,8 +67,9 @@ public class JobsBTests
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.Equal(3, Packet(run, 20490, 45059)[10]);
             dynamic rows = view._omahaListController.wrapper.transform;
-            Assert.True(run.Run(() => rows.childCount == 1 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
-            dynamic row = rows.GetChild(0).GetComponent(run.Type("Item_Chanel"));
+            Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
+            // The higher stake first (302), then 301.
+            dynamic row = rows.GetChild(1).GetComponent(run.Type("Item_Chanel"));
             Assert.Equal(301, (int)row.GetOptionNo());
             dynamic money = run.Find("GameManager");
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
@@ -129,22 +130,6 @@ public class JobsBTests
         }
     }
 
-    [Fact]
-    public void J20_LeavingTheTableAsksFirstAndThenReturnsToTheLobby()
-    {
-        using (var run = new ProgramRun())
-        {
-            JoinTable(run, 101, "HoldemGame");
-            run.Find("GameSceneManager").gameUI.OnClick_Exit();
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            Assert.Equal("STRING_BASEGAME_EXIT", (string)popup.lblMessage.text);          // the string table's text: its key
-            Assert.Equal("HoldemGame", run.OpenScene);
-            popup.OnOkButton();
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
-        }
-    }
-
     // Joins the option's table and sits at a seat by its sit button (after the daily-loss check),
     // then waits for the buy-in popup the seat-down opens.
     static dynamic SitDown(ProgramRun run, int optionNo, string scene, int seat)
@@ -179,6 +164,130 @@ public class JobsBTests
             Assert.Equal(100000L, BitConverter.ToInt64(Packet(run, 19, 53), 11));
             Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == 1000000L - 100000L, 100));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 900000L, 200));
+        }
+    }
+
+    // Sits with the default buy-in (the popup's OK) and plays the dealt hand: at each turn the
+    // bet controller's call or check button, or fold; returns once the hand is settled.
+    static dynamic PlayHand(ProgramRun run, int optionNo, string scene, bool fold)
+    {
+        dynamic popup = SitDown(run, optionNo, scene, 3);
+        run.Run(() => false, 2);
+        run.Click(ProgramRun.Field(popup, "_btn_OK"));
+        dynamic bet = null;
+        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
+        int turns = 0;
+        Assert.True(run.Run(() =>
+        {
+            if (run.ServerSaw("packet 3/70"))
+                return true;
+            foreach (string button in fold ? new[] { "_objFold" } : new[] { "_objCheck", "_objCall" })
+            {
+                dynamic go = ProgramRun.Field(bet, button);
+                if (go.activeSelf)
+                {
+                    turns++;
+                    run.Click(go);
+                    break;
+                }
+            }
+            return false;
+        }, 900), "turns " + turns);
+        return bet;
+    }
+
+    // The hand just played, as the table's hand history fixed it at the stage clear.
+    static dynamic LastHand(ProgramRun run)
+    {
+        Assert.True(run.Run(() => (int)run.Static("HandHistoryData", "GetFixedHandHistoryCount") > 0, 200));
+        return run.Static("HandHistoryData", "fixedHandHistoryDatas").GetItem(0);
+    }
+
+    // Plays a hand checked down: seat 0 (the house) deals, posts the small blind and calls; the
+    // player at seat 3 checks the big blind and each street (four answers of the game's group).
+    // The hand is kept with its full board and the player's ranked hand.
+    static dynamic CheckedDown(ProgramRun run, int optionNo, string scene, int hWord)
+    {
+        PlayHand(run, optionNo, scene, false);
+        Assert.Equal(4, run.ServerSawCount("packet " + hWord + "/280"));
+        dynamic hand = LastHand(run);
+        Assert.DoesNotContain((byte)0, (byte[])hand.bArrBCard);
+        Assert.True(hand.arrHistoryUserInfo[3].IsMe);
+        Assert.NotEqual(0u, (uint)hand.arrHistoryUserInfo[3].board1.dwHand);
+        return hand;
+    }
+
+    [Fact]
+    public void J18_AHoldemHandCheckedDownShowsTheBoardAndTheResult()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic hand = CheckedDown(run, 101, "HoldemGame", 4097);
+            Assert.Equal(200L, (long)hand.lTotalPot);
+            Assert.NotEqual(0, (int)hand.arrHistoryUserInfo[3].bArrPCard[1]);
+            Assert.NotEqual("NONE", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
+        }
+    }
+
+    [Fact]
+    public void J20_AFoldedHandLostTheBlindAndLeavingReturnsTheRestToTheAccount()
+    {
+        using (var run = new ProgramRun())
+        {
+            PlayHand(run, 101, "HoldemGame", true);
+            dynamic hand = LastHand(run);
+            Assert.Equal("FOLD", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
+            Assert.Equal(1000000L - 5000L, (long)run.Server.FindAccount("player1").Money);
+            run.Find("GameSceneManager").gameUI.OnClick_Exit();
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
+            Assert.Equal("STRING_BASEGAME_EXIT", (string)popup.lblMessage.text);          // the string table's text: its key
+            run.Click(popup.goButtons[0]);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+            Assert.True(run.ServerSaw("packet 1/3"));
+            // The next hand had started: the player, now the dealer, left its small blind too.
+            Assert.Equal(1000000L - 100L - 50L, (long)run.Server.FindAccount("player1").Money);
+        }
+    }
+
+    [Fact]
+    public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic hand = CheckedDown(run, 301, "OmahaGame", 4099);
+            Assert.DoesNotContain((byte)0, (byte[])hand.arrHistoryUserInfo[3].bArrPCard);
+        }
+    }
+
+    [Fact]
+    public void J21_TheHandHistoryButtonShowsTheHandJustPlayed()
+    {
+        using (var run = new ProgramRun())
+        {
+            PlayHand(run, 101, "HoldemGame", false);
+            LastHand(run);
+            dynamic gameUI = run.Find("GameSceneManager").gameUI;
+            run.Click(gameUI.btn_HandHistory);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("HandHistoryPopup")) != null, 100));
+            run.Run(() => false, 2);
+            // A row for each of the two players, with its hole cards and the board.
+            dynamic grid = ProgramRun.Field(popup, "_grid");
+            Assert.Equal(2, (int)grid.childCount);
+            // Faces, not the card back: the cards of the showdown.
+            string back = (string)run.Static("GameManager", "Instance").strCardBackFileName;
+            for (int i = 0; i < 2; i++)
+            {
+                dynamic row = grid.GetChild(i).GetComponent(run.Type("itemHandHistory"));
+                dynamic cards = ProgramRun.Field(row, "_arrSprPCard");
+                Assert.True((bool)cards[1].gameObject.activeSelf);
+                Assert.NotEqual(back, (string)cards[1].spriteName);
+                Assert.NotEmpty((string)cards[1].spriteName);
+                dynamic board = ProgramRun.Field(row, "_arrSprBCard");
+                Assert.NotEqual(back, (string)board[4].spriteName);
+                Assert.NotEmpty((string)board[4].spriteName);
+            }
         }
     }
 

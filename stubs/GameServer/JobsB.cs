@@ -11,8 +11,9 @@ namespace StubServer
         // The cash-table options the lobby offers: option no, SINo (1 Holdem, 3 Omaha, 6 OFC, 24/25 their
         // gold rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
         // numbered as the option; any table number a game connection names is served (own rooms,
-        // tournaments too).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (601, 6, 50), (2401, 24, 100), (2501, 25, 100) };
+        // tournaments too). Two Hold'em and two Omaha stakes, as the table-change panel steps to a
+        // neighbouring one.
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (302, 3, 500), (601, 6, 50), (2401, 24, 100), (2501, 25, 100) };
 
         // The game server of a game kind (one per kind offered, all this listener): numbered as the kind.
         public static byte GSNo(byte __siNo)

@@ -19,7 +19,11 @@ namespace StubServer
             On(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPCS_ACCOUNT_REQ_TAG, (t, s, pk) => t.OnBuyin(s, BitConverter.ToInt64(pk, at + 1)));
             // MPCS_HO_SelectRes / MPCS_OH_SelectRes (dwBtnFlags, n64Bet, dwTableActionID).
             foreach (int hw in new[] { FPPacketHO.HPD_HO, FPPacketOH.HPD_OH })
+            {
                 On(hw, FPPacketHO.MPCS_HO_SELECT_RES_TAG, (t, s, pk) => t.OnSelect(s, BitConverter.ToUInt32(pk, at), BitConverter.ToInt64(pk, at + 4), BitConverter.ToUInt32(pk, at + 12)));
+                // MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat).
+                On(hw, FPPacketHO.MPBT_HO_CHECKOPTION_INFO_TAG, (t, s, pk) => t.OnCheckOption(s, pk[at], pk[at + 1]));
+            }
             On(FPPacket.HPD_PLAY, FPPacket.MPCS_STAGE_END_RES_TAG, (t, s, pk) => t.OnStageEnd(s));
             On(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG, (t, s, pk) => t.OnClose(s));
             On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => t.PassOn(pk));
@@ -58,6 +62,7 @@ namespace StubServer
             public bool InHand;
             public bool Folded;
             public bool Acted;
+            public bool SitOut;
             public byte[] Cards;
         }
 
@@ -249,7 +254,7 @@ namespace StubServer
                 if (mine != null || __seat < 0 || __seat >= _seats || _seat[__seat] != null || __session.User == null)
                     return;
                 Account user = __session.User;
-                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = user.Id };
+                Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = string.IsNullOrEmpty(user.Nickname) ? user.Id : user.Nickname };
                 _seat[__seat] = s;
                 ArrayList down = new ArrayList();
                 down.Add((byte)s.No);
@@ -312,7 +317,7 @@ namespace StubServer
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(0L));
-            body.AddRange(BitConverter.GetBytes(0L));
+            body.AddRange(BitConverter.GetBytes(__s.User.Gold));
             __s.Session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
         }
 
@@ -347,6 +352,27 @@ namespace StubServer
             }
         }
 
+        /// <summary>
+        /// MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat): told back to the
+        /// table with the seat; type 2 (sit out next hand) keeps the seat out of the hands until it
+        /// is unticked (I'm back), when a hand starts if none is running.
+        /// </summary>
+        public void OnCheckOption(LobbySession __session, byte __type, byte __check)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s == null)
+                    return;
+                Broadcast(_hw, FPPacketHO.MPBT_HO_CHECKOPTION_INFO_TAG, new ArrayList(new[] { __type, __check, (byte)s.No }));
+                if (__type != (byte)MPBT_HO_CheckOptionInfo.Type.eCI_SITOUTNEXTHAND)
+                    return;
+                s.SitOut = __check != 0;
+                if (!s.SitOut && _turn < 0 && !_waitEnd)
+                    StartHand();
+            }
+        }
+
         /// <summary>A chat or emoticon (MPBT_SysMsg, MPBT_DefinedMsg) passed on to everyone at the table.</summary>
         public void PassOn(byte[] __pk)
         {
@@ -372,7 +398,7 @@ namespace StubServer
         {
             if (_seat[0] != null && _seat[0].Chips < BBlind)
                 _seat[0].Chips = BuyinMax;
-            List<Seat> players = Seated.Where(s => s.Chips >= BBlind).ToList();
+            List<Seat> players = Seated.Where(s => s.Chips >= BBlind && !s.SitOut).ToList();
             if (players.Count < 2)
                 return;
             _stageNo++;
@@ -684,8 +710,12 @@ namespace StubServer
                     long score = rank;
                     foreach (int v in values.OrderByDescending(v => values.Count(w => w == v)).ThenByDescending(v => v))
                         score = score * 16 + v;
+                    // The client reads the five as indexes (TableCardInfo.GetHICard): Hold'em 0-1 the
+                    // hole cards and 2-6 the board; Omaha two hole indexes, then three board indexes.
+                    int[] picked = Enumerable.Range(0, all.Length).Where(i => (mask & 1 << i) != 0).ToArray();
+                    byte[] indexes = picked.Select((i, n) => (byte)(__omaha && n >= 2 ? i - __hole.Length : i)).ToArray();
                     if (score > top.score)
-                        top = (score, Flags[rank], five);
+                        top = (score, Flags[rank], indexes);
                 }
                 return top;
             }
