@@ -329,7 +329,8 @@ namespace StubServer
 
         /// <summary>
         /// MPCS_OFC_MakingHandRes: the player's board after the turn. Taken when it keeps the cards
-        /// already placed and adds the dealt cards (all five in the first turn, two of three later);
+        /// already placed and adds the dealt cards (all five in the first turn, two of three later)
+        /// where the last move put them;
         /// shown to the table (MPSC_OFC_MakingHandInfo 0x112) with the house's board. When every
         /// player has placed, the next turn, or after the fifth the result.
         /// </summary>
@@ -340,7 +341,8 @@ namespace StubServer
                 return;
             byte[] added = __board.Where((c, i) => c != 0 && s.Board[i] == 0).ToArray();
             bool kept = s.Board.Select((c, i) => c == 0 || __board[i] == c).All(b => b);
-            if (!kept || added.Length != (_turn == 0 ? 5 : 2) || added.Any(c => !s.Hand.Contains(c)))
+            bool moved = s.Hand.Select((c, i) => s.HandPos[i] == 0 || __board[s.HandPos[i] - 1] == c).All(b => b);
+            if (!kept || !moved || added.Length != (_turn == 0 ? 5 : 2) || added.Any(c => !s.Hand.Contains(c)))
                 return;
             s.Board = __board;
             s.Hand = new byte[0];

@@ -37,7 +37,7 @@ namespace StubServer
                 Table table = Table.Of(session);
                 if (table != null)
                     __answer(table, session, pk);
-                else
+                else    // a connection at an OFC table (JobsOFC)
                     OfcTable.Of(session)?.OnShared(__hWord, __lWord, session, pk);
             };
         }
