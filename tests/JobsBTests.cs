@@ -64,8 +64,9 @@ public class JobsBTests
             dynamic view = run.Find("View_Main");
             int asked = run.ServerSawCount("packet 20490/45059");
             run.Press(run.LobbyTab(2));
-            Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
-            Assert.Equal(3, Packet(run, 20490, 45059)[10]);
+            // (With the monthly arena on, the first tab's arena info asks for the arena's list too.)
+            Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
+                .Where(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059).Skip(asked).Any(p => p[10] == 3), 100));
             dynamic rows = view._omahaListController.wrapper.transform;
             Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
             // The higher stake first (302), then 301.

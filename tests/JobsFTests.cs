@@ -6,31 +6,6 @@ using Xunit;
 public class JobsFTests
 {
 
-    // A scene object under parent (null: at the root).
-    static dynamic NewObject(ProgramRun run, string name, dynamic parent)
-    {
-        dynamic go = Activator.CreateInstance(run.EngineType("GameObject"), name);
-        if (parent != null)
-            go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    // An array field of a prefab's script filled with new child objects (or their scripts of the field's element type).
-    static void Fill(ProgramRun run, object script, string field, int count)
-    {
-        FieldInfo f = null;
-        for (Type t = script.GetType(); f == null; t = t.BaseType)
-            f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-        Type element = f.FieldType.GetElementType();
-        Array items = Array.CreateInstance(element, count);
-        for (int i = 0; i < count; i++)
-        {
-            dynamic go = NewObject(run, field + i, ((dynamic)script).gameObject);
-            items.SetValue(element == run.EngineType("GameObject") ? go : go.AddComponent(element), i);
-        }
-        f.SetValue(script, items);
-    }
-
     // The first packet (hWord, lWord) the server stand-in got, header included.
     static byte[] Packet(ProgramRun run, int hWord, int lWord)
     {
@@ -49,101 +24,146 @@ public class JobsFTests
     }
 
     [Fact]
-    public void J46_ProfileButtonAsksForTheStatisticsAndProfileAndShowsTheAccountsProfile()
+    public void J46_ProfileShowsTheAccountsStatusTextAndTheConfigPanelChangesIt()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
+            dynamic user = run.Server.FindAccount("player1");
+            user.Thinking = "Feeling lucky";
+            user.Avatars.Add("A7");
             run.Find("TopController").OnClick_btnProfile();
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null, 300));
+            Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
             Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
-            Assert.True(run.RunUntilServerSaw("api_UserProfileView_Get.asp"));
             // LMCS_AllStatisticsReq, LMCS_UserProfileReq and LMCS_GoldUserProfileReq, each for the own user number.
             foreach (int tag in new[] { 24650, 24585, 24652 })
                 Assert.Equal(1001, BitConverter.ToInt32(Packet(run, 20485, tag), 10));
+            // The config button opens the panel; a new text typed there is sent when it closes.
+            run.Click(popup.btnConfig);
+            // The panel lists the avatars owned after the Facebook slot.
+            dynamic grid = ProgramRun.Field(popup.profileConfigPanel, "_grid_AvatarList").transform;
+            Assert.True(run.Run(() => (int)grid.childCount == 2, 100));
+            Assert.True(run.ServerSaw("api_UserAvatarList_get.asp?USN=1001"));
+            ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay").value = "All in tonight";
+            run.Click(popup.btnConfig);
+            Assert.True(run.Run(() => (string)user.Thinking == "All in tonight", 100));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "All in tonight", 100));
         }
     }
 
     [Fact]
-    public void J47_SocialButtonAsksForTheBuddyListWithTheLoginAndShowsNoFriends()
+    public void J47_FriendListShowsTheAccountsFriendsAndAPresentReachesTheFriendsInbox()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3");
+        try
         {
-            run.StartInLobby();
-            run.Find("BottomController").OnClick_btnSocial();
-            Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
-            string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
-            Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
-            dynamic friends = run.Find("Social_FriendList");
-            Assert.True(run.Run(() => (string)friends.lbl_Msg_NoUser.text == "STRING_POPUP_SOCIAL_FRIENDS_NO_FRIEDNS", 100));
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic friend = run.Server.FindAccount("player2");
+                run.Server.FindAccount("player1").Friends.Add(1002);
+                friend.Friends.Add(1001);
+                run.Find("BottomController").OnClick_btnSocial();
+                Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
+                string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
+                Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
+                // One row, the friend (player3 is no friend), offline.
+                dynamic rows = run.Find("Social_FriendList")._listWrapper.transform;
+                dynamic row = null;
+                Assert.True(run.Run(() => (int)rows.childCount > 0 && (row = rows.GetChild(0).GetComponent(run.Type("Item_SocialUser"))) != null
+                    && (string)ProgramRun.Field(row, "lbl_name").text == "player2", 200));
+                Assert.Equal(1, (int)rows.childCount);
+                Assert.Equal(0, (int)row.GetInfo().iStateLogin);
+                // A present of chips: the friend's inbox holds it, from the user.
+                row.OnClick_PresentChip();
+                Assert.True(run.RunUntilServerSaw("api_UserInboxSend_Set.asp?BoxType=2&PostType=2&USN=1002&SendUSN=1001", 100));
+                Assert.True(run.Run(() => (int)friend.Inbox.Count == 2, 100));
+                Assert.Equal(1001, (int)friend.Inbox[1].SenderNo);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
         }
     }
 
     [Fact]
-    public void J48_GiftTabListsTheAccountsGiftsAndCollectAllCollectsThem()
+    public void J48_GiftTabListsTheAccountsGiftsCollectsOneAndThenTheRest()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
+            dynamic user = run.Server.FindAccount("player1");
+            // Beside the operator's welcome gift (10,000), a friend's present of 5,000.
+            dynamic present = Activator.CreateInstance(((object)user.Inbox[0]).GetType());
+            present.Seq = 2;
+            present.PostType = 2;
+            present.SenderNo = 1002;
+            present.Count = 5000L;
+            present.Sender = "player2";
+            present.Title = "player2";
+            user.Inbox.Add(present);
             run.Find("BottomController").OnClick_btnInbox();
-            // The popup's prefab holds its tabs; the gift tab shows on open.
-            dynamic popup = run.Find("InBoxPopup");
-            Array tabs = Array.CreateInstance(run.Type("BaseTabInbox"), 1);
-            dynamic tab = NewObject(run, "Tab_Gift", popup.gameObject);
-            tabs.SetValue(tab.AddComponent(run.Type("GiftTabInbox")), 0);
-            Fill(run, ((dynamic)tabs.GetValue(0)).refMessage, "_arrOjbectType", 6);
-            // The tab's object holds only the rows; what it refers to sits beside it.
-            dynamic content = NewObject(run, "Content", popup.gameObject);
-            while ((int)tab.transform.childCount > 0)
-                tab.transform.GetChild(0).SetParent(content.transform, false);
-            popup._arrTab = (dynamic)tabs;
-            dynamic gift = tabs.GetValue(0);
-            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 300));
+            dynamic gift = null;
+            Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "2", 300));
             Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
+            // The friend's present shows the gift layout with its title; collecting it credits it and the list shrinks.
+            dynamic row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
+            Assert.True((bool)row._arrOjbectType[4].activeSelf);
+            Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
+                (string)ProgramRun.Field(row, "_lblTitle").text);
+            row.OnClickCollect();
+            Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
+            Assert.Equal(1005000L, (long)user.Money);
+            // Collect all takes the rest.
             gift.OnClickDeleteAll();
             Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
-            Assert.True(run.Run(() => (bool)((dynamic)ProgramRun.Field(gift, "_presentPopup")).gameObject.activeSelf, 300));
-            Assert.Equal(0, ((System.Collections.ICollection)run.Type("InBoxPopup").GetField("_listApiDataGift").GetValue(null)).Count);
+            Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
+            Assert.Equal(0, (int)user.Inbox.Count);
         }
     }
 
     [Fact]
-    public void J49_OptionToggleSavesTheOptionMaskAndSendsTheProfileSetting()
+    public void J49_OptionRadiosFlipTheirOwnBitsTellTheServerTheProfileSettingAndTheBackKeyCloses()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
             run.Find("BottomController").OnClick_btnProfile();
-            // The prefab's radio buttons: 13 options, each an on and an off object.
-            dynamic left = ProgramRun.Field(run.Find("OptionPopup"), "leftTab");
-            Fill(run, left, "arrGameOptionRadioObjectButton", 13);
-            foreach (object radio in (Array)ProgramRun.Field(left, "arrGameOptionRadioObjectButton"))
-                Fill(run, radio, "_arrGoRadioObject", 2);
-            run.Run(() => false, 3);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(popup, "leftTab"), "_optionPopup") != null, 100));
+            dynamic left = ProgramRun.Field(popup, "leftTab");
+            Assert.False((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
+            Array buttons = (Array)ProgramRun.Field(left, "arrGameOptionRadioObjectButton");
             // Default mask 4081 (effect, BGM, push, vibration, card animation, voice, hand rank, auto rebuy):
             // turning the effect sound off keeps the others and drops the unused bit 128.
-            left.OnClickGameOption(NewObject(run, "@SoundEffect", null));
+            run.Click(buttons.GetValue(0));
             Assert.Equal(3697, (int)run.Prefs("GetInt", "Option"));
             Assert.False((bool)run.Find("GameManager").GetOption((dynamic)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_SOUND_EFFECT")));
             Assert.True(run.RunUntilServerSaw("api_UserProfileSetting_set.asp?USN=1001&ProfileOpenYN=1"));
-            // Each button flips its own option's bit, and only that one.
-            string[][] buttons =
+            // Each button (in the order of the popup's buttons) flips its own option's bit, and only that one.
+            string[] options =
             {
-                new[] { "@SoundEffect", "SOUND_EFFECT" }, new[] { "@BGM", "BGM" }, new[] { "@Notification", "PUSH" },
-                new[] { "@Vibration", "VIBRATION" }, new[] { "@HideMyProfile", "HIDE_PROFILE" }, new[] { "@AutoRebuy", "AUTOREBUY" },
-                new[] { "@4ColorDeck", "4COLORDECK" }, new[] { "@CardOpenAni", "CARD_OPEN_ANI" }, new[] { "@Voice", "VOICE" },
-                new[] { "@HandRanking", "HAND_RANK" }, new[] { "@QuestNotice", "QUEST_NOTICE" }, new[] { "@DeductChip", "DEDUCT_CHIP" },
-                new[] { "@Straddle", "STRADDLE" },
+                "SOUND_EFFECT", "BGM", "PUSH", "VIBRATION", "HIDE_PROFILE", "AUTOREBUY", "4COLORDECK", "CARD_OPEN_ANI", "VOICE",
+                "HAND_RANK", "QUEST_NOTICE", "DEDUCT_CHIP", "STRADDLE",
             };
-            foreach (string[] button in buttons)
+            for (int i = 0; i < options.Length; i++)
             {
                 int before = (int)run.Prefs("GetInt", "Option");
-                left.OnClickGameOption(NewObject(run, button[0], null));
-                Assert.Equal((int)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_" + button[1]), before ^ (int)run.Prefs("GetInt", "Option"));
+                run.Click(buttons.GetValue(i));
+                Assert.Equal((int)Enum.Parse(run.Type("stOPTION_DATA+eGameOption"), "GAME_OPTION_" + options[i]), before ^ (int)run.Prefs("GetInt", "Option"));
             }
             // Hiding the profile is told to the server.
             Assert.True(run.RunUntilServerSaw("ProfileOpenYN=0"));
+            // The account tab shows its page; the back key closes the popup.
+            popup.OnClickTabAccount();
+            Assert.True((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
+            Assert.False((bool)left.gameObject.activeSelf);
+            // (The back key runs the topmost popup's handler; the lobby's start-up popups may come over it.)
+            popup.RunEscapeKeyEvent();
+            Assert.True(run.Run(() => run.Find("OptionPopup") == null, 30));
         }
     }
 
@@ -174,37 +194,43 @@ public class JobsFTests
     }
 
     [Fact]
-    public void J51_RatingPopupSendsTheThreeAnswersAndClosesOnAcceptance()
+    public void J51_ReportFromTheArenaRankersProfileSendsTheReportOfThatUser()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        try
         {
-            run.StartInLobby();
-            // The prefab's five stars.
-            object prefab = ((dynamic)run.Find("PopupManager"))._evaluationPopup;
-            dynamic stars = NewObject(run, "Stars", ((dynamic)prefab).gameObject).AddComponent(run.Type("UISerializeObject"));
-            Fill(run, stars, "_arrGoSerializedObject", 5);
-            ((dynamic)ProgramRun.Field(prefab, "_starRateController")).soSelectedStar = stars;
-            // The shortcut banner's rating check answers 0 (may rate): the popup opens.
-            dynamic check = Activator.CreateInstance(run.Type("APIGameEvaluationGetRes"));
-            check.ReturnCode = 0;
-            dynamic banners = run.Type("ClassSingleton`1").MakeGenericType(run.Type("ShortcutBannerController")).GetProperty("Instance").GetValue(null);
-            banners.OnAPIGameEvaluationCheck(check);
-            dynamic popup = run.Find("EvaluationPopup");
-            run.Run(() => false, 3);
-            // The bet-gauge sound a star plays (the audio prefab's clips).
-            object effect = ((dynamic)run.Type("Singleton`1").MakeGenericType(run.Type("AudioManager")).GetProperty("Instance").GetValue(null)).EFFECT;
-            FieldInfo clips = effect.GetType().GetField("arrClip_BetGuage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Array clip = Array.CreateInstance(clips.FieldType.GetElementType(), 1);
-            clip.SetValue(Activator.CreateInstance(clips.FieldType.GetElementType(), true), 0);
-            clips.SetValue(effect, clip);
-            popup.OnClick_BottomButton();
-            foreach (string star in new[] { "4", "5", "3" })
+            using (var run = new ProgramRun())
             {
-                popup.OnClick_Star(NewObject(run, star, null));
-                popup.OnClick_BottomButton();
+                run.StartInLobby();
+                run.Server.FindAccount("player2").ArenaPoints = 9000L;
+                run.Find("TopController").OnClick_Arena();
+                dynamic main = null;
+                Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_btnRank") != null, 100));
+                run.Click(ProgramRun.Field(main, "_btnRank"));
+                // The top ranker's profile: player2's, nothing played.
+                dynamic rank = null;
+                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ((int[])ProgramRun.Field(rank, "_iRankUsn"))[0] == 1002, 100));
+                run.Click(rank.transform.Find("trPopup/trLeft/trRankArea/Ranker1/sprBG1"));
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = run.Find("UserBoxPopup")) != null && (string)ProgramRun.Field(box, "_lbl_ScreenName").text == "player2", 100));
+                Assert.Equal(1002, BitConverter.ToInt32(Packet(run, 20485, 24585), 10));
+                foreach (dynamic count in (Array)ProgramRun.Field(box, "_lbl_GamePlayCount"))
+                    Assert.Equal("0", (string)count.text);
+                // Reported with a comment.
+                box.OnClickReport();
+                dynamic report = null;
+                Assert.True(run.Run(() => (report = run.Find("ReportPopup")) != null, 30));
+                ProgramRun.Field(report, "_inputContents").value = "rude chat";
+                report.OnClickSubmit();
+                Assert.True(run.RunUntilServerSaw("badUserReport.asp", 100));
+                Assert.Contains("plaintiffUsn=1001", Seen(run, "badUserReport.asp"));
+                Assert.Contains("defendantUsn=1002", Seen(run, "badUserReport.asp"));
+                Assert.Contains("reportComment=rude+chat", Seen(run, "badUserReport.asp"));
             }
-            Assert.True(run.RunUntilServerSaw("api_GameEvaluation_Set.asp?USN=1001&Answer1=4&Answer2=5&Answer3=3"));
-            Assert.True(run.Run(() => ProgramRun.Field(popup, "_ePageCurrent").ToString() == "_4_CLOSING", 100));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
         }
     }
 
@@ -240,13 +266,24 @@ public class JobsFTests
                 run.Run(() => false, 30);
             }
             Assert.Equal(0, (int)orders.getRegisteredOrderCount);
+            // Their own message boxes (the daily bonus's) are closed too.
+            dynamic box = null;
+            for (int i = 0; i < 10 && (box = run.Find("CommonPopup")) != null; i++)
+            {
+                box.ClosePopup();
+                run.Run(() => false, 5);
+            }
             PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
-            // The first visit's function explainer is on top: the first back closes it.
+            // The first visit's function explainer (and a start-up popup's own message) may be on top:
+            // each back closes the topmost, until the lobby asks whether to quit.
+            string quit = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_MANAGER_QUIT_POP_MSG" });
             dynamic popup = null;
-            for (int i = 0; i < 3 && popup == null; i++)
+            for (int i = 0; i < 4 && popup == null; i++)
             {
                 run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
-                run.Run(() => (popup = run.Find("CommonPopup")) != null, 30);
+                run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == quit, 30);
+                if (popup != null && (string)popup.lblMessage.text != quit)
+                    popup = null;
             }
             Assert.NotNull(popup);
             Assert.False((bool)quitting.GetValue(null));

@@ -12,8 +12,9 @@ namespace StubServer
         // gold rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
         // numbered as the option; any table number a game connection names is served (own rooms,
         // tournaments too). Two Hold'em and two Omaha stakes, as the table-change panel steps to a
-        // neighbouring one.
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (302, 3, 500), (601, 6, 50), (2401, 24, 100), (2501, 25, 100) };
+        // neighbouring one; the last is the monthly arena's (JobsE).
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (302, 3, 500), (601, 6, 50), (2401, 24, 100), (2501, 25, 100),
+            (JobsE.ArenaOption, JobsE.ArenaSINo, 100) };
 
         // The game server of a game kind (one per kind offered, all this listener): numbered as the kind.
         public static byte GSNo(byte __siNo)

@@ -2,6 +2,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
 
 namespace StubServer
 {
@@ -14,6 +16,10 @@ namespace StubServer
         static readonly HashSet<string> Claimed = new HashSet<string>();
         // The chip transfers made: number, sender, receiver, amount, time.
         static readonly List<(int Seq, Account From, Account To, long Amount, uint Time)> Transfers = new List<(int, Account, Account, long, uint)>();
+
+        // The monthly arena: the turbo Holdem arena on table option 2001 (a channel of JobsB's table list).
+        internal const byte ArenaSINo = FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO;
+        internal const ushort ArenaOption = 2001;
 
         static uint Now { get { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -166,13 +172,12 @@ namespace StubServer
                 return sb.Append("]}").ToString();
             };
 
-            // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other user as online.
+            // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other
+            // account as logged in (a run has one client), a number of no account as not.
             GameServerHost.WebAnswers["userloginchecker.asp"] = query =>
             {
-                string user, checker;
-                query.TryGetValue("userUSN", out user);
-                query.TryGetValue("checkerUSN", out checker);
-                bool online = int.TryParse(user, out int usn) && usn > 0 && user != checker;
+                Account user = query.User("userUSN");
+                bool online = user != null && user != query.User("checkerUSN");
                 return "[{\"login_check\":" + (online ? "true" : "false") + "}]";
             };
 
@@ -213,33 +218,72 @@ namespace StubServer
                 return "{\"ReturnCode\":0,\"ItemType\":1,\"ItemCount\":10000,\"ItemValue\":0}";
             };
 
-            // LMCS_LeagueRankingInfoReq -> LMSC_LeagueRankingInfoRes: a week's season 1 running (status 1),
-            // the user first of grade 1 with no points, no prize to open (bPrizeOpenYN 1).
+            // LMCS_LeagueRankingInfoReq -> LMSC_LeagueRankingInfoRes: a week's season 1 running (status 1);
+            // the user's grade, points and place among the accounts of that grade,
+            // a prize to open (bPrizeOpenYN 0) while last season's is not taken.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMCS_LEAGUE_RANKING_INFO_REQ_TAG)] = (session, pk) =>
             {
+                Account user = session.User;
+                List<Account> group = LeagueGroup(session.Host, user);
                 ArrayList body = new ArrayList();
                 body.Add((byte)1);                                      // bRankingStatus
                 body.Add((byte)1);                                      // bSeasonNo
                 body.AddRange(BitConverter.GetBytes(Now - 86400));      // tStartDate
                 body.AddRange(BitConverter.GetBytes(Now + 6 * 86400));  // tEndDate
-                body.Add((byte)1);                                      // bRankGrade
-                body.AddRange(BitConverter.GetBytes(1));                // nRankingNo
-                body.AddRange(new byte[8 + 8 + 8]);                     // win points, prize, total prize
-                body.Add((byte)1);                                      // bPrizeOpenYN
-                body.Add((byte)0);                                      // bPreRankGrade
-                body.AddRange(new byte[4 + 8 + 8]);                     // last season's rank, points, prize
-                body.AddRange(BitConverter.GetBytes(1));                // nGroupUserCount
+                body.Add(user.LeagueGrade);                             // bRankGrade
+                body.AddRange(BitConverter.GetBytes(group.IndexOf(user) + 1)); // nRankingNo
+                body.AddRange(BitConverter.GetBytes(user.LeaguePoints));// n64WinPoint
+                body.AddRange(new byte[8 + 8]);                         // prize, total prize
+                body.Add((byte)(user.LeaguePrize > 0 ? 0 : 1));         // bPrizeOpenYN
+                LeaguePreSeason(body, user);
+                body.AddRange(BitConverter.GetBytes(group.Count));      // nGroupUserCount
                 session.Send(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMSC_LEAGUE_RANKING_INFO_RES_TAG, body);
             };
 
-            // LMCS_MonthlyArenaInfoReq -> LMSC_MonthlyArenaInfoRes: the turbo arena (SINo 20) on table
-            // option 2001, running since an hour, until the day ends; a pool of 3,000,000 a day.
+            // The league list (api_RankingList_Get.asp, USN): the season in the server's time (UTC+9), the
+            // user's grade, place and points, last season's prize, and the grade's accounts in order;
+            // whole for an unknown user too (ReturnCode 12, no one listed), as the client reads the dates
+            // either way.
+            GameServerHost.WebAnswers["api_rankinglist_get.asp"] = query =>
+            {
+                Account user = query.User("USN") ?? new Account { Nickname = "", LeagueGrade = 0 };
+                List<Account> group = LeagueGroup(query.Host, user);
+                DateTime start = DateTime.UtcNow.AddDays(-1).AddHours(9);
+                StringBuilder sb = new StringBuilder("{\"ReturnCode\":").Append(user.LeagueGrade == 0 ? 12 : 0).Append(",\"RankingStatus\":1,\"DateSeq\":1,\"StartDate\":\"").Append(start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
+                    .Append("\",\"EndDate\":\"").Append(start.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("\",\"MyScreenName\":\"").Append(user.Nickname)
+                    .Append("\",\"RankGrade\":").Append(user.LeagueGrade).Append(",\"GroupIndex\":1,\"MyRanking\":").Append(group.IndexOf(user) + 1).Append(",\"MyWinPoint\":").Append(user.LeaguePoints)
+                    .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":1,\"PreWinPoint\":0,\"PrePrize\":").Append(user.LeaguePrize)
+                    .Append(",\"PrizeReceiveYN\":").Append(user.LeaguePrize > 0 ? 0 : 1).Append(",\"ListCount\":").Append(group.Count).Append(",\"RankingList\":[");
+                for (int i = 0; i < group.Count; i++)
+                    sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(group[i].Nickname)
+                        .Append("\",\"ListPicture\":\"\",\"ListWinPoint\":").Append(group[i].LeaguePoints).Append(",\"ListPrize\":0}");
+                return sb.Append("]}").ToString();
+            };
+
+            // LMCS_LeagueRankingRewardReq -> LMSC_LeagueRankingRewardRes: last season's prize goes to the
+            // chips, once (bResult 0; 11 when there is none).
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMCS_LEAGUE_RANKING_REWARD_REQ_TAG)] = (session, pk) =>
+            {
+                Account user = session.User;
+                ArrayList body = new ArrayList();
+                lock (user)
+                {
+                    body.Add((byte)(user.LeaguePrize > 0 ? 0 : 11));
+                    LeaguePreSeason(body, user);
+                    user.Money += user.LeaguePrize;
+                    user.LeaguePrize = 0;
+                }
+                session.Send(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMSC_LEAGUE_RANKING_REWARD_RES_TAG, body);
+            };
+
+            // LMCS_MonthlyArenaInfoReq -> LMSC_MonthlyArenaInfoRes: the arena running since an hour, until
+            // the day ends; a pool of 3,000,000 a day.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_INFO_REQ_TAG)] = (session, pk) =>
             {
                 long pool = 3000000;
                 ArrayList body = new ArrayList();
-                body.Add((byte)FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO);
-                body.AddRange(BitConverter.GetBytes((ushort)2001));
+                body.Add(ArenaSINo);
+                body.AddRange(BitConverter.GetBytes(ArenaOption));
                 body.AddRange(BitConverter.GetBytes(0u));                                   // dwStartRemainTime
                 body.AddRange(BitConverter.GetBytes((uint)(86400 - Now % 86400)));          // dwEndRemainTime
                 body.AddRange(BitConverter.GetBytes((ushort)60));                           // wRunningMinutes
@@ -248,6 +292,32 @@ namespace StubServer
                 foreach (long share in new long[] { 30, 20, 10, 5, 2, 1 })
                     body.AddRange(BitConverter.GetBytes(pool * share));                     // monthly prizes by rank band
                 session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_INFO_RES_TAG, body);
+            };
+
+            // LMCS_MonthlyArenaRankingListReq (nReqMonth: 0 this month, n months before) ->
+            // LMSC_MonthlyArenaRankingListRes, all at once: this month's accounts with arena points, more
+            // points first, and the user's place (0 without points); the months before hold no ranking.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMCS_MONTHLY_ARENA_RANKING_LIST_REQ_TAG)] = (session, pk) =>
+            {
+                List<Account> ranked = new List<Account>();
+                if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) == 0)
+                    foreach (Account a in session.Host.Accounts)
+                        if (a.ArenaPoints > 0)
+                            ranked.Add(a);
+                ranked.Sort((a, b) => b.ArenaPoints.CompareTo(a.ArenaPoints));
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes((ushort)ranked.Count));
+                body.Add((byte)1);                                                          // bSendAll
+                body.AddRange(BitConverter.GetBytes(ranked.IndexOf(session.User) + 1));
+                body.AddRange(BitConverter.GetBytes(ranked.Contains(session.User) ? session.User.ArenaPoints : 0L));
+                for (int i = 0; i < ranked.Count; i++)
+                {
+                    body.AddRange(BitConverter.GetBytes(i + 1));
+                    body.AddRange(BitConverter.GetBytes(ranked[i].UserNo));
+                    HS_PK_HEADER.WriteASCIIArray(body, ranked[i].Id, 33);
+                    body.AddRange(BitConverter.GetBytes(ranked[i].ArenaPoints));
+                }
+                session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_RANKING_LIST_RES_TAG, body);
             };
 
             // LMCS_EventGameNoticeReq -> LMSC_EventGameNoticeRes: a Royal Hold'em event (type 1) running
@@ -282,6 +352,27 @@ namespace StubServer
                     + "{\"BannerSeq\":7,\"BannerImage\":\"banner/" + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
                     + "{\"BannerSeq\":8,\"BannerImage\":\"banner/" + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"event\",\"SortNum\":5}]}";
             };
+        }
+
+        // The accounts of the user's league grade, more points first.
+        static List<Account> LeagueGroup(GameServerHost __host, Account __user)
+        {
+            List<Account> group = new List<Account>();
+            foreach (Account a in __host.Accounts)
+                if (a.LeagueGrade == __user.LeagueGrade)
+                    group.Add(a);
+            group.Sort((a, b) => b.LeaguePoints.CompareTo(a.LeaguePoints));
+            return group;
+        }
+
+        // Last season's grade, place, points and prize (the stand-in keeps only the prize): the grade
+        // kept, first with no points.
+        static void LeaguePreSeason(ArrayList __body, Account __user)
+        {
+            __body.Add(__user.LeagueGrade);
+            __body.AddRange(BitConverter.GetBytes(1));
+            __body.AddRange(BitConverter.GetBytes(0L));
+            __body.AddRange(BitConverter.GetBytes(__user.LeaguePrize));
         }
 
         static int NextSeqNo(Account __user)

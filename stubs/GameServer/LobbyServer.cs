@@ -99,6 +99,8 @@ namespace StubServer
             {
                 _host.Write("[lobby] " + e.Message);
             }
+            if (User != null)
+                User.Online = false;
             _host.Write("[lobby] closed");
             if (User != null && User.Session == this)
                 User.Session = null;
@@ -248,6 +250,7 @@ namespace StubServer
                     other._client.Close();
                 account.Session = this;
                 User = account;
+                account.Online = true;
                 WriteLoginInfo(body, account, __pk[__siteAt], __pk[__siteAt + 1]);
             }
             else
