@@ -1,11 +1,11 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
 // Jobs J22-J29 (own and private rooms, quick play, Sit & Go, tournaments) run through the program
-// against the server stand-in (default account player1, 1000000 chips). J25 (OFC) opens only from a
-// table option of game kind 6 in the lobby's list, which the stand-in doesn't offer: its test covers
-// the hand rule the OFC table plays by. J26 (seven-card) is reached by no code path: no test.
+// against the server stand-in (default account player1, 1000000 chips). J25 (OFC) is listed by no
+// lobby tab: its test joins the OFC option's table by the lobby's connect path. J26 (seven-card) is reached by no code path: no test.
 public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
@@ -101,6 +101,13 @@ public class JobsCTests
         }
     }
 
+    // The board the OFC table (601) of the stand-in holds for this user.
+    static byte[] OfcBoard(ProgramRun run, int userNo)
+    {
+        object server = run.Server;
+        return (byte[])server.GetType().Assembly.GetType("StubServer.OfcTable").GetMethod("BoardOf").Invoke(null, new object[] { server, 601, userNo });
+    }
+
     // Leaves the table by its exit button and the box that asks first, back to the lobby.
     static void LeaveTable(ProgramRun run)
     {
@@ -154,18 +161,55 @@ public class JobsCTests
         }
     }
 
-    // J25: how many dealt cards the OFC player must place this turn: 13 of a 14-card fantasy-land
-    // hand, all of the first 5, else 2 (of the 3 pineapple cards); none placed yet, so the hand isn't done.
-    [Theory]
-    [InlineData(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14 }, 13)]
-    [InlineData(new byte[] { 17, 18, 19, 20, 21 }, 5)]
-    [InlineData(new byte[] { 33, 34, 35 }, 2)]
-    public void J25_OfcCardsToPlaceFollowTheDealtHand(byte[] hand, int toPlace)
+    // J25: no lobby list shows an OFC option (kind 6): the client's option list keeps no kind-6 option
+    // and its channel and room lists filter it out. The lobby's connect path (as Item_Sub.ConnectTable
+    // joins a listed table) with the game server the lobby lists for kind 6 opens the OFC option's
+    // table (601); the player sits at seat 1 (the house holds seat 0), places each turn's cards with
+    // the auto-move and confirm buttons, and the stand-in scores the thirteen-card boards row by row.
+    [Fact]
+    public void J25_AnOfcHandIsPlacedAndScoredByItsRows()
     {
-        OFCCardArea area = new UnityEngine.GameObject("OFCCardArea").AddComponent<OFCCardArea>();
-        area.SetHandListReg(new System.Collections.Generic.List<byte>(hand));
-        Assert.Equal(toPlace, area.GetBoardDeployCnt());
-        Assert.Equal(1, area.CheckHandCard());
+        using (var run = new ProgramRun())
+        {
+            StartWithTableOptions(run);
+            object data = run.Static("DataHelper", "Instance");
+            dynamic servers = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("GameServerList")).Invoke(data, null);
+            dynamic gs = servers.Find((byte)6);
+            dynamic connect = run.Type("ClassSingleton`1").MakeGenericType(run.Type("ConnectGameInfo")).GetProperty("Instance").GetValue(null);
+            connect.ConnectGameServerInfo(gs, (ushort)601, (byte)6, (byte)6, (byte)0, (byte)1, (ushort)601, 0, null);
+            Assert.True(run.Run(() => run.OpenScene == "OFC", 300));
+            dynamic game = null;
+            Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game._UserManager._arrUserData[1]._CardArea._arrBCard.Length == 13, 60));
+            run.Run(() => false, 10);
+            long money = run.Server.FindAccount("player1").Money;
+            dynamic sit = game._UserManager._arrUserData[1]._UserArea._objSitButton;
+            Assert.True((bool)sit.activeSelf);
+            run.Click(sit);
+            dynamic buttons = game._ButtonController;
+            for (int turn = 1; turn <= 5; turn++)
+            {
+                Assert.True(run.Run(() => buttons._btnAutoMove.gameObject.activeSelf, 200), "turn " + turn);
+                run.Click(buttons._btnAutoMove);
+                Assert.True(run.Run(() => buttons._btnConfirm.gameObject.activeSelf, 60), "confirm " + turn);
+                run.Click(buttons._btnConfirm);
+                Assert.True(run.Run(() => run.ServerSawCount("packet 4102/273") == turn, 60));
+            }
+            // The board the stand-in took is the one the seat shows, all 13 places filled.
+            dynamic users = game._UserManager;
+            byte[] board = OfcBoard(run, 1001);
+            Assert.Equal(13, board.Distinct().Count(c => c != 0));
+            for (int i = 0; i < 13; i++)
+                Assert.Equal(board[i], (byte)users._arrUserData[1]._CardArea._arrBCard[i]._bCardNum);
+            // The result: my rows against the house (bottom, middle, top, scoop bonus), shown on my
+            // score board (panel 0) once the result has played; each point moves the seed (50).
+            Assert.True(run.Run(() => (bool)users.GetResutAnimation(), 100));
+            Assert.True(run.Run(() => !(bool)users.GetResutAnimation(), 300));
+            int total = (int)users._nScore[1, 0, 0] + (int)users._nScore[1, 0, 1] + (int)users._nScore[1, 0, 2] + (int)users._nScore[1, 0, 3];
+            Assert.Equal(total > 0 ? "+" + total : total.ToString(), (string)users._arrUserScore[0]._lblTotalScore.text);
+            Assert.Equal(money - 5000, (long)run.Server.FindAccount("player1").Money);
+            LeaveTable(run);
+            Assert.Equal(money + total * 50, (long)run.Server.FindAccount("player1").Money);
+        }
     }
 
     // J27: the Sit & Go tab lists the server's options (3, 5 and 9 seats); the 3-seat row, with the

@@ -37,6 +37,8 @@ namespace StubServer
                 Table table = Table.Of(session);
                 if (table != null)
                     __answer(table, session, pk);
+                else    // a connection at an OFC table (JobsOFC)
+                    OfcTable.Of(session)?.OnShared(__hWord, __lWord, session, pk);
             };
         }
     }
