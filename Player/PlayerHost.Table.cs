@@ -83,8 +83,20 @@ public partial class PlayerHost
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");
         bet._objCheck = BetButton(bet, "Check", "OnCheckButton");
         bet._objCall = BetButton(bet, "Call", "OnCallButton");
+        // I'm back, and the menu (its button opens it) with the sit-out reservation button and its label.
+        bet._objImBack = BetButton(bet, "ImBack", "OnImBackButton");
         gameUI.eventBetController = bet;
         bet.gameUI = gameUI;
+        GameObject menuNode = Node(ui, "MenuPopup");
+        MenuPopup menu = menuNode.AddComponent<MenuPopup>();
+        menu._objDayLimit = Node(menuNode, "DayLimit");
+        menu._lblChips = Part<UILabel>(menuNode, "Chips");
+        menu._lblDiamond = Part<UILabel>(menuNode, "Diamond");
+        UIButton sitOut = Part<UIButton>(menuNode, "SitOutResv");
+        sitOut.onClick.Add(new EventDelegate(menu, "OnClick_SitOutResv"));
+        menu.lblSitOutResv = Part<UILabel>(sitOut.gameObject, "Label");
+        menuNode.SetActive(false);
+        Part<UIButton>(ui, "Btn_Menu").onClick.Add(new EventDelegate(menu, "ActivePopup"));
         ChildPrefabSystem change = Part<ChildPrefabSystem>(ui, "ChangeTable");
         change.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = Prefab("UI_ChangeTable", typeof(UI_ChangeTable)) });
         gameUI.obj_ChangeTable = change.gameObject;

@@ -251,6 +251,44 @@ public class JobsBTests
         }
     }
 
+    // Folds at each turn until the client has answered the given number of hands' end requests.
+    static void FoldUntilHandEnd(ProgramRun run, dynamic bet, int hands)
+    {
+        Assert.True(run.Run(() =>
+        {
+            dynamic fold = ProgramRun.Field(bet, "_objFold");
+            if (fold.activeSelf)
+                run.Click(fold);
+            return run.ServerSawCount("packet 3/70") >= hands;
+        }, 900));
+    }
+
+    [Fact]
+    public void J20_SittingOutFromTheMenuKeepsThePlayerOutOfTheHandsUntilImBack()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic bet = PlayHand(run, 101, "HoldemGame", true);
+            // The menu's sit-out reservation, while the next hand runs: that hand is still played.
+            dynamic gameUI = run.Find("GameSceneManager").gameUI;
+            run.Click(gameUI.gameObject.transform.Find("Btn_Menu"));
+            dynamic menu = null;
+            Assert.True(run.Run(() => (menu = run.Find("MenuPopup")) != null, 50));
+            run.Click(menu.lblSitOutResv.transform.parent);
+            Assert.True(run.RunUntilServerSaw("packet 4097/258"));
+            Assert.True(run.Run(() => (bool)run.Static("PopupManager", "Instance").isEvtSitout, 300));
+            FoldUntilHandEnd(run, bet, 2);
+            // No third hand is dealt while the player sits out.
+            run.Run(() => false, 150);
+            Assert.Equal(2, run.ServerSawCount("packet 3/70"));
+            Assert.False((bool)ProgramRun.Field(bet, "_objFold").activeSelf);
+            run.Click(ProgramRun.Field(bet, "_objImBack"));
+            Assert.Equal(2, run.ServerSawCount("packet 4097/258"));
+            Assert.False((bool)run.Static("PopupManager", "Instance").isEvtSitout);
+            FoldUntilHandEnd(run, bet, 3);
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {
