@@ -226,6 +226,27 @@ public class JobsATests
         });
     }
 
+    // J12: the profile's nickname change shows its price from the server's check and renames the account.
+    [Fact]
+    public void J12_ProfileNicknameChangeRenamesTheAccount()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            run.Find("TopController").OnClick_btnProfile();
+            dynamic profile = null;
+            Assert.True(run.Run(() => (profile = run.Find("ProfilePopup")) != null, 100));
+            profile.OnClick_ChangeNickName();
+            dynamic change = profile.changeNickName;
+            Assert.True(run.RunUntilServerSaw("api_UserScreenNameChangeLogCheck_get.asp?USN=1001"));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(change, "_lblChangeBtn").text == "STRING_POPUP_STORE_FREE", 100));
+            ((dynamic)ProgramRun.Field(change, "_inputNickName")).value = "Acey77";
+            change.OnClickOk();
+            Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Acey77", 100));
+            Assert.Equal("Acey77", (string)run.Server.FindAccount("player1").Nickname);
+        }
+    }
+
     // J5: Google sign-in (Play Games, then Firebase) logs in as go@{user}.
     [Fact]
     public void J5_GoogleSignInReachesTheLobbyAsItsGoogleId()

@@ -21,6 +21,7 @@ namespace StubServer
         public string Id;
         public string Password;
         public string Nickname;
+        public int NicknameChanges;
         public string Email = "";
         public int UserNo;
         public long Money;

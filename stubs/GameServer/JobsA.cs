@@ -61,8 +61,17 @@ namespace StubServer
                     return "{\"ReturnCode\":11}";
                 Account user = query.User("USN");
                 if (user != null)
+                {
                     user.Nickname = name;
+                    user.NicknameChanges++;
+                }
                 return "{\"ReturnCode\":0}";
+            };
+            // Nickname change check (USN): how often the account changed its name; a change costs nothing.
+            GameServerHost.WebAnswers["api_userscreennamechangelogcheck_get.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                return user == null ? "{\"ReturnCode\":12}" : "{\"ReturnCode\":0,\"ChangeCount\":" + user.NicknameChanges + ",\"ChangeChips\":0}";
             };
             // Sign-up field check (checkType 1 ID, 2 e-mail, 3 nickname, as SignUp asks; checkVal):
             // return_value 1 when free, 0 when an account already has it.
