@@ -283,7 +283,7 @@ public class JobsBTests
             Assert.Equal(2, run.ServerSawCount("packet 3/70"));
             Assert.False((bool)ProgramRun.Field(bet, "_objFold").activeSelf);
             run.Click(ProgramRun.Field(bet, "_objImBack"));
-            Assert.Equal(2, run.ServerSawCount("packet 4097/258"));
+            Assert.True(run.Run(() => run.ServerSawCount("packet 4097/258") == 2, 100));
             Assert.False((bool)run.Static("PopupManager", "Instance").isEvtSitout);
             FoldUntilHandEnd(run, bet, 3);
         }

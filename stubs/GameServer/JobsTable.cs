@@ -393,10 +393,11 @@ namespace StubServer
                 Seat s = SeatOf(__session);
                 ArrayList body = new ArrayList();
                 body.Add((byte)(s != null ? s.No : -1));
+                // The leaver is told only of its close; the others see its seat emptied.
+                _viewers.Remove(__session);
                 if (s != null)
                     Stand(s);
                 __session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_CLOSE_INFO_TAG, body);
-                _viewers.Remove(__session);
             }
         }
 
