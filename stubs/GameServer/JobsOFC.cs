@@ -33,7 +33,6 @@ namespace StubServer
         const short NoPair = -10000;
 
         static readonly Dictionary<(GameServerHost, int), OfcTable> Tables = new Dictionary<(GameServerHost, int), OfcTable>();
-        static int _accountSeq = 1000000;
 
         public readonly int No;
         public readonly long Seed;
@@ -223,21 +222,9 @@ namespace StubServer
             ArrayList down = new ArrayList { (byte)s.No };
             WriteSeatData(down, s);
             Broadcast(FPPacket.MPSC_SEAT_DOWN2_TAG, down, FPPacket.HPD_PLAY);
-            SendAccount(s);
+            Table.SendAccount(s.Session, s.User);
             if (_turn < 0)
                 StartRound();
-        }
-
-        // MPSC_ChangeAccount (2/39): the account's chips under a newer sequence number.
-        static void SendAccount(Seat __s)
-        {
-            ArrayList body = new ArrayList();
-            body.AddRange(BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref _accountSeq)));
-            body.AddRange(BitConverter.GetBytes(__s.User.Money));
-            body.AddRange(BitConverter.GetBytes((ushort)0));
-            body.AddRange(BitConverter.GetBytes(__s.User.Money));
-            body.AddRange(new byte[8 + 1 + 8 + 8 + 8]);
-            __s.Session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
         }
 
         /// <summary>MPBT_ConnectClose: the leaver's chips go back to the account, then the close info (1/4).</summary>

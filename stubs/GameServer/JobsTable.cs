@@ -346,7 +346,7 @@ namespace StubServer
                 res.AddRange(BitConverter.GetBytes(s.Chips));
                 res.AddRange(BitConverter.GetBytes(user.Money));
                 Broadcast(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPSC_ACCOUNT_RES_TAG, res);
-                SendAccount(s);
+                SendAccount(s.Session, s.User);
                 if (error == 0 && _turn < 0 && !_waitEnd)
                     StartHand();
             }
@@ -354,19 +354,19 @@ namespace StubServer
 
         // MPSC_ChangeAccount (2/39): MS_AccountInfo3 of the account, under a sequence number newer
         // than the login's (the client drops older ones).
-        static void SendAccount(Seat __s)
+        internal static void SendAccount(LobbySession __session, Account __user)
         {
             ArrayList body = new ArrayList();
             body.AddRange(BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref _accountSeq)));
-            body.AddRange(BitConverter.GetBytes(__s.User.Money));
+            body.AddRange(BitConverter.GetBytes(__user.Money));
             body.AddRange(BitConverter.GetBytes((ushort)0));
-            body.AddRange(BitConverter.GetBytes(__s.User.Money));
+            body.AddRange(BitConverter.GetBytes(__user.Money));
             body.AddRange(BitConverter.GetBytes(0L));
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(0L));
-            body.AddRange(BitConverter.GetBytes(__s.User.Gold));
-            __s.Session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
+            body.AddRange(BitConverter.GetBytes(__user.Gold));
+            __session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
         }
 
         // The seat's chips go back to the account; a player in a hand folds first.
@@ -382,7 +382,7 @@ namespace StubServer
             info.AddRange(BitConverter.GetBytes(0u));
             Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_INFO_TAG, info);
             if (__s.Session != null)
-                SendAccount(__s);
+                SendAccount(__s.Session, __s.User);
         }
 
         /// <summary>MPBT_ConnectClose (1/3): the close info (1/4) to the leaver, who stands up and leaves the table.</summary>
