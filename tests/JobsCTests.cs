@@ -316,7 +316,8 @@ public class JobsCTests
 
     // J28, the start: the stand-in's tournament (made to start 20 s after the server) sends the
     // registered player its start notice; the client connects to the tournament's table, where it
-    // is played to the result popup.
+    // is played; out of chips, the player takes its one rebuy from the rebuy popup (the account pays
+    // the buy-in, the seat gets the starting chips) and plays on in the tournament.
     [Fact]
     public void J28_RegisteredTournamentStartsAndIsPlayed()
     {
@@ -332,8 +333,16 @@ public class JobsCTests
                 byte[] pk = RunUntilPacket(run, 33, 1, 900);                // the notice's MPCS_T_ConnectReq
                 Assert.NotNull(pk);
                 Assert.Equal(9001, BitConverter.ToInt32(pk, 18));
-                Assert.True(run.Run(() => run.Find("TournamentResultPopup") != null, 1500));
-                Assert.Empty(account.Registrations);
+                long money = (long)account.Money;
+                dynamic rebuy = null;
+                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
+                run.Run(() => false, 5);
+                rebuy.OnClick_OkButton();                                    // one rebuy, paid in chips
+                Assert.True(run.Run(() => (long)account.Money == money - 10000, 100));
+                Assert.True(run.Run(() => run.Find("TournamentRebuyPopup") == null, 100));   // closed on the result
+                int hands = run.ServerSawCount("packet 3/70");
+                Assert.True(run.Run(() => run.ServerSawCount("packet 3/70") > hands, 600));   // the next hand is dealt and ends
+                Assert.Single(account.Registrations);
             }
         }
         finally

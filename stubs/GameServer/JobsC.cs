@@ -25,7 +25,7 @@ namespace StubServer
         const long Fee = 1000;
         internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddSeconds(
             int.TryParse(Environment.GetEnvironmentVariable("STUB_TOURNAMENT_START"), out int seconds) ? seconds : 3600);
-        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin };
+        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin, Rebuys = 1 };
         static Timer _start;
         // Its game kind: Hold'em's as a tournament's (the kind + 100, Define.BITGAMETOURNA).
         const byte TournamentSINo = 101;
@@ -207,7 +207,7 @@ namespace StubServer
             };
 
             // LMCS_TMLobbyInfoReq (nTournamentNo) -> LMSC_TMLobbyInfoRes2: MS_T_TourInfo, MS_T_SemiInfo
-            // (Hold'em, 9 seats, starting chips, no rebuy or add-on), MS_T_ChipInfo (buy-ins so far),
+            // (Hold'em, 9 seats, starting chips, its rebuys, no add-on), MS_T_ChipInfo (buy-ins so far),
             // the seconds to the start, the entrants, then the name. An unknown tournament has no answer.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_TM_LOBBYINFO_REQ_TAG)] = (session, pk) =>
             {
@@ -218,7 +218,8 @@ namespace StubServer
                 WriteTourInfo(body, session.User);
                 body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 5, 5, 4 });     // bSINo, bGameType, bMaxSeat, level-up, break minutes, levels to a break
                 body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
-                body.AddRange(new byte[1 + 1 + 4 + 4]);                        // no rebuy, add-on
+                body.Add((byte)t.Rebuys);                                      // bRebuyCount
+                body.AddRange(new byte[1 + 4 + 4]);                            // no add-on
                 body.AddRange(new byte[] { 10, 0 });                           // bMaxLevel, bAnteLevel
                 body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
                 body.AddRange(BitConverter.GetBytes((ushort)0));               // no description

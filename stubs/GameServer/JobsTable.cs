@@ -99,6 +99,8 @@ namespace StubServer
         // and after each hand HandOver (the tournament's) says whether the next one is dealt.
         long _startChips;
         public Func<Table, bool> HandOver;
+        // ... and a player whose chips ran out is offered the tournament's rebuy before the stage ends.
+        public Action<Table, LobbySession, sbyte> Busted;
 
         Table(int __no, bool __omaha, long __seed, int __seats = 6)
         {
@@ -173,6 +175,17 @@ namespace StubServer
         public List<(bool mine, long chips)> Stacks(LobbySession __session)
         {
             return Seated.Where(s => s.Chips > 0).Select(s => (s.Session == __session, s.Chips)).ToList();
+        }
+
+        /// <summary>Adds chips to this connection's seat: its seat and the chips it then holds.</summary>
+        public (sbyte seat, long chips) AddChips(LobbySession __session, long __chips)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                s.Chips += __chips;
+                return (s.No, s.Chips);
+            }
         }
 
         /// <summary>The table a connection has joined, if any.</summary>
@@ -707,6 +720,8 @@ namespace StubServer
             Broadcast(_hw, FPPacketHO.MPSC_HO_RESULT_INFO_TAG, result);
             _pot = 0;
             _waitEnd = true;
+            foreach (Seat b in Seated.Where(o => o.Session != null && o.Chips == 0).ToList())
+                Busted?.Invoke(this, b.Session, b.No);
             Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_END_REQ_TAG, new ArrayList());
         }
 

@@ -35,6 +35,9 @@ namespace StubServer
             public int Seats;
             public long Money;
             public bool Finished;
+            // Rebuys each player may make (the tournament info's bRebuyCount), and those made.
+            public int Rebuys;
+            public readonly Dictionary<Account, int> Rebought = new Dictionary<Account, int>();
             public readonly List<Account> Players = new List<Account>();
             // What each registered account paid: chips, and the ticket spent (its number, 0 for none).
             public readonly Dictionary<Account, (long money, int ticketNo)> Paid = new Dictionary<Account, (long, int)>();
@@ -71,6 +74,50 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(0L));
                 body.AddRange(BitConverter.GetBytes((ushort)1));
                 session.Send(36, 163, body);
+            };
+
+            // MPCS_MoreChipsReq (35/132: bButton, bMethod) after the rebuy popup's OK: a rebuy (0x01)
+            // or a double one (0x02) buys the starting chips once or twice for the register money each,
+            // a ticket of it (0x08) paying one of them; the seat gets the chips (MPSC_MoreChipsResult,
+            // 35/133: bErrorCode, bButton, cSeat, n64Chips the seat's chips, bMethod) and, as the
+            // popup answers the stage end for the client, the next hand is dealt. With no rebuy left
+            // or short of chips, error 1 and nothing changes.
+            GameServerHost.LobbyAnswers[(35, 132)] = (session, pk) =>
+            {
+                Table table = Table.Of(session);
+                Tournament t = table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : Find(table.No);
+                if (t == null)
+                    return;
+                byte button = pk[HS_PK_HEADER.header_length];
+                int count = (button & 0x02) != 0 ? 2 : 1;
+                Account user = session.User;
+                long cost = t.Money * count;
+                byte error = 1;
+                lock (user)
+                {
+                    int made = t.Rebought.TryGetValue(user, out int n) ? n : 0;
+                    if (made < t.Rebuys && ((button & 0x08) == 0 || SpendTicket(user, t.Money) != 0))
+                    {
+                        if ((button & 0x08) != 0)
+                            cost -= t.Money;
+                        if (user.Money >= cost)
+                        {
+                            user.Money -= cost;
+                            t.Rebought[user] = made + 1;
+                            error = 0;
+                        }
+                    }
+                }
+                (sbyte seat, long chips) stack = error == 0 ? table.AddChips(session, StartChips * count) : ((sbyte)-1, 0L);
+                ArrayList body = new ArrayList();
+                body.Add(error);
+                body.Add(button);
+                body.Add(unchecked((byte)stack.seat));
+                body.AddRange(BitConverter.GetBytes(stack.chips));
+                body.Add(pk[HS_PK_HEADER.header_length + 1]);
+                session.Send(35, 133, body);
+                if (error == 0)
+                    table.OnStageEnd(session);
             };
 
             // LMCS_MEnableRegTourReq (nTicketNo) -> LMSC_M_EnabelRegTourRes (nTicketNo, wTournamentCnt,
@@ -173,12 +220,19 @@ namespace StubServer
         /// <summary>
         /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
         /// table, then the tournament option (0x3065/0x201: running, seconds to the next level, one
-        /// level, no add-on), the level (35/116) and the standing (36/161); then the first hand starts.
+        /// level, the rebuy's money and chips, no add-on), the level (35/116) and the standing (36/161); then the first hand starts.
         /// </summary>
         internal static void Sit(LobbySession __session, Tournament __t)
         {
             Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, StartChips, SmallBlind);
             table.HandOver = tb => Next(__session, __t, tb);
+            // A player out of chips with a rebuy left: the rebuy popup (MPSC_MoreChipsInfo, 35/131:
+            // cSeat, bMode 0, bButton 1 a rebuy, bWaitTime 30 s).
+            table.Busted = (tb, session, seat) =>
+            {
+                if ((__t.Rebought.TryGetValue(session.User, out int n) ? n : 0) < __t.Rebuys)
+                    session.Send(35, 131, new ArrayList { (byte)seat, (byte)0, (byte)1, (byte)30 });
+            };
             table.Enter(__session, () =>
             {
                 // A Sit & Go's option gives its register money (in thousands) as the rebuy money.
@@ -187,7 +241,8 @@ namespace StubServer
                 option.AddRange(BitConverter.GetBytes((uint)LevelSeconds));
                 option.Add((byte)1);
                 option.AddRange(BitConverter.GetBytes((uint)(__t.Money / 1000)));
-                option.AddRange(new byte[4 * 3 + 1 + 5]);
+                option.AddRange(BitConverter.GetBytes((uint)(__t.Rebuys > 0 ? StartChips : 0)));   // lRebuyChips
+                option.AddRange(new byte[4 * 2 + 1 + 5]);
                 __session.Send(0x3065, 0x201, option);
                 ArrayList level = new ArrayList();
                 level.Add((byte)1);
