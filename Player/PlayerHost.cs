@@ -211,6 +211,7 @@ public partial class PlayerHost : IDisposable
         BuildAccount(screens, objects);
         BuildRooms(screens, objects);
         BuildTournament(screens, objects);
+        BuildBreak(screens, objects);
         BuildEconomy(screens, objects);
         BuildSocial(screens, objects);
         foreach (GameObject go in objects)
@@ -223,6 +224,7 @@ public partial class PlayerHost : IDisposable
     partial void BuildTable(GameObject[] __screens, GameObject[] __managers);
     partial void BuildRooms(GameObject[] __screens, GameObject[] __managers);
     partial void BuildTournament(GameObject[] __screens, GameObject[] __managers);
+    partial void BuildBreak(GameObject[] __screens, GameObject[] __managers);
     partial void BuildEconomy(GameObject[] __screens, GameObject[] __managers);
     partial void BuildSocial(GameObject[] __screens, GameObject[] __managers);
 

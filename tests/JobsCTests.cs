@@ -380,7 +380,7 @@ public class JobsCTests
     // ---- helpers ----
 
     // The Sit & Go list's row of an option, as the lobby's list shows it (null until it does).
-    static dynamic SitAndGoRow(ProgramRun run, int optionNo)
+    internal static dynamic SitAndGoRow(ProgramRun run, int optionNo)
     {
         foreach (dynamic item in Rows(run, "_sitandgoListController", "item_SitAndGo"))
         {
@@ -392,7 +392,7 @@ public class JobsCTests
     }
 
     // From the lobby: the Tournament tab, its row, whose register button opens the detail.
-    static dynamic OpenTournament(ProgramRun run)
+    internal static dynamic OpenTournament(ProgramRun run)
     {
         StartWithTableOptions(run);
         run.Press(run.LobbyTab(3));
@@ -425,7 +425,7 @@ public class JobsCTests
 
     // The saved login's start up to the open lobby, until the table options and game servers the
     // lobby asks for on opening have come.
-    static void StartWithTableOptions(ProgramRun run)
+    internal static void StartWithTableOptions(ProgramRun run)
     {
         run.StartInLobby();
         Assert.True(run.RunUntilServerSaw("packet 20490/45063"));

@@ -579,6 +579,7 @@ namespace StubServer
                 Seat s = SeatOf(__session);
                 if (s == null || s.No != _turn || __actionId != _actionId)
                     return;
+                JobsBreak.Chose(__session, __flags);
                 Apply(s, __flags, __bet, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_USER);
             }
         }
@@ -724,6 +725,14 @@ namespace StubServer
             foreach (Seat b in Seated.Where(o => o.Session != null && o.Chips == 0).ToList())
                 Busted?.Invoke(this, b.Session, b.No);
             Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_END_REQ_TAG, new ArrayList());
+        }
+
+        /// <summary>Deals the next hand after a pause (a tournament's break), unless one is running.</summary>
+        public void Resume()
+        {
+            lock (this)
+                if (_turn < 0 && !_waitEnd)
+                    StartHand();
         }
 
         /// <summary>MPCS_StageEndRes (3/70): the stage clear (3/71), then the next hand.</summary>

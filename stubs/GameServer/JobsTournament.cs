@@ -277,7 +277,7 @@ namespace StubServer
             if (inPlay && stacks.Count > 1)
             {
                 SendSemiInfo(__session, __t, stacks);
-                return true;
+                return JobsBreak.HandOver(__session, __t, __table, stacks);
             }
             int rank = inPlay ? 1 : stacks.Count + 1;
             int[] split = Splits[__t.Seats];

@@ -1,0 +1,194 @@
+// Stand-in for the game server's tournament break (J29): the break a tournament table takes between hands,
+// the player's play so far that the break screen shows, and the break's memory game with its ranking.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+namespace StubServer
+{
+    static class JobsBreak
+    {
+        // The tournaments' break, as their info tells it (five minutes after four levels of five): a
+        // break every BreakEvery seconds of play (STUB_BREAK_EVERY, counted from the player's first hand),
+        // taken at the end of the hand then played, for BreakSeconds; no hand is dealt meanwhile.
+        const int BreakEvery = 4 * 5 * 60;
+        const int BreakSeconds = 5 * 60;
+
+        /// <summary>A player's play in one tournament: what the break screen shows, and its memory game's best.</summary>
+        class Play
+        {
+            public uint Hands, Won, Raises, Calls, Folds, Checks;
+            public long Chips = JobsTournament.StartChips;
+            public long Biggest = JobsTournament.StartChips;
+            public long Leader;
+            public int Every;
+            public DateTime NextBreak;
+            public byte Breaks;
+            // The memory game's best clear: seconds left, combo, points (0 for none).
+            public byte ClearTime, Combo;
+            public uint Points;
+        }
+
+        static readonly Dictionary<(JobsTournament.Tournament, Account), Play> Plays = new Dictionary<(JobsTournament.Tournament, Account), Play>();
+
+        // The tournament of the table this connection sits at, if it is one.
+        static JobsTournament.Tournament TournamentOf(LobbySession __session)
+        {
+            Table table = Table.Of(__session);
+            return table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : JobsTournament.Find(table.No);
+        }
+
+        static Play PlayOf(JobsTournament.Tournament __t, Account __user)
+        {
+            lock (Plays)
+            {
+                Play p;
+                if (!Plays.TryGetValue((__t, __user), out p))
+                {
+                    int seconds;
+                    p = Plays[(__t, __user)] = new Play();
+                    p.Every = int.TryParse(Environment.GetEnvironmentVariable("STUB_BREAK_EVERY"), out seconds) ? seconds : BreakEvery;
+                    p.NextBreak = DateTime.UtcNow.AddSeconds(p.Every);
+                }
+                return p;
+            }
+        }
+
+        /// <summary>
+        /// After a hand that play goes on from (a scheduled tournament's HandOver): the player's play counted;
+        /// when the break is due, the break notice (MPSC_BreakTimeInfo, 35/114: bShowMsg, bBreakTimeIndex,
+        /// dwBreakTime) and false, the table dealing again when the break is over; else true.
+        /// </summary>
+        internal static bool HandOver(LobbySession __session, JobsTournament.Tournament __t, Table __table, List<(bool mine, long chips)> __stacks)
+        {
+            // A Sit & Go (an option's game) has no break: the client makes the break screen for the
+            // scheduled tournaments' kinds only (Define.BITGAMETOURNA).
+            if (__t.OptionNo != 0)
+                return true;
+            Play p = PlayOf(__t, __session.User);
+            long chips = __stacks.Where(x => x.mine).Select(x => x.chips).FirstOrDefault();
+            lock (p)
+            {
+                p.Hands++;
+                if (chips > p.Chips)
+                    p.Won++;
+                p.Chips = chips;
+                p.Biggest = Math.Max(p.Biggest, chips);
+                p.Leader = __stacks.Max(x => x.chips);
+                if (DateTime.UtcNow < p.NextBreak)
+                    return true;
+                p.Breaks++;
+                p.NextBreak = DateTime.UtcNow.AddSeconds(BreakSeconds + p.Every);
+            }
+            ArrayList body = new ArrayList { (byte)1, p.Breaks };
+            body.AddRange(BitConverter.GetBytes((uint)BreakSeconds));
+            __session.Send(35, 114, body);
+            Timer end = null;
+            end = new Timer(_ =>
+            {
+                end.Dispose();
+                try
+                {
+                    __table.Resume();
+                }
+                catch (Exception)
+                {
+                    // The connection closed meanwhile.
+                }
+            }, null, BreakSeconds * 1000, Timeout.Infinite);
+            return false;
+        }
+
+        /// <summary>The player's choice at the table (MPCS_HO_SelectRes's flags), counted for the break screen.</summary>
+        internal static void Chose(LobbySession __session, uint __flags)
+        {
+            JobsTournament.Tournament t = TournamentOf(__session);
+            if (t == null)
+                return;
+            Play p = PlayOf(t, __session.User);
+            lock (p)
+            {
+                if ((__flags & FPDefine.MD_BTN_FOLD) != 0)
+                    p.Folds++;
+                else if ((__flags & FPDefine.MD_BTN_CHECK) != 0)
+                    p.Checks++;
+                else if ((__flags & (FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_ALLIN_CALL)) != 0)
+                    p.Calls++;
+                else
+                    p.Raises++;
+            }
+        }
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            // MPCS_BreakTimeUIInfoReq (35/151) -> MPSC_BreakTimeUIInfoRes (35/152): the player's hands,
+            // hands won, raises, calls, folds, checks, the chip leader's chips, the player's most chips,
+            // its rebuys (no add-on or re-entry), 5 reserved bytes.
+            GameServerHost.LobbyAnswers[(35, 151)] = (session, pk) =>
+            {
+                JobsTournament.Tournament t = TournamentOf(session);
+                if (t == null)
+                    return;
+                Play p = PlayOf(t, session.User);
+                ArrayList body = new ArrayList();
+                lock (p)
+                {
+                    foreach (uint n in new[] { p.Hands, p.Won, p.Raises, p.Calls, p.Folds, p.Checks })
+                        body.AddRange(BitConverter.GetBytes(n));
+                    body.AddRange(BitConverter.GetBytes(p.Leader));
+                    body.AddRange(BitConverter.GetBytes(p.Biggest));
+                }
+                body.AddRange(BitConverter.GetBytes((ushort)(t.Rebought.TryGetValue(session.User, out int rebuys) ? rebuys : 0)));
+                body.AddRange(new byte[2 + 1 + 5]);
+                session.Send(35, 152, body);
+            };
+
+            // MPCS_MemoryGameResultReq (35/153: bClearTime the seconds left, bComboCount, dwClearPoint):
+            // the player's best clear of this tournament's memory game kept, by its points.
+            GameServerHost.LobbyAnswers[(35, 153)] = (session, pk) =>
+            {
+                JobsTournament.Tournament t = TournamentOf(session);
+                if (t == null)
+                    return;
+                int at = HS_PK_HEADER.header_length;
+                Play p = PlayOf(t, session.User);
+                uint points = BitConverter.ToUInt32(pk, at + 2);
+                lock (p)
+                    if (points > p.Points)
+                    {
+                        p.ClearTime = pk[at];
+                        p.Combo = pk[at + 1];
+                        p.Points = points;
+                    }
+            };
+
+            // MPCS_MemoryRankingReq (35/154) -> MPSC_MemoryRankingRes (35/155: wRankingCount, bSendAll
+            // 1|16 a whole list in one part, then per player wRank, szNickName 33, bClearTime,
+            // bComboCount, dwGamePoint): the tournament's players who cleared the game, best first.
+            GameServerHost.LobbyAnswers[(35, 154)] = (session, pk) =>
+            {
+                JobsTournament.Tournament t = TournamentOf(session);
+                if (t == null)
+                    return;
+                List<(Account user, Play p)> cleared;
+                lock (Plays)
+                    cleared = Plays.Where(k => k.Key.Item1 == t && k.Value.Points > 0).OrderByDescending(k => k.Value.Points).Select(k => (k.Key.Item2, k.Value)).ToList();
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes((ushort)cleared.Count));
+                body.Add((byte)(1 | 16));
+                for (int i = 0; i < cleared.Count; i++)
+                {
+                    body.AddRange(BitConverter.GetBytes((ushort)(i + 1)));
+                    HS_PK_HEADER.WriteASCIIArray(body, cleared[i].user.Nickname, 33);
+                    body.Add(cleared[i].p.ClearTime);
+                    body.Add(cleared[i].p.Combo);
+                    body.AddRange(BitConverter.GetBytes(cleared[i].p.Points));
+                }
+                session.Send(35, 155, body);
+            };
+        }
+    }
+}

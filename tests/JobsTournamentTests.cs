@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// J29's break and the remaining parts of J27 and J30, run through the program against the server
+// stand-in (default account player1, 1000000 chips, two tickets).
+public class JobsTournamentTests
+{
+    // J29, the break: the stand-in's tournament (made to start 20 s after the server, its break due
+    // at once) deals a hand, the player out of chips takes the rebuy, and the tournament breaks. The
+    // break screen's center opens the player's play so far (one hand, one rebuy made, none left); the top
+    // bar's memory-game tab opens the memory game, its start deals the cards, each pair turned up clears the game (every pair a
+    // combo), and the ranking button shows the server's ranking with the cleared score.
+    [Fact]
+    public void J29_TheBreakShowsThePlaySoFarAndTheMemoryGameRanking()
+    {
+        Environment.SetEnvironmentVariable("STUB_BREAK_EVERY", "0");
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = JobsCTests.OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                dynamic rebuy = null;
+                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
+                run.Run(() => false, 5);
+                rebuy.OnClick_OkButton();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("GameSceneManager").GetPopupBreakTime()) != null && (bool)popup._CenterBreakTime.gameObject.activeSelf, 300));
+
+                run.Click(popup._CenterBreakTime.transform.Find("btn_UserInfo"));
+                Assert.True(run.RunUntilServerSaw("packet 35/151", 30));
+                dynamic info = null;
+                Assert.True(run.Run(() => (info = ProgramRun.Field(popup._ContentsBreakTime, "_Tourna_UserInfo")) != null && (bool)info.gameObject.activeSelf, 60));
+                Assert.Equal("1", (string)info._ArrCenterLabels[5].text);           // hands
+                Assert.Equal("1/0", (string)info._ArrCenterLabels[2].text);         // rebuys made, left
+
+                run.Click(popup._TopBreakTime.transform.Find("btn_MiniGame"));
+                dynamic game = null;
+                Assert.True(run.Run(() => (game = ProgramRun.Field(popup._ContentsBreakTime, "_Tourna_MiniGame")) != null, 30));
+                run.Run(() => false, 2);
+                run.Click(ProgramRun.Field(game, "elRemainTime"));
+                dynamic cards = ProgramRun.Field(game, "cardList");
+                Type listener = run.EngineType("GameObject").Assembly.GetType("UIEventListener");
+                Assert.True(run.Run(() => cards[17].objCard.GetComponent(listener).onClick != null, 300));
+                foreach (dynamic card in ((System.Collections.IEnumerable)cards).Cast<dynamic>().OrderBy(c => (string)c.sprFrontName).ToList())
+                    run.Click(card.objCard);
+                Assert.True(run.RunUntilServerSaw("packet 35/153", 30));
+                uint score = (uint)ProgramRun.Field(game, "_score");
+                Assert.InRange(score, 1800u + 3000u + 3000u, 1800u + 5900u + 3000u);   // time left, combo 9
+
+                run.Click(ProgramRun.Field(game, "BcRanking"));
+                dynamic ranking = null;
+                Assert.True(run.Run(() => (ranking = run.Find("Tourna_BreakRankingPopup")) != null && ((dynamic)ProgramRun.Field(ranking._scrViewRanking, "_scrWrapper")).transform.childCount == 1, 60));
+                dynamic item = ((dynamic)ProgramRun.Field(ranking._scrViewRanking, "_scrWrapper")).transform.GetChild(0).GetComponent(run.Type("itemTourna_BreakRanking"));
+                Assert.Equal("player1", (string)item.lblNickName.text);
+                Assert.Equal(score.ToString(), (string)item.lblScore.text);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_BREAK_EVERY", null);
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+}
