@@ -85,6 +85,9 @@ public partial class PlayerHost
         bet._objCall = BetButton(bet, "Call", "OnCallButton");
         // I'm back, and the menu (its button opens it) with the sit-out reservation button and its label.
         bet._objImBack = BetButton(bet, "ImBack", "OnImBackButton");
+        // The time bank button (enabled once the server offers the bank) with its seconds.
+        bet._btnTimeBank = BetButton(bet, "TimeBank", "OnTimeBank").GetComponent<UIButton>();
+        bet._lblTimeBankTime = Part<UILabel>(bet._btnTimeBank.gameObject, "Label");
         gameUI.eventBetController = bet;
         bet.gameUI = gameUI;
         GameObject menuNode = Node(ui, "MenuPopup");
@@ -191,6 +194,20 @@ public partial class PlayerHost
         turn.AddComponent<UISprite>();
         turn.AddComponent<TweenColor>();
         user._TurnKey = turn.AddComponent<UserTurnAniKey>();
+        // The turn's pulsing side effect and its water waves.
+        UserTurnEffect effect = Part<UserTurnEffect>(seat, "TurnEffect");
+        SetField(effect, "_taSideEffect", Part<TweenAlpha>(effect.gameObject, "SideEffect"));
+        SetField(effect, "_tsSideEffectScale", effect.transform.Find("SideEffect").gameObject.AddComponent<TweenScale>());
+        SetField(effect, "_panelWater", Part<UIPanel>(effect.gameObject, "Water"));
+        GameObject[] waves = { Node(effect.gameObject, "Wave0"), Node(effect.gameObject, "Wave1") };
+        foreach (GameObject wave in waves)
+        {
+            wave.AddComponent<UISpriteAnimation>();
+            wave.AddComponent<Animation>();
+        }
+        SetField(effect, "_goWaterWave", waves);
+        SetField(effect, "_goWaterGradion", Part<Animation>(effect.gameObject, "Gradation").gameObject);
+        user._UserTurnEffect = effect;
         user._RIT_goWinner = new[] { Node(seat, "RITWinner0"), Node(seat, "RITWinner1") };
         user._RIT_sprShowDownHand = Parts<UISprite>(seat, "RITHand", 2);
         user._RIT_lblKicker = Parts<UILabel>(seat, "RITKicker", 2);

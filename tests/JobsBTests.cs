@@ -289,6 +289,43 @@ public class JobsBTests
         }
     }
 
+    // A turn left to run out (turns and banks of 2 s): the time bank offered with the turn is taken
+    // by its button, runs out too, and the server checks for the player, who is still in the hand at
+    // the flop, whose turn runs out without the bank used up.
+    [Fact]
+    public void J20_ATurnLeftToRunOutUsesTheTimeBankThenIsCheckedForThePlayer()
+    {
+        Environment.SetEnvironmentVariable("STUB_TURN_TIME", "2");
+        Environment.SetEnvironmentVariable("STUB_TIME_BANK", "2");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic popup = SitDown(run, 101, "HoldemGame", 3);
+                run.Run(() => false, 2);
+                run.Click(ProgramRun.Field(popup, "_btn_OK"));
+                dynamic bet = null;
+                Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
+                dynamic bank = ProgramRun.Field(bet, "_btnTimeBank");
+                Assert.True(run.Run(() => bank.gameObject.activeSelf && bank.isEnabled, 300));
+                run.Click(bank);
+                Assert.True(run.RunUntilServerSaw("packet 3/131", 100));
+                Assert.True(run.RunUntilServerSaw("packet 3/67", 150));
+                Assert.Equal(0, Packet(run, 3, 132)[10]);
+                // Checked, the player has the flop's turn, which runs out without a bank.
+                Assert.True(run.Run(() => (bool)ProgramRun.Field(bet, "_objCheck").activeSelf, 150));
+                Assert.True(run.Run(() => run.ServerSawCount("packet 3/67") == 2, 150));
+                Assert.Equal(1, run.ServerSawCount("packet 3/131"));
+                Assert.Equal(0, run.ServerSawCount("packet 4097/280"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_TURN_TIME", null);
+            Environment.SetEnvironmentVariable("STUB_TIME_BANK", null);
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {

@@ -25,6 +25,12 @@ namespace StubServer
                 On(hw, FPPacketHO.MPBT_HO_CHECKOPTION_INFO_TAG, (t, s, pk) => t.OnCheckOption(s, pk[at], pk[at + 1]));
             }
             On(FPPacket.HPD_PLAY, FPPacket.MPCS_STAGE_END_RES_TAG, (t, s, pk) => t.OnStageEnd(s));
+            // MPCS_TimeOutInfo (dwTableActionID); MPCS_TimeBankUseRes / MPCS_TimeBankStart (bReserved,
+            // dwActionId); MPCS_TimeBankEnd (bRemainTime, bReserved).
+            On(FPPacket.HPD_PLAY, FPPacket.MPCS_TIMEOUT_INFO_TAG, (t, s, pk) => t.OnTimeOut(s, BitConverter.ToUInt32(pk, at)));
+            On(FPPacket.HPD_PLAY, FPPacket.MPCS_TIMEBANK_USE_RES_TAG, (t, s, pk) => t.OnTimeBank(s, false, BitConverter.ToUInt32(pk, at + 1)));
+            On(FPPacket.HPD_PLAY, FPPacket.MPCS_TIMEBANK_START_TAG, (t, s, pk) => t.OnTimeBank(s, true, BitConverter.ToUInt32(pk, at + 1)));
+            On(FPPacket.HPD_PLAY, FPPacket.MPCS_TIMEBANK_END_TAG, (t, s, pk) => t.OnTimeBankEnd(s, pk[at]));
             On(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG, (t, s, pk) => t.OnClose(s));
             On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => t.PassOn(pk));
             On(FPPacket.HPD_SYS, FPPacket.MPBT_DEFINED_MSG_TAG, (t, s, pk) => t.PassOn(pk));
@@ -64,6 +70,8 @@ namespace StubServer
             public bool Acted;
             public bool SitOut;
             public byte[] Cards;
+            // Seconds of the time bank used so far.
+            public int BankUsed;
         }
 
         const uint ST_SITDOWN = FPDefine.MD_ST_SITDOWN;
@@ -95,6 +103,11 @@ namespace StubServer
         int _boardCount;
         Queue<byte> _deck;
         bool _waitEnd;
+        // The turn's time (the option's select time) and each seat's time bank, in seconds
+        // (STUB_TURN_TIME, STUB_TIME_BANK); the clock acts for a seat whose time ran out.
+        readonly byte _turnTime = Seconds("STUB_TURN_TIME", 15);
+        readonly byte _timeBank = Seconds("STUB_TIME_BANK", 30);
+        System.Threading.Timer _clock;
         // A tournament's table: its starting chips, no buy-in; the house players don't buy in again,
         // and after each hand HandOver (the tournament's) says whether the next one is dealt.
         long _startChips;
@@ -116,6 +129,12 @@ namespace StubServer
             _random = new Random(__no);
             // The house player sits at seat 0 with the table's largest buy-in.
             _seat[0] = new Seat { No = 0, UserNo = HouseUserNo, Name = "house", Chips = BuyinMax };
+        }
+
+        static byte Seconds(string __name, byte __default)
+        {
+            byte value;
+            return byte.TryParse(Environment.GetEnvironmentVariable(__name), out value) ? value : __default;
         }
 
         public long BuyinMin { get { return BBlind * 20; } }
@@ -231,7 +250,7 @@ namespace StubServer
                 option.Add((byte)0);
                 option.AddRange(BitConverter.GetBytes(SBlind));
                 option.AddRange(BitConverter.GetBytes(BBlind));
-                option.Add((byte)15);
+                option.Add(_turnTime);
                 option.Add((byte)0);
                 __session.Send(_hw, FPPacketHO.MPSC_HO_TABLE_OPTION_TAG, option);
                 __session.Send(_hw, FPPacketHO.MPSC_HO_TABLE_INFO2_TAG, TableInfo(__session));
@@ -245,7 +264,7 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes((uint)No));
             body.AddRange(BitConverter.GetBytes(_stageNo));
             body.Add((byte)(me != null ? me.No : -1));
-            body.Add((byte)15);
+            body.Add(_turnTime);
             body.AddRange(BitConverter.GetBytes(_state));
             body.Add((byte)_dealer);
             body.Add((byte)0xFF);
@@ -568,7 +587,93 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes(_pot / 2));
             body.AddRange(BitConverter.GetBytes(_pot / 3));
             body.AddRange(BitConverter.GetBytes(_actionId));
+            // The turn's time to every seat (3/66), the request, then the time bank left to the seat
+            // (3/128, its button enabled) and to every seat (3/130, the bank taken when the turn's time runs out).
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_TIME_INFO_TAG, new ArrayList { (byte)MPSC_TimeInfo.TimerType.eTI_NORMAL, _turnTime, (byte)s.No });
             s.Session.Send(_hw, FPPacketHO.MPSC_HO_SELECT_REQ_TAG, body);
+            if (s.BankUsed < _timeBank)
+            {
+                s.Session.Send(FPPacket.HPD_PLAY, FPPacket.MPSC_TIMEBANK_USE_REQ_TAG, new ArrayList { (byte)(_timeBank - s.BankUsed), (byte)0 });
+                BankInfo(s);
+            }
+            Clock(_turnTime);
+        }
+
+        // The clock of this turn: when the seconds pass unanswered, the seat is acted for. The
+        // client reports its own time-out (3/67) by its frames' clock, which may fall behind this
+        // one: the clock gives it twice the time and two seconds.
+        void Clock(int __seconds)
+        {
+            uint action = _actionId;
+            _clock?.Dispose();
+            _clock = new System.Threading.Timer(o =>
+            {
+                lock (this)
+                {
+                    try
+                    {
+                        if (_turn >= 0 && _actionId == action)
+                            TimeOut(_seat[_turn]);
+                    }
+                    catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                    {
+                        // A connection at the table has closed (the server stopped).
+                    }
+                }
+            }, null, (__seconds * 2 + 2) * 1000, System.Threading.Timeout.Infinite);
+        }
+
+        // A turn that ran out: checked when it costs nothing, else folded.
+        void TimeOut(Seat __s)
+        {
+            bool free = _curBet <= __s.RoundBet;
+            Apply(__s, free ? FPDefine.MD_BTN_CHECK : FPDefine.MD_BTN_FOLD, 0, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_TIMEOUT);
+        }
+
+        /// <summary>MPCS_TimeOutInfo (3/67): the client's report that its turn (and time bank) ran out.</summary>
+        public void OnTimeOut(LobbySession __session, uint __actionId)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s != null && s.No == _turn && __actionId == _actionId)
+                    TimeOut(s);
+            }
+        }
+
+        // MPSC_TimeBankUseInfo (bTime, cSeat, bReserved): the seat's bank left, to every seat.
+        void BankInfo(Seat __s)
+        {
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_TIMEBANK_USE_INFO_TAG, new ArrayList { (byte)(_timeBank - __s.BankUsed), (byte)__s.No, (byte)0 });
+        }
+
+        /// <summary>
+        /// MPCS_TimeBankUseRes (3/129, the time bank button): the bank taken now, the turn going on
+        /// for it, shown to every seat (3/130); MPCS_TimeBankStart (3/131, the turn's time ran out):
+        /// the turn goes on for the bank.
+        /// </summary>
+        public void OnTimeBank(LobbySession __session, bool __start, uint __actionId)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s == null || s.No != _turn || __actionId != _actionId || s.BankUsed >= _timeBank)
+                    return;
+                Clock(_timeBank - s.BankUsed + (__start ? 0 : _turnTime));
+                if (!__start)
+                    BankInfo(s);
+            }
+        }
+
+        /// <summary>MPCS_TimeBankEnd (3/132, bRemainTime): what is left of the seat's bank for its next turns.</summary>
+        public void OnTimeBankEnd(LobbySession __session, byte __remain)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s != null)
+                    s.BankUsed = Math.Max(s.BankUsed, _timeBank - __remain);
+            }
         }
 
         /// <summary>MPCS_HO_SelectRes / MPCS_OH_SelectRes (dwBtnFlags, n64Bet, dwTableActionID) of the seat whose turn it is.</summary>
