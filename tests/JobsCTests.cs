@@ -10,8 +10,8 @@ public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
     // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table and
-    // the maker enters it; back in the lobby the room is listed, a wrong password is refused and the
-    // right one joins it.
+    // the maker enters it; back in the lobby (via the Hold'em tab) the room is listed, a wrong
+    // password is refused and the right one joins it.
     [Fact]
     public void J22_AnOwnSecretRoomIsMadeListedAndJoinedWithItsPassword()
     {
@@ -24,8 +24,7 @@ public class JobsCTests
             run.Run(() => false, 60);
             Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnLand"));
             run.Run(() => false, 60);
-            dynamic tabs = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_TabGoldType");
-            ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[1], "_tf").gameObject.SendMessage("OnPress", true);
+            GoldTab(run, 1);
             Assert.True(run.RunUntilServerSaw("packet 20482/8193"));
             run.Run(() => false, 20);
             Press(ProgramRun.Field(GoldController(run, "GoldBottomController").viewBase, "_BtnMakeTable"));
@@ -43,8 +42,13 @@ public class JobsCTests
 
             LeaveTable(run);
             run.Run(() => false, 40);
+            // The Hold'em tab hides the Omaha list; back on the Omaha tab its row is made while the list is still hidden.
+            GoldTab(run, 0);
+            run.Run(() => false, 40);
+            GoldTab(run, 1);
             dynamic rows = null;
-            Assert.True(run.Run(() => (rows = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_arrSuperScrollListWrapper")[1].transform).childCount == 1, 100));
+            Assert.True(run.Run(() => (rows = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_arrSuperScrollListWrapper")[1].transform).childCount == 1
+                && rows.GetChild(0).GetChild(0).gameObject.activeInHierarchy, 100));      // the list has slid in
             dynamic row = rows.GetChild(0).GetComponent(run.Type("Item_GoldOmaha"));
             Assert.Equal((int)room.TableNo, (int)row.GetTableNumber());
             ProgramRun.Field(row, "_Btn_Join").SendMessage("OnClick");
@@ -139,6 +143,10 @@ public class JobsCTests
         using (var run = new ProgramRun())
         {
             StartWithTableOptions(run);
+            // The popup starts on Hold'em, whose stakes the lobby's first tab has asked for.
+            Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
+                .Any(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059 && p[10] == 1), 100));
+            run.Run(() => false, 10);
             dynamic button = ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay");
             Press(button);
             dynamic popup = null;
@@ -442,6 +450,13 @@ public class JobsCTests
     static dynamic Rooms(ProgramRun run)
     {
         return ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsRooms").GetField("Rooms").GetValue(null);
+    }
+
+    // A press on a tab of the gold lobby's tab bar (0 Hold'em, 1 Omaha, 2 tournament).
+    static void GoldTab(ProgramRun run, int index)
+    {
+        dynamic tabs = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_TabGoldType");
+        ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[index], "_tf").gameObject.SendMessage("OnPress", true);
     }
 
     // The open gold lobby's controller of that type.

@@ -4,6 +4,8 @@ using UnityEngine;
 /// <summary>
 /// A scroll list of rows made from one prefab. SpawnNewList makes a row per data entry under
 /// its grid and hands each row and its data index to the refresh callback, as RefreshAllItems does.
+/// Rows are added as NGUI adds children (made, then parented), so a row wakes before it is filled
+/// even under a list that is hidden.
 /// </summary>
 public class SuperScrollListWrapper : MonoBehaviour
 {
@@ -57,9 +59,8 @@ public class SuperScrollListWrapper : MonoBehaviour
 		Transform parent = (grid != null) ? grid.transform : transform;
 		for (int i = 0; i < __iCount; i++)
 		{
-			GameObject go = (GameObject)Instantiate(__goRefItem, parent);
+			GameObject go = NGUITools.AddChild(parent.gameObject, __goRefItem);
 			go.name = i.ToString();
-			go.transform.localScale = Vector3.one;
 			go.SetActive(true);
 			_listItem.Add(go.transform);
 		}
