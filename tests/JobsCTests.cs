@@ -314,12 +314,17 @@ public class JobsCTests
         }
     }
 
-    // J28, the start: the stand-in's tournament (made to start 20 s after the server) sends the
-    // registered player its start notice; the client connects to the tournament's table, where it
-    // is played; out of chips, the player takes its one rebuy from the rebuy popup (the account pays
-    // the buy-in, the seat gets the starting chips) and plays on in the tournament.
+    // J28/J29, the start and the play to the result: the stand-in's tournament (made to start 20 s
+    // after the server) sends the registered player its start notice and the client connects to
+    // its table. The player folds at each turn. Out of chips in the rebuy period (two hands), the
+    // rebuy popup offers the double rebuy: chosen, the account pays two buy-ins for twice the
+    // starting chips. At the period's end the add-on popup opens: refused by the server while the
+    // account is short (the table's add-on button stays), then bought from the table's add-on
+    // button (10000 for 1500 chips). Out of chips again, the result offers the re-entry: its
+    // popup registers again (buy-in and fee) and the player is seated anew; out once more, the
+    // result offers none and the tournament is over for the account.
     [Fact]
-    public void J28_RegisteredTournamentStartsAndIsPlayed()
+    public void J28_RegisteredTournamentIsPlayedToItsResult()
     {
         Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
         try
@@ -333,22 +338,82 @@ public class JobsCTests
                 byte[] pk = RunUntilPacket(run, 33, 1, 900);                // the notice's MPCS_T_ConnectReq
                 Assert.NotNull(pk);
                 Assert.Equal(9001, BitConverter.ToInt32(pk, 18));
-                long money = (long)account.Money;
-                dynamic rebuy = null;
-                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
+                dynamic tournament = run.Server.GetType().Assembly.GetType("StubServer.JobsC").GetField("Scheduled", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
+                dynamic rebuy = FoldUntil(run, "TournamentRebuyPopup", 1500);
+                Assert.NotNull(rebuy);
                 run.Run(() => false, 5);
-                rebuy.OnClick_OkButton();                                    // one rebuy, paid in chips
-                Assert.True(run.Run(() => (long)account.Money == money - 10000, 100));
-                Assert.True(run.Run(() => run.Find("TournamentRebuyPopup") == null, 100));   // closed on the result
-                int hands = run.ServerSawCount("packet 3/70");
-                Assert.True(run.Run(() => run.ServerSawCount("packet 3/70") > hands, 600));   // the next hand is dealt and ends
+                Assert.True((bool)ProgramRun.Field(rebuy, "_roDoubleRebuy").gameObject.activeSelf);
+                rebuy.OnClickDoubleRebuy();
+                rebuy.OnClick_OkButton();
+                Assert.True(run.Run(() => (long)account.Money == 1000000L - 11000 - 20000, 100));
+                Assert.Equal(2, LastPacket(run, 35, 132)[10]);               // ReBuy_Double
+                Assert.Equal(1, (int)ProgramRun.Field(tournament, "Rebought")[account]);
+
+                dynamic addOn = FoldUntil(run, "TournamentAddOnPopup", 900);
+                Assert.NotNull(addOn);
+                run.Run(() => false, 5);
+                dynamic bet = run.Find("EventBetButtonController");
+                Assert.True((bool)bet._objAddOn.activeSelf);
+                account.Money = 9999L;
+                addOn.OnClick_OkButton();
+                Assert.True(run.RunUntilServerSaw("packet 35/132"));
+                run.Run(() => false, 10);
+                Assert.Equal(9999L, (long)account.Money);
+                Assert.True((bool)bet._objAddOn.activeSelf);
+                account.Money = 969000L;
+                bet.OnAddonButton();
+                Assert.True(run.Run(() => (addOn = run.Find("TournamentAddOnPopup")) != null, 30));
+                run.Run(() => false, 5);
+                addOn.OnClick_OkButton();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TOURNAMENT_ADDON_COMPLETE1", 100));
+                Assert.Equal(959000L, (long)account.Money);
+                Assert.False((bool)bet._objAddOn.activeSelf);
+                popup.OnOkButton();
+
+                dynamic result = FoldUntil(run, "TournamentResultPopup", 3000);
+                Assert.NotNull(result);
+                Assert.Empty(account.Registrations);
+                Assert.True((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeSelf);
+                result.OnClick_ReEntry();
+                dynamic reEntry = null;
+                Assert.True(run.Run(() => (reEntry = run.Find("TournamentReEntryPopup")) != null, 30));
+                run.Run(() => false, 10);
+                reEntry.OnClick_OkButton();
+                Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 300));   // seated anew
+                Assert.Equal(948000L, (long)account.Money);
                 Assert.Single(account.Registrations);
+
+                result = FoldUntil(run, "TournamentResultPopup", 1500);
+                Assert.NotNull(result);
+                Assert.False((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeSelf);
+                Assert.Equal(((int)ProgramRun.Field(result, "_iRank")).ToString(), (string)((dynamic)ProgramRun.Field(result, "_subGroup"))._lblRank.text);
+                Assert.Empty(account.Registrations);
+                Assert.True((bool)ProgramRun.Field(tournament, "Finished"));
             }
         }
         finally
         {
             Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
         }
+    }
+
+    // Plays on at the table, folding at each turn with the bet controller's fold button, until a
+    // popup of that type opens (null if none does).
+    static dynamic FoldUntil(ProgramRun run, string popup, int maxFrames)
+    {
+        dynamic found = null;
+        run.Run(() =>
+        {
+            if ((found = run.Find(popup)) != null)
+                return true;
+            dynamic bet = run.Find("EventBetButtonController");
+            if (bet != null && (bool)bet._objFold.activeSelf)
+                run.Click(bet._objFold);
+            return false;
+        }, maxFrames);
+        return found;
     }
 
     // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's

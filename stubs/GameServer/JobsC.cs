@@ -20,46 +20,50 @@ namespace StubServer
         const string TournamentName = "Daily 10K";
 
         // The scheduled tournament's buy-in and fee; it starts an hour after the stand-in begins (or
-        // STUB_TOURNAMENT_START seconds), and plays at one 3-seat table.
+        // STUB_TOURNAMENT_START seconds), and plays at one 3-seat table: one rebuy (or a double one)
+        // in its first two hands, then an add-on (the buy-in for 1500 chips), and one re-entry.
         internal const long Buyin = 10000;
         const long Fee = 1000;
         internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddSeconds(
             int.TryParse(Environment.GetEnvironmentVariable("STUB_TOURNAMENT_START"), out int seconds) ? seconds : 3600);
-        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin, Rebuys = 1 };
+        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin, Rebuys = 1, Double = true, RebuyHands = 2,
+            AddOnMoney = Buyin, AddOnChips = 1500, ReEntries = 1 };
         static Timer _start;
         // Its game kind: Hold'em's as a tournament's (the kind + 100, Define.BITGAMETOURNA).
         const byte TournamentSINo = 101;
 
         static bool Started { get { return DateTimeOffset.UtcNow >= ScheduledStart; } }
 
-        // At the start: LMSC_TEntranceNotice2 to each registered account's lobby connection (this
-        // listener as the game server, tournament start, 3 seats, tournament Hold'em), so that the client connects.
+        // At the start: the start notice to each registered account's lobby connection.
         static void Start()
         {
             lock (Scheduled)
                 foreach (Account user in Scheduled.Players)
-                {
-                    LobbySession session = user.Session;
-                    if (session == null)
-                        continue;
-                    ArrayList body = new ArrayList();
-                    body.AddRange(new byte[] { 127, 0, 0, 1 });
-                    body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
-                    body.AddRange(BitConverter.GetBytes(TournamentNo));
-                    body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
-                    body.Add((byte)Scheduled.Seats);
-                    body.Add((byte)TournamentSINo);
-                    body.Add((byte)0);
-                    body.AddRange(new byte[8]);
-                    try
-                    {
-                        session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_ENTRANCE_NOTICE_TAG, body);
-                    }
-                    catch (Exception)
-                    {
-                        // The connection closed meanwhile.
-                    }
-                }
+                    if (user.Session != null)
+                        SendEntrance(user.Session);
+        }
+
+        // LMSC_TEntranceNotice2 (this listener as the game server, tournament start, 3 seats,
+        // tournament Hold'em), so that the client connects.
+        static void SendEntrance(LobbySession __session)
+        {
+            ArrayList body = new ArrayList();
+            body.AddRange(new byte[] { 127, 0, 0, 1 });
+            body.AddRange(BitConverter.GetBytes((ushort)__session.Host.LobbyPort));
+            body.AddRange(BitConverter.GetBytes(TournamentNo));
+            body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
+            body.Add((byte)Scheduled.Seats);
+            body.Add((byte)TournamentSINo);
+            body.Add((byte)0);
+            body.AddRange(new byte[8]);
+            try
+            {
+                __session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_ENTRANCE_NOTICE_TAG, body);
+            }
+            catch (Exception)
+            {
+                // The connection closed meanwhile.
+            }
         }
 
         // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, money
@@ -84,7 +88,9 @@ namespace StubServer
             __body.Add((byte)TournamentSINo);
             __body.Add((byte)0);                                                   // bGold
             __body.Add((byte)1);                                                   // bDisplaySkin: the chip lobby's
-            __body.AddRange(new byte[2 + 1 + 4]);                                  // wPrizeFeeRate, bReEntryLimitedCount, dwAddonFee
+            __body.AddRange(new byte[2]);                                          // wPrizeFeeRate
+            __body.Add((byte)Scheduled.ReEntries);                                 // bReEntryLimitedCount
+            __body.AddRange(new byte[4]);                                          // dwAddonFee
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -207,7 +213,7 @@ namespace StubServer
             };
 
             // LMCS_TMLobbyInfoReq (nTournamentNo) -> LMSC_TMLobbyInfoRes2: MS_T_TourInfo, MS_T_SemiInfo
-            // (Hold'em, 9 seats, starting chips, its rebuys, no add-on), MS_T_ChipInfo (buy-ins so far),
+            // (Hold'em, 9 seats, starting chips, its rebuys and add-on), MS_T_ChipInfo (buy-ins so far),
             // the seconds to the start, the entrants, then the name. An unknown tournament has no answer.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_TM_LOBBYINFO_REQ_TAG)] = (session, pk) =>
             {
@@ -219,7 +225,9 @@ namespace StubServer
                 body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 5, 5, 4 });     // bSINo, bGameType, bMaxSeat, level-up, break minutes, levels to a break
                 body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
                 body.Add((byte)t.Rebuys);                                      // bRebuyCount
-                body.AddRange(new byte[1 + 4 + 4]);                            // no add-on
+                body.Add((byte)(t.AddOnMoney > 0 ? 1 : 0));                    // bAddonCount, dwAddon, dwAddonChips
+                body.AddRange(BitConverter.GetBytes((uint)t.AddOnMoney));
+                body.AddRange(BitConverter.GetBytes((uint)t.AddOnChips));
                 body.AddRange(new byte[] { 10, 0 });                           // bMaxLevel, bAnteLevel
                 body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
                 body.AddRange(BitConverter.GetBytes((ushort)0));               // no description
@@ -255,7 +263,9 @@ namespace StubServer
             // LMSC_TLRegistrationRes (nTournamentNo, bRegistrationType, bErrorCode). Types (MD_TRT_*):
             // 1 buy-in + fee, 2 double (two buy-ins, one fee), 3 a ticket, 4 a ticket and a buy-in,
             // 6 cancel (what was paid goes back). Errors: 2 no such tournament (or nothing to cancel),
-            // 3 started already, 5 already registered, 6 chips short, 10 no ticket for it.
+            // 3 started already, 5 already registered, 6 chips short, 10 no ticket for it. After the
+            // start only a player out of it with a re-entry left registers (a re-entry); the start
+            // notice then brings it back to the table.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
@@ -272,7 +282,7 @@ namespace StubServer
                         bool ticket = type == FPDefineMC.MD_TRT_TICKET || type == FPDefineMC.MD_TRT_DOUBLE_TICKET;
                         if (tournamentNo != TournamentNo || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
                             error = 2;
-                        else if (Started)
+                        else if (Started && (type == FPDefineMC.MD_TRT_BUYIN_CANCEL || !t.Out.Contains(user)))
                             error = 3;
                         else if (type == FPDefineMC.MD_TRT_BUYIN_CANCEL)
                         {
@@ -300,6 +310,8 @@ namespace StubServer
                                 t.Paid[user] = (money, ticketNo);
                                 t.Players.Add(user);
                                 user.Registrations.Add(tournamentNo);
+                                if (t.Out.Remove(user))
+                                    t.ReEntered[user] = (t.ReEntered.TryGetValue(user, out int n) ? n : 0) + 1;
                             }
                         }
                     }
@@ -308,6 +320,8 @@ namespace StubServer
                 body.Add(type);
                 body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
+                if (error == 0 && Started && type != FPDefineMC.MD_TRT_BUYIN_CANCEL)
+                    SendEntrance(session);
             };
 
             // MPCS_T_ConnectReq (FPPacket_T.HPD_CONNECT_T 33, MPCS_T_CONNECT_REQ_TAG 1: wClientType,

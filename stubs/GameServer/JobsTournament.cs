@@ -38,6 +38,21 @@ namespace StubServer
             // Rebuys each player may make (the tournament info's bRebuyCount), and those made.
             public int Rebuys;
             public readonly Dictionary<Account, int> Rebought = new Dictionary<Account, int>();
+            // Whether a rebuy may be doubled; the rebuy period (the hands from the start in which
+            // the rebuys are offered, 0 for all); the add-on offered at its end (money, chips; 0 for
+            // none) and who took it; the re-entries each player out of the game may make, those
+            // made, and the players out who may still re-enter.
+            public bool Double;
+            public int RebuyHands;
+            public int Hands;
+            public long AddOnMoney;
+            public long AddOnChips;
+            public readonly HashSet<Account> AddedOn = new HashSet<Account>();
+            public int ReEntries;
+            public readonly Dictionary<Account, int> ReEntered = new Dictionary<Account, int>();
+            public readonly HashSet<Account> Out = new HashSet<Account>();
+            // Each player's connection to the table (its seat's).
+            public readonly Dictionary<Account, LobbySession> Connections = new Dictionary<Account, LobbySession>();
             public readonly List<Account> Players = new List<Account>();
             // What each registered account paid: chips, and the ticket spent (its number, 0 for none).
             public readonly Dictionary<Account, (long money, int ticketNo)> Paid = new Dictionary<Account, (long, int)>();
@@ -76,12 +91,13 @@ namespace StubServer
                 session.Send(36, 163, body);
             };
 
-            // MPCS_MoreChipsReq (35/132: bButton, bMethod) after the rebuy popup's OK: a rebuy (0x01)
-            // or a double one (0x02) buys the starting chips once or twice for the register money each,
-            // a ticket of it (0x08) paying one of them; the seat gets the chips (MPSC_MoreChipsResult,
-            // 35/133: bErrorCode, bButton, cSeat, n64Chips the seat's chips, bMethod) and, as the
-            // popup answers the stage end for the client, the next hand is dealt. With no rebuy left
-            // or short of chips, error 1 and nothing changes.
+            // MPCS_MoreChipsReq (35/132: bButton, bMethod) from the rebuy or add-on popup's OK: a rebuy
+            // (0x01) or a double one (0x02) buys the starting chips once or twice for the register
+            // money each, an add-on (0x04, once, after the rebuy period) its chips for its money; a
+            // ticket of the register money (0x08) pays one register money of it. The seat gets the
+            // chips (MPSC_MoreChipsResult, 35/133: bErrorCode, bButton, cSeat, n64Chips the seat's
+            // chips, bMethod) and, as the rebuy popup answers the stage end for the client, the next
+            // hand is dealt. With none left, out of its time or short of chips, error 1 and nothing changes.
             GameServerHost.LobbyAnswers[(35, 132)] = (session, pk) =>
             {
                 Table table = Table.Of(session);
@@ -89,26 +105,31 @@ namespace StubServer
                 if (t == null)
                     return;
                 byte button = pk[HS_PK_HEADER.header_length];
-                int count = (button & 0x02) != 0 ? 2 : 1;
+                bool addOn = (button & 0x04) != 0;
+                int count = !addOn && (button & 0x02) != 0 && t.Double ? 2 : 1;
                 Account user = session.User;
-                long cost = t.Money * count;
+                long cost = addOn ? t.AddOnMoney : t.Money * count;
                 byte error = 1;
                 lock (user)
                 {
                     int made = t.Rebought.TryGetValue(user, out int n) ? n : 0;
-                    if (made < t.Rebuys && ((button & 0x08) == 0 || SpendTicket(user, t.Money) != 0))
+                    bool open = addOn ? t.AddOnMoney > 0 && t.Hands >= t.RebuyHands && !t.AddedOn.Contains(user) : made < t.Rebuys;
+                    if (open && ((button & 0x08) == 0 || SpendTicket(user, t.Money) != 0))
                     {
                         if ((button & 0x08) != 0)
-                            cost -= t.Money;
+                            cost = Math.Max(0, cost - t.Money);
                         if (user.Money >= cost)
                         {
                             user.Money -= cost;
-                            t.Rebought[user] = made + 1;
+                            if (addOn)
+                                t.AddedOn.Add(user);
+                            else
+                                t.Rebought[user] = made + 1;
                             error = 0;
                         }
                     }
                 }
-                (sbyte seat, long chips) stack = error == 0 ? table.AddChips(session, StartChips * count) : ((sbyte)-1, 0L);
+                (sbyte seat, long chips) stack = error == 0 ? table.AddChips(session, addOn ? t.AddOnChips : StartChips * count) : ((sbyte)-1, 0L);
                 ArrayList body = new ArrayList();
                 body.Add(error);
                 body.Add(button);
@@ -116,7 +137,7 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(stack.chips));
                 body.Add(pk[HS_PK_HEADER.header_length + 1]);
                 session.Send(35, 133, body);
-                if (error == 0)
+                if (error == 0 && !addOn)
                     table.OnStageEnd(session);
             };
 
@@ -219,19 +240,36 @@ namespace StubServer
 
         /// <summary>
         /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
-        /// table, then the tournament option (0x3065/0x201: running, seconds to the next level, one
-        /// level, the rebuy's money and chips, no add-on), the level (35/116) and the standing (36/161); then the first hand starts.
+        /// table (a player who re-entered leaves the seat of its former connection first), then the
+        /// tournament option (0x3065/0x201: running, seconds to the next level, one level, the
+        /// rebuy's and the add-on's money and chips, the re-entries made), the level (35/116) and the
+        /// standing (36/161); then the first hand starts.
         /// </summary>
         internal static void Sit(LobbySession __session, Tournament __t)
         {
             Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, StartChips, SmallBlind);
+            Account user = __session.User;
+            lock (__t)
+            {
+                if (__t.Connections.TryGetValue(user, out LobbySession former) && former != __session)
+                    try
+                    {
+                        table.OnClose(former);
+                    }
+                    catch (Exception)
+                    {
+                        // The former connection is closed: only its close info is lost.
+                    }
+                __t.Connections[user] = __session;
+            }
             table.HandOver = tb => Next(__session, __t, tb);
-            // A player out of chips with a rebuy left: the rebuy popup (MPSC_MoreChipsInfo, 35/131:
-            // cSeat, bMode 0, bButton 1 a rebuy, bWaitTime 30 s).
+            // A player out of chips with a rebuy left in the rebuy period: the rebuy popup
+            // (MPSC_MoreChipsInfo, 35/131: cSeat, bMode 0, bButton 1 a rebuy (| 2 may be doubled),
+            // bWaitTime 30 s).
             table.Busted = (tb, session, seat) =>
             {
-                if ((__t.Rebought.TryGetValue(session.User, out int n) ? n : 0) < __t.Rebuys)
-                    session.Send(35, 131, new ArrayList { (byte)seat, (byte)0, (byte)1, (byte)30 });
+                if ((__t.Rebought.TryGetValue(session.User, out int n) ? n : 0) < __t.Rebuys && (__t.RebuyHands == 0 || __t.Hands < __t.RebuyHands))
+                    session.Send(35, 131, new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), (byte)30 });
             };
             table.Enter(__session, () =>
             {
@@ -242,7 +280,10 @@ namespace StubServer
                 option.Add((byte)1);
                 option.AddRange(BitConverter.GetBytes((uint)(__t.Money / 1000)));
                 option.AddRange(BitConverter.GetBytes((uint)(__t.Rebuys > 0 ? StartChips : 0)));   // lRebuyChips
-                option.AddRange(new byte[4 * 2 + 1 + 5]);
+                option.AddRange(BitConverter.GetBytes((uint)(__t.AddOnMoney / 1000)));
+                option.AddRange(BitConverter.GetBytes((uint)__t.AddOnChips));
+                option.Add((byte)(__t.ReEntered.TryGetValue(user, out int reEntries) ? reEntries : 0));
+                option.AddRange(new byte[5]);
                 __session.Send(0x3065, 0x201, option);
                 ArrayList level = new ArrayList();
                 level.Add((byte)1);
@@ -267,28 +308,43 @@ namespace StubServer
             __session.Send(36, 161, body);
         }
 
-        // After a hand: play goes on while the player and another seat have chips; otherwise the
-        // player's rank (1 when alone with chips, else one behind those left), the prize of that rank
-        // paid to the account (MPSC_PrizeInfo3, 35/118), and the game is over for the account.
+        // After a hand: play goes on while the player and another seat have chips, the player
+        // offered the add-on (35/131: my seat -1, bMode 1, bButton 4, no wait) when the hand ends the
+        // rebuy period; otherwise the player's rank (1 when alone with chips, else one behind those
+        // left), the prize of that rank paid to the account (MPSC_PrizeInfo3, 35/118), and the game
+        // is over for the account, unless a re-entry is left for it: the result offers it and the
+        // game goes on at the table.
         static bool Next(LobbySession __session, Tournament __t, Table __table)
         {
+            lock (__t)
+                __t.Hands++;
             List<(bool mine, long chips)> stacks = __table.Stacks(__session);
             bool inPlay = stacks.Exists(x => x.mine);
             if (inPlay && stacks.Count > 1)
             {
                 SendSemiInfo(__session, __t, stacks);
+                if (__t.Hands == __t.RebuyHands && __t.AddOnMoney > 0)
+                    __session.Send(35, 131, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
                 return true;
             }
             int rank = inPlay ? 1 : stacks.Count + 1;
             int[] split = Splits[__t.Seats];
             long prize = rank <= split.Length ? __t.Seats * __t.Money / 100 * split[rank - 1] : 0;
             Account user = __session.User;
+            bool reEnter;
             lock (user)
-            {
-                user.Money += prize;
-                user.Registrations.Remove(__t.No);
-                __t.Finished = true;
-            }
+                lock (__t)
+                {
+                    reEnter = !inPlay && (__t.ReEntered.TryGetValue(user, out int n) ? n : 0) < __t.ReEntries;
+                    user.Money += prize;
+                    user.Registrations.Remove(__t.No);
+                    __t.Players.Remove(user);
+                    __t.Paid.Remove(user);
+                    if (reEnter)
+                        __t.Out.Add(user);
+                    else
+                        __t.Finished = true;
+                }
             ArrayList body = new ArrayList();
             body.AddRange(BitConverter.GetBytes((ushort)rank));
             body.Add((byte)(prize > 0 ? 1 : 0));                        // bTicketType: chips, or no prize
@@ -298,7 +354,7 @@ namespace StubServer
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.Add(unchecked((byte)-1));                              // cTopRankSeatIdx: not the final table's end
-            body.Add((byte)0);                                          // bShowReEntry
+            body.Add((byte)(reEnter ? 1 : 0));                          // bShowReEntry
             __session.Send(35, 118, body);
             return false;
         }
