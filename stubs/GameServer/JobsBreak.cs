@@ -126,7 +126,7 @@ namespace StubServer
         {
             // MPCS_BreakTimeUIInfoReq (35/151) -> MPSC_BreakTimeUIInfoRes (35/152): the player's hands,
             // hands won, raises, calls, folds, checks, the chip leader's chips, the player's most chips,
-            // its rebuys (no add-on or re-entry), 5 reserved bytes.
+            // its rebuys, add-ons and re-entries, 5 reserved bytes.
             GameServerHost.LobbyAnswers[(35, 151)] = (session, pk) =>
             {
                 JobsTournament.Tournament t = TournamentOf(session);
@@ -141,8 +141,13 @@ namespace StubServer
                     body.AddRange(BitConverter.GetBytes(p.Leader));
                     body.AddRange(BitConverter.GetBytes(p.Biggest));
                 }
-                body.AddRange(BitConverter.GetBytes((ushort)(t.Rebought.TryGetValue(session.User, out int rebuys) ? rebuys : 0)));
-                body.AddRange(new byte[2 + 1 + 5]);
+                lock (t)
+                {
+                    body.AddRange(BitConverter.GetBytes((ushort)(t.Rebought.TryGetValue(session.User, out int rebuys) ? rebuys : 0)));
+                    body.AddRange(BitConverter.GetBytes((ushort)(t.AddedOn.Contains(session.User) ? 1 : 0)));
+                    body.Add((byte)(t.ReEntered.TryGetValue(session.User, out int entries) ? entries : 0));
+                }
+                body.AddRange(new byte[5]);
                 session.Send(35, 152, body);
             };
 
