@@ -506,7 +506,7 @@ public class JobsCTests
     }
 
     // A press on a lobby button (its first child holds the trigger).
-    static void Press(dynamic button)
+    internal static void Press(dynamic button)
     {
         button.transform.GetChild(0).gameObject.SendMessage("OnPress", true);
     }
@@ -525,14 +525,14 @@ public class JobsCTests
     }
 
     // The open gold lobby's controller of that type.
-    static dynamic GoldController(ProgramRun run, string type)
+    internal static dynamic GoldController(ProgramRun run, string type)
     {
         object lobby = run.Find("LobbyScene");
         return lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
     }
 
     // The open lobby's controller of that type.
-    static dynamic Controller(ProgramRun run, string type)
+    internal static dynamic Controller(ProgramRun run, string type)
     {
         object lobby = run.Find("LobbyScene");
         return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);

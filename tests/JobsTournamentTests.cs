@@ -64,4 +64,29 @@ public class JobsTournamentTests
             Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
         }
     }
+
+    // J30, vouchers: in the gold lobby (the account holds gold), the voucher button's list shows the
+    // account's gold vouchers (two of 3000 gold) and none of its tickets.
+    [Fact]
+    public void J30_TheVoucherListShowsTheAccountsGoldVouchers()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.SaveIdLogin("player1", "secret1");
+            run.Start();
+            dynamic account = run.Server.FindAccount("player1");
+            account.Gold = 300000L;
+            account.Vouchers[3000] = 2;
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
+            run.Run(() => false, 60);
+            JobsCTests.Press(ProgramRun.Field(JobsCTests.Controller(run, "BottomController").viewBase, "_btnLand"));
+            run.Run(() => false, 60);
+            JobsCTests.Press(ProgramRun.Field(JobsCTests.GoldController(run, "GoldBottomController").viewBase, "_BtnVoucherListPopup"));
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("VoucherListPopup")) != null && (int)popup._grid.transform.childCount > 0, 100));
+            Assert.Equal(1, (int)popup._grid.transform.childCount);                 // the one voucher kind, no ticket
+            dynamic item = popup._grid.transform.GetChild(0).GetComponent(run.Type("itemVoucher"));
+            Assert.Equal("2", (string)item._lblCnt.text);
+        }
+    }
 }

@@ -38,6 +38,8 @@ namespace StubServer
         public LobbySession Session;
         // Tournament tickets held: ticket number -> how many.
         public readonly Dictionary<int, int> Tickets = new Dictionary<int, int>();
+        // Gold tournament vouchers held: voucher number (the gold buy-in it pays) -> how many.
+        public readonly Dictionary<int, int> Vouchers = new Dictionary<int, int>();
         // The tournaments registered for, by number.
         public readonly List<int> Registrations = new List<int>();
         // Gifts waiting in the inbox, until collected.

@@ -49,30 +49,37 @@ namespace StubServer
             }
         }
 
+        // An MS_TicketInfo: number, no expiry, count, not changeable, gold or not, register money and
+        // a tenth of it as the fee, no name.
+        static void WriteTicket(ArrayList __body, int __no, int __count, byte __gold, long __money)
+        {
+            __body.AddRange(BitConverter.GetBytes(__no));
+            __body.AddRange(BitConverter.GetBytes(0u));
+            __body.AddRange(BitConverter.GetBytes(__count));
+            __body.Add((byte)0);
+            __body.Add(__gold);
+            __body.AddRange(BitConverter.GetBytes(__money));
+            __body.AddRange(BitConverter.GetBytes(__money / 10));
+            __body.Add((byte)0);
+        }
+
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
             // LMCS_UserTicketListReq -> LMSC_UserTicketListRes4 (count, bSendAll, MS_TicketInfo...): the
             // account's tickets, each kind with the register money it pays (JobsTournament.TicketValue)
-            // and a tenth of it as the fee.
+            // and a tenth of it as the fee, then its gold vouchers (bGold), each paying its number in gold.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_USER_TICKET_LIST_REQ_TAG)] = (session, pk) =>
             {
                 ArrayList body = new ArrayList();
                 lock (session.User.Tickets)
                 {
-                    body.Add((byte)session.User.Tickets.Count);
+                    body.Add((byte)(session.User.Tickets.Count + session.User.Vouchers.Count));
                     body.Add((byte)1);
                     foreach (KeyValuePair<int, int> ticket in session.User.Tickets)
-                    {
-                        body.AddRange(BitConverter.GetBytes(ticket.Key));        // nTicketNo
-                        body.AddRange(BitConverter.GetBytes(0u));                // tRemainTime: no expiry
-                        body.AddRange(BitConverter.GetBytes(ticket.Value));      // nTicketCnt
-                        body.Add((byte)0);                                       // bEnableChanging
-                        body.Add((byte)0);                                       // bGold
-                        body.AddRange(BitConverter.GetBytes(JobsTournament.TicketValue(ticket.Key)));        // n64RegisterMoney
-                        body.AddRange(BitConverter.GetBytes(JobsTournament.TicketValue(ticket.Key) / 10));   // n64RegisterFee
-                        body.Add((byte)0);                                       // no name
-                    }
+                        WriteTicket(body, ticket.Key, ticket.Value, 0, JobsTournament.TicketValue(ticket.Key));
+                    foreach (KeyValuePair<int, int> voucher in session.User.Vouchers)
+                        WriteTicket(body, voucher.Key, voucher.Value, 1, voucher.Key);
                 }
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_USER_TICKET_LIST_RES4_TAG, body);
             };
