@@ -1,6 +1,6 @@
 // The host's part of the tournament break (J29): what the break popup's prefab holds (its top bar's tabs,
 // the content pane's player-info and memory-game prefabs and their parent), the memory game's card and
-// ranking button, and the break ranking popup's row, with blank art.
+// ranking button, the break ranking popup's row, and the table's tournament detail's prize list, with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -57,5 +57,13 @@ public partial class PlayerHost
         row.AddComponent<UISprite>();
         Node(row, "Content");
         SetField(ranking._scrViewRanking, "_refScrItem", row.AddComponent<itemTourna_BreakRanking>());
+
+        // The table's tournament detail: its prize list's row prefab and grid (the list's first child model).
+        TournamentDetailInfoScrollView_PrizePool pool = (TournamentDetailInfoScrollView_PrizePool)FieldOf(popups._tournamentDetailInfoPopup, "_scrViewPrizePool");
+        pool.gameObject.AddComponent<UIScrollView>();
+        GameObject grid = Node(pool.gameObject, "Grid");
+        grid.AddComponent<UIGrid>();
+        pool.gameObject.AddComponent<ChildPrefabSystem>().listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel
+            { refPrefab = Prefab("PrizePoolRow", typeof(TournamentDetailInfoScrollItem_PrizePool)), trsParent = grid.transform, bCreateOnAwake = false });
     }
 }

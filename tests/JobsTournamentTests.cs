@@ -89,4 +89,34 @@ public class JobsTournamentTests
             Assert.Equal("2", (string)item._lblCnt.text);
         }
     }
+
+    // J27, the Sit & Go's info: at the 3-seat game's table, the table's tournament info button
+    // opens the detail, which the server answers from its game: its number, the option's buy-in
+    // and fee (5000 + 500), its three seats, and the prize list of its pool.
+    [Fact]
+    public void J27_TheSitAndGoTablesInfoIsTheServersGame()
+    {
+        using (var run = new ProgramRun())
+        {
+            JobsCTests.StartWithTableOptions(run);
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.Run(() => JobsCTests.SitAndGoRow(run, 3) != null, 60));
+            run.Run(() => false, 5);
+            run.Click(ProgramRun.Field(JobsCTests.SitAndGoRow(run, 3), "_btnEnter"));
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+            int tournamentNo = (int)run.Find("LobbyManager").iTournaRoomNo;
+            run.Find("HoldemGame").OnClickTournaInfo();
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("TournamentDetailInfoPopup")) != null && (int)popup.iTournaNo == tournamentNo, 60));
+            dynamic controller = run.Type("ClassSingleton`1").MakeGenericType(run.Type("TournamentController")).GetProperty("Instance").GetValue(null);
+            dynamic info = controller.Data.FindTournaInfoByTournaNo(tournamentNo);
+            Assert.Equal(5000u, (uint)info.t_tour_info.dwBuyin);
+            Assert.Equal(500u, (uint)info.t_tour_info.dwFee);
+            Assert.Equal(3, (int)info.t_semi_info.bMaxSeat);
+            Assert.Equal("Sit & Go 3", (string)info.wszTournamentName);
+            // The prize pool the client works out is the one the server pays out (3 x 5000).
+            Assert.Equal(15000L, (long)controller.Data.GetTotalPrize(info));
+            Assert.True(run.Run(() => ((dynamic)ProgramRun.Field(popup, "_scrViewPrizePool")).transform.Find("Grid").childCount > 0, 10));
+        }
+    }
 }

@@ -121,6 +121,58 @@ namespace StubServer
             }
         }
 
+        /// <summary>
+        /// LMSC_TMLobbyInfoRes2 of a Sit & Go game the client asks about (the table's tournament info):
+        /// MS_T_TourInfo (its number, start, money buy-in and fee of its option, every seat an
+        /// entrant, playing or over, whether the account joined, the Sit & Go kind), MS_T_SemiInfo
+        /// (Hold'em, its seats, a one-minute level, no break, the starting chips, its rebuys, no
+        /// add-on, one level), MS_T_ChipInfo (a buy-in a seat), the time played, the players left,
+        /// the seats as the limits, then the name. An unknown game has no answer.
+        /// </summary>
+        internal static void SitAndGoInfo(LobbySession __session, int __no)
+        {
+            JobsTournament.Tournament t = JobsTournament.Find(__no);
+            if (t == null)
+                return;
+            var o = Array.Find(JobsC.SitAndGo, x => x.no == t.OptionNo);
+            string name = "Sit & Go " + t.Seats;
+            uint start = (uint)new DateTimeOffset(t.Opened).ToUnixTimeSeconds();
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes(t.No));
+            body.AddRange(BitConverter.GetBytes(start));
+            body.Add((byte)FPDefineMC.MD_BT_MONEY);
+            body.AddRange(BitConverter.GetBytes((uint)o.money));
+            body.AddRange(BitConverter.GetBytes((uint)o.fee));
+            body.AddRange(BitConverter.GetBytes(0u));                                  // no guarantee
+            body.Add((byte)0);
+            body.Add((byte)name.Length);
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+            lock (t)
+            {
+                body.Add((byte)(t.Finished ? FPDefineMC.MD_CTS_END : FPDefineMC.MD_CTS_PLAY));
+                body.Add((byte)(t.Players.Contains(__session.User) ? 1 : 0));
+            }
+            body.AddRange(new byte[] { 0, (byte)FPDefine.MD_CLIENTTYPE_SITGO, 0, 1 });     // type, kind, not gold, the chip lobby's skin
+            body.AddRange(new byte[2 + 1 + 4]);                                        // fee rate, re-entries, add-on fee
+            body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 1, 0, 2 });                  // bSINo, bGameType, bMaxSeat, level-up, no break: due after two of its one level
+            body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
+            body.Add((byte)t.Rebuys);
+            body.AddRange(new byte[1 + 4 + 4]);                                        // no add-on
+            body.AddRange(new byte[] { 1, 0 });                                        // bMaxLevel, bAnteLevel
+            body.AddRange(BitConverter.GetBytes(start));
+            body.AddRange(BitConverter.GetBytes((ushort)0));                           // no description
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));                     // buy-ins
+            body.AddRange(new byte[2 + 2 + 2 + 1]);                                    // double buy-ins, rebuys, add-ons, bPrizeSet
+            body.AddRange(BitConverter.GetBytes((uint)(DateTime.UtcNow - t.Opened).TotalSeconds));
+            Table table = Table.Of(__session);
+            body.AddRange(BitConverter.GetBytes((ushort)(table != null && table.No == t.No ? table.Stacks(__session).Count : 0)));
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+            body.AddRange(new byte[8 + 1 + 1 + 4 + 4]);                                // prize per ticket, no ticket name, popup, prev, next
+            body.AddRange(System.Text.Encoding.Unicode.GetBytes(name));
+            __session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_TM_LOBBYINFO_RES2_TAG, body);
+        }
+
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {

@@ -214,11 +214,14 @@ namespace StubServer
 
             // LMCS_TMLobbyInfoReq (nTournamentNo) -> LMSC_TMLobbyInfoRes2: MS_T_TourInfo, MS_T_SemiInfo
             // (Hold'em, 9 seats, starting chips, its rebuys and add-on), MS_T_ChipInfo (buy-ins so far),
-            // the seconds to the start, the entrants, then the name. An unknown tournament has no answer.
+            // the seconds to the start, the entrants, then the name; a Sit & Go game's is JobsBreak's.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_TM_LOBBYINFO_REQ_TAG)] = (session, pk) =>
             {
                 if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) != TournamentNo)
+                {
+                    JobsBreak.SitAndGoInfo(session, BitConverter.ToInt32(pk, HS_PK_HEADER.header_length));
                     return;
+                }
                 JobsTournament.Tournament t = Scheduled;
                 ArrayList body = new ArrayList();
                 WriteTourInfo(body, session.User);

@@ -35,6 +35,7 @@ namespace StubServer
             public int Seats;
             public long Money;
             public bool Finished;
+            public readonly DateTime Opened = DateTime.UtcNow;
             // Rebuys each player may make (the tournament info's bRebuyCount), and those made.
             public int Rebuys;
             public readonly Dictionary<Account, int> Rebought = new Dictionary<Account, int>();
