@@ -391,6 +391,8 @@ public class JobsCTests
                 Assert.Equal(((int)ProgramRun.Field(result, "_iRank")).ToString(), (string)((dynamic)ProgramRun.Field(result, "_subGroup"))._lblRank.text);
                 Assert.Empty(account.Registrations);
                 Assert.True((bool)ProgramRun.Field(tournament, "Finished"));
+                result.OnClick_Ok();                                         // the tournament's end, then the lobby
+                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
             }
         }
         finally
