@@ -249,19 +249,21 @@ namespace StubServer
         {
             Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, StartChips, SmallBlind);
             Account user = __session.User;
+            LobbySession former;
             lock (__t)
             {
-                if (__t.Connections.TryGetValue(user, out LobbySession former) && former != __session)
-                    try
-                    {
-                        table.OnClose(former);
-                    }
-                    catch (Exception)
-                    {
-                        // The former connection is closed: only its close info is lost.
-                    }
+                __t.Connections.TryGetValue(user, out former);
                 __t.Connections[user] = __session;
             }
+            if (former != null && former != __session)
+                try
+                {
+                    table.OnClose(former);
+                }
+                catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                {
+                    // The former connection is closed: only its close info is lost.
+                }
             table.HandOver = tb => Next(__session, __t, tb);
             // A player out of chips with a rebuy left in the rebuy period: the rebuy popup
             // (MPSC_MoreChipsInfo, 35/131: cSeat, bMode 0, bButton 1 a rebuy (| 2 may be doubled),
