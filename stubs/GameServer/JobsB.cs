@@ -32,6 +32,13 @@ namespace StubServer
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
+            // LMCS_AccountCheckReq (the lobby on each visit, the table after a purchase): the account as
+            // LMSC_AccountInfo3.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMCS_ACCOUNT_CHACK_REQ_TAG)] = (session, pk) =>
+            {
+                if (session.User != null)
+                    Table.SendAccount(session, session.User, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
+            };
             // LMCS_M_ViewChangeReq (bIsView): on entering the lobby view, the table options and the
             // game servers (LMSC_TableOptionList, LMSC_GSList).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_VIEWCHANGE_REQ_TAG)] = (session, pk) =>

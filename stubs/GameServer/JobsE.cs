@@ -397,7 +397,7 @@ namespace StubServer
             __body.AddRange(BitConverter.GetBytes(__user.LeaguePrize));
         }
 
-        static int NextSeqNo(Account __user)
+        internal static int NextSeqNo(Account __user)
         {
             int seq;
             lock (SeqNo)

@@ -78,7 +78,6 @@ namespace StubServer
         const uint ST_PLAY = FPDefine.MD_ST_SITDOWN | FPDefine.MD_ST_SITPLAY;
         const int HouseUserNo = 999;
 
-        static int _accountSeq = 1;
         static readonly Dictionary<(GameServerHost, int), Table> Tables = new Dictionary<(GameServerHost, int), Table>();
 
         public readonly int No;
@@ -384,21 +383,21 @@ namespace StubServer
             }
         }
 
-        // MPSC_ChangeAccount (2/39): MS_AccountInfo3 of the account, under a sequence number newer
-        // than the login's (the client drops older ones).
-        internal static void SendAccount(LobbySession __session, Account __user)
+        // MPSC_ChangeAccount (2/39), or the lobby's LMSC_AccountInfo3: MS_AccountInfo3 of the account,
+        // under a sequence number newer than the login's (the client drops older ones).
+        internal static void SendAccount(LobbySession __session, Account __user, int __hWord = FPPacket.HPD_SYS, int __lWord = FPPacket.MPSC_CHANGE_ACCOUNT3_TAG)
         {
             ArrayList body = new ArrayList();
-            body.AddRange(BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref _accountSeq)));
+            body.AddRange(BitConverter.GetBytes(JobsE.NextSeqNo(__user)));
             body.AddRange(BitConverter.GetBytes(__user.Money));
-            body.AddRange(BitConverter.GetBytes((ushort)0));
+            body.AddRange(BitConverter.GetBytes((ushort)__user.Tickets.Values.Sum()));
             body.AddRange(BitConverter.GetBytes(__user.Money));
             body.AddRange(BitConverter.GetBytes(0L));
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(__user.Gold));
-            __session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
+            __session.Send(__hWord, __lWord, body);
         }
 
         // The seat's chips go back to the account; a player in a hand folds first.
