@@ -1,6 +1,6 @@
 // The host's part of the tournament break (J29): what the break popup's prefab holds (its top bar's tabs,
 // the content pane's player-info and memory-game prefabs and their parent), the memory game's card and
-// ranking button, the break ranking popup's row, and the table's tournament detail's prize list, with blank art.
+// ranking button, the break ranking popup's list, and the table's tournament detail's ranking and prize lists, with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -50,20 +50,30 @@ public partial class PlayerHost
         // The break ranking popup's list: a scroll view whose wrapper spawns a row per player.
         PopupManager popups = System.Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         Tourna_BreakRankingPopup ranking = (Tourna_BreakRankingPopup)popups._tournaBreakRankingPopup;
-        GameObject scroll = ScrollView(ranking.gameObject, "ScrollView");
-        ranking._scrViewRanking = Script<Tourna_ScrollViewRanking>(scroll);
-        SetField(ranking._scrViewRanking, "_scrWrapper", Wrapper(scroll));
-        GameObject row = EngineHost.NewPrefab("itemTourna_BreakRanking");
-        row.AddComponent<UISprite>();
-        Node(row, "Content");
-        SetField(ranking._scrViewRanking, "_refScrItem", row.AddComponent<itemTourna_BreakRanking>());
+        ranking._scrViewRanking = WrapperList<Tourna_ScrollViewRanking>(ranking.gameObject, typeof(itemTourna_BreakRanking));
 
-        // The table's tournament detail: its prize list's row prefab and grid (the list's first child model).
+        // The table's tournament detail: its players' ranking list, and its prize list's row prefab
+        // and grid (the list's first child model).
+        SetField(popups._tournamentDetailInfoPopup, "_scrViewRanking", WrapperList<TournamentDetailInfoScrollView_Ranking>(popups._tournamentDetailInfoPopup.gameObject, typeof(TournamentDetailInfoScrollItem_Ranking)));
         TournamentDetailInfoScrollView_PrizePool pool = (TournamentDetailInfoScrollView_PrizePool)FieldOf(popups._tournamentDetailInfoPopup, "_scrViewPrizePool");
         pool.gameObject.AddComponent<UIScrollView>();
         GameObject grid = Node(pool.gameObject, "Grid");
         grid.AddComponent<UIGrid>();
         pool.gameObject.AddComponent<ChildPrefabSystem>().listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel
             { refPrefab = Prefab("PrizePoolRow", typeof(TournamentDetailInfoScrollItem_PrizePool)), trsParent = grid.transform, bCreateOnAwake = false });
+    }
+
+    // A list of rows in a scroll view (an ADUI_Wrapper_ScrollView): its wrapper spawns a row per
+    // entry from the row prefab (a sprite, its sliding content, the row script).
+    static T WrapperList<T>(GameObject __parent, System.Type __row) where T : Component
+    {
+        GameObject scroll = ScrollView(__parent, "ScrollView");
+        T list = Script<T>(scroll);
+        SetField(list, "_scrWrapper", Wrapper(scroll));
+        GameObject row = EngineHost.NewPrefab(__row.Name);
+        row.AddComponent<UISprite>();
+        Node(row, "Content");
+        SetField(list, "_refScrItem", row.AddComponent(__row));
+        return list;
     }
 }

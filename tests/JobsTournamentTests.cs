@@ -92,7 +92,7 @@ public class JobsTournamentTests
 
     // J27, the Sit & Go's info: at the 3-seat game's table, the table's tournament info button
     // opens the detail, which the server answers from its game: its number, the option's buy-in
-    // and fee (5000 + 500), its three seats, and the prize list of its pool.
+    // and fee (5000 + 500), its three seats, the prize list of its pool, and its table's players.
     [Fact]
     public void J27_TheSitAndGoTablesInfoIsTheServersGame()
     {
@@ -104,6 +104,7 @@ public class JobsTournamentTests
             run.Run(() => false, 5);
             run.Click(ProgramRun.Field(JobsCTests.SitAndGoRow(run, 3), "_btnEnter"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+            Assert.True(run.RunUntilServerSaw("packet 36/162", 100));            // the table is set up
             int tournamentNo = (int)run.Find("LobbyManager").iTournaRoomNo;
             run.Find("HoldemGame").OnClickTournaInfo();
             dynamic popup = null;
@@ -117,6 +118,9 @@ public class JobsTournamentTests
             // The prize pool the client works out is the one the server pays out (3 x 5000).
             Assert.Equal(15000L, (long)controller.Data.GetTotalPrize(info));
             Assert.True(run.Run(() => ((dynamic)ProgramRun.Field(popup, "_scrViewPrizePool")).transform.Find("Grid").childCount > 0, 10));
+            // Its players (the view change's answer): the table's three seats, ranked.
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblEntries").text == "3", 30));
+            Assert.Equal(3, (int)((dynamic)ProgramRun.Field(ProgramRun.Field(popup, "_scrViewRanking"), "_scrWrapper")).transform.childCount);
         }
     }
 }

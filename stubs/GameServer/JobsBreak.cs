@@ -101,6 +101,14 @@ namespace StubServer
             return false;
         }
 
+        // The rebuys, add-ons and re-entries this account made in the tournament.
+        static (int rebuys, int addOns, int entries) Made(JobsTournament.Tournament __t, Account __user)
+        {
+            lock (__t)
+                return (__t.Rebought.TryGetValue(__user, out int rebuys) ? rebuys : 0, __t.AddedOn.Contains(__user) ? 1 : 0,
+                    __t.ReEntered.TryGetValue(__user, out int entries) ? entries : 0);
+        }
+
         /// <summary>The player's choice at the table (MPCS_HO_SelectRes's flags), counted for the break screen.</summary>
         internal static void Chose(LobbySession __session, uint __flags)
         {
@@ -176,6 +184,47 @@ namespace StubServer
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
+            // LMCS_TLViewChangeReq (nTournamentNo, bView) on the lobby connection: the view the client
+            // shows of a tournament it plays. A view of its state (the detail popup, the break's player
+            // info) gets the players seated at the account's table, by chips (LMSC_TLEntrantsInfo: nTournamentNo,
+            // wTotalEntrantCnt, bSendAll 1|16 a whole list in one part, then MS_T_EntrantInfo each: wRank, nUserNo,
+            // bTicketType, n64Chips, wTableNo, bNickSize, bReEntryCount, wAccRebuyCount, wAccAddonCount,
+            // the nickname); the base view gets nothing.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
+            {
+                int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                JobsTournament.Tournament t = no == JobsC.Scheduled.No ? JobsC.Scheduled : JobsTournament.Find(no);
+                LobbySession seat = null;
+                if (t != null)
+                    lock (t)
+                        t.Connections.TryGetValue(session.User, out seat);
+                Table table = seat == null ? null : Table.Of(seat);
+                if (pk[HS_PK_HEADER.header_length + 4] == 0 || table == null)
+                    return;
+                List<(int userNo, string name, long chips)> entrants = table.Entrants().OrderByDescending(e => e.chips).ToList();
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(no));
+                body.AddRange(BitConverter.GetBytes((ushort)entrants.Count));
+                body.Add((byte)(1 | 16));
+                for (int i = 0; i < entrants.Count; i++)
+                {
+                    bool mine = entrants[i].userNo == session.User.UserNo;
+                    string name = mine ? session.User.Nickname : entrants[i].name;
+                    (int rebuys, int addOns, int entries) made = mine ? Made(t, session.User) : (0, 0, 0);
+                    body.AddRange(BitConverter.GetBytes((ushort)(i + 1)));
+                    body.AddRange(BitConverter.GetBytes(entrants[i].userNo));
+                    body.Add((byte)0);
+                    body.AddRange(BitConverter.GetBytes(entrants[i].chips));
+                    body.AddRange(BitConverter.GetBytes((ushort)table.No));
+                    body.Add((byte)name.Length);
+                    body.Add((byte)made.entries);
+                    body.AddRange(BitConverter.GetBytes((ushort)made.rebuys));
+                    body.AddRange(BitConverter.GetBytes((ushort)made.addOns));
+                    body.AddRange(System.Text.Encoding.ASCII.GetBytes(name));
+                }
+                session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_ENTRANTS_INFO_TAG, body);
+            };
+
             // MPCS_BreakTimeUIInfoReq (35/151) -> MPSC_BreakTimeUIInfoRes (35/152): the player's hands,
             // hands won, raises, calls, folds, checks, the chip leader's chips, the player's most chips,
             // its rebuys, add-ons and re-entries, 5 reserved bytes.
@@ -193,12 +242,10 @@ namespace StubServer
                     body.AddRange(BitConverter.GetBytes(p.Leader));
                     body.AddRange(BitConverter.GetBytes(p.Biggest));
                 }
-                lock (t)
-                {
-                    body.AddRange(BitConverter.GetBytes((ushort)(t.Rebought.TryGetValue(session.User, out int rebuys) ? rebuys : 0)));
-                    body.AddRange(BitConverter.GetBytes((ushort)(t.AddedOn.Contains(session.User) ? 1 : 0)));
-                    body.Add((byte)(t.ReEntered.TryGetValue(session.User, out int entries) ? entries : 0));
-                }
+                (int rebuys, int addOns, int entries) made = Made(t, session.User);
+                body.AddRange(BitConverter.GetBytes((ushort)made.rebuys));
+                body.AddRange(BitConverter.GetBytes((ushort)made.addOns));
+                body.Add((byte)made.entries);
                 body.AddRange(new byte[5]);
                 session.Send(35, 152, body);
             };

@@ -195,6 +195,13 @@ namespace StubServer
             return Seated.Where(s => s.Chips > 0).Select(s => (s.Session == __session, s.Chips)).ToList();
         }
 
+        /// <summary>The seats: user number, name, chips.</summary>
+        public List<(int userNo, string name, long chips)> Entrants()
+        {
+            lock (this)
+                return Seated.Select(s => (s.UserNo, s.Name, s.Chips)).ToList();
+        }
+
         /// <summary>Adds chips to this connection's seat: its seat and the chips it then holds.</summary>
         public (sbyte seat, long chips) AddChips(LobbySession __session, long __chips)
         {
