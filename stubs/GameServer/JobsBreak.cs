@@ -37,7 +37,13 @@ namespace StubServer
         static JobsTournament.Tournament TournamentOf(LobbySession __session)
         {
             Table table = Table.Of(__session);
-            return table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : JobsTournament.Find(table.No);
+            return table == null ? null : TournamentOf(table.No);
+        }
+
+        // The tournament of this number (a tournament's table is numbered as it), if any.
+        static JobsTournament.Tournament TournamentOf(int __no)
+        {
+            return __no == JobsC.Scheduled.No ? JobsC.Scheduled : JobsTournament.Find(__no);
         }
 
         static Play PlayOf(JobsTournament.Tournament __t, Account __user)
@@ -109,10 +115,10 @@ namespace StubServer
                     __t.ReEntered.TryGetValue(__user, out int entries) ? entries : 0);
         }
 
-        /// <summary>The player's choice at the table (MPCS_HO_SelectRes's flags), counted for the break screen.</summary>
-        internal static void Chose(LobbySession __session, uint __flags)
+        /// <summary>The player's choice at a table (MPCS_HO_SelectRes's flags), counted for the break screen.</summary>
+        internal static void Chose(LobbySession __session, int __tableNo, uint __flags)
         {
-            JobsTournament.Tournament t = TournamentOf(__session);
+            JobsTournament.Tournament t = TournamentOf(__tableNo);
             if (t == null)
                 return;
             Play p = PlayOf(t, __session.User);
@@ -193,7 +199,7 @@ namespace StubServer
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
             {
                 int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
-                JobsTournament.Tournament t = no == JobsC.Scheduled.No ? JobsC.Scheduled : JobsTournament.Find(no);
+                JobsTournament.Tournament t = TournamentOf(no);
                 LobbySession seat = null;
                 if (t != null)
                     lock (t)

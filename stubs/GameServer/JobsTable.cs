@@ -690,7 +690,7 @@ namespace StubServer
                 Seat s = SeatOf(__session);
                 if (s == null || s.No != _turn || __actionId != _actionId)
                     return;
-                JobsBreak.Chose(__session, __flags);
+                JobsBreak.Chose(__session, No, __flags);
                 Apply(s, __flags, __bet, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_USER);
             }
         }
