@@ -25,6 +25,10 @@ public partial class PlayerHost
 
         // The Sit & Go header: a prize label (on its row) for each place of the largest game (9 seats).
         UI_SitAndGo sitAndGo = Part<UI_SitAndGo>(game, "SitAndGo");
+        // Its header, hidden until InitUI shows it at a Sit & Go table (a cash table's disconnect then leaves it be).
+        GameObject header = Child(sitAndGo.gameObject, "Header");
+        header.SetActive(false);
+        SetField(sitAndGo, "_objHeader", header);
         sitAndGo._lblListPrize = new UILabel[9];
         for (int i = 0; i < sitAndGo._lblListPrize.Length; i++)
             sitAndGo._lblListPrize[i] = Part<UILabel>(Child(sitAndGo.gameObject, "PrizeRow" + i), "Prize");

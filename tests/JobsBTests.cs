@@ -326,6 +326,28 @@ public class JobsBTests
         }
     }
 
+    // The change-table panel's up button (after the daily-loss check) moves a watching player from
+    // the 50/100 table to the next stake's table (500/1,000), which the panel then names.
+    [Fact]
+    public void J20_TheChangeTablePanelMovesThePlayerToTheNextStakesTable()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 101, "HoldemGame");
+            dynamic panel = null;
+            Assert.True(run.Run(() => (panel = run.Find("UI_ChangeTable")) != null && ((string)ProgramRun.Field(panel, "_lbl_curBlind").text).Contains("/"), 200));
+            string blind = (string)ProgramRun.Field(panel, "_lbl_curBlind").text;
+            run.Run(() => false, 2);
+            run.Click(ProgramRun.Field(panel, "_btn_ChangeTable"));
+            run.Click(ProgramRun.Field(panel, "_btn_Up"));
+            Assert.True(run.Run(() => BitConverter.ToUInt16(Packet(run, 17, 1), 18) == 102, 300));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(panel, "_lbl_curBlind").text != blind && run.Find("HoldemGame") != null, 200));
+            Assert.Equal(102, BitConverter.ToUInt16(Packet(run, 20490, 45061), 11));
+            Assert.False(run.ServerSaw("packet 33280/33285"));
+            Assert.Equal("HoldemGame", run.OpenScene);
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {

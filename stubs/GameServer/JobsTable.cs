@@ -229,10 +229,20 @@ namespace StubServer
 
         IEnumerable<Seat> InHand { get { return Seated.Where(s => s.InHand && !s.Folded); } }
 
+        // To every viewer; one whose connection has closed (a table change drops it) leaves the table.
         void Broadcast(int __hWord, int __lWord, ArrayList __body)
         {
-            foreach (LobbySession s in _viewers)
-                s.Send(__hWord, __lWord, __body);
+            foreach (LobbySession s in _viewers.ToList())
+            {
+                try
+                {
+                    s.Send(__hWord, __lWord, __body);
+                }
+                catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                {
+                    _viewers.Remove(s);
+                }
+            }
         }
 
         // ---- joining, seats and buy-in ----
