@@ -455,7 +455,7 @@ public class JobsCTests
     // ---- helpers ----
 
     // The Sit & Go list's row of an option, as the lobby's list shows it (null until it does).
-    static dynamic SitAndGoRow(ProgramRun run, int optionNo)
+    internal static dynamic SitAndGoRow(ProgramRun run, int optionNo)
     {
         foreach (dynamic item in Rows(run, "_sitandgoListController", "item_SitAndGo"))
         {
@@ -467,7 +467,7 @@ public class JobsCTests
     }
 
     // From the lobby: the Tournament tab, its row, whose register button opens the detail.
-    static dynamic OpenTournament(ProgramRun run)
+    internal static dynamic OpenTournament(ProgramRun run)
     {
         StartWithTableOptions(run);
         run.Press(run.LobbyTab(3));
@@ -500,7 +500,7 @@ public class JobsCTests
 
     // The saved login's start up to the open lobby, until the table options and game servers the
     // lobby asks for on opening have come.
-    static void StartWithTableOptions(ProgramRun run)
+    internal static void StartWithTableOptions(ProgramRun run)
     {
         run.StartInLobby();
         Assert.True(run.RunUntilServerSaw("packet 20490/45063"));
@@ -508,7 +508,7 @@ public class JobsCTests
     }
 
     // A press on a lobby button (its first child holds the trigger).
-    static void Press(dynamic button)
+    internal static void Press(dynamic button)
     {
         button.transform.GetChild(0).gameObject.SendMessage("OnPress", true);
     }
@@ -527,14 +527,14 @@ public class JobsCTests
     }
 
     // The open gold lobby's controller of that type.
-    static dynamic GoldController(ProgramRun run, string type)
+    internal static dynamic GoldController(ProgramRun run, string type)
     {
         object lobby = run.Find("LobbyScene");
         return lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
     }
 
     // The open lobby's controller of that type.
-    static dynamic Controller(ProgramRun run, string type)
+    internal static dynamic Controller(ProgramRun run, string type)
     {
         object lobby = run.Find("LobbyScene");
         return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);

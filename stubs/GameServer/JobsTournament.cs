@@ -35,6 +35,7 @@ namespace StubServer
             public int Seats;
             public long Money;
             public bool Finished;
+            public readonly DateTime Opened = DateTime.UtcNow;
             // Rebuys each player may make (the tournament info's bRebuyCount), and those made.
             public int Rebuys;
             public readonly Dictionary<Account, int> Rebought = new Dictionary<Account, int>();
@@ -327,7 +328,7 @@ namespace StubServer
                 SendSemiInfo(__session, __t, stacks);
                 if (__t.Hands == __t.RebuyHands && __t.AddOnMoney > 0)
                     __session.Send(35, 131, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
-                return true;
+                return JobsBreak.HandOver(__session, __t, __table, stacks);
             }
             int rank = inPlay ? 1 : stacks.Count + 1;
             int[] split = Splits[__t.Seats];

@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// J29's break and the remaining parts of J27 and J30, run through the program against the server
+// stand-in (default account player1, 1000000 chips, two tickets).
+public class JobsTournamentTests
+{
+    // J29, the break: the stand-in's tournament (made to start 20 s after the server, its break due
+    // at once) deals a hand, the player out of chips takes the rebuy, and the tournament breaks. The
+    // break screen's center opens the player's play so far (one hand, one rebuy made, none left); the top
+    // bar's memory-game tab opens the memory game, its start deals the cards, each pair turned up clears the game (every pair a
+    // combo), and the ranking button shows the server's ranking with the cleared score.
+    [Fact]
+    public void J29_TheBreakShowsThePlaySoFarAndTheMemoryGameRanking()
+    {
+        Environment.SetEnvironmentVariable("STUB_BREAK_EVERY", "0");
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = JobsCTests.OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                dynamic rebuy = null;
+                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
+                run.Run(() => false, 5);
+                rebuy.OnClick_OkButton();
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("GameSceneManager").GetPopupBreakTime()) != null && (bool)popup._CenterBreakTime.gameObject.activeSelf, 300));
+
+                run.Click(popup._CenterBreakTime.transform.Find("btn_UserInfo"));
+                Assert.True(run.RunUntilServerSaw("packet 35/151", 30));
+                dynamic info = null;
+                Assert.True(run.Run(() => (info = ProgramRun.Field(popup._ContentsBreakTime, "_Tourna_UserInfo")) != null && (bool)info.gameObject.activeSelf, 60));
+                Assert.Equal("1", (string)info._ArrCenterLabels[5].text);           // hands
+                Assert.Equal("1/0", (string)info._ArrCenterLabels[2].text);         // rebuys made, left
+
+                run.Click(popup._TopBreakTime.transform.Find("btn_MiniGame"));
+                dynamic game = null;
+                Assert.True(run.Run(() => (game = ProgramRun.Field(popup._ContentsBreakTime, "_Tourna_MiniGame")) != null, 30));
+                run.Run(() => false, 2);
+                run.Click(ProgramRun.Field(game, "elRemainTime"));
+                dynamic cards = ProgramRun.Field(game, "cardList");
+                Type listener = run.EngineType("GameObject").Assembly.GetType("UIEventListener");
+                Assert.True(run.Run(() => cards[17].objCard.GetComponent(listener).onClick != null, 300));
+                foreach (dynamic card in ((System.Collections.IEnumerable)cards).Cast<dynamic>().OrderBy(c => (string)c.sprFrontName).ToList())
+                    run.Click(card.objCard);
+                Assert.True(run.RunUntilServerSaw("packet 35/153", 30));
+                uint score = (uint)ProgramRun.Field(game, "_score");
+                Assert.InRange(score, 1800u + 3000u + 3000u, 1800u + 5900u + 3000u);   // time left, combo 9
+
+                run.Click(ProgramRun.Field(game, "BcRanking"));
+                dynamic ranking = null;
+                Assert.True(run.Run(() => (ranking = run.Find("Tourna_BreakRankingPopup")) != null && ((dynamic)ProgramRun.Field(ranking._scrViewRanking, "_scrWrapper")).transform.childCount == 1, 60));
+                dynamic item = ((dynamic)ProgramRun.Field(ranking._scrViewRanking, "_scrWrapper")).transform.GetChild(0).GetComponent(run.Type("itemTourna_BreakRanking"));
+                Assert.Equal("player1", (string)item.lblNickName.text);
+                Assert.Equal(score.ToString(), (string)item.lblScore.text);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_BREAK_EVERY", null);
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+
+    // J30, vouchers: in the gold lobby (the account holds gold), the voucher button's list shows the
+    // account's gold vouchers (two of 3000 gold) and none of its tickets.
+    [Fact]
+    public void J30_TheVoucherListShowsTheAccountsGoldVouchers()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.SaveIdLogin("player1", "secret1");
+            run.Start();
+            dynamic account = run.Server.FindAccount("player1");
+            account.Gold = 300000L;
+            account.Vouchers[3000] = 2;
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
+            run.Run(() => false, 60);
+            JobsCTests.Press(ProgramRun.Field(JobsCTests.Controller(run, "BottomController").viewBase, "_btnLand"));
+            run.Run(() => false, 60);
+            JobsCTests.Press(ProgramRun.Field(JobsCTests.GoldController(run, "GoldBottomController").viewBase, "_BtnVoucherListPopup"));
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("VoucherListPopup")) != null && (int)popup._grid.transform.childCount > 0, 100));
+            Assert.Equal(1, (int)popup._grid.transform.childCount);                 // the one voucher kind, no ticket
+            dynamic item = popup._grid.transform.GetChild(0).GetComponent(run.Type("itemVoucher"));
+            Assert.Equal("2", (string)item._lblCnt.text);
+        }
+    }
+
+    // J27, the Sit & Go's info: at the 3-seat game's table, the table's tournament info button
+    // opens the detail, which the server answers from its game: its number, the option's buy-in
+    // and fee (5000 + 500), its three seats, and the prize list of its pool.
+    [Fact]
+    public void J27_TheSitAndGoTablesInfoIsTheServersGame()
+    {
+        using (var run = new ProgramRun())
+        {
+            JobsCTests.StartWithTableOptions(run);
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.Run(() => JobsCTests.SitAndGoRow(run, 3) != null, 60));
+            run.Run(() => false, 5);
+            run.Click(ProgramRun.Field(JobsCTests.SitAndGoRow(run, 3), "_btnEnter"));
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+            int tournamentNo = (int)run.Find("LobbyManager").iTournaRoomNo;
+            run.Find("HoldemGame").OnClickTournaInfo();
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("TournamentDetailInfoPopup")) != null && (int)popup.iTournaNo == tournamentNo, 60));
+            dynamic controller = run.Type("ClassSingleton`1").MakeGenericType(run.Type("TournamentController")).GetProperty("Instance").GetValue(null);
+            dynamic info = controller.Data.FindTournaInfoByTournaNo(tournamentNo);
+            Assert.Equal(5000u, (uint)info.t_tour_info.dwBuyin);
+            Assert.Equal(500u, (uint)info.t_tour_info.dwFee);
+            Assert.Equal(3, (int)info.t_semi_info.bMaxSeat);
+            Assert.Equal("Sit & Go 3", (string)info.wszTournamentName);
+            // The prize pool the client works out is the one the server pays out (3 x 5000).
+            Assert.Equal(15000L, (long)controller.Data.GetTotalPrize(info));
+            Assert.True(run.Run(() => ((dynamic)ProgramRun.Field(popup, "_scrViewPrizePool")).transform.Find("Grid").childCount > 0, 10));
+        }
+    }
+}
