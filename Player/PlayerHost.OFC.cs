@@ -5,7 +5,7 @@ using UnityEngine;
 
 public partial class PlayerHost
 {
-    // Called from BuildRooms: the OFC table is one more table the lobby's channel options can open.
+    // Called from BuildRooms: the OFC table is one more table a table connect can open (the OFC tournament's).
     static void BuildOFC(GameObject[] __screens)
     {
         GameObject game = EngineHost.NewPrefab("OFCGame");

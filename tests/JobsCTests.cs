@@ -5,7 +5,7 @@ using Xunit;
 
 // Jobs J22-J29 (own and private rooms, quick play, Sit & Go, tournaments) run through the program
 // against the server stand-in (default account player1, 1000000 chips). J25 (OFC) is listed by no
-// lobby tab: its test joins the OFC option's table by the lobby's connect path. J26 (seven-card) is reached by no code path: no test.
+// lobby tab: its test reaches the OFC tournament by the ticket list. J26 (seven-card) is reached by no code path: no test.
 public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
@@ -105,11 +105,11 @@ public class JobsCTests
         }
     }
 
-    // The board the OFC table (601) of the stand-in holds for this user.
+    // The board the OFC tournament's table (9003) of the stand-in holds for this user.
     static byte[] OfcBoard(ProgramRun run, int userNo)
     {
         object server = run.Server;
-        return (byte[])server.GetType().Assembly.GetType("StubServer.OfcTable").GetMethod("BoardOf").Invoke(null, new object[] { server, 601, userNo });
+        return (byte[])server.GetType().Assembly.GetType("StubServer.OfcTable").GetMethod("BoardOf").Invoke(null, new object[] { server, 9003, userNo });
     }
 
     // Leaves the table by its exit button and the box that asks first, back to the lobby.
@@ -169,30 +169,38 @@ public class JobsCTests
         }
     }
 
-    // J25: no lobby list shows an OFC option (kind 6): the client's option list keeps no kind-6 option
-    // and its channel and room lists filter it out. The lobby's connect path (as Item_Sub.ConnectTable
-    // joins a listed table) with the game server the lobby lists for kind 6 opens the OFC option's
-    // table (601); the player sits at seat 1 (the house holds seat 0), places each turn's cards with
-    // the auto-move and confirm buttons, and the stand-in scores the thirteen-card boards row by row.
+    // J25: no lobby list shows an OFC table (the client's filters keep kind 6 out); the ticket list
+    // lists what a ticket pays for. With an OFC ticket (20000) given, its row's tournament list shows
+    // the OFC tournament; its join and the confirm register by the ticket (spent), and the start
+    // notice (kind 106) connects the player to the tournament's OFC table (9003), seated against the
+    // house. The player places each turn's cards with the auto-move and confirm buttons, the
+    // stand-in scores the thirteen-card boards row by row, and the table closes: a first place
+    // (not behind the house) wins the prize (50000), and the client is back in the lobby.
     [Fact]
-    public void J25_AnOfcHandIsPlacedAndScoredByItsRows()
+    public void J25_AnOfcTournamentByTicketIsPlacedAndScored()
     {
         using (var run = new ProgramRun())
         {
-            StartWithTableOptions(run);
-            object data = run.Static("DataHelper", "Instance");
-            dynamic servers = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("GameServerList")).Invoke(data, null);
-            dynamic gs = servers.Find((byte)6);
-            dynamic connect = run.Type("ClassSingleton`1").MakeGenericType(run.Type("ConnectGameInfo")).GetProperty("Instance").GetValue(null);
-            connect.ConnectGameServerInfo(gs, (ushort)601, (byte)6, (byte)6, (byte)0, (byte)1, (ushort)601, 0, null);
-            Assert.True(run.Run(() => run.OpenScene == "OFC", 300));
+            run.StartInLobby();
+            dynamic account = run.Server.FindAccount("player1");
+            account.Tickets[20000] = 1;
+            run.Find("BottomController").OnClick_btnTicketList();
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = TicketRow(run, 20000L)) != null && (bool)ProgramRun.Field(row, "_btnList").isEnabled, 200));
+            row.OnClickInfo();                                              // the row's tournament list button
+            dynamic tourna = null;
+            Assert.True(run.Run(() => (tourna = run.Find("itemTournaListArea")) != null, 100));
+            run.Run(() => false, 5);
+            Assert.Equal(9003, (int)tourna.nTournaNo);
+            run.Click(ProgramRun.Field(tourna, "_btnJoin"));
+            dynamic confirm = ProgramRun.Field(run.Find("TicketListPopup"), "_TicketRegPopup");
+            run.Click(ProgramRun.Field(confirm, "_btnOK"));
+            Assert.True(run.Run(() => run.OpenScene == "OFC", 600), "open scene " + run.OpenScene);
+            Assert.False(account.Tickets.ContainsKey(20000));
+            Assert.Equal(new[] { 9003 }, ((System.Collections.Generic.List<int>)account.Registrations).ToArray());
+            long money = (long)account.Money;
             dynamic game = null;
-            Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game._UserManager._arrUserData[1]._CardArea._arrBCard.Length == 13, 60));
-            run.Run(() => false, 10);
-            long money = run.Server.FindAccount("player1").Money;
-            dynamic sit = game._UserManager._arrUserData[1]._UserArea._objSitButton;
-            Assert.True((bool)sit.activeSelf);
-            run.Click(sit);
+            Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game.bMySeat == 1, 100));
             dynamic buttons = game._ButtonController;
             for (int turn = 1; turn <= 5; turn++)
             {
@@ -209,15 +217,27 @@ public class JobsCTests
             for (int i = 0; i < 13; i++)
                 Assert.Equal(board[i], (byte)users._arrUserData[1]._CardArea._arrBCard[i]._bCardNum);
             // The result: my rows against the house (bottom, middle, top, scoop bonus), shown on my
-            // score board (panel 0) once the result has played; each point moves the seed (50).
+            // score board (panel 0) once the result has played.
             Assert.True(run.Run(() => (bool)users.GetResutAnimation(), 100));
             Assert.True(run.Run(() => !(bool)users.GetResutAnimation(), 300));
             int total = (int)users._nScore[1, 0, 0] + (int)users._nScore[1, 0, 1] + (int)users._nScore[1, 0, 2] + (int)users._nScore[1, 0, 3];
             Assert.Equal(total > 0 ? "+" + total : total.ToString(), (string)users._arrUserScore[0]._lblTotalScore.text);
-            Assert.Equal(money - 5000, (long)run.Server.FindAccount("player1").Money);
-            LeaveTable(run);
-            Assert.Equal(money + total * 50, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300), "open scene " + run.OpenScene);
+            Assert.Empty(account.Registrations);
+            Assert.Equal(money + (total >= 0 ? 50000 : 0), (long)account.Money);
         }
+    }
+
+    // The ticket list popup's row of the tickets of that buy-in (null until it shows).
+    static dynamic TicketRow(ProgramRun run, long buyin)
+    {
+        object popup = run.Find("TicketListPopup");
+        if (popup == null)
+            return null;
+        foreach (dynamic item in (System.Collections.IEnumerable)ProgramRun.Field(ProgramRun.Field(popup, "_TicketArea"), "_listItem"))
+            if ((long)item.lBuyin == buyin)
+                return item;
+        return null;
     }
 
     // J27: the Sit & Go tab lists the server's options (3, 5 and 9 seats); the 3-seat row, with the

@@ -26,8 +26,8 @@ namespace StubServer
         const long Fee = 1000;
         internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddSeconds(
             int.TryParse(Environment.GetEnvironmentVariable("STUB_TOURNAMENT_START"), out int seconds) ? seconds : 3600);
-        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, Seats = 3, Money = Buyin, Rebuys = 1, Double = true, RebuyHands = 2,
-            AddOnMoney = Buyin, AddOnChips = 1500, ReEntries = 1 };
+        internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, StartsAt = ScheduledStart, Seats = 3, Money = Buyin, Rebuys = 1,
+            Double = true, RebuyHands = 2, AddOnMoney = Buyin, AddOnChips = 1500, ReEntries = 1 };
         static Timer _start;
         // Its game kind: Hold'em's as a tournament's (the kind + 100, Define.BITGAMETOURNA).
         const byte TournamentSINo = 101;
@@ -40,20 +40,20 @@ namespace StubServer
             lock (Scheduled)
                 foreach (Account user in Scheduled.Players)
                     if (user.Session != null)
-                        SendEntrance(user.Session);
+                        SendEntrance(user.Session, TournamentNo, Scheduled.Seats, TournamentSINo);
         }
 
-        // LMSC_TEntranceNotice2 (this listener as the game server, tournament start, 3 seats,
-        // tournament Hold'em), so that the client connects.
-        static void SendEntrance(LobbySession __session)
+        // LMSC_TEntranceNotice2 (this listener as the game server, tournament start, the
+        // tournament's seats and game kind), so that the client connects.
+        internal static void SendEntrance(LobbySession __session, int __no, int __seats, byte __siNo)
         {
             ArrayList body = new ArrayList();
             body.AddRange(new byte[] { 127, 0, 0, 1 });
             body.AddRange(BitConverter.GetBytes((ushort)__session.Host.LobbyPort));
-            body.AddRange(BitConverter.GetBytes(TournamentNo));
+            body.AddRange(BitConverter.GetBytes(__no));
             body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
-            body.Add((byte)Scheduled.Seats);
-            body.Add((byte)TournamentSINo);
+            body.Add((byte)__seats);
+            body.Add(__siNo);
             body.Add((byte)0);
             body.AddRange(new byte[8]);
             try
@@ -265,24 +265,27 @@ namespace StubServer
             // 6 cancel (what was paid goes back). Errors: 2 no such tournament (or nothing to cancel),
             // 3 started already, 5 already registered, 6 chips short, 10 no ticket for it. After the
             // start only a player out of it with a re-entry left registers (a re-entry); the start
-            // notice then brings it back to the table.
+            // notice then brings it back to the table. The OFC tournament (OfcTournament) registers
+            // the same way, its buy-in its own; its first registration sets its start.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
                 byte type = pk[HS_PK_HEADER.header_length + 4];
                 Account user = session.User;
-                JobsTournament.Tournament t = Scheduled;
+                JobsTournament.Tournament t = tournamentNo == OfcTournament.No ? OfcTournament.Game : Scheduled;
+                long buyin = t.Money;
+                bool started = DateTimeOffset.UtcNow >= t.StartsAt;
                 byte error = 0;
                 lock (user)
                     lock (t)
                     {
                         bool registered = t.Paid.ContainsKey(user);
-                        long money = type == FPDefineMC.MD_TRT_BUYIN ? Buyin + Fee : type == FPDefineMC.MD_TRT_DOUBLE_BUYIN ? 2 * Buyin + Fee
-                            : type == FPDefineMC.MD_TRT_DOUBLE_TICKET ? Buyin : 0;
+                        long money = type == FPDefineMC.MD_TRT_BUYIN ? buyin + buyin / 10 : type == FPDefineMC.MD_TRT_DOUBLE_BUYIN ? 2 * buyin + buyin / 10
+                            : type == FPDefineMC.MD_TRT_DOUBLE_TICKET ? buyin : 0;
                         bool ticket = type == FPDefineMC.MD_TRT_TICKET || type == FPDefineMC.MD_TRT_DOUBLE_TICKET;
-                        if (tournamentNo != TournamentNo || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
+                        if (tournamentNo != t.No || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
                             error = 2;
-                        else if (Started && (type == FPDefineMC.MD_TRT_BUYIN_CANCEL || !t.Out.Contains(user)))
+                        else if (started && (type == FPDefineMC.MD_TRT_BUYIN_CANCEL || !t.Out.Contains(user)))
                             error = 3;
                         else if (type == FPDefineMC.MD_TRT_BUYIN_CANCEL)
                         {
@@ -301,7 +304,7 @@ namespace StubServer
                             error = 6;
                         else
                         {
-                            int ticketNo = ticket ? JobsTournament.SpendTicket(user, Buyin) : 0;
+                            int ticketNo = ticket ? JobsTournament.SpendTicket(user, buyin) : 0;
                             if (ticket && ticketNo == 0)
                                 error = 10;
                             else
@@ -320,25 +323,33 @@ namespace StubServer
                 body.Add(type);
                 body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
-                if (error == 0 && Started && type != FPDefineMC.MD_TRT_BUYIN_CANCEL)
-                    SendEntrance(session);
+                if (error == 0 && type != FPDefineMC.MD_TRT_BUYIN_CANCEL && t != Scheduled)
+                    OfcTournament.Registered(t);
+                else if (error == 0 && started && type != FPDefineMC.MD_TRT_BUYIN_CANCEL)
+                    SendEntrance(session, TournamentNo, Scheduled.Seats, TournamentSINo);
             };
 
             // MPCS_T_ConnectReq (FPPacket_T.HPD_CONNECT_T 33, MPCS_T_CONNECT_REQ_TAG 1: wClientType,
             // versions, platform, language, nTournamentNo, wTableNo, szUserID 51, szLoginToken 33,
             // nMCUserNo, bTakeMySeat) on the game connection ->
             // MPSC_ConnectRes (nUserNo) when the ID and token match the lobby login and the
-            // tournament is one the stand-in runs; a Sit & Go's player then sits at its table.
+            // tournament is one the stand-in runs; a Sit & Go's or a tournament's player then sits at its
+            // table (the OFC tournament's at an OFC table).
             GameServerHost.LobbyAnswers[(33, 1)] = (session, pk) =>
             {
                 int at = HS_PK_HEADER.header_length;
                 int tournamentNo = BitConverter.ToInt32(pk, at + 8);
                 Account user = session.Host.FindAccount(HS_PK_HEADER.ReadASCIIArray(pk, at + 14, 51));
                 if (user == null || user.LoginToken != HS_PK_HEADER.ReadASCIIArray(pk, at + 65, 33)
-                    || !(tournamentNo == TournamentNo || (tournamentNo > 7000 && tournamentNo <= _lastTournamentNo)))
+                    || !(tournamentNo == TournamentNo || tournamentNo == OfcTournament.No || (tournamentNo > 7000 && tournamentNo <= _lastTournamentNo)))
                     return;
                 session.User = user;
                 session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_RES_TAG, new ArrayList(BitConverter.GetBytes(user.UserNo)));
+                if (tournamentNo == OfcTournament.No)
+                {
+                    OfcTournament.Sit(session);
+                    return;
+                }
                 JobsTournament.Tournament t = tournamentNo == TournamentNo ? Scheduled : JobsTournament.Find(tournamentNo);
                 if (t != null && !t.Finished && t.Players.Contains(user))
                     JobsTournament.Sit(session, t);

@@ -1,8 +1,9 @@
-// Stand-in for the game server's OFC (open-face Chinese pineapple, J25) tables: each table, by its number, seats the players who sit down and a house player, deals five cards and then three a turn, takes each player's placed rows and scores the rows when every board holds thirteen cards.
+// Stand-in for the game server's OFC (open-face Chinese pineapple, J25) tables: each table, by its number, seats the players who sit down and a house player, deals five cards and then three a turn, takes each player's placed rows and scores the rows when every board holds thirteen cards; and the OFC tournament that a ticket registers for, played at such a table.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 
 namespace StubServer
 {
@@ -43,6 +44,10 @@ namespace StubServer
         uint _stageNo;
         uint _actionId;
         int _turn = -1;
+        // The tournament the table plays (OfcTournament), null for an option's table: its seats play
+        // in the table money without the account's chips, and its one round ends it.
+        internal JobsTournament.Tournament Tournament;
+        bool _waitEnd;
 
         OfcTable(int __no, long __seed)
         {
@@ -64,6 +69,14 @@ namespace StubServer
                     Tables[(__host, __no)] = table = new OfcTable(__no, __seed);
                 return table;
             }
+        }
+
+        /// <summary>The table of a tournament (its number), closed when the tournament ends.</summary>
+        internal static OfcTable Get(GameServerHost __host, JobsTournament.Tournament __t, long __seed)
+        {
+            OfcTable table = Get(__host, __t.No, __seed);
+            table.Tournament = __t;
+            return table;
         }
 
         public static OfcTable Of(LobbySession __session)
@@ -129,6 +142,8 @@ namespace StubServer
                     OnSitDown(__session, (sbyte)__pk[at + 2]);
                 else if (__hWord == FPPacket.HPD_CONNECT && __lWord == FPPacket.MPBT_CONNECT_CLOSE_TAG)
                     OnClose(__session);
+                else if (__hWord == FPPacket.HPD_PLAY && __lWord == FPPacket.MPCS_STAGE_END_RES_TAG && _waitEnd)
+                    EndTournament();
             }
         }
 
@@ -214,17 +229,47 @@ namespace StubServer
         void OnSitDown(LobbySession __session, sbyte __seat)
         {
             Account user = __session.User;
-            if (SeatOf(__session) != null || __seat < 0 || __seat >= Seats || _seat[__seat] != null || user == null || user.Money < TableMoney)
+            if (Tournament != null || SeatOf(__session) != null || __seat < 0 || __seat >= Seats || _seat[__seat] != null || user == null || user.Money < TableMoney)
                 return;
             user.Money -= TableMoney;
+            Seat s = SeatDown(__session, __seat);
+            Table.SendAccount(s.Session, s.User);
+            if (_turn < 0)
+                StartRound();
+        }
+
+        // The player takes that seat with the table money (MPSC_SeatDown2 3/50 to the table).
+        Seat SeatDown(LobbySession __session, sbyte __seat)
+        {
+            Account user = __session.User;
             Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = user.Id, Chips = TableMoney };
             _seat[__seat] = s;
             ArrayList down = new ArrayList { (byte)s.No };
             WriteSeatData(down, s);
             Broadcast(FPPacket.MPSC_SEAT_DOWN2_TAG, down, FPPacket.HPD_PLAY);
-            Table.SendAccount(s.Session, s.User);
-            if (_turn < 0)
-                StartRound();
+            return s;
+        }
+
+        /// <summary>
+        /// A tournament's player at its table (after MPCS_T_ConnectReq): seated by the table at
+        /// the first free seat in the tournament's chips, then the table as it sees it (Join); with
+        /// two seated the round starts.
+        /// </summary>
+        internal void SitIn(LobbySession __session)
+        {
+            lock (this)
+            {
+                if (SeatOf(__session) == null)
+                {
+                    int free = Array.IndexOf(_seat, null);
+                    if (free < 0)
+                        return;
+                    SeatDown(__session, (sbyte)free);
+                }
+                Join(__session);
+                if (_turn < 0)
+                    StartRound();
+            }
         }
 
         /// <summary>MPBT_ConnectClose: the leaver's chips go back to the account, then the close info (1/4).</summary>
@@ -233,7 +278,8 @@ namespace StubServer
             Seat s = SeatOf(__session);
             if (s != null)
             {
-                s.User.Money += s.Chips;
+                if (Tournament == null)
+                    s.User.Money += s.Chips;
                 _seat[s.No] = null;
                 ArrayList info = new ArrayList { (byte)s.No };
                 info.AddRange(BitConverter.GetBytes(0u));
@@ -401,6 +447,39 @@ namespace StubServer
                 winners.AddRange(BitConverter.GetBytes(v));
             Broadcast(FPPacketOFC.MPSC_OFC_WINNERPOS_INFO_TAG, winners);
             _turn = -1;
+            // A tournament's round ends when the result has played (MPSC_StageEndReq 3/69, the
+            // client's MPCS_StageEndRes).
+            if (Tournament != null)
+            {
+                _waitEnd = true;
+                Broadcast(FPPacket.MPSC_STAGE_END_REQ_TAG, new ArrayList(), FPPacket.HPD_PLAY);
+            }
+        }
+
+        /// <summary>
+        /// The tournament's end after its round: each player's rank by chips (one more than the
+        /// seats holding more), the prize to a first place, the registration over; the table tells
+        /// each player it closes (MPSC_CloseInfo 1/4) and is gone.
+        /// </summary>
+        void EndTournament()
+        {
+            _waitEnd = false;
+            foreach (Seat s in Seated.Where(o => o.Session != null).ToList())
+            {
+                int rank = 1 + Seated.Count(o => o.Chips > s.Chips);
+                lock (s.User)
+                {
+                    if (rank == 1)
+                        s.User.Money += OfcTournament.Prize;
+                    s.User.Registrations.Remove(Tournament.No);
+                }
+                _seat[s.No] = null;
+                _viewers.Remove(s.Session);
+                s.Session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_CLOSE_INFO_TAG, new ArrayList { (byte)s.No });
+            }
+            lock (Tables)
+                Tables.Remove(Tables.First(k => k.Value == this).Key);
+            OfcTournament.Finish(Tournament);
         }
 
         static ArrayList Scores(short[,,] __score, short[] __total)
@@ -462,6 +541,73 @@ namespace StubServer
             foreach (int v in values.OrderByDescending(v => values.Count(w => w == v)).ThenByDescending(v => v).Concat(Enumerable.Repeat(0, 5 - values.Length)))
                 value = value * 16 + v;
             return value;
+        }
+    }
+}
+
+namespace StubServer
+{
+    /// <summary>
+    /// The OFC tournament (J25): listed for the ticket kind that pays its buy-in only (the ticket
+    /// list's tournaments, LMCS_MEnableRegTourReq), registered by that ticket (LMCS_TLRegistrationReq,
+    /// JobsC); a few seconds after its first registration it starts: the start notice of its kind
+    /// (tournament OFC, 106) to each registered player, whose connect (MPCS_T_ConnectReq) seats it
+    /// at the tournament's OFC table against the house. One round: the first place wins the prize.
+    /// Over, a new one opens for registration.
+    /// </summary>
+    static class OfcTournament
+    {
+        internal const int No = 9003;
+        internal const byte SINo = 100 + FPDefine.MD_CLIENTTYPE_OFC;
+        // The buy-in (a ticket kind of its own: JobsTournament.TicketValue), the prize, the seed
+        // (the table money a hundred of it).
+        internal const long Buyin = 20000;
+        internal const long Prize = 50000;
+        const long Seed = 50;
+        internal static readonly TimeSpan StartDelay = TimeSpan.FromSeconds(3);
+        internal static JobsTournament.Tournament Game = New();
+        static Timer _start;
+
+        static JobsTournament.Tournament New()
+        {
+            return new JobsTournament.Tournament { No = No, Seats = 3, Money = Buyin };
+        }
+
+        /// <summary>After a registration: the first one sets the start (its notices a timer sends).</summary>
+        internal static void Registered(JobsTournament.Tournament __t)
+        {
+            lock (__t)
+            {
+                if (__t.StartsAt != DateTimeOffset.MaxValue)
+                    return;
+                __t.StartsAt = DateTimeOffset.UtcNow + StartDelay;
+                _start = new Timer(_ =>
+                {
+                    lock (__t)
+                        foreach (Account user in __t.Players)
+                            if (user.Session != null)
+                                JobsC.SendEntrance(user.Session, No, __t.Seats, SINo);
+                }, null, StartDelay, Timeout.InfiniteTimeSpan);
+            }
+        }
+
+        /// <summary>MPCS_T_ConnectReq of a registered player of the running tournament: its seat at the table.</summary>
+        internal static void Sit(LobbySession __session)
+        {
+            JobsTournament.Tournament t = Game;
+            if (!t.Finished && t.Players.Contains(__session.User))
+                OfcTable.Get(__session.Host, t, Seed).SitIn(__session);
+        }
+
+        internal static void Finish(JobsTournament.Tournament __t)
+        {
+            lock (__t)
+            {
+                __t.Finished = true;
+                __t.Players.Clear();
+                __t.Paid.Clear();
+            }
+            Game = New();
         }
     }
 }

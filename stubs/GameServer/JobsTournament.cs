@@ -10,14 +10,15 @@ namespace StubServer
     static class JobsTournament
     {
         // A ticket's number is its kind: the kind every account starts with pays a register money of
-        // 10000 (the 5-seat Sit & Go's and the scheduled tournament's buy-in); the kinds the ticket
-        // making gives are numbered by their value (30000 and up). The fee is a tenth of it.
+        // 10000 (the 5-seat Sit & Go's and the scheduled tournament's buy-in); the OFC tournament's
+        // kind (20000) and the kinds the ticket making gives (30000 and up) are numbered by their
+        // value. The fee is a tenth of it.
         internal const long TicketMoney = 10000;
         static readonly long[] MakingValues = { 50, 100, 500, 1000, 3000, 5000, 10000, 15000, 30 };
 
         internal static long TicketValue(int __no)
         {
-            return __no >= 30000 ? __no : TicketMoney;
+            return __no >= OfcTournament.Buyin ? __no : TicketMoney;
         }
 
         // How many tickets of this value the account holds.
@@ -31,6 +32,8 @@ namespace StubServer
         internal class Tournament
         {
             public int No;
+            // When a scheduled tournament starts (its registration closes then).
+            public DateTimeOffset StartsAt = DateTimeOffset.MaxValue;
             public ushort OptionNo;
             public int Seats;
             public long Money;
@@ -142,26 +145,29 @@ namespace StubServer
             };
 
             // LMCS_MEnableRegTourReq (nTicketNo) -> LMSC_M_EnabelRegTourRes (nTicketNo, wTournamentCnt,
-            // bSendAll, MS_M_EnableRegTourInfo...): the tournaments whose buy-in that ticket pays.
+            // bSendAll, MS_M_EnableRegTourInfo...): the tournaments whose buy-in that ticket pays (the
+            // scheduled one, or the OFC one: its start a few seconds after a registration until one
+            // sets it, the prize in thousands), registering until they start.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_ENABLE_REG_TOUR_REQ_TAG)] = (session, pk) =>
             {
                 int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
                 ArrayList body = new ArrayList();
                 body.AddRange(BitConverter.GetBytes(no));
-                bool fits = TicketValue(no) == JobsC.Buyin;
-                body.AddRange(BitConverter.GetBytes((ushort)(fits ? 1 : 0)));
+                Tournament t = TicketValue(no) == JobsC.Buyin ? JobsC.Scheduled : TicketValue(no) == OfcTournament.Buyin ? OfcTournament.Game : null;
+                body.AddRange(BitConverter.GetBytes((ushort)(t != null ? 1 : 0)));
                 body.Add((byte)1);
-                if (fits)
-                    lock (JobsC.Scheduled)
+                if (t != null)
+                    lock (t)
                     {
-                        body.AddRange(BitConverter.GetBytes(JobsC.Scheduled.No));
-                        body.AddRange(BitConverter.GetBytes((uint)JobsC.ScheduledStart.ToUnixTimeSeconds()));
-                        body.AddRange(BitConverter.GetBytes((uint)JobsC.ScheduledStart.ToUnixTimeSeconds()));
-                        body.AddRange(BitConverter.GetBytes(0L));
+                        DateTimeOffset start = t.StartsAt != DateTimeOffset.MaxValue ? t.StartsAt : DateTimeOffset.UtcNow + OfcTournament.StartDelay;
+                        body.AddRange(BitConverter.GetBytes(t.No));
+                        body.AddRange(BitConverter.GetBytes((uint)start.ToUnixTimeSeconds()));
+                        body.AddRange(BitConverter.GetBytes((uint)start.ToUnixTimeSeconds()));
+                        body.AddRange(BitConverter.GetBytes(t == JobsC.Scheduled ? 0L : OfcTournament.Prize / 1000));
                         body.Add((byte)0);
-                        body.AddRange(BitConverter.GetBytes((ushort)JobsC.Scheduled.Players.Count));
-                        body.Add((byte)FPDefineMC.MD_CTS_REGISTRATION);
-                        body.Add((byte)(JobsC.Scheduled.Players.Contains(session.User) ? 1 : 0));
+                        body.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
+                        body.Add((byte)(DateTimeOffset.UtcNow >= t.StartsAt ? FPDefineMC.MD_CTS_PLAY : FPDefineMC.MD_CTS_REGISTRATION));
+                        body.Add((byte)(t.Players.Contains(session.User) ? 1 : 0));
                     }
                 session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_ENABLE_REG_TOUR_RES_TAG, body);
             };
