@@ -78,7 +78,6 @@ namespace StubServer
         const uint ST_PLAY = FPDefine.MD_ST_SITDOWN | FPDefine.MD_ST_SITPLAY;
         const int HouseUserNo = 999;
 
-        static int _accountSeq = 1;
         static readonly Dictionary<(GameServerHost, int), Table> Tables = new Dictionary<(GameServerHost, int), Table>();
 
         public readonly int No;
@@ -229,10 +228,20 @@ namespace StubServer
 
         IEnumerable<Seat> InHand { get { return Seated.Where(s => s.InHand && !s.Folded); } }
 
+        // To every viewer; one whose connection has closed (a table change drops it) leaves the table.
         void Broadcast(int __hWord, int __lWord, ArrayList __body)
         {
-            foreach (LobbySession s in _viewers)
-                s.Send(__hWord, __lWord, __body);
+            foreach (LobbySession s in _viewers.ToList())
+            {
+                try
+                {
+                    s.Send(__hWord, __lWord, __body);
+                }
+                catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                {
+                    _viewers.Remove(s);
+                }
+            }
         }
 
         // ---- joining, seats and buy-in ----
@@ -384,21 +393,21 @@ namespace StubServer
             }
         }
 
-        // MPSC_ChangeAccount (2/39): MS_AccountInfo3 of the account, under a sequence number newer
-        // than the login's (the client drops older ones).
-        internal static void SendAccount(LobbySession __session, Account __user)
+        // MPSC_ChangeAccount (2/39), or the lobby's LMSC_AccountInfo3: MS_AccountInfo3 of the account,
+        // under a sequence number newer than the login's (the client drops older ones).
+        internal static void SendAccount(LobbySession __session, Account __user, int __hWord = FPPacket.HPD_SYS, int __lWord = FPPacket.MPSC_CHANGE_ACCOUNT3_TAG)
         {
             ArrayList body = new ArrayList();
-            body.AddRange(BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref _accountSeq)));
+            body.AddRange(BitConverter.GetBytes(JobsE.NextSeqNo(__user)));
             body.AddRange(BitConverter.GetBytes(__user.Money));
-            body.AddRange(BitConverter.GetBytes((ushort)0));
+            body.AddRange(BitConverter.GetBytes((ushort)__user.Tickets.Values.Sum()));
             body.AddRange(BitConverter.GetBytes(__user.Money));
             body.AddRange(BitConverter.GetBytes(0L));
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(__user.Gold));
-            __session.Send(FPPacket.HPD_SYS, FPPacket.MPSC_CHANGE_ACCOUNT3_TAG, body);
+            __session.Send(__hWord, __lWord, body);
         }
 
         // The seat's chips go back to the account; a player in a hand folds first.
