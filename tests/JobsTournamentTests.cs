@@ -8,9 +8,10 @@ public class JobsTournamentTests
 {
     // J29, the break: the stand-in's tournament (made to start 20 s after the server, its break due
     // at once) deals a hand, the player out of chips takes the rebuy, and the tournament breaks. The
-    // break screen's center opens the player's play so far (one hand, one rebuy made, none left); the top
-    // bar's memory-game tab opens the memory game, its start deals the cards, each pair turned up clears the game (every pair a
-    // combo), and the ranking button shows the server's ranking with the cleared score.
+    // break screen's center opens the player's play so far (one hand, one rebuy made, none left);
+    // the top bar's memory-game tab opens the memory game, its start deals the cards, each pair
+    // turned up clears the game (every pair a combo), and the ranking button shows the server's
+    // ranking with the cleared score.
     [Fact]
     public void J29_TheBreakShowsThePlaySoFarAndTheMemoryGameRanking()
     {
