@@ -16,6 +16,10 @@ public partial class PlayerHost
         PopupManager popups = Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         BuyinKeyPad(popups._buyinPopup.gameObject);
         HandHistory(popups._handHistoryPopup.gameObject);
+        // The user box's play-style radar: an icon for each trend (cold ... hot).
+        GameObject radar = Prefab("ProfileRadar", typeof(ProfileRadar));
+        radar.GetComponent<ProfileRadar>()._IconBottom = Array.ConvertAll(new object[5], o => new IconBottom());
+        SetField(popups._userBoxPopup, "_refProfileRadarGraph", radar);
 
         // The table scene: HoldemGame, OmahaGame and SevenGame on one prefab, each disabled until
         // AddGameKind keeps one; they share the scene's parts.
@@ -211,6 +215,8 @@ public partial class PlayerHost
         user._RIT_goWinner = new[] { Node(seat, "RITWinner0"), Node(seat, "RITWinner1") };
         user._RIT_sprShowDownHand = Parts<UISprite>(seat, "RITHand", 2);
         user._RIT_lblKicker = Parts<UILabel>(seat, "RITKicker", 2);
+        // The seat's user area: a click asks for the player's profile (the user box).
+        Part<UIButton>(seat, "UserArea").onClick.Add(new EventDelegate(user, "OnClickUserArea_Press"));
         if (user is PlayableUser player)
         {
             player.btn_Community = Parts<CommunityBubble>(seat, "Community", 6);

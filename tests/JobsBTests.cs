@@ -348,6 +348,24 @@ public class JobsBTests
         }
     }
 
+    // After a folded hand, a click on the house player's seat asks the lobby and then the table for
+    // its profile: the user box shows the one hand it played and won.
+    [Fact]
+    public void J20_ClickingAnotherSeatOpensItsUserBoxWithItsPlay()
+    {
+        using (var run = new ProgramRun())
+        {
+            PlayHand(run, 101, "HoldemGame", true);
+            dynamic house = ProgramRun.Field(run.Find("UserSlot"), "lUser")[0];
+            run.Click(house.transform.Find("UserArea"));
+            dynamic box = null;
+            Assert.True(run.Run(() => (box = run.Find("UserBoxPopup")) != null && run.ServerSaw("packet 3/1810"), 200));
+            Assert.Equal(999, BitConverter.ToInt32(Packet(run, 3, 1810), 10));
+            Assert.True(run.Run(() => ((string)ProgramRun.Field(box, "_lbl_WinningAvg").text) == "100.00 %", 100));
+            Assert.Equal("1 STRING_HANDS_U", (string)ProgramRun.Field(box, "_lbl_TotalPlayCount").text);
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {

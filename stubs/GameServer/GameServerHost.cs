@@ -52,6 +52,12 @@ namespace StubServer
         public long ArenaPoints;
         // The profile's status text, the avatars owned (by code), and whether a lobby connection is
         // logged in as this account.
+        // Table play: hands played and won (0 Hold'em, 1 Omaha), the largest pot won, and the
+        // actions taken (raise, call, fold, check).
+        public readonly int[] Hands = new int[2];
+        public readonly int[] Wins = new int[2];
+        public long MaxGain;
+        public readonly int[] Actions = new int[4];
         public string Thinking = "";
         public readonly List<string> Avatars = new List<string>();
         public bool Online;

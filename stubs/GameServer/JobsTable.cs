@@ -32,6 +32,16 @@ namespace StubServer
             On(FPPacket.HPD_PLAY, FPPacket.MPCS_TIMEBANK_START_TAG, (t, s, pk) => t.OnTimeBank(s, true, BitConverter.ToUInt32(pk, at + 1)));
             On(FPPacket.HPD_PLAY, FPPacket.MPCS_TIMEBANK_END_TAG, (t, s, pk) => t.OnTimeBankEnd(s, pk[at]));
             On(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG, (t, s, pk) => t.OnClose(s));
+            // The player's table options, which the client sends as it sits and as they change and to
+            // which it reads no answer: MPCS_R_StatusReq (bType 0 away, 3 straddle, 4 no-look all-in,
+            // 5 the 150-big-blind cap; bData, nData) and MPCS_HO/OH_ClientOptoinInfo (auto rebuy,
+            // its percent, the default buy-in). The house table posts no straddle, deals no no-look
+            // all-in and buys in again by the buy-in popup only: they are taken and kept no further.
+            foreach (int hw in new[] { FPPacketHO_R.HPD_RHO, FPPacketOH_R.HPD_ROH })
+                On(hw, FPPacketHO_R.MPCS_HO_CLIENTOPTION_INFO_TAG, (t, s, pk) => { });
+            On(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPCS_R_STATUS_REQ_TAG, (t, s, pk) => { });
+            // MPCS_UserProfileReq (nUserNo): a seated player's play.
+            On(FPPacket.HPD_PLAY, FPPacket.MPCS_USER_PROFILE_REQ_TAG, (t, s, pk) => t.OnProfile(s, BitConverter.ToInt32(pk, at)));
             On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => t.PassOn(pk));
             On(FPPacket.HPD_SYS, FPPacket.MPBT_DEFINED_MSG_TAG, (t, s, pk) => t.PassOn(pk));
         }
@@ -127,7 +137,7 @@ namespace StubServer
             _seat = new Seat[_seats];
             _random = new Random(__no);
             // The house player sits at seat 0 with the table's largest buy-in.
-            _seat[0] = new Seat { No = 0, UserNo = HouseUserNo, Name = "house", Chips = BuyinMax };
+            _seat[0] = new Seat { No = 0, UserNo = HouseUserNo, Name = "house", Chips = BuyinMax, User = new Account() };
         }
 
         static byte Seconds(string __name, byte __default)
@@ -165,7 +175,7 @@ namespace StubServer
                     Tables[(__host, __no)] = table = new Table(__no, false, __seed, __seats);
                     table._startChips = __chips;
                     for (sbyte i = 0; i < __seats - 1; i++)
-                        table._seat[i] = new Seat { No = i, UserNo = HouseUserNo - i, Name = "house" + i, Chips = __chips };
+                        table._seat[i] = new Seat { No = i, UserNo = HouseUserNo - i, Name = "house" + i, Chips = __chips, User = new Account() };
                 }
                 return table;
             }
@@ -417,6 +427,8 @@ namespace StubServer
                 Apply(__s, FPDefine.MD_BTN_FOLD, 0, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_CLOSE_REQUEST);
             __s.User.Money += __s.Chips;
             __s.Chips = 0;
+            // What it bet this round stays in the pot.
+            _pot += __s.RoundBet;
             _seat[__s.No] = null;
             ArrayList info = new ArrayList();
             info.Add((byte)__s.No);
@@ -460,6 +472,33 @@ namespace StubServer
                 s.SitOut = __check != 0;
                 if (!s.SitOut && _turn < 0 && !_waitEnd)
                     StartHand();
+            }
+        }
+
+        /// <summary>
+        /// MPCS_UserProfileReq (3/1810, nUserNo) -> MPSC_UserProfileRes (3/1811): the seated player's
+        /// hands, largest pot and wins, Hold'em and Omaha win rates, no tournament prizes, and the
+        /// share of each action (raise, call, fold, check).
+        /// </summary>
+        public void OnProfile(LobbySession __session, int __userNo)
+        {
+            lock (this)
+            {
+                Seat s = Seated.FirstOrDefault(o => o.UserNo == __userNo);
+                if (s == null)
+                    return;
+                Account a = s.User;
+                int actions = Math.Max(1, a.Actions.Sum());
+                ArrayList body = new ArrayList();
+                body.AddRange(BitConverter.GetBytes(a.Hands.Sum()));
+                body.AddRange(BitConverter.GetBytes(a.MaxGain));
+                body.AddRange(BitConverter.GetBytes(a.Wins.Sum()));
+                for (int g = 0; g < 2; g++)
+                    body.Add((byte)(a.Wins[g] * 100 / Math.Max(1, a.Hands[g])));
+                body.AddRange(new byte[24]);
+                foreach (int n in a.Actions)
+                    body.Add((byte)(n * 100 / actions));
+                __session.Send(FPPacket.HPD_PLAY, FPPacket.MPSC_USER_PROFILE_RES_TAG, body);
             }
         }
 
@@ -710,6 +749,7 @@ namespace StubServer
                 bet = Math.Min(Math.Max(__bet, toCall + BBlind), __s.Chips);
             __s.Chips -= bet;
             __s.RoundBet += bet;
+            __s.User.Actions[__s.Folded ? 2 : bet == 0 ? 3 : __s.RoundBet > _curBet ? 0 : 1]++;
             if (__s.RoundBet > _curBet)
             {
                 _curBet = __s.RoundBet;
@@ -743,6 +783,7 @@ namespace StubServer
                 return;
             }
             // The round is over: its bets go to the pot and the next cards come, or the showdown.
+            ReturnUncalled();
             foreach (Seat o in Seated)
             {
                 _pot += o.RoundBet;
@@ -777,11 +818,29 @@ namespace StubServer
             Settle();
         }
 
+        // The part of the round's largest bet that no other seat matched (beyond an all-in stack, or
+        // not called at all) goes back to its bettor (0x130: seat, chips back, the seat's chips).
+        void ReturnUncalled()
+        {
+            Seat top = Seated.OrderByDescending(o => o.RoundBet).First();
+            long back = top.RoundBet - Seated.Where(o => o != top).Select(o => o.RoundBet).DefaultIfEmpty(0).Max();
+            if (back <= 0)
+                return;
+            top.RoundBet -= back;
+            top.Chips += back;
+            ArrayList body = new ArrayList();
+            body.Add((byte)top.No);
+            body.AddRange(BitConverter.GetBytes(back));
+            body.AddRange(BitConverter.GetBytes(top.Chips));
+            Broadcast(_hw, FPPacketHO.MPSC_HO_RETURNCHIP_INFO_TAG, body);
+        }
+
         // Showdown (or a fold): shown cards (0x113), hands (0x133), the pot (0x134), the result
         // (0x135), then the end request (3/69).
         void Settle()
         {
             _turn = -1;
+            ReturnUncalled();
             foreach (Seat o in Seated)
             {
                 _pot += o.RoundBet;
@@ -826,7 +885,13 @@ namespace StubServer
                 pot.AddRange(BitConverter.GetBytes(w));
             Broadcast(_hw, FPPacketHO.MPSC_HO_POT_INFO_TAG, pot);
             foreach (Seat w in winners)
+            {
                 w.Chips += won[w.No];
+                w.User.Wins[Omaha ? 1 : 0]++;
+                w.User.MaxGain = Math.Max(w.User.MaxGain, won[w.No]);
+            }
+            foreach (Seat o in Seated.Where(o => o.InHand))
+                o.User.Hands[Omaha ? 1 : 0]++;
             ArrayList result = new ArrayList();
             for (int i = 0; i < _arrays; i++)
                 result.AddRange(BitConverter.GetBytes(i < _seats && _seat[i] != null ? _seat[i].Chips : 0L));
