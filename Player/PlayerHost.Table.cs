@@ -89,6 +89,11 @@ public partial class PlayerHost
         bet._objCall = BetButton(bet, "Call", "OnCallButton");
         // I'm back, and the menu (its button opens it) with the sit-out reservation button and its label.
         bet._objImBack = BetButton(bet, "ImBack", "OnImBackButton");
+        // The wait-list button (the code leaves it as the prefab shows it) with its waiting players' label.
+        UIButton wait = Part<UIButton>(bet.gameObject, "JoinWaitList");
+        wait.onClick.Add(new EventDelegate(bet, "OnClickJoinWaitList"));
+        bet._objJoinWaitList = wait.gameObject;
+        bet._lblWaitPlayer = Part<UILabel>(wait.gameObject, "Label");
         // The time bank button (enabled once the server offers the bank) with its seconds.
         bet._btnTimeBank = BetButton(bet, "TimeBank", "OnTimeBank").GetComponent<UIButton>();
         bet._lblTimeBankTime = Part<UILabel>(bet._btnTimeBank.gameObject, "Label");

@@ -366,6 +366,32 @@ public class JobsBTests
         }
     }
 
+    // The table's wait-list button puts the watching player on the table's wait list (asked twice,
+    // the second is refused as already added); taking a seat there takes the player off it.
+    [Fact]
+    public void J20_TheWaitListButtonWaitsForTheTableUntilThePlayerSits()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 101, "HoldemGame");
+            dynamic bet = null;
+            dynamic sits = null;
+            Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null && run.Find("UserSlot") != null
+                && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6, 200));
+            dynamic waits = run.Server.FindAccount("player1").WaitTables;
+            run.Click(ProgramRun.Field(bet, "_objJoinWaitList"));
+            Assert.True(run.Run(() => waits.ContainsKey(101), 100));
+            byte[] req = Packet(run, 20483, 16385);
+            Assert.Equal(new byte[] { 1, 1 }, new[] { req[10], req[11] });
+            Assert.Equal(101, BitConverter.ToUInt16(req, 13));
+            run.Click(ProgramRun.Field(bet, "_objJoinWaitList"));
+            Assert.True(run.Run(() => run.ServerSawCount("packet 20483/16385") == 2, 100));
+            Assert.Equal(1, (int)waits.Count);
+            sits[4].OnSitButtonClick();
+            Assert.True(run.Run(() => run.ServerSaw("packet 19/49") && waits.Count == 0, 300));
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {

@@ -60,6 +60,8 @@ namespace StubServer
         public readonly int[] Wins = new int[2];
         public long MaxGain;
         public readonly int[] Actions = new int[4];
+        // The tables waited for (their wait lists), by table number, with the game server each names.
+        public readonly Dictionary<int, byte> WaitTables = new Dictionary<int, byte>();
         public string Thinking = "";
         public readonly List<string> Avatars = new List<string>();
         public bool Online;

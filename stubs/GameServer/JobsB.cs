@@ -116,6 +116,45 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLEINFO_RES_TAG, body);
             };
 
+            // LMCS_WaitListReq (bReqCount, bAdd, an MS_WaitInfo each: bGSNo, wTableNo, cSeat) ->
+            // LMSC_WaitListRes (bAdd, bResCount, bErrorCode, the entries taken): the account joins or
+            // leaves each table's wait list; a table not open is ER_NO_TABLE, one joined already
+            // ER_ALREADY_ADD, one not joined ER_ALREADY_DEL, one the player sits at ER_PARTICIPATED_SEAT.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_WAITLIST, FPPacket_LSMC.LMCS_WAITLIST_REQ_TAG)] = (session, pk) =>
+            {
+                int at = HS_PK_HEADER.header_length;
+                bool add = pk[at + 1] != 0;
+                LMSC_WaitListRes.Code error = LMSC_WaitListRes.Code.ER_NO;
+                ArrayList taken = new ArrayList();
+                for (int i = 0, e = at + 2; i < pk[at]; i++, e += 4)
+                {
+                    ushort tableNo = BitConverter.ToUInt16(pk, e + 1);
+                    Table table = Table.Find(session.Host, tableNo);
+                    LMSC_WaitListRes.Code code = table == null ? LMSC_WaitListRes.Code.ER_NO_TABLE
+                        : table.Seats(session.User) ? LMSC_WaitListRes.Code.ER_PARTICIPATED_SEAT
+                        : session.User.WaitTables.ContainsKey(tableNo) == add ? (add ? LMSC_WaitListRes.Code.ER_ALREADY_ADD : LMSC_WaitListRes.Code.ER_ALREADY_DEL)
+                        : LMSC_WaitListRes.Code.ER_NO;
+                    if (code != LMSC_WaitListRes.Code.ER_NO)
+                    {
+                        error = code;
+                        continue;
+                    }
+                    if (add)
+                        session.User.WaitTables[tableNo] = pk[e];
+                    else
+                        session.User.WaitTables.Remove(tableNo);
+                    for (int b = 0; b < 4; b++)
+                        taken.Add(pk[e + b]);
+                }
+                ArrayList body = new ArrayList { (byte)(add ? 1 : 0), (byte)(taken.Count / 4), (byte)error };
+                body.AddRange(taken);
+                session.Send(FPPacket_LSMC.HPD_LM_WAITLIST, FPPacket_LSMC.LMSC_WAITLIST_RES_TAG, body);
+            };
+
+            // LMCS_WaitListNoticeRes (bGSNo, wTableNo, bNoThanks): the client connects to the table by
+            // itself; nothing is answered.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_WAITLIST, FPPacket_LSMC.LMCS_WAITLIST_NOTICE_RES_TAG)] = (session, pk) => { };
+
             // MPCS_R_ConnectReq (wClientType, versions, platform, language, wTableNo, szTablePW 26,
             // szUserID 51, szLoginToken 33, bAutoSitdownType, cSeat) on the game connection ->
             // MPSC_ConnectRes (nUserNo) when the ID and token match the lobby login.

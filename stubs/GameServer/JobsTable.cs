@@ -216,6 +216,25 @@ namespace StubServer
             }
         }
 
+        /// <summary>The table of this number on this server, if it is open.</summary>
+        public static Table Find(GameServerHost __host, int __no)
+        {
+            lock (Tables)
+            {
+                Table table;
+                return Tables.TryGetValue((__host, __no), out table) ? table : null;
+            }
+        }
+
+        /// <summary>Whether the account sits at this table.</summary>
+        public bool Seats(Account __user)
+        {
+            lock (this)
+            {
+                return Seated.Any(s => s.User == __user);
+            }
+        }
+
         /// <summary>The table a connection has joined, if any.</summary>
         public static Table Of(LobbySession __session)
         {
@@ -355,6 +374,7 @@ namespace StubServer
                 Account user = __session.User;
                 Seat s = new Seat { No = __seat, Session = __session, User = user, UserNo = user.UserNo, Name = string.IsNullOrEmpty(user.Nickname) ? user.Id : user.Nickname };
                 _seat[__seat] = s;
+                user.WaitTables.Remove(No);
                 ArrayList down = new ArrayList();
                 down.Add((byte)s.No);
                 WriteSeatData(down, s);
@@ -436,6 +456,17 @@ namespace StubServer
             Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_INFO_TAG, info);
             if (__s.Session != null)
                 SendAccount(__s.Session, __s.User);
+            // The first account waiting for this table with a lobby connection is told of the free
+            // seat (LMSC_WaitListNoticeReq: its MS_WaitInfo) and leaves the wait list.
+            Account next = __s.Session?.Host.Accounts.FirstOrDefault(a => a.WaitTables.ContainsKey(No) && a.Session != null);
+            if (next != null)
+            {
+                ArrayList notice = new ArrayList { next.WaitTables[No] };
+                notice.AddRange(BitConverter.GetBytes((ushort)No));
+                notice.Add((byte)__s.No);
+                next.WaitTables.Remove(No);
+                next.Session.Send(FPPacket_LSMC.HPD_LM_WAITLIST, FPPacket_LSMC.LMSC_WAITLIST_NOTICE_REQ_TAG, notice);
+            }
         }
 
         /// <summary>MPBT_ConnectClose (1/3): the close info (1/4) to the leaver, who stands up and leaves the table.</summary>
