@@ -16,6 +16,10 @@ public partial class PlayerHost
         PopupManager popups = Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         BuyinKeyPad(popups._buyinPopup.gameObject);
         HandHistory(popups._handHistoryPopup.gameObject);
+        // The user box's play-style radar: an icon for each trend (cold ... hot).
+        GameObject radar = Prefab("ProfileRadar", typeof(ProfileRadar));
+        radar.GetComponent<ProfileRadar>()._IconBottom = Array.ConvertAll(new object[5], o => new IconBottom());
+        SetField(popups._userBoxPopup, "_refProfileRadarGraph", radar);
 
         // The table scene: HoldemGame, OmahaGame and SevenGame on one prefab, each disabled until
         // AddGameKind keeps one; they share the scene's parts.
@@ -85,6 +89,11 @@ public partial class PlayerHost
         bet._objCall = BetButton(bet, "Call", "OnCallButton");
         // I'm back, and the menu (its button opens it) with the sit-out reservation button and its label.
         bet._objImBack = BetButton(bet, "ImBack", "OnImBackButton");
+        // The wait-list button (the code leaves it as the prefab shows it) with its waiting players' label.
+        UIButton wait = Part<UIButton>(bet.gameObject, "JoinWaitList");
+        wait.onClick.Add(new EventDelegate(bet, "OnClickJoinWaitList"));
+        bet._objJoinWaitList = wait.gameObject;
+        bet._lblWaitPlayer = Part<UILabel>(wait.gameObject, "Label");
         // The time bank button (enabled once the server offers the bank) with its seconds.
         bet._btnTimeBank = BetButton(bet, "TimeBank", "OnTimeBank").GetComponent<UIButton>();
         bet._lblTimeBankTime = Part<UILabel>(bet._btnTimeBank.gameObject, "Label");
@@ -211,6 +220,8 @@ public partial class PlayerHost
         user._RIT_goWinner = new[] { Node(seat, "RITWinner0"), Node(seat, "RITWinner1") };
         user._RIT_sprShowDownHand = Parts<UISprite>(seat, "RITHand", 2);
         user._RIT_lblKicker = Parts<UILabel>(seat, "RITKicker", 2);
+        // The seat's user area: a click asks for the player's profile (the user box).
+        Part<UIButton>(seat, "UserArea").onClick.Add(new EventDelegate(user, "OnClickUserArea_Press"));
         if (user is PlayableUser player)
         {
             player.btn_Community = Parts<CommunityBubble>(seat, "Community", 6);
