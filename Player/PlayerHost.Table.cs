@@ -12,7 +12,11 @@ public partial class PlayerHost
 
         // The card every seat and the board deal from (AssignManager.goCard). The manager objects are
         // blank (a lookup adds what it asks for), so each is picked by its name.
-        Array.Find(__managers, m => m.name == "AssignManager").GetComponent<AssignManager>().goCard = CardPrefab("Card");
+        AssignManager assign = Array.Find(__managers, m => m.name == "AssignManager").GetComponent<AssignManager>();
+        assign.goCard = CardPrefab("Card");
+        // The seats' emoticons, one a message GameManager knows ((hi!) ... (sad!)), each an animated sprite.
+        for (int i = 0; i < 16; i++)
+            assign.listEmoticon.Add(Prefab("Emoticon" + i, typeof(UISpriteAnimation)));
         PopupManager popups = Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         BuyinKeyPad(popups._buyinPopup.gameObject);
         HandHistory(popups._handHistoryPopup.gameObject);
@@ -74,6 +78,20 @@ public partial class PlayerHost
         }
         slot._objGameScene = game;
         scene.refBaseGameScene = game;
+        // The community popup (its language's copy): three tabs, each a scroll view with its grid, and
+        // the send button that submits the typed chat.
+        GameObject community = Prefab("CommunityPopup", typeof(CommunityPopup));
+        CommunityPopup chat = community.GetComponent<CommunityPopup>();
+        UIRadioObject radio = Part<UIRadioObject>(community, "Tabs");
+        GameObject[] tabs = { Node(radio.gameObject, "Tab0"), Node(radio.gameObject, "Tab1"), Node(radio.gameObject, "Tab2") };
+        foreach (GameObject tab in tabs)
+            Part<UIGrid>(Part<UIScrollView>(tab, "ScrollView").gameObject, "Grid");
+        SetField(radio, "_arrGoRadioObject", tabs);
+        SetField(chat, "_ro", radio);
+        Part<UIButton>(community, "Btn_Send").onClick.Add(new EventDelegate(chat, "OnChatSubmit"));
+        SetField(scene, "_refCommunityPopupGlobal", community);
+        scene.getCommunityPopup = null;     // made from the prefab when first opened
+        SetField(scene, "_refCommunityPopupKorea", community);
 
         // The table UI: GameSceneManagerAddOn spawns GameUI under the screen and hands it the main
         // camera (whose first child is the culling camera).
@@ -220,6 +238,10 @@ public partial class PlayerHost
         user._RIT_goWinner = new[] { Node(seat, "RITWinner0"), Node(seat, "RITWinner1") };
         user._RIT_sprShowDownHand = Parts<UISprite>(seat, "RITHand", 2);
         user._RIT_lblKicker = Parts<UILabel>(seat, "RITKicker", 2);
+        // The emoticon panel and the chat bubbles shown in it (ChatBubble.SetChat).
+        user._panelEmoticon = Part<UIPanel>(seat, "PanelEmoticon").gameObject;
+        user._ref_BubbleL = Prefab("ChatBubbleL", typeof(ChatBubble));
+        user._ref_BubbleR = Prefab("ChatBubbleR", typeof(ChatBubble));
         // The seat's user area: a click asks for the player's profile (the user box).
         Part<UIButton>(seat, "UserArea").onClick.Add(new EventDelegate(user, "OnClickUserArea_Press"));
         if (user is PlayableUser player)

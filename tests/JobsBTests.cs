@@ -392,6 +392,38 @@ public class JobsBTests
         }
     }
 
+    // Seated, the table's emoticon button opens the community popup; a chat typed in its input and
+    // sent goes to the server (2/34), which passes it on as a player's chat: the seat shows it in a bubble
+    // (and the greeting emoticon the seat-down sent before).
+    [Fact]
+    public void J20_AChatTypedInTheCommunityPopupShowsInTheSeatsBubble()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic popup = SitDown(run, 101, "HoldemGame", 3);
+            run.Run(() => false, 2);
+            run.Click(ProgramRun.Field(popup, "_btn_OK"));
+            dynamic gameUI = null;
+            Assert.True(run.Run(() => (gameUI = run.Find("GameSceneManager").gameUI) != null && run.Find("EventBetButtonController") != null, 100));
+            // The greeting the seat-down sends, (hi!), comes back as the seat's first emoticon for 3 s.
+            dynamic panel = ((dynamic)run.Find("PlayableUser"))._panelEmoticon.transform;
+            Assert.True(run.Run(() => panel.childCount == 1, 150));
+            Assert.Equal("Emoticon0(Clone)", (string)panel.GetChild(0).name);
+            Assert.True(run.Run(() => panel.childCount == 0, 150));
+            run.Click(gameUI.btn_Emoticon);
+            dynamic community = null;
+            Assert.True(run.Run(() => (community = run.Find("GameSceneManager").getCommunityPopup) != null && community.gameObject.activeSelf, 50));
+            dynamic input = ProgramRun.Field(community, "_input");
+            input.value = "nice hand";
+            run.Click(community.transform.Find("Btn_Send"));
+            Assert.True(run.Run(() => run.ServerSawCount("packet 2/34") == 2, 100));    // the first: the greeting the seat-down sends
+            Assert.Equal("nice hand", Encoding.Unicode.GetString(Packet(run, 2, 34), 16, 18));
+            // The player's seat shows the chat in a bubble under its emoticon panel.
+            Assert.True(run.Run(() => panel.childCount == 1, 150), "children " + panel.childCount);
+            Assert.Equal("nice hand", (string)panel.GetChild(0).GetComponent(run.Type("ChatBubble"))._lblString.text);
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {

@@ -42,7 +42,8 @@ namespace StubServer
             On(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPCS_R_STATUS_REQ_TAG, (t, s, pk) => { });
             // MPCS_UserProfileReq (nUserNo): a seated player's play.
             On(FPPacket.HPD_PLAY, FPPacket.MPCS_USER_PROFILE_REQ_TAG, (t, s, pk) => t.OnProfile(s, BitConverter.ToInt32(pk, at)));
-            On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => t.PassOn(pk));
+            // MPBT_SysMsg (bType, cSeat, ...): a player's chat (sent as eB_CHAT) is passed on as eB_CHAT_PLAYER, the type the tables show.
+            On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => { byte[] chat = (byte[])pk.Clone(); chat[at] = (byte)MPBT_SysMsg.Type.eB_CHAT_PLAYER; t.PassOn(chat); });
             On(FPPacket.HPD_SYS, FPPacket.MPBT_DEFINED_MSG_TAG, (t, s, pk) => t.PassOn(pk));
         }
 
