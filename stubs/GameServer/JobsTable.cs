@@ -45,7 +45,14 @@ namespace StubServer
             // MPBT_SysMsg (bType, cSeat, ...): a player's chat (sent as eB_CHAT) is passed on as eB_CHAT_PLAYER, the type the tables show.
             On(FPPacket.HPD_SYS, FPPacket.MPBT_MSG_TAG, (t, s, pk) => { byte[] chat = (byte[])pk.Clone(); chat[at] = (byte)MPBT_SysMsg.Type.eB_CHAT_PLAYER; t.PassOn(chat); });
             On(FPPacket.HPD_SYS, FPPacket.MPBT_DEFINED_MSG_TAG, (t, s, pk) => t.PassOn(pk));
+            // The community popup's action emoticons and their prices (api/GameData/ActionEmoticonInfo):
+            // the server's rows, "Action_Emoticon" + number, in their sort order.
+            GameServerHost.WebAnswers["gamedata/actionemoticoninfo"] = query => "{\"Result\":0,\"ActionEmoticonList\":["
+                + string.Join(",", ActionEmoticons.Select((chips, i) => "{\"EmoticonIndex\":\"Action_Emoticon" + (i + 1) + "\",\"GameChips\":" + chips + ",\"SortNum\":" + (i + 1) + "}")) + "]}";
         }
+
+        // The action emoticons' prices in chips, numbered from 1.
+        static readonly int[] ActionEmoticons = { 1000, 2000, 5000 };
 
         static void On(int __hWord, int __lWord, Action<Table, LobbySession, byte[]> __answer)
         {
