@@ -52,8 +52,6 @@ namespace StubServer
         public long LeaguePrize;
         // This month's arena points.
         public long ArenaPoints;
-        // The profile's status text, the avatars owned (by code), and whether a lobby connection is
-        // logged in as this account.
         // Table play: hands played and won (0 Hold'em, 1 Omaha), the largest pot won, and the
         // actions taken (raise, call, fold, check).
         public readonly int[] Hands = new int[2];
@@ -62,6 +60,8 @@ namespace StubServer
         public readonly int[] Actions = new int[4];
         // The tables waited for (their wait lists), by table number, with the game server each names.
         public readonly Dictionary<int, byte> WaitTables = new Dictionary<int, byte>();
+        // The profile's status text, the avatars owned (by code), and whether a lobby connection is
+        // logged in as this account.
         public string Thinking = "";
         public readonly List<string> Avatars = new List<string>();
         public bool Online;
