@@ -34,13 +34,13 @@ namespace StubServer
 
         static bool Started { get { return DateTimeOffset.UtcNow >= ScheduledStart; } }
 
-        // At the start: the start notice to each registered account's lobby connection.
-        static void Start()
+        // At a tournament's start: the start notice to each registered account's lobby connection.
+        internal static void Start(JobsTournament.Tournament __t, byte __siNo)
         {
-            lock (Scheduled)
-                foreach (Account user in Scheduled.Players)
+            lock (__t)
+                foreach (Account user in __t.Players)
                     if (user.Session != null)
-                        SendEntrance(user.Session, TournamentNo, Scheduled.Seats, TournamentSINo);
+                        SendEntrance(user.Session, __t.No, __t.Seats, __siNo);
         }
 
         // LMSC_TEntranceNotice2 (this listener as the game server, tournament start, the
@@ -97,7 +97,7 @@ namespace StubServer
         internal static void Register()
         {
             TimeSpan due = ScheduledStart - DateTimeOffset.UtcNow;
-            _start = new Timer(_ => Start(), null, due > TimeSpan.Zero ? due : TimeSpan.Zero, Timeout.InfiniteTimeSpan);
+            _start = new Timer(_ => Start(Scheduled, TournamentSINo), null, due > TimeSpan.Zero ? due : TimeSpan.Zero, Timeout.InfiniteTimeSpan);
 
             // LMCS_CreateRoomReq (MS_CreateRoom, bAutoSitdownType, cSeat) -> LMSC_CreateRoomRes: the room
             // opened as a new table (JobsRooms) on the game server of its kind.

@@ -581,13 +581,7 @@ namespace StubServer
                 if (__t.StartsAt != DateTimeOffset.MaxValue)
                     return;
                 __t.StartsAt = DateTimeOffset.UtcNow + StartDelay;
-                _start = new Timer(_ =>
-                {
-                    lock (__t)
-                        foreach (Account user in __t.Players)
-                            if (user.Session != null)
-                                JobsC.SendEntrance(user.Session, No, __t.Seats, SINo);
-                }, null, StartDelay, Timeout.InfiniteTimeSpan);
+                _start = new Timer(_ => JobsC.Start(__t, SINo), null, StartDelay, Timeout.InfiniteTimeSpan);
             }
         }
 
