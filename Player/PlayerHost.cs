@@ -174,7 +174,7 @@ public partial class PlayerHost : IDisposable
         {
             typeof(UnityThread), typeof(GameManager), typeof(NetworkManager), typeof(PopupManager),
             typeof(LobbyManager), typeof(AssignManager), typeof(EffectManager), typeof(DirectionManager),
-            typeof(SceneManager),
+            typeof(SceneManager), typeof(AdvertisingManager),
         };
         GameObject[] objects = new GameObject[managers.Length];
         for (int i = 0; i < managers.Length; i++)

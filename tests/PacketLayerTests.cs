@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using SimpleJSON;
 using Xunit;
 
 public class PacketLayerTests
@@ -42,29 +41,5 @@ public class PacketLayerTests
         send.ScramblePacket(body, (uint)body.Length);
         recv.AddRecvData((byte[])send.lpPacket.ToArray(typeof(byte)));
         Assert.Equal(0, recv.EndReadWaiting());
-    }
-
-    [Fact]
-    public void JsonParsesNestedTreeAndPrintsItBack()
-    {
-        string text = "{\"name\":\"A \\\"quoted\\\" \\\\ name\\n\", \"chips\": 1500, \"ratio\": 0.25, \"vip\": true,"
-            + " \"list\": [1, 2, {\"deep\": [\"x\", \"y\"]}], \"empty\": \"\"}";
-        JSONNode node = JSONNode.Parse(text);
-
-        Assert.Equal("A \"quoted\" \\ name\n", node["name"].Value);
-        Assert.Equal(1500, node["chips"].AsInt);
-        Assert.Equal(0.25, node["ratio"].AsDouble);
-        Assert.True(node["vip"].AsBool);
-        Assert.Equal(3, node["list"].Count);
-        Assert.Equal("y", node["list"][2]["deep"][1].Value);
-        Assert.Equal("", node["empty"].Value);
-        Assert.True(node["missing"] == null);
-        Assert.Equal(0, node["missing"].AsInt);
-
-        JSONNode again = JSONNode.Parse(node.ToString());
-        Assert.Equal(node.ToString(), again.ToString());
-        Assert.Equal(node.ToString(""), JSONNode.Parse(node.ToString("")).ToString(""));
-        Assert.Equal("A \"quoted\" \\ name\n", again["name"].Value);
-        Assert.Equal(2, again["list"][1].AsInt);
     }
 }

@@ -7,13 +7,6 @@ using UnityEngine;
 /// </summary>
 public class AdvertisingPopup : PopupBase
 {
-	// The ad SDK starts with the popup, so that it is ready when the play button is pressed.
-	protected override void Start()
-	{
-		base.Start();
-		Singleton<AdvertisingManager>.Instance.enabled = true;
-	}
-
 	// The play button: plays the ad; a view watched to the end comes back to rewardAd.
 	public void OnClick_Play()
 	{

@@ -58,7 +58,7 @@ public class LMCS_LoginReq4 : HS_PK_HEADER
 
     /// <summary>
     /// Field order and widths form the wire layout: a 51-byte ID, a 16-byte password, an 8-byte
-    /// long, three single bytes, a 2-byte version, a flag byte, then 4 IP bytes. That is 85 bytes
+    /// long, three single bytes, a 2-byte version, a flag byte, then 4 IP bytes. That is 84 bytes
     /// in total.
     /// </summary>
     public override void WriteContent(ArrayList buffer)

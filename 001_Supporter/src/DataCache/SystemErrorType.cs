@@ -1,8 +1,8 @@
 namespace DataCache
 {
-	// 시스템 에러 코드(LMSC_SysError.dwCode): FPDefineString.IDS_* 와 같은 값. The login screen also
-	// gets a failed login's code (LMSC_LoginRes.Code): a saved password the server refuses asks for a
-	// new login, so its buttons show again.
+	// Codes the login screen's OnSysError tells apart: IDS_BLOCK_USER is a system error code
+	// (LMSC_SysError.dwCode, an FPDefineString.IDS_* value); RE_CONNECT is a failed login's code
+	// (LMSC_LoginRes.Code): a saved password the server refuses asks for a new login.
 	public static class SystemErrorType
 	{
 		public const int RE_CONNECT = (int)LMSC_LoginRes.Code.ER_PASSWORD;
