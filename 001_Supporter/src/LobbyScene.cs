@@ -4612,9 +4612,6 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 		var arenaData 		  = DataHelper.Instance().FindOrCreateNew<MonthlyArena.Data.PacketData>();
 		var prevArenaInfo     = arenaData.PopPacket_ArenaInfoData();
 		arenaData.PushPacket_ArenaInfoData(packet);
-		MonthlyArenaPopup arenaPopup = PopupManager.Instance.GetSafePopupByType<MonthlyArenaPopup>(PopupManager.Popup_Type.MONTHLY_ARENA_POPUP);
-		if (arenaPopup != null)
-			arenaPopup.OnPacket_LMSC_MonthlyArenaInfoRes();
 
 		if(prevArenaInfo == null)
 		{
@@ -4641,6 +4638,7 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 	void OnResponse(LMSC_MonthlyArenaUserInfoRes packet)
 	{
 		DataHelper.Instance().FindOrCreateNew<MonthlyArena.Data.PacketData>().PushPacket_UserInfoData(packet);
+		// The arena screen asks for its info first and this second: with this reply both are in.
 		MonthlyArenaPopup arenaPopup = PopupManager.Instance.GetSafePopupByType<MonthlyArenaPopup>(PopupManager.Popup_Type.MONTHLY_ARENA_POPUP);
 		if (arenaPopup != null)
 			arenaPopup.OnPacket_LMSC_MonthlyArenaUserInfoRes();

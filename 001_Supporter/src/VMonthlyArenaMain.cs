@@ -267,13 +267,10 @@ public class VMonthlyArenaMain : MonoBehaviour, IEventProcess
     {
         try 
         {
+            ResponseUI_ON();
             var packetData = DataHelper.Instance().FindOrCreateNew<PacketData>();
             var dataUserInfo = packetData.PopPacket_UserInfoData();
             var dataArenaInfo = packetData.PopPacket_ArenaInfoData();
-            // The first of the two replies finds the other one missing; the second sets the screen.
-            if (dataUserInfo == null || dataArenaInfo == null)
-                return;
-            ResponseUI_ON();
 
             // The avatar load is queued and finishes later.
             Singleton<AvatarManager>.Instance.EnqueueReadyAvata(GlobalData.g_iMyUserNo, _texAvatar);
