@@ -18,6 +18,7 @@ public partial class PlayerHost
         for (int i = 0; i < tabs.Length; i++)
         {
             GameObject tab = Node(popup._TopBreakTime.gameObject, tabs[i]);
+            tab.AddComponent<UIEventTrigger>();
             popup._TopBreakTime._Buttons[i] = new TopBreakTime.CButton { _BtnImages = tab.AddComponent<UISprite>(), _OnOffStroks = Part<UISprite>(tab, "Stroke"), _BtnLabel = Part<UILabel>(tab, "Label") };
         }
 
@@ -43,7 +44,7 @@ public partial class PlayerHost
         // whose click asks for the ranking.
         GameObject game = Prefab("Tourna_MiniGame", typeof(Tourna_MiniGame));
         Tourna_MiniGame mini = game.GetComponent<Tourna_MiniGame>();
-        SetField(mini, "miniGameCard", Prefab("Tourna_MiniGameCard", typeof(Tourna_MiniGameCard)).GetComponent<Tourna_MiniGameCard>());
+        SetField(mini, "miniGameCard", Prefab("Tourna_MiniGameCard", typeof(Tourna_MiniGameCard), typeof(UIWidget)).GetComponent<Tourna_MiniGameCard>());
         ((BoxCollider)FieldOf(mini, "BcRanking")).gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(mini, "clickRanking"));
         contents._refTourna_MiniGame = game;
 
@@ -60,7 +61,7 @@ public partial class PlayerHost
         GameObject grid = Node(pool.gameObject, "Grid");
         grid.AddComponent<UIGrid>();
         pool.gameObject.AddComponent<ChildPrefabSystem>().listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel
-            { refPrefab = Prefab("PrizePoolRow", typeof(TournamentDetailInfoScrollItem_PrizePool)), trsParent = grid.transform, bCreateOnAwake = false });
+            { refPrefab = Prefab("PrizePoolRow", typeof(TournamentDetailInfoScrollItem_PrizePool), typeof(UISprite)), trsParent = grid.transform, bCreateOnAwake = false });
     }
 
     // A list of rows in a scroll view (an ADUI_Wrapper_ScrollView): its wrapper spawns a row per

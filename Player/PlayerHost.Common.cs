@@ -14,6 +14,7 @@ public partial class PlayerHost
         GameObject go = new GameObject("ToastPopup");
         go.SetActive(false);
         EngineHost.MarkBlank(go);
+        go.AddComponent<UIPanel>();
         ToastPopup toast = go.AddComponent<ToastPopup>();
         toast.movePath = new Transform[System.Enum.GetValues(typeof(ToastPopup.ePos)).Length];
         for (int i = 0; i < toast.movePath.Length; i++)
@@ -23,10 +24,11 @@ public partial class PlayerHost
         go.SetActive(true);
     }
 
-    // A message box prefab: the popup script with its buttons.
+    // A message box prefab: the popup script on its panel, with its buttons.
     static GameObject MessageBox(string name, System.Type script)
     {
         GameObject go = Prefab(name, script);
+        go.AddComponent<UIPanel>();
         AddButtons(go.GetComponent<CommonPopup>());
         return go;
     }

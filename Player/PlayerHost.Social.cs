@@ -72,7 +72,7 @@ public partial class PlayerHost
         GameObject beside = Node(__popup.gameObject, "Tab_Gift_Parts");
         while (gift.transform.childCount > 0)
             gift.transform.GetChild(0).SetParent(beside.transform, false);
-        itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage)).GetComponent(typeof(itemMessage));
+        itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage), typeof(UIWidget)).GetComponent(typeof(itemMessage));
         row._arrOjbectType = new GameObject[5];
         for (int i = 0; i < row._arrOjbectType.Length; i++)
         {

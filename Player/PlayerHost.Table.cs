@@ -32,8 +32,8 @@ public partial class PlayerHost
         UserChip chips = Part<UserChip>(game, "UserChip");
         chips._refBetChip = ChipPrefab("BetChip", typeof(BetChip));
         chips._refBetAni = ChipPrefab("BetChipAni", typeof(BetChipAni));
-        chips._refBetDealerTipChip = ChipPrefab("BetDealerTipChip", typeof(BetChip));
-        chips._refBetDealerTipAni = ChipPrefab("BetDealerTipAni", typeof(BetChipAni));
+        chips._refBetDealerTipChip = ChipPrefab("BetDealerTipChip", typeof(BetDealerTipChip));
+        chips._refBetDealerTipAni = ChipPrefab("BetDealerTipAni", typeof(BetDealerTipAni));
         chips._objsBetPos = Positions(chips.gameObject, "BetPos");
         chips._objsDealerPos = Positions(chips.gameObject, "DealerPos");
         chips._objsUserPos = Positions(chips.gameObject, "UserPos");
@@ -100,6 +100,11 @@ public partial class PlayerHost
         EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
         bet._qbtnBet = Parts<UIQuickBetButton>(bet.gameObject, "QuickBet", 3);
         bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
+        for (int i = 0; i < 3; i++)
+        {
+            bet._qbtnBet[i].gameObject.AddComponent<UIButton>();
+            bet._qbtnPot[i].gameObject.AddComponent<UIButton>();
+        }
         bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
         // The fold, check and call buttons, each calling its handler.
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");
@@ -132,7 +137,7 @@ public partial class PlayerHost
         gameUI.obj_ChangeTable = change.gameObject;
         change.gameObject.SetActive(false);
         GameObject camera = Node(screen, "MainCamera");
-        Node(camera, "CullingCamera");
+        Node(camera, "CullingCamera").AddComponent<Camera>();
         scene._goMainCamera = camera;
         GameSceneManagerAddOn addOn = screen.AddComponent<GameSceneManagerAddOn>();
         addOn.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = ui, trsParent = screen.transform });
@@ -174,6 +179,7 @@ public partial class PlayerHost
         SetField(item, "_arrSprBCard", Parts<UISprite>(row, "BCard", 5));
         SetField(popup, "_refItemHandHistory", item);
         GameObject pages = Node(__popup, "PageGrid");
+        pages.AddComponent<UIGrid>();
         GameObject[] buttons = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
@@ -197,7 +203,7 @@ public partial class PlayerHost
         sit.AddComponent<TweenPosition>();
         sit.AddComponent<SitButton>();
         slot._SitButton = sit;
-        slot._refInvite = Prefab("UserInvite", typeof(UserInvite));
+        slot._refInvite = Prefab("UserInvite", typeof(UserInvite), typeof(TweenPosition));
         return slot;
     }
 

@@ -9,8 +9,8 @@ public partial class PlayerHost
     partial void BuildTournament(GameObject[] __screens, GameObject[] __managers)
     {
         GameSceneManager scene = __screens[2].GetComponent<GameSceneManager>();
-        SetField(scene, "_refPopupBreakTime", Prefab("PopupBreakTime", typeof(PopupBreakTime)));
-        SetField(scene, "_refPopupWaitingQuarevan", Prefab("PopupWaitingQuarevan", typeof(PopupWaitingQuarevan)));
+        SetField(scene, "_refPopupBreakTime", Prefab("PopupBreakTime", typeof(PopupBreakTime), typeof(UIPanel)));
+        SetField(scene, "_refPopupWaitingQuarevan", Prefab("PopupWaitingQuarevan", typeof(PopupWaitingQuarevan), typeof(UIPanel)));
 
         // The tournament message: its three child prefabs in the order TournamentGameUI.Start takes
         // them (message, blind-up, situation animation); the message's radio object holds a part per
@@ -20,7 +20,7 @@ public partial class PlayerHost
         ChildPrefabSystem parts = message.gameObject.AddComponent<ChildPrefabSystem>();
         GameObject msg = Prefab("TournamentMessage", typeof(TournamentMessage));
         SetField(msg.AddComponent<UIRadioObject>(), "_arrGoRadioObject", new[] { Child(msg, "TableBalancing"), Child(msg, "Small"), Child(msg, "Large") });
-        foreach (GameObject prefab in new[] { msg, Prefab("TournamentBlindUp", typeof(TournamentBlindUp)), Prefab("TournamentSituationallyMsg", typeof(TournamentSituationallyMsgAnimController)) })
+        foreach (GameObject prefab in new[] { msg, Prefab("TournamentBlindUp", typeof(TournamentBlindUp)), Prefab("TournamentSituationallyMsg", typeof(TournamentSituationallyMsgAnimController), typeof(Animation), typeof(UIRadioObject)) })
             parts.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = prefab, trsParent = message.transform });
 
         // The Sit & Go header: a prize label (on its row) for each place of the largest game (9 seats).

@@ -66,7 +66,7 @@ public partial class PlayerHost : IDisposable
         return scene == null ? EngineHost.ActiveScene : scene._eOpenScene.ToString();
     }
 
-    // PopupManager's popup prefabs (fields typed PopupBase) and the script each prefab holds.
+    // PopupManager's popup prefabs (fields typed PopupBase) and the script each prefab holds (with its panel).
     static readonly string[] PopupPrefabs =
     {
         "_RecommendTournamentPopup", "RecommendTournamentPopup",
@@ -192,7 +192,7 @@ public partial class PlayerHost : IDisposable
                 for (int p = 0; p < PopupPrefabs.Length; p += 2)
                 {
                     Type script = typeof(PopupManager).Assembly.GetType(PopupPrefabs[p + 1]);
-                    typeof(PopupManager).GetField(PopupPrefabs[p]).SetValue(popups, Prefab(PopupPrefabs[p + 1], script).GetComponent(script));
+                    typeof(PopupManager).GetField(PopupPrefabs[p]).SetValue(popups, Prefab(PopupPrefabs[p + 1], script, typeof(UIPanel)).GetComponent(script));
                 }
             }
             if (c is SceneManager scene)
@@ -247,10 +247,13 @@ public partial class PlayerHost : IDisposable
         return manager;
     }
 
-    static GameObject Prefab(string name, Type root)
+    // A prefab holding its script (and the components beside it).
+    static GameObject Prefab(string name, Type root, params Type[] __beside)
     {
         GameObject go = EngineHost.NewPrefab(name);
         go.AddComponent(root);
+        foreach (Type t in __beside)
+            go.AddComponent(t);
         return go;
     }
 

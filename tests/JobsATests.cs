@@ -115,7 +115,7 @@ public class JobsATests
     }
 
     // J3: an account logged in on another device is refused as already logged in; OK logs in again by
-    // force, which ends the other device's connection.
+    // force, which ends the other device's connection and sends it back to the login screen.
     [Fact]
     public void J3_AlreadyLoggedInElsewhereLogsInAgainByForceOnOk()
     {
@@ -138,6 +138,10 @@ public class JobsATests
                 byte[] login = LoginPacket(first);
                 Assert.Equal(1, login[10 + 80]);
                 Assert.NotSame(firstSession, first.Server.FindAccount("player1").Session);
+                // The first device drops to the login screen, whose root holds its own scene script and no lobby.
+                Assert.True(first.Run(() => first.OpenScene == "Login", 300));
+                first.Run(() => false, 30);
+                Assert.Null(first.Find("LobbyScene"));
             }
         }
     }

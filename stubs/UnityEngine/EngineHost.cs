@@ -163,14 +163,27 @@ namespace UnityEngine
         // A prefab asset for the host's scenes: outside the scene, never woken; Instantiate makes its live copies.
         public static GameObject NewPrefab(string name)
         {
+            GameObject go = NewAsset(name);
+            go._made = true;
+            return go;
+        }
+
+        // A loaded asset of unknown content: a blank placeholder.
+        internal static GameObject NewAsset(string name)
+        {
             var go = new GameObject(name);
             MarkAsset(go);
             go._blank = true;
             return go;
         }
 
-        // Marks a scene object the host builds as blank content: what the code finds under it appears on demand.
-        public static void MarkBlank(GameObject go) { go._blank = true; }
+        // Marks a scene object the host builds as blank content: what the code finds under it appears on
+        // demand, but it holds only the components the host gives it.
+        public static void MarkBlank(GameObject go)
+        {
+            go._blank = true;
+            go._made = true;
+        }
 
         // Runs a after the end of the current frame.
         internal static void Later(Action a) { s_later.Add(a); }

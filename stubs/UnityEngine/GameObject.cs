@@ -17,7 +17,8 @@ namespace UnityEngine
         internal bool _activeSelf = true;
         internal bool _asset;
         internal int _placeholderDepth;
-        internal bool _blank;   // stands for scene or prefab content: missing children and components appear on demand
+        internal bool _blank;   // stands for scene or prefab content: missing children (and, unless _made, components) appear on demand
+        internal bool _made;   // made by a scene or the host: holds the components it was given and no other
         internal bool _heldInactive;   // a placeholder's game script waiting for the code to show it (or a copy of it)
         internal string _tag = "Untagged";
         Transform _transform;
@@ -122,7 +123,7 @@ namespace UnityEngine
         {
             foreach (Component c in _components)
                 if (!c._destroyed && type.IsInstanceOfType(c)) return c;
-            if (_blank && EngineHost.Placeholders && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            if (_blank && !_made && EngineHost.Placeholders && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
                 return AddComponent(type);
             return null;
         }

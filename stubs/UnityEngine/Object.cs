@@ -104,6 +104,7 @@ namespace UnityEngine
             go._activeSelf = src._activeSelf;
             go._tag = src._tag;
             go._blank = src._blank;
+            go._made = src._made;
             go._placeholderDepth = src._placeholderDepth;
             go.layer = src.layer;
             go.hideFlags = src.hideFlags;

@@ -12,7 +12,7 @@ namespace UnityEngine
             Object o;
             if (systemTypeInstance == null || systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject))
             {
-                return EngineHost.NewPrefab(name);
+                return EngineHost.NewAsset(name);
             }
             if (typeof(Texture2D).IsAssignableFrom(systemTypeInstance) || systemTypeInstance == typeof(Texture)) o = new Texture2D(2, 2);
             else if (typeof(Component).IsAssignableFrom(systemTypeInstance)) return ((GameObject)Load(path, typeof(GameObject))).AddComponent(systemTypeInstance);
