@@ -169,7 +169,7 @@ public partial class PlayerHost : IDisposable
             button.SetActive(false);
         LobbyScene lobby = screens[1].GetComponent<LobbyScene>();
         foreach (string[] views in LobbyViews)
-            lobby.listChildPrefabModel.Add(ViewManager(views));
+            lobby.listChildPrefabModel.Add(ViewManager(views, lobby.transform));
         Type[] managers =
         {
             typeof(UnityThread), typeof(GameManager), typeof(NetworkManager), typeof(PopupManager),
@@ -228,16 +228,18 @@ public partial class PlayerHost : IDisposable
     partial void BuildEconomy(GameObject[] __screens, GameObject[] __managers);
     partial void BuildSocial(GameObject[] __screens, GameObject[] __managers);
 
-    // A view manager prefab: a child prefab per controller, holding the controller and its view.
-    static ChildPrefabSystem.ChildPrefabModel ViewManager(string[] views)
+    // A view manager prefab under its screen: a child prefab per controller, under the manager, holding the controller and its view.
+    static ChildPrefabSystem.ChildPrefabModel ViewManager(string[] views, Transform __parent)
     {
         ChildPrefabSystem.ChildPrefabModel manager = new ChildPrefabSystem.ChildPrefabModel();
         manager.refPrefab = Prefab("ViewManager", typeof(ViewManager));
+        manager.trsParent = __parent;
         ViewManager system = manager.refPrefab.GetComponent<ViewManager>();
         for (int i = 0; i < views.Length; i += 2)
         {
             ChildPrefabSystem.ChildPrefabModel part = new ChildPrefabSystem.ChildPrefabModel();
             part.refPrefab = Prefab(views[i], typeof(PopupManager).Assembly.GetType(views[i]));
+            part.trsParent = system.transform;
             if (views[i + 1] != null)
                 part.refPrefab.GetComponent<ControllerBase>().viewBase = (ViewBase)part.refPrefab.AddComponent(typeof(PopupManager).Assembly.GetType(views[i + 1]));
             else

@@ -246,6 +246,8 @@ public class JobsBTests
             run.Click(popup.goButtons[0]);
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
             Assert.True(run.ServerSaw("packet 1/3"));
+            // The lobby's views went with the old lobby: the main view found is the new lobby's.
+            Assert.Same(run.Find("LobbyScene").gameObject, run.Find("View_Main").transform.root.gameObject);
             // The next hand had started: the player, now the dealer, left its small blind too.
             Assert.Equal(1000000L - 100L - 50L, (long)run.Server.FindAccount("player1").Money);
         }
