@@ -189,6 +189,8 @@ public partial class PlayerHost : IDisposable
                 popups._goPopup = MessageBox("CommonPopup", typeof(CommonPopup));
                 popups._goPopupNonClose = MessageBox("CommonPopupNonClose", typeof(CommonPopup_NonClose));
                 popups._goPopupSend = Prefab("SendPopUp", typeof(SendPopUp));
+                // DirectionManager's effect prefabs: the plain one (label, sprite) and the FX one.
+                popups.m_PrefabsDir = new[] { Prefab("DirPrefabs", typeof(DirPrefabs)), Prefab("DirPrefabs_FX", typeof(DirPrefabs)) };
                 for (int p = 0; p < PopupPrefabs.Length; p += 2)
                 {
                     Type script = typeof(PopupManager).Assembly.GetType(PopupPrefabs[p + 1]);

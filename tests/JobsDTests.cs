@@ -138,7 +138,7 @@ public class JobsDTests
     }
 
     // J32: the gold lobby's free gold: the switch to the gold lobby, then the free-gold button adds the
-    // free gold to the account and the client's gold, and asks the time to the next; a second press
+    // free gold to the account, the client's gold and its label, and asks the time to the next; a second press
     // before then adds nothing. (The chip refill's StorePopup is opened by nothing in the lobby.)
     [Fact]
     public void FreeGoldInTheGoldLobbyOncePerWait()
@@ -152,13 +152,16 @@ public class JobsDTests
             MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
             dynamic top = null;
             Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
-            top.OnClickFreeGold();
+            dynamic free = ProgramRun.Field(ProgramRun.Field(top, "_GoldView_Top"), "_btnfreeGold").transform.GetChild(0);
+            run.Click(free);
             Assert.True(run.RunUntilServerSaw("packet 20485/24658", 100));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 12500, 100));
             Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
             Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));
+            string label = (string)run.Static("GameManager", "Instance").ToStringMoney(12500L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD"));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(lobby, "_ProfileInfo"), "_lblGoodsUp").text == label, 150));
 
-            top.OnClickFreeGold();
+            run.Click(free);
             Assert.True(run.Run(() => run.ServerSawCount("packet 20485/24658") == 2, 100));
             run.Run(() => false, 10);
             Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
