@@ -1,6 +1,6 @@
-// The host's part of MainScene for the tournament jobs (J27-J30): the table screen's tournament parts
-// (the tournament row's toggle group, the seats' tournament badges, the rebuy/add-on/re-entry choices, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
-// and Sit & Go waiting popups' prefabs) and the result popup's groups, with blank art.
+// The host's part of MainScene for the tournament jobs (J25, J27-J30): the table screen's tournament parts
+// (the tournament row's toggle group, the Sit & Go row's ticket toggle, the seats' tournament badges, the table's tournament info and add-on buttons, the rebuy/add-on/re-entry choices and OK buttons, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
+// and Sit & Go waiting popups' prefabs), the result popup's groups and buttons, and the ticket list's row with its tournament list button, with blank art.
 using System.Reflection;
 using UnityEngine;
 
@@ -55,20 +55,85 @@ public partial class PlayerHost
         foreach (string toggle in new[] { "_toggle_Double", "_toggle_Ticket" })
             ((UIToggle)typeof(Item_Tournament).GetField(toggle, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<Item_Tournament>())).transform.SetParent(toggles.transform, false);
 
-        // The result popup's groups, as SetSubGroup picks them: places 1-3, a prize beyond, no prize.
+        // The Sit & Go row's ticket toggle tells the row of its change (its buy-in label then says "ticket").
+        item_SitAndGo sitAndGoRow = lobby._sitandgoListController.ref_ListItem.GetComponent<item_SitAndGo>();
+        ((UIToggle)FieldOf(sitAndGoRow, "_togCheckTicket")).onChange.Add(new EventDelegate(sitAndGoRow, "OnToggleTicket"));
+
+        // The table's tournament info (shown at a tournament's table): a press tells the kept game (BaseGame.OnClickTournaInfo).
+        UIButtonMessage info = Part<UIButtonMessage>(game, "TournaInfo");
+        info.target = game;
+        info.functionName = "OnClickTournaInfo";
+        foreach (BaseGame b in game.GetComponents<BaseGame>())
+            b._objTournaInfo = info.gameObject;
+        // The table UI's add-on button (shown while the add-on is offered) opens the add-on popup.
+        EventBetButtonController bet = __screens[2].GetComponent<GameSceneManagerAddOn>().listChildPrefabModel[0].refPrefab.GetComponent<GameUI>().eventBetController;
+        bet._objAddOn = BetButton(bet, "AddOn", "OnAddonButton");
+
+        // The result popup's groups, as SetSubGroup picks them: places 1-3, a prize beyond, no prize;
+        // each group's again and re-entry buttons, and the popup's OK.
         PopupManager popups = System.Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
-        GameObject result = popups._tournamentResultPopup.gameObject;
+        TournamentResultPopup result = (TournamentResultPopup)popups._tournamentResultPopup;
         GameObject[] groups = new GameObject[5];
         for (int i = 0; i < groups.Length; i++)
-            groups[i] = Part<TournamentResultSubGroup>(result, "SubGroup" + i).gameObject;
-        SetField(popups._tournamentResultPopup, "_arrSubGroup", groups);
+        {
+            TournamentResultSubGroup group = Part<TournamentResultSubGroup>(result.gameObject, "SubGroup" + i);
+            group._goBtnAgain.AddComponent<UIButton>().onClick.Add(new EventDelegate(result, "OnClick_Again"));
+            group._goBtnReEntry.AddComponent<UIButton>().onClick.Add(new EventDelegate(result, "OnClick_ReEntry"));
+            groups[i] = group.gameObject;
+        }
+        SetField(result, "_arrSubGroup", groups);
+        Button(result, "Btn_OK", "OnClick_Ok");
 
-        // The rebuy, add-on and re-entry popups' choices (double, ticket, OK): each radio object holds
-        // its off and on parts, which a choice steps through.
+        // The rebuy, add-on and re-entry popups' choices (double, ticket, OK), shown (the popup hides
+        // what it does not offer): each radio object holds its off and on parts, which a choice steps through.
         foreach (Component popup in new Component[] { popups._tournamentRebuyPopup, popups._tournamentAddOnPopup, popups._tournamentReEntryPopup })
             for (System.Type t = popup.GetType(); t != typeof(PopupBase); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (f.FieldType == typeof(UIRadioObject) && f.GetValue(popup) is UIRadioObject choice)
+                    {
+                        choice.gameObject.SetActive(true);
                         SetField(choice, "_arrGoRadioObject", new[] { Child(choice.gameObject, "Off"), Child(choice.gameObject, "On") });
+                    }
+        // A press on a choice calls its handler; the OK button (the one the popup disables once it
+        // has asked) calls the popup's OK; the add-on's and the re-entry's OK radio shows it (0) or the
+        // get-chips button (1, the re-entry's own, whose click the popup sets).
+        TournamentRebuyPopup rebuy = (TournamentRebuyPopup)popups._tournamentRebuyPopup;
+        Choice(rebuy, "_roDoubleRebuy", "OnClickDoubleRebuy");
+        Choice(rebuy, "_roUseTicket", "OnClickUseTikcet");
+        SetField(rebuy, "_arrBtnOkButton", new[] { Button(rebuy, "Btn_OK", "OnClick_OkButton") });
+        TournamentAddOnPopup addOn = (TournamentAddOnPopup)popups._tournamentAddOnPopup;
+        Choice(addOn, "_roUseTicket", "OnClickUseTikcet");
+        UIRadioObject addOnOk = (UIRadioObject)FieldOf(addOn, "_roOkButton_AddOn_GetChip");
+        UIButton addOnButton = Button(addOn, "Btn_AddOn", "OnClick_OkButton");
+        addOnButton.transform.SetParent(addOnOk.transform, false);
+        UIButton getChip = Button(addOn, "Btn_GetChip", "OnClick_GetChip");
+        getChip.transform.SetParent(addOnOk.transform, false);
+        SetField(addOnOk, "_arrGoRadioObject", new[] { addOnButton.gameObject, getChip.gameObject });
+        SetField(addOn, "_arrBtnOkButton", new[] { addOnButton });
+        TournamentReEntryPopup reEntry = (TournamentReEntryPopup)popups._tournamentReEntryPopup;
+        Choice(reEntry, "_roDoubleReEntry", "OnClick_DoubleReEntry");
+        Choice(reEntry, "_roUseTicket", "OnClick_UseTicket");
+        UIRadioObject reEntryOk = (UIRadioObject)FieldOf(reEntry, "_roOkButton_ReEntry_GetChip");
+        UIButton reEntryButton = Button(reEntry, "Btn_ReEntry", "OnClick_OkButton");
+        reEntryButton.transform.SetParent(reEntryOk.transform, false);
+        GameObject reEntryGetChip = (GameObject)FieldOf(reEntry, "_go_ReEntry_GetChip");
+        reEntryGetChip.AddComponent<UIButton>();
+        SetField(reEntryOk, "_arrGoRadioObject", new[] { reEntryButton.gameObject, reEntryGetChip });
+        SetField(reEntry, "_arrBtnOkButton", new[] { reEntryButton });
+
+        // The ticket list popup's ticket area (where the popup finds it) and its row: the row's list
+        // button lists the tournaments that its ticket pays for.
+        GameObject area = popups._ticketListPopup.gameObject;
+        foreach (string part in "Anchor(Bottom)/Popup_Container(NonAnchored)/panelListArea/trMove/TicketListArea".Split('/'))
+            area = Node(area, part);
+        GameObject ticketRow = Prefab("itemTicketListArea", typeof(itemTicketListArea));
+        Part<UIButton>(Node(ticketRow, "Grp_Label"), "btn_Info").onClick.Add(new EventDelegate(ticketRow.GetComponent<itemTicketListArea>(), "OnClickInfo"));
+        Script<TicketListArea>(area)._refItem = ticketRow.GetComponent<itemTicketListArea>();
+    }
+
+    // A choice of a popup (its radio object): a press on it calls the popup's handler.
+    static void Choice(MonoBehaviour __popup, string __radio, string __handler)
+    {
+        ((UIRadioObject)FieldOf(__popup, __radio)).gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(__popup, __handler));
     }
 }

@@ -184,10 +184,10 @@ public class JobsCTests
             run.StartInLobby();
             dynamic account = run.Server.FindAccount("player1");
             account.Tickets[20000] = 1;
-            run.Find("BottomController").OnClick_btnTicketList();
+            run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnTicket"));
             dynamic row = null;
             Assert.True(run.Run(() => (row = TicketRow(run, 20000L)) != null && (bool)ProgramRun.Field(row, "_btnList").isEnabled, 200));
-            row.OnClickInfo();                                              // the row's tournament list button
+            run.Click(ProgramRun.Field(row, "_btnList"));                    // the row's tournament list button
             dynamic tourna = null;
             Assert.True(run.Run(() => (tourna = run.Find("itemTournaListArea")) != null, 100));
             run.Run(() => false, 5);
@@ -241,9 +241,9 @@ public class JobsCTests
     }
 
     // J27: the Sit & Go tab lists the server's options (3, 5 and 9 seats); the 3-seat row, with the
-    // account short of its 5500 on the server, brings the "no money" message; the 5-seat row then
-    // registers with chips (11000 paid, the registration kept) and the client joins that tournament
-    // on the game server.
+    // account short of its 5500 on the server, brings the "no money" message; the 5-seat row's ticket
+    // toggle (the account's two tickets pay its 10000) then registers by a ticket (spent, no chips
+    // paid, the registration kept) and the client joins that tournament on the game server.
     [Fact]
     public void J27_SitAndGoRegistersAndJoinsTheTournament()
     {
@@ -264,10 +264,15 @@ public class JobsCTests
             Assert.Null(Packet(run, 33, 1));
 
             account.Money = 20000L;
+            dynamic ticket = ProgramRun.Field(SitAndGoRow(run, 5), "_togCheckTicket");
+            Assert.True(run.Run(() => (bool)ticket.enabled, 60));
+            run.Click(ticket);
+            Assert.True((bool)ProgramRun.Field(SitAndGoRow(run, 5), "_option").isTicketUse);
             run.Click(ProgramRun.Field(SitAndGoRow(run, 5), "_btnEnter"));
             byte[] pk = RunUntilPacket(run, 33, 1);                     // MPCS_T_ConnectReq on the game connection
             Assert.NotNull(pk);
-            Assert.Equal(9000L, (long)account.Money);
+            Assert.Equal(20000L, (long)account.Money);
+            Assert.Equal(1, (int)account.Tickets[1001]);
             int tournamentNo = BitConverter.ToInt32(pk, 18);
             Assert.Equal(new[] { tournamentNo }, ((System.Collections.Generic.List<int>)account.Registrations).ToArray());
             Assert.Equal(tournamentNo, (int)run.Find("LobbyManager").iTournaRoomNo);
@@ -320,8 +325,9 @@ public class JobsCTests
         {
             dynamic row = OpenTournament(run);
             dynamic register = ProgramRun.Field(row, "_btn_Register");
-            Assert.True(run.Run(() => (int)ProgramRun.Field(row, "_iTicketCnt") == 2, 100));
-            run.Click(ProgramRun.Field(row, "_toggle_Ticket"));
+            dynamic toggle = ProgramRun.Field(row, "_toggle_Ticket");
+            Assert.True(run.Run(() => (int)ProgramRun.Field(row, "_iTicketCnt") == 2 && (bool)toggle.GetComponent(run.EngineType("BoxCollider")).enabled, 100));
+            run.Click(toggle);
             Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
 
             dynamic account = run.Server.FindAccount("player1");
@@ -333,7 +339,8 @@ public class JobsCTests
             popup.OnOkButton();
 
             account.Tickets[1001] = 2;
-            run.Click(ProgramRun.Field(row, "_toggle_Ticket"));          // the failed registration turned it off
+            Assert.True(run.Run(() => (bool)toggle.GetComponent(run.EngineType("BoxCollider")).enabled, 100));
+            run.Click(toggle);                                          // the failed registration turned it off
             Assert.True((bool)ProgramRun.Field(row, "_toggle_Ticket").value);
             run.Click(register);
             Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
@@ -372,8 +379,8 @@ public class JobsCTests
                 Assert.NotNull(rebuy);
                 run.Run(() => false, 5);
                 Assert.True((bool)ProgramRun.Field(rebuy, "_roDoubleRebuy").gameObject.activeSelf);
-                rebuy.OnClickDoubleRebuy();
-                rebuy.OnClick_OkButton();
+                run.Click(ProgramRun.Field(rebuy, "_roDoubleRebuy"));
+                run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
                 Assert.True(run.Run(() => (long)account.Money == 1000000L - 11000 - 20000, 100));
                 Assert.Equal(2, LastPacket(run, 35, 132)[10]);               // ReBuy_Double
                 Assert.Equal(1, (int)ProgramRun.Field(tournament, "Rebought")[account]);
@@ -384,16 +391,17 @@ public class JobsCTests
                 dynamic bet = run.Find("EventBetButtonController");
                 Assert.True((bool)bet._objAddOn.activeSelf);
                 account.Money = 9999L;
-                addOn.OnClick_OkButton();
+                run.Click(ProgramRun.Field(addOn, "_arrBtnOkButton")[0]);
                 Assert.True(run.RunUntilServerSaw("packet 35/132"));
                 run.Run(() => false, 10);
                 Assert.Equal(9999L, (long)account.Money);
                 Assert.True((bool)bet._objAddOn.activeSelf);
                 account.Money = 969000L;
-                bet.OnAddonButton();
+                run.Click(bet._objAddOn);
                 Assert.True(run.Run(() => (addOn = run.Find("TournamentAddOnPopup")) != null, 30));
                 run.Run(() => false, 5);
-                addOn.OnClick_OkButton();
+                Assert.True((bool)ProgramRun.Field(addOn, "_arrBtnOkButton")[0].gameObject.activeInHierarchy);
+                run.Click(ProgramRun.Field(addOn, "_arrBtnOkButton")[0]);
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TOURNAMENT_ADDON_COMPLETE1", 100));
                 Assert.Equal(959000L, (long)account.Money);
@@ -403,12 +411,13 @@ public class JobsCTests
                 dynamic result = FoldUntil(run, "TournamentResultPopup", 3000);
                 Assert.NotNull(result);
                 Assert.Empty(account.Registrations);
-                Assert.True((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeSelf);
-                result.OnClick_ReEntry();
+                Assert.True((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeInHierarchy);
+                run.Click(((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry);
                 dynamic reEntry = null;
                 Assert.True(run.Run(() => (reEntry = run.Find("TournamentReEntryPopup")) != null, 30));
                 run.Run(() => false, 10);
-                reEntry.OnClick_OkButton();
+                Assert.True((bool)ProgramRun.Field(reEntry, "_arrBtnOkButton")[0].gameObject.activeInHierarchy);
+                run.Click(ProgramRun.Field(reEntry, "_arrBtnOkButton")[0]);
                 Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 300));   // seated anew
                 Assert.Equal(948000L, (long)account.Money);
                 Assert.Single(account.Registrations);
@@ -419,7 +428,7 @@ public class JobsCTests
                 Assert.Equal(((int)ProgramRun.Field(result, "_iRank")).ToString(), (string)((dynamic)ProgramRun.Field(result, "_subGroup"))._lblRank.text);
                 Assert.Empty(account.Registrations);
                 Assert.True((bool)ProgramRun.Field(tournament, "Finished"));
-                result.OnClick_Ok();                                         // the tournament's end, then the lobby
+                run.Click(result.transform.Find("Btn_OK"));                  // the tournament's end, then the lobby
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
             }
         }
@@ -467,7 +476,7 @@ public class JobsCTests
             int rank = (int)ProgramRun.Field(popup, "_iRank");
             Assert.Equal(rank == 1 ? 1009500L : 994500L, (long)account.Money);   // 5500 paid, 15000 to the winner
             Assert.Equal(rank.ToString(), (string)((dynamic)ProgramRun.Field(popup, "_subGroup"))._lblRank.text);
-            popup.OnClick_Ok();                                          // the popup's OK: leave the table
+            run.Click(popup.transform.Find("Btn_OK"));                   // the popup's OK: leave the table
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
         }
     }

@@ -7,10 +7,10 @@ using Xunit;
 // from the lobby against the server stand-in (default account player1, user number 1001).
 public class JobsDTests
 {
-    // J30: the ticket button's popup asks the lobby for the user's tickets (its two starting ones and
-    // three 30,000 ones the test gives it); the ticket-making button lists them by value; the first
-    // row (two 30,000 tickets make a 50,000 one) opens the making popup, and its OK makes the ticket
-    // on the server and shows the result popup.
+    // J30: the sub-menu's ticket button opens the popup, which asks the lobby for the user's tickets
+    // (its two starting ones and three 30,000 ones the test gives it); the ticket-making button lists
+    // them by value; the first row (two 30,000 tickets make a 50,000 one) opens the making popup, and
+    // its OK makes the ticket on the server and shows the result popup; both lists then show it.
     [Fact]
     public void TicketListButtonListsAndMakesTickets()
     {
@@ -19,25 +19,27 @@ public class JobsDTests
             run.StartInLobby();
             dynamic account = run.Server.FindAccount("player1");
             account.Tickets[30000] = 3;
-            run.Find("BottomController").OnClick_btnTicketList();
+            run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnTicket"));
             Assert.True(run.RunUntilServerSaw("packet 20486/28768"));
             Assert.Equal(1, Packet(run, 20486, 28768)[10]);                   // bCountryCode
             dynamic tickets = null;
             Assert.True(run.Run(() => (tickets = run.Static("LobbyManager", "Instance")._listTicket).Count == 2, 100));
             Assert.Equal(new[] { 10000L, 30000L }, Enumerable.Range(0, 2).Select(i => (long)tickets[i].n64RegisterMoney).OrderBy(m => m));
-            run.Find("TicketListPopup").changeTicketProd();                // the ticket-making button
+            run.Click(ProgramRun.Field(ProgramRun.Field(run.Find("TicketListPopup"), "_TicketArea"), "_btnTicketProd"));   // the ticket-making button
             Assert.True(run.RunUntilServerSaw("packet 20485/24648", 100));
             dynamic row = null;
             Assert.True(run.Run(() => (row = run.Find("itemTicketProdArea")) != null, 100));
             Assert.Equal(3, (int)((dynamic)ProgramRun.Field(row, "_info")).myTicketCount[0]);
-            row.OnClickNormalEvent(null);                                   // the row's make button
+            run.Click(ProgramRun.Field(row, "m_NormalEvent"));               // the row's make button
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("TicketProdPopup")) != null, 30));
             run.Run(() => false, 2);
-            popup.OnClickOk(null);
+            run.Click(ProgramRun.Field(popup, "m_OkEvent"));
             Assert.True(run.Run(() => run.Find("TicketProdResultPopup") != null, 100));
             Assert.Equal(1, (int)account.Tickets[30000]);
             Assert.Equal(1, (int)account.Tickets[50000]);
+            Assert.True(run.Run(() => (int)((dynamic)ProgramRun.Field(row, "_info")).myTicketCount[0] == 1, 100));
+            Assert.True(run.Run(() => Enumerable.Range(0, (int)tickets.Count).Any(i => (long)tickets[i].n64RegisterMoney == 50000L), 100));
         }
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// J29's break and the remaining parts of J27 and J30, run through the program against the server
+// J29's break and the remaining parts of J28 and J30, run through the program against the server
 // stand-in (default account player1, 1000000 chips, two tickets).
 public class JobsTournamentTests
 {
@@ -26,7 +26,7 @@ public class JobsTournamentTests
                 dynamic rebuy = null;
                 Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
                 run.Run(() => false, 5);
-                rebuy.OnClick_OkButton();
+                run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("GameSceneManager").GetPopupBreakTime()) != null && (bool)popup._CenterBreakTime.gameObject.activeSelf, 300));
 
@@ -91,37 +91,41 @@ public class JobsTournamentTests
         }
     }
 
-    // J27, the Sit & Go's info: at the 3-seat game's table, the table's tournament info button
-    // opens the detail, which the server answers from its game: its number, the option's buy-in
-    // and fee (5000 + 500), its three seats, the prize list of its pool, and its table's players.
+    // J28, the table's tournament info: at the scheduled tournament's table (made to start 20 s
+    // after the server), the table's tournament info button opens the detail, which the server
+    // answers from its tournament: its number, buy-in and fee (10000 + 1000), its three seats, the
+    // prize pool (its label and list), and its table's players.
     [Fact]
-    public void J27_TheSitAndGoTablesInfoIsTheServersGame()
+    public void J28_TheTournamentTablesInfoIsTheServersTournament()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
         {
-            JobsCTests.StartWithTableOptions(run);
-            run.Press(run.LobbyTab(4));
-            Assert.True(run.Run(() => JobsCTests.SitAndGoRow(run, 3) != null, 60));
-            run.Run(() => false, 5);
-            run.Click(ProgramRun.Field(JobsCTests.SitAndGoRow(run, 3), "_btnEnter"));
-            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
-            Assert.True(run.RunUntilServerSaw("packet 36/162", 100));            // the table is set up
-            int tournamentNo = (int)run.Find("LobbyManager").iTournaRoomNo;
-            run.Find("HoldemGame").OnClickTournaInfo();
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("TournamentDetailInfoPopup")) != null && (int)popup.iTournaNo == tournamentNo, 60));
-            dynamic controller = run.Type("ClassSingleton`1").MakeGenericType(run.Type("TournamentController")).GetProperty("Instance").GetValue(null);
-            dynamic info = controller.Data.FindTournaInfoByTournaNo(tournamentNo);
-            Assert.Equal(5000u, (uint)info.t_tour_info.dwBuyin);
-            Assert.Equal(500u, (uint)info.t_tour_info.dwFee);
-            Assert.Equal(3, (int)info.t_semi_info.bMaxSeat);
-            Assert.Equal("Sit & Go 3", (string)info.wszTournamentName);
-            // The prize pool the client works out is the one the server pays out (3 x 5000).
-            Assert.Equal(15000L, (long)controller.Data.GetTotalPrize(info));
-            Assert.True(run.Run(() => ((dynamic)ProgramRun.Field(popup, "_scrViewPrizePool")).transform.Find("Grid").childCount > 0, 10));
-            // Its players (the view change's answer): the table's three seats, ranked.
-            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblEntries").text == "3", 30));
-            Assert.Equal(3, (int)((dynamic)ProgramRun.Field(ProgramRun.Field(popup, "_scrViewRanking"), "_scrWrapper")).transform.childCount);
+            using (var run = new ProgramRun())
+            {
+                dynamic row = JobsCTests.OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 1500), "open scene " + run.OpenScene);
+                dynamic game = run.Find("HoldemGame");
+                Assert.True(run.Run(() => (bool)game._objTournaInfo.activeInHierarchy, 100));
+                run.Click(game._objTournaInfo);
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("TournamentDetailInfoPopup")) != null && (int)popup.iTournaNo == 9001, 60));
+                dynamic controller = run.Type("ClassSingleton`1").MakeGenericType(run.Type("TournamentController")).GetProperty("Instance").GetValue(null);
+                dynamic info = controller.Data.FindTournaInfoByTournaNo(9001);
+                Assert.Equal(10000u, (uint)info.t_tour_info.dwBuyin);
+                Assert.Equal(1000u, (uint)info.t_tour_info.dwFee);
+                Assert.Equal(3, (int)info.t_semi_info.bMaxSeat);
+                Assert.Equal("Daily 10K", (string)info.wszTournamentName);
+                Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblPrizePool").text != "" && ((dynamic)ProgramRun.Field(popup, "_scrViewPrizePool")).transform.Find("Grid").childCount > 0, 30));
+                // Its players (the view change's answer): the table's three seats, ranked.
+                Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblEntries").text == "3", 30));
+                Assert.Equal(3, (int)((dynamic)ProgramRun.Field(ProgramRun.Field(popup, "_scrViewRanking"), "_scrWrapper")).transform.childCount);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
         }
     }
 }

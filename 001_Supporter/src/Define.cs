@@ -301,12 +301,12 @@ public class Define
 		eTournaStatus_PlayingTournament = FPDefineMC.MD_CTS_PLAY,
 	}
 
-	// 상금 종류: FPDefineMC.MD_PT_* 와 같은 값
+	// 상금 종류: bPrizeSet as TournamentData.GetPrizeList and Dealer.DealerTouraInfo read it (0 chips, 1 tickets, 2 the second chip table)
 	public enum eTournament_Prize_Set
 	{
-		ePRIZE_KIND_CHIP			= FPDefineMC.MD_PT_MONEY,
-		ePRIZE_KIND_TICKET			= FPDefineMC.MD_PT_TICKET,
-		ePRIZE_KIND_TICKET_OR_CHIP	= FPDefineMC.MD_PT_MONEY | FPDefineMC.MD_PT_TICKET,
+		ePRIZE_KIND_CHIP			= 0,
+		ePRIZE_KIND_TICKET			= 1,
+		ePRIZE_KIND_TICKET_OR_CHIP	= 2,
 	}
 
 	public enum eTournament_Prize_Type

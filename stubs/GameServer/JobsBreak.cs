@@ -137,7 +137,8 @@ namespace StubServer
 
         /// <summary>
         /// LMSC_TMLobbyInfoRes2 of a Sit & Go game the client asks about (the table's tournament info):
-        /// MS_T_TourInfo (its number, start, money buy-in and fee of its option, every seat an
+        /// MS_T_TourInfo (its number, start, buy-in (chips, or a ticket where the option takes one, as
+        /// its list says) and fee of its option, every seat an
         /// entrant, playing or over, whether the account joined, the Sit & Go kind), MS_T_SemiInfo
         /// (Hold'em, its seats, a one-minute level, no break, the starting chips, its rebuys, no
         /// add-on, one level), MS_T_ChipInfo (a buy-in a seat), the time played, the players left,
@@ -154,7 +155,7 @@ namespace StubServer
             ArrayList body = new ArrayList();
             body.AddRange(BitConverter.GetBytes(t.No));
             body.AddRange(BitConverter.GetBytes(start));
-            body.Add((byte)FPDefineMC.MD_BT_MONEY);
+            body.Add((byte)(FPDefineMC.MD_BT_MONEY | (o.money == JobsTournament.TicketMoney ? FPDefineMC.MD_BT_TICKET : 0)));
             body.AddRange(BitConverter.GetBytes((uint)o.money));
             body.AddRange(BitConverter.GetBytes((uint)o.fee));
             body.AddRange(BitConverter.GetBytes(0u));                                  // no guarantee

@@ -66,17 +66,18 @@ namespace StubServer
             }
         }
 
-        // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, money
-        // buy-in and fee, a guarantee, registering, whether the account joined, Hold'em, the chip lobby.
+        // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, its
+        // buy-in (chips or a ticket of it) and fee, a guarantee, its double buy-in, registering,
+        // whether the account joined, Hold'em, the chip lobby.
         static void WriteTourInfo(ArrayList __body, Account __user)
         {
             __body.AddRange(BitConverter.GetBytes(TournamentNo));
             __body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
-            __body.Add((byte)FPDefineMC.MD_BT_MONEY);                            // bBuyinType
+            __body.Add((byte)(FPDefineMC.MD_BT_MONEY | FPDefineMC.MD_BT_TICKET));   // bBuyinType
             __body.AddRange(BitConverter.GetBytes((uint)Buyin));                   // dwBuyin
             __body.AddRange(BitConverter.GetBytes((uint)Fee));                     // dwFee
             __body.AddRange(BitConverter.GetBytes(100u));                          // lGuarantee in thousands
-            __body.Add((byte)0);                                                   // bOptionType
+            __body.Add((byte)FPDefineMC.MD_TOT_DOUBLE_BUYIN);                     // bOptionType: a double buy-in registers
             __body.Add((byte)TournamentName.Length);
             lock (Scheduled)
             {

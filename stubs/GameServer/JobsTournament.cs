@@ -188,7 +188,9 @@ namespace StubServer
             // LMCS_TicketMakingReq2 (bMixType, nMixValue, nSourceValue) -> LMSC_TicketMakingRes
             // (bErrorCode, bResultType, nResultTicketValue): as many source tickets as the made value
             // holds of them (two for the 30 thousand ones, as the making list asks) become one ticket
-            // of the made value; short of them, ER_NOT_ENOUGH_TICKET (12). Both mix types succeed.
+            // of the made value; short of them, ER_NOT_ENOUGH_TICKET (12). Both mix types succeed. A
+            // making changes both lists that the client shows only as sent: the making list and the
+            // account's tickets follow.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_TICKET_MAKING_REQ_TAG2)] = (session, pk) =>
             {
                 int at = HS_PK_HEADER.header_length;
@@ -213,6 +215,11 @@ namespace StubServer
                 body.Add((byte)(error == 0 ? LMSC_TicketMakingRes.ResultType.RESULT_TYPE_NORMAL_SUCCESS : LMSC_TicketMakingRes.ResultType.RESULT_TYPE_FAILED));
                 body.AddRange(BitConverter.GetBytes(error == 0 ? made : 0));
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_TICKET_MAKING_RES_TAG, body);
+                if (error == 0)
+                {
+                    GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_TICKET_MAKING_LIST_REQ2_TAG)](session, pk);
+                    GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_USER_TICKET_LIST_REQ_TAG)](session, pk);
+                }
             };
         }
 
