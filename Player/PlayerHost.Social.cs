@@ -83,9 +83,10 @@ public partial class PlayerHost
         __popup._arrTab = new BaseTabInbox[] { gift };
     }
 
-    // The options' two pages (game support, account) behind the tab radio, and the game support
-    // page's radio buttons, in E_ButtonType's order, each an on and an off object, a click sending
-    // the button to OnClickGameOption.
+    // The options' two pages (game support, account) behind the tab radio, which shows the first when
+    // it wakes, a tab button for each page, and the game support page's radio buttons, in
+    // E_ButtonType's order, each an on and an off object, a click sending the button to
+    // OnClickGameOption; its tutorial button.
     static readonly string[] OptionButtons =
     {
         "@SoundEffect", "@BGM", "@Notification", "@Vibration", "@HideMyProfile", "@AutoRebuy", "@4ColorDeck",
@@ -96,7 +97,12 @@ public partial class PlayerHost
     {
         OptionPopup_LeftTab left = (OptionPopup_LeftTab)FieldOf(__popup, "leftTab");
         OptionPopup_RightTab right = (OptionPopup_RightTab)FieldOf(__popup, "rightTab");
-        RadioObjects((UIRadioObject)FieldOf(__popup, "toggleTab"), left.gameObject, right.gameObject);
+        UIRadioObject pages = (UIRadioObject)FieldOf(__popup, "toggleTab");
+        RadioObjects(pages, left.gameObject, right.gameObject);
+        pages.gameObject.SetActive(true);
+        foreach (string tab in new[] { "OnClickTabGameSupport", "OnClickTabAccount" })
+            PartOf<UIButton>(__popup.gameObject, "Btn_" + tab.Substring(10)).onClick.Add(new EventDelegate(__popup, tab));
+        ((UIButton)FieldOf(left, "_btnTutorial")).onClick.Add(new EventDelegate(left, "OnClick_Tutorail"));
         UIRadioObject[] buttons = new UIRadioObject[OptionButtons.Length];
         for (int i = 0; i < buttons.Length; i++)
         {

@@ -131,10 +131,14 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("BottomController").OnClick_btnProfile();
+            // The sub-menu's button opens it, its option button the popup, showing the game support page.
+            dynamic menu = run.Find("SubMenu");
+            run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+            run.Press(ProgramRun.Field(menu, "_btnOption"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(popup, "leftTab"), "_optionPopup") != null, 100));
             dynamic left = ProgramRun.Field(popup, "leftTab");
+            Assert.True((bool)left.gameObject.activeInHierarchy);
             Assert.False((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
             Array buttons = (Array)ProgramRun.Field(left, "arrGameOptionRadioObjectButton");
             // Default mask 4081 (effect, BGM, push, vibration, card animation, voice, hand rank, auto rebuy):
@@ -157,14 +161,32 @@ public class JobsFTests
             }
             // Hiding the profile is told to the server.
             Assert.True(run.RunUntilServerSaw("ProfileOpenYN=0"));
-            // The account tab shows its page; the back key closes the popup.
-            popup.OnClickTabAccount();
+            // The tab buttons switch the pages.
+            run.Click(popup.transform.Find("Btn_Account"));
             Assert.True((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
             Assert.False((bool)left.gameObject.activeSelf);
-            // (The back key runs the topmost popup's handler; the lobby's start-up popups may come over it.)
-            popup.RunEscapeKeyEvent();
-            Assert.True(run.Run(() => run.Find("OptionPopup") == null, 30));
+            run.Click(popup.transform.Find("Btn_GameSupport"));
+            Assert.True((bool)left.gameObject.activeSelf);
+            Assert.False((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
+            // The back key closes the topmost popup: the lobby's start-up popups, which come over this one, close
+            // first (the daily bonus without asking once it has taken today's day), then this one.
+            for (int i = 0; i < 10 && run.Find("OptionPopup") != null; i++)
+            {
+                run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 300);
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                run.Run(() => run.Find("OptionPopup") == null, 30);
+            }
+            Assert.Null(run.Find("OptionPopup"));
         }
+    }
+
+    // The message box on show asking this string's text, once it shows.
+    static dynamic Asked(ProgramRun run, string key)
+    {
+        string text = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
+        dynamic box = null;
+        Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null && (string)box.lblMessage.text == text, 100));
+        return box;
     }
 
     [Fact]
@@ -179,17 +201,31 @@ public class JobsFTests
             dynamic start = null;
             Assert.True(run.Run(() => (start = run.Find("TutorialStartPopup")) != null, 300));
             Assert.True((bool)run.Prefs("HasKey", "IS_TUTORIALPOPUP_START"));
-            start.OnClick_OK();
+            Assert.True(run.Run(() => (int)start.btnOK.onClick.Count > 0, 10));
+            run.Click(start.btnOK);
             dynamic tutorial = run.Find("TutorialPopup");
             Assert.NotNull(tutorial);
             Assert.Equal("HOLDEM", ProgramRun.Field(tutorial, "curMode").ToString());
-            tutorial.ClosePopup();
-            run.Run(() => run.Find("TutorialPopup") == null, 100);
+            // Skipping asks first.
+            Assert.True(run.Run(() => (int)tutorial.btn_Skip.onClick.Count > 0, 10));
+            run.Click(tutorial.btn_Skip);
+            run.Click(Asked(run, "STRING_TUTORIAL_POPUP_SKIP").goButtons[0]);
+            Assert.True(run.Run(() => run.Find("TutorialPopup") == null, 100));
             int asked = run.ServerSawCount("packet 20490/45059");
             run.Press(run.LobbyTab(2));
             run.Press(run.LobbyTab(1));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 60));
+            // The options' tutorial button asks first; OK closes the options and opens the tutorial.
+            dynamic menu = run.Find("SubMenu");
+            run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+            run.Press(ProgramRun.Field(menu, "_btnOption"));
+            dynamic options = null;
+            Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_optionPopup") != null, 100));
+            run.Click(ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_btnTutorial"));
+            run.Click(Asked(run, "STRING_TUTORIAL_OPTION_POPUP").goButtons[0]);
+            Assert.True(run.Run(() => run.Find("OptionPopup") == null && (tutorial = run.Find("TutorialPopup")) != null, 300));
+            Assert.Equal("HOLDEM", ProgramRun.Field(tutorial, "curMode").ToString());
         }
     }
 
