@@ -160,7 +160,11 @@ public class JobsDTests
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 12500, 100));
             Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
             Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));
-            string label = (string)run.Static("GameManager", "Instance").ToStringMoney(12500L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD"));
+            dynamic game = run.Static("GameManager", "Instance");
+            object goldType = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD");
+            // The gain rises as DirectionManager's label effect, and the gold label shows the new gold.
+            Assert.True(run.Run(() => run.Find("DirPrefabs") != null && ((string)run.Find("DirPrefabs").m_Label.text).StartsWith("[-][60FF67]+ "), 60));
+            string label = (string)game.ToStringMoney(12500L, (dynamic)goldType);
             Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(lobby, "_ProfileInfo"), "_lblGoodsUp").text == label, 150));
 
             run.Click(free);
