@@ -149,7 +149,7 @@ public class JobsDTests
         {
             run.StartInLobby();
             run.Server.FindAccount("player1").Gold = 2500L;
-            run.Find("BottomController").OnClick_btnLand();
+            run.Press(ProgramRun.Field(run.Find("BottomController").viewBase, "_btnLand").transform.GetChild(0));
             object lobby = run.Find("LobbyScene");
             MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
             dynamic top = null;
