@@ -89,6 +89,7 @@ public partial class PlayerHost : IDisposable
         "_inboxPopup", "InBoxPopup",
         "_dailyQuestPopupGame", "DailyQuestPopupGame",
         "_dailyQuestPopupLobby", "DailyQuestPopupLobby",
+        "_questPopup", "DailyQuestPopup",
         "_loginPopup", "LoginPopup",
         "_socialPopup", "SocialPopup",
         "_invitePopup", "InvitePopup",

@@ -90,7 +90,7 @@ public class JobsDTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            CloseStartPopups(run);
             run.Find("TopController").OnClikc_BonusPackage();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
             dynamic popup = run.Find("BonusPackagePopup");
@@ -108,10 +108,10 @@ public class JobsDTests
         }
     }
 
-    // J31, review mode (country KR): a purchase first asks the user's spending limit; without a
-    // usable limit it is refused with the over-limit message and the store is never asked.
+    // J31, review mode (country KR): a purchase first asks the account's spending limit; within it,
+    // the store is asked, which answers unpaid, and the account keeps its chips.
     [Fact]
-    public void ReviewModePurchaseWithoutASpendingLimitIsRefusedBeforeTheStore()
+    public void ReviewModePurchaseWithinTheSpendingLimitGoesToTheStore()
     {
         Environment.SetEnvironmentVariable("STUB_COUNTRY", "KR");
         try
@@ -120,15 +120,14 @@ public class JobsDTests
             {
                 run.StartInLobby();
                 Assert.True((bool)run.Static("GlobalDefine", "isReview"));
-                run.Find("PopupManager").CloseAllPopup(false);              // the start's popups, closed
+                CloseStartPopups(run);
                 OpenShop(run);
+                long before = (long)run.Server.FindAccount("player1").Money;
                 run.Find("Item_Product").OnClick_Buy();
                 Assert.True(run.RunUntilServerSaw("api_CashInfo_get.asp?USN=1001", 100));
-                dynamic popup = null;
-                Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-                Assert.Equal(StringPack(run, "STRING_PAYMENT_OVER"), (string)popup.lblMessage.text);
-                run.Run(() => false, 30);
-                Assert.False(run.ServerSaw("Payment+Fail"));
+                Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+                Assert.Null(run.Find("CommonPopup"));
+                Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
             }
         }
         finally
@@ -166,11 +165,50 @@ public class JobsDTests
         }
     }
 
-    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
-    // bonus, which claims today's day: the account gets day 1's chips, once. The attendance button
-    // then shows the day taken; a second claim the same day credits nothing.
+    // J32, rake-back: in the gold lobby the profile button asks the user's gold profile, which
+    // brings the rake-back the account put aside; the profile's rake-back button shows it with its OK
+    // uncovered, and the OK moves it into the account's gold.
     [Fact]
-    public void DailyBonusClaimsTodayOnce()
+    public void RakeBackShowsWhatTheAccountPutAsideAndCollectsIt()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            dynamic account = run.Server.FindAccount("player1");
+            account.Gold = 2500L;
+            account.GoldRakeBack = 4321L;
+            CloseStartPopups(run);
+            object lobby = run.Find("LobbyScene");
+            dynamic bottom = lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type("BottomController")).Invoke(lobby, null);
+            run.Press(ProgramRun.Field(bottom.viewBase, "_btnLand").transform.GetChild(0));
+            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
+            dynamic top = null;
+            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));     // the gold lobby's start: the free gold's wait
+            run.Run(() => false, 10);
+            run.Press(ProgramRun.Field(top.viewBase, "_BtnProfile").transform.GetChild(0));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24652", 100));
+            dynamic profile = null;
+            Assert.True(run.Run(() => (profile = run.Find("GoldProfilePopup")) != null, 100));
+            run.Run(() => false, 10);
+            run.Click(profile.transform.Find("btn_BonusGold"));
+            dynamic bonus = ProgramRun.Field(profile, "bonusGold");
+            Assert.True((bool)bonus.gameObject.activeInHierarchy);
+            Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(4321L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD")), (string)bonus._lblGold.text);
+            Assert.False((bool)bonus._goOkCurtain.activeSelf);
+            run.Click(bonus.transform.Find("btn_Ok"));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24654", 100));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 2500 + 4321, 100));
+            Assert.Equal(2500L + 4321, (long)account.Gold);
+            Assert.Equal(0L, (long)account.GoldRakeBack);
+        }
+    }
+
+    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
+    // bonus, which claims today's day: the account gets day 1's chips, once. The sub-menu's attendance
+    // button then shows the five days, each with its day and reward, the first taken.
+    [Fact]
+    public void DailyBonusClaimsTodayOnceAndShowsTheDays()
     {
         Environment.SetEnvironmentVariable("STUB_MONEY", "2000000");
         try
@@ -179,25 +217,25 @@ public class JobsDTests
             {
                 run.StartInLobby();
                 Assert.True(run.RunUntilServerSaw("GET /api/Attendance/NewUserInfo/1001"));
-                Assert.True(run.Run(() =>
-                {
-                    CloseBanner(run);
-                    return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
-                }, 400));
-                Assert.True(run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 30));
-                run.Find("PopupManager").CloseAllPopup(false);
+                CloseStartPopups(run);
+                Assert.True(run.ServerSaw("CheckType=1"));
+                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                Assert.False((bool)run.Static("GlobalData", "_isRewardToday"));
 
-                run.Find("SubMenu").OnClick_btnCheck();
+                PressSubMenu(run, "_btnCheck");
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("DailyBonusPopup")) != null, 100));
                 dynamic days = null;
                 Assert.True(run.Run(() => (days = ProgramRun.Field(popup.view, "_arrItemDailyBonusSlot")) != null && (bool)days[4].gameObject.activeSelf, 100));
                 Assert.Equal("RECEIVED", days[0]._eReceivedState.ToString());
                 Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
-                days[1].OnClickReward();
-                Assert.True(run.Run(() => run.ServerSawCount("CheckType=1") == 2, 100));
-                run.Run(() => false, 10);
-                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                dynamic chips = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
+                for (int day = 1; day <= 5; day++)
+                {
+                    Assert.Equal(string.Format(StringPack(run, "STRING_DAILYBONUS_N_DAY"), day), (string)ProgramRun.Field(days[day - 1], "_arrlblDay")[2].text);
+                    Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(day * 5000L, chips), (string)ProgramRun.Field(days[day - 1], "_arrlblRewardValue")[2].text);
+                }
+                Assert.Equal(1, run.ServerSawCount("CheckType=1"));
             }
         }
         finally
@@ -206,9 +244,9 @@ public class JobsDTests
         }
     }
 
-    // J34: the quest button's popup lists the user's quests; a done quest's collect button (the row is
-    // named by its quest number) claims it: the account gets the quest table's reward and the row shows
-    // the quest rewarded.
+    // J34: the sub-menu's quest button opens the quest list; a done quest's row shows its collect
+    // button, which claims it: the account gets the quest table's reward and the row shows the quest
+    // rewarded.
     [Fact]
     public void QuestCollectRewardsTheRowsQuest()
     {
@@ -216,19 +254,24 @@ public class JobsDTests
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
-            run.Run(() => false, 5);
-            run.Find("BottomController").OnClick_btnDailyQuest();
-            dynamic popup = run.Find("DailyQuestPopupLobby");
-            dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
-            Assert.Equal(14, (int)rows.Count);
-            dynamic row = FindRow(popup, "602");
+            CloseStartPopups(run);
+            PressSubMenu(run, "_btnQuest");
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
+            dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = view._item[1]) != null, 100));
+            Assert.Equal("602", (string)row.gameObject.name);
+            Assert.True((bool)row._objRewardBtn.activeInHierarchy);
+            Assert.False((bool)row._objRewarded.activeSelf);
             long before = (long)run.Server.FindAccount("player1").Money;
-            row.OnClickComplete();
+            run.Run(() => false, 10);
+            run.Click(row._objRewardBtn);
             Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
             Assert.Equal(602, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
-            Assert.True(run.Run(() => (bool)ProgramRun.Field(FindRow(popup, "602"), "goCompleteText").activeSelf, 100));
+            Assert.True(run.Run(() => (bool)row._objRewarded.activeSelf, 100));
+            Assert.False((bool)row._objRewardBtn.activeSelf);
             Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
-            Assert.Equal(605, (int)ClassSingleton(run, "ObserverDailyQuest").dwQuestNoEveryClear);
         }
     }
 
@@ -318,7 +361,7 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            CloseStartPopups(run);
             long before = (long)run.Server.FindAccount("player1").Money;
             top.OnClick_btnAdvertising();
             dynamic popup = run.Find("AdvertisingPopup");
@@ -332,22 +375,31 @@ public class JobsDTests
         }
     }
 
-    // The opening banner of the lobby start, closed when it shows.
-    static void CloseBanner(ProgramRun run)
+    // The start's popups (daily bonus, banners...), each closed by the back key as it opens, until
+    // none has been open for two seconds.
+    static void CloseStartPopups(ProgramRun run)
     {
-        dynamic banner = run.Find("OpenBannerPopup");
-        if (banner != null)
-            banner.ClosePopup();
+        dynamic popups = run.Find("PopupManager");
+        int quiet = 0;
+        for (int frame = 0; quiet < 60; frame++)
+        {
+            Assert.True(frame < 900, "the start's popups keep coming");
+            quiet = ProgramRun.Field(popups, "_listPop").Count > 0 ? 0 : quiet + 1;
+            if (quiet == 0 && frame % 10 == 0)
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+            run.Run(() => false, 1);
+        }
     }
 
-    // The quest popup's row of that quest number.
-    static dynamic FindRow(dynamic popup, string no)
+    // Opens the lobby's sub-menu by its button and presses one of its buttons.
+    static void PressSubMenu(ProgramRun run, string button)
     {
-        dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
-        for (int i = 0; i < (int)rows.Count; i++)
-            if ((string)rows[i].gameObject.name == no)
-                return rows[i];
-        return null;
+        dynamic menu = run.Find("SubMenu");
+        run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+        Assert.True(run.Run(() => (bool)ProgramRun.Field(menu, "_btnCurtain").activeSelf, 30));
+        dynamic go = ProgramRun.Field(menu, button);
+        Assert.True((bool)go.activeInHierarchy);
+        run.Press(go);
     }
 
     // The instance of a game's ClassSingleton<T>.

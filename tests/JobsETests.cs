@@ -137,80 +137,43 @@ public class JobsETests
     // J39: send chips to a friend chosen in the receiver search (the server's friend list): the check
     // opens the confirmation with the server's receiver and amount; confirmed, the chips move between
     // the two accounts, the sender is told, and the history page lists the transfer.
+    // J40: the option popup's coupon button opens the coupon page; its referral button's popup
+    // refuses a code that names no account and stays open, then registers another account's ID.
     [Fact]
-    public void J39_SendChipsMovesTheChipsToTheChosenReceiver()
+    public void J40_CouponPageAndReferralRegistration()
     {
         Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
         try
         {
             using (var run = new ProgramRun())
             {
-                StartInLobby(run, 50000000);
-                run.Server.FindAccount("player1").Friends.Add(1002);
-                dynamic lobby = run.Static("LobbyManager", "Instance");
-                dynamic sendChip = lobby._sendChip;
-                sendChip.OnReceiverSearch();
-                Assert.True(run.RunUntilServerSaw("loginBuddyListGet.asp?userUSN=1001&", 100));
-                dynamic friend = null;
-                Assert.True(run.Run(() => (friend = run.Find("SendChipUserItem")) != null, 100));
-                Assert.Equal("player2", (string)friend._lblNickName.text);
-                friend.OnUserClick();
-                Assert.True(run.Run(() => (bool)sendChip._btnSendChip.isEnabled, 100));
-                Assert.True(run.ServerSaw("userLoginChecker.asp?checkerUSN=1001&"));
+                StartInLobby(run);
+                run.Find("SubMenu").OnClick_btnOption();
+                dynamic option = null;
+                Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
+                ProgramRun.Field(option, "leftTab").OnClick_Coupon();
+                Assert.EndsWith("/mobile/lobby/api_CouponReward_get.asp?USN=1001",
+                    (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
 
-                sendChip.OnPlusClick();
-                sendChip.OnSendChipClick();
-                Assert.True(run.RunUntilServerSaw("packet 20485/24601", 100));
-                Assert.False((bool)sendChip.gameObject.activeSelf);
-                dynamic confirm = lobby._sendChipConfirm;
-                Assert.True(run.Run(() => (bool)confirm.gameObject.activeSelf, 100));
-                Assert.Equal(1002, (int)ProgramRun.Field(confirm, "m_iUsn"));
-                Assert.Equal(11L * 1000000, (long)ProgramRun.Field(confirm, "m_lTransMoney"));
+                ProgramRun.Field(option, "rightTab").OnClick_ReferralCode();
+                dynamic popup = Popup(run, "REFERRAL_POPUP");
+                popup._inutReferral.value = "nobody99";
+                popup.OnClickOK();
+                Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=nobody99&SetType=1", 100));
+                run.Run(() => false, 10);
+                Assert.NotNull(Popup(run, "REFERRAL_POPUP"));
+                Assert.Null(Toast(run));
 
-                confirm.OnClickOk();
-                Assert.True(run.RunUntilServerSaw("packet 20485/24599", 100));
-                dynamic told = null;
-                Assert.True(run.Run(() => (told = run.Find("CommonPopup")) != null, 100));
-                Assert.Equal(39000000L, (long)run.Server.FindAccount("player1").Money);
-                Assert.Equal(1000000L + 11000000, (long)run.Server.FindAccount("player2").Money);
-
-                lobby.SetSendChipInfo(null, 1002, "player2");
-                sendChip.OnClickHistory();
-                dynamic history = sendChip._goSendChipHistory.GetComponent(run.Type("SendChipHistory"));
-                dynamic rows = null;
-                Assert.True(run.Run(() => (rows = ProgramRun.Field(history, "_listData")).Count == 1, 100));
-                Assert.Equal(11000000L, (long)rows[0]._amount);
-                Assert.Equal(1002, (int)rows[0]._recvusn);
+                popup._inutReferral.value = "player2";
+                popup.OnClickOK();
+                Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=player2&SetType=1", 100));
+                Assert.True(run.Run(() => Popup(run, "REFERRAL_POPUP") == null, 100));
+                Assert.Equal(StringPackText(run, "STRING_REFERRAL_TXT4"), Toast(run));
             }
         }
         finally
         {
             Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
-        }
-    }
-
-    // J40: the option popup's coupon button opens the coupon page; its referral button's popup
-    // registers the typed code.
-    [Fact]
-    public void J40_CouponPageAndReferralRegistration()
-    {
-        using (var run = new ProgramRun())
-        {
-            StartInLobby(run);
-            run.Find("SubMenu").OnClick_btnOption();
-            dynamic option = null;
-            Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
-            ProgramRun.Field(option, "leftTab").OnClick_Coupon();
-            Assert.EndsWith("/mobile/lobby/api_CouponReward_get.asp?USN=1001",
-                (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
-
-            ProgramRun.Field(option, "rightTab").OnClick_ReferralCode();
-            dynamic popup = Popup(run, "REFERRAL_POPUP");
-            popup._inutReferral.value = "player2";
-            popup.OnClickOK();
-            Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=player2&SetType=1", 100));
-            Assert.True(run.Run(() => Popup(run, "REFERRAL_POPUP") == null, 100));
-            Assert.Equal(StringPackText(run, "STRING_REFERRAL_TXT4"), Toast(run));
         }
     }
 

@@ -42,7 +42,6 @@ public class LobbyManager : MonoBehaviour
 
     public SelectReceiver _selectReceiver;    
     public SendChip _sendChip;
-    public SendChipConfirm _sendChipConfirm;
     
     public GameObject _refBuddyPool;
     protected const int _iBuddyPoolMax = 20;

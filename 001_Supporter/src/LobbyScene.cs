@@ -3694,11 +3694,6 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 			string str = string.Format(StringPack.GetString("STRING_COMMON_ERRORCODE"), packet.bErrorCode);
 			PopupManager.Instance.CreatePopup_Ok(str, null, 30);
 		}
-		else
-		{
-			LobbyManager.Instance._sendChipConfirm.gameObject.SetActive(true);
-			LobbyManager.Instance._sendChipConfirm.InitUserInfo(packet.nRecverUserNo, packet.n64TransferMoney, packet.osRecvNickName);
-		}
 	}
 
 	void OnResponse(LMSC_ChipsTransferRes packet)

@@ -1,4 +1,4 @@
-// Stand-in answers of the game's servers for jobs J30-J34 (tickets, shop list, free refill, gold refill and rake-back, quests).
+// Stand-in answers of the game's servers for jobs J30-J34 (tickets, shop list and spending limit, free refill, gold refill, profile and rake-back, quests).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,6 +30,8 @@ namespace StubServer
         static readonly TimeSpan FreeGoldWait = TimeSpan.FromHours(1);
         // The shop's products, the ids the init info's CashShop names: id, chips, price.
         static readonly string[][] Products = { new[] { "chips_1", "100000", "0.99" }, new[] { "chips_2", "500000", "4.99" } };
+        // The review version's monthly spending limit.
+        const long MonthlyCash = 500000;
         // By user number.
         static readonly Dictionary<int, State> States = new Dictionary<int, State>();
 
@@ -155,6 +157,30 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_GOLD_RAKEBACK_RES_TAG, body);
             };
 
+            // LMCS_GoldUserProfileReq (nUserNo) -> LMSC_GoldUserProfileRes (24669, the code the client reads: the asked account's profile:
+            // nickname, level 1, no rank or arena place, gold, rake-back put aside, no gold in play and no
+            // gold play counted; then its number); a number of no account is not answered.
+            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_GOLD_USER_PROFILE_REQ_TAG)] = (session, pk) =>
+            {
+                int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
+                Account user = session.Host.FindAccount(no);
+                if (user == null)
+                    return;
+                ArrayList body = new ArrayList();
+                HS_PK_HEADER.WriteASCIIArray(body, user.Nickname, FPDefineMC.MD_MAX_NICKNAME);
+                body.Add((byte)1);
+                body.AddRange(new byte[2]);
+                lock (user)
+                {
+                    body.AddRange(BitConverter.GetBytes(user.Gold));
+                    body.AddRange(BitConverter.GetBytes(user.GoldRakeBack));
+                }
+                // n64InplayGold, the total, Hold'em and Omaha play, the gold tournaments' and the reserved 8.
+                body.AddRange(new byte[8 + 37 * 3 + 20 + 20 + 8]);
+                body.AddRange(BitConverter.GetBytes(no));
+                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_GOLD_USER_PROFILE_RES2_TAG, body);
+            };
+
             // LMCS_QuestListReq -> LMSC_QuestListRes (error, daily and monthly final rewards taken, 14 MS_Quest).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_LIST_REQ_TAG)] = (session, pk) =>
             {
@@ -216,6 +242,16 @@ namespace StubServer
                         .Append(QuestReward(no)).Append(",\"AccountType\":0}");
                 }
                 return sb.Append("]}").ToString();
+            };
+
+            // The review version's spending limit (member/api_CashInfo_get.asp, USN): the month's limit, what
+            // the account spent of it (nothing: the stand-in's shop completes no purchase) and what is left.
+            GameServerHost.WebAnswers["api_cashinfo_get.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                return "{\"ReturnCode\":0,\"UserId\":\"" + user.Id + "\",\"Cash\":" + MonthlyCash + ",\"UsedCash\":0,\"UsableCash\":" + MonthlyCash + ",\"Token\":\"\"}";
             };
 
             // The shop's chip products (ShopType 2, the normal shop); other shops have none here.

@@ -1,4 +1,4 @@
-// Stand-in answers of the game's lobby and web servers for jobs J38-J45 (safe box, chip transfer, referral, push reward, league, arena, event game, banners).
+// Stand-in answers of the game's lobby and web servers for jobs J38-J45 (safe box, referral, push reward, league, arena, event game, banners).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +14,6 @@ namespace StubServer
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
         static readonly HashSet<string> Claimed = new HashSet<string>();
-        // The chip transfers made: number, sender, receiver, amount, time.
-        static readonly List<(int Seq, Account From, Account To, long Amount, uint Time)> Transfers = new List<(int, Account, Account, long, uint)>();
 
         // The monthly arena: the turbo Holdem arena on table option 2001 (a channel of JobsB's table list).
         internal const byte ArenaSINo = FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO;
@@ -90,110 +88,22 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_LOSSLIMIT_RES_TAG, body);
             };
 
-            // LMCS_CheckChipsTransferReq (nRecverUserNo, n64TransferMoney) -> LMSC_CheckChipsTransferRes
-            // (error: 12 no such receiver, 15 not enough chips; receiver's number, amount, nickname 33).
-            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_CHECK_CHIPS_TRANSFER_REQ_TAG)] = (session, pk) =>
-            {
-                int at = HS_PK_HEADER.header_length;
-                int to = BitConverter.ToInt32(pk, at);
-                long amount = BitConverter.ToInt64(pk, at + 4);
-                Account receiver = null;
-                foreach (Account account in session.Host.Accounts)
-                    if (account.UserNo == to && account != session.User)
-                        receiver = account;
-                byte error = receiver == null ? (byte)12 : amount > session.User.Money ? (byte)15 : (byte)0;
-                ArrayList body = new ArrayList();
-                body.Add(error);
-                body.AddRange(BitConverter.GetBytes(to));
-                body.AddRange(BitConverter.GetBytes(amount));
-                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
-                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHECK_CHIPS_TRANSFER_RES_TAG, body);
-            };
-
-            // LMCS_ChipsTransferReq (nRecverUserNo, n64TransferMoney) -> LMSC_ChipsTransferRes (error, isSender 1,
-            // transfer number, amount, receiver's number and nickname 33, seq no, chips left, date): the
-            // chips move from the sender's account to the receiver's, and the transfer is kept for the history.
-            GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_CHIPS_TRANSFER_REQ_TAG)] = (session, pk) =>
-            {
-                int at = HS_PK_HEADER.header_length;
-                int to = BitConverter.ToInt32(pk, at);
-                long amount = BitConverter.ToInt64(pk, at + 4);
-                Account user = session.User;
-                Account receiver = null;
-                foreach (Account account in session.Host.Accounts)
-                    if (account.UserNo == to && account != user)
-                        receiver = account;
-                byte error = receiver == null ? (byte)12 : amount <= 0 ? (byte)14 : amount > user.Money ? (byte)15 : (byte)0;
-                int seq = 0;
-                lock (Transfers)
-                {
-                    if (error == 0)
-                    {
-                        user.Money -= amount;
-                        receiver.Money += amount;
-                        Transfers.Add((seq = Transfers.Count + 1, user, receiver, amount, Now));
-                    }
-                }
-                ArrayList body = new ArrayList();
-                body.Add(error);
-                body.Add((byte)1);
-                body.AddRange(BitConverter.GetBytes(seq));
-                body.AddRange(BitConverter.GetBytes(amount));
-                body.AddRange(BitConverter.GetBytes(to));
-                HS_PK_HEADER.WriteASCIIArray(body, receiver == null ? "" : receiver.Nickname, 33);
-                body.AddRange(BitConverter.GetBytes(NextSeqNo(user)));
-                body.AddRange(BitConverter.GetBytes(user.Money));
-                body.AddRange(BitConverter.GetBytes(Now));
-                session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_CHIPS_TRANSFER_RES_TAG, body);
-            };
-
-            // The user's transfers, sent and received, newest first (SendChipHistory reads the numbers as text).
-            GameServerHost.WebAnswers["userchiptransferhistoryget.asp"] = query =>
-            {
-                string usn;
-                query.TryGetValue("usn", out usn);
-                System.Text.StringBuilder sb = new System.Text.StringBuilder("{\"proc_stat\":0,\"CHIP_TRANSFER_LIST\":[");
-                lock (Transfers)
-                {
-                    bool first = true;
-                    for (int i = Transfers.Count - 1; i >= 0; i--)
-                    {
-                        var t = Transfers[i];
-                        Account from = t.From, to = t.To;
-                        if (from.UserNo.ToString() != usn && to.UserNo.ToString() != usn)
-                            continue;
-                        sb.Append(first ? "" : ",").Append("{\"transfer_seq\":\"").Append(t.Seq).Append("\",\"sender_usn\":").Append(from.UserNo)
-                            .Append(",\"sender_screen_name\":\"").Append(from.Nickname).Append("\",\"receiver_usn\":").Append(to.UserNo)
-                            .Append(",\"receiver_screen_name\":\"").Append(to.Nickname).Append("\",\"transfer_chip_cnt\":\"").Append(t.Amount)
-                            .Append("\",\"transfer_date\":\"\",\"transfer_dts\":\"").Append(t.Time).Append("\"}");
-                        first = false;
-                    }
-                }
-                return sb.Append("]}").ToString();
-            };
-
-            // Whether a user is logged in (SendChip.CheckLoginUser): the stand-in counts every other
-            // account as logged in (a run has one client), a number of no account as not.
-            GameServerHost.WebAnswers["userloginchecker.asp"] = query =>
-            {
-                Account user = query.User("userUSN");
-                bool online = user != null && user != query.User("checkerUSN");
-                return "[{\"login_check\":" + (online ? "true" : "false") + "}]";
-            };
-
             // Referral (API_RecommenderReq): SetType 0 asks the time left to register (a day), SetType 1
-            // registers AgentCode, once per user (ReturnCode 0, then 2).
+            // registers AgentCode, an account's ID, once per user (ReturnCode 0, then 2); a code
+            // that names no account is refused (1), as is an unknown user (14).
             GameServerHost.WebAnswers["api_member_recommend_set.asp"] = query =>
             {
                 string usn, code, setType;
                 query.TryGetValue("USN", out usn);
                 query.TryGetValue("AgentCode", out code);
                 query.TryGetValue("SetType", out setType);
+                Account user = query.User("USN");
                 int result = 0;
                 if (setType == "1")
                 {
+                    Account agent = query.Host.FindAccount(code);
                     lock (Referred)
-                        result = string.IsNullOrEmpty(code) ? 1 : Referred.Add(usn) ? 0 : 2;
+                        result = user == null ? 14 : agent == null ? 1 : Referred.Add(usn) ? 0 : 2;
                 }
                 return "{\"ReturnCode\":" + result + ",\"RemainTime\":86400}";
             };

@@ -1,4 +1,4 @@
-// Stand-in answers of the game's web servers for the economy jobs' web calls (J31 bonus package, J33 attendance, J35 bonus spin, J36 mini board game, J37 ad reward, J39 online friends).
+// Stand-in answers of the game's web servers for the economy jobs' web calls (J31 bonus package, J33 attendance, J35 bonus spin, J36 mini board game, J37 ad reward).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -215,6 +215,21 @@ namespace StubServer
                 }
             };
 
+            // The spin's play log (USN): a spin not yet collected comes back whole (ReturnCode 0, the lobby
+            // opens it to be collected); with none, ReturnCode 12. Both with the seconds to the next spin.
+            GameServerHost.WebAnswers["api_bonusspin_playlog_get.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                State state = Of(user);
+                lock (state)
+                {
+                    string wait = "\"SpinRemainingTime\":" + SecondsUntil(state.NextSpin);
+                    return state.PendingSpin == null ? "{\"ReturnCode\":12," + wait + "}" : "{" + wait + "," + state.PendingSpin.Substring(1);
+                }
+            };
+
             // The board game (MiniBoardGame/BasicInfo): running till the day's end, one ticket type a
             // blind, each square's prize and the prize for the first whole round.
             GameServerHost.WebAnswers["miniboardgame/basicinfo"] = query =>
@@ -303,26 +318,6 @@ namespace StubServer
                     }
                     return "{\"Result\":" + result + ",\"AdCount\":" + state.AdsLeft + ",\"SendChip\":" + AdReward + ",\"RemainTime\":" + SecondsUntil(state.NextAd) + "}";
                 }
-            };
-
-            // The user's friends (mem/loginBuddyListGet.asp): "00" with each friend's number, nickname and
-            // place (1: in the lobby), "90" with none.
-            GameServerHost.WebAnswers["loginbuddylistget.asp"] = query =>
-            {
-                Account user = query.User("userUSN");
-                if (user == null)
-                    return "{\"proc_stat\":\"11\"}";
-                StringBuilder sb = new StringBuilder();
-                lock (user.Friends)
-                {
-                    foreach (int no in user.Friends)
-                    {
-                        Account friend = query.Host.FindAccount(no);
-                        if (friend != null)
-                            sb.Append(sb.Length == 0 ? "" : ",").Append("{\"buddy_usn\":").Append(no).Append(",\"buddy_alias\":\"").Append(friend.Nickname).Append("\",\"position\":1}");
-                    }
-                }
-                return sb.Length == 0 ? "{\"proc_stat\":\"90\"}" : "{\"proc_stat\":\"00\",\"LOGIN_BUDDY\":[" + sb + "]}";
             };
         }
     }
