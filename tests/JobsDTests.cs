@@ -91,6 +91,7 @@ public class JobsDTests
         {
             run.StartInLobby();
             CloseStartPopups(run);
+            long before = (long)run.Server.FindAccount("player1").Money;
             run.Find("TopController").OnClikc_BonusPackage();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
             dynamic popup = run.Find("BonusPackagePopup");
@@ -104,7 +105,7 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
             Assert.True(run.Run(() => run.ServerSawCount("GET /api/Shop/BonusPackage/1001/") == 2, 100));
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
-            Assert.Equal(1000000L, (long)run.Server.FindAccount("player1").Money);
+            Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
