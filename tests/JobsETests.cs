@@ -137,8 +137,9 @@ public class JobsETests
     // J39: send chips to a friend chosen in the receiver search (the server's friend list): the check
     // opens the confirmation with the server's receiver and amount; confirmed, the chips move between
     // the two accounts, the sender is told, and the history page lists the transfer.
-    // J40: the option popup's coupon button opens the coupon page; its referral button's popup
-    // refuses a code that names no account and stays open, then registers another account's ID.
+    // J40: the sub-menu's option button opens the options; the coupon button opens the coupon page;
+    // the account page's referral button opens the referral popup, whose OK refuses a code that names
+    // no account, the popup staying open, and then registers another account's ID.
     [Fact]
     public void J40_CouponPageAndReferralRegistration()
     {
@@ -148,24 +149,35 @@ public class JobsETests
             using (var run = new ProgramRun())
             {
                 StartInLobby(run);
-                run.Find("SubMenu").OnClick_btnOption();
+                run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnOption"));
                 dynamic option = null;
                 Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
-                ProgramRun.Field(option, "leftTab").OnClick_Coupon();
+                run.Run(() => false, 10);
+                dynamic support = ProgramRun.Field(option, "leftTab");
+                Assert.True((bool)support.gameObject.activeInHierarchy);
+                run.Click(support.transform.Find("Btn_Coupon"));
                 Assert.EndsWith("/mobile/lobby/api_CouponReward_get.asp?USN=1001",
                     (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
 
-                ProgramRun.Field(option, "rightTab").OnClick_ReferralCode();
-                dynamic popup = Popup(run, "REFERRAL_POPUP");
+                // The options ask the time left to register a referral code; the account page offers it.
+                Assert.True(run.Run(() => run.Static("LobbyManager", "Instance").ReferralRemainTime.Ticks > 0, 100));
+                run.Click(option.transform.Find("Btn_Account"));
+                dynamic account = ProgramRun.Field(option, "rightTab");
+                Assert.True(run.Run(() => (bool)account.gameObject.activeInHierarchy, 30));
+                Assert.True((bool)ProgramRun.Field(account, "_btn_Referral").isEnabled);
+                run.Click(ProgramRun.Field(account, "_btn_Referral"));
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = Popup(run, "REFERRAL_POPUP")) != null, 30));
+                dynamic ok = popup.transform.Find("Btn_OK");
                 popup._inutReferral.value = "nobody99";
-                popup.OnClickOK();
+                run.Click(ok);
                 Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=nobody99&SetType=1", 100));
                 run.Run(() => false, 10);
                 Assert.NotNull(Popup(run, "REFERRAL_POPUP"));
                 Assert.Null(Toast(run));
 
                 popup._inutReferral.value = "player2";
-                popup.OnClickOK();
+                run.Click(ok);
                 Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=player2&SetType=1", 100));
                 Assert.True(run.Run(() => Popup(run, "REFERRAL_POPUP") == null, 100));
                 Assert.Equal(StringPackText(run, "STRING_REFERRAL_TXT4"), Toast(run));
