@@ -134,9 +134,6 @@ public class JobsETests
         }
     }
 
-    // J39: send chips to a friend chosen in the receiver search (the server's friend list): the check
-    // opens the confirmation with the server's receiver and amount; confirmed, the chips move between
-    // the two accounts, the sender is told, and the history page lists the transfer.
     // J40: the sub-menu's option button opens the options; the coupon button opens the coupon page;
     // the account page's referral button opens the referral popup, whose OK refuses a code that names
     // no account, the popup staying open, and then registers another account's ID.
