@@ -70,13 +70,13 @@ public class JobsDTests
             OpenShop(run);
             dynamic row = run.Find("Item_Product");
             Assert.Equal("chips_1", (string)row.curInfo.productID);
-            row.OnClick_Buy();
+            run.Click(row.btn_Buy);
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
             Assert.False((bool)run.Find("PopupManager").IsLoadingActive());
 
             Type purchasing = run.Type("PurchaseManager").GetInterfaces().First(t => t.Name == "IStoreListener").Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing");
             purchasing.GetMethod("StubSetPaid").Invoke(null, new object[] { "chips_1", "{\"Store\":\"GooglePlay\",\"Payload\":\"stub\"}" });
-            row.OnClick_Buy();
+            run.Click(row.btn_Buy);
             Assert.True(run.RunUntilServerSaw("Invalid+receipt", 100));
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
@@ -94,7 +94,7 @@ public class JobsDTests
             run.StartInLobby();
             CloseStartPopups(run);
             long before = (long)run.Server.FindAccount("player1").Money;
-            run.Find("TopController").OnClikc_BonusPackage();
+            run.Press(TopButton(run, "_btnBonusPackage"));
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
             dynamic popup = run.Find("BonusPackagePopup");
             dynamic items = null;
@@ -102,8 +102,8 @@ public class JobsDTests
             dynamic offer = items[0];
             Assert.Equal("chips_1", (string)offer.curInfo.productID);
             Assert.Equal(20, (int)offer.curInfo.bonusPercent);
-
-            offer.OnClickBuy();
+            run.Run(() => false, 2);                                        // the row starts
+            run.Click(offer.btn_Buy);
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
             Assert.True(run.Run(() => run.ServerSawCount("GET /api/Shop/BonusPackage/1001/") == 2, 100));
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
@@ -126,7 +126,7 @@ public class JobsDTests
                 CloseStartPopups(run);
                 OpenShop(run);
                 long before = (long)run.Server.FindAccount("player1").Money;
-                run.Find("Item_Product").OnClick_Buy();
+                run.Click(run.Find("Item_Product").btn_Buy);
                 Assert.True(run.RunUntilServerSaw("api_CashInfo_get.asp?USN=1001", 100));
                 Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
                 Assert.Null(run.Find("CommonPopup"));
@@ -373,11 +373,11 @@ public class JobsDTests
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
             CloseStartPopups(run);
             long before = (long)run.Server.FindAccount("player1").Money;
-            top.OnClick_btnAdvertising();
+            run.Press(TopButton(run, "_btnAdvertising"));
             dynamic popup = run.Find("AdvertisingPopup");
             Assert.NotNull(popup);
             run.Run(() => false, 2);
-            popup.OnClick_Play();
+            run.Click(popup.transform.Find("Btn_Play"));
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/3/AOS", 100));
             Assert.True(run.Run(() => run.IsNull(popup) || !(bool)popup.gameObject.activeInHierarchy, 100));
             Assert.Equal(before + 10000, (long)run.Server.FindAccount("player1").Money);
@@ -401,6 +401,14 @@ public class JobsDTests
         }
     }
 
+    // A button of the lobby's top bar (View_Top binds its first child).
+    static dynamic TopButton(ProgramRun run, string field)
+    {
+        dynamic button = ProgramRun.Field(run.Find("View_Top"), field).transform.GetChild(0);
+        Assert.True((bool)button.gameObject.activeInHierarchy);
+        return button;
+    }
+
     // Opens the lobby's sub-menu by its button and presses one of its buttons.
     static void PressSubMenu(ProgramRun run, string button)
     {
@@ -420,10 +428,11 @@ public class JobsDTests
 
     static dynamic OpenShop(ProgramRun run)
     {
-        run.Find("TopController").OnClick_btnStore();
+        run.Press(TopButton(run, "_btnStore"));
         dynamic shop = run.Find("ShopPopup");
         dynamic products = null;
         Assert.True(run.Run(() => (products = ProgramRun.Field(shop, "list_Product")) != null && products.Count > 0, 150));
+        run.Run(() => false, 2);                                            // the rows start
         return products;
     }
 
