@@ -243,8 +243,9 @@ public class JobsDTests
             Assert.Equal(Quest.E_Quest_Type.Monthy, quests.GetQuesType(no));
     }
 
-    // J35: the spin button's wheel, pulled and released: the server draws the prize, the wheel stops
-    // there and the result shows the server's prize; collecting credits the prize with its bonus.
+    // J35: the spin button's wheel, its lever pulled and released: the server draws the prize, the run clip stops
+    // the wheel there and the result shows the server's prize, its clip then showing the collect button; collecting
+    // credits the prize with its bonus.
     [Fact]
     public void BonusSpinCollectsTheServersPrize()
     {
@@ -252,32 +253,36 @@ public class JobsDTests
         {
             run.StartInLobby();
             run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("TopController").OnClick_btnSpin();
+            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnSpin").transform.GetChild(0));
             dynamic popup = run.Find("BonusSpinPopup");
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_UserInfo_Get.asp?USN=1001"));
             Assert.True(run.Run(() => popup.GetSpinState().ToString() == "INIT", 100));
             long before = (long)run.Server.FindAccount("player1").Money;
 
-            dynamic wheel = popup.mainSpin;
-            wheel.OnRelease();
-            dynamic result = null;
-            Assert.True(run.Run(() => (result = ProgramRun.Field(wheel, "curResultInfo")) != null, 100));
-            wheel.AnimTrigger_StopSpin();                                   // the spin clip's closing event
+            dynamic lever = popup.mainSpin.eventTrigger_mainSpin;
+            Assert.True((bool)lever.gameObject.activeInHierarchy);
+            run.Press(lever);
+            lever.gameObject.SendMessage("OnPress", false);                // released
+            Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinPlay_Set.asp?USN=1001", 100));
             dynamic panel = popup.bonusSpin_resultInfo;
-            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 100));
+            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 300));
+            dynamic result = ProgramRun.Field(popup.mainSpin, "curResultInfo");
             Assert.Equal(string.Format("{0:N0}", (long)result.ItemCount * 10), (string)panel.lbl_Panel_WinChip.text);
             Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
+            Assert.False((bool)panel.btn_Collect.gameObject.activeInHierarchy);
+            Assert.True(run.Run(() => (bool)panel.btn_Collect.gameObject.activeInHierarchy, 100));
 
-            panel.OnClick_Collect();
+            run.Click(panel.btn_Collect);
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinBonusItem_Set.asp?USN=1001", 100));
             Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == before + (long)result.TotalItemCount * 10, 100));
             Assert.True((long)result.TotalItemCount > (long)result.ItemCount);
         }
     }
 
-    // J36: with the board game running, its button opens the game, which asks the user's tickets; a
-    // throw of the basic wheel spends a ticket and moves the piece by the server's spin, the square it
-    // lands on crediting its prize.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets; each throw of
+    // the basic wheel (its centre pressed and let go) spends a ticket, and once the wheel's result state has played
+    // the piece moves by the server's spin, the square it lands on crediting its prize; then the next throw is
+    // taken, and the game closes by its button.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -288,22 +293,39 @@ public class JobsDTests
             dynamic game = ClassSingleton(run, "ObserverMiniGame");
             Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
             run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("BottomController").OnClick_btnMiniGame();
-            Assert.NotNull(run.Find("MiniGamePopup"));
+            run.Press(ProgramRun.Field(run.Find("View_Bottom"), "_btnMiniGame").transform.GetChild(0));
+            dynamic popup = run.Find("MiniGamePopup");
+            Assert.NotNull(popup);
             Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
             Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
             long before = (long)run.Server.FindAccount("player1").Money;
 
             dynamic wheel = null;
-            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null && game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 100));
-            wheel.OnClickStart(wheel.gameObject);
-            Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/GamePlay/1001/1", 100));
-            dynamic play = null;
-            Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).RollNumber > 0, 100));
-            Assert.InRange((int)play.RollNumber, 1, 2);
-            Assert.Equal((int)play.RollNumber * 10, (int)play.NowDistance);
-            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2, 100));
-            Assert.Equal(before + (long)play.ItemCount1 + (long)play.ItemCount2, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null, 100));
+            dynamic center = wheel.transform.parent.Find("grb_prizeNum/Sprite_centerAct_00");
+            dynamic board = ProgramRun.Field(run.Find("MiniGame_CtlTile"), "_grid").transform;
+            int distance = 0;
+            long credited = 0;
+            for (int throws = 1; throws <= 2; throws++)
+            {
+                Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
+                float at = (float)board.localPosition.x;
+                Assert.True((bool)center.gameObject.activeInHierarchy);
+                run.Press(center);
+                center.gameObject.SendMessage("OnPress", false);           // let go
+                dynamic play = null;
+                Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).TotalDistance > distance, 100));
+                Assert.InRange((int)play.RollNumber, 1, 2);
+                Assert.Equal(distance + (int)play.RollNumber * 10, (int)play.TotalDistance);
+                distance = (int)play.TotalDistance;
+                credited += (long)play.ItemCount1 + (long)play.ItemCount2;
+                Assert.True(run.Run(() => (float)board.localPosition.x < at - 95 * (int)play.RollNumber + 1, 300));
+                Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3 - throws, 100));
+            }
+            Assert.Equal(before + credited, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
+            run.Click(popup.transform.Find("Anchor/Popup_Container/CUIGroup/panel/Anchor_Right/btnClose"));
+            Assert.True(run.Run(() => run.Find("MiniGamePopup") == null, 100));
         }
     }
 

@@ -60,6 +60,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in all)
                 if (b._started && !b._destroyed && b.isActiveAndEnabled) CallMessage(b, "Update", null, false);
+            Animation.Step(Time.deltaTime);
             RunInvokes();
             RunCoroutines(false);
             foreach (MonoBehaviour b in all)
@@ -101,6 +102,7 @@ namespace UnityEngine
             s_sceneLoads.Clear();
             s_sceneOps.Clear();
             s_later.Clear();
+            Animation.Clear();
             ActiveScene = "";
             Time.ResetClock();
             Input.EndFrame();
