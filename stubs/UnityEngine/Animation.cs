@@ -81,7 +81,7 @@ namespace UnityEngine
 
     // A clip plays once at its state's speed, from its state's time, on the frame loop: its curves are sampled and its
     // events sent to this object as time passes them; at its end (0 played backwards) it stops and rewinds. A clip
-    // the host gave none is known by name from its first use, empty (it ends on the next frame).
+    // the host gave none is known by name from its first use, empty: it ends as it starts.
     public class Animation : Behaviour, IEnumerable
     {
         static readonly List<Animation> s_playing = new List<Animation>();
@@ -117,6 +117,7 @@ namespace UnityEngine
             AnimationState played = State(animation);
             foreach (AnimationState s in _states.Values)
                 if (s != played && s.enabled) Stop(s.name);
+            if (played.length <= 0f) return true;
             played.enabled = true;
             if (!s_playing.Contains(this)) s_playing.Add(this);
             return true;
