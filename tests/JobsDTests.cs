@@ -329,6 +329,9 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinBonusItem_Set.asp?USN=1001", 100));
             Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == before + (long)result.TotalItemCount * 10, 100));
             Assert.True((long)result.TotalItemCount > (long)result.ItemCount);
+            // The spin's play log then gives the wait for the next: the top bar counts it down.
+            dynamic label = run.Find("View_Top").lblSpin;
+            Assert.True(run.Run(() => run.ServerSaw("api_BonusSpin_PlayLog_Get.asp?USN=1001") && ((string)label.text).StartsWith("03:59:"), 100));
         }
     }
 
