@@ -1,6 +1,7 @@
 // The host's part of MainScene for the account jobs (J1-J14): the login popup's pages as the prefab
-// joins them, the login screen's buttons, the e-mail change popup's fields and button, the options'
-// account buttons, and the reconnect panel of the lobby's top view and of the table UI.
+// joins them, the login screen's buttons, the e-mail and password change popups' fields and buttons, the
+// nickname popups' OK buttons and the profile's nickname button, the options' account buttons, and the
+// reconnect panel of the lobby's top view and of the table UI.
 using System.Reflection;
 using UnityEngine;
 
@@ -39,6 +40,19 @@ public partial class PlayerHost
         email._inputNewEmail.name = "inputNewEmail";
         email._inputConfirmEmail.name = "inputConfirmEmail";
         email._btnChange.onClick.Add(new EventDelegate(email, "OnClickChangeEmail"));
+
+        // ChangePassword.OnSelect knows its fields by these names; its change button sends the change.
+        ChangePassword password = (ChangePassword)popups._changePasswordPopup;
+        password._inputOldPW.name = "inputOldPW";
+        password._inputNewPW.name = "inputNewPW";
+        password._inputConfirmPW.name = "inputConfirmPW";
+        password._btnChange.onClick.Add(new EventDelegate(password, "OnClickChangePW"));
+
+        // The nickname popups' OK buttons, and the profile's button that opens its nickname change.
+        Button(popups._firstNickNamePopup, "Btn_Ok", "OnClickOk");
+        ProfilePopup profile = (ProfilePopup)popups._profilePopup;
+        Button(profile, "Btn_ChangeNickName", "OnClick_ChangeNickName");
+        Button(profile.changeNickName, "Btn_Ok", "OnClickOk");
 
         // The options' account tab: its buttons change the password and the e-mail and log out.
         OptionPopup options = (OptionPopup)popups._optionPopup;

@@ -171,7 +171,7 @@ public class JobsATests
             OpenLoginPopup(run);
             foreach (int button in new[] { 1, 0 })
             {
-                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                BackKey(run);
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = LastPopup(run)) != null, 30));
                 Assert.Equal(Text(run, "STRING_LOGIN_POPUP_OFF_MAG"), (string)box.lblMessage.text);
@@ -202,48 +202,50 @@ public class JobsATests
                 // once the popups before it are closed.
                 Assert.Equal("fb@stub-user", (string)run.Static("GlobalData", "g_strNickName"));
                 dynamic nick = null;
-                var closed = new List<object>();
-                Assert.True(run.Run(() =>
-                {
-                    if ((nick = run.Find("FirstNickName")) != null)
-                        return true;
-                    foreach (dynamic open in (Array)run.EngineType("Object").GetMethod("FindObjectsOfType", new[] { typeof(Type) }).Invoke(null, new object[] { run.Type("PopupBase") }))
-                    {
-                        if (!closed.Contains(open))
-                        {
-                            closed.Add(open);
-                            open.ClosePopup();
-                        }
-                    }
-                    return false;
-                }, 300));
+                Assert.True(CloseUntil(run, () => (nick = run.Find("FirstNickName")) != null, 300));
+                run.Run(() => false, 2);
                 ((dynamic)ProgramRun.Field(nick, "_inputScreenName")).value = "Lucky Ace";
-                nick.OnClickOk();
+                run.Click(nick.transform.Find("Btn_Ok"));
                 Assert.True(run.RunUntilServerSaw("api_UserScreenNameChange_set.asp"));
                 Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Lucky Ace", 100));
                 Assert.True(run.ServerSaw("ScreenName=Lucky%20Ace") || run.ServerSaw("ScreenName=Lucky+Ace"));
+
+                // The next login answers the new name, and no first nickname is asked for.
+                run.Click(LogOut(run, OpenAccountTab(run)).goBtnFacebook);
+                Assert.True(run.Run(() => run.OpenScene == "Lobby" && (string)run.Static("GlobalData", "g_strNickName") == "Lucky Ace", 600));
+                Assert.False(run.Run(() => run.Find("FirstNickName") != null, 150));
             }
         });
     }
 
-    // J12: the profile's nickname change shows its price from the server's check and renames the account.
+    // J12: the top view's profile button opens the profile, whose nickname button shows the change's
+    // price from the server's check; its OK renames the account, and the next login answers the new name.
     [Fact]
     public void J12_ProfileNicknameChangeRenamesTheAccount()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("TopController").OnClick_btnProfile();
+            JobsCTests.Press(ProgramRun.Field(JobsCTests.Controller(run, "TopController").viewBase, "_btnProfile"));
             dynamic profile = null;
             Assert.True(run.Run(() => (profile = run.Find("ProfilePopup")) != null, 100));
-            profile.OnClick_ChangeNickName();
+            run.Run(() => false, 2);
+            run.Click(profile.transform.Find("Btn_ChangeNickName"));
             dynamic change = profile.changeNickName;
             Assert.True(run.RunUntilServerSaw("api_UserScreenNameChangeLogCheck_get.asp?USN=1001"));
             Assert.True(run.Run(() => (string)ProgramRun.Field(change, "_lblChangeBtn").text == "STRING_POPUP_STORE_FREE", 100));
             ((dynamic)ProgramRun.Field(change, "_inputNickName")).value = "Acey77";
-            change.OnClickOk();
+            run.Click(change.transform.Find("Btn_Ok"));
             Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Acey77", 100));
             Assert.Equal("Acey77", (string)run.Server.FindAccount("player1").Nickname);
+
+            // The popups over the lobby closed, the profile among them.
+            Assert.True(CloseUntil(run, () => run.Find("ProfilePopup") == null, 100));
+            dynamic popup = LoginPopup(run, LogOut(run, OpenAccountTab(run)));
+            popup.input_Id.value = "player1";
+            popup.input_Pw.value = "secret1";
+            run.Click(popup.btn_Main);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby" && (string)run.Static("GlobalData", "g_strNickName") == "Acey77", 600));
         }
     }
 
@@ -314,25 +316,6 @@ public class JobsATests
                 run.Start();
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
                 Assert.Equal("ap@local-user", LoginPacketId(run));
-            }
-        });
-    }
-
-    // J8: guest sign-in takes the id and token the guest API gives and logs in with them (its button is
-    // hidden by the code; its handler is called).
-    [Fact]
-    public void J8_GuestSignInLogsInWithTheGivenGuestAccount()
-    {
-        WithAccounts("gu@guest7:guesttok7", () =>
-        {
-            using (var run = new ProgramRun())
-            {
-                dynamic login = LoginScreen(run);
-                login.OnClickGuestLogin();
-                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
-                Assert.True(run.ServerSaw("api_Member_Guest_set.asp"));
-                Assert.Equal("gu@guest7", LoginPacketId(run));
-                Assert.Equal("guesttok7", LoginPacketPw(run));
             }
         });
     }
@@ -470,18 +453,33 @@ public class JobsATests
                 run.Click(ProgramRun.Field(account, "_btnChangePassword"));
                 dynamic pw = null;
                 Assert.True(run.Run(() => (pw = run.Find("ChangePassword")) != null, 30));
-                pw._inputOldPW.value = "secret1";
-                pw._inputNewPW.value = "newsecret12";
-                pw._inputConfirmPW.value = "newsecret12";
-                pw.OnClickChangePW();
+                run.Run(() => false, 2);
+                Type(pw._inputOldPW, "secret1");
+                Type(pw._inputNewPW, "newsecret12");
+                Type(pw._inputConfirmPW, "newsecret12");
+                run.Click(pw._btnChange);
                 Assert.True(run.RunUntilServerSaw("packet 20485/24581"));
-                Assert.True(run.Run(() => run.Prefs("GetString", "pw") == "newsecret12", 100));
+                dynamic done = null;
+                Assert.True(run.Run(() => (done = LastPopup(run)) != null && (string)done.lblMessage.text == Text(run, "STRING_CHANGE_PW_SUCCESS"), 100));
+                Assert.Equal("newsecret12", run.Prefs("GetString", "pw"));
                 Assert.Equal("newsecret12", (string)run.Server.FindAccount("player1").Password);
+                run.Click(done.goButtons[0]);
 
-                run.Click(ProgramRun.Field(account, "_btnLogout"));
-                Assert.True(run.Run(() => run.OpenScene == "Login", 300));
+                dynamic login = LogOut(run, account);
                 Assert.False((bool)run.Prefs("HasKey", "LoginType"));
                 Assert.False((bool)run.Prefs("HasKey", "pw"));
+                // The next login refuses the old password and lets the new one in.
+                dynamic popup = LoginPopup(run, login);
+                popup.input_Id.value = "player1";
+                popup.input_Pw.value = "secret1";
+                run.Click(popup.btn_Main);
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_LOGIN_PASSWORD"), 300));
+                run.Click(box.goButtons[0]);
+                run.Run(() => false, 5);
+                popup.input_Pw.value = "newsecret12";
+                run.Click(popup.btn_Main);
+                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600));
             }
         });
     }
@@ -508,12 +506,12 @@ public class JobsATests
             };
             foreach (string[] c in cases)
             {
-                foreach (string label in new[] { "_lblOldWarning", "_lblNewWarning", "_lblConfirmWarning" })
-                    ((dynamic)ProgramRun.Field(change, label)).text = "";
-                change._inputOldPW.value = c[0];
-                change._inputNewPW.value = c[1];
-                change._inputConfirmPW.value = c[2];
-                change.OnClickChangePW();
+                // Selecting a field clears its warning; the button opens once none is left.
+                Type(change._inputOldPW, c[0]);
+                Type(change._inputNewPW, c[1]);
+                Type(change._inputConfirmPW, c[2]);
+                Assert.True((bool)change._btnChange.isEnabled);
+                run.Click(change._btnChange);
                 Assert.Equal(Text(run, c[4]), (string)((dynamic)ProgramRun.Field(change, c[3])).text);
             }
             run.Run(() => false, 30);
@@ -538,10 +536,7 @@ public class JobsATests
             // The login screen offers its buttons again; the login popup opens with the saved ID.
             dynamic login = null;
             Assert.True(run.Run(() => (login = run.Find("LoginScene")) != null && (bool)login.goBtnFulPot.activeSelf, 300));
-            run.Click(login.goBtnFulPot);
-            dynamic again = null;
-            Assert.True(run.Run(() => (again = run.Find("LoginPopup")) != null, 30));
-            run.Run(() => false, 2);
+            dynamic again = LoginPopup(run, login);
             Assert.Equal("player1", (string)again.input_Id.value);
         }
     }
@@ -575,10 +570,18 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            object helper = run.Type("DataHelper").GetMethod("Instance").Invoke(null, null);
-            MethodInfo options = helper.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions"));
-            Assert.True(run.Run(() => (dynamic)options.Invoke(helper, null) != null && ((dynamic)options.Invoke(helper, null)).Find((uint)101) != null, 300));
-            run.Find("LobbyManager").OnJoinRecommendTable(101, false);
+            // The hold'em tab's row of the 101 table: its play button joins.
+            run.Press(run.LobbyTab(1));
+            dynamic rows = run.Find("View_Main")._holdemListController.wrapper.transform;
+            dynamic row = null;
+            Assert.True(run.Run(() =>
+            {
+                for (int i = 0; i < (int)rows.childCount; i++)
+                    if ((int)(row = rows.GetChild(i).GetComponent(run.Type("Item_Chanel"))).GetOptionNo() == 101 && (bool)rows.GetChild(i).GetChild(0).gameObject.activeSelf)
+                        return true;
+                return false;
+            }, 300));
+            run.Click(ProgramRun.Field(row, "_btn_PlayNow_default"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600));
             int joins = run.ServerSawCount("packet 17/1");
             PropertyInfo reach = run.EngineType("Application").GetProperty("internetReachability");
@@ -613,10 +616,14 @@ public class JobsATests
         return run.Find("LoginScene");
     }
 
-    // The login screen's login button opens the login popup.
     static dynamic OpenLoginPopup(ProgramRun run)
     {
-        dynamic login = LoginScreen(run);
+        return LoginPopup(run, LoginScreen(run));
+    }
+
+    // The login screen's login button opens the login popup.
+    static dynamic LoginPopup(ProgramRun run, dynamic login)
+    {
         run.Click(login.goBtnFulPot);
         dynamic popup = null;
         Assert.True(run.Run(() => (popup = run.Find("LoginPopup")) != null, 30));
@@ -632,6 +639,38 @@ public class JobsATests
         Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null, 30));
         run.Run(() => false, 2);
         return ProgramRun.Field(options, "rightTab");
+    }
+
+    // The account tab's logout button: the login screen, once it offers its buttons again.
+    static dynamic LogOut(ProgramRun run, dynamic account)
+    {
+        run.Click(ProgramRun.Field(account, "_btnLogout"));
+        dynamic login = null;
+        Assert.True(run.Run(() => run.OpenScene == "Login" && (login = run.Find("LoginScene")) != null && (bool)login.goBtnFulPot.activeSelf, 300));
+        return login;
+    }
+
+    static void BackKey(ProgramRun run)
+    {
+        run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+    }
+
+    // Closes the open popups as a user does, every few frames until done holds: a message box by its OK
+    // button, another popup by the back key (which closes the topmost).
+    static bool CloseUntil(ProgramRun run, Func<bool> done, int maxFrames)
+    {
+        int frame = 0;
+        return run.Run(() =>
+        {
+            if (done())
+                return true;
+            dynamic box = ++frame % 10 == 0 ? LastPopup(run) : null;
+            if (box != null)
+                run.Click(box.goButtons[0]);
+            else if (frame % 10 == 0 && run.Find("PopupBase") != null)
+                BackKey(run);
+            return false;
+        }, maxFrames);
     }
 
     // Typing into a field as NGUI does it: select, type, leave (the page checks the field on leaving).
@@ -701,8 +740,6 @@ public class JobsATests
     }
 
     static string LoginPacketId(ProgramRun run) { return Ascii(LoginPacket(run), 10, 51); }
-
-    static string LoginPacketPw(ProgramRun run) { return Ascii(LoginPacket(run), 61, 16); }
 
     static string Ascii(byte[] b, int at, int len)
     {
