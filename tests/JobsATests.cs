@@ -631,14 +631,19 @@ public class JobsATests
         return popup;
     }
 
-    // The lobby's options (its profile button's handler), account tab.
+    // The lobby's options (the sub-menu's option button), account tab (its tab button).
     static dynamic OpenAccountTab(ProgramRun run)
     {
-        run.Find("BottomController").OnClick_btnProfile();
+        dynamic menu = run.Find("SubMenu");
+        run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+        run.Press(ProgramRun.Field(menu, "_btnOption"));
         dynamic options = null;
         Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null, 30));
         run.Run(() => false, 2);
-        return ProgramRun.Field(options, "rightTab");
+        run.Click(options.transform.Find("Btn_Account"));
+        dynamic account = ProgramRun.Field(options, "rightTab");
+        Assert.True((bool)account.gameObject.activeInHierarchy);
+        return account;
     }
 
     // The account tab's logout button: the login screen, once it offers its buttons again.
