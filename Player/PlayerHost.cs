@@ -66,7 +66,7 @@ public partial class PlayerHost : IDisposable
         return scene == null ? EngineHost.ActiveScene : scene._eOpenScene.ToString();
     }
 
-    // PopupManager's popup prefabs (fields typed PopupBase) and the script each prefab holds.
+    // PopupManager's popup prefabs (fields typed PopupBase) and the script each prefab holds (with its panel).
     static readonly string[] PopupPrefabs =
     {
         "_RecommendTournamentPopup", "RecommendTournamentPopup",
@@ -169,7 +169,7 @@ public partial class PlayerHost : IDisposable
             button.SetActive(false);
         LobbyScene lobby = screens[1].GetComponent<LobbyScene>();
         foreach (string[] views in LobbyViews)
-            lobby.listChildPrefabModel.Add(ViewManager(views));
+            lobby.listChildPrefabModel.Add(ViewManager(views, lobby.transform));
         Type[] managers =
         {
             typeof(UnityThread), typeof(GameManager), typeof(NetworkManager), typeof(PopupManager),
@@ -189,10 +189,12 @@ public partial class PlayerHost : IDisposable
                 popups._goPopup = MessageBox("CommonPopup", typeof(CommonPopup));
                 popups._goPopupNonClose = MessageBox("CommonPopupNonClose", typeof(CommonPopup_NonClose));
                 popups._goPopupSend = Prefab("SendPopUp", typeof(SendPopUp));
+                // DirectionManager's effect prefabs: the plain one (label, sprite) and the FX one.
+                popups.m_PrefabsDir = new[] { Prefab("DirPrefabs", typeof(DirPrefabs)), Prefab("DirPrefabs_FX", typeof(DirPrefabs)) };
                 for (int p = 0; p < PopupPrefabs.Length; p += 2)
                 {
                     Type script = typeof(PopupManager).Assembly.GetType(PopupPrefabs[p + 1]);
-                    typeof(PopupManager).GetField(PopupPrefabs[p]).SetValue(popups, Prefab(PopupPrefabs[p + 1], script).GetComponent(script));
+                    typeof(PopupManager).GetField(PopupPrefabs[p]).SetValue(popups, Prefab(PopupPrefabs[p + 1], script, typeof(UIPanel)).GetComponent(script));
                 }
             }
             if (c is SceneManager scene)
@@ -228,16 +230,18 @@ public partial class PlayerHost : IDisposable
     partial void BuildEconomy(GameObject[] __screens, GameObject[] __managers);
     partial void BuildSocial(GameObject[] __screens, GameObject[] __managers);
 
-    // A view manager prefab: a child prefab per controller, holding the controller and its view.
-    static ChildPrefabSystem.ChildPrefabModel ViewManager(string[] views)
+    // A view manager prefab under its screen: a child prefab per controller, under the manager, holding the controller and its view.
+    static ChildPrefabSystem.ChildPrefabModel ViewManager(string[] views, Transform __parent)
     {
         ChildPrefabSystem.ChildPrefabModel manager = new ChildPrefabSystem.ChildPrefabModel();
         manager.refPrefab = Prefab("ViewManager", typeof(ViewManager));
+        manager.trsParent = __parent;
         ViewManager system = manager.refPrefab.GetComponent<ViewManager>();
         for (int i = 0; i < views.Length; i += 2)
         {
             ChildPrefabSystem.ChildPrefabModel part = new ChildPrefabSystem.ChildPrefabModel();
             part.refPrefab = Prefab(views[i], typeof(PopupManager).Assembly.GetType(views[i]));
+            part.trsParent = system.transform;
             if (views[i + 1] != null)
                 part.refPrefab.GetComponent<ControllerBase>().viewBase = (ViewBase)part.refPrefab.AddComponent(typeof(PopupManager).Assembly.GetType(views[i + 1]));
             else
@@ -247,10 +251,13 @@ public partial class PlayerHost : IDisposable
         return manager;
     }
 
-    static GameObject Prefab(string name, Type root)
+    // A prefab holding its script (and the components beside it).
+    static GameObject Prefab(string name, Type root, params Type[] __beside)
     {
         GameObject go = EngineHost.NewPrefab(name);
         go.AddComponent(root);
+        foreach (Type t in __beside)
+            go.AddComponent(t);
         return go;
     }
 
