@@ -12,6 +12,11 @@ public partial class PlayerHost
                 popups = (PopupManager)go.GetComponent(typeof(PopupManager));
         BuildRanking(popups._rankingPopup as RankingPopup);
         BuildArena(popups._monthlyArena as MonthlyArenaPopup);
+        // The bottom view's arena button waits hidden until the lobby finds the arena on; the lobby's
+        // process object (the game-mark user list) runs.
+        LobbyScene lobby = __screens[1].GetComponent<LobbyScene>();
+        ((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnArena")).SetActive(false);
+        lobby._goProcess.gameObject.SetActive(true);
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
         BuildSocialList(popups._socialPopup as SocialPopup);
         BuildInbox(popups._inboxPopup as InBoxPopup);
@@ -43,9 +48,12 @@ public partial class PlayerHost
         for (int i = 1; i < views.listChildPrefabModel.Count; i++)
             views.listChildPrefabModel[i].bCreateOnAwake = false;
         // The rank view's top three: a press on a ranker's background opens that user's profile.
-        GameObject area = Node(Node(Node(rank.gameObject, "trPopup"), "trLeft"), "trRankArea");
+        GameObject frame = Node(rank.gameObject, "trPopup");
+        GameObject area = Node(Node(frame, "trLeft"), "trRankArea");
         for (int i = 1; i <= 3; i++)
             PartOf<UIEventTrigger>(Node(area, "Ranker" + i), "sprBG" + i).onClick.Add(new EventDelegate(rank, "OnClickUserInfo"));
+        // The list of the ranks below the top three.
+        WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
     }
 
     // Another user's profile: the play counts by mode (holdem, omaha, tournament, sit & go) and the
@@ -65,20 +73,27 @@ public partial class PlayerHost
     }
 
     // The inbox's gift tab, shown on open: its object holds only the rows it lists, what it refers
-    // to (labels, the present popup, the row prefab with its five post-type layouts) sits beside it.
+    // to (labels, the present popup, the collect-all button, the row prefab with its five post-type
+    // layouts: the gift's collect button, the friend request's accept and refusal buttons) sits beside it.
+    static readonly string[] MessageTypes = { "typeMessage", "typeInviteFriend", "typeFriendWar", "typeSpecial", "typeGift" };
+
     static void BuildInbox(InBoxPopup __popup)
     {
         GiftTabInbox gift = PartOf<GiftTabInbox>(__popup.gameObject, "Tab_Gift");
         GameObject beside = Node(__popup.gameObject, "Tab_Gift_Parts");
         while (gift.transform.childCount > 0)
             gift.transform.GetChild(0).SetParent(beside.transform, false);
+        PartOf<UIButton>(beside, "btnCollectAll").onClick.Add(new EventDelegate(gift, "OnClickDeleteAll"));
         itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage)).GetComponent(typeof(itemMessage));
-        row._arrOjbectType = new GameObject[5];
+        row._arrOjbectType = new GameObject[MessageTypes.Length];
         for (int i = 0; i < row._arrOjbectType.Length; i++)
         {
-            row._arrOjbectType[i] = Node(row.gameObject, "type" + i);
+            row._arrOjbectType[i] = Node(row.gameObject, MessageTypes[i]);
             row._arrOjbectType[i].SetActive(false);
         }
+        PartOf<UIButton>(row._arrOjbectType[4], "btnCollect").onClick.Add(new EventDelegate(row, "OnClickCollect"));
+        PartOf<UIButton>(row._arrOjbectType[1], "sprAccept").onClick.Add(new EventDelegate(row, "OnClickAccept"));
+        PartOf<UIButton>(row._arrOjbectType[1], "sprRefusal").onClick.Add(new EventDelegate(row, "OnClickRefusal"));
         gift.refMessage = row;
         __popup._arrTab = new BaseTabInbox[] { gift };
     }

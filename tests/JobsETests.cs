@@ -302,22 +302,26 @@ public class JobsETests
     [Fact]
     public void J43_ArenaPopupShowsThePoolOffersTheArenaTableAndRanksTheAccountsByPoints()
     {
-        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3,player4:secret4,player5:secret5");
         try
         {
             using (var run = new ProgramRun())
             {
                 run.StartInLobby();
-                run.Server.FindAccount("player1").ArenaPoints = 7000L;
-                run.Server.FindAccount("player2").ArenaPoints = 9000L;
-                Controller(run, "TopController").OnClick_Arena();
+                long[] points = { 7000L, 9000L, 8000L, 7500L, 1000L };
+                for (int i = 0; i < points.Length; i++)
+                    run.Server.FindAccount("player" + (i + 1)).ArenaPoints = points[i];
+                // The bottom view's arena button, shown as the arena is on.
+                dynamic arena = run.Find("View_Bottom").btnArena;
+                Assert.True((bool)arena.activeInHierarchy);
+                run.Press(arena.transform.GetChild(0));
                 dynamic main = null;
                 string pool = (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
                     (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false);
                 Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_lblPrize") != null
                     && (string)ProgramRun.Field(main, "_lblPrize").text == pool, 200));
-                // The user's place this month: second, behind player2.
-                Assert.True(run.Run(() => (string)ProgramRun.Field(main, "_lblTotalRank").text == "2", 100));
+                // The user's place this month: fourth, behind player2, player3 and player4.
+                Assert.True(run.Run(() => (string)ProgramRun.Field(main, "_lblTotalRank").text == "4", 100));
                 // The arena's table option came with the lobby's table list: Play Now is on.
                 object data = run.Static("DataHelper", "Instance");
                 dynamic options = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions")).Invoke(data, null);
@@ -325,9 +329,13 @@ public class JobsETests
                 Assert.Equal("ENABLE", ((dynamic)run.Type("ClassSingleton`1").MakeGenericType(run.Type("MonthlyArena.Process")).GetProperty("Instance").GetValue(null))._eEnterButton.ToString());
                 run.Click(ProgramRun.Field(main, "_btnRank"));
                 dynamic rank = null;
-                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ProgramRun.Field(rank, "_lblNickName")[1] != null
-                    && (string)ProgramRun.Field(rank, "_lblNickName")[1].text == "player1", 100));
+                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ProgramRun.Field(rank, "_lblNickName")[2] != null
+                    && (string)ProgramRun.Field(rank, "_lblNickName")[2].text == "player4", 100));
                 Assert.Equal("player2", (string)ProgramRun.Field(rank, "_lblNickName")[0].text);
+                // The ranks below the top three in the list: the user, then player5.
+                dynamic rows = ProgramRun.Field(ProgramRun.Field(rank, "_scrViewRanking"), "_scrWrapper").transform;
+                Assert.True(run.Run(() => (int)rows.childCount == 2, 30));
+                Assert.Equal("player5", (string)ProgramRun.Field(rows.GetChild(1).GetComponent(run.Type("itemMonthlyArenaRank")), "_lblNickName").text);
                 Assert.Equal(0, BitConverter.ToInt32(Packets(run, 33536, 33541)[0], 10));
             }
         }
