@@ -91,37 +91,67 @@ public class JobsFTests
     [Fact]
     public void J48_GiftTabListsTheAccountsGiftsCollectsOneAndThenTheRest()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3");
+        try
         {
-            run.StartInLobby();
-            dynamic user = run.Server.FindAccount("player1");
-            // Beside the operator's welcome gift (10,000), a friend's present of 5,000.
-            dynamic present = Activator.CreateInstance(((object)user.Inbox[0]).GetType());
-            present.Seq = 2;
-            present.PostType = 2;
-            present.SenderNo = 1002;
-            present.Count = 5000L;
-            present.Sender = "player2";
-            present.Title = "player2";
-            user.Inbox.Add(present);
-            run.Find("BottomController").OnClick_btnInbox();
-            dynamic gift = null;
-            Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "2", 300));
-            Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
-            // The friend's present shows the gift layout with its title; collecting it credits it and the list shrinks.
-            dynamic row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
-            Assert.True((bool)row._arrOjbectType[4].activeSelf);
-            Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
-                (string)ProgramRun.Field(row, "_lblTitle").text);
-            row.OnClickCollect();
-            Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
-            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
-            Assert.Equal(1005000L, (long)user.Money);
-            // Collect all takes the rest.
-            gift.OnClickDeleteAll();
-            Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
-            Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
-            Assert.Equal(0, (int)user.Inbox.Count);
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic user = run.Server.FindAccount("player1"), friend = run.Server.FindAccount("player2");
+                user.Friends.Add(1002);
+                friend.Friends.Add(1001);
+                // Beside the operator's welcome gift (10,000), a friend's present of 5,000 and player3's
+                // friend request.
+                Type post = ((object)user.Inbox[0]).GetType();
+                dynamic present = Activator.CreateInstance(post);
+                present.Seq = 2;
+                present.PostType = 2;
+                present.SenderNo = 1002;
+                present.Count = 5000L;
+                present.Sender = "player2";
+                present.Title = "player2";
+                user.Inbox.Add(present);
+                dynamic request = Activator.CreateInstance(post);
+                request.Seq = 3;
+                request.PostType = -8;
+                request.SenderNo = 1003;
+                request.ItemType = -1;
+                request.Sender = "player3";
+                request.Title = "player3";
+                user.Inbox.Add(request);
+                dynamic menu = run.Find("SubMenu");
+                run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+                run.Press(ProgramRun.Field(menu, "_btnInbox"));
+                dynamic gift = null;
+                Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "3", 300));
+                Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
+                // The friend request shows the invite layout; its accept makes both friends.
+                dynamic row = gift.transform.GetChild(2).GetComponent(run.Type("itemMessage"));
+                Assert.True((bool)row._arrOjbectType[1].activeSelf);
+                run.Click(row.transform.Find("typeInviteFriend/sprAccept"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=3&SetMode=1", 100));
+                Assert.True(run.Run(() => user.Friends.Contains(1003) && run.Server.FindAccount("player3").Friends.Contains(1001), 100));
+                // The friend's present shows the gift layout with its title; collecting it credits it, sends
+                // one back and the list shrinks.
+                row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
+                Assert.True((bool)row._arrOjbectType[4].activeSelf);
+                Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
+                    (string)ProgramRun.Field(row, "_lblTitle").text);
+                run.Click(row.transform.Find("typeGift/btnCollect"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
+                Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
+                Assert.Equal(1005000L, (long)user.Money);
+                Assert.Equal(1001, (int)friend.Inbox[friend.Inbox.Count - 1].SenderNo);
+                // Collect all takes the rest.
+                run.Click(gift.transform.parent.Find("Tab_Gift_Parts/btnCollectAll"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
+                Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
+                Assert.Equal(0, (int)user.Inbox.Count);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
         }
     }
 

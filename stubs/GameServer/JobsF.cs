@@ -11,6 +11,10 @@ namespace StubServer
         // A friend's present of chips.
         const long PresentChips = 5000;
 
+        // A friend request waiting in the receiver's inbox: the message box's post type 2 (a friend's),
+        // which the gift list, reading every post type 10 up, shows as -8; no item.
+        const int FriendRequest = 2 - 10;
+
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
@@ -72,61 +76,52 @@ namespace StubServer
                 return "{\"ReturnCode\":0,\"TicketCount\":0,\"ReceiveChip\":" + chips + ",\"SendChip\":0,\"ReceiveGold\":0,\"ReceiveVoucher\":0}";
             };
 
-            // One gift (USN, InboxSeq): SetMode 1 collects it (chips to the account's chips), 2 deletes
-            // it; 11 when the inbox holds no such gift.
+            // One post (USN, InboxSeq): SetMode 1 collects a gift (chips to the account's chips) or
+            // accepts a friend request (both friends), 2 deletes or refuses it; 11 when the inbox holds no
+            // such post. A friend's present collected is sent back (Sub_ReturnCode 0) unless the sender is
+            // gone (11), no friend (15) or has one of the user's waiting (14).
             GameServerHost.WebAnswers["api_userinboxview_set.asp"] = query =>
             {
                 Account user = query.User("USN");
                 if (user == null)
                     return "{\"ReturnCode\":11}";
+                Gift gift;
+                bool accept = query.GetValueOrDefault("SetMode") == "1";
                 lock (user.Inbox)
                 {
-                    Gift gift = user.Inbox.Find(g => g.Seq.ToString() == query.GetValueOrDefault("InboxSeq"));
+                    gift = user.Inbox.Find(g => g.Seq.ToString() == query.GetValueOrDefault("InboxSeq"));
                     if (gift == null)
                         return "{\"ReturnCode\":11}";
-                    if (query.GetValueOrDefault("SetMode") == "1" && gift.ItemType == 0)
+                    if (accept && gift.ItemType == 0)
                         user.Money += gift.Count;
                     user.Inbox.Remove(gift);
                 }
-                return "{\"ReturnCode\":0,\"Sub_ReturnCode\":0}";
+                Account sender = query.Host.FindAccount(gift.SenderNo);
+                if (accept && gift.PostType == FriendRequest && sender != null)
+                {
+                    Befriend(user, sender);
+                    Befriend(sender, user);
+                }
+                int sent = 0;
+                if (accept && gift.PostType == 2)
+                    sent = sender == null ? 11 : !Friends(user, sender) ? 15 : Send(sender, user, 2, 0, PresentChips) ? 0 : 14;
+                return "{\"ReturnCode\":0,\"Sub_ReturnCode\":" + sent + "}";
             };
 
             // Sending to another account's inbox (USN receiver, SendUSN sender): BoxType 2 with PostType 2
             // is a present of chips (PresentChips, a friend's gift, post type 2), one at a time to each
-            // receiver (12 while it waits uncollected); BoxType 1 PostType 2 a friend request, which makes both friends at
-            // once (the stand-in has no message box to accept it in); 11 for an unknown account.
+            // receiver (12 while it waits uncollected); BoxType 1 PostType 2 a friend request, which waits in
+            // the receiver's inbox until answered (12 while one waits); 11 for an unknown account.
             GameServerHost.WebAnswers["api_userinboxsend_set.asp"] = query =>
             {
                 Account to = query.User("USN"), from = query.User("SendUSN");
                 if (to == null || from == null || to == from)
                     return "{\"ReturnCode\":11}";
                 string box = query.GetValueOrDefault("BoxType"), post = query.GetValueOrDefault("PostType");
-                if (box == "1" && post == "2")
-                {
-                    lock (from.Friends)
-                    {
-                        if (!from.Friends.Contains(to.UserNo))
-                            from.Friends.Add(to.UserNo);
-                    }
-                    lock (to.Friends)
-                    {
-                        if (!to.Friends.Contains(from.UserNo))
-                            to.Friends.Add(from.UserNo);
-                    }
-                    return "{\"ReturnCode\":0}";
-                }
-                if (box != "2" || post != "2")
+                if (post != "2" || (box != "1" && box != "2"))
                     return "{\"ReturnCode\":11}";
-                lock (to.Inbox)
-                {
-                    if (Presented(to, from))
-                        return "{\"ReturnCode\":12}";
-                    int seq = 1;
-                    foreach (Gift g in to.Inbox)
-                        seq = Math.Max(seq, g.Seq + 1);
-                    to.Inbox.Add(new Gift { Seq = seq, PostType = 2, SenderNo = from.UserNo, Count = PresentChips, Sender = from.Nickname, Title = from.Nickname });
-                }
-                return "{\"ReturnCode\":0}";
+                bool request = box == "1";
+                return Send(to, from, request ? FriendRequest : 2, request ? -1 : 0, request ? 0 : PresentChips) ? "{\"ReturnCode\":0}" : "{\"ReturnCode\":12}";
             };
 
             // The friend list (buddyServerCall.asp, method BUMsgSC_BuddyUserListAns) of the user whose
@@ -138,7 +133,17 @@ namespace StubServer
                 if (user == null || user.LoginToken != query.GetValueOrDefault("userLoginToken"))
                     return "{\"proc_stat\":12}";
                 List<int> listed = new List<int>();
-                if (query.GetValueOrDefault("method") == "BUMsgSC_BuddyUserListAns")
+                string method = query.GetValueOrDefault("method");
+                // A friend removed (buddyUsn) is no friend of either; the remaining friends listed.
+                Account removed = method == "BUMsgSC_BuddyUserDelAns" ? query.User("buddyUsn") : null;
+                if (removed != null)
+                {
+                    lock (removed.Friends)
+                        removed.Friends.Remove(user.UserNo);
+                    lock (user.Friends)
+                        user.Friends.Remove(removed.UserNo);
+                }
+                if (method == "BUMsgSC_BuddyUserListAns" || removed != null)
                 {
                     lock (user.Friends)
                         listed.AddRange(user.Friends);
@@ -149,8 +154,8 @@ namespace StubServer
                         if (a.Online && a != user)
                             listed.Add(a.UserNo);
                 }
-                // No one listed: no list at all (the client's "no friends" branch).
-                if (listed.Count == 0)
+                // No one listed: no list at all (the client's "no friends" branch); a removal lists the rest.
+                if (listed.Count == 0 && removed == null)
                     return "{\"proc_stat\":0}";
                 return "{\"proc_stat\":0,\"BUDDY_RETURN\":[" + string.Join(",", listed.ConvertAll(no => "{\"m_lusn\":" + no + "}")) + "]}";
             };
@@ -211,10 +216,41 @@ namespace StubServer
             };
         }
 
-        // Whether a present of the sender's waits in the receiver's inbox (the inbox lock held).
-        static bool Presented(Account __to, Account __from)
+        // Whether a present (post type 2) or a friend request of the sender's waits in the receiver's
+        // inbox (the inbox lock held).
+        static bool Presented(Account __to, Account __from, int __postType = 2)
         {
-            return __to.Inbox.Exists(g => g.PostType == 2 && g.SenderNo == __from.UserNo);
+            return __to.Inbox.Exists(g => g.PostType == __postType && g.SenderNo == __from.UserNo);
+        }
+
+        // Puts a post of the sender's into the receiver's inbox, unless one of that post type waits there.
+        static bool Send(Account __to, Account __from, int __postType, int __itemType, long __count)
+        {
+            lock (__to.Inbox)
+            {
+                if (Presented(__to, __from, __postType))
+                    return false;
+                int seq = 1;
+                foreach (Gift g in __to.Inbox)
+                    seq = Math.Max(seq, g.Seq + 1);
+                __to.Inbox.Add(new Gift { Seq = seq, PostType = __postType, SenderNo = __from.UserNo, ItemType = __itemType, Count = __count, Sender = __from.Nickname, Title = __from.Nickname });
+            }
+            return true;
+        }
+
+        static bool Friends(Account __user, Account __other)
+        {
+            lock (__user.Friends)
+                return __user.Friends.Contains(__other.UserNo);
+        }
+
+        static void Befriend(Account __user, Account __other)
+        {
+            lock (__user.Friends)
+            {
+                if (!__user.Friends.Contains(__other.UserNo))
+                    __user.Friends.Add(__other.UserNo);
+            }
         }
 
         // The social list's user entries (UserList) of these accounts, as seen by me: level 1, the
@@ -224,14 +260,17 @@ namespace StubServer
             StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"TotalCheeringCount\":0,\"UserList\":[");
             foreach (Account a in __users)
             {
-                bool friend, presented;
+                bool friend, presented, requested;
                 lock (a.Friends)
                     friend = __me != null && a.Friends.Contains(__me.UserNo);
                 lock (a.Inbox)
+                {
                     presented = __me != null && Presented(a, __me);
+                    requested = __me != null && Presented(a, __me, FriendRequest);
+                }
                 sb.Append(a == __users[0] ? "" : ",").Append("{\"USN\":").Append(a.UserNo).Append(",\"ScreenName\":\"").Append(Escape(a.Nickname))
                     .Append("\",\"AvatarUrl\":\"\",\"UserLevel\":1,\"ProfileOpenYN\":1,\"Position\":").Append(a.Online ? 1 : 0).Append(",\"GameType\":0,\"CheeringYN\":")
-                    .Append(presented ? 0 : 1).Append(",\"SendLeftTime\":").Append(presented ? 86400 : 0).Append(",\"FriendInviteCheck\":").Append(friend ? 2 : 0).Append("}");
+                    .Append(presented ? 0 : 1).Append(",\"SendLeftTime\":").Append(presented ? 86400 : 0).Append(",\"FriendInviteCheck\":").Append(friend ? 2 : requested ? 1 : 0).Append("}");
             }
             return sb.Append("]}").ToString();
         }
