@@ -64,7 +64,9 @@ public class JobsFTests
                 dynamic friend = run.Server.FindAccount("player2");
                 run.Server.FindAccount("player1").Friends.Add(1002);
                 friend.Friends.Add(1001);
-                run.Find("BottomController").OnClick_btnSocial();
+                dynamic menu = run.Find("SubMenu");
+                run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+                run.Press(ProgramRun.Field(menu, "_btnSocial"));
                 Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
                 string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
                 Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
@@ -76,10 +78,17 @@ public class JobsFTests
                 Assert.Equal(1, (int)rows.childCount);
                 Assert.Equal(0, (int)row.GetInfo().iStateLogin);
                 // A present of chips: the friend's inbox holds it, from the user.
-                row.OnClick_PresentChip();
+                dynamic send = ProgramRun.Field(row, "btn_sendChip");
+                Assert.True(run.Run(() => (int)send.onClick.Count > 0, 10));
+                run.Click(send);
                 Assert.True(run.RunUntilServerSaw("api_UserInboxSend_Set.asp?BoxType=2&PostType=2&USN=1002&SendUSN=1001", 100));
                 Assert.True(run.Run(() => (int)friend.Inbox.Count == 2, 100));
                 Assert.Equal(1001, (int)friend.Inbox[1].SenderNo);
+                // The row's friend button removes the friend: no friend of either, the row gone.
+                run.Click(ProgramRun.Field(row, "btn_friendFunc"));
+                Assert.True(run.RunUntilServerSaw("method=BUMsgSC_BuddyUserDelAns", 100));
+                Assert.True(run.Run(() => !(bool)friend.Friends.Contains(1001) && (int)rows.childCount == 0, 100));
+                Assert.Equal(0, (int)run.Server.FindAccount("player1").Friends.Count);
             }
         }
         finally
