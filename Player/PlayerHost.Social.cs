@@ -18,6 +18,8 @@ public partial class PlayerHost
         ((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnArena")).SetActive(false);
         lobby._goProcess.gameObject.SetActive(true);
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
+        BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);
+        BuildReport(popups._reportPopup as ReportPopup);
         BuildSocialList(popups._socialPopup as SocialPopup);
         BuildInbox(popups._inboxPopup as InBoxPopup);
         BuildOptions(popups._optionPopup as OptionPopup);
@@ -62,6 +64,38 @@ public partial class PlayerHost
     {
         LabelsUnder(__popup, "_lbl_GamePlayCount", "_objGamePlayCountRoot", 4);
         LabelsUnder(__popup, "_lbl_Fold", "_objFoldRoot", 4);
+        ((UIButton)FieldOf(__popup, "_btn_Report")).onClick.Add(new EventDelegate(__popup, "OnClickReport"));
+    }
+
+    // The profile's config panel: an avatar row is picked by its toggle (on its background, which
+    // takes the press), one of the list at a time; the status input holds 20 characters, its counter
+    // follows each change.
+    static void BuildProfileConfig(ProfileConfigPanel __panel)
+    {
+        item_Avatar row = (item_Avatar)FieldOf(__panel, "_ref_item_Avatar");
+        UIToggle pick = row._sprBG.gameObject.AddComponent<UIToggle>();
+        pick.group = 1;
+        pick.onChange.Add(new EventDelegate(row, "OnToggle"));
+        UIInput status = (UIInput)FieldOf(__panel, "_input_TodaySay");
+        status.characterLimit = 20;
+        status.onChange.Add(new EventDelegate(__panel, "OnChagneInputTodaySay"));
+    }
+
+    // The report popup: the category button slides out the category list, whose items (as
+    // OnClickCategorizeItem knows them by name) are toggles of one group; the submit button.
+    static readonly string[] ReportCategories = { "item_Chat", "item_UserName", "item_ProfilePictures", "item_Cheating", "item_Other" };
+
+    static void BuildReport(ReportPopup __popup)
+    {
+        GameObject main = (GameObject)FieldOf(__popup, "_goMainView");
+        PartOf<UIButton>(main, "btnCategorize").onClick.Add(new EventDelegate(__popup, "OnClickCategorize"));
+        PartOf<UIButton>(main, "btnSubmit").onClick.Add(new EventDelegate(__popup, "OnClickSubmit"));
+        foreach (string name in ReportCategories)
+        {
+            UIToggle item = PartOf<UIToggle>((GameObject)FieldOf(__popup, "_goCategorize"), name);
+            item.group = 2;
+            item.onChange.Add(new EventDelegate(__popup, "OnClickCategorizeItem"));
+        }
     }
 
     // The friend tab's list shows, and its row prefab holds the row script.

@@ -278,7 +278,7 @@ public class JobsFTests
             {
                 run.StartInLobby();
                 run.Server.FindAccount("player2").ArenaPoints = 9000L;
-                run.Find("TopController").OnClick_Arena();
+                run.Press(run.Find("View_Bottom").btnArena.transform.GetChild(0));
                 dynamic main = null;
                 Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_btnRank") != null, 100));
                 run.Click(ProgramRun.Field(main, "_btnRank"));
@@ -291,16 +291,23 @@ public class JobsFTests
                 Assert.Equal(1002, BitConverter.ToInt32(Packet(run, 20485, 24585), 10));
                 foreach (dynamic count in (Array)ProgramRun.Field(box, "_lbl_GamePlayCount"))
                     Assert.Equal("0", (string)count.text);
-                // Reported with a comment.
-                box.OnClickReport();
+                // Reported for cheating (picked from the category list), with a comment: the account keeps it.
+                run.Click(ProgramRun.Field(box, "_btn_Report"));
                 dynamic report = null;
                 Assert.True(run.Run(() => (report = run.Find("ReportPopup")) != null, 30));
+                run.Run(() => false, 2);
                 ProgramRun.Field(report, "_inputContents").value = "rude chat";
-                report.OnClickSubmit();
+                dynamic form = ProgramRun.Field(report, "_goMainView").transform;
+                run.Click(form.Find("btnCategorize"));
+                run.Click(ProgramRun.Field(report, "_goCategorize").transform.Find("item_Cheating"));
+                run.Click(form.Find("btnSubmit"));
                 Assert.True(run.RunUntilServerSaw("badUserReport.asp", 100));
                 Assert.Contains("plaintiffUsn=1001", Seen(run, "badUserReport.asp"));
                 Assert.Contains("defendantUsn=1002", Seen(run, "badUserReport.asp"));
+                Assert.Contains("reportType=4", Seen(run, "badUserReport.asp"));
                 Assert.Contains("reportComment=rude+chat", Seen(run, "badUserReport.asp"));
+                Assert.True(run.Run(() => (int)run.Server.FindAccount("player2").Reports.Count == 1, 30));
+                Assert.Equal("1001:4:rude chat", (string)run.Server.FindAccount("player2").Reports[0]);
             }
         }
         finally

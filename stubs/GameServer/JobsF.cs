@@ -205,6 +205,36 @@ namespace StubServer
                     + query.Host.WebUrl + "/cdn/avatar/" + Uri.EscapeDataString(code) + ".png\",\"AvatarDate\":0}")) + "]}";
             };
 
+            // The avatar worn (mall/api_UserAvatar_set.asp: USN, AvatarCode), one the account owns or its
+            // Facebook picture; 11 for another.
+            GameServerHost.WebAnswers["api_useravatar_set.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                string code = query.GetValueOrDefault("AvatarCode", "");
+                bool owned;
+                if (user == null)
+                    return "{\"ReturnCode\":11}";
+                lock (user.Avatars)
+                    owned = code == "Facebook" || user.Avatars.Contains(code);
+                if (!owned)
+                    return "{\"ReturnCode\":11}";
+                user.Avatar = code;
+                return "{\"ReturnCode\":0}";
+            };
+
+            // A report (badUserReport.asp, a form: plaintiffUsn with its login token, defendantUsn,
+            // reportType, reportComment), kept on the reported account; proc_stat 12 for a wrong token or
+            // an unknown account.
+            GameServerHost.WebAnswers["baduserreport.asp"] = query =>
+            {
+                Account user = query.User("plaintiffUsn"), reported = query.User("defendantUsn");
+                if (user == null || reported == null || user.LoginToken != query.GetValueOrDefault("plaintiffLoginToken"))
+                    return "{\"proc_stat\":12}";
+                lock (reported.Reports)
+                    reported.Reports.Add(user.UserNo + ":" + query.GetValueOrDefault("reportType") + ":" + query.GetValueOrDefault("reportComment"));
+                return "{\"proc_stat\":0}";
+            };
+
             // The profile's status text (USN, Thinking), kept for the account.
             GameServerHost.WebAnswers["api_todaythinking_set.asp"] = query =>
             {

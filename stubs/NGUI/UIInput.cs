@@ -10,6 +10,7 @@ public class UIInput : MonoBehaviour
 	[PrefabPart] public UILabel label;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
+	public int characterLimit;
 
 	protected string mValue = "";
 	protected string mDefaultText;
@@ -52,6 +53,7 @@ public class UIInput : MonoBehaviour
 	public void Set(string value, bool notify = true)
 	{
 		if (value == null) value = "";
+		if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
 		if (mValue == value) return;
 		if (mDefaultText == null) mDefaultText = label != null ? label.text : "";
 		mValue = value;
