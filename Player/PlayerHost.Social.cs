@@ -67,12 +67,14 @@ public partial class PlayerHost
         ((UIButton)FieldOf(__popup, "_btn_Report")).onClick.Add(new EventDelegate(__popup, "OnClickReport"));
     }
 
-    // The profile's config panel: an avatar row is picked by its toggle (on its background, which
-    // takes the press), one of the list at a time; the status input holds 20 characters, its counter
-    // follows each change.
+    // The profile's config panel (shown with the popup, its window slides in when asked for): the avatar row's prefab, a row picked by its toggle (on its
+    // background, which takes the press), one of the list at a time; the status input holds 20
+    // characters, its counter follows each change.
     static void BuildProfileConfig(ProfileConfigPanel __panel)
     {
-        item_Avatar row = (item_Avatar)FieldOf(__panel, "_ref_item_Avatar");
+        item_Avatar row = Prefab("item_Avatar", typeof(item_Avatar)).GetComponent<item_Avatar>();
+        SetField(__panel, "_ref_item_Avatar", row);
+        __panel.gameObject.SetActive(true);
         UIToggle pick = row._sprBG.gameObject.AddComponent<UIToggle>();
         pick.group = 1;
         pick.onChange.Add(new EventDelegate(row, "OnToggle"));

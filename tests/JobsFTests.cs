@@ -32,7 +32,7 @@ public class JobsFTests
             dynamic user = run.Server.FindAccount("player1");
             user.Thinking = "Feeling lucky";
             user.Avatars.Add("A7");
-            run.Find("TopController").OnClick_btnProfile();
+            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
             Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
@@ -45,10 +45,17 @@ public class JobsFTests
             dynamic grid = ProgramRun.Field(popup.profileConfigPanel, "_grid_AvatarList").transform;
             Assert.True(run.Run(() => (int)grid.childCount == 2, 100));
             Assert.True(run.ServerSaw("api_UserAvatarList_get.asp?USN=1001"));
-            ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay").value = "All in tonight";
+            // The owned avatar's row, picked, is worn.
+            run.Click(grid.GetChild(1).GetComponent(run.Type("item_Avatar"))._sprBG);
+            Assert.True(run.RunUntilServerSaw("api_UserAvatar_set.asp?USN=1001&AvatarCode=A7", 100));
+            Assert.True(run.Run(() => (string)user.Avatar == "A7", 100));
+            // The status input keeps 20 characters and counts them.
+            dynamic input = ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay");
+            input.value = "All in tonight, and then some";
+            Assert.Equal("20/20", (string)ProgramRun.Field(popup.profileConfigPanel, "_lblTodayTextByte").text);
             run.Click(popup.btnConfig);
-            Assert.True(run.Run(() => (string)user.Thinking == "All in tonight", 100));
-            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "All in tonight", 100));
+            Assert.True(run.Run(() => (string)user.Thinking == "All in tonight, and ", 100));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "All in tonight, and ", 100));
         }
     }
 
