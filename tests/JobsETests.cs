@@ -265,8 +265,11 @@ public class JobsETests
                 dynamic user = run.Server.FindAccount("player1");
                 user.LeaguePoints = 300L;
                 user.LeaguePrize = 25000L;
+                user.LeaguePrePlace = 3;
+                user.LeaguePrePoints = 450L;
                 run.Server.FindAccount("player2").LeaguePoints = 900L;
-                Controller(run, "BottomController").OnClick_LeagueRanking();
+                dynamic button = run.Find("View_Bottom").btnLeagueRanking.transform.GetChild(0);
+                run.Press(button);
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 // Last season's prize waits: the notice shows it, and a tap takes it.
@@ -274,6 +277,9 @@ public class JobsETests
                 Assert.True((bool)notice.gameObject.activeSelf);
                 Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(25000L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false, true, true),
                     (string)notice.lbl_Prize.text);
+                // Last season's place and points, as the account holds them.
+                Assert.Equal((string)run.Static("GameManager", "Instance").GetOrdinalSuffix(3), (string)notice.lbl_Rank.text);
+                Assert.Equal(string.Format(StringPackText(run, "STRING_LEAGUE_POINTS"), 450L), (string)notice.lbl_Pts.text);
                 Assert.True(run.Run(() => (int)notice.btn_Tap.onClick.Count > 0, 10));
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => (long)user.Money == 1025000L && (bool)ProgramRun.Field(notice, "isPlaced"), 100));
@@ -281,7 +287,7 @@ public class JobsETests
                 // The next time, the league: second of the grade's two accounts.
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => Popup(run, "RANKING_POPUP") == null, 100));
-                Controller(run, "BottomController").OnClick_LeagueRanking();
+                run.Press(button);
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 dynamic main = popup.view_RankingMain;
                 Assert.True((bool)main.gameObject.activeSelf);

@@ -46,9 +46,12 @@ namespace StubServer
         public readonly List<Gift> Inbox = new List<Gift>();
         // Friends, by user number.
         public readonly List<int> Friends = new List<int>();
-        // League: grade (1 lowest to 5), this season's points, last season's prize not yet taken.
+        // League: grade (1 lowest to 5), this season's points, last season's place (0 none) and points,
+        // and its prize not yet taken.
         public byte LeagueGrade = 1;
         public long LeaguePoints;
+        public int LeaguePrePlace;
+        public long LeaguePrePoints;
         public long LeaguePrize;
         // This month's arena points.
         public long ArenaPoints;

@@ -252,7 +252,7 @@ namespace StubServer
                 StringBuilder sb = new StringBuilder("{\"ReturnCode\":").Append(user.LeagueGrade == 0 ? 12 : 0).Append(",\"RankingStatus\":1,\"DateSeq\":1,\"StartDate\":\"").Append(start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
                     .Append("\",\"EndDate\":\"").Append(start.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("\",\"MyScreenName\":\"").Append(user.Nickname)
                     .Append("\",\"RankGrade\":").Append(user.LeagueGrade).Append(",\"GroupIndex\":1,\"MyRanking\":").Append(group.IndexOf(user) + 1).Append(",\"MyWinPoint\":").Append(user.LeaguePoints)
-                    .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":1,\"PreWinPoint\":0,\"PrePrize\":").Append(user.LeaguePrize)
+                    .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":").Append(user.LeaguePrePlace).Append(",\"PreWinPoint\":").Append(user.LeaguePrePoints).Append(",\"PrePrize\":").Append(user.LeaguePrize)
                     .Append(",\"PrizeReceiveYN\":").Append(user.LeaguePrize > 0 ? 0 : 1).Append(",\"ListCount\":").Append(group.Count).Append(",\"RankingList\":[");
                 for (int i = 0; i < group.Count; i++)
                     sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(group[i].Nickname)
@@ -387,13 +387,12 @@ namespace StubServer
             return group;
         }
 
-        // Last season's grade, place, points and prize (the stand-in keeps only the prize): the grade
-        // kept, first with no points.
+        // Last season's grade (the grade kept), place, points and prize, as the account holds them.
         static void LeaguePreSeason(ArrayList __body, Account __user)
         {
             __body.Add(__user.LeagueGrade);
-            __body.AddRange(BitConverter.GetBytes(1));
-            __body.AddRange(BitConverter.GetBytes(0L));
+            __body.AddRange(BitConverter.GetBytes(__user.LeaguePrePlace));
+            __body.AddRange(BitConverter.GetBytes(__user.LeaguePrePoints));
             __body.AddRange(BitConverter.GetBytes(__user.LeaguePrize));
         }
 
