@@ -373,10 +373,18 @@ public class JobsETests
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_MobilePromotionBanner_get.asp?Position=1&Lang="));
+            // The lobby's process object asked for the game-mark users at its start.
+            Assert.True(run.ServerSaw("GameMarkUserList.asp"));
             dynamic banner = null;
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));
             Assert.Equal(8, (int)ProgramRun.Field(banner, "_iEventNo"));
-            banner.OnOnDayClose();
+            // Its picture loads from the server's address; its web link is an address there too.
+            Assert.True(run.RunUntilServerSaw("/banner/EN/event.png", 100));
+            Assert.True(run.Run(() => banner._texImg.mainTexture != null, 100));
+            Assert.StartsWith("http://127.0.0.1:", (string)ProgramRun.Field(banner, "_strContent"));
+            // "Not today" closes it and remembers the day.
+            Assert.True(run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose")).GetComponent("UIEventTrigger") != null, 30));
+            run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose"));
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)ProgramRun.Field(banner, "_iEventNo") == 7, 100));
             MethodInfo getInt = run.EngineType("PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
             Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));

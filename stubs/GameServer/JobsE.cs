@@ -351,7 +351,8 @@ namespace StubServer
             };
 
             // Promotion banners of a position (ProcessLobby.ApiOpeningPopup asks Position=1): two opening
-            // banners, images named by the asked language.
+            // banners, their images on this web server named by the asked language; the web link's (type 1)
+            // page there too.
             GameServerHost.WebAnswers["api_mobilepromotionbanner_get.asp"] = query =>
             {
                 string position, lang;
@@ -359,9 +360,10 @@ namespace StubServer
                 query.TryGetValue("Lang", out lang);
                 if (position != "1")
                     return "{\"Result\":0,\"TotalCount\":0,\"Banner\":[]}";
+                string banners = query.Host.WebUrl + "/banner/";
                 return "{\"Result\":0,\"TotalCount\":2,\"Banner\":["
-                    + "{\"BannerSeq\":7,\"BannerImage\":\"banner/" + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
-                    + "{\"BannerSeq\":8,\"BannerImage\":\"banner/" + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"event\",\"SortNum\":5}]}";
+                    + "{\"BannerSeq\":7,\"BannerImage\":\"" + banners + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
+                    + "{\"BannerSeq\":8,\"BannerImage\":\"" + banners + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"" + banners + "event.htm\",\"SortNum\":5}]}";
             };
         }
 
