@@ -20,6 +20,10 @@ public partial class PlayerHost
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
         BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);
         BuildReport(popups._reportPopup as ReportPopup);
+        // The event game's reward popup: its prize label shown, its collect button (the sprite that fades in).
+        ((MonoBehaviour)FieldOf(popups._royalHoldem_RewardPopup, "_lblChips")).gameObject.SetActive(true);
+        UISprite collect = (UISprite)FieldOf(popups._royalHoldem_RewardPopup, "_sprClearColorOnStart");
+        collect.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(popups._royalHoldem_RewardPopup, "OnClick_Collect"));
         BuildSocialList(popups._socialPopup as SocialPopup);
         BuildInbox(popups._inboxPopup as InBoxPopup);
         BuildOptions(popups._optionPopup as OptionPopup);

@@ -352,17 +352,39 @@ public class JobsETests
     }
 
     [Fact]
-    public void J44_LobbyKeepsTheRunningRoyalHoldemEvent()
+    public void J44_LobbyKeepsTheRunningRoyalHoldemEventAndItsRewardComes()
     {
         using (var run = new ProgramRun())
         {
-            run.StartInLobby();
+            // The account placed second in the event's last ranking, with a prize of 200,000.
+            StartInLobby(run, 0, () =>
+            {
+                run.Server.FindAccount("player1").EventPlace = 2;
+                run.Server.FindAccount("player1").EventPrize = 200000L;
+            });
             Assert.True(run.RunUntilServerSaw("packet 20482/12301"));
             object[] args = { Enum.Parse(run.Type("EventGameDefine+E_GameType"), "ROYAL_HOLDEM"), false };
             dynamic game = null;
             Assert.True(run.Run(() => (game = run.Type("EventGameManager").GetMethod("TryGetEventGame").Invoke((object)run.Find("EventGameManager"), args)) != null, 100));
             Assert.Equal("Royal Holdem", (string)game.szGameName);
             Assert.Equal(5000000L, (long)game.n64TotalRankingPrizeChips);
+            // The reward comes: its popup shows the place and the prize, paid to the chips, and its
+            // collect button closes it.
+            dynamic reward = null;
+            // (It comes in the start-up order, after the opening banners, which the user closes.)
+            for (int i = 0; i < 3 && !run.Run(() => (reward = Popup(run, "ROYALHOLDEM_REWARD_POPUP")) != null, 300); i++)
+            {
+                dynamic banner = Popup(run, "OPEN_BANNER_POPUP");
+                if (banner != null && run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnClose")).GetComponent("UIEventTrigger") != null, 30))
+                    run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnClose"));
+            }
+            Assert.NotNull(reward);
+            Assert.True(run.Run(() => (long)ProgramRun.Field(reward, "_lblRank").Value == 2L, 100));
+            long shown = (long)run.Static("GameManager", "Instance").GetGameMoney(200000L);
+            Assert.True(run.Run(() => (long)ProgramRun.Field(reward, "_lblChips").Value == shown, 100));
+            Assert.Equal(1200000L, (long)run.Server.FindAccount("player1").Money);
+            run.Click(ProgramRun.Field(reward, "_sprClearColorOnStart"));
+            Assert.True(run.Run(() => Popup(run, "ROYALHOLDEM_REWARD_POPUP") == null, 100));
         }
     }
 

@@ -55,6 +55,9 @@ namespace StubServer
         public long LeaguePrize;
         // This month's arena points.
         public long ArenaPoints;
+        // The event game's last ranking: the account's place and its prize, not yet told.
+        public int EventPlace;
+        public long EventPrize;
         // Table play: hands played and won (0 Hold'em, 1 Omaha), the largest pot won, and the
         // actions taken (raise, call, fold, check).
         public readonly int[] Hands = new int[2];

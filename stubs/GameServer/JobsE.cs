@@ -332,9 +332,18 @@ namespace StubServer
             };
 
             // LMCS_EventGameNoticeReq -> LMSC_EventGameNoticeRes: a Royal Hold'em event (type 1) running
-            // (status 1) until the day ends, no prize of the user's to open.
+            // (status 1) until the day ends; the prize of the account's place in its last ranking opened
+            // (bPrizeOpenYN 1) and paid to the chips as it is told, once.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMCS_EVENT_GAME_INFO_REQ_TAG)] = (session, pk) =>
             {
+                Account user = session.User;
+                long prize;
+                lock (user)
+                {
+                    prize = user.EventPrize;
+                    user.Money += prize;
+                    user.EventPrize = 0;
+                }
                 ArrayList body = new ArrayList();
                 body.Add((byte)1);                                                      // bGameStatus
                 body.Add((byte)1);                                                      // bGameType
@@ -343,10 +352,10 @@ namespace StubServer
                 HS_PK_HEADER.WriteASCIIArray(body, "Royal Holdem", 41);
                 body.AddRange(BitConverter.GetBytes(5000000L));                         // n64TotalRankingPrizeChips
                 body.AddRange(BitConverter.GetBytes(3600));                             // nRankingResetTime
-                body.Add((byte)0);                                                      // bPrizeOpenYN
-                body.Add((byte)0);                                                      // bPrizeGameType
-                body.AddRange(BitConverter.GetBytes(0));                                // nPrizeRankingNo
-                body.AddRange(BitConverter.GetBytes(0L));                               // n64PrizeChips
+                body.Add((byte)(prize > 0 ? 1 : 0));                                    // bPrizeOpenYN
+                body.Add((byte)1);                                                      // bPrizeGameType
+                body.AddRange(BitConverter.GetBytes(prize > 0 ? user.EventPlace : 0));  // nPrizeRankingNo
+                body.AddRange(BitConverter.GetBytes(prize));                            // n64PrizeChips
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_EVENT_GAME_INFO_RES_TAG, body);
             };
 
