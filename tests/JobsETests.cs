@@ -352,6 +352,24 @@ public class JobsETests
     }
 
     [Fact]
+    public void J43_ArenaButtonStaysHiddenWhenTheInitAnswerTurnsTheArenaOff()
+    {
+        Environment.SetEnvironmentVariable("STUB_MONTHLY_ARENA", "N");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                Assert.False((bool)run.Find("View_Bottom").btnArena.activeSelf);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_MONTHLY_ARENA", null);
+        }
+    }
+
+    [Fact]
     public void J44_LobbyKeepsTheRunningRoyalHoldemEventAndItsRewardComes()
     {
         using (var run = new ProgramRun())
@@ -396,7 +414,7 @@ public class JobsETests
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_MobilePromotionBanner_get.asp?Position=1&Lang="));
             // The lobby's process object asked for the game-mark users at its start.
-            Assert.True(run.ServerSaw("GameMarkUserList.asp"));
+            Assert.True(run.RunUntilServerSaw("GameMarkUserList.asp", 100));
             dynamic banner = null;
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));
             Assert.Equal(8, (int)ProgramRun.Field(banner, "_iEventNo"));

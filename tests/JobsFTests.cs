@@ -376,7 +376,7 @@ public class JobsFTests
             }
             Assert.NotNull(popup);
             Assert.False((bool)quitting.GetValue(null));
-            popup.OnOkButton();
+            run.Click(popup.goButtons[0]);
             Assert.True((bool)quitting.GetValue(null));
         }
     }
