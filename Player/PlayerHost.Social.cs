@@ -124,7 +124,7 @@ public partial class PlayerHost
         while (gift.transform.childCount > 0)
             gift.transform.GetChild(0).SetParent(beside.transform, false);
         PartOf<UIButton>(beside, "btnCollectAll").onClick.Add(new EventDelegate(gift, "OnClickDeleteAll"));
-        itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage)).GetComponent(typeof(itemMessage));
+        itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage), typeof(UIWidget)).GetComponent(typeof(itemMessage));
         row._arrOjbectType = new GameObject[MessageTypes.Length];
         for (int i = 0; i < row._arrOjbectType.Length; i++)
         {
