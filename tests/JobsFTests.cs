@@ -107,7 +107,7 @@ public class JobsFTests
     [Fact]
     public void J48_GiftTabListsTheAccountsGiftsCollectsOneAndThenTheRest()
     {
-        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3");
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3,player4:secret4");
         try
         {
             using (var run = new ProgramRun())
@@ -116,8 +116,8 @@ public class JobsFTests
                 dynamic user = run.Server.FindAccount("player1"), friend = run.Server.FindAccount("player2");
                 user.Friends.Add(1002);
                 friend.Friends.Add(1001);
-                // Beside the operator's welcome gift (10,000), a friend's present of 5,000 and player3's
-                // friend request.
+                // Beside the operator's welcome gift (10,000), a friend's present of 5,000 and the friend
+                // requests of player3 and player4.
                 Type post = ((object)user.Inbox[0]).GetType();
                 dynamic present = Activator.CreateInstance(post);
                 present.Seq = 2;
@@ -127,19 +127,22 @@ public class JobsFTests
                 present.Sender = "player2";
                 present.Title = "player2";
                 user.Inbox.Add(present);
-                dynamic request = Activator.CreateInstance(post);
-                request.Seq = 3;
-                request.PostType = -8;
-                request.SenderNo = 1003;
-                request.ItemType = -1;
-                request.Sender = "player3";
-                request.Title = "player3";
-                user.Inbox.Add(request);
+                for (int i = 3; i <= 4; i++)
+                {
+                    dynamic request = Activator.CreateInstance(post);
+                    request.Seq = i;
+                    request.PostType = -8;
+                    request.SenderNo = 1000 + i;
+                    request.ItemType = -1;
+                    request.Sender = "player" + i;
+                    request.Title = "player" + i;
+                    user.Inbox.Add(request);
+                }
                 dynamic menu = run.Find("SubMenu");
                 run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
                 run.Press(ProgramRun.Field(menu, "_btnInbox"));
                 dynamic gift = null;
-                Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "3", 300));
+                Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "4", 300));
                 Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
                 // The friend request shows the invite layout; its accept makes both friends.
                 dynamic row = gift.transform.GetChild(2).GetComponent(run.Type("itemMessage"));
@@ -147,6 +150,13 @@ public class JobsFTests
                 run.Click(row.transform.Find("typeInviteFriend/sprAccept"));
                 Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=3&SetMode=1", 100));
                 Assert.True(run.Run(() => user.Friends.Contains(1003) && run.Server.FindAccount("player3").Friends.Contains(1001), 100));
+                // The other's refusal drops it: no friends.
+                row = gift.transform.GetChild(3).GetComponent(run.Type("itemMessage"));
+                run.Click(row.transform.Find("typeInviteFriend/sprRefusal"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=4&SetMode=2", 100));
+                Assert.True(run.Run(() => (int)user.Inbox.Count == 2, 100));
+                Assert.False((bool)user.Friends.Contains(1004));
+                Assert.Equal(0, (int)run.Server.FindAccount("player4").Friends.Count);
                 // The friend's present shows the gift layout with its title; collecting it credits it, sends
                 // one back and the list shrinks.
                 row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
