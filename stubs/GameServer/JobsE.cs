@@ -162,7 +162,7 @@ namespace StubServer
                 StringBuilder sb = new StringBuilder("{\"ReturnCode\":").Append(user.LeagueGrade == 0 ? 12 : 0).Append(",\"RankingStatus\":1,\"DateSeq\":1,\"StartDate\":\"").Append(start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
                     .Append("\",\"EndDate\":\"").Append(start.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("\",\"MyScreenName\":\"").Append(user.Nickname)
                     .Append("\",\"RankGrade\":").Append(user.LeagueGrade).Append(",\"GroupIndex\":1,\"MyRanking\":").Append(group.IndexOf(user) + 1).Append(",\"MyWinPoint\":").Append(user.LeaguePoints)
-                    .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":1,\"PreWinPoint\":0,\"PrePrize\":").Append(user.LeaguePrize)
+                    .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":").Append(user.LeaguePrePlace).Append(",\"PreWinPoint\":").Append(user.LeaguePrePoints).Append(",\"PrePrize\":").Append(user.LeaguePrize)
                     .Append(",\"PrizeReceiveYN\":").Append(user.LeaguePrize > 0 ? 0 : 1).Append(",\"ListCount\":").Append(group.Count).Append(",\"RankingList\":[");
                 for (int i = 0; i < group.Count; i++)
                     sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(group[i].Nickname)
@@ -242,9 +242,18 @@ namespace StubServer
             };
 
             // LMCS_EventGameNoticeReq -> LMSC_EventGameNoticeRes: a Royal Hold'em event (type 1) running
-            // (status 1) until the day ends, no prize of the user's to open.
+            // (status 1) until the day ends; the prize of the account's place in its last ranking opened
+            // (bPrizeOpenYN 1) and paid to the chips as it is told, once.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMCS_EVENT_GAME_INFO_REQ_TAG)] = (session, pk) =>
             {
+                Account user = session.User;
+                long prize;
+                lock (user)
+                {
+                    prize = user.EventPrize;
+                    user.Money += prize;
+                    user.EventPrize = 0;
+                }
                 ArrayList body = new ArrayList();
                 body.Add((byte)1);                                                      // bGameStatus
                 body.Add((byte)1);                                                      // bGameType
@@ -253,15 +262,16 @@ namespace StubServer
                 HS_PK_HEADER.WriteASCIIArray(body, "Royal Holdem", 41);
                 body.AddRange(BitConverter.GetBytes(5000000L));                         // n64TotalRankingPrizeChips
                 body.AddRange(BitConverter.GetBytes(3600));                             // nRankingResetTime
-                body.Add((byte)0);                                                      // bPrizeOpenYN
-                body.Add((byte)0);                                                      // bPrizeGameType
-                body.AddRange(BitConverter.GetBytes(0));                                // nPrizeRankingNo
-                body.AddRange(BitConverter.GetBytes(0L));                               // n64PrizeChips
+                body.Add((byte)(prize > 0 ? 1 : 0));                                    // bPrizeOpenYN
+                body.Add((byte)1);                                                      // bPrizeGameType
+                body.AddRange(BitConverter.GetBytes(prize > 0 ? user.EventPlace : 0));  // nPrizeRankingNo
+                body.AddRange(BitConverter.GetBytes(prize));                            // n64PrizeChips
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_EVENT_GAME_INFO_RES_TAG, body);
             };
 
             // Promotion banners of a position (ProcessLobby.ApiOpeningPopup asks Position=1): two opening
-            // banners, images named by the asked language.
+            // banners, their images on this web server named by the asked language; the web link's (type 1)
+            // page there too.
             GameServerHost.WebAnswers["api_mobilepromotionbanner_get.asp"] = query =>
             {
                 string position, lang;
@@ -269,9 +279,10 @@ namespace StubServer
                 query.TryGetValue("Lang", out lang);
                 if (position != "1")
                     return "{\"Result\":0,\"TotalCount\":0,\"Banner\":[]}";
+                string banners = query.Host.WebUrl + "/banner/";
                 return "{\"Result\":0,\"TotalCount\":2,\"Banner\":["
-                    + "{\"BannerSeq\":7,\"BannerImage\":\"banner/" + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
-                    + "{\"BannerSeq\":8,\"BannerImage\":\"banner/" + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"event\",\"SortNum\":5}]}";
+                    + "{\"BannerSeq\":7,\"BannerImage\":\"" + banners + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
+                    + "{\"BannerSeq\":8,\"BannerImage\":\"" + banners + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"" + banners + "event.htm\",\"SortNum\":5}]}";
             };
         }
 
@@ -297,13 +308,12 @@ namespace StubServer
             return group;
         }
 
-        // Last season's grade, place, points and prize (the stand-in keeps only the prize): the grade
-        // kept, first with no points.
+        // Last season's grade (the grade kept), place, points and prize, as the account holds them.
         static void LeaguePreSeason(ArrayList __body, Account __user)
         {
             __body.Add(__user.LeagueGrade);
-            __body.AddRange(BitConverter.GetBytes(1));
-            __body.AddRange(BitConverter.GetBytes(0L));
+            __body.AddRange(BitConverter.GetBytes(__user.LeaguePrePlace));
+            __body.AddRange(BitConverter.GetBytes(__user.LeaguePrePoints));
             __body.AddRange(BitConverter.GetBytes(__user.LeaguePrize));
         }
 
