@@ -1,5 +1,6 @@
 // MainScene's part for the competition and social jobs (J42-J52): what the ranking, arena, profile,
-// social, inbox and option popups' prefabs hold beyond the blank placeholders.
+// report, event reward, social, inbox and option popups' prefabs and the lobby's arena button and
+// process object hold beyond the blank placeholders.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -71,9 +72,9 @@ public partial class PlayerHost
         ((UIButton)FieldOf(__popup, "_btn_Report")).onClick.Add(new EventDelegate(__popup, "OnClickReport"));
     }
 
-    // The profile's config panel (shown with the popup, its window slides in when asked for): the avatar row's prefab, a row picked by its toggle (on its
-    // background, which takes the press), one of the list at a time; the status input holds 20
-    // characters, its counter follows each change.
+    // The profile's config panel (shown with the popup, its window slides in when asked for): the
+    // avatar row's prefab, a row picked by its toggle (on its background, which takes the press), one
+    // of the list at a time; the status input holds 20 characters, its counter follows each change.
     static void BuildProfileConfig(ProfileConfigPanel __panel)
     {
         item_Avatar row = Prefab("item_Avatar", typeof(item_Avatar)).GetComponent<item_Avatar>();
