@@ -169,6 +169,43 @@ public class JobsCTests
         }
     }
 
+    // J24, short of chips: with 30,000 the popup's higher Hold'em stake (seed 500, 40,000 to sit,
+    // option 102) offers chips instead of the start; saved, quick play asks for chips and joins no table.
+    [Fact]
+    public void J24_QuickPlayShortOfChipsJoinsNoTable()
+    {
+        Environment.SetEnvironmentVariable("STUB_MONEY", "30000");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                StartWithTableOptions(run);
+                Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
+                    .Any(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059 && p[10] == 1), 100));
+                run.Run(() => false, 10);
+                Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay"));
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
+                run.Run(() => false, 3);
+                popup.sliderUI.value = 0.2f;                               // the slider dragged to its second step
+                Assert.Equal(102, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+                Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
+                Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay"));
+                dynamic message = null;
+                Assert.True(run.Run(() => (message = run.Find("CommonPopup")) != null, 60));
+                Assert.Equal("STRING_TN_MONEY", (string)message.lblMessage.text);
+                run.Run(() => false, 30);
+                Assert.False(run.ServerSaw("packet 20490/45061"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_MONEY", null);
+        }
+    }
+
     // J25: no lobby list shows an OFC table (the client's filters keep kind 6 out); the ticket list
     // lists what a ticket pays for. With an OFC ticket (20000) given, its row's tournament list shows
     // the OFC tournament; its join and the confirm register by the ticket (spent), and the start

@@ -185,6 +185,10 @@ public class JobsDTests
                     return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
                 }, 400));
                 Assert.True(run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 30));
+                // The lobby hears the credit: its chip label shows the account's chips (once) with no new visit.
+                dynamic type = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
+                string chips = (string)run.Static("GameManager", "Instance").ToStringMoney(2000000L + 5000, type, true, false, true);
+                Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == chips, 100));
                 run.Find("PopupManager").CloseAllPopup(false);
 
                 run.Find("SubMenu").OnClick_btnCheck();

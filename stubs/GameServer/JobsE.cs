@@ -266,14 +266,19 @@ namespace StubServer
             {
                 Account user = session.User;
                 ArrayList body = new ArrayList();
+                long prize;
                 lock (user)
                 {
                     body.Add((byte)(user.LeaguePrize > 0 ? 0 : 11));
                     LeaguePreSeason(body, user);
+                    prize = user.LeaguePrize;
                     user.Money += user.LeaguePrize;
                     user.LeaguePrize = 0;
                 }
                 session.Send(FPPacket_LSMC.HPD_LEAGUE_RANKING, FPPacket_LSMC.LMSC_LEAGUE_RANKING_REWARD_RES_TAG, body);
+                // The client asks for nothing after the prize: the lobby sends the account.
+                if (prize > 0)
+                    Table.SendAccount(session, user, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
             };
 
             // LMCS_MonthlyArenaInfoReq -> LMSC_MonthlyArenaInfoRes: the arena running since an hour, until

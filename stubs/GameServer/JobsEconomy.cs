@@ -71,7 +71,7 @@ namespace StubServer
         }
 
         // The user a segment-style call names by its first segment.
-        static Account SegmentUser(WebQuery __query)
+        internal static Account SegmentUser(WebQuery __query)
         {
             int usn;
             return __query.Segments.Length > 0 && int.TryParse(__query.Segments[0], out usn) ? __query.Host.FindAccount(usn) : null;

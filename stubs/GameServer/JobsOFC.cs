@@ -85,6 +85,15 @@ namespace StubServer
                 return Tables.Values.FirstOrDefault(t => t._viewers.Contains(__session));
         }
 
+        /// <summary>The account's chips at the seats of the option tables (a tournament's table plays without them).</summary>
+        internal static long InPlay(Account __user)
+        {
+            List<OfcTable> tables;
+            lock (Tables)
+                tables = Tables.Values.ToList();
+            return tables.Where(t => t.Tournament == null).Sum(t => t._seat.Where(s => s != null && s.User == __user).Sum(s => s.Chips));
+        }
+
         /// <summary>The board a user placed at a table (for the tests), or null.</summary>
         public static byte[] BoardOf(GameServerHost __host, int __no, int __userNo)
         {

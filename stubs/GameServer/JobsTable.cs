@@ -253,14 +253,24 @@ namespace StubServer
         /// <summary>The table a connection has joined, if any.</summary>
         public static Table Of(LobbySession __session)
         {
-            lock (Tables)
-            {
-                foreach (Table t in Tables.Values)
-                    lock (t)
-                        if (t._viewers.Contains(__session))
-                            return t;
-            }
+            foreach (Table t in All())
+                lock (t)
+                    if (t._viewers.Contains(__session))
+                        return t;
             return null;
+        }
+
+        // The open tables; no table's lock is taken while Tables is held.
+        static List<Table> All()
+        {
+            lock (Tables)
+                return Tables.Values.ToList();
+        }
+
+        /// <summary>The account's play money: its seats' chips at the tables it bought in at (a tournament's chips are not the account's), and at the OFC tables.</summary>
+        internal static long InPlay(Account __user)
+        {
+            return All().Where(t => t._startChips == 0).Sum(t => t._seat.Where(s => s != null && s.User == __user).Sum(s => s.Chips)) + OfcTable.InPlay(__user);
         }
 
         Seat SeatOf(LobbySession __session)
@@ -446,7 +456,7 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes(JobsE.NextSeqNo(__user)));
             body.AddRange(BitConverter.GetBytes(__user.Money));
             body.AddRange(BitConverter.GetBytes((ushort)__user.Tickets.Values.Sum()));
-            body.AddRange(BitConverter.GetBytes(__user.Money));
+            body.AddRange(BitConverter.GetBytes(InPlay(__user)));
             body.AddRange(BitConverter.GetBytes(0L));
             body.Add((byte)1);
             body.AddRange(BitConverter.GetBytes(0L));

@@ -275,7 +275,7 @@ namespace StubServer
             __body.AddRange(BitConverter.GetBytes(1));                  // nAccountSeqNo
             __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalAccount
             __body.AddRange(BitConverter.GetBytes((ushort)__account.Tickets.Values.Sum()));  // wTicketCount
-            __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalPlayMoney
+            __body.AddRange(BitConverter.GetBytes(Table.InPlay(__account)));  // n64TotalPlayMoney: its chips at tables
             __body.AddRange(BitConverter.GetBytes(0L));                 // n64RakeBack
             __body.Add((byte)1);                                        // bUserLevel
             __body.AddRange(BitConverter.GetBytes(0L));                 // n64FP
