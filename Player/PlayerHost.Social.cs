@@ -12,7 +12,18 @@ public partial class PlayerHost
                 popups = (PopupManager)go.GetComponent(typeof(PopupManager));
         BuildRanking(popups._rankingPopup as RankingPopup);
         BuildArena(popups._monthlyArena as MonthlyArenaPopup);
+        // The bottom view's arena button waits hidden until the lobby finds the arena on; the lobby's
+        // process object (the game-mark user list) runs.
+        LobbyScene lobby = __screens[1].GetComponent<LobbyScene>();
+        ((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnArena")).SetActive(false);
+        lobby._goProcess.gameObject.SetActive(true);
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
+        BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);
+        BuildReport(popups._reportPopup as ReportPopup);
+        // The event game's reward popup: its prize label shown, its collect button (the sprite that fades in).
+        ((MonoBehaviour)FieldOf(popups._royalHoldem_RewardPopup, "_lblChips")).gameObject.SetActive(true);
+        UISprite collect = (UISprite)FieldOf(popups._royalHoldem_RewardPopup, "_sprClearColorOnStart");
+        collect.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(popups._royalHoldem_RewardPopup, "OnClick_Collect"));
         BuildSocialList(popups._socialPopup as SocialPopup);
         BuildInbox(popups._inboxPopup as InBoxPopup);
         BuildOptions(popups._optionPopup as OptionPopup);
@@ -43,9 +54,12 @@ public partial class PlayerHost
         for (int i = 1; i < views.listChildPrefabModel.Count; i++)
             views.listChildPrefabModel[i].bCreateOnAwake = false;
         // The rank view's top three: a press on a ranker's background opens that user's profile.
-        GameObject area = Node(Node(Node(rank.gameObject, "trPopup"), "trLeft"), "trRankArea");
+        GameObject frame = Node(rank.gameObject, "trPopup");
+        GameObject area = Node(Node(frame, "trLeft"), "trRankArea");
         for (int i = 1; i <= 3; i++)
             PartOf<UIEventTrigger>(Node(area, "Ranker" + i), "sprBG" + i).onClick.Add(new EventDelegate(rank, "OnClickUserInfo"));
+        // The list of the ranks below the top three.
+        WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
     }
 
     // Another user's profile: the play counts by mode (holdem, omaha, tournament, sit & go) and the
@@ -54,6 +68,40 @@ public partial class PlayerHost
     {
         LabelsUnder(__popup, "_lbl_GamePlayCount", "_objGamePlayCountRoot", 4);
         LabelsUnder(__popup, "_lbl_Fold", "_objFoldRoot", 4);
+        ((UIButton)FieldOf(__popup, "_btn_Report")).onClick.Add(new EventDelegate(__popup, "OnClickReport"));
+    }
+
+    // The profile's config panel (shown with the popup, its window slides in when asked for): the avatar row's prefab, a row picked by its toggle (on its
+    // background, which takes the press), one of the list at a time; the status input holds 20
+    // characters, its counter follows each change.
+    static void BuildProfileConfig(ProfileConfigPanel __panel)
+    {
+        item_Avatar row = Prefab("item_Avatar", typeof(item_Avatar)).GetComponent<item_Avatar>();
+        SetField(__panel, "_ref_item_Avatar", row);
+        __panel.gameObject.SetActive(true);
+        UIToggle pick = row._sprBG.gameObject.AddComponent<UIToggle>();
+        pick.group = 1;
+        pick.onChange.Add(new EventDelegate(row, "OnToggle"));
+        UIInput status = (UIInput)FieldOf(__panel, "_input_TodaySay");
+        status.characterLimit = 20;
+        status.onChange.Add(new EventDelegate(__panel, "OnChagneInputTodaySay"));
+    }
+
+    // The report popup: the category button slides out the category list, whose items (as
+    // OnClickCategorizeItem knows them by name) are toggles of one group; the submit button.
+    static readonly string[] ReportCategories = { "item_Chat", "item_UserName", "item_ProfilePictures", "item_Cheating", "item_Other" };
+
+    static void BuildReport(ReportPopup __popup)
+    {
+        GameObject main = (GameObject)FieldOf(__popup, "_goMainView");
+        PartOf<UIButton>(main, "btnCategorize").onClick.Add(new EventDelegate(__popup, "OnClickCategorize"));
+        PartOf<UIButton>(main, "btnSubmit").onClick.Add(new EventDelegate(__popup, "OnClickSubmit"));
+        foreach (string name in ReportCategories)
+        {
+            UIToggle item = PartOf<UIToggle>((GameObject)FieldOf(__popup, "_goCategorize"), name);
+            item.group = 2;
+            item.onChange.Add(new EventDelegate(__popup, "OnClickCategorizeItem"));
+        }
     }
 
     // The friend tab's list shows, and its row prefab holds the row script.
@@ -65,20 +113,27 @@ public partial class PlayerHost
     }
 
     // The inbox's gift tab, shown on open: its object holds only the rows it lists, what it refers
-    // to (labels, the present popup, the row prefab with its five post-type layouts) sits beside it.
+    // to (labels, the present popup, the collect-all button, the row prefab with its five post-type
+    // layouts: the gift's collect button, the friend request's accept and refusal buttons) sits beside it.
+    static readonly string[] MessageTypes = { "typeMessage", "typeInviteFriend", "typeFriendWar", "typeSpecial", "typeGift" };
+
     static void BuildInbox(InBoxPopup __popup)
     {
         GiftTabInbox gift = PartOf<GiftTabInbox>(__popup.gameObject, "Tab_Gift");
         GameObject beside = Node(__popup.gameObject, "Tab_Gift_Parts");
         while (gift.transform.childCount > 0)
             gift.transform.GetChild(0).SetParent(beside.transform, false);
+        PartOf<UIButton>(beside, "btnCollectAll").onClick.Add(new EventDelegate(gift, "OnClickDeleteAll"));
         itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage), typeof(UIWidget)).GetComponent(typeof(itemMessage));
-        row._arrOjbectType = new GameObject[5];
+        row._arrOjbectType = new GameObject[MessageTypes.Length];
         for (int i = 0; i < row._arrOjbectType.Length; i++)
         {
-            row._arrOjbectType[i] = Node(row.gameObject, "type" + i);
+            row._arrOjbectType[i] = Node(row.gameObject, MessageTypes[i]);
             row._arrOjbectType[i].SetActive(false);
         }
+        PartOf<UIButton>(row._arrOjbectType[4], "btnCollect").onClick.Add(new EventDelegate(row, "OnClickCollect"));
+        PartOf<UIButton>(row._arrOjbectType[1], "sprAccept").onClick.Add(new EventDelegate(row, "OnClickAccept"));
+        PartOf<UIButton>(row._arrOjbectType[1], "sprRefusal").onClick.Add(new EventDelegate(row, "OnClickRefusal"));
         gift.refMessage = row;
         __popup._arrTab = new BaseTabInbox[] { gift };
     }
