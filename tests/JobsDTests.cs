@@ -231,6 +231,9 @@ public class JobsDTests
                 Assert.True(run.ServerSaw("CheckType=1"));
                 Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
                 Assert.False((bool)run.Static("GlobalData", "_isRewardToday"));
+                // The lobby hears the credit: its chip label shows the account's chips (once) with no new visit.
+                string label = (string)run.Static("GameManager", "Instance").ToStringMoney(2000000L + 5000, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true);
+                Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == label, 100));
 
                 PressSubMenu(run, "_btnCheck");
                 dynamic popup = null;
