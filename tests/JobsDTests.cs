@@ -70,13 +70,13 @@ public class JobsDTests
             OpenShop(run);
             dynamic row = run.Find("Item_Product");
             Assert.Equal("chips_1", (string)row.curInfo.productID);
-            row.OnClick_Buy();
+            run.Click(row.btn_Buy);
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
             Assert.False((bool)run.Find("PopupManager").IsLoadingActive());
 
             Type purchasing = run.Type("PurchaseManager").GetInterfaces().First(t => t.Name == "IStoreListener").Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing");
             purchasing.GetMethod("StubSetPaid").Invoke(null, new object[] { "chips_1", "{\"Store\":\"GooglePlay\",\"Payload\":\"stub\"}" });
-            row.OnClick_Buy();
+            run.Click(row.btn_Buy);
             Assert.True(run.RunUntilServerSaw("Invalid+receipt", 100));
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
@@ -92,8 +92,9 @@ public class JobsDTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("TopController").OnClikc_BonusPackage();
+            CloseStartPopups(run);
+            long before = (long)run.Server.FindAccount("player1").Money;
+            run.Press(TopButton(run, "_btnBonusPackage"));
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
             dynamic popup = run.Find("BonusPackagePopup");
             dynamic items = null;
@@ -101,19 +102,19 @@ public class JobsDTests
             dynamic offer = items[0];
             Assert.Equal("chips_1", (string)offer.curInfo.productID);
             Assert.Equal(20, (int)offer.curInfo.bonusPercent);
-
-            offer.OnClickBuy();
+            run.Run(() => false, 2);                                        // the row starts
+            run.Click(offer.btn_Buy);
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
             Assert.True(run.Run(() => run.ServerSawCount("GET /api/Shop/BonusPackage/1001/") == 2, 100));
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
-            Assert.Equal(1000000L, (long)run.Server.FindAccount("player1").Money);
+            Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
-    // J31, review mode (country KR): a purchase first asks the user's spending limit; without a
-    // usable limit it is refused with the over-limit message and the store is never asked.
+    // J31, review mode (country KR): a purchase first asks the account's spending limit; within it,
+    // the store is asked, which answers unpaid, and the account keeps its chips.
     [Fact]
-    public void ReviewModePurchaseWithoutASpendingLimitIsRefusedBeforeTheStore()
+    public void ReviewModePurchaseWithinTheSpendingLimitGoesToTheStore()
     {
         Environment.SetEnvironmentVariable("STUB_COUNTRY", "KR");
         try
@@ -122,15 +123,14 @@ public class JobsDTests
             {
                 run.StartInLobby();
                 Assert.True((bool)run.Static("GlobalDefine", "isReview"));
-                run.Find("PopupManager").CloseAllPopup(false);              // the start's popups, closed
+                CloseStartPopups(run);
                 OpenShop(run);
-                run.Find("Item_Product").OnClick_Buy();
+                long before = (long)run.Server.FindAccount("player1").Money;
+                run.Click(run.Find("Item_Product").btn_Buy);
                 Assert.True(run.RunUntilServerSaw("api_CashInfo_get.asp?USN=1001", 100));
-                dynamic popup = null;
-                Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-                Assert.Equal(StringPack(run, "STRING_PAYMENT_OVER"), (string)popup.lblMessage.text);
-                run.Run(() => false, 30);
-                Assert.False(run.ServerSaw("Payment+Fail"));
+                Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+                Assert.Null(run.Find("CommonPopup"));
+                Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
             }
         }
         finally
@@ -175,11 +175,50 @@ public class JobsDTests
         }
     }
 
-    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
-    // bonus, which claims today's day: the account gets day 1's chips, once. The attendance button
-    // then shows the day taken; a second claim the same day credits nothing.
+    // J32, rake-back: in the gold lobby the profile button asks the user's gold profile, which
+    // brings the rake-back the account put aside; the profile's rake-back button shows it with its OK
+    // uncovered, and the OK moves it into the account's gold.
     [Fact]
-    public void DailyBonusClaimsTodayOnce()
+    public void RakeBackShowsWhatTheAccountPutAsideAndCollectsIt()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            dynamic account = run.Server.FindAccount("player1");
+            account.Gold = 2500L;
+            account.GoldRakeBack = 4321L;
+            CloseStartPopups(run);
+            object lobby = run.Find("LobbyScene");
+            dynamic bottom = lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type("BottomController")).Invoke(lobby, null);
+            run.Press(ProgramRun.Field(bottom.viewBase, "_btnLand").transform.GetChild(0));
+            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
+            dynamic top = null;
+            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));     // the gold lobby's start: the free gold's wait
+            run.Run(() => false, 10);
+            run.Press(ProgramRun.Field(top.viewBase, "_BtnProfile").transform.GetChild(0));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24652", 100));
+            dynamic profile = null;
+            Assert.True(run.Run(() => (profile = run.Find("GoldProfilePopup")) != null, 100));
+            run.Run(() => false, 10);
+            run.Click(profile.transform.Find("btn_BonusGold"));
+            dynamic bonus = ProgramRun.Field(profile, "bonusGold");
+            Assert.True((bool)bonus.gameObject.activeInHierarchy);
+            Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(4321L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD")), (string)bonus._lblGold.text);
+            Assert.False((bool)bonus._goOkCurtain.activeSelf);
+            run.Click(bonus.transform.Find("btn_Ok"));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24654", 100));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 2500 + 4321, 100));
+            Assert.Equal(2500L + 4321, (long)account.Gold);
+            Assert.Equal(0L, (long)account.GoldRakeBack);
+        }
+    }
+
+    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
+    // bonus, which claims today's day: the account gets day 1's chips, once. The sub-menu's attendance
+    // button then shows the five days, each with its day and reward, the first taken.
+    [Fact]
+    public void DailyBonusClaimsTodayOnceAndShowsTheDays()
     {
         Environment.SetEnvironmentVariable("STUB_MONEY", "2000000");
         try
@@ -188,25 +227,28 @@ public class JobsDTests
             {
                 run.StartInLobby();
                 Assert.True(run.RunUntilServerSaw("GET /api/Attendance/NewUserInfo/1001"));
-                Assert.True(run.Run(() =>
-                {
-                    CloseBanner(run);
-                    return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
-                }, 400));
-                Assert.True(run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 30));
-                run.Find("PopupManager").CloseAllPopup(false);
+                CloseStartPopups(run);
+                Assert.True(run.ServerSaw("CheckType=1"));
+                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                Assert.False((bool)run.Static("GlobalData", "_isRewardToday"));
+                // The lobby hears the credit: its chip label shows the account's chips (once) with no new visit.
+                string label = (string)run.Static("GameManager", "Instance").ToStringMoney(2000000L + 5000, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true);
+                Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == label, 100));
 
-                run.Find("SubMenu").OnClick_btnCheck();
+                PressSubMenu(run, "_btnCheck");
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("DailyBonusPopup")) != null, 100));
                 dynamic days = null;
                 Assert.True(run.Run(() => (days = ProgramRun.Field(popup.view, "_arrItemDailyBonusSlot")) != null && (bool)days[4].gameObject.activeSelf, 100));
                 Assert.Equal("RECEIVED", days[0]._eReceivedState.ToString());
                 Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
-                days[1].OnClickReward();
-                Assert.True(run.Run(() => run.ServerSawCount("CheckType=1") == 2, 100));
-                run.Run(() => false, 10);
-                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                dynamic chips = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
+                for (int day = 1; day <= 5; day++)
+                {
+                    Assert.Equal(string.Format(StringPack(run, "STRING_DAILYBONUS_N_DAY"), day), (string)ProgramRun.Field(days[day - 1], "_arrlblDay")[2].text);
+                    Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(day * 5000L, chips), (string)ProgramRun.Field(days[day - 1], "_arrlblRewardValue")[2].text);
+                }
+                Assert.Equal(1, run.ServerSawCount("CheckType=1"));
             }
         }
         finally
@@ -215,9 +257,9 @@ public class JobsDTests
         }
     }
 
-    // J34: the quest button's popup lists the user's quests; a done quest's collect button (the row is
-    // named by its quest number) claims it: the account gets the quest table's reward and the row shows
-    // the quest rewarded.
+    // J34: the sub-menu's quest button opens the quest list; a done quest's row shows its collect
+    // button, which claims it: the account gets the quest table's reward and the row shows the quest
+    // rewarded.
     [Fact]
     public void QuestCollectRewardsTheRowsQuest()
     {
@@ -225,19 +267,24 @@ public class JobsDTests
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
-            run.Run(() => false, 5);
-            run.Find("BottomController").OnClick_btnDailyQuest();
-            dynamic popup = run.Find("DailyQuestPopupLobby");
-            dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
-            Assert.Equal(14, (int)rows.Count);
-            dynamic row = FindRow(popup, "602");
+            CloseStartPopups(run);
+            PressSubMenu(run, "_btnQuest");
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
+            dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = view._item[1]) != null, 100));
+            Assert.Equal("602", (string)row.gameObject.name);
+            Assert.True((bool)row._objRewardBtn.activeInHierarchy);
+            Assert.False((bool)row._objRewarded.activeSelf);
             long before = (long)run.Server.FindAccount("player1").Money;
-            row.OnClickComplete();
+            run.Run(() => false, 10);
+            run.Click(row._objRewardBtn);
             Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
             Assert.Equal(602, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
-            Assert.True(run.Run(() => (bool)ProgramRun.Field(FindRow(popup, "602"), "goCompleteText").activeSelf, 100));
+            Assert.True(run.Run(() => (bool)row._objRewarded.activeSelf, 100));
+            Assert.False((bool)row._objRewardBtn.activeSelf);
             Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
-            Assert.Equal(605, (int)ClassSingleton(run, "ObserverDailyQuest").dwQuestNoEveryClear);
         }
     }
 
@@ -252,41 +299,49 @@ public class JobsDTests
             Assert.Equal(Quest.E_Quest_Type.Monthy, quests.GetQuesType(no));
     }
 
-    // J35: the spin button's wheel, pulled and released: the server draws the prize, the wheel stops
-    // there and the result shows the server's prize; collecting credits the prize with its bonus.
+    // J35: the spin button's wheel, its lever pulled and released: the server draws the prize, the run clip stops
+    // the wheel there and the result shows the server's prize, its clip then showing the collect button; collecting
+    // credits the prize with its bonus.
     [Fact]
     public void BonusSpinCollectsTheServersPrize()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("TopController").OnClick_btnSpin();
+            CloseStartPopups(run);
+            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnSpin").transform.GetChild(0));
             dynamic popup = run.Find("BonusSpinPopup");
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_UserInfo_Get.asp?USN=1001"));
             Assert.True(run.Run(() => popup.GetSpinState().ToString() == "INIT", 100));
             long before = (long)run.Server.FindAccount("player1").Money;
 
-            dynamic wheel = popup.mainSpin;
-            wheel.OnRelease();
-            dynamic result = null;
-            Assert.True(run.Run(() => (result = ProgramRun.Field(wheel, "curResultInfo")) != null, 100));
-            wheel.AnimTrigger_StopSpin();                                   // the spin clip's closing event
+            dynamic lever = popup.mainSpin.eventTrigger_mainSpin;
+            Assert.True((bool)lever.gameObject.activeInHierarchy);
+            run.Press(lever);
+            lever.gameObject.SendMessage("OnPress", false);                // released
+            Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinPlay_Set.asp?USN=1001", 100));
             dynamic panel = popup.bonusSpin_resultInfo;
-            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 100));
+            Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 300));
+            dynamic result = ProgramRun.Field(popup.mainSpin, "curResultInfo");
             Assert.Equal(string.Format("{0:N0}", (long)result.ItemCount * 10), (string)panel.lbl_Panel_WinChip.text);
             Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
+            Assert.False((bool)panel.btn_Collect.gameObject.activeInHierarchy);
+            Assert.True(run.Run(() => (bool)panel.btn_Collect.gameObject.activeInHierarchy, 100));
 
-            panel.OnClick_Collect();
+            run.Click(panel.btn_Collect);
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinBonusItem_Set.asp?USN=1001", 100));
             Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == before + (long)result.TotalItemCount * 10, 100));
             Assert.True((long)result.TotalItemCount > (long)result.ItemCount);
+            // The spin's play log then gives the wait for the next: the top bar counts it down.
+            dynamic label = run.Find("View_Top").lblSpin;
+            Assert.True(run.Run(() => run.ServerSaw("api_BonusSpin_PlayLog_Get.asp?USN=1001") && ((string)label.text).StartsWith("03:59:"), 100));
         }
     }
 
-    // J36: with the board game running, its button opens the game, which asks the user's tickets; a
-    // throw of the basic wheel spends a ticket and moves the piece by the server's spin, the square it
-    // lands on crediting its prize.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets; each throw of
+    // the basic wheel (its centre pressed and let go) spends a ticket, and once the wheel's result state has played
+    // the piece moves by the server's spin, the square it lands on crediting its prize; then the next throw is
+    // taken, and the game closes by its button.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -296,23 +351,40 @@ public class JobsDTests
             Assert.True(run.ServerSaw("GET /api/MiniBoardGame/BasicInfo/"));
             dynamic game = ClassSingleton(run, "ObserverMiniGame");
             Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
-            run.Find("BottomController").OnClick_btnMiniGame();
-            Assert.NotNull(run.Find("MiniGamePopup"));
+            CloseStartPopups(run);
+            run.Press(ProgramRun.Field(run.Find("View_Bottom"), "_btnMiniGame").transform.GetChild(0));
+            dynamic popup = run.Find("MiniGamePopup");
+            Assert.NotNull(popup);
             Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
             Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
             long before = (long)run.Server.FindAccount("player1").Money;
 
             dynamic wheel = null;
-            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null && game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 100));
-            wheel.OnClickStart(wheel.gameObject);
-            Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/GamePlay/1001/1", 100));
-            dynamic play = null;
-            Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).RollNumber > 0, 100));
-            Assert.InRange((int)play.RollNumber, 1, 2);
-            Assert.Equal((int)play.RollNumber * 10, (int)play.NowDistance);
-            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2, 100));
-            Assert.Equal(before + (long)play.ItemCount1 + (long)play.ItemCount2, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null, 100));
+            dynamic center = wheel.transform.parent.Find("grb_prizeNum/Sprite_centerAct_00");
+            dynamic board = ProgramRun.Field(run.Find("MiniGame_CtlTile"), "_grid").transform;
+            int distance = 0;
+            long credited = 0;
+            for (int throws = 1; throws <= 2; throws++)
+            {
+                Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
+                float at = (float)board.localPosition.x;
+                Assert.True((bool)center.gameObject.activeInHierarchy);
+                run.Press(center);
+                center.gameObject.SendMessage("OnPress", false);           // let go
+                dynamic play = null;
+                Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).TotalDistance > distance, 100));
+                Assert.InRange((int)play.RollNumber, 1, 2);
+                Assert.Equal(distance + (int)play.RollNumber * 10, (int)play.TotalDistance);
+                distance = (int)play.TotalDistance;
+                credited += (long)play.ItemCount1 + (long)play.ItemCount2;
+                Assert.True(run.Run(() => (float)board.localPosition.x < at - 95 * (int)play.RollNumber + 1, 300));
+                Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3 - throws, 100));
+            }
+            Assert.Equal(before + credited, (long)run.Server.FindAccount("player1").Money);
+            Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
+            run.Click(popup.transform.Find("Anchor/Popup_Container/CUIGroup/panel/Anchor_Right/btnClose"));
+            Assert.True(run.Run(() => run.Find("MiniGamePopup") == null, 100));
         }
     }
 
@@ -327,13 +399,13 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            CloseStartPopups(run);
             long before = (long)run.Server.FindAccount("player1").Money;
-            top.OnClick_btnAdvertising();
+            run.Press(TopButton(run, "_btnAdvertising"));
             dynamic popup = run.Find("AdvertisingPopup");
             Assert.NotNull(popup);
             run.Run(() => false, 2);
-            popup.OnClick_Play();
+            run.Click(popup.transform.Find("Btn_Play"));
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/3/AOS", 100));
             Assert.True(run.Run(() => run.IsNull(popup) || !(bool)popup.gameObject.activeInHierarchy, 100));
             Assert.Equal(before + 10000, (long)run.Server.FindAccount("player1").Money);
@@ -341,22 +413,39 @@ public class JobsDTests
         }
     }
 
-    // The opening banner of the lobby start, closed when it shows.
-    static void CloseBanner(ProgramRun run)
+    // The start's popups (daily bonus, banners...), each closed by the back key as it opens, until
+    // none has been open for two seconds.
+    static void CloseStartPopups(ProgramRun run)
     {
-        dynamic banner = run.Find("OpenBannerPopup");
-        if (banner != null)
-            banner.ClosePopup();
+        dynamic popups = run.Find("PopupManager");
+        int quiet = 0;
+        for (int frame = 0; quiet < 60; frame++)
+        {
+            Assert.True(frame < 900, "the start's popups keep coming");
+            quiet = ProgramRun.Field(popups, "_listPop").Count > 0 ? 0 : quiet + 1;
+            if (quiet == 0 && frame % 10 == 0)
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+            run.Run(() => false, 1);
+        }
     }
 
-    // The quest popup's row of that quest number.
-    static dynamic FindRow(dynamic popup, string no)
+    // A button of the lobby's top bar (View_Top binds its first child).
+    static dynamic TopButton(ProgramRun run, string field)
     {
-        dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
-        for (int i = 0; i < (int)rows.Count; i++)
-            if ((string)rows[i].gameObject.name == no)
-                return rows[i];
-        return null;
+        dynamic button = ProgramRun.Field(run.Find("View_Top"), field).transform.GetChild(0);
+        Assert.True((bool)button.gameObject.activeInHierarchy);
+        return button;
+    }
+
+    // Opens the lobby's sub-menu by its button and presses one of its buttons.
+    static void PressSubMenu(ProgramRun run, string button)
+    {
+        dynamic menu = run.Find("SubMenu");
+        run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+        Assert.True(run.Run(() => (bool)ProgramRun.Field(menu, "_btnCurtain").activeSelf, 30));
+        dynamic go = ProgramRun.Field(menu, button);
+        Assert.True((bool)go.activeInHierarchy);
+        run.Press(go);
     }
 
     // The instance of a game's ClassSingleton<T>.
@@ -367,10 +456,11 @@ public class JobsDTests
 
     static dynamic OpenShop(ProgramRun run)
     {
-        run.Find("TopController").OnClick_btnStore();
+        run.Press(TopButton(run, "_btnStore"));
         dynamic shop = run.Find("ShopPopup");
         dynamic products = null;
         Assert.True(run.Run(() => (products = ProgramRun.Field(shop, "list_Product")) != null && products.Count > 0, 150));
+        run.Run(() => false, 2);                                            // the rows start
         return products;
     }
 

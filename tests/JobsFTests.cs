@@ -32,7 +32,7 @@ public class JobsFTests
             dynamic user = run.Server.FindAccount("player1");
             user.Thinking = "Feeling lucky";
             user.Avatars.Add("A7");
-            run.Find("TopController").OnClick_btnProfile();
+            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
             Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
@@ -45,10 +45,17 @@ public class JobsFTests
             dynamic grid = ProgramRun.Field(popup.profileConfigPanel, "_grid_AvatarList").transform;
             Assert.True(run.Run(() => (int)grid.childCount == 2, 100));
             Assert.True(run.ServerSaw("api_UserAvatarList_get.asp?USN=1001"));
-            ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay").value = "All in tonight";
+            // The owned avatar's row, picked, is worn.
+            run.Click(grid.GetChild(1).GetComponent(run.Type("item_Avatar"))._sprBG);
+            Assert.True(run.RunUntilServerSaw("api_UserAvatar_set.asp?USN=1001&AvatarCode=A7", 100));
+            Assert.True(run.Run(() => (string)user.Avatar == "A7", 100));
+            // The status input keeps 20 characters and counts them.
+            dynamic input = ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay");
+            input.value = "All in tonight, and then some";
+            Assert.Equal("20/20", (string)ProgramRun.Field(popup.profileConfigPanel, "_lblTodayTextByte").text);
             run.Click(popup.btnConfig);
-            Assert.True(run.Run(() => (string)user.Thinking == "All in tonight", 100));
-            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "All in tonight", 100));
+            Assert.True(run.Run(() => (string)user.Thinking == "All in tonight, and ", 100));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "All in tonight, and ", 100));
         }
     }
 
@@ -64,7 +71,9 @@ public class JobsFTests
                 dynamic friend = run.Server.FindAccount("player2");
                 run.Server.FindAccount("player1").Friends.Add(1002);
                 friend.Friends.Add(1001);
-                run.Find("BottomController").OnClick_btnSocial();
+                dynamic menu = run.Find("SubMenu");
+                run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+                run.Press(ProgramRun.Field(menu, "_btnSocial"));
                 Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
                 string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
                 Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
@@ -76,10 +85,17 @@ public class JobsFTests
                 Assert.Equal(1, (int)rows.childCount);
                 Assert.Equal(0, (int)row.GetInfo().iStateLogin);
                 // A present of chips: the friend's inbox holds it, from the user.
-                row.OnClick_PresentChip();
+                dynamic send = ProgramRun.Field(row, "btn_sendChip");
+                Assert.True(run.Run(() => (int)send.onClick.Count > 0, 10));
+                run.Click(send);
                 Assert.True(run.RunUntilServerSaw("api_UserInboxSend_Set.asp?BoxType=2&PostType=2&USN=1002&SendUSN=1001", 100));
                 Assert.True(run.Run(() => (int)friend.Inbox.Count == 2, 100));
                 Assert.Equal(1001, (int)friend.Inbox[1].SenderNo);
+                // The row's friend button removes the friend: no friend of either, the row gone.
+                run.Click(ProgramRun.Field(row, "btn_friendFunc"));
+                Assert.True(run.RunUntilServerSaw("method=BUMsgSC_BuddyUserDelAns", 100));
+                Assert.True(run.Run(() => !(bool)friend.Friends.Contains(1001) && (int)rows.childCount == 0, 100));
+                Assert.Equal(0, (int)run.Server.FindAccount("player1").Friends.Count);
             }
         }
         finally
@@ -91,37 +107,77 @@ public class JobsFTests
     [Fact]
     public void J48_GiftTabListsTheAccountsGiftsCollectsOneAndThenTheRest()
     {
-        using (var run = new ProgramRun())
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3,player4:secret4");
+        try
         {
-            run.StartInLobby();
-            dynamic user = run.Server.FindAccount("player1");
-            // Beside the operator's welcome gift (10,000), a friend's present of 5,000.
-            dynamic present = Activator.CreateInstance(((object)user.Inbox[0]).GetType());
-            present.Seq = 2;
-            present.PostType = 2;
-            present.SenderNo = 1002;
-            present.Count = 5000L;
-            present.Sender = "player2";
-            present.Title = "player2";
-            user.Inbox.Add(present);
-            run.Find("BottomController").OnClick_btnInbox();
-            dynamic gift = null;
-            Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "2", 300));
-            Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
-            // The friend's present shows the gift layout with its title; collecting it credits it and the list shrinks.
-            dynamic row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
-            Assert.True((bool)row._arrOjbectType[4].activeSelf);
-            Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
-                (string)ProgramRun.Field(row, "_lblTitle").text);
-            row.OnClickCollect();
-            Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
-            Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
-            Assert.Equal(1005000L, (long)user.Money);
-            // Collect all takes the rest.
-            gift.OnClickDeleteAll();
-            Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
-            Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
-            Assert.Equal(0, (int)user.Inbox.Count);
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic user = run.Server.FindAccount("player1"), friend = run.Server.FindAccount("player2");
+                user.Friends.Add(1002);
+                friend.Friends.Add(1001);
+                // Beside the operator's welcome gift (10,000), a friend's present of 5,000 and the friend
+                // requests of player3 and player4.
+                Type post = ((object)user.Inbox[0]).GetType();
+                dynamic present = Activator.CreateInstance(post);
+                present.Seq = 2;
+                present.PostType = 2;
+                present.SenderNo = 1002;
+                present.Count = 5000L;
+                present.Sender = "player2";
+                present.Title = "player2";
+                user.Inbox.Add(present);
+                for (int i = 3; i <= 4; i++)
+                {
+                    dynamic request = Activator.CreateInstance(post);
+                    request.Seq = i;
+                    request.PostType = -8;
+                    request.SenderNo = 1000 + i;
+                    request.ItemType = -1;
+                    request.Sender = "player" + i;
+                    request.Title = "player" + i;
+                    user.Inbox.Add(request);
+                }
+                dynamic menu = run.Find("SubMenu");
+                run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+                run.Press(ProgramRun.Field(menu, "_btnInbox"));
+                dynamic gift = null;
+                Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "4", 300));
+                Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
+                // The friend request shows the invite layout; its accept makes both friends.
+                dynamic row = gift.transform.GetChild(2).GetComponent(run.Type("itemMessage"));
+                Assert.True((bool)row._arrOjbectType[1].activeSelf);
+                run.Click(row.transform.Find("typeInviteFriend/sprAccept"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=3&SetMode=1", 100));
+                Assert.True(run.Run(() => user.Friends.Contains(1003) && run.Server.FindAccount("player3").Friends.Contains(1001), 100));
+                // The other's refusal drops it: no friends.
+                row = gift.transform.GetChild(3).GetComponent(run.Type("itemMessage"));
+                run.Click(row.transform.Find("typeInviteFriend/sprRefusal"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=4&SetMode=2", 100));
+                Assert.True(run.Run(() => (int)user.Inbox.Count == 2, 100));
+                Assert.False((bool)user.Friends.Contains(1004));
+                Assert.Equal(0, (int)run.Server.FindAccount("player4").Friends.Count);
+                // The friend's present shows the gift layout with its title; collecting it credits it, sends
+                // one back and the list shrinks.
+                row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
+                Assert.True((bool)row._arrOjbectType[4].activeSelf);
+                Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
+                    (string)ProgramRun.Field(row, "_lblTitle").text);
+                run.Click(row.transform.Find("typeGift/btnCollect"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
+                Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
+                Assert.Equal(1005000L, (long)user.Money);
+                Assert.Equal(1001, (int)friend.Inbox[friend.Inbox.Count - 1].SenderNo);
+                // Collect all takes the rest.
+                run.Click(gift.transform.parent.Find("Tab_Gift_Parts/btnCollectAll"));
+                Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
+                Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
+                Assert.Equal(0, (int)user.Inbox.Count);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
         }
     }
 
@@ -239,7 +295,7 @@ public class JobsFTests
             {
                 run.StartInLobby();
                 run.Server.FindAccount("player2").ArenaPoints = 9000L;
-                run.Find("TopController").OnClick_Arena();
+                run.Press(run.Find("View_Bottom").btnArena.transform.GetChild(0));
                 dynamic main = null;
                 Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_btnRank") != null, 100));
                 run.Click(ProgramRun.Field(main, "_btnRank"));
@@ -252,16 +308,23 @@ public class JobsFTests
                 Assert.Equal(1002, BitConverter.ToInt32(Packet(run, 20485, 24585), 10));
                 foreach (dynamic count in (Array)ProgramRun.Field(box, "_lbl_GamePlayCount"))
                     Assert.Equal("0", (string)count.text);
-                // Reported with a comment.
-                box.OnClickReport();
+                // Reported for cheating (picked from the category list), with a comment: the account keeps it.
+                run.Click(ProgramRun.Field(box, "_btn_Report"));
                 dynamic report = null;
                 Assert.True(run.Run(() => (report = run.Find("ReportPopup")) != null, 30));
+                run.Run(() => false, 2);
                 ProgramRun.Field(report, "_inputContents").value = "rude chat";
-                report.OnClickSubmit();
+                dynamic form = ProgramRun.Field(report, "_goMainView").transform;
+                run.Click(form.Find("btnCategorize"));
+                run.Click(ProgramRun.Field(report, "_goCategorize").transform.Find("item_Cheating"));
+                run.Click(form.Find("btnSubmit"));
                 Assert.True(run.RunUntilServerSaw("badUserReport.asp", 100));
                 Assert.Contains("plaintiffUsn=1001", Seen(run, "badUserReport.asp"));
                 Assert.Contains("defendantUsn=1002", Seen(run, "badUserReport.asp"));
+                Assert.Contains("reportType=4", Seen(run, "badUserReport.asp"));
                 Assert.Contains("reportComment=rude+chat", Seen(run, "badUserReport.asp"));
+                Assert.True(run.Run(() => (int)run.Server.FindAccount("player2").Reports.Count == 1, 30));
+                Assert.Equal("1001:4:rude chat", (string)run.Server.FindAccount("player2").Reports[0]);
             }
         }
         finally
@@ -323,7 +386,7 @@ public class JobsFTests
             }
             Assert.NotNull(popup);
             Assert.False((bool)quitting.GetValue(null));
-            popup.OnOkButton();
+            run.Click(popup.goButtons[0]);
             Assert.True((bool)quitting.GetValue(null));
         }
     }

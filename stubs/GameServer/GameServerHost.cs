@@ -46,12 +46,18 @@ namespace StubServer
         public readonly List<Gift> Inbox = new List<Gift>();
         // Friends, by user number.
         public readonly List<int> Friends = new List<int>();
-        // League: grade (1 lowest to 5), this season's points, last season's prize not yet taken.
+        // League: grade (1 lowest to 5), this season's points, last season's place (0 none) and points,
+        // and its prize not yet taken.
         public byte LeagueGrade = 1;
         public long LeaguePoints;
+        public int LeaguePrePlace;
+        public long LeaguePrePoints;
         public long LeaguePrize;
         // This month's arena points.
         public long ArenaPoints;
+        // The event game's last ranking: the account's place and its prize, not yet told.
+        public int EventPlace;
+        public long EventPrize;
         // Table play: hands played and won (0 Hold'em, 1 Omaha), the largest pot won, and the
         // actions taken (raise, call, fold, check).
         public readonly int[] Hands = new int[2];
@@ -60,10 +66,12 @@ namespace StubServer
         public readonly int[] Actions = new int[4];
         // The tables waited for (their wait lists), by table number, with the game server each names.
         public readonly Dictionary<int, byte> WaitTables = new Dictionary<int, byte>();
-        // The profile's status text, the avatars owned (by code), and whether a lobby connection is
-        // logged in as this account.
+        // The profile's status text, the avatars owned (by code) and the one worn, the reports against
+        // the account ("plaintiff:category:comment"), and whether a lobby connection is logged in as this account.
         public string Thinking = "";
         public readonly List<string> Avatars = new List<string>();
+        public string Avatar = "";
+        public readonly List<string> Reports = new List<string>();
         public bool Online;
     }
 

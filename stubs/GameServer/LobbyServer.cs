@@ -275,14 +275,15 @@ namespace StubServer
             __body.AddRange(BitConverter.GetBytes(1));                  // nAccountSeqNo
             __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalAccount
             __body.AddRange(BitConverter.GetBytes((ushort)__account.Tickets.Values.Sum()));  // wTicketCount
-            __body.AddRange(BitConverter.GetBytes(__account.Money));    // n64TotalPlayMoney
+            __body.AddRange(BitConverter.GetBytes(Table.InPlay(__account)));  // n64TotalPlayMoney: its chips at tables
             __body.AddRange(BitConverter.GetBytes(0L));                 // n64RakeBack
             __body.Add((byte)1);                                        // bUserLevel
             __body.AddRange(BitConverter.GetBytes(0L));                 // n64FP
             // MS_DBLoginInfoBase
             HS_PK_HEADER.WriteASCIIArray(__body, __account.LoginToken, 33);
             __body.AddRange(BitConverter.GetBytes(__account.UserNo));
-            HS_PK_HEADER.WriteASCIIArray(__body, __account.Id.Length <= 32 ? __account.Id : __account.Id.Substring(0, 32), 33);
+            string nickname = __account.Nickname ?? "";
+            HS_PK_HEADER.WriteASCIIArray(__body, nickname.Length <= 32 ? nickname : nickname.Substring(0, 32), 33);  // osNickName
             __body.Add(__siteKey);                                      // bSiteKey
             __body.Add(__platform);                                     // bPlatform
             __body.Add((byte)1);                                        // bMale
