@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -93,7 +94,7 @@ public class JobsATests
                 popup.input_Id.value = c[0];
                 popup.input_Pw.value = c[1];
                 run.Click(popup.btn_Main);
-                Assert.StartsWith(Text(run, c[2]).Split('{')[0], (string)LastPopup(run).lblMessage.text);
+                Assert.StartsWith(run.Text(c[2]).Split('{')[0], (string)LastPopup(run).lblMessage.text);
             }
             run.Run(() => false, 10);
             Assert.False(run.ServerSaw("packet 20481/3"));
@@ -105,7 +106,7 @@ public class JobsATests
                 popup.input_Pw.value = c[1];
                 run.Click(popup.btn_Main);
                 dynamic box = null;
-                Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == logins + 1 && (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, c[2]), 300));
+                Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == logins + 1 && (box = LastPopup(run)) != null && (string)box.lblMessage.text == run.Text(c[2]), 300));
                 run.Click(box.goButtons[0]);
                 run.Run(() => false, 5);
             }
@@ -131,11 +132,11 @@ public class JobsATests
                 popup.input_Pw.value = "secret1";
                 run.Click(popup.btn_Main);
                 dynamic box = null;
-                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_SYS_MULTI_LOGIN_ERROR1"), 300));
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == run.Text("STRING_SYS_MULTI_LOGIN_ERROR1"), 300));
                 Assert.Same(firstSession, first.Server.FindAccount("player1").Session);
                 run.Click(box.goButtons[0]);
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
-                byte[] login = LoginPacket(first);
+                byte[] login = first.Packets(20481, 3).Last();
                 Assert.Equal(1, login[10 + 80]);
                 Assert.NotSame(firstSession, first.Server.FindAccount("player1").Session);
                 // The first device drops to the login screen, whose root holds its own scene script and no lobby.
@@ -157,7 +158,7 @@ public class JobsATests
                 run.SaveIdLogin("ace77", "queen12345");
                 run.Start();
                 dynamic box = null;
-                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_LOGIN_NO_CERTIFICATION"), 900));
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == run.Text("STRING_LOGIN_NO_CERTIFICATION"), 900));
                 run.Click(box.goButtons[0]);
                 Assert.Contains("member/web_UserCert_check.asp?CertType=5&UserID=ace77", (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
                 Assert.NotEqual("Lobby", run.OpenScene);
@@ -178,7 +179,7 @@ public class JobsATests
                 BackKey(run);
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = LastPopup(run)) != null, 30));
-                Assert.Equal(Text(run, "STRING_LOGIN_POPUP_OFF_MAG"), (string)box.lblMessage.text);
+                Assert.Equal(run.Text("STRING_LOGIN_POPUP_OFF_MAG"), (string)box.lblMessage.text);
                 run.Click(box.goButtons[button]);
                 Assert.True(run.Run(() => LastPopup(run) == null, 30));
                 Assert.Equal(button == 1, run.Run(() => run.Find("LoginPopup") == null, 30) == false);
@@ -281,7 +282,7 @@ public class JobsATests
             Assert.True(run.RunUntilServerSaw("api_Member_set.asp"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = LastPopup(run)) != null, 100));
-            Assert.Equal(Text(run, "STRING_SIGNIN_ERROR_25"), (string)popup.lblMessage.text);
+            Assert.Equal(run.Text("STRING_SIGNIN_ERROR_25"), (string)popup.lblMessage.text);
             Assert.False(run.ServerSaw("packet 20481/3"));
         }
     }
@@ -337,7 +338,7 @@ public class JobsATests
             Assert.True(run.Run(() => (bool)page.gameObject.activeInHierarchy, 30));
             run.Run(() => false, 2);
             Type(page.input_UserID, "player1");
-            Assert.True(run.Run(() => (string)page.lbl_Warning_UserID.text == Text(run, "STRING_SIGNIN_ID_ERROR_1"), 100));
+            Assert.True(run.Run(() => (string)page.lbl_Warning_UserID.text == run.Text("STRING_SIGNIN_ID_ERROR_1"), 100));
             Type(page.input_UserID, "newbie77");
             Type(page.input_ScreenName, "Lucky7");
             Type(page.input_Password, "pass123456");
@@ -407,7 +408,7 @@ public class JobsATests
                 Assert.True((bool)popup.btn_Main.isEnabled);
                 run.Click(popup.btn_Main);
                 Assert.True(run.RunUntilServerSaw("api_PasswordMail_get.asp?UserId=ace77&Email=king@example.com"));
-                Assert.True(run.Run(() => (string)page.lbl_Warning_Email.text == Text(run, "STRING_CHANGE_EMAIL_NOT_MATCH"), 100));
+                Assert.True(run.Run(() => (string)page.lbl_Warning_Email.text == run.Text("STRING_CHANGE_EMAIL_NOT_MATCH"), 100));
 
                 Type(page.input_Email, "ace@example.com");
                 run.Click(popup.btn_Main);
@@ -444,13 +445,13 @@ public class JobsATests
                     {
                         dynamic refused = null;
                         Assert.True(run.Run(() => (refused = LastPopup(run)) != null, 100));
-                        Assert.Equal(Text(run, "STRING_SIGNIN_ERROR_26"), (string)refused.lblMessage.text);
+                        Assert.Equal(run.Text("STRING_SIGNIN_ERROR_26"), (string)refused.lblMessage.text);
                         run.Click(refused.goButtons[0]);
                         Assert.True(run.Run(() => LastPopup(run) == null, 30));
                     }
                 }
                 Assert.True(run.Run(() => (string)run.Static("GlobalData", "GetDBLoginInfo").szEmail == "new@example.com", 100));
-                Assert.Equal(Text(run, "STRING_POPUP_EMAILCHANGE_ALERT_SUCCESSCHANGE"), (string)LastPopup(run).lblMessage.text);
+                Assert.Equal(run.Text("STRING_POPUP_EMAILCHANGE_ALERT_SUCCESSCHANGE"), (string)LastPopup(run).lblMessage.text);
                 Assert.Equal("new@example.com", (string)run.Server.FindAccount("player1").Email);
                 Assert.Equal("king@example.com", (string)run.Server.FindAccount("king88").Email);
 
@@ -464,7 +465,7 @@ public class JobsATests
                 run.Click(pw._btnChange);
                 Assert.True(run.RunUntilServerSaw("packet 20485/24581"));
                 dynamic done = null;
-                Assert.True(run.Run(() => (done = LastPopup(run)) != null && (string)done.lblMessage.text == Text(run, "STRING_CHANGE_PW_SUCCESS"), 100));
+                Assert.True(run.Run(() => (done = LastPopup(run)) != null && (string)done.lblMessage.text == run.Text("STRING_CHANGE_PW_SUCCESS"), 100));
                 Assert.Equal("newsecret12", run.Prefs("GetString", "pw"));
                 Assert.Equal("newsecret12", (string)run.Server.FindAccount("player1").Password);
                 run.Click(done.goButtons[0]);
@@ -478,7 +479,7 @@ public class JobsATests
                 popup.input_Pw.value = "secret1";
                 run.Click(popup.btn_Main);
                 dynamic box = null;
-                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == Text(run, "STRING_LOGIN_PASSWORD"), 300));
+                Assert.True(run.Run(() => (box = LastPopup(run)) != null && (string)box.lblMessage.text == run.Text("STRING_LOGIN_PASSWORD"), 300));
                 run.Click(box.goButtons[0]);
                 run.Run(() => false, 5);
                 popup.input_Pw.value = "newsecret12";
@@ -516,7 +517,7 @@ public class JobsATests
                 Type(change._inputConfirmPW, c[2]);
                 Assert.True((bool)change._btnChange.isEnabled);
                 run.Click(change._btnChange);
-                Assert.Equal(Text(run, c[4]), (string)((dynamic)ProgramRun.Field(change, c[3])).text);
+                Assert.Equal(run.Text(c[4]), (string)((dynamic)ProgramRun.Field(change, c[3])).text);
             }
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("packet 20485/24581"));
@@ -535,7 +536,7 @@ public class JobsATests
             DropLobby(run);
             Assert.True(run.Run(() => run.OpenScene == "Login", 300));
             dynamic popup = null;
-            Assert.True(run.Run(() => (popup = LastPopup(run)) != null && (string)popup.lblMessage.text == Text(run, "STRING_POP_NETWORK_ERROR"), 100));
+            Assert.True(run.Run(() => (popup = LastPopup(run)) != null && (string)popup.lblMessage.text == run.Text("STRING_POP_NETWORK_ERROR"), 100));
             run.Click(popup.goButtons[0]);
             // The login screen offers its buttons again; the login popup opens with the saved ID.
             dynamic login = null;
@@ -560,7 +561,7 @@ public class JobsATests
             DropLobby(run);
             Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == 2, 300));
             Assert.NotNull(run.Find("ReconnectLobby"));
-            Assert.Equal(1, LoginPacket(run)[10 + 80]);
+            Assert.Equal(1, run.Packets(20481, 3).Last()[10 + 80]);
             Assert.True(run.Run(() => run.OpenScene == "Lobby" && run.Find("LobbyScene") != null && !ReferenceEquals(run.Find("LobbyScene"), lobby), 300));
             Assert.NotNull(run.Server.FindAccount("player1").Session);
         }
@@ -594,7 +595,7 @@ public class JobsATests
             DropLobby(run);
             Assert.True(run.Run(() => run.ServerSawCount("packet 20481/3") == 2 && run.ServerSawCount("packet 17/1") == joins + 1, 300));
             Assert.NotNull(run.Find("ReconnectGame"));
-            Assert.Equal(1, LoginPacket(run)[10 + 80]);
+            Assert.Equal(1, run.Packets(20481, 3).Last()[10 + 80]);
             // MPCS_R_ConnectReq (17/1): the same table number as the first join.
             var tables = new List<ushort>();
             foreach (byte[] pk in run.Server.Packets)
@@ -690,12 +691,6 @@ public class JobsATests
         input.isSelected = false;
     }
 
-    // The string table's text for a key.
-    static string Text(ProgramRun run, string key)
-    {
-        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
-    }
-
     // The code the server stand-in mailed to this e-mail (null before it did).
     static string SentCode(ProgramRun run, string email)
     {
@@ -738,17 +733,7 @@ public class JobsATests
     }
 
     // The last LMCS_LoginReq4 (20481/3): szID 51 bytes, then szPW 16 at body offset 51.
-    static byte[] LoginPacket(ProgramRun run)
-    {
-        byte[] found = null;
-        foreach (byte[] pk in run.Server.Packets)
-            if (BitConverter.ToUInt16(pk, 2) == 20481 && BitConverter.ToUInt16(pk, 4) == 3)
-                found = pk;
-        Assert.NotNull(found);
-        return found;
-    }
-
-    static string LoginPacketId(ProgramRun run) { return Ascii(LoginPacket(run), 10, 51); }
+    static string LoginPacketId(ProgramRun run) { return Ascii(run.Packets(20481, 3).Last(), 10, 51); }
 
     static string Ascii(byte[] b, int at, int len)
     {

@@ -21,7 +21,7 @@ public class JobsDTests
             account.Tickets[30000] = 3;
             run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnTicket"));
             Assert.True(run.RunUntilServerSaw("packet 20486/28768"));
-            Assert.Equal(1, Packet(run, 20486, 28768)[10]);                   // bCountryCode
+            Assert.Equal(1, run.Packets(20486, 28768).Last()[10]);                   // bCountryCode
             dynamic tickets = null;
             Assert.True(run.Run(() => (tickets = run.Static("LobbyManager", "Instance")._listTicket).Count == 2, 100));
             Assert.Equal(new[] { 10000L, 30000L }, Enumerable.Range(0, 2).Select(i => (long)tickets[i].n64RegisterMoney).OrderBy(m => m));
@@ -245,7 +245,7 @@ public class JobsDTests
                 dynamic chips = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
                 for (int day = 1; day <= 5; day++)
                 {
-                    Assert.Equal(string.Format(StringPack(run, "STRING_DAILYBONUS_N_DAY"), day), (string)ProgramRun.Field(days[day - 1], "_arrlblDay")[2].text);
+                    Assert.Equal(string.Format(run.Text("STRING_DAILYBONUS_N_DAY"), day), (string)ProgramRun.Field(days[day - 1], "_arrlblDay")[2].text);
                     Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(day * 5000L, chips), (string)ProgramRun.Field(days[day - 1], "_arrlblRewardValue")[2].text);
                 }
                 Assert.Equal(1, run.ServerSawCount("CheckType=1"));
@@ -281,7 +281,7 @@ public class JobsDTests
             run.Run(() => false, 10);
             run.Click(row._objRewardBtn);
             Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
-            Assert.Equal(602, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
+            Assert.Equal(602, BitConverter.ToUInt16(run.Packets(28928, 1812).Last(), 10));
             Assert.True(run.Run(() => (bool)row._objRewarded.activeSelf, 100));
             Assert.False((bool)row._objRewardBtn.activeSelf);
             Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
@@ -464,19 +464,4 @@ public class JobsDTests
         return products;
     }
 
-    static string StringPack(ProgramRun run, string key)
-    {
-        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
-    }
-
-    // The last lobby packet of this group and tag (header included).
-    static byte[] Packet(ProgramRun run, int h, int l)
-    {
-        byte[] last = null;
-        foreach (byte[] pk in run.Server.Packets)
-            if (BitConverter.ToUInt16(pk, 2) == h && BitConverter.ToUInt16(pk, 4) == l)
-                last = pk;
-        Assert.NotNull(last);
-        return last;
-    }
 }

@@ -7,16 +7,6 @@ using Xunit;
 // Jobs J38-J45 run from the lobby through the game's own code against the server stand-in.
 public class JobsETests
 {
-    // The lobby packets (h/l) the server stand-in got so far.
-    static List<byte[]> Packets(ProgramRun run, int h, int l)
-    {
-        List<byte[]> found = new List<byte[]>();
-        foreach (byte[] pk in run.Server.Packets)
-            if (BitConverter.ToUInt16(pk, 2) == h && BitConverter.ToUInt16(pk, 4) == l)
-                found.Add(pk);
-        return found;
-    }
-
     // The saved login's start up to the open lobby (its Start run). beforeLobby runs once MainScene is up.
     static void StartInLobby(ProgramRun run, long money = 0, Action beforeLobby = null)
     {
@@ -38,30 +28,11 @@ public class JobsETests
         return toast == null ? null : (string)ProgramRun.Field(toast, "_lbl").text;
     }
 
-    // The lobby's controller of that type (LobbyScene.GetController).
-    static dynamic Controller(ProgramRun run, string typeName)
-    {
-        object lobby = run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene"));
-        return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(typeName)).Invoke(lobby, null);
-    }
-
     // The open popup of that PopupManager.Popup_Type, or null.
     static dynamic Popup(ProgramRun run, string type)
     {
         object popup = run.Static("PopupManager", "Instance").GetPopupByType((dynamic)Enum.Parse(run.Type("PopupManager+Popup_Type"), type));
         return run.IsNull(popup) ? null : popup;
-    }
-
-    // What a popup's prefab in PopupManager's field holds beyond placeholders, set by fill on its script.
-    static void PopupPrefab(ProgramRun run, string field, Action<object> fill)
-    {
-        object manager = run.Static("PopupManager", "Instance");
-        fill(manager.GetType().GetField(field).GetValue(manager));
-    }
-
-    static string StringPackText(ProgramRun run, string key)
-    {
-        return (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
     }
 
     static string Money(ProgramRun run, long money)
@@ -79,10 +50,10 @@ public class JobsETests
         using (var run = new ProgramRun())
         {
             StartInLobby(run, 3000000);
-            int asked = Packets(run, 20485, 24660).Count;
-            Controller(run, "TopController").OnClick_SafeBox();
+            int asked = run.Packets(20485, 24660).Count;
+            JobsCTests.Press(ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
             dynamic popup = null;
-            Assert.True(run.Run(() => Packets(run, 20485, 24660).Count > asked && (popup = Popup(run, "SAFEBOX_POPUP")) != null
+            Assert.True(run.Run(() => run.Packets(20485, 24660).Count > asked && (popup = Popup(run, "SAFEBOX_POPUP")) != null
                 && (bool)ProgramRun.Field(popup, "_obj_DepositGroup").activeSelf, 100));
 
             dynamic keypad = ProgramRun.Field(popup, "_keypad");
@@ -90,7 +61,7 @@ public class JobsETests
             keypad.OnClickNumber("5");
             popup.OnClick_Deposit();
             Assert.True(run.RunUntilServerSaw("packet 20485/24662", 100));
-            byte[] req = Packets(run, 20485, 24662)[0];
+            byte[] req = run.Packets(20485, 24662)[0];
             Assert.Equal(new byte[] { 0, 1 }, req.Skip(10).Take(2).ToArray());
             Assert.Equal(25000L, BitConverter.ToInt64(req, 12));
 
@@ -102,7 +73,7 @@ public class JobsETests
 
             popup.ClosePopup();
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
-            Controller(run, "TopController").OnClick_SafeBox();
+            JobsCTests.Press(ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
             Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
         }
     }
@@ -126,7 +97,7 @@ public class JobsETests
             popup.OnClick_ChangeDailyLoss();
             popup.OnClick_ConfirmPopup_OK();
             Assert.True(run.RunUntilServerSaw("packet 20485/24667", 100));
-            byte[] req = Packets(run, 20485, 24667)[0];
+            byte[] req = run.Packets(20485, 24667)[0];
             Assert.Equal(70000000L, BitConverter.ToInt64(req, 11));
             Assert.True(run.Run(() => (bool)ProgramRun.Field(popup, "_isLocked"), 100));
             Assert.Equal(Money(run, 70000000), (string)ProgramRun.Field(popup, "_lbl_LossMoney").text);
@@ -177,7 +148,7 @@ public class JobsETests
                 run.Click(ok);
                 Assert.True(run.RunUntilServerSaw("api_Member_Recommend_Set.asp?USN=1001&AgentCode=player2&SetType=1", 100));
                 Assert.True(run.Run(() => Popup(run, "REFERRAL_POPUP") == null, 100));
-                Assert.Equal(StringPackText(run, "STRING_REFERRAL_TXT4"), Toast(run));
+                Assert.Equal(run.Text("STRING_REFERRAL_TXT4"), Toast(run));
             }
         }
         finally
@@ -203,7 +174,7 @@ public class JobsETests
                     banner.ClosePopup();
                 return (popup = Popup(run, "REWARD_POPUP")) != null;
             }, 300));
-            Assert.Equal(string.Format(StringPackText(run, "STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
+            Assert.Equal(string.Format(run.Text("STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
             Assert.Equal(1000000L + 10000, (long)run.Server.FindAccount("player1").Money);
         }
     }
@@ -251,7 +222,7 @@ public class JobsETests
                     (string)notice.lbl_Prize.text);
                 // Last season's place and points, as the account holds them.
                 Assert.Equal((string)run.Static("GameManager", "Instance").GetOrdinalSuffix(3), (string)notice.lbl_Rank.text);
-                Assert.Equal(string.Format(StringPackText(run, "STRING_LEAGUE_POINTS"), 450L), (string)notice.lbl_Pts.text);
+                Assert.Equal(string.Format(run.Text("STRING_LEAGUE_POINTS"), 450L), (string)notice.lbl_Pts.text);
                 Assert.True(run.Run(() => (int)notice.btn_Tap.onClick.Count > 0, 10));
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => (long)user.Money == 1025000L && (bool)ProgramRun.Field(notice, "isPlaced"), 100));
@@ -314,7 +285,7 @@ public class JobsETests
                 dynamic rows = ProgramRun.Field(ProgramRun.Field(rank, "_scrViewRanking"), "_scrWrapper").transform;
                 Assert.True(run.Run(() => (int)rows.childCount == 2, 30));
                 Assert.Equal("player5", (string)ProgramRun.Field(rows.GetChild(1).GetComponent(run.Type("itemMonthlyArenaRank")), "_lblNickName").text);
-                Assert.Equal(0, BitConverter.ToInt32(Packets(run, 33536, 33541)[0], 10));
+                Assert.Equal(0, BitConverter.ToInt32(run.Packets(33536, 33541)[0], 10));
             }
         }
         finally

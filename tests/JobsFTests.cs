@@ -1,19 +1,11 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
 // Social, profile and settings jobs (J46-J52), run from the lobby against the server stand-in.
 public class JobsFTests
 {
-
-    // The first packet (hWord, lWord) the server stand-in got, header included.
-    static byte[] Packet(ProgramRun run, int hWord, int lWord)
-    {
-        foreach (byte[] pk in run.Server.Packets)
-            if (BitConverter.ToUInt16(pk, 2) == hWord && BitConverter.ToUInt16(pk, 4) == lWord)
-                return pk;
-        throw new InvalidOperationException("no packet " + hWord + "/" + lWord);
-    }
 
     static string Seen(ProgramRun run, string text)
     {
@@ -38,7 +30,7 @@ public class JobsFTests
             Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
             // LMCS_AllStatisticsReq, LMCS_UserProfileReq and LMCS_GoldUserProfileReq, each for the own user number.
             foreach (int tag in new[] { 24650, 24585, 24652 })
-                Assert.Equal(1001, BitConverter.ToInt32(Packet(run, 20485, tag), 10));
+                Assert.Equal(1001, BitConverter.ToInt32(run.Packets(20485, tag).First(), 10));
             // The config button opens the panel; a new text typed there is sent when it closes.
             run.Click(popup.btnConfig);
             // The panel lists the avatars owned after the Facebook slot.
@@ -305,7 +297,7 @@ public class JobsFTests
                 run.Click(rank.transform.Find("trPopup/trLeft/trRankArea/Ranker1/sprBG1"));
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = run.Find("UserBoxPopup")) != null && (string)ProgramRun.Field(box, "_lbl_ScreenName").text == "player2", 100));
-                Assert.Equal(1002, BitConverter.ToInt32(Packet(run, 20485, 24585), 10));
+                Assert.Equal(1002, BitConverter.ToInt32(run.Packets(20485, 24585).First(), 10));
                 foreach (dynamic count in (Array)ProgramRun.Field(box, "_lbl_GamePlayCount"))
                     Assert.Equal("0", (string)count.text);
                 // Reported for cheating (picked from the category list), with a comment: the account keeps it.
