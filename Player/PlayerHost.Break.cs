@@ -1,6 +1,6 @@
 // The host's part of the tournament break (J29): what the break popup's prefab holds (its top bar's tabs,
 // the content pane's player-info and memory-game prefabs and their parent), the memory game's card and
-// ranking button, the break ranking popup's list, and the table's tournament detail's ranking and prize lists, with blank art.
+// ranking button, and the break ranking popup's list, with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -52,16 +52,6 @@ public partial class PlayerHost
         PopupManager popups = System.Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         Tourna_BreakRankingPopup ranking = (Tourna_BreakRankingPopup)popups._tournaBreakRankingPopup;
         ranking._scrViewRanking = WrapperList<Tourna_ScrollViewRanking>(ranking.gameObject, typeof(itemTourna_BreakRanking));
-
-        // The table's tournament detail: its players' ranking list, and its prize list's row prefab
-        // and grid (the list's first child model).
-        SetField(popups._tournamentDetailInfoPopup, "_scrViewRanking", WrapperList<TournamentDetailInfoScrollView_Ranking>(popups._tournamentDetailInfoPopup.gameObject, typeof(TournamentDetailInfoScrollItem_Ranking)));
-        TournamentDetailInfoScrollView_PrizePool pool = (TournamentDetailInfoScrollView_PrizePool)FieldOf(popups._tournamentDetailInfoPopup, "_scrViewPrizePool");
-        pool.gameObject.AddComponent<UIScrollView>();
-        GameObject grid = Node(pool.gameObject, "Grid");
-        grid.AddComponent<UIGrid>();
-        pool.gameObject.AddComponent<ChildPrefabSystem>().listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel
-            { refPrefab = Prefab("PrizePoolRow", typeof(TournamentDetailInfoScrollItem_PrizePool), typeof(UISprite)), trsParent = grid.transform, bCreateOnAwake = false });
     }
 
     // A list of rows in a scroll view (an ADUI_Wrapper_ScrollView): its wrapper spawns a row per

@@ -41,7 +41,7 @@ public partial class PlayerHost
         league.color_Zone = zones;
         league.item_SpecialRanker = new Item_LeagueRanker[3];
         for (int i = 0; i < 3; i++)
-            league.item_SpecialRanker[i] = PartOf<Item_LeagueRanker>(league.gameObject, "Ranker" + (i + 1));
+            league.item_SpecialRanker[i] = Part<Item_LeagueRanker>(league.gameObject, "Ranker" + (i + 1));
         league.ref_Item_LeagueRanker = (Item_LeagueRanker)Prefab("Item_LeagueRanker", typeof(Item_LeagueRanker)).GetComponent(typeof(Item_LeagueRanker));
     }
 
@@ -58,7 +58,7 @@ public partial class PlayerHost
         GameObject frame = Node(rank.gameObject, "trPopup");
         GameObject area = Node(Node(frame, "trLeft"), "trRankArea");
         for (int i = 1; i <= 3; i++)
-            PartOf<UIEventTrigger>(Node(area, "Ranker" + i), "sprBG" + i).onClick.Add(new EventDelegate(rank, "OnClickUserInfo"));
+            Part<UIEventTrigger>(Node(area, "Ranker" + i), "sprBG" + i).onClick.Add(new EventDelegate(rank, "OnClickUserInfo"));
         // The list of the ranks below the top three.
         WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
     }
@@ -95,11 +95,11 @@ public partial class PlayerHost
     static void BuildReport(ReportPopup __popup)
     {
         GameObject main = (GameObject)FieldOf(__popup, "_goMainView");
-        PartOf<UIButton>(main, "btnCategorize").onClick.Add(new EventDelegate(__popup, "OnClickCategorize"));
-        PartOf<UIButton>(main, "btnSubmit").onClick.Add(new EventDelegate(__popup, "OnClickSubmit"));
+        Part<UIButton>(main, "btnCategorize").onClick.Add(new EventDelegate(__popup, "OnClickCategorize"));
+        Part<UIButton>(main, "btnSubmit").onClick.Add(new EventDelegate(__popup, "OnClickSubmit"));
         foreach (string name in ReportCategories)
         {
-            UIToggle item = PartOf<UIToggle>((GameObject)FieldOf(__popup, "_goCategorize"), name);
+            UIToggle item = Part<UIToggle>((GameObject)FieldOf(__popup, "_goCategorize"), name);
             item.group = 2;
             item.onChange.Add(new EventDelegate(__popup, "OnClickCategorizeItem"));
         }
@@ -120,11 +120,11 @@ public partial class PlayerHost
 
     static void BuildInbox(InBoxPopup __popup)
     {
-        GiftTabInbox gift = PartOf<GiftTabInbox>(__popup.gameObject, "Tab_Gift");
+        GiftTabInbox gift = Part<GiftTabInbox>(__popup.gameObject, "Tab_Gift");
         GameObject beside = Node(__popup.gameObject, "Tab_Gift_Parts");
         while (gift.transform.childCount > 0)
             gift.transform.GetChild(0).SetParent(beside.transform, false);
-        PartOf<UIButton>(beside, "btnCollectAll").onClick.Add(new EventDelegate(gift, "OnClickDeleteAll"));
+        Part<UIButton>(beside, "btnCollectAll").onClick.Add(new EventDelegate(gift, "OnClickDeleteAll"));
         itemMessage row = (itemMessage)Prefab("itemMessage", typeof(itemMessage), typeof(UIWidget)).GetComponent(typeof(itemMessage));
         row._arrOjbectType = new GameObject[MessageTypes.Length];
         for (int i = 0; i < row._arrOjbectType.Length; i++)
@@ -132,9 +132,9 @@ public partial class PlayerHost
             row._arrOjbectType[i] = Node(row.gameObject, MessageTypes[i]);
             row._arrOjbectType[i].SetActive(false);
         }
-        PartOf<UIButton>(row._arrOjbectType[4], "btnCollect").onClick.Add(new EventDelegate(row, "OnClickCollect"));
-        PartOf<UIButton>(row._arrOjbectType[1], "sprAccept").onClick.Add(new EventDelegate(row, "OnClickAccept"));
-        PartOf<UIButton>(row._arrOjbectType[1], "sprRefusal").onClick.Add(new EventDelegate(row, "OnClickRefusal"));
+        Part<UIButton>(row._arrOjbectType[4], "btnCollect").onClick.Add(new EventDelegate(row, "OnClickCollect"));
+        Part<UIButton>(row._arrOjbectType[1], "sprAccept").onClick.Add(new EventDelegate(row, "OnClickAccept"));
+        Part<UIButton>(row._arrOjbectType[1], "sprRefusal").onClick.Add(new EventDelegate(row, "OnClickRefusal"));
         gift.refMessage = row;
         __popup._arrTab = new BaseTabInbox[] { gift };
     }
@@ -157,12 +157,12 @@ public partial class PlayerHost
         RadioObjects(pages, left.gameObject, right.gameObject);
         pages.gameObject.SetActive(true);
         foreach (string tab in new[] { "OnClickTabGameSupport", "OnClickTabAccount" })
-            PartOf<UIButton>(__popup.gameObject, "Btn_" + tab.Substring(10)).onClick.Add(new EventDelegate(__popup, tab));
+            Part<UIButton>(__popup.gameObject, "Btn_" + tab.Substring(10)).onClick.Add(new EventDelegate(__popup, tab));
         ((UIButton)FieldOf(left, "_btnTutorial")).onClick.Add(new EventDelegate(left, "OnClick_Tutorail"));
         UIRadioObject[] buttons = new UIRadioObject[OptionButtons.Length];
         for (int i = 0; i < buttons.Length; i++)
         {
-            buttons[i] = PartOf<UIRadioObject>(left.gameObject, OptionButtons[i]);
+            buttons[i] = Part<UIRadioObject>(left.gameObject, OptionButtons[i]);
             RadioObjects(buttons[i], Node(buttons[i].gameObject, "On"), Node(buttons[i].gameObject, "Off"));
             EventDelegate click = new EventDelegate(left, "OnClickGameOption");
             click.parameters[0] = new EventDelegate.Parameter(buttons[i].gameObject);
@@ -189,7 +189,7 @@ public partial class PlayerHost
         GameObject root = (GameObject)FieldOf(__script, __root);
         UILabel[] labels = new UILabel[__count];
         for (int i = 0; i < __count; i++)
-            labels[i] = PartOf<UILabel>(root, __field + i);
+            labels[i] = Part<UILabel>(root, __field + i);
         SetField(__script, __field, labels);
     }
 
@@ -208,11 +208,5 @@ public partial class PlayerHost
             __system.listChildPrefabModel.Add(model);
         }
         return scripts;
-    }
-
-    // A blank part of a prefab under parent, holding a script.
-    static T PartOf<T>(GameObject __parent, string __name) where T : Component
-    {
-        return (T)Node(__parent, __name).AddComponent(typeof(T));
     }
 }

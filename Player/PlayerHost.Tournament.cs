@@ -1,6 +1,6 @@
 // The host's part of MainScene for the tournament jobs (J25, J27-J30): the table screen's tournament parts
 // (the tournament row's toggle group, the Sit & Go row's ticket toggle, the seats' tournament badges, the table's tournament info and add-on buttons, the rebuy/add-on/re-entry choices and OK buttons, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
-// and Sit & Go waiting popups' prefabs), the result popup's groups and buttons, and the ticket list's row with its tournament list button, with blank art.
+// and Sit & Go waiting popups' prefabs), the result popup's groups and buttons, the table's tournament detail's ranking and prize lists, and the ticket list's row with its tournament list button, with blank art.
 using System.Reflection;
 using UnityEngine;
 
@@ -129,6 +129,16 @@ public partial class PlayerHost
         GameObject ticketRow = Prefab("itemTicketListArea", typeof(itemTicketListArea));
         Part<UIButton>(Node(ticketRow, "Grp_Label"), "btn_Info").onClick.Add(new EventDelegate(ticketRow.GetComponent<itemTicketListArea>(), "OnClickInfo"));
         Script<TicketListArea>(area)._refItem = ticketRow.GetComponent<itemTicketListArea>();
+
+        // The table's tournament detail: its players' ranking list, and its prize list's row prefab
+        // and grid (the list's first child model).
+        SetField(popups._tournamentDetailInfoPopup, "_scrViewRanking", WrapperList<TournamentDetailInfoScrollView_Ranking>(popups._tournamentDetailInfoPopup.gameObject, typeof(TournamentDetailInfoScrollItem_Ranking)));
+        TournamentDetailInfoScrollView_PrizePool pool = (TournamentDetailInfoScrollView_PrizePool)FieldOf(popups._tournamentDetailInfoPopup, "_scrViewPrizePool");
+        pool.gameObject.AddComponent<UIScrollView>();
+        GameObject grid = Node(pool.gameObject, "Grid");
+        grid.AddComponent<UIGrid>();
+        pool.gameObject.AddComponent<ChildPrefabSystem>().listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel
+            { refPrefab = Prefab("PrizePoolRow", typeof(TournamentDetailInfoScrollItem_PrizePool), typeof(UISprite)), trsParent = grid.transform, bCreateOnAwake = false });
     }
 
     // A choice of a popup (its radio object): a press on it calls the popup's handler.

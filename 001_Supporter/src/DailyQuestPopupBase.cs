@@ -112,9 +112,12 @@ public abstract class DailyQuestPopupBase : PopupBase, IPopupOption_CloseOnCurta
         // A fresh list is made on every enable. The items a previous enable created were cleared
         // in OnDisable.
         _listDailyQuestItem = new List<DailyQuestItemBase>();
-        // The popup shows the quest list the lobby keeps, and again on each list or reward answer.
+        // The popup shows the quest list the lobby keeps (once it came), and again on each list or
+        // reward answer.
         ClassSingleton<ObserverDailyQuest>.Instance.Attach(OnQuestEvent);
-        DailyQuestUIRefresh(DataHelper.Instance().Find<IQuestListInfo>());
+        IQuestListInfo kept = DataHelper.Instance().Find<IQuestListInfo>();
+        if( kept != null)
+            DailyQuestUIRefresh(kept);
     }
     void OnQuestEvent(Quest.E_Event __event, object __tParam) {
         DailyQuestUIRefresh(DataHelper.Instance().Find<IQuestListInfo>());

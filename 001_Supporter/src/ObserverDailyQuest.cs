@@ -118,10 +118,10 @@ public class ObserverDailyQuest : ObserverBaseEvent<ObserverDailyQuest, Quest.E_
 		// the new list.
 		DataHelper.Instance().Overwrite(__res);
 		// The list's final daily quest is the one that every other daily quest's clear rewards.
-		for (int i = 0; i < __res.rQuest.Length; i++)
+		for(int i=0;i<__res.rQuest.Length;i++)
 		{
-			if (__res.rQuest[i].wQuestNo == DAILY_QUEST_NO_FINAL)
-				dwQuestNoEveryClear = __res.rQuest[i].wQuestNo;
+			if(__res.rQuest[i].wQuestNo == DAILY_QUEST_NO_FINAL)
+				dwQuestNoEveryClear = DAILY_QUEST_NO_FINAL;
 		}
 		Execute(Quest.E_Event.ListRes,  __res);
 	}
