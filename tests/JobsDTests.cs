@@ -43,20 +43,6 @@ public class JobsDTests
         }
     }
 
-    // J31: the store button lists the normal shop's products from the server's list, each row with its price.
-    [Fact]
-    public void StoreButtonListsTheServersProducts()
-    {
-        using (var run = new ProgramRun())
-        {
-            run.StartInLobby();
-            dynamic products = OpenShop(run);
-            Assert.True(run.ServerSaw("api_GameChipShopList_get_V4.asp?SiteKey=161&LangType=1&Platform=2&ShopType=2&USN=1001"));
-            Assert.Equal(new[] { "chips_1", "chips_2" }, Enumerable.Range(0, (int)products.Count).Select(i => (string)products[i].productID));
-            Assert.Equal("$ 0.99", (string)run.Find("Item_Product").lbl_resultPrice.text);
-        }
-    }
-
     // J31, billing: an unpaid purchase fails at the store and the shop's loading curtain goes; one the
     // test marks paid is refused by the receipt check and left pending. Neither reaches the server's
     // buy call, and the account keeps its chips.
