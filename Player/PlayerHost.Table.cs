@@ -1,6 +1,7 @@
 // The host's part of MainScene for table play (J17-J21): the table screen's prefab as the code reads it,
 // the table scene with its three games, the seats, cards, chips and the table UI (GameUI), with blank art.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public partial class PlayerHost
@@ -84,10 +85,22 @@ public partial class PlayerHost
         CommunityPopup chat = community.GetComponent<CommunityPopup>();
         UIRadioObject radio = Part<UIRadioObject>(community, "Tabs");
         GameObject[] tabs = { Node(radio.gameObject, "Tab0"), Node(radio.gameObject, "Tab1"), Node(radio.gameObject, "Tab2") };
-        foreach (GameObject tab in tabs)
-            Part<UIGrid>(Part<UIScrollView>(tab, "ScrollView").gameObject, "Grid");
+        UIGrid[] grids = Array.ConvertAll(tabs, tab => Part<UIGrid>(Part<UIScrollView>(tab, "ScrollView").gameObject, "Grid"));
         SetField(radio, "_arrGoRadioObject", tabs);
         SetField(chat, "_ro", radio);
+        // The bottom buttons, named by their tab's index, switch the tabs.
+        for (int i = 0; i < tabs.Length; i++)
+            Part<UIButton>(community, i.ToString()).onClick.Add(new EventDelegate(chat, "OnClick_BottomButton"));
+        // The first tab's emoticons, named by their number in the game's emoticon messages.
+        for (int i = 0; i < 16; i++)
+            Part<UIEventTrigger>(grids[0].gameObject, i.ToString()).onClick.Add(new EventDelegate(chat, "OnEmoticonIconClick"));
+        // The third tab's phrases: a bubble button with its label for each phrase of the server's list.
+        GameObject phrase = Prefab("Bubble", typeof(CommunityBubble));
+        phrase.AddComponent<UISprite>();
+        phrase.AddComponent<UIButton>();
+        phrase.GetComponent<CommunityBubble>().lblCommunityMSG = Part<UILabel>(phrase, "Label");
+        chat.ref_BtnBubble = phrase.GetComponent<CommunityBubble>();
+        chat.grid_CommunityBubble = grids[2];
         Part<UIButton>(community, "Btn_Send").onClick.Add(new EventDelegate(chat, "OnChatSubmit"));
         SetField(scene, "_refCommunityPopupGlobal", community);
         scene.getCommunityPopup = null;     // made from the prefab when first opened
@@ -100,11 +113,29 @@ public partial class PlayerHost
         EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
         bet._qbtnBet = Parts<UIQuickBetButton>(bet.gameObject, "QuickBet", 3);
         bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
+        foreach (UIQuickBetButton quick in bet._qbtnBet.Concat(bet._qbtnPot))
+            quick.gameObject.AddComponent<UIButton>();
         bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
         // The fold, check and call buttons, each calling its handler.
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");
         bet._objCheck = BetButton(bet, "Check", "OnCheckButton");
         bet._objCall = BetButton(bet, "Call", "OnCallButton");
+        // Bet, raise and all-in; bet and raise open the slider, whose amount the confirm button sends.
+        bet._objBet = BetButton(bet, "Bet", "OnBetButton");
+        bet._objRaise = BetButton(bet, "Raise", "OnRaiseButton");
+        bet._objAllin = BetButton(bet, "Allin", "OnAllinButton");
+        bet._objConfirm = BetButton(bet, "Confirm", "OnConfirmButton");
+        // The slider: dragged (pressed, moved, released) it sets the amount; its plus and minus
+        // buttons (named as the handler reads them) step it by a big blind.
+        bet._objSlider = Node(bet.gameObject, "Slider");
+        bet._objSlider.SetActive(false);
+        bet._Slider = Part<UISlider>(bet._objSlider, "Bar");
+        bet._Slider.onChange.Add(new EventDelegate(bet, "OnSliderValueChange"));
+        UIEventTrigger drag = bet._Slider.gameObject.AddComponent<UIEventTrigger>();
+        drag.onPress.Add(new EventDelegate(bet, "OnSliderPress"));
+        drag.onRelease.Add(new EventDelegate(bet, "OnSliderRelease"));
+        bet._objPlus = StepButton(bet, "btnPlus");
+        bet._objMinus = StepButton(bet, "btnMinus");
         // I'm back, and the menu (its button opens it) with the sit-out reservation button and its label.
         bet._objImBack = BetButton(bet, "ImBack", "OnImBackButton");
         // The wait-list button (the code leaves it as the prefab shows it) with its waiting players' label.
@@ -162,11 +193,28 @@ public partial class PlayerHost
         return button.gameObject;
     }
 
+    // A slider button whose click calls the step handler with the button itself.
+    static GameObject StepButton(EventBetButtonController __bet, string __name)
+    {
+        UIButton button = Part<UIButton>(__bet._objSlider, __name);
+        EventDelegate step = new EventDelegate(__bet, "OnSliderStep");
+        step.parameters[0] = new EventDelegate.Parameter(button.gameObject);
+        button.onClick.Add(step);
+        return button.gameObject;
+    }
+
     // The hand-history popup: the rows' grid, the row prefab (a player's 4 hole cards and the 5 board
-    // cards) and a page button for each of the 5 hands it keeps.
+    // cards), the left and right buttons and a page button for each of the 5 hands it keeps (named
+    // by its page, as the handler reads it).
     static void HandHistory(GameObject __popup)
     {
         HandHistoryPopup popup = __popup.GetComponent<HandHistoryPopup>();
+        foreach (string side in new[] { "ToLeft", "ToRight" })
+        {
+            UIButton arrow = Part<UIButton>(__popup, "Btn_" + side);
+            arrow.onClick.Add(new EventDelegate(popup, "OnClick_" + side));
+            SetField(popup, "_goBtn" + side, arrow.gameObject);
+        }
         SetField(popup, "_grid", Node(__popup, "Grid").transform);
         GameObject row = EngineHost.NewPrefab("itemHandHistory");
         itemHandHistory item = row.AddComponent<itemHandHistory>();
@@ -174,11 +222,15 @@ public partial class PlayerHost
         SetField(item, "_arrSprBCard", Parts<UISprite>(row, "BCard", 5));
         SetField(popup, "_refItemHandHistory", item);
         GameObject pages = Node(__popup, "PageGrid");
+        pages.AddComponent<UIGrid>();
         GameObject[] buttons = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            buttons[i] = Node(pages, "Page" + i);
+            buttons[i] = Node(pages, i.ToString());
             buttons[i].AddComponent<UISprite>();
+            EventDelegate page = new EventDelegate(popup, "OnClick_Page");
+            page.parameters[0] = new EventDelegate.Parameter(buttons[i]);
+            buttons[i].AddComponent<UIButton>().onClick.Add(page);
         }
         SetField(popup, "_goPageGrid", pages);
         SetField(popup, "_arrGoBtnPage", buttons);
@@ -195,7 +247,11 @@ public partial class PlayerHost
         slot._ref_Enemy = SeatPrefab("User(E)", typeof(EnemyUser));
         GameObject sit = EngineHost.NewPrefab("SitButton");
         sit.AddComponent<TweenPosition>();
-        sit.AddComponent<SitButton>();
+        SitButton button = sit.AddComponent<SitButton>();
+        // The seat's button (shown, hidden once the seat is taken) sits the player there.
+        UIButton sitDown = Part<UIButton>(sit, "Button");
+        sitDown.onClick.Add(new EventDelegate(button, "OnSitButtonClick"));
+        button._objButton = sitDown.gameObject;
         slot._SitButton = sit;
         slot._refInvite = Prefab("UserInvite", typeof(UserInvite));
         return slot;

@@ -26,13 +26,44 @@ public class JobsBTests
         return Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
     }
 
-    // Enters the lobby, waits for the table options and joins the option's table as a channel item does.
+    // Enters the lobby and joins the option's table by its row's play button.
     static void JoinTable(ProgramRun run, int optionNo, string scene)
     {
         run.StartInLobby();
-        Assert.True(run.Run(() => Data(run, "TableOptions") != null && Data(run, "TableOptions").Find((uint)optionNo) != null, 300));
-        run.Find("LobbyManager").OnJoinRecommendTable(optionNo, false);
+        run.Click(ProgramRun.Field(Row(run, optionNo), "_btn_PlayNow_default"));
         Assert.True(run.Run(() => run.OpenScene == scene, 600), "open scene " + run.OpenScene);
+    }
+
+    // The option's row of the hold'em (or Omaha) tab, pressed once the first tab's lists went out;
+    // the tab's first-visit tutorial offer is declined by its cancel button. The tab shows its rows
+    // and makes them again from the list it asks for.
+    static dynamic Row(ProgramRun run, int optionNo)
+    {
+        bool omaha = optionNo / 100 == 3;
+        Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
+        int asked = run.ServerSawCount("packet 20490/45059");
+        run.Press(run.LobbyTab(omaha ? 2 : 1));
+        dynamic offer = null;
+        Assert.True(run.Run(() => (offer = run.Find("TutorialStartPopup")) != null, 100));
+        run.Run(() => false, 2);
+        run.Press(offer.btnCancel);
+        dynamic view = run.Find("View_Main");
+        dynamic rows = (omaha ? view._omahaListController : view._holdemListController).wrapper.transform;
+        Func<dynamic> find = () =>
+        {
+            for (int i = 0; i < rows.childCount; i++)
+            {
+                dynamic item = rows.GetChild(i).GetComponent(run.Type("Item_Chanel"));
+                if ((int)item.GetOptionNo() == optionNo && ProgramRun.Field(item, "_btn_PlayNow_default").gameObject.activeInHierarchy)
+                    return item;
+            }
+            return null;
+        };
+        Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked && find() != null, 100));
+        run.Run(() => false, 5);                                    // the rows made from the answer start
+        dynamic row = null;
+        Assert.True(run.Run(() => (row = find()) != null, 100));
+        return row;
     }
 
     [Fact]
@@ -110,9 +141,9 @@ public class JobsBTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            Assert.True(run.Run(() => Data(run, "TableOptions") != null, 300));
+            dynamic row = Row(run, 101);
             run.Server.FindAccount("player1").Money = 1999L;
-            run.Find("LobbyManager").OnJoinRecommendTable(101, false);
+            run.Click(ProgramRun.Field(row, "_btn_PlayNow_default"));
             Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") != null, 300));
             Assert.False(run.ServerSaw("packet 20490/45061"));
             Assert.Equal(1999L, (long)run.Static("GlobalData", "lLimitChips"));
@@ -137,8 +168,9 @@ public class JobsBTests
     {
         JoinTable(run, optionNo, scene);
         dynamic sits = null;
-        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6, 200));
-        sits[seat].OnSitButtonClick();
+        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6
+            && ProgramRun.Field(sits[seat], "_objButton").activeInHierarchy, 200));
+        run.Click(ProgramRun.Field(sits[seat], "_objButton"));
         dynamic popup = null;
         Assert.True(run.Run(() => (popup = run.Find("BuyinPopup")) != null, 300));
         return popup;
@@ -168,19 +200,39 @@ public class JobsBTests
         }
     }
 
-    // Sits with the default buy-in (the popup's OK) and plays the dealt hand: at each turn the
-    // bet controller's call or check button, or fold; returns once the hand is settled.
-    static dynamic PlayHand(ProgramRun run, int optionNo, string scene, bool fold)
+    // Sits at seat 3 with the default buy-in (the popup's OK): the bet controller.
+    static dynamic SitWithBuyin(ProgramRun run, int optionNo, string scene)
     {
         dynamic popup = SitDown(run, optionNo, scene, 3);
         run.Run(() => false, 2);
         run.Click(ProgramRun.Field(popup, "_btn_OK"));
         dynamic bet = null;
         Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
+        return bet;
+    }
+
+    // Sits and plays the dealt hand: at each turn the call or check button, or fold; returns once the hand is settled.
+    static dynamic PlayHand(ProgramRun run, int optionNo, string scene, bool fold)
+    {
+        dynamic bet = SitWithBuyin(run, optionNo, scene);
+        PlayUntilHandEnd(run, bet, 1, fold);
+        return bet;
+    }
+
+    // The hand just played, as the table's hand history fixed it at the stage clear.
+    static dynamic LastHand(ProgramRun run)
+    {
+        Assert.True(run.Run(() => (int)run.Static("HandHistoryData", "GetFixedHandHistoryCount") > 0, 200));
+        return run.Static("HandHistoryData", "fixedHandHistoryDatas").GetItem(0);
+    }
+
+    // Folds (or checks and calls) at each turn until the client has answered the given number of hands' end requests.
+    static void PlayUntilHandEnd(ProgramRun run, dynamic bet, int hands, bool fold)
+    {
         int turns = 0;
         Assert.True(run.Run(() =>
         {
-            if (run.ServerSaw("packet 3/70"))
+            if (run.ServerSawCount("packet 3/70") >= hands)
                 return true;
             foreach (string button in fold ? new[] { "_objFold" } : new[] { "_objCheck", "_objCall" })
             {
@@ -194,14 +246,6 @@ public class JobsBTests
             }
             return false;
         }, 900), "turns " + turns);
-        return bet;
-    }
-
-    // The hand just played, as the table's hand history fixed it at the stage clear.
-    static dynamic LastHand(ProgramRun run)
-    {
-        Assert.True(run.Run(() => (int)run.Static("HandHistoryData", "GetFixedHandHistoryCount") > 0, 200));
-        return run.Static("HandHistoryData", "fixedHandHistoryDatas").GetItem(0);
     }
 
     // Plays a hand checked down: seat 0 (the house) deals, posts the small blind and calls; the
@@ -218,15 +262,51 @@ public class JobsBTests
         return hand;
     }
 
+    // The player (the big blind, its stack 4,900 after it) is offered a bet of a big blind; it bets
+    // with the slider dragged halfway from there to its stack, rounded to big blinds (100 + 4,800 / 2),
+    // the house calls and the hand is checked down to its result: a pot of 2 x 2,600. In the next
+    // hand, the small blind, it raises by the slider's plus button: the least raise (50 to call and a
+    // big blind) and a big blind more, 250; the pot is 2 x 300.
     [Fact]
-    public void J18_AHoldemHandCheckedDownShowsTheBoardAndTheResult()
+    public void J18_AHoldemHandIsBetAndRaisedByTheSliderAndSettled()
     {
         using (var run = new ProgramRun())
         {
-            dynamic hand = CheckedDown(run, 101, "HoldemGame", 4097);
-            Assert.Equal(200L, (long)hand.lTotalPot);
-            Assert.NotEqual(0, (int)hand.arrHistoryUserInfo[3].bArrPCard[1]);
+            dynamic bet = SitWithBuyin(run, 101, "HoldemGame");
+            dynamic bets = ProgramRun.Field(bet, "_objBet");
+            Assert.True(run.Run(() => (bool)bets.activeSelf, 300));
+            dynamic money = run.Find("GameManager");
+            dynamic ingame = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_INGAME");
+            Assert.Equal((string)money.ToStringMoney(200L, ingame), (string)bet._lblBetMoney.text);     // the big blind and the bet
+            run.Click(bets);
+            run.Run(() => false, 2);
+            dynamic slider = bet._Slider;
+            run.Press(slider);
+            slider.value = 0.5f;
+            slider.gameObject.SendMessage("OnPress", false);
+            run.Click(bet._objConfirm);
+            Assert.True(run.RunUntilServerSaw("packet 4097/280"));
+            byte[] select = Packet(run, 4097, 280);
+            Assert.Equal(32u, BitConverter.ToUInt32(select, 10));
+            Assert.Equal(2500L, BitConverter.ToInt64(select, 14));
+            PlayUntilHandEnd(run, bet, 1, false);
+            dynamic hand = LastHand(run);
+            Assert.Equal(5200L, (long)hand.lTotalPot);
+            Assert.DoesNotContain((byte)0, (byte[])hand.bArrBCard);
             Assert.NotEqual("NONE", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
+
+            dynamic raise = ProgramRun.Field(bet, "_objRaise");
+            Assert.True(run.Run(() => (bool)raise.activeSelf, 300));
+            int selects = run.ServerSawCount("packet 4097/280");
+            run.Click(raise);
+            run.Click(bet._objPlus);
+            run.Click(bet._objConfirm);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 4097/280") > selects, 100));
+            select = Packet(run, 4097, 280);
+            Assert.Equal(128u, BitConverter.ToUInt32(select, 10));
+            Assert.Equal(250L, BitConverter.ToInt64(select, 14));
+            PlayUntilHandEnd(run, bet, 2, false);
+            Assert.True(run.Run(() => (long)LastHand(run).lTotalPot == 600L, 100));
         }
     }
 
@@ -239,7 +319,7 @@ public class JobsBTests
             dynamic hand = LastHand(run);
             Assert.Equal("FOLD", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
             Assert.Equal(1000000L - 5000L, (long)run.Server.FindAccount("player1").Money);
-            run.Find("GameSceneManager").gameUI.OnClick_Exit();
+            run.Click(run.Find("GameSceneManager").gameUI.btn_Exit);
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
             Assert.Equal("STRING_BASEGAME_EXIT", (string)popup.lblMessage.text);          // the string table's text: its key
@@ -251,17 +331,6 @@ public class JobsBTests
         }
     }
 
-    // Folds at each turn until the client has answered the given number of hands' end requests.
-    static void FoldUntilHandEnd(ProgramRun run, dynamic bet, int hands)
-    {
-        Assert.True(run.Run(() =>
-        {
-            dynamic fold = ProgramRun.Field(bet, "_objFold");
-            if (fold.activeSelf)
-                run.Click(fold);
-            return run.ServerSawCount("packet 3/70") >= hands;
-        }, 900));
-    }
 
     [Fact]
     public void J20_SittingOutFromTheMenuKeepsThePlayerOutOfTheHandsUntilImBack()
@@ -277,7 +346,9 @@ public class JobsBTests
             run.Click(menu.lblSitOutResv.transform.parent);
             Assert.True(run.RunUntilServerSaw("packet 4097/258"));
             Assert.True(run.Run(() => (bool)run.Static("PopupManager", "Instance").isEvtSitout, 300));
-            FoldUntilHandEnd(run, bet, 2);
+            // The seat's state comes back sitting out the next hand: "I'm back" shows.
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(bet, "_objImBack").activeSelf, 50));
+            PlayUntilHandEnd(run, bet, 2, true);
             // No third hand is dealt while the player sits out.
             run.Run(() => false, 150);
             Assert.Equal(2, run.ServerSawCount("packet 3/70"));
@@ -285,7 +356,7 @@ public class JobsBTests
             run.Click(ProgramRun.Field(bet, "_objImBack"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 4097/258") == 2, 100));
             Assert.False((bool)run.Static("PopupManager", "Instance").isEvtSitout);
-            FoldUntilHandEnd(run, bet, 3);
+            PlayUntilHandEnd(run, bet, 3, true);
         }
     }
 
@@ -326,14 +397,15 @@ public class JobsBTests
         }
     }
 
-    // The change-table panel's up button (after the daily-loss check) moves a watching player from
-    // the 50/100 table to the next stake's table (500/1,000), which the panel then names.
+    // The change-table panel's up button (after the daily-loss check) moves a seated player, who
+    // folded a hand, from the 50/100 table to the next stake's table (500/1,000), which the panel
+    // then names; the table chips back in the account, the client shows the account as it holds them.
     [Fact]
     public void J20_TheChangeTablePanelMovesThePlayerToTheNextStakesTable()
     {
         using (var run = new ProgramRun())
         {
-            JoinTable(run, 101, "HoldemGame");
+            PlayHand(run, 101, "HoldemGame", true);
             dynamic panel = null;
             Assert.True(run.Run(() => (panel = run.Find("UI_ChangeTable")) != null && ((string)ProgramRun.Field(panel, "_lbl_curBlind").text).Contains("/"), 200));
             string blind = (string)ProgramRun.Field(panel, "_lbl_curBlind").text;
@@ -345,6 +417,9 @@ public class JobsBTests
             Assert.Equal(102, BitConverter.ToUInt16(Packet(run, 20490, 45061), 11));
             Assert.False(run.ServerSaw("packet 33280/33285"));
             Assert.Equal("HoldemGame", run.OpenScene);
+            dynamic account = run.Server.FindAccount("player1");
+            Assert.True((long)account.Money > 1000000L - 5000L);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == (long)account.Money, 100), "shown " + run.Static("GlobalData", "lAccountMoney"));
         }
     }
 
@@ -387,7 +462,7 @@ public class JobsBTests
             run.Click(ProgramRun.Field(bet, "_objJoinWaitList"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20483/16385") == 2, 100));
             Assert.Equal(1, (int)waits.Count);
-            sits[4].OnSitButtonClick();
+            run.Click(ProgramRun.Field(sits[4], "_objButton"));
             Assert.True(run.Run(() => run.ServerSaw("packet 19/49") && waits.Count == 0, 300));
         }
     }
@@ -424,6 +499,42 @@ public class JobsBTests
         }
     }
 
+    // Seated, the community popup's first tab (its bottom button) offers the emoticons: the one
+    // picked, (goodluck!), shows at the seat; its third tab the server's phrases: the first picked
+    // is sent by its number and the seat's bubble shows its text.
+    [Fact]
+    public void J20_AnEmoticonAndAPhrasePickedInTheCommunityPopupShowAtTheSeat()
+    {
+        using (var run = new ProgramRun())
+        {
+            SitWithBuyin(run, 101, "HoldemGame");
+            dynamic gameUI = run.Find("GameSceneManager").gameUI;
+            dynamic panel = ((dynamic)run.Find("PlayableUser"))._panelEmoticon.transform;
+            Assert.True(run.Run(() => panel.childCount == 1, 150));       // the seat-down's greeting, (hi!), for 3 s
+            Assert.True(run.Run(() => panel.childCount == 0, 150));
+            run.Click(gameUI.btn_Emoticon);
+            dynamic community = null;
+            Assert.True(run.Run(() => (community = run.Find("GameSceneManager").getCommunityPopup) != null && community.gameObject.activeSelf, 50));
+            run.Run(() => false, 2);
+            run.Click(community.transform.Find("0"));
+            dynamic tabs = ProgramRun.Field(community, "_ro");
+            run.Click(ProgramRun.Field(tabs, "_arrGoRadioObject")[0].transform.Find("ScrollView/Grid/7"));
+            Assert.True(run.Run(() => panel.childCount == 1, 150));
+            Assert.Equal("Emoticon7(Clone)", (string)panel.GetChild(0).name);
+            Assert.True(run.Run(() => panel.childCount == 0, 150));
+
+            run.Click(gameUI.btn_Emoticon);
+            Assert.True(run.Run(() => community.gameObject.activeSelf, 50));
+            run.Click(community.transform.Find("2"));
+            dynamic phrases = community.grid_CommunityBubble.transform;
+            Assert.Equal(4, (int)phrases.childCount);
+            run.Click(phrases.GetChild(0));
+            Assert.True(run.Run(() => panel.childCount == 1, 150));
+            Assert.Equal("<1~>", Encoding.Unicode.GetString(Packet(run, 2, 34), 16, 8));
+            Assert.Equal("Nice hand!", (string)panel.GetChild(0).GetComponent(run.Type("ChatBubble"))._lblString.text);
+        }
+    }
+
     [Fact]
     public void J19_AnOmahaHandIsDealtFourHoleCardsAndPlayedToItsResult()
     {
@@ -434,13 +545,23 @@ public class JobsBTests
         }
     }
 
+    // The board's cards as the popup's first row shows them.
+    static string ShownBoard(ProgramRun run, dynamic grid)
+    {
+        dynamic board = ProgramRun.Field(grid.GetChild(0).GetComponent(run.Type("itemHandHistory")), "_arrSprBCard");
+        return string.Join(",", Enumerable.Range(0, 5).Select(i => (string)board[i].spriteName));
+    }
+
+    // Two hands checked down: the popup shows the newer; its right button pages to the older one,
+    // whose page button is then the one pressed.
     [Fact]
-    public void J21_TheHandHistoryButtonShowsTheHandJustPlayed()
+    public void J21_TheHandHistoryShowsTheHandJustPlayedAndPagesToTheOneBefore()
     {
         using (var run = new ProgramRun())
         {
-            PlayHand(run, 101, "HoldemGame", false);
-            LastHand(run);
+            dynamic bet = SitWithBuyin(run, 101, "HoldemGame");
+            PlayUntilHandEnd(run, bet, 2, false);
+            Assert.True(run.Run(() => (int)run.Static("HandHistoryData", "GetFixedHandHistoryCount") == 2, 200));
             dynamic gameUI = run.Find("GameSceneManager").gameUI;
             run.Click(gameUI.btn_HandHistory);
             dynamic popup = null;
@@ -462,6 +583,13 @@ public class JobsBTests
                 Assert.NotEqual(back, (string)board[4].spriteName);
                 Assert.NotEmpty((string)board[4].spriteName);
             }
+            string newer = ShownBoard(run, grid);
+            dynamic right = ProgramRun.Field(popup, "_goBtnToRight");
+            Assert.True((bool)right.activeSelf);
+            run.Click(right);
+            Assert.True(run.Run(() => grid.childCount == 2 && ShownBoard(run, grid) != newer, 100));
+            Assert.Equal(1, (int)ProgramRun.Field(popup, "_iPageIndex"));
+            Assert.False((bool)right.activeSelf);
         }
     }
 

@@ -39,8 +39,24 @@ public class JobsCTests
             Assert.Equal(2501, (int)room.OptionNo);
             Assert.Equal("4321", (string)room.Password);
             Assert.Equal(8, (int)room.OptionType);                       // the password bit
+            // A gold room (of two seats) buys in in gold (the free seat's button, the buy-in popup's OK) and pays the seat's gold back at leaving.
+            dynamic account = run.Server.FindAccount("player1");
+            dynamic sits = null;
+            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count > 1
+                && ProgramRun.Field(sits[1], "_objButton").activeInHierarchy, 200));           // two seats: the house's and this one
+            run.Click(ProgramRun.Field(sits[1], "_objButton"));
+            dynamic buyin = null;
+            Assert.True(run.Run(() => (buyin = run.Find("BuyinPopup")) != null, 300));
+            run.Run(() => false, 2);
+            run.Click(ProgramRun.Field(buyin, "_btn_OK"));
+            Assert.True(run.RunUntilServerSaw("packet 19/53"));
+            long paid = BitConverter.ToInt64(Packet(run, 19, 53), 11);
+            Assert.True(run.Run(() => (long)account.Gold == 300000L - paid, 100));
+            Assert.Equal(1000000L, (long)account.Money);
 
             LeaveTable(run);
+            Assert.InRange((long)account.Gold, 300000L - paid + 1, 300000L);
+            Assert.Equal(1000000L, (long)account.Money);
             run.Run(() => false, 40);
             // The Hold'em tab hides the Omaha list; back on the Omaha tab its row is made while the list is still hidden.
             GoldTab(run, 0);
@@ -115,10 +131,11 @@ public class JobsCTests
     // Leaves the table by its exit button and the box that asks first, back to the lobby.
     static void LeaveTable(ProgramRun run)
     {
-        run.Find("GameSceneManager").gameUI.OnClick_Exit();
+        run.Run(() => false, 5);                                    // the table's UI starts
+        run.Click(run.Find("GameSceneManager").gameUI.btn_Exit);
         dynamic box = null;
         Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 100));
-        box.OnOkButton();
+        run.Click(box.goButtons[0]);
         Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
     }
 

@@ -40,6 +40,7 @@ public class CommunityBubble : MonoBehaviour
     public void Set_Bubble(int __iContentSeq , sbyte __sbSeat, string __strText, string __strActionType, E_Type __eType)
 	{
         _contentSeq = __iContentSeq;
+        _seat = __sbSeat;
         sprBubble = this.gameObject.GetComponent<UISprite>();
 
         // Bubbles of the left types are mirrored so their tails point the other way.

@@ -49,10 +49,17 @@ namespace StubServer
             // the server's rows, "Action_Emoticon" + number, in their sort order.
             GameServerHost.WebAnswers["gamedata/actionemoticoninfo"] = query => "{\"Result\":0,\"ActionEmoticonList\":["
                 + string.Join(",", ActionEmoticons.Select((chips, i) => "{\"EmoticonIndex\":\"Action_Emoticon" + (i + 1) + "\",\"GameChips\":" + chips + ",\"SortNum\":" + (i + 1) + "}")) + "]}";
+            // The phrase list (event/api_CommunicationControl_get.asp, Language): the server's phrases as
+            // the basic items, none for tables or tournaments.
+            GameServerHost.WebAnswers["api_communicationcontrol_get.asp"] = query => "{\"ReturnCode\":0,\"BasicItem\":["
+                + string.Join(",", Phrases.Select((text, i) => "{\"ActionType\":\"1\",\"ContentsSeq\":" + (i + 1) + ",\"Contents\":\"" + text + "\"}")) + "],\"TableItem\":[],\"TourItem\":[]}";
         }
 
         // The action emoticons' prices in chips, numbered from 1.
         static readonly int[] ActionEmoticons = { 1000, 2000, 5000 };
+
+        // The community popup's phrases (its third tab), numbered from 1, one action type.
+        static readonly string[] Phrases = { "Nice hand!", "Good luck!", "Thank you", "Well played" };
 
         static void On(int __hWord, int __lWord, Action<Table, LobbySession, byte[]> __answer)
         {
@@ -102,6 +109,8 @@ namespace StubServer
         public readonly bool Omaha;
         public readonly long SBlind;
         public readonly long BBlind;
+        // A gold room's table buys in and pays out in the account's gold.
+        public bool Gold;
         readonly int _seats;
         readonly int _hw;
         readonly int _arrays;
@@ -158,13 +167,13 @@ namespace StubServer
         public long BuyinMax { get { return BBlind * 100; } }
 
         /// <summary>The table of this number on this server, made on first use.</summary>
-        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed)
+        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed, bool __gold = false)
         {
             lock (Tables)
             {
                 Table table;
                 if (!Tables.TryGetValue((__host, __no), out table))
-                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed);
+                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed) { Gold = __gold };
                 return table;
             }
         }
@@ -340,12 +349,44 @@ namespace StubServer
             return body;
         }
 
+        // What the account buys in with: its gold at a gold table, else its chips.
+        long Purse(Account __user)
+        {
+            return Gold ? __user.Gold : __user.Money;
+        }
+
+        // Chips taken from (negative) or paid back to the account, in the table's currency.
+        void Pay(Account __user, long __chips)
+        {
+            if (Gold)
+                __user.Gold += __chips;
+            else
+                __user.Money += __chips;
+        }
+
+        // A seat's state: seated, playing (folded), sitting out (the next hand while it plays this one).
+        static uint State(Seat __s)
+        {
+            if (__s == null)
+                return 0;
+            uint state = __s.InHand ? ST_PLAY | (__s.Folded ? (uint)FPDefine.MD_ST_FOLDED_SEAT : 0) : ST_SITDOWN;
+            return state | (!__s.SitOut ? 0 : __s.InHand ? (uint)FPDefine.MD_ST_SITOUTNEXTHAND : FPDefine.MD_ST_SITOUT);
+        }
+
+        // MPSC_SeatInfo (cSeat, dwSeatState): a seat's state to every viewer.
+        void SeatInfo(sbyte __seat, uint __state)
+        {
+            ArrayList info = new ArrayList();
+            info.Add((byte)__seat);
+            info.AddRange(BitConverter.GetBytes(__state));
+            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_INFO_TAG, info);
+        }
+
         // MS_SeatData2: state, user no, chips, grade, level, income, nick 33, type, site, country 3,
         // monthly ranking, tournament wins, platform, icon, avatar 3.
         void WriteSeatData(ArrayList __body, Seat __s)
         {
-            uint state = __s == null ? 0 : __s.InHand ? ST_PLAY | (__s.Folded ? (uint)FPDefine.MD_ST_FOLDED_SEAT : 0) : ST_SITDOWN;
-            __body.AddRange(BitConverter.GetBytes(state));
+            __body.AddRange(BitConverter.GetBytes(State(__s)));
             __body.AddRange(BitConverter.GetBytes(__s == null ? 0 : __s.UserNo));
             __body.AddRange(BitConverter.GetBytes(__s == null ? 0L : __s.Chips));
             __body.Add((byte)0);
@@ -397,10 +438,10 @@ namespace StubServer
                 ArrayList buyin = new ArrayList();
                 buyin.Add((byte)MPSC_BuyinInfo.Type.eBI_NORMAL);
                 buyin.Add((byte)s.No);
-                buyin.AddRange(BitConverter.GetBytes(Math.Min(BuyinMax, user.Money)));
-                buyin.AddRange(BitConverter.GetBytes(Math.Min(BuyinMin, user.Money)));
-                buyin.AddRange(BitConverter.GetBytes(user.Money));
-                buyin.AddRange(BitConverter.GetBytes(Math.Min(BBlind * 50, user.Money)));
+                buyin.AddRange(BitConverter.GetBytes(Math.Min(BuyinMax, Purse(user))));
+                buyin.AddRange(BitConverter.GetBytes(Math.Min(BuyinMin, Purse(user))));
+                buyin.AddRange(BitConverter.GetBytes(Purse(user)));
+                buyin.AddRange(BitConverter.GetBytes(Math.Min(BBlind * 50, Purse(user))));
                 __session.Send(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPSC_BUYIN_INFO_TAG, buyin);
             }
         }
@@ -418,10 +459,10 @@ namespace StubServer
                     return;
                 Account user = s.User;
                 // Error 1: out of the range or more than the account holds.
-                byte error = (byte)(__cash < BuyinMin || __cash > BuyinMax || __cash > user.Money ? 1 : 0);
+                byte error = (byte)(__cash < BuyinMin || __cash > BuyinMax || __cash > Purse(user) ? 1 : 0);
                 if (error == 0)
                 {
-                    user.Money -= __cash;
+                    Pay(user, -__cash);
                     s.Chips = __cash;
                 }
                 ArrayList res = new ArrayList();
@@ -430,7 +471,7 @@ namespace StubServer
                 res.Add((byte)s.No);
                 res.AddRange(BitConverter.GetBytes(s.UserNo));
                 res.AddRange(BitConverter.GetBytes(s.Chips));
-                res.AddRange(BitConverter.GetBytes(user.Money));
+                res.AddRange(BitConverter.GetBytes(Purse(user)));
                 Broadcast(FPPacket_R.HPD_PLAY_R, FPPacket_R.MPSC_ACCOUNT_RES_TAG, res);
                 SendAccount(s.Session, s.User);
                 if (error == 0 && _turn < 0 && !_waitEnd)
@@ -460,17 +501,17 @@ namespace StubServer
         {
             if (__s.InHand && !__s.Folded && _turn >= 0)
                 Apply(__s, FPDefine.MD_BTN_FOLD, 0, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_CLOSE_REQUEST);
-            __s.User.Money += __s.Chips;
+            Pay(__s.User, __s.Chips);
             __s.Chips = 0;
             // What it bet this round stays in the pot.
             _pot += __s.RoundBet;
             _seat[__s.No] = null;
-            ArrayList info = new ArrayList();
-            info.Add((byte)__s.No);
-            info.AddRange(BitConverter.GetBytes(0u));
-            Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_INFO_TAG, info);
+            SeatInfo(__s.No, 0);
             if (__s.Session != null)
                 SendAccount(__s.Session, __s.User);
+            // ... and to its lobby connection, which a leaver (a table change) goes on reading.
+            if (__s.Session != null && __s.User.Session != null)
+                SendAccount(__s.User.Session, __s.User, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
             // The first account waiting for this table with a lobby connection is told of the free
             // seat (LMSC_WaitListNoticeReq: its MS_WaitInfo) and leaves the wait list.
             Account next = __s.Session?.Host.Accounts.FirstOrDefault(a => a.WaitTables.ContainsKey(No) && a.Session != null);
@@ -503,7 +544,7 @@ namespace StubServer
         /// <summary>
         /// MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat): told back to the
         /// table with the seat; type 2 (sit out next hand) keeps the seat out of the hands until it
-        /// is unticked (I'm back), when a hand starts if none is running.
+        /// is unticked (I'm back), when a hand starts if none is running; the seat's state follows.
         /// </summary>
         public void OnCheckOption(LobbySession __session, byte __type, byte __check)
         {
@@ -516,6 +557,7 @@ namespace StubServer
                 if (__type != (byte)MPBT_HO_CheckOptionInfo.Type.eCI_SITOUTNEXTHAND)
                     return;
                 s.SitOut = __check != 0;
+                SeatInfo(s.No, State(s));
                 if (!s.SitOut && _turn < 0 && !_waitEnd)
                     StartHand();
             }
@@ -674,7 +716,8 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes(s.Chips));
             body.AddRange(BitConverter.GetBytes(flags));
             body.AddRange(BitConverter.GetBytes(s.Chips + s.RoundBet));
-            body.AddRange(BitConverter.GetBytes(toCall));
+            // The bet: what is left to call, or when nothing is, the least bet (a big blind).
+            body.AddRange(BitConverter.GetBytes(toCall > 0 ? toCall : Math.Min(BBlind, s.Chips)));
             body.AddRange(BitConverter.GetBytes(Math.Min(toCall + BBlind, s.Chips)));
             body.AddRange(BitConverter.GetBytes(s.Chips));
             body.AddRange(BitConverter.GetBytes(_pot));
