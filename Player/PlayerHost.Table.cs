@@ -1,7 +1,6 @@
 // The host's part of MainScene for table play (J17-J21): the table screen's prefab as the code reads it,
 // the table scene with its three games, the seats, cards, chips and the table UI (GameUI), with blank art.
 using System;
-using System.Linq;
 using UnityEngine;
 
 public partial class PlayerHost
@@ -33,8 +32,8 @@ public partial class PlayerHost
         UserChip chips = Part<UserChip>(game, "UserChip");
         chips._refBetChip = ChipPrefab("BetChip", typeof(BetChip));
         chips._refBetAni = ChipPrefab("BetChipAni", typeof(BetChipAni));
-        chips._refBetDealerTipChip = ChipPrefab("BetDealerTipChip", typeof(BetChip));
-        chips._refBetDealerTipAni = ChipPrefab("BetDealerTipAni", typeof(BetChipAni));
+        chips._refBetDealerTipChip = ChipPrefab("BetDealerTipChip", typeof(BetDealerTipChip));
+        chips._refBetDealerTipAni = ChipPrefab("BetDealerTipAni", typeof(BetDealerTipAni));
         chips._objsBetPos = Positions(chips.gameObject, "BetPos");
         chips._objsDealerPos = Positions(chips.gameObject, "DealerPos");
         chips._objsUserPos = Positions(chips.gameObject, "UserPos");
@@ -113,8 +112,11 @@ public partial class PlayerHost
         EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
         bet._qbtnBet = Parts<UIQuickBetButton>(bet.gameObject, "QuickBet", 3);
         bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
-        foreach (UIQuickBetButton quick in bet._qbtnBet.Concat(bet._qbtnPot))
-            quick.gameObject.AddComponent<UIButton>();
+        for (int i = 0; i < 3; i++)
+        {
+            bet._qbtnBet[i].gameObject.AddComponent<UIButton>();
+            bet._qbtnPot[i].gameObject.AddComponent<UIButton>();
+        }
         bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
         // The fold, check and call buttons, each calling its handler.
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");
@@ -163,7 +165,7 @@ public partial class PlayerHost
         gameUI.obj_ChangeTable = change.gameObject;
         change.gameObject.SetActive(false);
         GameObject camera = Node(screen, "MainCamera");
-        Node(camera, "CullingCamera");
+        Node(camera, "CullingCamera").AddComponent<Camera>();
         scene._goMainCamera = camera;
         GameSceneManagerAddOn addOn = screen.AddComponent<GameSceneManagerAddOn>();
         addOn.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = ui, trsParent = screen.transform });
@@ -253,7 +255,7 @@ public partial class PlayerHost
         sitDown.onClick.Add(new EventDelegate(button, "OnSitButtonClick"));
         button._objButton = sitDown.gameObject;
         slot._SitButton = sit;
-        slot._refInvite = Prefab("UserInvite", typeof(UserInvite));
+        slot._refInvite = Prefab("UserInvite", typeof(UserInvite), typeof(TweenPosition));
         return slot;
     }
 

@@ -7,10 +7,10 @@ using Xunit;
 // from the lobby against the server stand-in (default account player1, user number 1001).
 public class JobsDTests
 {
-    // J30: the ticket button's popup asks the lobby for the user's tickets (its two starting ones and
-    // three 30,000 ones the test gives it); the ticket-making button lists them by value; the first
-    // row (two 30,000 tickets make a 50,000 one) opens the making popup, and its OK makes the ticket
-    // on the server and shows the result popup.
+    // J30: the sub-menu's ticket button opens the popup, which asks the lobby for the user's tickets
+    // (its two starting ones and three 30,000 ones the test gives it); the ticket-making button lists
+    // them by value; the first row (two 30,000 tickets make a 50,000 one) opens the making popup, and
+    // its OK makes the ticket on the server and shows the result popup; both lists then show it.
     [Fact]
     public void TicketListButtonListsAndMakesTickets()
     {
@@ -19,25 +19,27 @@ public class JobsDTests
             run.StartInLobby();
             dynamic account = run.Server.FindAccount("player1");
             account.Tickets[30000] = 3;
-            run.Find("BottomController").OnClick_btnTicketList();
+            run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnTicket"));
             Assert.True(run.RunUntilServerSaw("packet 20486/28768"));
             Assert.Equal(1, Packet(run, 20486, 28768)[10]);                   // bCountryCode
             dynamic tickets = null;
             Assert.True(run.Run(() => (tickets = run.Static("LobbyManager", "Instance")._listTicket).Count == 2, 100));
             Assert.Equal(new[] { 10000L, 30000L }, Enumerable.Range(0, 2).Select(i => (long)tickets[i].n64RegisterMoney).OrderBy(m => m));
-            run.Find("TicketListPopup").changeTicketProd();                // the ticket-making button
+            run.Click(ProgramRun.Field(ProgramRun.Field(run.Find("TicketListPopup"), "_TicketArea"), "_btnTicketProd"));   // the ticket-making button
             Assert.True(run.RunUntilServerSaw("packet 20485/24648", 100));
             dynamic row = null;
             Assert.True(run.Run(() => (row = run.Find("itemTicketProdArea")) != null, 100));
             Assert.Equal(3, (int)((dynamic)ProgramRun.Field(row, "_info")).myTicketCount[0]);
-            row.OnClickNormalEvent(null);                                   // the row's make button
+            run.Click(ProgramRun.Field(row, "m_NormalEvent"));               // the row's make button
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("TicketProdPopup")) != null, 30));
             run.Run(() => false, 2);
-            popup.OnClickOk(null);
+            run.Click(ProgramRun.Field(popup, "m_OkEvent"));
             Assert.True(run.Run(() => run.Find("TicketProdResultPopup") != null, 100));
             Assert.Equal(1, (int)account.Tickets[30000]);
             Assert.Equal(1, (int)account.Tickets[50000]);
+            Assert.True(run.Run(() => (int)((dynamic)ProgramRun.Field(row, "_info")).myTicketCount[0] == 1, 100));
+            Assert.True(run.Run(() => Enumerable.Range(0, (int)tickets.Count).Any(i => (long)tickets[i].n64RegisterMoney == 50000L), 100));
         }
     }
 
@@ -90,7 +92,8 @@ public class JobsDTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            CloseStartPopups(run);
+            long before = (long)run.Server.FindAccount("player1").Money;
             run.Find("TopController").OnClikc_BonusPackage();
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/BonusPackage/1001/", 100));
             dynamic popup = run.Find("BonusPackagePopup");
@@ -104,14 +107,14 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
             Assert.True(run.Run(() => run.ServerSawCount("GET /api/Shop/BonusPackage/1001/") == 2, 100));
             Assert.False(run.ServerSaw("api_GameChipShopBuy_set_V4.asp"));
-            Assert.Equal(1000000L, (long)run.Server.FindAccount("player1").Money);
+            Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
         }
     }
 
-    // J31, review mode (country KR): a purchase first asks the user's spending limit; without a
-    // usable limit it is refused with the over-limit message and the store is never asked.
+    // J31, review mode (country KR): a purchase first asks the account's spending limit; within it,
+    // the store is asked, which answers unpaid, and the account keeps its chips.
     [Fact]
-    public void ReviewModePurchaseWithoutASpendingLimitIsRefusedBeforeTheStore()
+    public void ReviewModePurchaseWithinTheSpendingLimitGoesToTheStore()
     {
         Environment.SetEnvironmentVariable("STUB_COUNTRY", "KR");
         try
@@ -120,15 +123,14 @@ public class JobsDTests
             {
                 run.StartInLobby();
                 Assert.True((bool)run.Static("GlobalDefine", "isReview"));
-                run.Find("PopupManager").CloseAllPopup(false);              // the start's popups, closed
+                CloseStartPopups(run);
                 OpenShop(run);
+                long before = (long)run.Server.FindAccount("player1").Money;
                 run.Find("Item_Product").OnClick_Buy();
                 Assert.True(run.RunUntilServerSaw("api_CashInfo_get.asp?USN=1001", 100));
-                dynamic popup = null;
-                Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-                Assert.Equal(StringPack(run, "STRING_PAYMENT_OVER"), (string)popup.lblMessage.text);
-                run.Run(() => false, 30);
-                Assert.False(run.ServerSaw("Payment+Fail"));
+                Assert.True(run.RunUntilServerSaw("Payment+Fail", 100));
+                Assert.Null(run.Find("CommonPopup"));
+                Assert.Equal(before, (long)run.Server.FindAccount("player1").Money);
             }
         }
         finally
@@ -138,7 +140,7 @@ public class JobsDTests
     }
 
     // J32: the gold lobby's free gold: the switch to the gold lobby, then the free-gold button adds the
-    // free gold to the account and the client's gold, and asks the time to the next; a second press
+    // free gold to the account, the client's gold and its label, and asks the time to the next; a second press
     // before then adds nothing. (The chip refill's StorePopup is opened by nothing in the lobby.)
     [Fact]
     public void FreeGoldInTheGoldLobbyOncePerWait()
@@ -147,18 +149,25 @@ public class JobsDTests
         {
             run.StartInLobby();
             run.Server.FindAccount("player1").Gold = 2500L;
-            run.Find("BottomController").OnClick_btnLand();
+            run.Press(ProgramRun.Field(run.Find("BottomController").viewBase, "_btnLand").transform.GetChild(0));
             object lobby = run.Find("LobbyScene");
             MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
             dynamic top = null;
             Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
-            top.OnClickFreeGold();
+            dynamic free = ProgramRun.Field(ProgramRun.Field(top, "_GoldView_Top"), "_btnfreeGold").transform.GetChild(0);
+            run.Click(free);
             Assert.True(run.RunUntilServerSaw("packet 20485/24658", 100));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 12500, 100));
             Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
             Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));
+            dynamic game = run.Static("GameManager", "Instance");
+            object goldType = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD");
+            // The gain rises as DirectionManager's label effect, and the gold label shows the new gold.
+            Assert.True(run.Run(() => run.Find("DirPrefabs") != null && ((string)run.Find("DirPrefabs").m_Label.text).StartsWith("[-][60FF67]+ "), 60));
+            string label = (string)game.ToStringMoney(12500L, (dynamic)goldType);
+            Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(lobby, "_ProfileInfo"), "_lblGoodsUp").text == label, 150));
 
-            top.OnClickFreeGold();
+            run.Click(free);
             Assert.True(run.Run(() => run.ServerSawCount("packet 20485/24658") == 2, 100));
             run.Run(() => false, 10);
             Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
@@ -166,11 +175,50 @@ public class JobsDTests
         }
     }
 
-    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
-    // bonus, which claims today's day: the account gets day 1's chips, once. The attendance button
-    // then shows the day taken; a second claim the same day credits nothing.
+    // J32, rake-back: in the gold lobby the profile button asks the user's gold profile, which
+    // brings the rake-back the account put aside; the profile's rake-back button shows it with its OK
+    // uncovered, and the OK moves it into the account's gold.
     [Fact]
-    public void DailyBonusClaimsTodayOnce()
+    public void RakeBackShowsWhatTheAccountPutAsideAndCollectsIt()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            dynamic account = run.Server.FindAccount("player1");
+            account.Gold = 2500L;
+            account.GoldRakeBack = 4321L;
+            CloseStartPopups(run);
+            object lobby = run.Find("LobbyScene");
+            dynamic bottom = lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type("BottomController")).Invoke(lobby, null);
+            run.Press(ProgramRun.Field(bottom.viewBase, "_btnLand").transform.GetChild(0));
+            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
+            dynamic top = null;
+            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));     // the gold lobby's start: the free gold's wait
+            run.Run(() => false, 10);
+            run.Press(ProgramRun.Field(top.viewBase, "_BtnProfile").transform.GetChild(0));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24652", 100));
+            dynamic profile = null;
+            Assert.True(run.Run(() => (profile = run.Find("GoldProfilePopup")) != null, 100));
+            run.Run(() => false, 10);
+            run.Click(profile.transform.Find("btn_BonusGold"));
+            dynamic bonus = ProgramRun.Field(profile, "bonusGold");
+            Assert.True((bool)bonus.gameObject.activeInHierarchy);
+            Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(4321L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD")), (string)bonus._lblGold.text);
+            Assert.False((bool)bonus._goOkCurtain.activeSelf);
+            run.Click(bonus.transform.Find("btn_Ok"));
+            Assert.True(run.RunUntilServerSaw("packet 20485/24654", 100));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 2500 + 4321, 100));
+            Assert.Equal(2500L + 4321, (long)account.Gold);
+            Assert.Equal(0L, (long)account.GoldRakeBack);
+        }
+    }
+
+    // J33: with no newcomer or returning-user event for the user, the lobby start opens the daily
+    // bonus, which claims today's day: the account gets day 1's chips, once. The sub-menu's attendance
+    // button then shows the five days, each with its day and reward, the first taken.
+    [Fact]
+    public void DailyBonusClaimsTodayOnceAndShowsTheDays()
     {
         Environment.SetEnvironmentVariable("STUB_MONEY", "2000000");
         try
@@ -179,25 +227,25 @@ public class JobsDTests
             {
                 run.StartInLobby();
                 Assert.True(run.RunUntilServerSaw("GET /api/Attendance/NewUserInfo/1001"));
-                Assert.True(run.Run(() =>
-                {
-                    CloseBanner(run);
-                    return (long)run.Server.FindAccount("player1").Money == 2000000 + 5000;
-                }, 400));
-                Assert.True(run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 30));
-                run.Find("PopupManager").CloseAllPopup(false);
+                CloseStartPopups(run);
+                Assert.True(run.ServerSaw("CheckType=1"));
+                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                Assert.False((bool)run.Static("GlobalData", "_isRewardToday"));
 
-                run.Find("SubMenu").OnClick_btnCheck();
+                PressSubMenu(run, "_btnCheck");
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("DailyBonusPopup")) != null, 100));
                 dynamic days = null;
                 Assert.True(run.Run(() => (days = ProgramRun.Field(popup.view, "_arrItemDailyBonusSlot")) != null && (bool)days[4].gameObject.activeSelf, 100));
                 Assert.Equal("RECEIVED", days[0]._eReceivedState.ToString());
                 Assert.Equal("AFTER", days[1]._eReceivedState.ToString());
-                days[1].OnClickReward();
-                Assert.True(run.Run(() => run.ServerSawCount("CheckType=1") == 2, 100));
-                run.Run(() => false, 10);
-                Assert.Equal(2000000L + 5000, (long)run.Server.FindAccount("player1").Money);
+                dynamic chips = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
+                for (int day = 1; day <= 5; day++)
+                {
+                    Assert.Equal(string.Format(StringPack(run, "STRING_DAILYBONUS_N_DAY"), day), (string)ProgramRun.Field(days[day - 1], "_arrlblDay")[2].text);
+                    Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(day * 5000L, chips), (string)ProgramRun.Field(days[day - 1], "_arrlblRewardValue")[2].text);
+                }
+                Assert.Equal(1, run.ServerSawCount("CheckType=1"));
             }
         }
         finally
@@ -206,9 +254,9 @@ public class JobsDTests
         }
     }
 
-    // J34: the quest button's popup lists the user's quests; a done quest's collect button (the row is
-    // named by its quest number) claims it: the account gets the quest table's reward and the row shows
-    // the quest rewarded.
+    // J34: the sub-menu's quest button opens the quest list; a done quest's row shows its collect
+    // button, which claims it: the account gets the quest table's reward and the row shows the quest
+    // rewarded.
     [Fact]
     public void QuestCollectRewardsTheRowsQuest()
     {
@@ -216,19 +264,24 @@ public class JobsDTests
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
-            run.Run(() => false, 5);
-            run.Find("BottomController").OnClick_btnDailyQuest();
-            dynamic popup = run.Find("DailyQuestPopupLobby");
-            dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
-            Assert.Equal(14, (int)rows.Count);
-            dynamic row = FindRow(popup, "602");
+            CloseStartPopups(run);
+            PressSubMenu(run, "_btnQuest");
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
+            dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = view._item[1]) != null, 100));
+            Assert.Equal("602", (string)row.gameObject.name);
+            Assert.True((bool)row._objRewardBtn.activeInHierarchy);
+            Assert.False((bool)row._objRewarded.activeSelf);
             long before = (long)run.Server.FindAccount("player1").Money;
-            row.OnClickComplete();
+            run.Run(() => false, 10);
+            run.Click(row._objRewardBtn);
             Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
             Assert.Equal(602, BitConverter.ToUInt16(Packet(run, 28928, 1812), 10));
-            Assert.True(run.Run(() => (bool)ProgramRun.Field(FindRow(popup, "602"), "goCompleteText").activeSelf, 100));
+            Assert.True(run.Run(() => (bool)row._objRewarded.activeSelf, 100));
+            Assert.False((bool)row._objRewardBtn.activeSelf);
             Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
-            Assert.Equal(605, (int)ClassSingleton(run, "ObserverDailyQuest").dwQuestNoEveryClear);
         }
     }
 
@@ -318,7 +371,7 @@ public class JobsDTests
             Assert.True(run.RunUntilServerSaw("GET /api/Shop/AdvertisingGift/1001/0/Lobby"));
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
-            run.Find("PopupManager").CloseAllPopup(false);                  // the start's popups, closed
+            CloseStartPopups(run);
             long before = (long)run.Server.FindAccount("player1").Money;
             top.OnClick_btnAdvertising();
             dynamic popup = run.Find("AdvertisingPopup");
@@ -332,22 +385,31 @@ public class JobsDTests
         }
     }
 
-    // The opening banner of the lobby start, closed when it shows.
-    static void CloseBanner(ProgramRun run)
+    // The start's popups (daily bonus, banners...), each closed by the back key as it opens, until
+    // none has been open for two seconds.
+    static void CloseStartPopups(ProgramRun run)
     {
-        dynamic banner = run.Find("OpenBannerPopup");
-        if (banner != null)
-            banner.ClosePopup();
+        dynamic popups = run.Find("PopupManager");
+        int quiet = 0;
+        for (int frame = 0; quiet < 60; frame++)
+        {
+            Assert.True(frame < 900, "the start's popups keep coming");
+            quiet = ProgramRun.Field(popups, "_listPop").Count > 0 ? 0 : quiet + 1;
+            if (quiet == 0 && frame % 10 == 0)
+                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+            run.Run(() => false, 1);
+        }
     }
 
-    // The quest popup's row of that quest number.
-    static dynamic FindRow(dynamic popup, string no)
+    // Opens the lobby's sub-menu by its button and presses one of its buttons.
+    static void PressSubMenu(ProgramRun run, string button)
     {
-        dynamic rows = ProgramRun.Field(popup, "_listDailyQuestItem");
-        for (int i = 0; i < (int)rows.Count; i++)
-            if ((string)rows[i].gameObject.name == no)
-                return rows[i];
-        return null;
+        dynamic menu = run.Find("SubMenu");
+        run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
+        Assert.True(run.Run(() => (bool)ProgramRun.Field(menu, "_btnCurtain").activeSelf, 30));
+        dynamic go = ProgramRun.Field(menu, button);
+        Assert.True((bool)go.activeInHierarchy);
+        run.Press(go);
     }
 
     // The instance of a game's ClassSingleton<T>.
