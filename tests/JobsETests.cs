@@ -237,8 +237,11 @@ public class JobsETests
                 dynamic user = run.Server.FindAccount("player1");
                 user.LeaguePoints = 300L;
                 user.LeaguePrize = 25000L;
+                user.LeaguePrePlace = 3;
+                user.LeaguePrePoints = 450L;
                 run.Server.FindAccount("player2").LeaguePoints = 900L;
-                Controller(run, "BottomController").OnClick_LeagueRanking();
+                dynamic button = run.Find("View_Bottom").btnLeagueRanking.transform.GetChild(0);
+                run.Press(button);
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 // Last season's prize waits: the notice shows it, and a tap takes it.
@@ -246,6 +249,9 @@ public class JobsETests
                 Assert.True((bool)notice.gameObject.activeSelf);
                 Assert.Equal((string)run.Static("GameManager", "Instance").ToStringMoney(25000L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false, true, true),
                     (string)notice.lbl_Prize.text);
+                // Last season's place and points, as the account holds them.
+                Assert.Equal((string)run.Static("GameManager", "Instance").GetOrdinalSuffix(3), (string)notice.lbl_Rank.text);
+                Assert.Equal(string.Format(StringPackText(run, "STRING_LEAGUE_POINTS"), 450L), (string)notice.lbl_Pts.text);
                 Assert.True(run.Run(() => (int)notice.btn_Tap.onClick.Count > 0, 10));
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => (long)user.Money == 1025000L && (bool)ProgramRun.Field(notice, "isPlaced"), 100));
@@ -253,7 +259,7 @@ public class JobsETests
                 // The next time, the league: second of the grade's two accounts.
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => Popup(run, "RANKING_POPUP") == null, 100));
-                Controller(run, "BottomController").OnClick_LeagueRanking();
+                run.Press(button);
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 dynamic main = popup.view_RankingMain;
                 Assert.True((bool)main.gameObject.activeSelf);
@@ -274,22 +280,26 @@ public class JobsETests
     [Fact]
     public void J43_ArenaPopupShowsThePoolOffersTheArenaTableAndRanksTheAccountsByPoints()
     {
-        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2,player3:secret3,player4:secret4,player5:secret5");
         try
         {
             using (var run = new ProgramRun())
             {
                 run.StartInLobby();
-                run.Server.FindAccount("player1").ArenaPoints = 7000L;
-                run.Server.FindAccount("player2").ArenaPoints = 9000L;
-                Controller(run, "TopController").OnClick_Arena();
+                long[] points = { 7000L, 9000L, 8000L, 7500L, 1000L };
+                for (int i = 0; i < points.Length; i++)
+                    run.Server.FindAccount("player" + (i + 1)).ArenaPoints = points[i];
+                // The bottom view's arena button, shown as the arena is on.
+                dynamic arena = run.Find("View_Bottom").btnArena;
+                Assert.True((bool)arena.activeInHierarchy);
+                run.Press(arena.transform.GetChild(0));
                 dynamic main = null;
                 string pool = (string)run.Static("GameManager", "Instance").ToStringMoney_FullExp(3000000L,
                     (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), false);
                 Assert.True(run.Run(() => (main = run.Find("VMonthlyArenaMain")) != null && ProgramRun.Field(main, "_lblPrize") != null
                     && (string)ProgramRun.Field(main, "_lblPrize").text == pool, 200));
-                // The user's place this month: second, behind player2.
-                Assert.True(run.Run(() => (string)ProgramRun.Field(main, "_lblTotalRank").text == "2", 100));
+                // The user's place this month: fourth, behind player2, player3 and player4.
+                Assert.True(run.Run(() => (string)ProgramRun.Field(main, "_lblTotalRank").text == "4", 100));
                 // The arena's table option came with the lobby's table list: Play Now is on.
                 object data = run.Static("DataHelper", "Instance");
                 dynamic options = data.GetType().GetMethod("Find").MakeGenericMethod(run.Type("TableOptions")).Invoke(data, null);
@@ -297,9 +307,13 @@ public class JobsETests
                 Assert.Equal("ENABLE", ((dynamic)run.Type("ClassSingleton`1").MakeGenericType(run.Type("MonthlyArena.Process")).GetProperty("Instance").GetValue(null))._eEnterButton.ToString());
                 run.Click(ProgramRun.Field(main, "_btnRank"));
                 dynamic rank = null;
-                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ProgramRun.Field(rank, "_lblNickName")[1] != null
-                    && (string)ProgramRun.Field(rank, "_lblNickName")[1].text == "player1", 100));
+                Assert.True(run.Run(() => (rank = run.Find("VMonthlyArena_RankPopup")) != null && ProgramRun.Field(rank, "_lblNickName")[2] != null
+                    && (string)ProgramRun.Field(rank, "_lblNickName")[2].text == "player4", 100));
                 Assert.Equal("player2", (string)ProgramRun.Field(rank, "_lblNickName")[0].text);
+                // The ranks below the top three in the list: the user, then player5.
+                dynamic rows = ProgramRun.Field(ProgramRun.Field(rank, "_scrViewRanking"), "_scrWrapper").transform;
+                Assert.True(run.Run(() => (int)rows.childCount == 2, 30));
+                Assert.Equal("player5", (string)ProgramRun.Field(rows.GetChild(1).GetComponent(run.Type("itemMonthlyArenaRank")), "_lblNickName").text);
                 Assert.Equal(0, BitConverter.ToInt32(Packets(run, 33536, 33541)[0], 10));
             }
         }
@@ -310,17 +324,57 @@ public class JobsETests
     }
 
     [Fact]
-    public void J44_LobbyKeepsTheRunningRoyalHoldemEvent()
+    public void J43_ArenaButtonStaysHiddenWhenTheInitAnswerTurnsTheArenaOff()
+    {
+        Environment.SetEnvironmentVariable("STUB_MONTHLY_ARENA", "N");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                Assert.False((bool)run.Find("View_Bottom").btnArena.activeSelf);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_MONTHLY_ARENA", null);
+        }
+    }
+
+    [Fact]
+    public void J44_LobbyKeepsTheRunningRoyalHoldemEventAndItsRewardComes()
     {
         using (var run = new ProgramRun())
         {
-            run.StartInLobby();
+            // The account placed second in the event's last ranking, with a prize of 200,000.
+            StartInLobby(run, 0, () =>
+            {
+                run.Server.FindAccount("player1").EventPlace = 2;
+                run.Server.FindAccount("player1").EventPrize = 200000L;
+            });
             Assert.True(run.RunUntilServerSaw("packet 20482/12301"));
             object[] args = { Enum.Parse(run.Type("EventGameDefine+E_GameType"), "ROYAL_HOLDEM"), false };
             dynamic game = null;
             Assert.True(run.Run(() => (game = run.Type("EventGameManager").GetMethod("TryGetEventGame").Invoke((object)run.Find("EventGameManager"), args)) != null, 100));
             Assert.Equal("Royal Holdem", (string)game.szGameName);
             Assert.Equal(5000000L, (long)game.n64TotalRankingPrizeChips);
+            // The reward comes: its popup shows the place and the prize, paid to the chips, and its
+            // collect button closes it.
+            dynamic reward = null;
+            // (It comes in the start-up order, after the opening banners, which the user closes.)
+            for (int i = 0; i < 3 && !run.Run(() => (reward = Popup(run, "ROYALHOLDEM_REWARD_POPUP")) != null, 300); i++)
+            {
+                dynamic banner = Popup(run, "OPEN_BANNER_POPUP");
+                if (banner != null && run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnClose")).GetComponent("UIEventTrigger") != null, 30))
+                    run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnClose"));
+            }
+            Assert.NotNull(reward);
+            Assert.True(run.Run(() => (long)ProgramRun.Field(reward, "_lblRank").Value == 2L, 100));
+            long shown = (long)run.Static("GameManager", "Instance").GetGameMoney(200000L);
+            Assert.True(run.Run(() => (long)ProgramRun.Field(reward, "_lblChips").Value == shown, 100));
+            Assert.Equal(1200000L, (long)run.Server.FindAccount("player1").Money);
+            run.Click(ProgramRun.Field(reward, "_sprClearColorOnStart"));
+            Assert.True(run.Run(() => Popup(run, "ROYALHOLDEM_REWARD_POPUP") == null, 100));
         }
     }
 
@@ -331,10 +385,18 @@ public class JobsETests
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_MobilePromotionBanner_get.asp?Position=1&Lang="));
+            // The lobby's process object asked for the game-mark users at its start.
+            Assert.True(run.RunUntilServerSaw("GameMarkUserList.asp", 100));
             dynamic banner = null;
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));
             Assert.Equal(8, (int)ProgramRun.Field(banner, "_iEventNo"));
-            banner.OnOnDayClose();
+            // Its picture loads from the server's address; its web link is an address there too.
+            Assert.True(run.RunUntilServerSaw("/banner/EN/event.png", 100));
+            Assert.True(run.Run(() => banner._texImg.mainTexture != null, 100));
+            Assert.StartsWith("http://127.0.0.1:", (string)ProgramRun.Field(banner, "_strContent"));
+            // "Not today" closes it and remembers the day.
+            Assert.True(run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose")).GetComponent("UIEventTrigger") != null, 30));
+            run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose"));
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)ProgramRun.Field(banner, "_iEventNo") == 7, 100));
             MethodInfo getInt = run.EngineType("PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
             Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));
