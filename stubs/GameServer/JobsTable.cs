@@ -276,10 +276,10 @@ namespace StubServer
                 return Tables.Values.ToList();
         }
 
-        /// <summary>The account's play money: its seats' chips at the tables it bought in at (a tournament's chips are not the account's), and at the OFC tables.</summary>
+        /// <summary>The account's play money: its seats' chips at the tables it bought in at with chips (a tournament's chips and a gold room's gold are not the account's chips), and at the OFC tables.</summary>
         internal static long InPlay(Account __user)
         {
-            return All().Where(t => t._startChips == 0).Sum(t => t._seat.Where(s => s != null && s.User == __user).Sum(s => s.Chips)) + OfcTable.InPlay(__user);
+            return All().Where(t => t._startChips == 0 && !t.Gold).Sum(t => t._seat.Where(s => s != null && s.User == __user).Sum(s => s.Chips)) + OfcTable.InPlay(__user);
         }
 
         Seat SeatOf(LobbySession __session)
