@@ -79,12 +79,19 @@ public class UIButton : UIButtonColor
 
 	UISprite targetSprite { get { return targetWidget as UISprite; } }
 
+	// A button with a collider is enabled while its collider is: the code may switch either.
 	public bool isEnabled
 	{
-		get { return enabled && mIsEnabled; }
+		get
+		{
+			Collider col = GetComponent<Collider>();
+			return enabled && mIsEnabled && (col == null || col.enabled);
+		}
 		set
 		{
-			if (mIsEnabled == value) return;
+			if (isEnabled == value) return;
+			Collider col = GetComponent<Collider>();
+			if (col != null) col.enabled = value;
 			mIsEnabled = value;
 			SetState(value ? State.Normal : State.Disabled, false);
 		}
