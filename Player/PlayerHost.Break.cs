@@ -34,7 +34,7 @@ public partial class PlayerHost
         for (int i = 0; i < icons.Length; i++)
         {
             GameObject icon = Node(radar, "Icon" + i);
-            icons[i] = new IconBottom { ON = Child(icon, "On"), LABEL = Child(icon, "Label"), OFF = Child(icon, "Off") };
+            icons[i] = new IconBottom { ON = Node(icon, "On"), LABEL = Node(icon, "Label"), OFF = Node(icon, "Off") };
         }
         radar.GetComponent<ProfileRadar>()._IconBottom = icons;
         info.GetComponent<Tourna_UserInfo>()._refProfileRadarGraph = radar;

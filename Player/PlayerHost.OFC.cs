@@ -17,7 +17,7 @@ public partial class PlayerHost
         ofc._ButtonController = buttons;
         users._EvtButtonController = buttons;
         buttons._UserManager = users;
-        users._objDealer = Child(game, "Dealer");
+        users._objDealer = Node(game, "Dealer");
         users._objDealer.AddComponent<TweenPosition>();
         users._vecDealer = new Vector3[3];
         users._arrUserScore = new UserScore[3];
@@ -70,6 +70,7 @@ public partial class PlayerHost
         return area;
     }
 
+    // A button whose click calls the owner's handler (by name, as a prefab wires it, so a copy calls its own owner).
     static UIButton Button(MonoBehaviour __owner, string __name, string __handler)
     {
         UIButton button = Part<UIButton>(__owner.gameObject, __name);

@@ -186,13 +186,12 @@ public partial class PlayerHost
         SetField(__popup.GetComponent<BuyinPopup>(), "_keypad", keypad);
     }
 
-    // A button whose click calls the controller's handler (by name, as a prefab wires it, so a copy calls its own controller).
+    // A bet button, hidden until a turn shows it.
     static GameObject BetButton(MonoBehaviour __controller, string __name, string __handler)
     {
-        UIButton button = Part<UIButton>(__controller.gameObject, __name);
-        button.onClick.Add(new EventDelegate(__controller, __handler));
-        button.gameObject.SetActive(false);
-        return button.gameObject;
+        GameObject button = Button(__controller, __name, __handler).gameObject;
+        button.SetActive(false);
+        return button;
     }
 
     // A slider button whose click calls the step handler with the button itself.
@@ -346,12 +345,6 @@ public partial class PlayerHost
                 Node(positions[i], s.ToString());
         }
         return positions;
-    }
-
-    // A blank child of prefab content (the economy's part builds its prefabs with it too).
-    static GameObject Child(GameObject __parent, string __name)
-    {
-        return Node(__parent, __name);
     }
 
     static T Part<T>(GameObject __parent, string __name) where T : Component

@@ -19,19 +19,19 @@ public partial class PlayerHost
         TournamentGameUI message = Part<TournamentGameUI>(game, "TournamentGameUI");
         ChildPrefabSystem parts = message.gameObject.AddComponent<ChildPrefabSystem>();
         GameObject msg = Prefab("TournamentMessage", typeof(TournamentMessage));
-        SetField(msg.AddComponent<UIRadioObject>(), "_arrGoRadioObject", new[] { Child(msg, "TableBalancing"), Child(msg, "Small"), Child(msg, "Large") });
+        SetField(msg.AddComponent<UIRadioObject>(), "_arrGoRadioObject", new[] { Node(msg, "TableBalancing"), Node(msg, "Small"), Node(msg, "Large") });
         foreach (GameObject prefab in new[] { msg, Prefab("TournamentBlindUp", typeof(TournamentBlindUp)), Prefab("TournamentSituationallyMsg", typeof(TournamentSituationallyMsgAnimController), typeof(Animation), typeof(UIRadioObject)) })
             parts.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = prefab, trsParent = message.transform });
 
         // The Sit & Go header: a prize label (on its row) for each place of the largest game (9 seats).
         UI_SitAndGo sitAndGo = Part<UI_SitAndGo>(game, "SitAndGo");
         // Its header, hidden until InitUI shows it at a Sit & Go table (a cash table's disconnect then leaves it be).
-        GameObject header = Child(sitAndGo.gameObject, "Header");
+        GameObject header = Node(sitAndGo.gameObject, "Header");
         header.SetActive(false);
         SetField(sitAndGo, "_objHeader", header);
         sitAndGo._lblListPrize = new UILabel[9];
         for (int i = 0; i < sitAndGo._lblListPrize.Length; i++)
-            sitAndGo._lblListPrize[i] = Part<UILabel>(Child(sitAndGo.gameObject, "PrizeRow" + i), "Prize");
+            sitAndGo._lblListPrize[i] = Part<UILabel>(Node(sitAndGo.gameObject, "PrizeRow" + i), "Prize");
         foreach (BaseGame b in game.GetComponents<BaseGame>())
         {
             b._goTournamentMsg = message;
@@ -43,7 +43,7 @@ public partial class PlayerHost
         foreach (GameObject seat in new[] { slot._ref_Player, slot._ref_Enemy })
         {
             GameObject badges = Prefab("TournamentBadge", typeof(TournamentBadgeController));
-            badges.GetComponent<TournamentBadgeController>()._arrGoBadge = new[] { Child(badges, "ChipLeader"), Child(badges, "TableBoss"), Child(badges, "TableKiller") };
+            badges.GetComponent<TournamentBadgeController>()._arrGoBadge = new[] { Node(badges, "ChipLeader"), Node(badges, "TableBoss"), Node(badges, "TableKiller") };
             SetField(seat.GetComponent<UserBase>(), "_cpmTournamentSituationallyMsgIconController", new ChildPrefabSystem.ChildPrefabModel { refPrefab = badges, trsParent = seat.transform });
         }
 
@@ -92,7 +92,7 @@ public partial class PlayerHost
                     if (f.FieldType == typeof(UIRadioObject) && f.GetValue(popup) is UIRadioObject choice)
                     {
                         choice.gameObject.SetActive(true);
-                        SetField(choice, "_arrGoRadioObject", new[] { Child(choice.gameObject, "Off"), Child(choice.gameObject, "On") });
+                        SetField(choice, "_arrGoRadioObject", new[] { Node(choice.gameObject, "Off"), Node(choice.gameObject, "On") });
                     }
         // A press on a choice calls its handler; the OK button (the one the popup disables once it
         // has asked) calls the popup's OK; the add-on's and the re-entry's OK radio shows it (0) or the

@@ -231,7 +231,7 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            JobsCTests.Press(ProgramRun.Field(JobsCTests.Controller(run, "TopController").viewBase, "_btnProfile"));
+            JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btnProfile"));
             dynamic profile = null;
             Assert.True(run.Run(() => (profile = run.Find("ProfilePopup")) != null, 100));
             run.Run(() => false, 2);

@@ -14,13 +14,6 @@ public class JobsBTests
         return helper.GetType().GetMethod("Find").MakeGenericMethod(run.Type(typeName)).Invoke(helper, null);
     }
 
-    // The last packet (hWord, lWord) the server stand-in got, header included.
-    static byte[] Packet(ProgramRun run, int hWord, int lWord)
-    {
-        return ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
-            .LastOrDefault(p => BitConverter.ToUInt16(p, 2) == hWord && BitConverter.ToUInt16(p, 4) == lWord);
-    }
-
     static string Ascii(byte[] pk, int at, int length)
     {
         return Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
@@ -113,7 +106,7 @@ public class JobsBTests
             run.Press(land.transform.GetChild(0));
             dynamic gold = ProgramRun.Field(lobby, "_GoldViewManager");
             Assert.True(run.Run(() => gold.gameObject.activeSelf && run.ServerSaw("packet 20490/45059"), 100));
-            Assert.True(run.Run(() => Packet(run, 20490, 45059)[10] == 24, 100));
+            Assert.True(run.Run(() => run.Packets(20490, 45059).LastOrDefault()[10] == 24, 100));
             Assert.Equal("GOLD", run.Find("LobbyManager").CUR_VIEW_STATE.ToString());
         }
     }
@@ -125,9 +118,9 @@ public class JobsBTests
         {
             JoinTable(run, 101, "HoldemGame");
             Assert.True(run.ServerSaw("userDailyLossLimitRemainCntGet.asp?usn=1001"));
-            byte[] info = Packet(run, 20490, 45061);
+            byte[] info = run.Packets(20490, 45061).LastOrDefault();
             Assert.Equal(101, BitConverter.ToUInt16(info, 11));
-            byte[] connect = Packet(run, 17, 1);
+            byte[] connect = run.Packets(17, 1).LastOrDefault();
             Assert.Equal(1, BitConverter.ToUInt16(connect, 10));
             Assert.Equal(101, BitConverter.ToUInt16(connect, 18));
             Assert.Equal("player1", Ascii(connect, 46, 51));
@@ -156,7 +149,7 @@ public class JobsBTests
         using (var run = new ProgramRun())
         {
             JoinTable(run, 301, "OmahaGame");
-            byte[] connect = Packet(run, 17, 1);
+            byte[] connect = run.Packets(17, 1).LastOrDefault();
             Assert.Equal(3, BitConverter.ToUInt16(connect, 10));
             Assert.Equal(301, BitConverter.ToUInt16(connect, 18));
         }
@@ -182,7 +175,7 @@ public class JobsBTests
         using (var run = new ProgramRun())
         {
             dynamic popup = SitDown(run, 102, "HoldemGame", 4);
-            byte[] req = Packet(run, 19, 49);
+            byte[] req = run.Packets(19, 49).LastOrDefault();
             Assert.Equal(new byte[] { 1, 4 }, new[] { req[10], req[12] });
             Assert.Equal(2, run.ServerSawCount("userDailyLossLimitRemainCntGet.asp"));
             // 200 000 typed on the keypad (entered in tenths) is above the table's 100 big blinds: the popup clamps it.
@@ -194,7 +187,7 @@ public class JobsBTests
             Assert.Equal(100000L, (long)ProgramRun.Field(popup, "_CurrentBuyin"));
             run.Click(ProgramRun.Field(popup, "_btn_OK"));
             Assert.True(run.RunUntilServerSaw("packet 19/53"));
-            Assert.Equal(100000L, BitConverter.ToInt64(Packet(run, 19, 53), 11));
+            Assert.Equal(100000L, BitConverter.ToInt64(run.Packets(19, 53).LastOrDefault(), 11));
             Assert.True(run.Run(() => (long)run.Server.FindAccount("player1").Money == 1000000L - 100000L, 100));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 900000L, 200));
         }
@@ -286,7 +279,7 @@ public class JobsBTests
             slider.gameObject.SendMessage("OnPress", false);
             run.Click(bet._objConfirm);
             Assert.True(run.RunUntilServerSaw("packet 4097/280"));
-            byte[] select = Packet(run, 4097, 280);
+            byte[] select = run.Packets(4097, 280).LastOrDefault();
             Assert.Equal(32u, BitConverter.ToUInt32(select, 10));
             Assert.Equal(2500L, BitConverter.ToInt64(select, 14));
             PlayUntilHandEnd(run, bet, 1, false);
@@ -302,7 +295,7 @@ public class JobsBTests
             run.Click(bet._objPlus);
             run.Click(bet._objConfirm);
             Assert.True(run.Run(() => run.ServerSawCount("packet 4097/280") > selects, 100));
-            select = Packet(run, 4097, 280);
+            select = run.Packets(4097, 280).LastOrDefault();
             Assert.Equal(128u, BitConverter.ToUInt32(select, 10));
             Assert.Equal(250L, BitConverter.ToInt64(select, 14));
             PlayUntilHandEnd(run, bet, 2, false);
@@ -384,7 +377,7 @@ public class JobsBTests
                 run.Click(bank);
                 Assert.True(run.RunUntilServerSaw("packet 3/131", 100));
                 Assert.True(run.RunUntilServerSaw("packet 3/67", 150));
-                Assert.Equal(0, Packet(run, 3, 132)[10]);
+                Assert.Equal(0, run.Packets(3, 132).LastOrDefault()[10]);
                 // Checked, the player has the flop's turn, which runs out without a bank.
                 Assert.True(run.Run(() => (bool)ProgramRun.Field(bet, "_objCheck").activeSelf, 150));
                 Assert.True(run.Run(() => run.ServerSawCount("packet 3/67") == 2, 150));
@@ -414,9 +407,9 @@ public class JobsBTests
             run.Run(() => false, 2);
             run.Click(ProgramRun.Field(panel, "_btn_ChangeTable"));
             run.Click(ProgramRun.Field(panel, "_btn_Up"));
-            Assert.True(run.Run(() => BitConverter.ToUInt16(Packet(run, 17, 1), 18) == 102, 300));
+            Assert.True(run.Run(() => BitConverter.ToUInt16(run.Packets(17, 1).LastOrDefault(), 18) == 102, 300));
             Assert.True(run.Run(() => (string)ProgramRun.Field(panel, "_lbl_curBlind").text != blind && run.Find("HoldemGame") != null, 200));
-            Assert.Equal(102, BitConverter.ToUInt16(Packet(run, 20490, 45061), 11));
+            Assert.Equal(102, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.False(run.ServerSaw("packet 33280/33285"));
             Assert.Equal("HoldemGame", run.OpenScene);
             dynamic account = run.Server.FindAccount("player1");
@@ -437,7 +430,7 @@ public class JobsBTests
             run.Click(house.transform.Find("UserArea"));
             dynamic box = null;
             Assert.True(run.Run(() => (box = run.Find("UserBoxPopup")) != null && run.ServerSaw("packet 3/1810"), 200));
-            Assert.Equal(999, BitConverter.ToInt32(Packet(run, 3, 1810), 10));
+            Assert.Equal(999, BitConverter.ToInt32(run.Packets(3, 1810).LastOrDefault(), 10));
             Assert.True(run.Run(() => ((string)ProgramRun.Field(box, "_lbl_WinningAvg").text) == "100.00 %", 100));
             Assert.Equal("1 STRING_HANDS_U", (string)ProgramRun.Field(box, "_lbl_TotalPlayCount").text);
         }
@@ -458,7 +451,7 @@ public class JobsBTests
             dynamic waits = run.Server.FindAccount("player1").WaitTables;
             run.Click(ProgramRun.Field(bet, "_objJoinWaitList"));
             Assert.True(run.Run(() => waits.ContainsKey(101), 100));
-            byte[] req = Packet(run, 20483, 16385);
+            byte[] req = run.Packets(20483, 16385).LastOrDefault();
             Assert.Equal(new byte[] { 1, 1 }, new[] { req[10], req[11] });
             Assert.Equal(101, BitConverter.ToUInt16(req, 13));
             run.Click(ProgramRun.Field(bet, "_objJoinWaitList"));
@@ -494,7 +487,7 @@ public class JobsBTests
             input.value = "nice hand";
             run.Click(community.transform.Find("Btn_Send"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 2/34") == 2, 100));    // the first: the greeting the seat-down sends
-            Assert.Equal("nice hand", Encoding.Unicode.GetString(Packet(run, 2, 34), 16, 18));
+            Assert.Equal("nice hand", Encoding.Unicode.GetString(run.Packets(2, 34).LastOrDefault(), 16, 18));
             // The player's seat shows the chat in a bubble under its emoticon panel.
             Assert.True(run.Run(() => panel.childCount == 1, 150), "children " + panel.childCount);
             Assert.Equal("nice hand", (string)panel.GetChild(0).GetComponent(run.Type("ChatBubble"))._lblString.text);
@@ -532,7 +525,7 @@ public class JobsBTests
             Assert.Equal(4, (int)phrases.childCount);
             run.Click(phrases.GetChild(0));
             Assert.True(run.Run(() => panel.childCount == 1, 150));
-            Assert.Equal("<1~>", Encoding.Unicode.GetString(Packet(run, 2, 34), 16, 8));
+            Assert.Equal("<1~>", Encoding.Unicode.GetString(run.Packets(2, 34).LastOrDefault(), 16, 8));
             Assert.Equal("Nice hand!", (string)panel.GetChild(0).GetComponent(run.Type("ChatBubble"))._lblString.text);
         }
     }

@@ -22,12 +22,12 @@ public class JobsCTests
             run.Server.FindAccount("player1").Gold = 300000L;
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
             run.Run(() => false, 60);
-            Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnLand"));
+            Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
             run.Run(() => false, 60);
             GoldTab(run, 1);
             Assert.True(run.RunUntilServerSaw("packet 20482/8193"));
             run.Run(() => false, 20);
-            Press(ProgramRun.Field(GoldController(run, "GoldBottomController").viewBase, "_BtnMakeTable"));
+            Press(run, ProgramRun.Field(GoldController(run, "GoldBottomController").viewBase, "_BtnMakeTable"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("MakeRoomPopup")) != null, 10));
             run.Run(() => false, 2);
@@ -50,7 +50,7 @@ public class JobsCTests
             run.Run(() => false, 2);
             run.Click(ProgramRun.Field(buyin, "_btn_OK"));
             Assert.True(run.RunUntilServerSaw("packet 19/53"));
-            long paid = BitConverter.ToInt64(Packet(run, 19, 53), 11);
+            long paid = BitConverter.ToInt64(run.Packets(19, 53).FirstOrDefault(), 11);
             Assert.True(run.Run(() => (long)account.Gold == 300000L - paid, 100));
             Assert.Equal(1000000L, (long)account.Money);
 
@@ -75,11 +75,11 @@ public class JobsCTests
             run.Click(ProgramRun.Field(secret, "_btn_OK"));
             run.Run(() => false, 10);
             Assert.True((bool)ProgramRun.Field(secret, "_is_PasswordWrong"));
-            Assert.Null(Packet(run, 17, 1));
+            Assert.Null(run.Packets(17, 1).FirstOrDefault());
             ProgramRun.Field(secret, "_input_Password").value = "4321";
             run.Click(ProgramRun.Field(secret, "_btn_OK"));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
-            byte[] connect = Packet(run, 17, 1);
+            byte[] connect = run.Packets(17, 1).FirstOrDefault();
             Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(connect, 18));
             Assert.Equal("4321", Ascii(connect, 20, 26));
         }
@@ -117,7 +117,7 @@ public class JobsCTests
             page.input_code.value = code.ToString();
             run.Click(page.btn_join);
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 300));
-            Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(Packet(run, 17, 1), 18));
+            Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
         }
     }
 
@@ -164,8 +164,8 @@ public class JobsCTests
             Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
                 .Any(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059 && p[10] == 1), 100));
             run.Run(() => false, 10);
-            dynamic button = ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay");
-            Press(button);
+            dynamic button = ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay");
+            Press(run, button);
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
             run.Run(() => false, 3);
@@ -174,14 +174,14 @@ public class JobsCTests
             Assert.Equal(301, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
             run.Click(popup.btnOk);
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
-            Assert.Equal(301, BitConverter.ToUInt16(Packet(run, 17, 1), 18));
+            Assert.Equal(301, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
 
             LeaveTable(run);
             run.Run(() => false, 30);
             int joins = run.ServerSawCount("packet 20490/45061");
-            Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay"));
+            Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
-            Assert.Equal(301, BitConverter.ToUInt16(LastPacket(run, 20490, 45061), 11));
+            Assert.Equal(301, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
         }
     }
@@ -200,7 +200,7 @@ public class JobsCTests
                 Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
                     .Any(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059 && p[10] == 1), 100));
                 run.Run(() => false, 10);
-                Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay"));
+                Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
                 run.Run(() => false, 3);
@@ -209,7 +209,7 @@ public class JobsCTests
                 Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
                 run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
                 Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
-                Press(ProgramRun.Field(Controller(run, "BottomController").viewBase, "_btnQuickPlay"));
+                Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
                 dynamic message = null;
                 Assert.True(run.Run(() => (message = run.Find("CommonPopup")) != null, 60));
                 Assert.Equal("STRING_TN_MONEY", (string)message.lblMessage.text);
@@ -315,7 +315,7 @@ public class JobsCTests
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
             Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
             Assert.Equal(5000L, (long)account.Money);
-            Assert.Null(Packet(run, 33, 1));
+            Assert.Null(run.Packets(33, 1).FirstOrDefault());
 
             account.Money = 20000L;
             dynamic ticket = ProgramRun.Field(SitAndGoRow(run, 5), "_togCheckTicket");
@@ -436,7 +436,7 @@ public class JobsCTests
                 run.Click(ProgramRun.Field(rebuy, "_roDoubleRebuy"));
                 run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
                 Assert.True(run.Run(() => (long)account.Money == 1000000L - 11000 - 20000, 100));
-                Assert.Equal(2, LastPacket(run, 35, 132)[10]);               // ReBuy_Double
+                Assert.Equal(2, run.Packets(35, 132).LastOrDefault()[10]);               // ReBuy_Double
                 Assert.Equal(1, (int)ProgramRun.Field(tournament, "Rebought")[account]);
 
                 dynamic addOn = FoldUntil(run, "TournamentAddOnPopup", 900);
@@ -591,9 +591,9 @@ public class JobsCTests
     }
 
     // A press on a lobby button (its first child holds the trigger).
-    internal static void Press(dynamic button)
+    internal static void Press(ProgramRun run, dynamic button)
     {
-        button.transform.GetChild(0).gameObject.SendMessage("OnPress", true);
+        run.Press(button.transform.GetChild(0));
     }
 
     // The rooms the server stand-in opened.
@@ -606,7 +606,7 @@ public class JobsCTests
     static void GoldTab(ProgramRun run, int index)
     {
         dynamic tabs = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_TabGoldType");
-        ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[index], "_tf").gameObject.SendMessage("OnPress", true);
+        run.Press(ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[index], "_tf"));
     }
 
     // The open gold lobby's controller of that type.
@@ -616,36 +616,12 @@ public class JobsCTests
         return lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
     }
 
-    // The open lobby's controller of that type.
-    internal static dynamic Controller(ProgramRun run, string type)
-    {
-        object lobby = run.Find("LobbyScene");
-        return lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
-    }
-
     // The first packet the server stand-in got with these words, running frames until it comes.
     static byte[] RunUntilPacket(ProgramRun run, int hWord, int lWord, int maxFrames = 300)
     {
         byte[] found = null;
-        run.Run(() => (found = Packet(run, hWord, lWord)) != null, maxFrames);
+        run.Run(() => (found = run.Packets(hWord, lWord).FirstOrDefault()) != null, maxFrames);
         return found;
-    }
-
-    static byte[] LastPacket(ProgramRun run, int hWord, int lWord)
-    {
-        byte[] last = null;
-        foreach (byte[] pk in run.Server.Packets)
-            if (BitConverter.ToUInt16(pk, 2) == hWord && BitConverter.ToUInt16(pk, 4) == lWord)
-                last = pk;
-        return last;
-    }
-
-    static byte[] Packet(ProgramRun run, int hWord, int lWord)
-    {
-        foreach (byte[] pk in run.Server.Packets)
-            if (BitConverter.ToUInt16(pk, 2) == hWord && BitConverter.ToUInt16(pk, 4) == lWord)
-                return pk;
-        return null;
     }
 
     static string Ascii(byte[] pk, int at, int length)

@@ -51,7 +51,7 @@ public class JobsETests
         {
             StartInLobby(run, 3000000);
             int asked = run.Packets(20485, 24660).Count;
-            JobsCTests.Press(ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
+            JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
             dynamic popup = null;
             Assert.True(run.Run(() => run.Packets(20485, 24660).Count > asked && (popup = Popup(run, "SAFEBOX_POPUP")) != null
                 && (bool)ProgramRun.Field(popup, "_obj_DepositGroup").activeSelf, 100));
@@ -73,7 +73,7 @@ public class JobsETests
 
             popup.ClosePopup();
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
-            JobsCTests.Press(ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
+            JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
             Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
         }
     }

@@ -80,9 +80,9 @@ public class JobsTournamentTests
             account.Vouchers[3000] = 2;
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
             run.Run(() => false, 60);
-            JobsCTests.Press(ProgramRun.Field(JobsCTests.Controller(run, "BottomController").viewBase, "_btnLand"));
+            JobsCTests.Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
             run.Run(() => false, 60);
-            JobsCTests.Press(ProgramRun.Field(JobsCTests.GoldController(run, "GoldBottomController").viewBase, "_BtnVoucherListPopup"));
+            JobsCTests.Press(run, ProgramRun.Field(JobsCTests.GoldController(run, "GoldBottomController").viewBase, "_BtnVoucherListPopup"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("VoucherListPopup")) != null && (int)popup._grid.transform.childCount > 0, 100));
             Assert.Equal(1, (int)popup._grid.transform.childCount);                 // the one voucher kind, no ticket
