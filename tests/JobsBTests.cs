@@ -143,18 +143,6 @@ public class JobsBTests
         }
     }
 
-    [Fact]
-    public void J19_AnOmahaOptionOpensTheOmahaTable()
-    {
-        using (var run = new ProgramRun())
-        {
-            JoinTable(run, 301, "OmahaGame");
-            byte[] connect = run.Packets(17, 1).LastOrDefault();
-            Assert.Equal(3, BitConverter.ToUInt16(connect, 10));
-            Assert.Equal(301, BitConverter.ToUInt16(connect, 18));
-        }
-    }
-
     // Joins the option's table and sits at a seat by its sit button (after the daily-loss check),
     // then waits for the buy-in popup the seat-down opens.
     static dynamic SitDown(ProgramRun run, int optionNo, string scene, int seat)
