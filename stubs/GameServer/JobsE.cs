@@ -160,12 +160,12 @@ namespace StubServer
                 List<Account> group = LeagueGroup(query.Host, user);
                 DateTime start = DateTime.UtcNow.AddDays(-1).AddHours(9);
                 StringBuilder sb = new StringBuilder("{\"ReturnCode\":").Append(user.LeagueGrade == 0 ? 12 : 0).Append(",\"RankingStatus\":1,\"DateSeq\":1,\"StartDate\":\"").Append(start.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
-                    .Append("\",\"EndDate\":\"").Append(start.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("\",\"MyScreenName\":\"").Append(user.Nickname)
+                    .Append("\",\"EndDate\":\"").Append(start.AddDays(7).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("\",\"MyScreenName\":\"").Append(JobsF.Escape(user.Nickname))
                     .Append("\",\"RankGrade\":").Append(user.LeagueGrade).Append(",\"GroupIndex\":1,\"MyRanking\":").Append(group.IndexOf(user) + 1).Append(",\"MyWinPoint\":").Append(user.LeaguePoints)
                     .Append(",\"MyPrizeChips\":0,\"PreRankGrade\":").Append(user.LeagueGrade).Append(",\"PreGroupIndex\":1,\"PreRanking\":").Append(user.LeaguePrePlace).Append(",\"PreWinPoint\":").Append(user.LeaguePrePoints).Append(",\"PrePrize\":").Append(user.LeaguePrize)
                     .Append(",\"PrizeReceiveYN\":").Append(user.LeaguePrize > 0 ? 0 : 1).Append(",\"ListCount\":").Append(group.Count).Append(",\"RankingList\":[");
                 for (int i = 0; i < group.Count; i++)
-                    sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(group[i].Nickname)
+                    sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(JobsF.Escape(group[i].Nickname))
                         .Append("\",\"ListPicture\":\"\",\"ListWinPoint\":").Append(group[i].LeaguePoints).Append(",\"ListPrize\":0}");
                 return sb.Append("]}").ToString();
             };

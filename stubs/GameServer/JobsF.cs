@@ -305,7 +305,8 @@ namespace StubServer
             return sb.Append("]}").ToString();
         }
 
-        static string Escape(string __text)
+        // A text as a JSON string holds it (a nickname may hold quotes or backslashes).
+        internal static string Escape(string __text)
         {
             return __text.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
