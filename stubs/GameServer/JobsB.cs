@@ -16,11 +16,9 @@ namespace StubServer
         static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (301, 3, 50), (302, 3, 500), (601, 6, 50), (2401, 24, 100), (2501, 25, 100),
             (JobsE.ArenaOption, JobsE.ArenaSINo, 100) };
 
-        // The game server of a game kind (one per kind offered, all this listener): numbered as the kind.
-        public static byte GSNo(byte __siNo)
-        {
-            return __siNo;
-        }
+        // Where every game server that the lobby names is (dwServerIp): this listener. There is one a
+        // game kind offered, numbered as the kind (bGSNo).
+        public static readonly byte[] ServerIp = { 127, 0, 0, 1 };
 
         // An option's seed (the first option's for an unknown one).
         public static long Seed(ushort __optionNo)
@@ -66,7 +64,8 @@ namespace StubServer
                 ArrayList gs = new ArrayList { (byte)1, (byte)kinds.Length, (byte)1 };
                 foreach (byte k in kinds)
                 {
-                    gs.AddRange(new byte[] { k, GSNo(k), 127, 0, 0, 1 });
+                    gs.AddRange(new byte[] { k, k });
+                    gs.AddRange(ServerIp);
                     gs.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 }
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_GSLIST_TAG, gs);
@@ -110,7 +109,7 @@ namespace StubServer
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_TABLEINFO_REQ_TAG)] = (session, pk) =>
             {
                 ArrayList body = new ArrayList();
-                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.AddRange(ServerIp);
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length + 1)));
                 session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_M_TABLEINFO_RES_TAG, body);

@@ -48,7 +48,7 @@ namespace StubServer
         internal static void SendEntrance(LobbySession __session, int __no, int __seats, byte __siNo)
         {
             ArrayList body = new ArrayList();
-            body.AddRange(new byte[] { 127, 0, 0, 1 });
+            body.AddRange(JobsB.ServerIp);
             body.AddRange(BitConverter.GetBytes((ushort)__session.Host.LobbyPort));
             body.AddRange(BitConverter.GetBytes(__no));
             body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
@@ -109,7 +109,7 @@ namespace StubServer
                 Room room = JobsRooms.Open(session.Host, req, false);
                 ArrayList body = new ArrayList();
                 req.WriteContents(body);
-                body.Add(JobsB.GSNo(room.SINo));
+                body.Add(room.SINo);
                 body.AddRange(BitConverter.GetBytes(room.TableNo));
                 body.Add(pk[at]);
                 body.Add(pk[at + 1]);
@@ -126,8 +126,8 @@ namespace StubServer
                 Room room = JobsRooms.Open(session.Host, req, true);
                 ArrayList body = new ArrayList();
                 req.WriteContents(body);
-                body.Add(JobsB.GSNo(room.SINo));
-                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.Add(room.SINo);
+                body.AddRange(JobsB.ServerIp);
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(room.TableNo));
                 body.Add((byte)1);
@@ -177,7 +177,7 @@ namespace StubServer
                     }
                 }
                 ArrayList body = new ArrayList();
-                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.AddRange(JobsB.ServerIp);
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(tournamentNo));
                 body.Add((byte)0);                                             // bRegistrationType: not a server move
@@ -192,7 +192,7 @@ namespace StubServer
                 JobsTournament.Tournament t = JobsTournament.SitAndGoOf(session.User);
                 bool playing = t != null && t.No == BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
                 ArrayList body = new ArrayList();
-                body.AddRange(new byte[] { 127, 0, 0, 1 });
+                body.AddRange(JobsB.ServerIp);
                 body.AddRange(BitConverter.GetBytes((ushort)(playing ? session.Host.LobbyPort : 0)));
                 session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_INPLAY_CONNECT_INFO_RES_TAG, body);
             };

@@ -73,7 +73,7 @@ namespace StubServer
                         tables.AddRange(BitConverter.GetBytes(r.OptionNo));
                         tables.AddRange(new byte[] { 0, r.MaxSeat, r.OptionType, 0, 0 });
                         tables.AddRange(new byte[8 + 1 + 1]);
-                        tables.Add(JobsB.GSNo(r.SINo));
+                        tables.Add(r.SINo);
                     }
                 }
                 ArrayList body = new ArrayList { siNo };
@@ -103,7 +103,8 @@ namespace StubServer
                 ushort tableNo = BitConverter.ToUInt16(pk, at + 1);
                 Room room = Find(session.Host, r => r.TableNo == tableNo);
                 ArrayList body = new ArrayList();
-                body.AddRange(new byte[] { room != null ? room.SINo : (byte)0, pk[at], 127, 0, 0, 1 });
+                body.AddRange(new byte[] { room != null ? room.SINo : (byte)0, pk[at] });
+                body.AddRange(JobsB.ServerIp);
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(tableNo));
                 HS_PK_HEADER.WriteASCIIArray(body, room != null ? room.Password : "", FPDefineMC.MD_MAX_TABLE_PW);
@@ -119,7 +120,8 @@ namespace StubServer
             {
                 int code = BitConverter.ToInt32(pk, at);
                 Room room = Find(session.Host, r => r.Code != 0 && r.Code == code);
-                ArrayList body = new ArrayList { room != null ? (byte)0 : (byte)1, JobsB.GSNo(1), (byte)127, (byte)0, (byte)0, (byte)1 };
+                ArrayList body = new ArrayList { room != null ? (byte)0 : (byte)1, (byte)1 };
+                body.AddRange(JobsB.ServerIp);
                 body.AddRange(BitConverter.GetBytes((ushort)session.Host.LobbyPort));
                 body.AddRange(BitConverter.GetBytes(room != null ? room.TableNo : (ushort)0));
                 body.AddRange(BitConverter.GetBytes(code));
