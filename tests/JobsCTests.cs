@@ -105,13 +105,6 @@ public class JobsCTests
         }
     }
 
-    // The board the OFC tournament's table (9003) of the stand-in holds for this user.
-    static byte[] OfcBoard(ProgramRun run, int userNo)
-    {
-        object server = run.Server;
-        return (byte[])server.GetType().Assembly.GetType("StubServer.OfcTable").GetMethod("BoardOf").Invoke(null, new object[] { server, 9003, userNo });
-    }
-
     // Leaves the table by its exit button and the box that asks first, back to the lobby.
     static void LeaveTable(ProgramRun run)
     {
@@ -247,9 +240,10 @@ public class JobsCTests
                 run.Click(buttons._btnConfirm);
                 Assert.True(run.Run(() => run.ServerSawCount("packet 4102/273") == turn, 60));
             }
-            // The board the stand-in took is the one the seat shows, all 13 places filled.
+            // The board of the last turn the stand-in took (the last MPCS_OFC_MakingHandRes: action id,
+            // remaining time, state, count, the 13 places) is the one the seat shows, all 13 places filled.
             dynamic users = game._UserManager;
-            byte[] board = OfcBoard(run, 1001);
+            byte[] board = LastPacket(run, 4102, 273).Skip(18).Take(13).ToArray();
             Assert.Equal(13, board.Distinct().Count(c => c != 0));
             for (int i = 0; i < 13; i++)
                 Assert.Equal(board[i], (byte)users._arrUserData[1]._CardArea._arrBCard[i]._bCardNum);

@@ -33,19 +33,6 @@ namespace StubServer
 
         static readonly Dictionary<(JobsTournament.Tournament, Account), Play> Plays = new Dictionary<(JobsTournament.Tournament, Account), Play>();
 
-        // The tournament of the table this connection sits at, if it is one.
-        static JobsTournament.Tournament TournamentOf(LobbySession __session)
-        {
-            Table table = Table.Of(__session);
-            return table == null ? null : TournamentOf(table.No);
-        }
-
-        // The tournament of this number (a tournament's table is numbered as it), if any.
-        static JobsTournament.Tournament TournamentOf(int __no)
-        {
-            return __no == JobsC.Scheduled.No ? JobsC.Scheduled : JobsTournament.Find(__no);
-        }
-
         static Play PlayOf(JobsTournament.Tournament __t, Account __user)
         {
             lock (Plays)
@@ -90,7 +77,7 @@ namespace StubServer
             }
             ArrayList body = new ArrayList { (byte)1, p.Breaks };
             body.AddRange(BitConverter.GetBytes((uint)BreakSeconds));
-            __session.Send(35, 114, body);
+            __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_BREAKTIME_INFO_TAG, body);
             Timer end = null;
             end = new Timer(_ =>
             {
@@ -118,7 +105,7 @@ namespace StubServer
         /// <summary>The player's choice at a table (MPCS_HO_SelectRes's flags), counted for the break screen.</summary>
         internal static void Chose(LobbySession __session, int __tableNo, uint __flags)
         {
-            JobsTournament.Tournament t = TournamentOf(__tableNo);
+            JobsTournament.Tournament t = JobsTournament.Find(__tableNo);
             if (t == null)
                 return;
             Play p = PlayOf(t, __session.User);
@@ -135,59 +122,6 @@ namespace StubServer
             }
         }
 
-        /// <summary>
-        /// LMSC_TMLobbyInfoRes2 of a Sit & Go game the client asks about (the table's tournament info):
-        /// MS_T_TourInfo (its number, start, buy-in (chips, or a ticket where the option takes one, as
-        /// its list says) and fee of its option, every seat an
-        /// entrant, playing or over, whether the account joined, the Sit & Go kind), MS_T_SemiInfo
-        /// (Hold'em, its seats, a one-minute level, no break, the starting chips, its rebuys, no
-        /// add-on, one level), MS_T_ChipInfo (a buy-in a seat), the time played, the players left,
-        /// the seats as the limits, then the name. An unknown game has no answer.
-        /// </summary>
-        internal static void SitAndGoInfo(LobbySession __session, int __no)
-        {
-            JobsTournament.Tournament t = JobsTournament.Find(__no);
-            if (t == null)
-                return;
-            var o = Array.Find(JobsC.SitAndGo, x => x.no == t.OptionNo);
-            string name = "Sit & Go " + t.Seats;
-            uint start = (uint)new DateTimeOffset(t.Opened).ToUnixTimeSeconds();
-            ArrayList body = new ArrayList();
-            body.AddRange(BitConverter.GetBytes(t.No));
-            body.AddRange(BitConverter.GetBytes(start));
-            body.Add((byte)(FPDefineMC.MD_BT_MONEY | (o.money == JobsTournament.TicketMoney ? FPDefineMC.MD_BT_TICKET : 0)));
-            body.AddRange(BitConverter.GetBytes((uint)o.money));
-            body.AddRange(BitConverter.GetBytes((uint)o.fee));
-            body.AddRange(BitConverter.GetBytes(0u));                                  // no guarantee
-            body.Add((byte)0);
-            body.Add((byte)name.Length);
-            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
-            lock (t)
-            {
-                body.Add((byte)(t.Finished ? FPDefineMC.MD_CTS_END : FPDefineMC.MD_CTS_PLAY));
-                body.Add((byte)(t.Players.Contains(__session.User) ? 1 : 0));
-            }
-            body.AddRange(new byte[] { 0, (byte)FPDefine.MD_CLIENTTYPE_SITGO, 0, 1 });     // type, kind, not gold, the chip lobby's skin
-            body.AddRange(new byte[2 + 1 + 4]);                                        // fee rate, re-entries, add-on fee
-            body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 1, 0, 2 });                  // bSINo, bGameType, bMaxSeat, level-up, no break: due after two of its one level
-            body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
-            body.Add((byte)t.Rebuys);
-            body.AddRange(new byte[1 + 4 + 4]);                                        // no add-on
-            body.AddRange(new byte[] { 1, 0 });                                        // bMaxLevel, bAnteLevel
-            body.AddRange(BitConverter.GetBytes(start));
-            body.AddRange(BitConverter.GetBytes((ushort)0));                           // no description
-            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));                     // buy-ins
-            body.AddRange(new byte[2 + 2 + 2 + 1]);                                    // double buy-ins, rebuys, add-ons, bPrizeSet
-            body.AddRange(BitConverter.GetBytes((uint)(DateTime.UtcNow - t.Opened).TotalSeconds));
-            Table table = Table.Of(__session);
-            body.AddRange(BitConverter.GetBytes((ushort)(table != null && table.No == t.No ? table.Stacks(__session).Count : 0)));
-            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
-            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
-            body.AddRange(new byte[8 + 1 + 1 + 4 + 4]);                                // prize per ticket, no ticket name, popup, prev, next
-            body.AddRange(System.Text.Encoding.Unicode.GetBytes(name));
-            __session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_TM_LOBBYINFO_RES2_TAG, body);
-        }
-
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
@@ -200,7 +134,7 @@ namespace StubServer
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
             {
                 int no = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
-                JobsTournament.Tournament t = TournamentOf(no);
+                JobsTournament.Tournament t = JobsTournament.Find(no);
                 LobbySession seat = null;
                 if (t != null)
                     lock (t)
@@ -235,9 +169,9 @@ namespace StubServer
             // MPCS_BreakTimeUIInfoReq (35/151) -> MPSC_BreakTimeUIInfoRes (35/152): the player's hands,
             // hands won, raises, calls, folds, checks, the chip leader's chips, the player's most chips,
             // its rebuys, add-ons and re-entries, 5 reserved bytes.
-            GameServerHost.LobbyAnswers[(35, 151)] = (session, pk) =>
+            GameServerHost.LobbyAnswers[(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPCS_BREAK_TIME_UI_INFO_REQ_TAG)] = (session, pk) =>
             {
-                JobsTournament.Tournament t = TournamentOf(session);
+                JobsTournament.Tournament t = JobsTournament.Of(session);
                 if (t == null)
                     return;
                 Play p = PlayOf(t, session.User);
@@ -254,14 +188,14 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes((ushort)made.addOns));
                 body.Add((byte)made.entries);
                 body.AddRange(new byte[5]);
-                session.Send(35, 152, body);
+                session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_BREAK_TIME_UI_INFO_RES_TAG, body);
             };
 
             // MPCS_MemoryGameResultReq (35/153: bClearTime the seconds left, bComboCount, dwClearPoint):
             // the player's best clear of this tournament's memory game kept, by its points.
-            GameServerHost.LobbyAnswers[(35, 153)] = (session, pk) =>
+            GameServerHost.LobbyAnswers[(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPCS_MEMORY_GAME_RESULT_TAG)] = (session, pk) =>
             {
-                JobsTournament.Tournament t = TournamentOf(session);
+                JobsTournament.Tournament t = JobsTournament.Of(session);
                 if (t == null)
                     return;
                 int at = HS_PK_HEADER.header_length;
@@ -279,9 +213,9 @@ namespace StubServer
             // MPCS_MemoryRankingReq (35/154) -> MPSC_MemoryRankingRes (35/155: wRankingCount, bSendAll
             // 1|16 a whole list in one part, then per player wRank, szNickName 33, bClearTime,
             // bComboCount, dwGamePoint): the tournament's players who cleared the game, best first.
-            GameServerHost.LobbyAnswers[(35, 154)] = (session, pk) =>
+            GameServerHost.LobbyAnswers[(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPCS_MEMORY_RANKING_REQ_TAG)] = (session, pk) =>
             {
-                JobsTournament.Tournament t = TournamentOf(session);
+                JobsTournament.Tournament t = JobsTournament.Of(session);
                 if (t == null)
                     return;
                 List<(Account user, Play p)> cleared;
@@ -298,7 +232,7 @@ namespace StubServer
                     body.Add(cleared[i].p.Combo);
                     body.AddRange(BitConverter.GetBytes(cleared[i].p.Points));
                 }
-                session.Send(35, 155, body);
+                session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MEMORY_RANKING_RES_TAG, body);
             };
         }
     }

@@ -23,7 +23,6 @@ namespace StubServer
         // STUB_TOURNAMENT_START seconds), and plays at one 3-seat table: one rebuy (or a double one)
         // in its first two hands, then an add-on (the buy-in for 1500 chips), and one re-entry.
         internal const long Buyin = 10000;
-        const long Fee = 1000;
         internal static readonly DateTimeOffset ScheduledStart = DateTimeOffset.UtcNow.AddSeconds(
             int.TryParse(Environment.GetEnvironmentVariable("STUB_TOURNAMENT_START"), out int seconds) ? seconds : 3600);
         internal static readonly JobsTournament.Tournament Scheduled = new JobsTournament.Tournament { No = TournamentNo, StartsAt = ScheduledStart, Seats = 3, Money = Buyin, Rebuys = 1,
@@ -33,6 +32,12 @@ namespace StubServer
         const byte TournamentSINo = 101;
 
         static bool Started { get { return DateTimeOffset.UtcNow >= ScheduledStart; } }
+
+        // A tournament's fee: a tenth of its buy-in.
+        static long Fee(long __buyin)
+        {
+            return __buyin / 10;
+        }
 
         // At a tournament's start: the start notice to each registered account's lobby connection.
         internal static void Start(JobsTournament.Tournament __t, byte __siNo)
@@ -75,7 +80,7 @@ namespace StubServer
             __body.AddRange(BitConverter.GetBytes((uint)ScheduledStart.ToUnixTimeSeconds()));
             __body.Add((byte)(FPDefineMC.MD_BT_MONEY | FPDefineMC.MD_BT_TICKET));   // bBuyinType
             __body.AddRange(BitConverter.GetBytes((uint)Buyin));                   // dwBuyin
-            __body.AddRange(BitConverter.GetBytes((uint)Fee));                     // dwFee
+            __body.AddRange(BitConverter.GetBytes((uint)Fee(Buyin)));              // dwFee
             __body.AddRange(BitConverter.GetBytes(100u));                          // lGuarantee in thousands
             __body.Add((byte)FPDefineMC.MD_TOT_DOUBLE_BUYIN);                     // bOptionType: a double buy-in registers
             __body.Add((byte)TournamentName.Length);
@@ -92,6 +97,59 @@ namespace StubServer
             __body.AddRange(new byte[2]);                                          // wPrizeFeeRate
             __body.Add((byte)Scheduled.ReEntries);                                 // bReEntryLimitedCount
             __body.AddRange(new byte[4]);                                          // dwAddonFee
+        }
+
+        /// <summary>
+        /// LMSC_TMLobbyInfoRes2 of a Sit & Go game the client asks about (the table's tournament info):
+        /// MS_T_TourInfo (its number, start, buy-in (chips, or a ticket where the option takes one, as
+        /// its list says) and fee of its option, every seat an
+        /// entrant, playing or over, whether the account joined, the Sit & Go kind), MS_T_SemiInfo
+        /// (Hold'em, its seats, a one-minute level, no break, the starting chips, its rebuys, no
+        /// add-on, one level), MS_T_ChipInfo (a buy-in a seat), the time played, the players left,
+        /// the seats as the limits, then the name. An unknown game has no answer.
+        /// </summary>
+        static void SitAndGoInfo(LobbySession __session, int __no)
+        {
+            JobsTournament.Tournament t = JobsTournament.Find(__no);
+            if (t == null)
+                return;
+            var o = Array.Find(SitAndGo, x => x.no == t.OptionNo);
+            string name = "Sit & Go " + t.Seats;
+            uint start = (uint)new DateTimeOffset(t.Opened).ToUnixTimeSeconds();
+            ArrayList body = new ArrayList();
+            body.AddRange(BitConverter.GetBytes(t.No));
+            body.AddRange(BitConverter.GetBytes(start));
+            body.Add((byte)(FPDefineMC.MD_BT_MONEY | (o.money == JobsTournament.TicketMoney ? FPDefineMC.MD_BT_TICKET : 0)));
+            body.AddRange(BitConverter.GetBytes((uint)o.money));
+            body.AddRange(BitConverter.GetBytes((uint)o.fee));
+            body.AddRange(BitConverter.GetBytes(0u));                                  // no guarantee
+            body.Add((byte)0);
+            body.Add((byte)name.Length);
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+            lock (t)
+            {
+                body.Add((byte)(t.Finished ? FPDefineMC.MD_CTS_END : FPDefineMC.MD_CTS_PLAY));
+                body.Add((byte)(t.Players.Contains(__session.User) ? 1 : 0));
+            }
+            body.AddRange(new byte[] { 0, (byte)FPDefine.MD_CLIENTTYPE_SITGO, 0, 1 });     // type, kind, not gold, the chip lobby's skin
+            body.AddRange(new byte[2 + 1 + 4]);                                        // fee rate, re-entries, add-on fee
+            body.AddRange(new byte[] { 1, 0, (byte)t.Seats, 1, 0, 2 });                  // bSINo, bGameType, bMaxSeat, level-up, no break: due after two of its one level
+            body.AddRange(BitConverter.GetBytes((uint)JobsTournament.StartChips));
+            body.Add((byte)t.Rebuys);
+            body.AddRange(new byte[1 + 4 + 4]);                                        // no add-on
+            body.AddRange(new byte[] { 1, 0 });                                        // bMaxLevel, bAnteLevel
+            body.AddRange(BitConverter.GetBytes(start));
+            body.AddRange(BitConverter.GetBytes((ushort)0));                           // no description
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));                     // buy-ins
+            body.AddRange(new byte[2 + 2 + 2 + 1]);                                    // double buy-ins, rebuys, add-ons, bPrizeSet
+            body.AddRange(BitConverter.GetBytes((uint)(DateTime.UtcNow - t.Opened).TotalSeconds));
+            Table table = Table.Of(__session);
+            body.AddRange(BitConverter.GetBytes((ushort)(table != null && table.No == t.No ? table.Stacks(__session).Count : 0)));
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+            body.AddRange(BitConverter.GetBytes((ushort)t.Seats));
+            body.AddRange(new byte[8 + 1 + 1 + 4 + 4]);                                // prize per ticket, no ticket name, popup, prev, next
+            body.AddRange(System.Text.Encoding.Unicode.GetBytes(name));
+            __session.Send(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMSC_TM_LOBBYINFO_RES2_TAG, body);
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -215,12 +273,12 @@ namespace StubServer
 
             // LMCS_TMLobbyInfoReq (nTournamentNo) -> LMSC_TMLobbyInfoRes2: MS_T_TourInfo, MS_T_SemiInfo
             // (Hold'em, 9 seats, starting chips, its rebuys and add-on), MS_T_ChipInfo (buy-ins so far),
-            // the seconds to the start, the entrants, then the name; a Sit & Go game's is JobsBreak's.
+            // the seconds to the start, the entrants, then the name; a Sit & Go game's is SitAndGoInfo.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_TM_LOBBYINFO_REQ_TAG)] = (session, pk) =>
             {
                 if (BitConverter.ToInt32(pk, HS_PK_HEADER.header_length) != TournamentNo)
                 {
-                    JobsBreak.SitAndGoInfo(session, BitConverter.ToInt32(pk, HS_PK_HEADER.header_length));
+                    SitAndGoInfo(session, BitConverter.ToInt32(pk, HS_PK_HEADER.header_length));
                     return;
                 }
                 JobsTournament.Tournament t = Scheduled;
@@ -284,7 +342,7 @@ namespace StubServer
                     lock (t)
                     {
                         bool registered = t.Paid.ContainsKey(user);
-                        long money = type == FPDefineMC.MD_TRT_BUYIN ? buyin + buyin / 10 : type == FPDefineMC.MD_TRT_DOUBLE_BUYIN ? 2 * buyin + buyin / 10
+                        long money = type == FPDefineMC.MD_TRT_BUYIN ? buyin + Fee(buyin) : type == FPDefineMC.MD_TRT_DOUBLE_BUYIN ? 2 * buyin + Fee(buyin)
                             : type == FPDefineMC.MD_TRT_DOUBLE_TICKET ? buyin : 0;
                         bool ticket = type == FPDefineMC.MD_TRT_TICKET || type == FPDefineMC.MD_TRT_DOUBLE_TICKET;
                         if (tournamentNo != t.No || (type == FPDefineMC.MD_TRT_BUYIN_CANCEL && !registered))
@@ -333,13 +391,12 @@ namespace StubServer
                     SendEntrance(session, TournamentNo, Scheduled.Seats, TournamentSINo);
             };
 
-            // MPCS_T_ConnectReq (FPPacket_T.HPD_CONNECT_T 33, MPCS_T_CONNECT_REQ_TAG 1: wClientType,
-            // versions, platform, language, nTournamentNo, wTableNo, szUserID 51, szLoginToken 33,
-            // nMCUserNo, bTakeMySeat) on the game connection ->
+            // MPCS_T_ConnectReq (wClientType, versions, platform, language, nTournamentNo, wTableNo,
+            // szUserID 51, szLoginToken 33, nMCUserNo, bTakeMySeat) on the game connection ->
             // MPSC_ConnectRes (nUserNo) when the ID and token match the lobby login and the
             // tournament is one the stand-in runs; a Sit & Go's or a tournament's player then sits at its
             // table (the OFC tournament's at an OFC table).
-            GameServerHost.LobbyAnswers[(33, 1)] = (session, pk) =>
+            GameServerHost.LobbyAnswers[(FPPacket_T.HPD_CONNECT_T, FPPacket_T.MPCS_T_CONNECT_REQ_TAG)] = (session, pk) =>
             {
                 int at = HS_PK_HEADER.header_length;
                 int tournamentNo = BitConverter.ToInt32(pk, at + 8);
@@ -354,7 +411,7 @@ namespace StubServer
                     OfcTournament.Sit(session);
                     return;
                 }
-                JobsTournament.Tournament t = tournamentNo == TournamentNo ? Scheduled : JobsTournament.Find(tournamentNo);
+                JobsTournament.Tournament t = JobsTournament.Find(tournamentNo);
                 if (t != null && !t.Finished && t.Players.Contains(user))
                     JobsTournament.Sit(session, t);
             };

@@ -94,19 +94,6 @@ namespace StubServer
             return tables.Where(t => t.Tournament == null).Sum(t => t._seat.Where(s => s != null && s.User == __user).Sum(s => s.Chips));
         }
 
-        /// <summary>The board a user placed at a table (for the tests), or null.</summary>
-        public static byte[] BoardOf(GameServerHost __host, int __no, int __userNo)
-        {
-            lock (Tables)
-            {
-                OfcTable table;
-                if (!Tables.TryGetValue((__host, __no), out table))
-                    return null;
-                Seat s = table._seat.FirstOrDefault(o => o != null && o.UserNo == __userNo);
-                return s == null ? null : (byte[])s.Board.Clone();
-            }
-        }
-
         Seat SeatOf(LobbySession __session)
         {
             return _seat.FirstOrDefault(s => s != null && s.Session == __session);
@@ -116,8 +103,7 @@ namespace StubServer
 
         void Broadcast(int __lWord, ArrayList __body, int __hWord = FPPacketOFC.HPD_OFC)
         {
-            foreach (LobbySession s in _viewers)
-                s.Send(__hWord, __lWord, __body);
+            LobbySession.SendAll(_viewers, __hWord, __lWord, __body);
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]

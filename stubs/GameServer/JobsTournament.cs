@@ -78,10 +78,9 @@ namespace StubServer
             // MPCS_LobbyInfoReq (36/162) at a tournament's table -> MPSC_LobbyInfoRes (36/163): the
             // buy-ins (every seat), no rebuys or add-ons, the next level (the one level's blinds
             // stay), one table left.
-            GameServerHost.LobbyAnswers[(36, 162)] = (session, pk) =>
+            GameServerHost.LobbyAnswers[(FPPacket_T.HPD_MOBILE_T, FPPacket_T.MPCS_LOBBYINFO_REQ_TAG)] = (session, pk) =>
             {
-                Table table = Table.Of(session);
-                Tournament t = table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : Find(table.No);
+                Tournament t = Of(session);
                 if (t == null)
                     return;
                 ArrayList body = new ArrayList();
@@ -92,7 +91,7 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(SmallBlind * 2));
                 body.AddRange(BitConverter.GetBytes(0L));
                 body.AddRange(BitConverter.GetBytes((ushort)1));
-                session.Send(36, 163, body);
+                session.Send(FPPacket_T.HPD_MOBILE_T, FPPacket_T.MPSC_LOBBYINFO_RES_TAG, body);
             };
 
             // MPCS_MoreChipsReq (35/132: bButton, bMethod) from the rebuy or add-on popup's OK: a rebuy
@@ -102,10 +101,10 @@ namespace StubServer
             // chips (MPSC_MoreChipsResult, 35/133: bErrorCode, bButton, cSeat, n64Chips the seat's
             // chips, bMethod) and, as the rebuy popup answers the stage end for the client, the next
             // hand is dealt. With none left, out of its time or short of chips, error 1 and nothing changes.
-            GameServerHost.LobbyAnswers[(35, 132)] = (session, pk) =>
+            GameServerHost.LobbyAnswers[(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPCS_MORECHIPS_REQ_TAG)] = (session, pk) =>
             {
                 Table table = Table.Of(session);
-                Tournament t = table == null ? null : table.No == JobsC.Scheduled.No ? JobsC.Scheduled : Find(table.No);
+                Tournament t = Of(session);
                 if (t == null)
                     return;
                 byte button = pk[HS_PK_HEADER.header_length];
@@ -140,7 +139,7 @@ namespace StubServer
                 body.Add(unchecked((byte)stack.seat));
                 body.AddRange(BitConverter.GetBytes(stack.chips));
                 body.Add(pk[HS_PK_HEADER.header_length + 1]);
-                session.Send(35, 133, body);
+                session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_RESULT_TAG, body);
                 if (error == 0 && !addOn)
                     table.OnStageEnd(session);
             };
@@ -234,13 +233,23 @@ namespace StubServer
             return t;
         }
 
+        /// <summary>The scheduled tournament or the Sit & Go game of this number (a tournament's table is numbered as it), if any.</summary>
         internal static Tournament Find(int __no)
         {
+            if (__no == JobsC.Scheduled.No)
+                return JobsC.Scheduled;
             lock (Tournaments)
             {
                 Tournament t;
                 return Tournaments.TryGetValue(__no, out t) ? t : null;
             }
+        }
+
+        /// <summary>The tournament of the table this connection sits at, if it is one.</summary>
+        internal static Tournament Of(LobbySession __session)
+        {
+            Table table = Table.Of(__session);
+            return table == null ? null : Find(table.No);
         }
 
         /// <summary>The Sit & Go game this account is registered for and that is not over, if any.</summary>
@@ -285,7 +294,7 @@ namespace StubServer
             table.Busted = (tb, session, seat) =>
             {
                 if ((__t.Rebought.TryGetValue(session.User, out int n) ? n : 0) < __t.Rebuys && (__t.RebuyHands == 0 || __t.Hands < __t.RebuyHands))
-                    session.Send(35, 131, new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), (byte)30 });
+                    session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), (byte)30 });
             };
             table.Enter(__session, () =>
             {
@@ -300,14 +309,14 @@ namespace StubServer
                 option.AddRange(BitConverter.GetBytes((uint)__t.AddOnChips));
                 option.Add((byte)(__t.ReEntered.TryGetValue(user, out int reEntries) ? reEntries : 0));
                 option.AddRange(new byte[5]);
-                __session.Send(0x3065, 0x201, option);
+                __session.Send(FPPacketHO_T.HPD_THO, FPPacketHO_T.MPSC_HO_TOURNAMENT_OPTION_TAG, option);
                 ArrayList level = new ArrayList();
                 level.Add((byte)1);
                 level.AddRange(BitConverter.GetBytes(0L));
                 level.AddRange(BitConverter.GetBytes(SmallBlind));
                 level.AddRange(BitConverter.GetBytes(SmallBlind * 2));
                 level.AddRange(BitConverter.GetBytes(LevelSeconds));
-                __session.Send(35, 116, level);
+                __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_LEVEL_INFO_TAG, level);
                 SendSemiInfo(__session, __t, table.Stacks(__session));
             });
         }
@@ -321,7 +330,7 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes((ushort)__t.Seats));
             body.AddRange(BitConverter.GetBytes((ushort)(1 + __stacks.Count(x => !x.mine && x.chips > mine))));
             body.AddRange(BitConverter.GetBytes(0u));
-            __session.Send(36, 161, body);
+            __session.Send(FPPacket_T.HPD_MOBILE_T, FPPacket_T.MPSC_SEMI_INFO_TAG, body);
         }
 
         // After a hand: play goes on while the player and another seat have chips, the player
@@ -340,7 +349,7 @@ namespace StubServer
             {
                 SendSemiInfo(__session, __t, stacks);
                 if (__t.Hands == __t.RebuyHands && __t.AddOnMoney > 0)
-                    __session.Send(35, 131, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
+                    __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
                 return JobsBreak.HandOver(__session, __t, __table, stacks);
             }
             int rank = inPlay ? 1 : stacks.Count + 1;
@@ -371,7 +380,7 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes(0L));
             body.Add(unchecked((byte)-1));                              // cTopRankSeatIdx: not the final table's end
             body.Add((byte)(reEnter ? 1 : 0));                          // bShowReEntry
-            __session.Send(35, 118, body);
+            __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_PRIZE_INFO3_TAG, body);
             return false;
         }
 

@@ -53,13 +53,6 @@ namespace StubServer
     /// </summary>
     public class LobbySession
     {
-        // Login result codes (LMSC_LoginRes.Code): ER_NO, ER_NO_ID, ER_PASSWORD, ER_ALREADY_LOGINED, ER_NO_CERTIFICATION.
-        const byte ER_NO = 0;
-        const byte ER_NO_ID = 2;
-        const byte ER_PASSWORD = 3;
-        const byte ER_ALREADY_LOGINED = 7;
-        const byte ER_NO_CERTIFICATION = 11;
-
         readonly GameServerHost _host;
         readonly TcpClient _client;
         readonly HSRecvBuffer _recv = new HSRecvBuffer();
@@ -236,19 +229,19 @@ namespace StubServer
         {
             string id = HS_PK_HEADER.ReadASCIIArray(__pk, HS_PK_HEADER.header_length, 51);
             Account account = _host.FindAccount(id);
-            byte error = ER_NO;
+            LMSC_LoginRes.Code error = LMSC_LoginRes.Code.ER_NO;
             if (account == null)
-                error = ER_NO_ID;
+                error = LMSC_LoginRes.Code.ER_NO_ID;
             else if (__secret != (__byToken ? account.LoginToken : account.Password) || __secret.Length == 0)
-                error = ER_PASSWORD;
+                error = LMSC_LoginRes.Code.ER_PASSWORD;
             else if (!account.Certified)
-                error = ER_NO_CERTIFICATION;
+                error = LMSC_LoginRes.Code.ER_NO_CERTIFICATION;
             else if (account.Session != null && account.Session != this && !__force)
-                error = ER_ALREADY_LOGINED;
-            _host.Write("[lobby] login " + id + (__byToken ? " by token" : "") + " -> " + error);
+                error = LMSC_LoginRes.Code.ER_ALREADY_LOGINED;
+            _host.Write("[lobby] login " + id + (__byToken ? " by token" : "") + " -> " + (byte)error);
 
             ArrayList body = new ArrayList();
-            if (error == ER_NO)
+            if (error == LMSC_LoginRes.Code.ER_NO)
             {
                 if (!__byToken)
                     account.LoginToken = Guid.NewGuid().ToString("N");
@@ -264,7 +257,7 @@ namespace StubServer
             {
                 body.AddRange(new byte[LoginInfoSize()]);
             }
-            body.Add(error);
+            body.Add((byte)error);
             Send(__hWord, __lWord, body);
         }
 
@@ -322,6 +315,22 @@ namespace StubServer
                 }
                 byte[] wire = (byte[])_send.lpPacket.ToArray(typeof(byte));
                 _stream.Write(wire, 0, wire.Length);
+            }
+        }
+
+        /// <summary>To each of these viewers of a table; one whose connection has closed (a table change drops it) leaves them.</summary>
+        public static void SendAll(List<LobbySession> __viewers, int __hWord, int __lWord, ArrayList __body)
+        {
+            foreach (LobbySession s in __viewers.ToList())
+            {
+                try
+                {
+                    s.Send(__hWord, __lWord, __body);
+                }
+                catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                {
+                    __viewers.Remove(s);
+                }
             }
         }
 
