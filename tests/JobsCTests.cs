@@ -260,7 +260,7 @@ public class JobsCTests
             // The board of the last turn the stand-in took (the last MPCS_OFC_MakingHandRes: action id,
             // remaining time, state, count, the 13 places) is the one the seat shows, all 13 places filled.
             dynamic users = game._UserManager;
-            byte[] board = LastPacket(run, 4102, 273).Skip(18).Take(13).ToArray();
+            byte[] board = run.Packets(4102, 273).LastOrDefault().Skip(18).Take(13).ToArray();
             Assert.Equal(13, board.Distinct().Count(c => c != 0));
             for (int i = 0; i < 13; i++)
                 Assert.Equal(board[i], (byte)users._arrUserData[1]._CardArea._arrBCard[i]._bCardNum);
