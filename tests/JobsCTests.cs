@@ -597,7 +597,7 @@ public class JobsCTests
     }
 
     // A press on a tab of the gold lobby's tab bar (0 Hold'em, 1 Omaha, 2 tournament).
-    static void GoldTab(ProgramRun run, int index)
+    internal static void GoldTab(ProgramRun run, int index)
     {
         dynamic tabs = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_TabGoldType");
         run.Press(ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[index], "_tf"));

@@ -66,7 +66,7 @@ public class JobsTournamentTests
         }
     }
 
-    // J30, vouchers: in the gold lobby (the account holds gold), the voucher button's list shows the
+    // J30, vouchers: in the gold lobby (the account holds gold), the tournament tab's voucher button's list shows the
     // account's gold vouchers (two of 3000 gold) and none of its tickets.
     [Fact]
     public void J30_TheVoucherListShowsTheAccountsGoldVouchers()
@@ -82,6 +82,9 @@ public class JobsTournamentTests
             run.Run(() => false, 60);
             JobsCTests.Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
             run.Run(() => false, 60);
+            // The gold lobby's tournament tab shows the voucher button in the create-table button's place.
+            JobsCTests.GoldTab(run, 2);
+            run.Run(() => false, 10);
             JobsCTests.Press(run, ProgramRun.Field(JobsCTests.GoldController(run, "GoldBottomController").viewBase, "_BtnVoucherListPopup"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("VoucherListPopup")) != null && (int)popup._grid.transform.childCount > 0, 100));
