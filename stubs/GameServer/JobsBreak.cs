@@ -19,7 +19,9 @@ namespace StubServer
         /// <summary>A player's play in one tournament: what the break screen shows, and its memory game's best.</summary>
         class Play
         {
-            public uint Hands, Won, Raises, Calls, Folds, Checks;
+            public uint Hands, Won;
+            // Its actions at the table as Table.Apply counts them (raise, call, fold, check).
+            public readonly uint[] Actions = new uint[4];
             public long Chips = JobsTournament.StartChips;
             public long Biggest = JobsTournament.StartChips;
             public long Leader;
@@ -102,24 +104,15 @@ namespace StubServer
                     __t.ReEntered.TryGetValue(__user, out int entries) ? entries : 0);
         }
 
-        /// <summary>The player's choice at a table (MPCS_HO_SelectRes's flags), counted for the break screen.</summary>
-        internal static void Chose(LobbySession __session, int __tableNo, uint __flags)
+        /// <summary>An action at a tournament's table (Table.Apply's kind: raise, call, fold, check), counted for the break screen.</summary>
+        internal static void Acted(Account __user, int __tableNo, int __kind)
         {
             JobsTournament.Tournament t = JobsTournament.Find(__tableNo);
             if (t == null)
                 return;
-            Play p = PlayOf(t, __session.User);
+            Play p = PlayOf(t, __user);
             lock (p)
-            {
-                if ((__flags & FPDefine.MD_BTN_FOLD) != 0)
-                    p.Folds++;
-                else if ((__flags & FPDefine.MD_BTN_CHECK) != 0)
-                    p.Checks++;
-                else if ((__flags & (FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_ALLIN_CALL)) != 0)
-                    p.Calls++;
-                else
-                    p.Raises++;
-            }
+                p.Actions[__kind]++;
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -178,7 +171,7 @@ namespace StubServer
                 ArrayList body = new ArrayList();
                 lock (p)
                 {
-                    foreach (uint n in new[] { p.Hands, p.Won, p.Raises, p.Calls, p.Folds, p.Checks })
+                    foreach (uint n in new[] { p.Hands, p.Won }.Concat(p.Actions))
                         body.AddRange(BitConverter.GetBytes(n));
                     body.AddRange(BitConverter.GetBytes(p.Leader));
                     body.AddRange(BitConverter.GetBytes(p.Biggest));

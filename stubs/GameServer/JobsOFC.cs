@@ -187,20 +187,9 @@ namespace StubServer
             return body;
         }
 
-        // MS_SeatData2 (as JobsTable writes it): state, user no, chips, grade, level, income, nick 33,
-        // type, site, country 3, ranking, tournament wins, platform, icon, avatar 3.
         static void WriteSeatData(ArrayList __body, Seat __s)
         {
-            __body.AddRange(BitConverter.GetBytes(__s == null ? 0u : (uint)FPDefine.MD_ST_SITDOWN));
-            __body.AddRange(BitConverter.GetBytes(__s == null ? 0 : __s.UserNo));
-            __body.AddRange(BitConverter.GetBytes(__s == null ? 0L : __s.Chips));
-            __body.AddRange(new byte[] { 0, 1 });
-            __body.AddRange(BitConverter.GetBytes(0L));
-            HS_PK_HEADER.WriteASCIIArray(__body, __s == null ? "" : __s.Name, 33);
-            __body.AddRange(new byte[] { 0, 161 });
-            HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);
-            __body.Add((byte)0);
-            __body.AddRange(new byte[4 + 5]);
+            Table.WriteSeatData(__body, __s == null ? 0u : (uint)FPDefine.MD_ST_SITDOWN, __s == null ? 0 : __s.UserNo, __s == null ? 0L : __s.Chips, __s == null ? "" : __s.Name);
         }
 
         // DRATATIA_OFCBCard: hand state (1 foul), count, the 13 places.

@@ -294,17 +294,7 @@ namespace StubServer
         // To every viewer; one whose connection has closed (a table change drops it) leaves the table.
         void Broadcast(int __hWord, int __lWord, ArrayList __body)
         {
-            foreach (LobbySession s in _viewers.ToList())
-            {
-                try
-                {
-                    s.Send(__hWord, __lWord, __body);
-                }
-                catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
-                {
-                    _viewers.Remove(s);
-                }
-            }
+            LobbySession.SendAll(_viewers, __hWord, __lWord, __body);
         }
 
         // ---- joining, seats and buy-in ----
@@ -393,22 +383,27 @@ namespace StubServer
         }
 
         // MS_SeatData2: state, user no, chips, grade, level, income, nick 33, type, site, country 3,
-        // monthly ranking, tournament wins, platform, icon, avatar 3.
-        void WriteSeatData(ArrayList __body, Seat __s)
+        // monthly ranking, tournament wins, platform, icon, avatar 3 (the OFC table's seats too).
+        internal static void WriteSeatData(ArrayList __body, uint __state, int __userNo, long __chips, string __name)
         {
-            __body.AddRange(BitConverter.GetBytes(State(__s)));
-            __body.AddRange(BitConverter.GetBytes(__s == null ? 0 : __s.UserNo));
-            __body.AddRange(BitConverter.GetBytes(__s == null ? 0L : __s.Chips));
+            __body.AddRange(BitConverter.GetBytes(__state));
+            __body.AddRange(BitConverter.GetBytes(__userNo));
+            __body.AddRange(BitConverter.GetBytes(__chips));
             __body.Add((byte)0);
             __body.Add((byte)1);
             __body.AddRange(BitConverter.GetBytes(0L));
-            HS_PK_HEADER.WriteASCIIArray(__body, __s == null ? "" : __s.Name, 33);
+            HS_PK_HEADER.WriteASCIIArray(__body, __name, 33);
             __body.Add((byte)0);
             __body.Add((byte)161);
             HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);
             __body.Add((byte)0);
             __body.AddRange(BitConverter.GetBytes(0));
             __body.AddRange(new byte[5]);
+        }
+
+        void WriteSeatData(ArrayList __body, Seat __s)
+        {
+            WriteSeatData(__body, State(__s), __s == null ? 0 : __s.UserNo, __s == null ? 0L : __s.Chips, __s == null ? "" : __s.Name);
         }
 
         // A seat's hole cards as this receiver may see them: its own, or face down (128).
@@ -831,7 +826,6 @@ namespace StubServer
                 Seat s = SeatOf(__session);
                 if (s == null || s.No != _turn || __actionId != _actionId)
                     return;
-                JobsBreak.Chose(__session, No, __flags);
                 Apply(s, __flags, __bet, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_USER);
             }
         }
@@ -849,7 +843,9 @@ namespace StubServer
                 bet = Math.Min(Math.Max(__bet, toCall + BBlind), __s.Chips);
             __s.Chips -= bet;
             __s.RoundBet += bet;
-            __s.User.Actions[__s.Folded ? 2 : bet == 0 ? 3 : __s.RoundBet > _curBet ? 0 : 1]++;
+            int kind = __s.Folded ? 2 : bet == 0 ? 3 : __s.RoundBet > _curBet ? 0 : 1;
+            __s.User.Actions[kind]++;
+            JobsBreak.Acted(__s.User, No, kind);
             if (__s.RoundBet > _curBet)
             {
                 _curBet = __s.RoundBet;
