@@ -660,7 +660,7 @@ public class JobsATests
         return login;
     }
 
-    static void BackKey(ProgramRun run)
+    internal static void BackKey(ProgramRun run)
     {
         run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
     }

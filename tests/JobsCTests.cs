@@ -348,14 +348,14 @@ public class JobsCTests
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
             Assert.Equal("STRING_TN_MONEY", (string)popup.lblMessage.text);
             Assert.Empty(account.Registrations);
-            popup.OnOkButton();
+            run.Click(popup.goButtons[0]);
 
             account.Money = 50000L;
             run.Click(register);
             Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
             Assert.Equal(39000L, (long)account.Money);
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
-            popup.OnOkButton();
+            run.Click(popup.goButtons[0]);
             run.Run(() => false, 10);
 
             run.Click(register);                                        // now the unregister button
@@ -384,7 +384,7 @@ public class JobsCTests
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 60));
             Assert.Equal("STRING_TNRES_NO_TICKET", (string)popup.lblMessage.text);
-            popup.OnOkButton();
+            run.Click(popup.goButtons[0]);
 
             account.Tickets[1001] = 2;
             Assert.True(run.Run(() => (bool)toggle.GetComponent(run.EngineType("BoxCollider")).enabled, 100));
@@ -454,7 +454,7 @@ public class JobsCTests
                 Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TOURNAMENT_ADDON_COMPLETE1", 100));
                 Assert.Equal(959000L, (long)account.Money);
                 Assert.False((bool)bet._objAddOn.activeSelf);
-                popup.OnOkButton();
+                run.Click(popup.goButtons[0]);
 
                 dynamic result = FoldUntil(run, "TournamentResultPopup", 3000);
                 Assert.NotNull(result);

@@ -401,7 +401,7 @@ public class JobsDTests
 
     // The start's popups (daily bonus, banners...), each closed by the back key as it opens, until
     // none has been open for two seconds.
-    static void CloseStartPopups(ProgramRun run)
+    internal static void CloseStartPopups(ProgramRun run)
     {
         dynamic popups = run.Find("PopupManager");
         int quiet = 0;
@@ -424,7 +424,7 @@ public class JobsDTests
     }
 
     // Opens the lobby's sub-menu by its button and presses one of its buttons.
-    static void PressSubMenu(ProgramRun run, string button)
+    internal static void PressSubMenu(ProgramRun run, string button)
     {
         dynamic menu = run.Find("SubMenu");
         run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));

@@ -57,9 +57,9 @@ public class JobsETests
                 && (bool)ProgramRun.Field(popup, "_obj_DepositGroup").activeSelf, 100));
 
             dynamic keypad = ProgramRun.Field(popup, "_keypad");
-            keypad.OnClickNumber("2");
-            keypad.OnClickNumber("5");
-            popup.OnClick_Deposit();
+            run.Click(keypad.transform.Find("Btn_Num_2"));
+            run.Click(keypad.transform.Find("Btn_Num_5"));
+            run.Click(ProgramRun.Field(popup, "_btn_Deposit"));
             Assert.True(run.RunUntilServerSaw("packet 20485/24662", 100));
             byte[] req = run.Packets(20485, 24662)[0];
             Assert.Equal(new byte[] { 0, 1 }, req.Skip(10).Take(2).ToArray());
@@ -68,10 +68,10 @@ public class JobsETests
             Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
             Assert.Equal(3000000L - 25000, (long)run.Static("GlobalData", "lAccountMoney"));
             Assert.Equal(3000000L - 25000, (long)run.Server.FindAccount("player1").Money);
-            popup.OnTap_Kind(ProgramRun.Field(popup, "_tabList")[2]);
+            run.Click(ProgramRun.Field(popup, "_tabList")[2]);
             Assert.False((bool)ProgramRun.Field(popup, "_lbl_NoneHistory").activeSelf);
 
-            popup.ClosePopup();
+            run.Click(popup.transform.Find("Btn_Close"));
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
             JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
             Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
@@ -85,17 +85,19 @@ public class JobsETests
         using (var run = new ProgramRun())
         {
             StartInLobby(run);
-            run.Find("SubMenu").OnClick_btnOption();
+            JobsDTests.PressSubMenu(run, "_btnOption");
             dynamic option = null;
             Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
-            ProgramRun.Field(option, "rightTab").OnClick_DailyLossLimit();
+            run.Run(() => false, 2);
+            run.Click(option.transform.Find("Btn_Account"));
+            run.Click(ProgramRun.Field(ProgramRun.Field(option, "rightTab"), "_btn_DailyLossLimit"));
             dynamic popup = Popup(run, "DAILYLOSS_CONFIG_POPUP");
             dynamic buttons = ProgramRun.Field(popup, "_buttonList_Money");
             Assert.True(run.Run(() => (int)ProgramRun.Field(popup, "_idx_Setup") == 4, 100));
 
-            popup.OnClick_Money(buttons[0]);
-            popup.OnClick_ChangeDailyLoss();
-            popup.OnClick_ConfirmPopup_OK();
+            run.Click(buttons[0]);
+            run.Click(ProgramRun.Field(popup, "_btn_Confirm"));
+            run.Click(ProgramRun.Field(popup, "_obj_ConfirmPopup").transform.Find("Btn_OK"));
             Assert.True(run.RunUntilServerSaw("packet 20485/24667", 100));
             byte[] req = run.Packets(20485, 24667)[0];
             Assert.Equal(70000000L, BitConverter.ToInt64(req, 11));
@@ -167,12 +169,14 @@ public class JobsETests
             StartInLobby(run, beforeLobby: () => OpenPush(run, new Dictionary<string, object> { { "RewardCode", "spring" } }));
             Assert.True(run.RunUntilServerSaw("api_PushReward_get.asp?RewardCode=spring&USN=1001", 300));
             dynamic popup = null;
+            int frame = 0;
             Assert.True(run.Run(() =>
             {
-                dynamic banner = Popup(run, "OPEN_BANNER_POPUP");
-                if (banner != null)
-                    banner.ClosePopup();
-                return (popup = Popup(run, "REWARD_POPUP")) != null;
+                if ((popup = Popup(run, "REWARD_POPUP")) != null)
+                    return true;
+                if (Popup(run, "OPEN_BANNER_POPUP") != null && ++frame % 10 == 0)
+                    JobsATests.BackKey(run);
+                return false;
             }, 300));
             Assert.Equal(string.Format(run.Text("STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
             Assert.Equal(1000000L + 10000, (long)run.Server.FindAccount("player1").Money);

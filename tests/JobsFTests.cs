@@ -345,25 +345,12 @@ public class JobsFTests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            // The start-up popups come one after another; the user closes each (the daily bonus once
-            // it has taken today's day: before, closing it asks first).
+            // The start-up popups come one after another, and their own message boxes; the user closes
+            // each by the back key.
             dynamic orders = run.Type("ClassSingleton`1").MakeGenericType(run.Type("PopupOrderManager")).GetProperty("Instance").GetValue(null);
-            for (int i = 0; i < 20 && (int)orders.getRegisteredOrderCount > 0; i++)
-            {
-                dynamic open = null;
-                if (run.Run(() => (open = run.Find("PopupBase")) != null, 120)
-                    && (((object)open).GetType().Name != "DailyBonusPopup" || run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 300)))
-                    open.ClosePopup();
-                run.Run(() => false, 30);
-            }
+            JobsDTests.CloseStartPopups(run);
             Assert.Equal(0, (int)orders.getRegisteredOrderCount);
-            // Their own message boxes (the daily bonus's) are closed too.
-            dynamic box = null;
-            for (int i = 0; i < 10 && (box = run.Find("CommonPopup")) != null; i++)
-            {
-                box.ClosePopup();
-                run.Run(() => false, 5);
-            }
+            Assert.Null(run.Find("CommonPopup"));
             PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
             // The first visit's function explainer (and a start-up popup's own message) may be on top:
             // each back closes the topmost, until the lobby asks whether to quit.
