@@ -164,9 +164,7 @@ public partial class PlayerHost
         {
             buttons[i] = Part<UIRadioObject>(left.gameObject, OptionButtons[i]);
             RadioObjects(buttons[i], Node(buttons[i].gameObject, "On"), Node(buttons[i].gameObject, "Off"));
-            EventDelegate click = new EventDelegate(left, "OnClickGameOption");
-            click.parameters[0] = new EventDelegate.Parameter(buttons[i].gameObject);
-            ((UIButton)buttons[i].gameObject.AddComponent(typeof(UIButton))).onClick.Add(click);
+            Pass(buttons[i].gameObject.AddComponent<UIButton>(), left, "OnClickGameOption", buttons[i].gameObject);
         }
         SetField(left, "arrGameOptionRadioObjectButton", buttons);
     }

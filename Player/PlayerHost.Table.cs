@@ -198,9 +198,7 @@ public partial class PlayerHost
     static GameObject StepButton(EventBetButtonController __bet, string __name)
     {
         UIButton button = Part<UIButton>(__bet._objSlider, __name);
-        EventDelegate step = new EventDelegate(__bet, "OnSliderStep");
-        step.parameters[0] = new EventDelegate.Parameter(button.gameObject);
-        button.onClick.Add(step);
+        Pass(button, __bet, "OnSliderStep", button.gameObject);
         return button.gameObject;
     }
 
@@ -229,9 +227,7 @@ public partial class PlayerHost
         {
             buttons[i] = Node(pages, i.ToString());
             buttons[i].AddComponent<UISprite>();
-            EventDelegate page = new EventDelegate(popup, "OnClick_Page");
-            page.parameters[0] = new EventDelegate.Parameter(buttons[i]);
-            buttons[i].AddComponent<UIButton>().onClick.Add(page);
+            Pass(buttons[i].AddComponent<UIButton>(), popup, "OnClick_Page", buttons[i]);
         }
         SetField(popup, "_goPageGrid", pages);
         SetField(popup, "_arrGoBtnPage", buttons);
