@@ -597,10 +597,7 @@ public class JobsATests
             Assert.NotNull(run.Find("ReconnectGame"));
             Assert.Equal(1, run.Packets(20481, 3).Last()[10 + 80]);
             // MPCS_R_ConnectReq (17/1): the same table number as the first join.
-            var tables = new List<ushort>();
-            foreach (byte[] pk in run.Server.Packets)
-                if (BitConverter.ToUInt16(pk, 2) == 17 && BitConverter.ToUInt16(pk, 4) == 1)
-                    tables.Add(BitConverter.ToUInt16(pk, 18));
+            List<ushort> tables = run.Packets(17, 1).Select(pk => BitConverter.ToUInt16(pk, 18)).ToList();
             Assert.Equal(tables[0], tables[tables.Count - 1]);
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 300));
         }

@@ -89,8 +89,7 @@ public class JobsBTests
             int asked = run.ServerSawCount("packet 20490/45059");
             run.Press(run.LobbyTab(2));
             // (With the monthly arena on, the first tab's arena info asks for the arena's list too.)
-            Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
-                .Where(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059).Skip(asked).Any(p => p[10] == 3), 100));
+            Assert.True(run.Run(() => run.Packets(20490, 45059).Skip(asked).Any(p => p[10] == 3), 100));
             dynamic rows = view._omahaListController.wrapper.transform;
             Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
             // The higher stake first (302), then 301.
@@ -100,11 +99,9 @@ public class JobsBTests
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
             Assert.Equal(money.ToStringMoney(50L, chips) + " / " + money.ToStringMoney(100L, chips), (string)ProgramRun.Field(row, "_lblStake_value").text);
 
-            object lobby = run.Find("LobbyScene");
-            dynamic bottom = lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type("BottomController")).Invoke(lobby, null);
-            dynamic land = ProgramRun.Field(bottom.viewBase, "_btnLand");
+            dynamic land = ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand");
             run.Press(land.transform.GetChild(0));
-            dynamic gold = ProgramRun.Field(lobby, "_GoldViewManager");
+            dynamic gold = ProgramRun.Field(run.Find("LobbyScene"), "_GoldViewManager");
             Assert.True(run.Run(() => gold.gameObject.activeSelf && run.ServerSaw("packet 20490/45059"), 100));
             Assert.True(run.Run(() => run.Packets(20490, 45059).LastOrDefault()[10] == 24, 100));
             Assert.Equal("GOLD", run.Find("LobbyManager").CUR_VIEW_STATE.ToString());

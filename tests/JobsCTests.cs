@@ -154,8 +154,7 @@ public class JobsCTests
         {
             StartWithTableOptions(run);
             // The popup starts on Hold'em, whose stakes the lobby's first tab has asked for.
-            Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
-                .Any(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059 && p[10] == 1), 100));
+            Assert.True(run.Run(() => run.Packets(20490, 45059).Any(p => p[10] == 1), 100));
             run.Run(() => false, 10);
             dynamic button = ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay");
             Press(run, button);
@@ -190,8 +189,7 @@ public class JobsCTests
             using (var run = new ProgramRun())
             {
                 StartWithTableOptions(run);
-                Assert.True(run.Run(() => ((System.Collections.Generic.IEnumerable<byte[]>)run.Server.Packets)
-                    .Any(p => BitConverter.ToUInt16(p, 2) == 20490 && BitConverter.ToUInt16(p, 4) == 45059 && p[10] == 1), 100));
+                Assert.True(run.Run(() => run.Packets(20490, 45059).Any(p => p[10] == 1), 100));
                 run.Run(() => false, 10);
                 Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
                 dynamic popup = null;

@@ -175,8 +175,7 @@ public class JobsDTests
             account.GoldRakeBack = 4321L;
             CloseStartPopups(run);
             object lobby = run.Find("LobbyScene");
-            dynamic bottom = lobby.GetType().GetMethod("GetController").MakeGenericMethod(run.Type("BottomController")).Invoke(lobby, null);
-            run.Press(ProgramRun.Field(bottom.viewBase, "_btnLand").transform.GetChild(0));
+            run.Press(ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand").transform.GetChild(0));
             MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
             dynamic top = null;
             Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));

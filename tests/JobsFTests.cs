@@ -153,7 +153,7 @@ public class JobsFTests
                 // one back and the list shrinks.
                 row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
                 Assert.True((bool)row._arrOjbectType[4].activeSelf);
-                Assert.Equal((string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_PRESENT_CHEERING_CHIPS" }),
+                Assert.Equal(run.Text("STRING_PRESENT_CHEERING_CHIPS"),
                     (string)ProgramRun.Field(row, "_lblTitle").text);
                 run.Click(row.transform.Find("typeGift/btnCollect"));
                 Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
@@ -231,7 +231,7 @@ public class JobsFTests
     // The message box on show asking this string's text, once it shows.
     static dynamic Asked(ProgramRun run, string key)
     {
-        string text = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { key });
+        string text = run.Text(key);
         dynamic box = null;
         Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null && (string)box.lblMessage.text == text, 100));
         return box;
@@ -354,7 +354,7 @@ public class JobsFTests
             PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
             // The first visit's function explainer (and a start-up popup's own message) may be on top:
             // each back closes the topmost, until the lobby asks whether to quit.
-            string quit = (string)run.Type("StringPack").GetMethod("GetString", new[] { typeof(string) }).Invoke(null, new object[] { "STRING_MANAGER_QUIT_POP_MSG" });
+            string quit = run.Text("STRING_MANAGER_QUIT_POP_MSG");
             dynamic popup = null;
             for (int i = 0; i < 4 && popup == null; i++)
             {
