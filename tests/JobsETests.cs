@@ -42,10 +42,11 @@ public class JobsETests
     }
 
     // J38: the safe box button's popup, a deposit from the keypad: the chips move from the account
-    // into the box (server and client), the history tab lists it; reopened, the box shows what the
-    // server keeps.
+    // into the box (server and client); on the withdraw tab the max key types the box's chips, the
+    // clear key clears them, a typo goes by the back key and the withdraw moves 60,000 back; the
+    // history tab lists them; reopened, the box shows what the server keeps.
     [Fact]
-    public void J38_SafeBoxDepositMovesChipsFromTheAccountIntoTheBox()
+    public void J38_SafeBoxDepositAndWithdrawMoveChipsBetweenTheAccountAndTheBox()
     {
         using (var run = new ProgramRun())
         {
@@ -57,24 +58,41 @@ public class JobsETests
                 && (bool)ProgramRun.Field(popup, "_obj_DepositGroup").activeSelf, 100));
 
             dynamic keypad = ProgramRun.Field(popup, "_keypad");
-            run.Click(keypad.transform.Find("Btn_Num_2"));
-            run.Click(keypad.transform.Find("Btn_Num_5"));
+            Action<string> keys = digits => { foreach (char key in digits) run.Click(keypad.transform.Find("Btn_Num_" + key)); };
+            keys("145");
             run.Click(ProgramRun.Field(popup, "_btn_Deposit"));
             Assert.True(run.RunUntilServerSaw("packet 20485/24662", 100));
             byte[] req = run.Packets(20485, 24662)[0];
             Assert.Equal(new byte[] { 0, 1 }, req.Skip(10).Take(2).ToArray());
-            Assert.Equal(25000L, BitConverter.ToInt64(req, 12));
+            Assert.Equal(145000L, BitConverter.ToInt64(req, 12));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 145000), 200));
+            Assert.Equal(3000000L - 145000, (long)run.Static("GlobalData", "lAccountMoney"));
+            Assert.Equal(3000000L - 145000, (long)run.Server.FindAccount("player1").Money);
 
-            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
-            Assert.Equal(3000000L - 25000, (long)run.Static("GlobalData", "lAccountMoney"));
-            Assert.Equal(3000000L - 25000, (long)run.Server.FindAccount("player1").Money);
+            run.Click(ProgramRun.Field(popup, "_tabList")[1]);
+            run.Click(keypad.transform.Find("Btn_Max"));
+            Assert.Equal(145000L, (long)keypad.GetInputNumber());
+            run.Click(keypad.transform.Find("Btn_Clear"));
+            Assert.Equal(0L, (long)keypad.GetInputNumber());
+            keys("65");
+            run.Click(keypad.transform.Find("Btn_Back"));
+            keys("0");
+            Assert.Equal(60000L, (long)keypad.GetInputNumber());
+            run.Click(ProgramRun.Field(popup, "_btn_WithDraw"));
+            Assert.True(run.Run(() => run.Packets(20485, 24662).Count == 2, 100));
+            req = run.Packets(20485, 24662)[1];
+            Assert.Equal(new byte[] { 0, 2 }, req.Skip(10).Take(2).ToArray());
+            Assert.Equal(60000L, BitConverter.ToInt64(req, 12));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 85000), 200));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 3000000L - 85000, 100));
+            Assert.Equal(3000000L - 85000, (long)run.Server.FindAccount("player1").Money);
             run.Click(ProgramRun.Field(popup, "_tabList")[2]);
             Assert.False((bool)ProgramRun.Field(popup, "_lbl_NoneHistory").activeSelf);
 
             run.Click(popup.transform.Find("Btn_Close"));
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
             JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
-            Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 25000), 200));
+            Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 85000), 200));
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UITweener: steps a factor 0..1 in its own Update on the frame loop (delay, duration, easing, Once/Loop/PingPong),
-// applies it through Sample, and at the end of a Once tween runs onFinished (UITweener.current set) and eventReceiver.callWhenFinished.
+// applies it through Sample, and at the end of a Once tween runs onFinished (UITweener.current set; a delegate added meanwhile waits
+// for the next finish, the others stay unless one-shot) and eventReceiver.callWhenFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -93,7 +94,11 @@ public abstract class UITweener : MonoBehaviour
 				current = this;
 				try
 				{
-					EventDelegate.Execute(onFinished);
+					List<EventDelegate> running = onFinished;
+					onFinished = new List<EventDelegate>();
+					EventDelegate.Execute(running);
+					foreach (EventDelegate del in running)
+						EventDelegate.Add(onFinished, del);
 					if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 						eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 				}
