@@ -323,10 +323,10 @@ public class JobsDTests
         }
     }
 
-    // J36: with the board game running, its button opens the game, which asks the user's tickets; each throw of
-    // the basic wheel (its centre pressed and let go) spends a ticket, and once the wheel's result state has played
-    // the piece moves by the server's spin, the square it lands on crediting its prize; then the next throw is
-    // taken, and the game closes by its button.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets; a throw of the
+    // basic wheel (its centre pressed and let go), then of the gold one (its button picks it) each spends a ticket
+    // of its kind, and once the wheel's result state has played the piece moves step by step to the server's
+    // square, which credits its prize; then the next throw is taken, and the game closes by its button.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -341,33 +341,36 @@ public class JobsDTests
             dynamic popup = run.Find("MiniGamePopup");
             Assert.NotNull(popup);
             Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
-            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3 && (int)game.userInfo.Ticket3 == 1, 100));
             long before = (long)run.Server.FindAccount("player1").Money;
 
-            dynamic wheel = null;
-            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null, 100));
-            dynamic center = wheel.transform.parent.Find("grb_prizeNum/Sprite_centerAct_00");
             dynamic board = ProgramRun.Field(run.Find("MiniGame_CtlTile"), "_grid").transform;
             int distance = 0;
             long credited = 0;
-            for (int throws = 1; throws <= 2; throws++)
+            foreach (string kind in new[] { "Basic", "Gold" })
             {
                 Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
+                if (kind == "Gold")
+                    run.Click(run.Find("CSpinGroup").transform.Find("ingame_wheelgame/Group_Btn/btn_Act_C"));
+                dynamic wheel = null;
+                Assert.True(run.Run(() => (wheel = run.Find("Spin" + kind)) != null && (bool)wheel.IS_VISIBLE, 100));
+                dynamic center = wheel.transform.parent.Find("grb_prizeNum/Sprite_centerAct_00");
                 float at = (float)board.localPosition.x;
                 Assert.True((bool)center.gameObject.activeInHierarchy);
                 run.Press(center);
                 center.gameObject.SendMessage("OnPress", false);           // let go
                 dynamic play = null;
                 Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).TotalDistance > distance, 100));
-                Assert.InRange((int)play.RollNumber, 1, 2);
+                Assert.InRange((int)play.RollNumber, kind == "Basic" ? 1 : 4, kind == "Basic" ? 2 : 6);
                 Assert.Equal(distance + (int)play.RollNumber * 10, (int)play.TotalDistance);
                 distance = (int)play.TotalDistance;
                 credited += (long)play.ItemCount1 + (long)play.ItemCount2;
-                Assert.True(run.Run(() => (float)board.localPosition.x < at - 95 * (int)play.RollNumber + 1, 300));
-                Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3 - throws, 100));
+                // The piece stops on the server's square: the board moved a block (95) a step, no more, no less.
+                Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 600));
+                Assert.Equal(at - 95 * (int)play.RollNumber, (float)board.localPosition.x, 1f);
             }
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2 && (int)game.userInfo.Ticket3 == 0, 100));
             Assert.Equal(before + credited, (long)run.Server.FindAccount("player1").Money);
-            Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
             run.Click(popup.transform.Find("Anchor/Popup_Container/CUIGroup/panel/Anchor_Right/btnClose"));
             Assert.True(run.Run(() => run.Find("MiniGamePopup") == null, 100));
         }

@@ -10,7 +10,7 @@ namespace StubServer
         // What each account holds here beyond its chips: the attendance days taken (of five) and the
         // day of the last; diamonds; the bonus spin's grade, when the next spin is due and the spin not
         // yet collected; the ads left today and when the next may be watched; the board game's place,
-        // its tickets and today's throws.
+        // its tickets (three basic, a silver and a gold to start) and today's throws.
         class State
         {
             public int DaysTaken;
@@ -24,7 +24,7 @@ namespace StubServer
             public DateTime NextAd = DateTime.MinValue;
             public int TotalDistance;
             public int NowDistance;
-            public int[] Tickets = { 3, 0, 0 };
+            public int[] Tickets = { 3, 1, 1 };
             public int TodayThrows;
         }
 
