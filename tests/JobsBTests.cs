@@ -205,7 +205,7 @@ public class JobsBTests
     }
 
     // Folds (or checks and calls) at each turn until the client has answered the given number of hands' end requests.
-    static void PlayUntilHandEnd(ProgramRun run, dynamic bet, int hands, bool fold)
+    internal static void PlayUntilHandEnd(ProgramRun run, dynamic bet, int hands, bool fold)
     {
         int turns = 0;
         Assert.True(run.Run(() =>

@@ -122,7 +122,7 @@ public class JobsCTests
     }
 
     // Leaves the table by its exit button and the box that asks first, back to the lobby.
-    static void LeaveTable(ProgramRun run)
+    internal static void LeaveTable(ProgramRun run)
     {
         run.Run(() => false, 5);                                    // the table's UI starts
         run.Click(run.Find("GameSceneManager").gameUI.btn_Exit);

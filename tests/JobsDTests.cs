@@ -242,35 +242,94 @@ public class JobsDTests
         }
     }
 
-    // J34: the sub-menu's quest button opens the quest list; a done quest's row shows its collect
-    // button, which claims it: the account gets the quest table's reward and the row shows the quest
-    // rewarded.
+    // J34, from the lobby with no quest done: the quest list (the sub-menu's quest button); the Hold'em
+    // "Play" quest's go button joins the table of its blinds (500/1000). There a hand bet and checked down
+    // meets the Raise and Showdown quests and half the Play quest: the table's quest button shows its
+    // bar half full; a second hand fills it, and its row's collect button credits its reward. The
+    // Omaha "Play" quest's go joins the Omaha table, where a folded hand meets it; with the four daily
+    // quests done, the final daily quest's row collects its reward and the lobby's top bar shows the
+    // account's chips.
     [Fact]
-    public void QuestCollectRewardsTheRowsQuest()
+    public void QuestsAreMetByPlayAndCollectedByTheirRows()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
             CloseStartPopups(run);
-            PressSubMenu(run, "_btnQuest");
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
-            dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
-            dynamic row = null;
-            Assert.True(run.Run(() => (row = view._item[1]) != null, 100));
-            Assert.Equal("602", (string)row.gameObject.name);
-            Assert.True((bool)row._objRewardBtn.activeInHierarchy);
-            Assert.False((bool)row._objRewarded.activeSelf);
-            long before = (long)run.Server.FindAccount("player1").Money;
-            run.Run(() => false, 10);
-            run.Click(row._objRewardBtn);
-            Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
-            Assert.Equal(602, BitConverter.ToUInt16(run.Packets(28928, 1812).Last(), 10));
-            Assert.True(run.Run(() => (bool)row._objRewarded.activeSelf, 100));
-            Assert.False((bool)row._objRewardBtn.activeSelf);
-            Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
+            dynamic account = run.Server.FindAccount("player1");
+            dynamic bet = Go(run, 0, "HoldemGame", 102);
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(bet, "_objBet").activeSelf, 300));
+            run.Click(ProgramRun.Field(bet, "_objBet"));
+            run.Click(bet._objConfirm);
+            JobsBTests.PlayUntilHandEnd(run, bet, 1, false);
+            run.Click(run.Find("GameSceneManager").gameUI.transform.Find("Btn_DailyQuest"));
+            dynamic quests = null;
+            Assert.True(run.Run(() => (quests = run.Find("DailyQuestPopupGame")) != null, 100));
+            Func<string, dynamic> row = no =>
+            {
+                foreach (dynamic item in ProgramRun.Field(quests, "_listDailyQuestItem"))
+                    if ((string)item.gameObject.name == no && ProgramRun.Field(item, "_questInfo") != null)
+                        return item;
+                return null;
+            };
+            Func<string, float> bar = no => row(no) == null ? -1f : (float)ProgramRun.Field(row(no), "_sprProgress").fillAmount;
+            Assert.True(run.Run(() => bar("601") == 0.5f && bar("602") == 1f && bar("603") == 1f && bar("604") == 0f, 200));
+            JobsBTests.PlayUntilHandEnd(run, bet, 2, false);
+            Assert.True(run.Run(() => bar("601") == 1f, 200));
+            dynamic collect = ProgramRun.Field(row("601"), "btnComplete");
+            long before = (long)account.Money;
+            run.Click(collect);
+            Assert.True(run.Run(() => (long)account.Money == before + 1000 && (long)run.Static("GlobalData", "lAccountMoney") == before + 1000, 100));
+            JobsCTests.LeaveTable(run);
+
+            bet = Go(run, 3, "OmahaGame", 302);
+            JobsBTests.PlayUntilHandEnd(run, bet, 3, true);            // the third hand the client ended
+            JobsCTests.LeaveTable(run);
+            dynamic final = QuestList(run)._finalItem;
+            Assert.Equal("605", (string)final.gameObject.name);
+            Assert.True((bool)final._objRewardBtn.activeSelf);
+            before = (long)account.Money;
+            run.Click(final._objRewardBtn);
+            Assert.True(run.Run(() => (bool)final._objRewarded.activeSelf, 100));
+            Assert.Equal(before + 5000, (long)account.Money);
+            string label = (string)run.Static("GameManager", "Instance").ToStringMoney(before + 5000, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true);
+            Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == label, 100));
         }
+    }
+
+    // The daily page of the quest list, opened by the sub-menu's quest button once the lobby is up.
+    static dynamic QuestList(ProgramRun run)
+    {
+        run.Run(() => false, 30);
+        PressSubMenu(run, "_btnQuest");
+        dynamic popup = null;
+        Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
+        dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
+        Assert.True(run.Run(() => !run.IsNull(view._item[3]), 100));
+        run.Run(() => false, 10);
+        return view;
+    }
+
+    // The go button of a daily quest's row (in progress) joins its table; seated at seat 3 with the default buy-in.
+    static dynamic Go(ProgramRun run, int index, string scene, int tableNo)
+    {
+        dynamic row = QuestList(run)._item[index];
+        Assert.False((bool)row._objRewardBtn.activeSelf);
+        run.Click(row._objActGo);
+        Assert.True(run.Run(() => run.OpenScene == scene, 600), "open scene " + run.OpenScene);
+        Assert.Equal(tableNo, BitConverter.ToUInt16(run.Packets(17, 1).Last(), 18));
+        dynamic sits = null;
+        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6
+            && ProgramRun.Field(sits[3], "_objButton").activeInHierarchy, 200));
+        run.Click(ProgramRun.Field(sits[3], "_objButton"));
+        dynamic buyin = null;
+        Assert.True(run.Run(() => (buyin = run.Find("BuyinPopup")) != null, 300));
+        run.Run(() => false, 2);
+        run.Click(ProgramRun.Field(buyin, "_btn_OK"));
+        dynamic bet = null;
+        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
+        return bet;
     }
 
     // J34's rule: quest numbers strictly between 600 and 605 are daily quests, others monthly.

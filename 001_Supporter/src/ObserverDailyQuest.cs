@@ -117,12 +117,9 @@ public class ObserverDailyQuest : ObserverBaseEvent<ObserverDailyQuest, Quest.E_
 		// The cache is overwritten before the event fires, so subscribers that read DataHelper see
 		// the new list.
 		DataHelper.Instance().Overwrite(__res);
-		// The list's final daily quest is the one that every other daily quest's clear rewards.
-		for(int i=0;i<__res.rQuest.Length;i++)
-		{
-			if(__res.rQuest[i].wQuestNo == DAILY_QUEST_NO_FINAL)
-				dwQuestNoEveryClear = DAILY_QUEST_NO_FINAL;
-		}
+		// The final daily quest (605, which the list leaves out) is the one that every other daily
+		// quest's clear rewards.
+		dwQuestNoEveryClear = DAILY_QUEST_NO_FINAL;
 		Execute(Quest.E_Event.ListRes,  __res);
 	}
 

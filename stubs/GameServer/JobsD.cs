@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace StubServer
@@ -9,21 +10,38 @@ namespace StubServer
     static class JobsD
     {
         // What each account holds here: when its next free gold is due; its quests' states (0 in progress,
-        // 1 done, 2 rewarded) by quest number: daily 601-605, monthly 701-709, the first four daily ones done.
+        // 1 done, 2 rewarded) and progress by quest number, none done to start.
         class State
         {
             // When the next free gold may be taken.
             public DateTime NextGoldRefill = DateTime.MinValue;
             public readonly SortedDictionary<ushort, byte> Quests = new SortedDictionary<ushort, byte>();
+            public readonly Dictionary<ushort, long> Progress = new Dictionary<ushort, long>();
 
             public State()
             {
-                for (ushort no = 601; no <= 605; no++)
-                    Quests[no] = (byte)(no < 605 ? 1 : 0);
-                for (ushort no = 701; no <= 709; no++)
-                    Quests[no] = 0;
+                foreach (var quest in QuestTable)
+                    Quests[quest.no] = 0;
             }
         }
+
+        // The quest table: the daily quests 601-604 and their final 605 (every daily quest done), the monthly
+        // 701-710 and their final 711, as the client reads them: the type, the game kind (DailyQuestDefine.
+        // E_GameKind: 1 Hold'em, 3 Omaha, 205 the daily quests, 301/302 the finals), the table's blinds
+        // (Param0/Param1, those of the table that the go button's recommended channel joins with a
+        // starting account's chips) and the count to reach (Param2).
+        static readonly (ushort no, string type, int kind, long sb, long bb, long count)[] QuestTable =
+        {
+            (601, "Play", 1, 500, 1000, 2), (602, "Raise", 1, 500, 1000, 1), (603, "Showdown", 1, 500, 1000, 1), (604, "Play", 3, 500, 1000, 1),
+            (605, "QuestClear", 301, 0, 0, 1),
+            (701, "Play", 1, 500, 1000, 20), (702, "Play", 3, 500, 1000, 20), (703, "Raise", 1, 500, 1000, 10), (704, "Raise", 3, 500, 1000, 10),
+            (705, "Showdown", 1, 500, 1000, 10), (706, "Showdown", 3, 500, 1000, 10), (707, "Allin", 1, 500, 1000, 3), (708, "Allin", 3, 500, 1000, 3),
+            (709, "Play", 1, 50, 100, 30), (710, "QuestClear", 205, 0, 0, 5),
+            (711, "QuestClear", 302, 0, 0, 1),
+        };
+        // The finals: done once every other quest of their group (the hundreds) is; the quest list
+        // (LMSC_QuestListRes' 14 quests) leaves them out, its flags telling whether they were rewarded.
+        static readonly ushort[] Finals = { 605, 711 };
 
         // The free gold: how much, and how long until the next.
         const long FreeGold = 10000;
@@ -63,6 +81,74 @@ namespace StubServer
             __body.AddRange(BitConverter.GetBytes(__money));
             __body.AddRange(BitConverter.GetBytes(__money / 10));
             __body.Add((byte)0);
+        }
+
+        // An MS_Quest: status, number, progress.
+        static void WriteQuest(ArrayList __body, State __state, ushort __no)
+        {
+            long progress;
+            __state.Progress.TryGetValue(__no, out progress);
+            __body.Add(__state.Quests[__no]);
+            __body.AddRange(BitConverter.GetBytes(__no));
+            __body.AddRange(BitConverter.GetBytes(progress));
+        }
+
+        // A seat's action at a table (JobsTable's Apply): a bet or raise, and one that left no chips, count
+        // for the Raise and Allin quests of the table.
+        internal static void Acted(Table __table, LobbySession __session, bool __raised, bool __allin)
+        {
+            if (__raised)
+                Played(__table, __session, "Raise");
+            if (__allin)
+                Played(__table, __session, "Allin");
+        }
+
+        // The seats of a hand just settled (JobsTable's Settle): each counts for the Play quests of the table,
+        // and one that showed its cards for the Showdown quests.
+        internal static void Settled(Table __table, List<(LobbySession session, bool shown)> __seats)
+        {
+            foreach (var seat in __seats)
+            {
+                Played(__table, seat.session, "Play");
+                if (seat.shown)
+                    Played(__table, seat.session, "Showdown");
+            }
+        }
+
+        // What a player did at a cash table (no gold room's, no tournament's) counts for the quests of that
+        // type at the table's game and blinds, told at the table (MPSC_QuestUpdateInfo).
+        static void Played(Table __table, LobbySession __session, string __type)
+        {
+            if (__session != null && __session.User != null && !__table.Gold && __table.HandOver == null)
+                Count(__session, FPPacket.HPD_PLAY, FPPacket.MPSC_QUEST_UPDATE_INFO_TAG, q => q.type == __type && q.kind == (__table.Omaha ? 3 : 1) && q.sb == __table.SBlind && q.bb == __table.BBlind);
+        }
+
+        // Each quest in progress that __meets advances by one, done at its count; each change told to the
+        // session (MS_Quest). A final is done once the rest of its group is.
+        static void Count(LobbySession __session, int __hWord, int __lWord, Func<(ushort no, string type, int kind, long sb, long bb, long count), bool> __meets)
+        {
+            State state = Of(__session.User.UserNo);
+            lock (state)
+            {
+                foreach (var q in QuestTable)
+                {
+                    if (!__meets(q) || state.Quests[q.no] != 0)
+                        continue;
+                    long progress;
+                    state.Progress.TryGetValue(q.no, out progress);
+                    state.Progress[q.no] = ++progress;
+                    if (progress >= q.count)
+                        state.Quests[q.no] = 1;
+                    ArrayList body = new ArrayList();
+                    WriteQuest(body, state, q.no);
+                    __session.Send(__hWord, __lWord, body);
+                }
+                foreach (ushort final in Finals)
+                {
+                    if (state.Quests[final] == 0 && state.Quests.All(o => o.Key / 100 != final / 100 || o.Key == final || o.Value != 0))
+                        state.Quests[final] = 1;
+                }
+            }
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -181,7 +267,7 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_GOLD_USER_PROFILE_RES2_TAG, body);
             };
 
-            // LMCS_QuestListReq -> LMSC_QuestListRes (error, daily and monthly final rewards taken, 14 MS_Quest).
+            // LMCS_QuestListReq -> LMSC_QuestListRes (error, daily and monthly final rewards taken, 14 MS_Quest: all but the finals).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_LIST_REQ_TAG)] = (session, pk) =>
             {
                 State state = Of(session.User.UserNo);
@@ -190,21 +276,20 @@ namespace StubServer
                 {
                     body.Add((byte)0);
                     body.Add(state.Quests[605] == 2 ? (byte)1 : (byte)0);
-                    body.Add(state.Quests[709] == 2 ? (byte)1 : (byte)0);
-                    foreach (KeyValuePair<ushort, byte> quest in state.Quests)
+                    body.Add(state.Quests[711] == 2 ? (byte)1 : (byte)0);
+                    foreach (ushort no in state.Quests.Keys)
                     {
-                        body.Add(quest.Value);
-                        body.AddRange(BitConverter.GetBytes(quest.Key));
-                        body.AddRange(BitConverter.GetBytes(quest.Value == 0 ? 0L : 1L));   // n64ProgressCount
+                        if (Array.IndexOf(Finals, no) < 0)
+                            WriteQuest(body, state, no);
                     }
                 }
                 session.Send(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMSC_QUEST_LIST_RES_TAG, body);
             };
 
             // LMCS_QuestRewardReq (wQuestNo) -> LMSC_QuestRewardRes (error, status, quest): a done quest
-            // becomes rewarded and its reward (the quest table's) is credited; any other is refused (error 1)
-            // with its status unchanged. Once the daily quests 601-604 are all rewarded, 605 (every quest
-            // cleared) is done.
+            // becomes rewarded and its reward (the quest table's) is credited, and the account's chips
+            // told (LMSC_AccountInfo3); a daily one counts for the monthly quest of the daily quests. Any
+            // other is refused (error 1) with its status unchanged.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMCS_QUEST_REWARD_REQ_TAG)] = (session, pk) =>
             {
                 State state = Of(session.User.UserNo);
@@ -217,9 +302,8 @@ namespace StubServer
                     {
                         error = 0;
                         state.Quests[no] = status = 2;
-                        session.User.Money += QuestReward(no);
-                        if (state.Quests[601] == 2 && state.Quests[602] == 2 && state.Quests[603] == 2 && state.Quests[604] == 2 && state.Quests[605] == 0)
-                            state.Quests[605] = 1;
+                        lock (session.User)
+                            session.User.Money += QuestReward(no);
                     }
                 }
                 ArrayList body = new ArrayList();
@@ -227,19 +311,25 @@ namespace StubServer
                 body.Add(status);
                 body.AddRange(BitConverter.GetBytes(no));
                 session.Send(FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMSC_QUEST_REWARD_RES_TAG, body);
+                if (error != 0)
+                    return;
+                Table.SendAccount(session, session.User, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
+                if (no / 100 == 6)
+                    Count(session, FPPacket_LSMC.HPD_QUEST2, FPPacket_LSMC.LMSC_QUEST_UPDATE_INFO_TAG, q => q.type == "QuestClear" && q.kind == 205);
             };
 
-            // The quest table (QuestVersion 4): the daily quests 601-605 and monthly 701-709, reward 1000 chips a step.
+            // The quest table (QuestVersion 4): QuestTable, reward 1000 chips a step of the quest's number.
             GameServerHost.WebAnswers["api_dailyquestinfo_get.asp"] = query =>
             {
                 string version;
                 if (!query.TryGetValue("QuestVersion", out version) || version != "4")
                     return "{\"ReturnCode\":11}";
                 StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"DailyQuestVersion\":4,\"DailyQuestList\":[");
-                foreach (ushort no in new State().Quests.Keys)
+                foreach (var q in QuestTable)
                 {
-                    sb.Append(no == 601 ? "" : ",").Append("{\"ID\":").Append(no).Append(",\"Kind\":\"Normal\",\"GameKind\":0,\"Reward\":")
-                        .Append(QuestReward(no)).Append(",\"AccountType\":0}");
+                    sb.Append(q.no == 601 ? "" : ",").Append("{\"ID\":").Append(q.no).Append(",\"Kind\":\"Normal\",\"QuestType\":\"").Append(q.type)
+                        .Append("\",\"GameKind\":").Append(q.kind).Append(",\"Param0\":").Append(q.sb).Append(",\"Param1\":").Append(q.bb).Append(",\"Param2\":")
+                        .Append(q.count).Append(",\"Reward\":").Append(QuestReward(q.no)).Append(",\"AccountType\":0}");
                 }
                 return sb.Append("]}").ToString();
             };

@@ -846,6 +846,7 @@ namespace StubServer
             int kind = __s.Folded ? 2 : bet == 0 ? 3 : __s.RoundBet > _curBet ? 0 : 1;
             __s.User.Actions[kind]++;
             JobsBreak.Acted(__s.User, No, kind);
+            JobsD.Acted(this, __s.Session, kind == 0, bet > 0 && __s.Chips == 0);
             if (__s.RoundBet > _curBet)
             {
                 _curBet = __s.RoundBet;
@@ -988,6 +989,7 @@ namespace StubServer
             }
             foreach (Seat o in Seated.Where(o => o.InHand))
                 o.User.Hands[Omaha ? 1 : 0]++;
+            JobsD.Settled(this, Seated.Where(o => o.InHand).Select(o => (o.Session, show && !o.Folded)).ToList());
             ArrayList result = new ArrayList();
             for (int i = 0; i < _arrays; i++)
                 result.AddRange(BitConverter.GetBytes(i < _seats && _seat[i] != null ? _seat[i].Chips : 0L));
