@@ -302,8 +302,7 @@ namespace StubServer
                     {
                         error = 0;
                         state.Quests[no] = status = 2;
-                        lock (session.User)
-                            session.User.Money += QuestReward(no);
+                        session.User.Money += QuestReward(no);
                     }
                 }
                 ArrayList body = new ArrayList();
