@@ -242,35 +242,94 @@ public class JobsDTests
         }
     }
 
-    // J34: the sub-menu's quest button opens the quest list; a done quest's row shows its collect
-    // button, which claims it: the account gets the quest table's reward and the row shows the quest
-    // rewarded.
+    // J34, from the lobby with no quest done: the quest list (the sub-menu's quest button); the Hold'em
+    // "Play" quest's go button joins the table of its blinds (500/1000). There a hand bet and checked down
+    // meets the Raise and Showdown quests and half the Play quest: the table's quest button shows its
+    // bar half full; a second hand fills it, and its row's collect button credits its reward. The
+    // Omaha "Play" quest's go joins the Omaha table, where a folded hand meets it; with the four daily
+    // quests done, the final daily quest's row collects its reward and the lobby's top bar shows the
+    // account's chips.
     [Fact]
-    public void QuestCollectRewardsTheRowsQuest()
+    public void QuestsAreMetByPlayAndCollectedByTheirRows()
     {
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
             CloseStartPopups(run);
-            PressSubMenu(run, "_btnQuest");
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
-            dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
-            dynamic row = null;
-            Assert.True(run.Run(() => (row = view._item[1]) != null, 100));
-            Assert.Equal("602", (string)row.gameObject.name);
-            Assert.True((bool)row._objRewardBtn.activeInHierarchy);
-            Assert.False((bool)row._objRewarded.activeSelf);
-            long before = (long)run.Server.FindAccount("player1").Money;
-            run.Run(() => false, 10);
-            run.Click(row._objRewardBtn);
-            Assert.True(run.RunUntilServerSaw("packet 28928/1812"));
-            Assert.Equal(602, BitConverter.ToUInt16(run.Packets(28928, 1812).Last(), 10));
-            Assert.True(run.Run(() => (bool)row._objRewarded.activeSelf, 100));
-            Assert.False((bool)row._objRewardBtn.activeSelf);
-            Assert.Equal(before + 2000, (long)run.Server.FindAccount("player1").Money);
+            dynamic account = run.Server.FindAccount("player1");
+            dynamic bet = Go(run, 0, "HoldemGame", 102);
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(bet, "_objBet").activeSelf, 300));
+            run.Click(ProgramRun.Field(bet, "_objBet"));
+            run.Click(bet._objConfirm);
+            JobsBTests.PlayUntilHandEnd(run, bet, 1, false);
+            run.Click(run.Find("GameSceneManager").gameUI.transform.Find("Btn_DailyQuest"));
+            dynamic quests = null;
+            Assert.True(run.Run(() => (quests = run.Find("DailyQuestPopupGame")) != null, 100));
+            Func<string, dynamic> row = no =>
+            {
+                foreach (dynamic item in ProgramRun.Field(quests, "_listDailyQuestItem"))
+                    if ((string)item.gameObject.name == no && ProgramRun.Field(item, "_questInfo") != null)
+                        return item;
+                return null;
+            };
+            Func<string, float> bar = no => row(no) == null ? -1f : (float)ProgramRun.Field(row(no), "_sprProgress").fillAmount;
+            Assert.True(run.Run(() => bar("601") == 0.5f && bar("602") == 1f && bar("603") == 1f && bar("604") == 0f, 200));
+            JobsBTests.PlayUntilHandEnd(run, bet, 2, false);
+            Assert.True(run.Run(() => bar("601") == 1f, 200));
+            dynamic collect = ProgramRun.Field(row("601"), "btnComplete");
+            long before = (long)account.Money;
+            run.Click(collect);
+            Assert.True(run.Run(() => (long)account.Money == before + 1000 && (long)run.Static("GlobalData", "lAccountMoney") == before + 1000, 100));
+            JobsCTests.LeaveTable(run);
+
+            bet = Go(run, 3, "OmahaGame", 302);
+            JobsBTests.PlayUntilHandEnd(run, bet, 3, true);            // the third hand the client ended
+            JobsCTests.LeaveTable(run);
+            dynamic final = QuestList(run)._finalItem;
+            Assert.Equal("605", (string)final.gameObject.name);
+            Assert.True((bool)final._objRewardBtn.activeSelf);
+            before = (long)account.Money;
+            run.Click(final._objRewardBtn);
+            Assert.True(run.Run(() => (bool)final._objRewarded.activeSelf, 100));
+            Assert.Equal(before + 5000, (long)account.Money);
+            string label = (string)run.Static("GameManager", "Instance").ToStringMoney(before + 5000, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true);
+            Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == label, 100));
         }
+    }
+
+    // The daily page of the quest list, opened by the sub-menu's quest button once the lobby is up.
+    static dynamic QuestList(ProgramRun run)
+    {
+        run.Run(() => false, 30);
+        PressSubMenu(run, "_btnQuest");
+        dynamic popup = null;
+        Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
+        dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
+        Assert.True(run.Run(() => !run.IsNull(view._item[3]), 100));
+        run.Run(() => false, 10);
+        return view;
+    }
+
+    // The go button of a daily quest's row (in progress) joins its table; seated at seat 3 with the default buy-in.
+    static dynamic Go(ProgramRun run, int index, string scene, int tableNo)
+    {
+        dynamic row = QuestList(run)._item[index];
+        Assert.False((bool)row._objRewardBtn.activeSelf);
+        run.Click(row._objActGo);
+        Assert.True(run.Run(() => run.OpenScene == scene, 600), "open scene " + run.OpenScene);
+        Assert.Equal(tableNo, BitConverter.ToUInt16(run.Packets(17, 1).Last(), 18));
+        dynamic sits = null;
+        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6
+            && ProgramRun.Field(sits[3], "_objButton").activeInHierarchy, 200));
+        run.Click(ProgramRun.Field(sits[3], "_objButton"));
+        dynamic buyin = null;
+        Assert.True(run.Run(() => (buyin = run.Find("BuyinPopup")) != null, 300));
+        run.Run(() => false, 2);
+        run.Click(ProgramRun.Field(buyin, "_btn_OK"));
+        dynamic bet = null;
+        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
+        return bet;
     }
 
     // J34's rule: quest numbers strictly between 600 and 605 are daily quests, others monthly.
@@ -323,10 +382,10 @@ public class JobsDTests
         }
     }
 
-    // J36: with the board game running, its button opens the game, which asks the user's tickets; each throw of
-    // the basic wheel (its centre pressed and let go) spends a ticket, and once the wheel's result state has played
-    // the piece moves by the server's spin, the square it lands on crediting its prize; then the next throw is
-    // taken, and the game closes by its button.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets; a throw of the
+    // basic wheel (its centre pressed and let go), then of the gold one (its button picks it) each spends a ticket
+    // of its kind, and once the wheel's result state has played the piece moves step by step to the server's
+    // square, which credits its prize; then the next throw is taken, and the game closes by its button.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -341,33 +400,36 @@ public class JobsDTests
             dynamic popup = run.Find("MiniGamePopup");
             Assert.NotNull(popup);
             Assert.True(run.RunUntilServerSaw("GET /api/MiniBoardGame/UserInfo/1001", 100));
-            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3, 100));
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3 && (int)game.userInfo.Ticket3 == 1, 100));
             long before = (long)run.Server.FindAccount("player1").Money;
 
-            dynamic wheel = null;
-            Assert.True(run.Run(() => (wheel = run.Find("SpinBasic")) != null, 100));
-            dynamic center = wheel.transform.parent.Find("grb_prizeNum/Sprite_centerAct_00");
             dynamic board = ProgramRun.Field(run.Find("MiniGame_CtlTile"), "_grid").transform;
             int distance = 0;
             long credited = 0;
-            for (int throws = 1; throws <= 2; throws++)
+            foreach (string kind in new[] { "Basic", "Gold" })
             {
                 Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
+                if (kind == "Gold")
+                    run.Click(run.Find("CSpinGroup").transform.Find("ingame_wheelgame/Group_Btn/btn_Act_C"));
+                dynamic wheel = null;
+                Assert.True(run.Run(() => (wheel = run.Find("Spin" + kind)) != null && (bool)wheel.IS_VISIBLE, 100));
+                dynamic center = wheel.transform.parent.Find("grb_prizeNum/Sprite_centerAct_00");
                 float at = (float)board.localPosition.x;
                 Assert.True((bool)center.gameObject.activeInHierarchy);
                 run.Press(center);
                 center.gameObject.SendMessage("OnPress", false);           // let go
                 dynamic play = null;
                 Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).TotalDistance > distance, 100));
-                Assert.InRange((int)play.RollNumber, 1, 2);
+                Assert.InRange((int)play.RollNumber, kind == "Basic" ? 1 : 4, kind == "Basic" ? 2 : 6);
                 Assert.Equal(distance + (int)play.RollNumber * 10, (int)play.TotalDistance);
                 distance = (int)play.TotalDistance;
                 credited += (long)play.ItemCount1 + (long)play.ItemCount2;
-                Assert.True(run.Run(() => (float)board.localPosition.x < at - 95 * (int)play.RollNumber + 1, 300));
-                Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 3 - throws, 100));
+                // The piece stops on the server's square: the board moved a block (95) a step, no more, no less.
+                Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 600));
+                Assert.Equal(at - 95 * (int)play.RollNumber, (float)board.localPosition.x, 1f);
             }
+            Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2 && (int)game.userInfo.Ticket3 == 0, 100));
             Assert.Equal(before + credited, (long)run.Server.FindAccount("player1").Money);
-            Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 300));
             run.Click(popup.transform.Find("Anchor/Popup_Container/CUIGroup/panel/Anchor_Right/btnClose"));
             Assert.True(run.Run(() => run.Find("MiniGamePopup") == null, 100));
         }
