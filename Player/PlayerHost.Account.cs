@@ -1,7 +1,7 @@
 // The host's part of MainScene for the account jobs (J1-J14): the login popup's pages as the prefab
-// joins them, the login screen's buttons, the e-mail and password change popups' fields and buttons, the
-// nickname popups' OK buttons and the profile's nickname button, the options' account buttons, and the
-// reconnect panel of the lobby's top view and of the table UI.
+// joins them, the login screen's buttons, the e-mail and password change popups' fields and buttons (with
+// the password's privacy notice), the nickname popups' OK buttons, the profile's nickname button and its
+// panel's close, the options' account buttons, and the reconnect panel of the lobby's top view and of the table UI.
 using System.Reflection;
 using UnityEngine;
 
@@ -47,12 +47,18 @@ public partial class PlayerHost
         password._inputNewPW.name = "inputNewPW";
         password._inputConfirmPW.name = "inputConfirmPW";
         password._btnChange.onClick.Add(new EventDelegate(password, "OnClickChangePW"));
+        // Its cancel button closes it; its privacy notice, hidden until asked for, takes OK or cancel.
+        password._btnCancel.onClick.Add(new EventDelegate(password, "ClosePopup"));
+        password._objPrivacy.SetActive(false);
+        foreach (string handler in new[] { "OnClickOK_Privacy", "OnClickCancel_Privacy" })
+            Part<UIButton>(password._objPrivacy, "Btn_" + handler.Substring(7)).onClick.Add(new EventDelegate(password, handler));
 
-        // The nickname popups' OK buttons, and the profile's button that opens its nickname change.
+        // The nickname popups' OK buttons, and the profile's button that opens its nickname change and that panel's close.
         Button(popups._firstNickNamePopup, "Btn_Ok", "OnClickOk");
         ProfilePopup profile = (ProfilePopup)popups._profilePopup;
         Button(profile, "Btn_ChangeNickName", "OnClick_ChangeNickName");
         Button(profile.changeNickName, "Btn_Ok", "OnClickOk");
+        Button(profile.changeNickName, "Btn_Close", "OnClickClose");
 
         // The options' account tab: its buttons change the password and the e-mail and log out.
         OptionPopup options = (OptionPopup)popups._optionPopup;

@@ -1,6 +1,6 @@
 // MainScene's part for the competition and social jobs (J42-J52): what the ranking, arena, profile,
-// report, event reward, social, inbox and option popups' prefabs and the lobby's arena button and
-// process object hold beyond the blank placeholders.
+// report, event reward, opening banner, social, inbox and option popups' prefabs and the lobby's arena
+// and league buttons and process object hold beyond the blank placeholders.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -17,6 +17,8 @@ public partial class PlayerHost
         // process object (the game-mark user list) runs.
         LobbyScene lobby = __screens[1].GetComponent<LobbyScene>();
         ((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnArena")).SetActive(false);
+        // The league button: its first child takes the press, its collider switched off while a request waits.
+        Node((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnLeagueRanking"), "Button").AddComponent<BoxCollider>();
         lobby._goProcess.gameObject.SetActive(true);
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
         BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);
@@ -25,6 +27,9 @@ public partial class PlayerHost
         ((MonoBehaviour)FieldOf(popups._royalHoldem_RewardPopup, "_lblChips")).gameObject.SetActive(true);
         UISprite collect = (UISprite)FieldOf(popups._royalHoldem_RewardPopup, "_sprClearColorOnStart");
         collect.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(popups._royalHoldem_RewardPopup, "OnClick_Collect"));
+        // The opening banner's picture follows its link.
+        OpenBannerPopup banner = (OpenBannerPopup)popups._openBannerPopup;
+        banner._texImg.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(banner, "OnClickEvent"));
         BuildSocialList(popups._socialPopup as SocialPopup);
         BuildInbox(popups._inboxPopup as InBoxPopup);
         BuildOptions(popups._optionPopup as OptionPopup);
@@ -142,7 +147,7 @@ public partial class PlayerHost
     // The options' two pages (game support, account) behind the tab radio, which shows the first when
     // it wakes, a tab button for each page, and the game support page's radio buttons, in
     // E_ButtonType's order, each an on and an off object, a click sending the button to
-    // OnClickGameOption; its tutorial button.
+    // OnClickGameOption; its tutorial, function explanation and link buttons.
     static readonly string[] OptionButtons =
     {
         "@SoundEffect", "@BGM", "@Notification", "@Vibration", "@HideMyProfile", "@AutoRebuy", "@4ColorDeck",
@@ -159,6 +164,9 @@ public partial class PlayerHost
         foreach (string tab in new[] { "OnClickTabGameSupport", "OnClickTabAccount" })
             Part<UIButton>(__popup.gameObject, "Btn_" + tab.Substring(10)).onClick.Add(new EventDelegate(__popup, tab));
         ((UIButton)FieldOf(left, "_btnTutorial")).onClick.Add(new EventDelegate(left, "OnClick_Tutorail"));
+        ((UIButton)FieldOf(left, "_btnFunctionExplain")).onClick.Add(new EventDelegate(left, "OnClick_FunctionExplain"));
+        foreach (string link in new[] { "OnClickCustomerService", "OnClickPrivacyPolicy", "OnClickTermsOfService", "OnClickOfficialCafe", "OnClickRandomDealing" })
+            Button(left, "Btn_" + link.Substring(7), link);
         UIRadioObject[] buttons = new UIRadioObject[OptionButtons.Length];
         for (int i = 0; i < buttons.Length; i++)
         {

@@ -188,7 +188,8 @@ public class JobsATests
     }
 
     // J4 + J12: Facebook sign-in sends fb@{user} to the sign-in API, logs in to the lobby with the token
-    // it answers; the lobby then asks for a first nickname, which the nickname API takes.
+    // it answers; the lobby then asks for a first nickname, which the nickname API takes once it keeps the
+    // client's rule (a name too short or with a sign is refused with its message).
     [Fact]
     public void J4_J12_FacebookSignInReachesTheLobbyAndTheFirstNicknameIsSet()
     {
@@ -209,22 +210,30 @@ public class JobsATests
                 dynamic nick = null;
                 Assert.True(CloseUntil(run, () => (nick = run.Find("FirstNickName")) != null, 300));
                 run.Run(() => false, 2);
-                ((dynamic)ProgramRun.Field(nick, "_inputScreenName")).value = "Lucky Ace";
+                dynamic warning = ProgramRun.Field(nick, "_lblWarning");
+                foreach (string[] c in new[] { new[] { "K", "STRING_SIGNIN_NICKNAME_ERROR_2" }, new[] { "ab#cd", "STRING_SIGNIN_NICKNAME_ERROR_3" } })
+                {
+                    ((dynamic)ProgramRun.Field(nick, "_inputScreenName")).value = c[0];
+                    run.Click(nick.transform.Find("Btn_Ok"));
+                    Assert.True(run.Run(() => (bool)warning.gameObject.activeSelf && (string)warning.text == run.Text(c[1]), 100));
+                }
+                Assert.Equal("fb@stub-user", (string)run.Server.FindAccount("fb@stub-user").Nickname);
+                ((dynamic)ProgramRun.Field(nick, "_inputScreenName")).value = "Kestrel7";
                 run.Click(nick.transform.Find("Btn_Ok"));
-                Assert.True(run.RunUntilServerSaw("api_UserScreenNameChange_set.asp"));
-                Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Lucky Ace", 100));
-                Assert.True(run.ServerSaw("ScreenName=Lucky%20Ace") || run.ServerSaw("ScreenName=Lucky+Ace"));
+                Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Kestrel7", 100));
+                Assert.True(run.ServerSaw("ScreenName=ab%23cd"));
 
                 // The next login answers the new name, and no first nickname is asked for.
                 run.Click(LogOut(run, OpenAccountTab(run)).goBtnFacebook);
-                Assert.True(run.Run(() => run.OpenScene == "Lobby" && (string)run.Static("GlobalData", "g_strNickName") == "Lucky Ace", 600));
+                Assert.True(run.Run(() => run.OpenScene == "Lobby" && (string)run.Static("GlobalData", "g_strNickName") == "Kestrel7", 600));
                 Assert.False(run.Run(() => run.Find("FirstNickName") != null, 150));
             }
         });
     }
 
     // J12: the top view's profile button opens the profile, whose nickname button shows the change's
-    // price from the server's check; its OK renames the account, and the next login answers the new name.
+    // price from the server's check (its close button closes it); its OK renames the account (in Hangul),
+    // and the next login answers the new name.
     [Fact]
     public void J12_ProfileNicknameChangeRenamesTheAccount()
     {
@@ -235,14 +244,18 @@ public class JobsATests
             dynamic profile = null;
             Assert.True(run.Run(() => (profile = run.Find("ProfilePopup")) != null, 100));
             run.Run(() => false, 2);
-            run.Click(profile.transform.Find("Btn_ChangeNickName"));
             dynamic change = profile.changeNickName;
+            run.Click(profile.transform.Find("Btn_ChangeNickName"));
+            Assert.True((bool)change.gameObject.activeSelf);
+            run.Click(change.transform.Find("Btn_Close"));
+            Assert.False((bool)change.gameObject.activeSelf);
+            run.Click(profile.transform.Find("Btn_ChangeNickName"));
             Assert.True(run.RunUntilServerSaw("api_UserScreenNameChangeLogCheck_get.asp?USN=1001"));
             Assert.True(run.Run(() => (string)ProgramRun.Field(change, "_lblChangeBtn").text == "STRING_POPUP_STORE_FREE", 100));
-            ((dynamic)ProgramRun.Field(change, "_inputNickName")).value = "Acey77";
+            ((dynamic)ProgramRun.Field(change, "_inputNickName")).value = "포커왕1234";
             run.Click(change.transform.Find("Btn_Ok"));
-            Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "Acey77", 100));
-            Assert.Equal("Acey77", (string)run.Server.FindAccount("player1").Nickname);
+            Assert.True(run.Run(() => (string)run.Static("GlobalData", "g_strNickName") == "포커왕1234", 100));
+            Assert.Equal("포커왕1234", (string)run.Server.FindAccount("player1").Nickname);
 
             // The popups over the lobby closed, the profile among them.
             Assert.True(CloseUntil(run, () => run.Find("ProfilePopup") == null, 100));
@@ -250,7 +263,7 @@ public class JobsATests
             popup.input_Id.value = "player1";
             popup.input_Pw.value = "secret1";
             run.Click(popup.btn_Main);
-            Assert.True(run.Run(() => run.OpenScene == "Lobby" && (string)run.Static("GlobalData", "g_strNickName") == "Acey77", 600));
+            Assert.True(run.Run(() => run.OpenScene == "Lobby" && (string)run.Static("GlobalData", "g_strNickName") == "포커왕1234", 600));
         }
     }
 
@@ -326,7 +339,8 @@ public class JobsATests
     }
 
     // J10: the sign-up page checks the typed ID, nickname and e-mail with the server, mails a code that
-    // is typed back, and the main button creates the account, which then logs in to the lobby.
+    // is typed back, and the main button creates the account, which then logs in to the lobby; its first
+    // visit there shows the welcome reward of the chips it started with.
     [Fact]
     public void J10_SignUpCreatesTheAccountFromTheFormAndLogsIn()
     {
@@ -360,6 +374,10 @@ public class JobsATests
             Assert.Equal("pass123456", (string)account.Password);
             Assert.Equal("lucky@example.com", (string)account.Email);
             Assert.Equal("newbie77", LoginPacketId(run));
+            dynamic reward = null;
+            Assert.True(CloseUntil(run, () => (reward = run.Find("RewardPopup")) != null, 600));
+            Assert.Equal(string.Format(run.Text("STRING_REWARD_PUSH_CHIP"), run.Static("GameManager", "Instance").ToStringMoney(1000000L,
+                (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true)), (string)reward._lblChips.text);
         }
     }
 
@@ -521,7 +539,44 @@ public class JobsATests
             }
             run.Run(() => false, 30);
             Assert.False(run.ServerSaw("packet 20485/24581"));
+            // Its cancel button closes it.
+            run.Click(change._btnCancel);
+            Assert.True(run.Run(() => run.Find("ChangePassword") == null, 30));
         }
+    }
+
+    // J13: an account that is to change its password gets the privacy notice at its lobby visit; cancel
+    // closes it and the next login asks again; OK leaves the change panel without its cancel, and the new
+    // password ends the asking.
+    [Fact]
+    public void J13_PasswordChangeMarkShowsThePrivacyNoticeUntilThePasswordIsChanged()
+    {
+        WithSettings(() =>
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic change = null;
+                Assert.True(CloseUntil(run, () => (change = run.Find("ChangePassword")) != null && (bool)change._objPrivacy.activeSelf, 600));
+                Assert.True(run.RunUntilServerSaw("api_UserLoginClientInfo_set_V2.asp?USN=1001"));
+                run.Click(change._objPrivacy.transform.Find("Btn_Cancel_Privacy"));
+                Assert.True(run.Run(() => run.Find("ChangePassword") == null, 30));
+                dynamic popup = LoginPopup(run, LogOut(run, OpenAccountTab(run)));
+                popup.input_Id.value = "player1";
+                popup.input_Pw.value = "secret1";
+                run.Click(popup.btn_Main);
+                Assert.True(CloseUntil(run, () => (change = run.Find("ChangePassword")) != null && (bool)change._objPrivacy.activeSelf, 900));
+                run.Click(change._objPrivacy.transform.Find("Btn_OK_Privacy"));
+                Assert.False((bool)change._objPrivacy.activeSelf);
+                Assert.False((bool)change._btnCancel.gameObject.activeSelf);
+                Type(change._inputOldPW, "secret1");
+                Type(change._inputNewPW, "newsecret12");
+                Type(change._inputConfirmPW, "newsecret12");
+                run.Click(change._btnChange);
+                Assert.True(run.Run(() => (string)run.Server.FindAccount("player1").Password == "newsecret12" && run.Find("ChangePassword") == null, 100));
+                Assert.False((bool)run.Server.FindAccount("player1").PasswordChange);
+            }
+        }, "STUB_PASSWORD_CHANGE", "player1");
     }
 
     // J14: when the lobby connection drops (the server closes it) the client returns to the login

@@ -34,6 +34,8 @@ namespace StubServer
         public string LoginToken = "";
         // False for an account whose identity is not verified yet (STUB_UNCERTIFIED): its lobby login is refused.
         public bool Certified = true;
+        // True for an account that is to change its password (STUB_PASSWORD_CHANGE), until it does.
+        public bool PasswordChange;
         // The lobby connection logged in as this account, null when none is.
         public LobbySession Session;
         // Tournament tickets held: ticket number -> how many.
@@ -114,7 +116,7 @@ namespace StubServer
     /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
     /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2:e-mail", default "player1:secret1"),
     /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000), STUB_UNCERTIFIED
-    /// (IDs whose identity is not verified), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]),
+    /// (IDs whose identity is not verified), STUB_PASSWORD_CHANGE (IDs to change their password), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]),
     /// STUB_MONTHLY_ARENA (the init info's MonthlyArena switch, default Y).
     /// </summary>
     public class GameServerHost : IDisposable
@@ -169,6 +171,9 @@ namespace StubServer
                 if (account != null)
                     account.Certified = false;
             }
+            foreach (string id in (Environment.GetEnvironmentVariable("STUB_PASSWORD_CHANGE") ?? "").Split(','))
+                if (FindAccount(id.Trim()) != null)
+                    FindAccount(id.Trim()).PasswordChange = true;
         }
 
         /// <summary>A new account (also a sign-up's), named by its ID; null when the ID is taken.</summary>

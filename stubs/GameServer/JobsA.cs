@@ -1,10 +1,11 @@
-// Stand-in for the game's servers, jobs J3-J13 (sign-in by SDK and guest, sign-up, nickname, find password, e-mail and password change): answers computed from the request and the accounts.
+// Stand-in for the game's servers, jobs J3-J13 (sign-in by SDK and guest, sign-up, nickname, find password, e-mail and password change, the lobby's login info): answers computed from the request and the accounts.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 
 namespace StubServer
 {
@@ -13,6 +14,8 @@ namespace StubServer
         // The codes mailed for e-mail verification (registrationAuthMailSend.asp), by e-mail; the
         // stand-in's mail goes to its log and here.
         internal static readonly ConcurrentDictionary<string, string> SentCodes = new ConcurrentDictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        // The accounts signed up that have not yet had their first lobby visit, with the chips they started with.
+        static readonly ConcurrentDictionary<Account, long> Joined = new ConcurrentDictionary<Account, long>();
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
@@ -37,8 +40,12 @@ namespace StubServer
                     : email.Length > 0 && ByEmail(query.Host, email) != null ? 13
                     : email.Length > 0 && !(SentCodes.TryGetValue(email, out code) && code == Field(query, "IdentifyEmailCode")) ? 22
                     : query.Host.AddAccount(id, pw, email) == null ? 11 : 0;
-                if (result == 0)
-                    query.Host.FindAccount(id).Nickname = name;
+                Account made = result == 0 ? query.Host.FindAccount(id) : null;
+                if (made != null)
+                {
+                    made.Nickname = name;
+                    Joined[made] = made.Money;
+                }
                 query.Host.Write("[web] sign-up " + id + " -> " + result);
                 return "{\"ReturnCode\":" + result + ",\"Token\":\"" + (result == 0 ? pw : "") + "\"}";
             };
@@ -52,13 +59,16 @@ namespace StubServer
                 }
                 return "{\"ReturnCode\":\"99\"}";
             };
-            // Nickname change (USN, ScreenName): 11 (taken) when an account is named so, else 0 and the
-            // USN's account takes the name.
+            // Nickname change (USN, ScreenName), refused as the client's own change check refuses: 16 for
+            // a sign other than letters, digits and Hangul, or "guest" in it; 13 for a length outside
+            // 4-10; 11 (taken) when an account is named so; else 0 and the USN's account takes the name.
             GameServerHost.WebAnswers["api_userscreennamechange_set.asp"] = query =>
             {
                 string name = Field(query, "ScreenName");
-                if (name.Length == 0 || ByNickname(query.Host, name) != null)
-                    return "{\"ReturnCode\":11}";
+                int refused = !Regex.IsMatch(name, "^[a-zA-Z0-9가-힣]*$") || name.ToLowerInvariant().Contains("guest") ? 16
+                    : name.Length < 4 || name.Length > 10 ? 13 : ByNickname(query.Host, name) != null ? 11 : 0;
+                if (refused != 0)
+                    return "{\"ReturnCode\":" + refused + "}";
                 Account user = query.User("USN");
                 if (user != null)
                 {
@@ -120,15 +130,28 @@ namespace StubServer
                     account.Email = email;
                 return "{\"ReturnCode\":" + result + "}";
             };
+            // The lobby's login info (api_UserLoginClientInfo_set_V2.asp, USN): at a new sign-up's first
+            // lobby visit FirstLoginCheck 1 with the chips it started with (JoinMoney); PassWordModiCheck 1
+            // while the account is to change its password.
+            GameServerHost.WebAnswers["api_userloginclientinfo_set_v2.asp"] = query =>
+            {
+                Account user = query.User("USN");
+                long joined = 0;
+                bool first = user != null && Joined.TryRemove(user, out joined);
+                return "{\"ReturnCode\":0,\"FirstLoginCheck\":" + (first ? 1 : 0) + ",\"JoinMoney\":" + joined + ",\"PassWordModiCheck\":" + (user != null && user.PasswordChange ? 1 : 0) + "}";
+            };
             // LMCS_PasswordChangeReq (old 16, new 16) -> LMSC_PasswordChangeRes (bErrorCode, szNewPassword 16):
-            // ER_PREV_NO_MATCH (1) when the old one is not the account's.
+            // ER_PREV_NO_MATCH (1) when the old one is not the account's; a change ends the call for one.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_PASSWORD_CHANGE_REQ_TAG)] = (session, pk) =>
             {
                 string oldPw = HS_PK_HEADER.ReadASCIIArray(pk, HS_PK_HEADER.header_length, 16);
                 string newPw = HS_PK_HEADER.ReadASCIIArray(pk, HS_PK_HEADER.header_length + 16, 16);
                 byte error = (byte)(session.User != null && session.User.Password == oldPw ? 0 : 1);
                 if (error == 0)
+                {
                     session.User.Password = newPw;
+                    session.User.PasswordChange = false;
+                }
                 ArrayList body = new ArrayList();
                 body.Add(error);
                 HS_PK_HEADER.WriteASCIIArray(body, error == 0 ? newPw : "", 16);
@@ -142,6 +165,18 @@ namespace StubServer
         {
             string value;
             return __query.TryGetValue(__name, out value) ? (value.Contains("%") ? WebUtility.UrlDecode(value) : value).Trim() : "";
+        }
+
+        // Text where the client reads it with ReadASCIIArray (UTF-8, as a nickname in Hangul needs): cut to
+        // whole characters that leave room for the end mark, padded to the field's width.
+        internal static void WriteText(ArrayList __body, string __text, int __width)
+        {
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(__text ?? "");
+            int n = Math.Min(bytes.Length, __width - 1);
+            while (n > 0 && n < bytes.Length && (bytes[n] & 0xC0) == 0x80)
+                n--;
+            __body.AddRange(bytes.Take(n).ToArray());
+            __body.AddRange(new byte[__width - n]);
         }
 
         static Account ByEmail(GameServerHost __host, string __email)

@@ -151,7 +151,8 @@ namespace StubServer
             };
 
             // The league list (api_RankingList_Get.asp, USN): the season in the server's time (UTC+9), the
-            // user's grade, place and points, last season's prize, and the grade's accounts in order;
+            // user's grade, place and points, last season's prize, and the grade's accounts in order (with
+            // their avatar's picture);
             // whole for an unknown user too (ReturnCode 12, no one listed), as the client reads the dates
             // either way.
             GameServerHost.WebAnswers["api_rankinglist_get.asp"] = query =>
@@ -166,7 +167,7 @@ namespace StubServer
                     .Append(",\"PrizeReceiveYN\":").Append(user.LeaguePrize > 0 ? 0 : 1).Append(",\"ListCount\":").Append(group.Count).Append(",\"RankingList\":[");
                 for (int i = 0; i < group.Count; i++)
                     sb.Append(i == 0 ? "" : ",").Append("{\"ListRanking\":").Append(i + 1).Append(",\"ListScreenName\":\"").Append(JobsF.Escape(group[i].Nickname))
-                        .Append("\",\"ListPicture\":\"\",\"ListWinPoint\":").Append(group[i].LeaguePoints).Append(",\"ListPrize\":0}");
+                        .Append("\",\"ListPicture\":\"").Append(JobsF.AvatarUrl(query.Host, group[i].Avatar)).Append("\",\"ListWinPoint\":").Append(group[i].LeaguePoints).Append(",\"ListPrize\":0}");
                 return sb.Append("]}").ToString();
             };
 
@@ -248,7 +249,7 @@ namespace StubServer
 
             // LMCS_EventGameNoticeReq -> LMSC_EventGameNoticeRes: a Royal Hold'em event (type 1) running
             // (status 1) until the day ends; the prize of the account's place in its last ranking opened
-            // (bPrizeOpenYN 1) and paid to the chips as it is told, once.
+            // (bPrizeOpenYN 1) and paid to the chips as it is told, once, the account then sent anew.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMCS_EVENT_GAME_INFO_REQ_TAG)] = (session, pk) =>
             {
                 Account user = session.User;
@@ -272,11 +273,13 @@ namespace StubServer
                 body.AddRange(BitConverter.GetBytes(prize > 0 ? user.EventPlace : 0));  // nPrizeRankingNo
                 body.AddRange(BitConverter.GetBytes(prize));                            // n64PrizeChips
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_EVENT_GAME_INFO_RES_TAG, body);
+                if (prize > 0)
+                    Table.SendAccount(session, user, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
             };
 
             // Promotion banners of a position (ProcessLobby.ApiOpeningPopup asks Position=1): two opening
-            // banners, their images on this web server named by the asked language; the web link's (type 1)
-            // page there too.
+            // banners, the shop's (type 7, SHOP_NORMAL) and a web link's (type 1), their images on this web
+            // server named by the asked language; the web link's page there too.
             GameServerHost.WebAnswers["api_mobilepromotionbanner_get.asp"] = query =>
             {
                 string position, lang;
@@ -286,7 +289,7 @@ namespace StubServer
                     return "{\"Result\":0,\"TotalCount\":0,\"Banner\":[]}";
                 string banners = query.Host.WebUrl + "/banner/";
                 return "{\"Result\":0,\"TotalCount\":2,\"Banner\":["
-                    + "{\"BannerSeq\":7,\"BannerImage\":\"" + banners + lang + "/shop.png\",\"BannerType\":3,\"BannerContent\":\"shop\",\"SortNum\":1},"
+                    + "{\"BannerSeq\":7,\"BannerImage\":\"" + banners + lang + "/shop.png\",\"BannerType\":7,\"BannerContent\":\"shop\",\"SortNum\":1},"
                     + "{\"BannerSeq\":8,\"BannerImage\":\"" + banners + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"" + banners + "event.htm\",\"SortNum\":5}]}";
             };
         }

@@ -30,7 +30,7 @@ namespace StubServer
                 int userNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
                 Account account = session.Host.FindAccount(userNo);
                 ArrayList body = new ArrayList();
-                HS_PK_HEADER.WriteASCIIArray(body, account == null ? "" : account.Nickname, 33);
+                JobsA.WriteText(body, account == null ? "" : account.Nickname, 33);
                 HS_PK_HEADER.WriteASCIIArray(body, "US", 3);
                 body.Add((byte)1);
                 body.AddRange(new byte[new MS_UserProfile().ReadContents(new byte[1024], 0) - body.Count]);
@@ -171,7 +171,7 @@ namespace StubServer
                     if (a != null)
                         found.Add(a);
                 }
-                return UserList(found, query.User("MyUSN"));
+                return UserList(query.Host, found, query.User("MyUSN"));
             };
             GameServerHost.WebAnswers["api_useronlinelistinfo_get.asp"] = query =>
             {
@@ -180,7 +180,7 @@ namespace StubServer
                 foreach (Account a in query.Host.Accounts)
                     if (name.Length > 0 && a.Nickname.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
                         found.Add(a);
-                return UserList(found, query.User("USN"));
+                return UserList(query.Host, found, query.User("USN"));
             };
 
             // A profile's web part (LoginUSN looking at ProfileUSN): open, no likes, its status text.
@@ -202,7 +202,15 @@ namespace StubServer
                 lock (user.Avatars)
                     avatars = new List<string>(user.Avatars);
                 return "{\"ReturnCode\":0,\"Avatar\":[" + string.Join(",", avatars.ConvertAll(code => "{\"AvatarCode\":\"" + Escape(code) + "\",\"AvatarImage\":\""
-                    + query.Host.WebUrl + "/cdn/avatar/" + Uri.EscapeDataString(code) + ".png\",\"AvatarDate\":0}")) + "]}";
+                    + AvatarUrl(query.Host, code) + "\",\"AvatarDate\":0}")) + "]}";
+            };
+
+            // A user's picture (api/Mobile/Avatar/{usn}, as AvatarManager asks): the address of the avatar
+            // that account wears.
+            GameServerHost.WebAnswers["mobile/avatar"] = query =>
+            {
+                Account user = JobsEconomy.SegmentUser(query);
+                return "{\"AVATAR\":\"" + AvatarUrl(query.Host, user == null ? "" : user.Avatar) + "\"}";
             };
 
             // The avatar worn (mall/api_UserAvatar_set.asp: USN, AvatarCode), one the account owns or its
@@ -283,9 +291,10 @@ namespace StubServer
             }
         }
 
-        // The social list's user entries (UserList) of these accounts, as seen by me: level 1, the
-        // lobby position (1 online), whether a present can be sent, and friendship (2 friends).
-        static string UserList(List<Account> __users, Account __me)
+        // The social list's user entries (UserList) of these accounts, as seen by me: their avatar's
+        // picture, level 1, the lobby position (1 online), whether a present can be sent, and friendship
+        // (2 friends).
+        static string UserList(GameServerHost __host, List<Account> __users, Account __me)
         {
             StringBuilder sb = new StringBuilder("{\"ReturnCode\":0,\"TotalCheeringCount\":0,\"UserList\":[");
             foreach (Account a in __users)
@@ -299,10 +308,17 @@ namespace StubServer
                     requested = __me != null && Presented(a, __me, FriendRequest);
                 }
                 sb.Append(a == __users[0] ? "" : ",").Append("{\"USN\":").Append(a.UserNo).Append(",\"ScreenName\":\"").Append(Escape(a.Nickname))
-                    .Append("\",\"AvatarUrl\":\"\",\"UserLevel\":1,\"ProfileOpenYN\":1,\"Position\":").Append(a.Online ? 1 : 0).Append(",\"GameType\":0,\"CheeringYN\":")
+                    .Append("\",\"AvatarUrl\":\"").Append(AvatarUrl(__host, a.Avatar)).Append("\",\"UserLevel\":1,\"ProfileOpenYN\":1,\"Position\":").Append(a.Online ? 1 : 0).Append(",\"GameType\":0,\"CheeringYN\":")
                     .Append(presented ? 0 : 1).Append(",\"SendLeftTime\":").Append(presented ? 86400 : 0).Append(",\"FriendInviteCheck\":").Append(friend ? 2 : requested ? 1 : 0).Append("}");
             }
             return sb.Append("]}").ToString();
+        }
+
+        // The address of an avatar's picture (a blank placeholder the web part serves): the code's, the
+        // default one for none worn.
+        internal static string AvatarUrl(GameServerHost __host, string __code)
+        {
+            return __host.WebUrl + "/cdn/avatar/" + Uri.EscapeDataString(__code.Length > 0 ? __code : "default") + ".png";
         }
 
         // A text as a JSON string holds it (a nickname may hold quotes or backslashes).

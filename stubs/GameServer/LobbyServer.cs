@@ -275,8 +275,7 @@ namespace StubServer
             // MS_DBLoginInfoBase
             HS_PK_HEADER.WriteASCIIArray(__body, __account.LoginToken, 33);
             __body.AddRange(BitConverter.GetBytes(__account.UserNo));
-            string nickname = __account.Nickname ?? "";
-            HS_PK_HEADER.WriteASCIIArray(__body, nickname.Length <= 32 ? nickname : nickname.Substring(0, 32), 33);  // osNickName
+            JobsA.WriteText(__body, __account.Nickname, 33);            // osNickName
             __body.Add(__siteKey);                                      // bSiteKey
             __body.Add(__platform);                                     // bPlatform
             __body.Add((byte)1);                                        // bMale
