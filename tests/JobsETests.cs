@@ -215,10 +215,15 @@ public class JobsETests
                 user.LeaguePrePlace = 3;
                 user.LeaguePrePoints = 450L;
                 run.Server.FindAccount("player2").LeaguePoints = 900L;
+                run.Server.FindAccount("player2").Avatar = "C9";
+                // The bottom view's league button: a second quick press finds it switched off until the answer.
                 dynamic button = run.Find("View_Bottom").btnLeagueRanking.transform.GetChild(0);
+                int asked = run.ServerSawCount("packet 33024/33025");
+                run.Press(button);
                 run.Press(button);
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
+                Assert.Equal(asked + 1, run.ServerSawCount("packet 33024/33025"));
                 // Last season's prize waits: the notice shows it, and a tap takes it.
                 dynamic notice = popup.view_RankingNotice;
                 Assert.True((bool)notice.gameObject.activeSelf);
@@ -244,6 +249,9 @@ public class JobsETests
                 dynamic league = main.subview_MyLeague;
                 Assert.True(run.Run(() => (int)league.trParent_PromotionZoneChild.childCount == 1 && (int)league.trParent_SafeZoneChild.childCount == 1, 100));
                 Assert.Equal(0, (int)league.trParent_RelegationChild.childCount);
+                // The rows' pictures: each account's avatar (player2's worn, the user's the default one).
+                dynamic ranker = league.trParent_PromotionZoneChild.GetChild(0).GetComponent(run.Type("Item_LeagueRanker"));
+                Assert.True(run.Run(() => run.ServerSaw("GET /cdn/avatar/C9.png") && ranker.tex_UserProfile.mainTexture != null, 100));
             }
         }
         finally
@@ -336,25 +344,31 @@ public class JobsETests
             // The reward comes: its popup shows the place and the prize, paid to the chips, and its
             // collect button closes it.
             dynamic reward = null;
-            // (It comes in the start-up order, after the opening banners, which the user closes.)
+            // (It comes in the start-up order, after the opening banners, which the user closes for today:
+            // the day is remembered.)
             for (int i = 0; i < 3 && !run.Run(() => (reward = Popup(run, "ROYALHOLDEM_REWARD_POPUP")) != null, 300); i++)
             {
                 dynamic banner = Popup(run, "OPEN_BANNER_POPUP");
-                if (banner != null && run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnClose")).GetComponent("UIEventTrigger") != null, 30))
-                    run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnClose"));
+                if (banner != null && run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose")).GetComponent("UIEventTrigger") != null, 30))
+                    run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose"));
             }
             Assert.NotNull(reward);
+            MethodInfo getInt = run.EngineType("PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
+            Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));
             Assert.True(run.Run(() => (long)ProgramRun.Field(reward, "_lblRank").Value == 2L, 100));
             long shown = (long)run.Static("GameManager", "Instance").GetGameMoney(200000L);
             Assert.True(run.Run(() => (long)ProgramRun.Field(reward, "_lblChips").Value == shown, 100));
             Assert.Equal(1200000L, (long)run.Server.FindAccount("player1").Money);
+            // The lobby is told the account anew: the top bar shows the prize.
+            string chips = (string)run.Static("GameManager", "Instance").ToStringMoney(1200000L);
+            Assert.True(run.Run(() => (string)ProgramRun.Field(run.Find("ProfileInfo"), "_lblGoodsUp").text == chips, 100));
             run.Click(ProgramRun.Field(reward, "_sprClearColorOnStart"));
             Assert.True(run.Run(() => Popup(run, "ROYALHOLDEM_REWARD_POPUP") == null, 100));
         }
     }
 
     [Fact]
-    public void J45_OpeningBannersShowLargestSortFirstAndOneDayCloseIsRemembered()
+    public void J45_OpeningBannersShowLargestSortFirstAndTheirPicturesFollowTheirLinks()
     {
         using (var run = new ProgramRun())
         {
@@ -365,16 +379,16 @@ public class JobsETests
             dynamic banner = null;
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null, 300));
             Assert.Equal(8, (int)ProgramRun.Field(banner, "_iEventNo"));
-            // Its picture loads from the server's address; its web link is an address there too.
+            // Its picture loads from the server's address; a press on it opens its web link, an address there too.
             Assert.True(run.RunUntilServerSaw("/banner/EN/event.png", 100));
             Assert.True(run.Run(() => banner._texImg.mainTexture != null, 100));
             Assert.StartsWith("http://127.0.0.1:", (string)ProgramRun.Field(banner, "_strContent"));
-            // "Not today" closes it and remembers the day.
-            Assert.True(run.Run(() => ((dynamic)banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose")).GetComponent("UIEventTrigger") != null, 30));
-            run.Press(banner.transform.Find("PopupContainer/sprBottomBG/btnOneDayClose"));
+            run.Click(banner._texImg);
+            Assert.Equal((string)ProgramRun.Field(banner, "_strContent"), (string)run.EngineType("Application").GetProperty("lastOpenedURL").GetValue(null));
+            // The shop's banner comes next; a press on its picture opens the shop.
             Assert.True(run.Run(() => (banner = Popup(run, "OPEN_BANNER_POPUP")) != null && (int)ProgramRun.Field(banner, "_iEventNo") == 7, 100));
-            MethodInfo getInt = run.EngineType("PlayerPrefs").GetMethod("GetInt", new[] { typeof(string) });
-            Assert.Equal(DateTime.Today.Day, (int)getInt.Invoke(null, new object[] { "OpenBannerPopup_8" }));
+            run.Click(banner._texImg);
+            Assert.True(run.Run(() => Popup(run, "SHOP_POPUP") != null && Popup(run, "OPEN_BANNER_POPUP") == null, 100));
         }
     }
 

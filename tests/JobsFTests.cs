@@ -23,7 +23,7 @@ public class JobsFTests
             run.StartInLobby();
             dynamic user = run.Server.FindAccount("player1");
             user.Thinking = "Feeling lucky";
-            user.Avatars.Add("A7");
+            user.Avatars.Add("E5");
             run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
@@ -39,8 +39,13 @@ public class JobsFTests
             Assert.True(run.ServerSaw("api_UserAvatarList_get.asp?USN=1001"));
             // The owned avatar's row, picked, is worn.
             run.Click(grid.GetChild(1).GetComponent(run.Type("item_Avatar"))._sprBG);
-            Assert.True(run.RunUntilServerSaw("api_UserAvatar_set.asp?USN=1001&AvatarCode=A7", 100));
-            Assert.True(run.Run(() => (string)user.Avatar == "A7", 100));
+            Assert.True(run.RunUntilServerSaw("api_UserAvatar_set.asp?USN=1001&AvatarCode=E5", 100));
+            Assert.True(run.Run(() => (string)user.Avatar == "E5", 100));
+            // The lobby's and the profile's pictures load the worn avatar's, at the address the server names for the user.
+            string url = (string)run.Server.WebUrl + "/cdn/avatar/E5.png";
+            dynamic textures = ProgramRun.Field(run.Find("TextureManager"), "_listTexture");
+            Assert.True(run.Run(() => textures.ContainsKey(url) && ProgramRun.Field(run.Find("ProfileInfo"), "_texProfile").mainTexture == textures[url]
+                && ProgramRun.Field(popup, "_tex_Profile").mainTexture == textures[url], 200));
             // The status input keeps 20 characters and counts them.
             dynamic input = ProgramRun.Field(popup.profileConfigPanel, "_input_TodaySay");
             input.value = "All in tonight, and then some";
@@ -61,6 +66,7 @@ public class JobsFTests
             {
                 run.StartInLobby();
                 dynamic friend = run.Server.FindAccount("player2");
+                friend.Avatar = "B3";
                 run.Server.FindAccount("player1").Friends.Add(1002);
                 friend.Friends.Add(1001);
                 dynamic menu = run.Find("SubMenu");
@@ -75,6 +81,8 @@ public class JobsFTests
                 Assert.True(run.Run(() => (int)rows.childCount > 0 && (row = rows.GetChild(0).GetComponent(run.Type("Item_SocialUser"))) != null
                     && (string)ProgramRun.Field(row, "lbl_name").text == "player2", 200));
                 Assert.Equal(1, (int)rows.childCount);
+                // Its picture: the friend's avatar, at the address the server names for the friend.
+                Assert.True(run.Run(() => run.ServerSaw("GET /cdn/avatar/B3.png") && ((dynamic)ProgramRun.Field(row, "tex_Profile")).mainTexture != null, 100));
                 Assert.Equal(0, (int)row.GetInfo().iStateLogin);
                 // A present of chips: the friend's inbox holds it, from the user.
                 dynamic send = ProgramRun.Field(row, "btn_sendChip");
@@ -216,8 +224,23 @@ public class JobsFTests
             run.Click(popup.transform.Find("Btn_GameSupport"));
             Assert.True((bool)left.gameObject.activeSelf);
             Assert.False((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
+            // The page's links: customer service opens nothing; the privacy policy, the terms, the official page and
+            // the dealing certificate open their addresses; the function explanation opens its popup.
+            PropertyInfo opened = run.EngineType("Application").GetProperty("lastOpenedURL");
+            string[][] links =
+            {
+                new[] { "CustomerService", null }, new[] { "PrivacyPolicy", "/privacypolice.htm" }, new[] { "TermsOfService", "/termsofservice.htm" },
+                new[] { "OfficialCafe", "facebook.com/" }, new[] { "RandomDealing", "RNG_Certificate" },
+            };
+            foreach (string[] link in links)
+            {
+                run.Click(left.transform.Find("Btn_" + link[0]));
+                Assert.Contains(link[1] ?? "", (string)opened.GetValue(null) ?? "");
+            }
+            run.Click(ProgramRun.Field(left, "_btnFunctionExplain"));
+            Assert.True(run.Run(() => run.Find("FunctionExplainPopup") != null, 30));
             // The back key closes the topmost popup: the lobby's start-up popups, which come over this one, close
-            // first (the daily bonus without asking once it has taken today's day), then this one.
+            // first (the daily bonus without asking once it has taken today's day), then the function explanation, then this one.
             for (int i = 0; i < 10 && run.Find("OptionPopup") != null; i++)
             {
                 run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 300);
@@ -225,6 +248,7 @@ public class JobsFTests
                 run.Run(() => run.Find("OptionPopup") == null, 30);
             }
             Assert.Null(run.Find("OptionPopup"));
+            Assert.Null(run.Find("FunctionExplainPopup"));
         }
     }
 

@@ -127,8 +127,8 @@ public class View_Bottom: ViewBase
 	
 	public void SetEnable_btn_LeagueRanking(bool isEnable = true)
 	{
-		// Only the first BoxCollider found under the button is toggled.
-		_btnLeagueRanking.GetComponentInChildren<BoxCollider>().enabled = isEnable;
+		// Only the first BoxCollider found under the button is toggled, found also while the chip view is hidden (the gold lobby).
+		_btnLeagueRanking.GetComponentInChildren<BoxCollider>(true).enabled = isEnable;
 	}
 
 	
