@@ -241,7 +241,7 @@ namespace StubServer
                 {
                     body.AddRange(BitConverter.GetBytes(i + 1));
                     body.AddRange(BitConverter.GetBytes(ranked[i].UserNo));
-                    HS_PK_HEADER.WriteASCIIArray(body, ranked[i].Id, 33);
+                    JobsA.WriteText(body, ranked[i].Nickname, 33);
                     body.AddRange(BitConverter.GetBytes(ranked[i].ArenaPoints));
                 }
                 session.Send(FPPacket_LSMC.HPD_MONTHLY_ARENA, FPPacket_LSMC.LMSC_MONTHLY_ARENA_RANKING_LIST_RES_TAG, body);
