@@ -1,7 +1,8 @@
 // The host's part of MainScene for the account jobs (J1-J14): the login popup's pages as the prefab
 // joins them, the login screen's buttons, the e-mail and password change popups' fields and buttons (with
 // the password's privacy notice), the nickname popups' OK buttons, the profile's nickname button and its
-// panel's close, the options' account buttons, and the reconnect panel of the lobby's top view and of the table UI.
+// panel's close, the options' account buttons, and the reconnect panel of the lobby's top view and of the
+// table UI.
 using System.Reflection;
 using UnityEngine;
 
@@ -53,7 +54,7 @@ public partial class PlayerHost
         foreach (string handler in new[] { "OnClickOK_Privacy", "OnClickCancel_Privacy" })
             Part<UIButton>(password._objPrivacy, "Btn_" + handler.Substring(7)).onClick.Add(new EventDelegate(password, handler));
 
-        // The nickname popups' OK buttons, and the profile's button that opens its nickname change and that panel's close.
+        // The nickname popups' OK buttons, the profile's button that opens its nickname change, that panel's close.
         Button(popups._firstNickNamePopup, "Btn_Ok", "OnClickOk");
         ProfilePopup profile = (ProfilePopup)popups._profilePopup;
         Button(profile, "Btn_ChangeNickName", "OnClick_ChangeNickName");

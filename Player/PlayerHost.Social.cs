@@ -16,9 +16,10 @@ public partial class PlayerHost
         // The bottom view's arena button waits hidden until the lobby finds the arena on; the lobby's
         // process object (the game-mark user list) runs.
         LobbyScene lobby = __screens[1].GetComponent<LobbyScene>();
-        ((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnArena")).SetActive(false);
+        View_Bottom bottom = LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>();
+        ((GameObject)FieldOf(bottom, "_btnArena")).SetActive(false);
         // The league button: its first child takes the press, its collider switched off while a request waits.
-        Node((GameObject)FieldOf(LobbyPart(lobby, 0, typeof(BottomController)).GetComponent<View_Bottom>(), "_btnLeagueRanking"), "Button").AddComponent<BoxCollider>();
+        Node(bottom.btnLeagueRanking, "Button").AddComponent<BoxCollider>();
         lobby._goProcess.gameObject.SetActive(true);
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
         BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);

@@ -127,7 +127,7 @@ public class View_Bottom: ViewBase
 	
 	public void SetEnable_btn_LeagueRanking(bool isEnable = true)
 	{
-		// Only the first BoxCollider found under the button is toggled, found also while the chip view is hidden (the gold lobby).
+		// Only the first BoxCollider found under the button is toggled, also while the chip view is hidden.
 		_btnLeagueRanking.GetComponentInChildren<BoxCollider>(true).enabled = isEnable;
 	}
 

@@ -116,8 +116,8 @@ namespace StubServer
     /// Settings (constructor arguments, else environment variables): STUB_WEB_PORT, STUB_LOBBY_PORT
     /// (0 or unset = a free port), STUB_ACCOUNTS ("id:pw,id2:pw2:e-mail", default "player1:secret1"),
     /// STUB_COUNTRY (default "US"), STUB_MONEY (chips of each account, default 1000000), STUB_UNCERTIFIED
-    /// (IDs whose identity is not verified), STUB_PASSWORD_CHANGE (IDs to change their password), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]),
-    /// STUB_MONTHLY_ARENA (the init info's MonthlyArena switch, default Y).
+    /// (IDs whose identity is not verified), STUB_INIT_STATE (the init answer's proc_stat[:proc_msg]),
+    /// STUB_MONTHLY_ARENA (the init info's MonthlyArena switch, default Y), STUB_PASSWORD_CHANGE (IDs to change their password).
     /// </summary>
     public class GameServerHost : IDisposable
     {

@@ -138,7 +138,8 @@ namespace StubServer
                 Account user = query.User("USN");
                 long joined = 0;
                 bool first = user != null && Joined.TryRemove(user, out joined);
-                return "{\"ReturnCode\":0,\"FirstLoginCheck\":" + (first ? 1 : 0) + ",\"JoinMoney\":" + joined + ",\"PassWordModiCheck\":" + (user != null && user.PasswordChange ? 1 : 0) + "}";
+                return "{\"ReturnCode\":0,\"FirstLoginCheck\":" + (first ? 1 : 0) + ",\"JoinMoney\":" + joined
+                    + ",\"PassWordModiCheck\":" + (user != null && user.PasswordChange ? 1 : 0) + "}";
             };
             // LMCS_PasswordChangeReq (old 16, new 16) -> LMSC_PasswordChangeRes (bErrorCode, szNewPassword 16):
             // ER_PREV_NO_MATCH (1) when the old one is not the account's; a change ends the call for one.
