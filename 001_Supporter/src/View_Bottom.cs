@@ -127,8 +127,8 @@ public class View_Bottom: ViewBase
 	
 	public void SetEnable_btn_LeagueRanking(bool isEnable = true)
 	{
-		// Only the first BoxCollider found under the button is toggled.
-		_btnLeagueRanking.GetComponentInChildren<BoxCollider>().enabled = isEnable;
+		// Only the first BoxCollider found under the button is toggled, also while the chip view is hidden.
+		_btnLeagueRanking.GetComponentInChildren<BoxCollider>(true).enabled = isEnable;
 	}
 
 	
