@@ -324,7 +324,7 @@ public class JobsFTests
                 Assert.Equal(1002, BitConverter.ToInt32(run.Packets(20485, 24585).First(), 10));
                 foreach (dynamic count in (Array)ProgramRun.Field(box, "_lbl_GamePlayCount"))
                     Assert.Equal("0", (string)count.text);
-                // Reported for cheating (picked from the category list), with a comment: the account keeps it.
+                // Reported for cheating (picked from the category list), with a comment: the server gets it.
                 run.Click(ProgramRun.Field(box, "_btn_Report"));
                 dynamic report = null;
                 Assert.True(run.Run(() => (report = run.Find("ReportPopup")) != null, 30));
@@ -339,8 +339,6 @@ public class JobsFTests
                 Assert.Contains("defendantUsn=1002", Seen(run, "badUserReport.asp"));
                 Assert.Contains("reportType=4", Seen(run, "badUserReport.asp"));
                 Assert.Contains("reportComment=rude+chat", Seen(run, "badUserReport.asp"));
-                Assert.True(run.Run(() => (int)run.Server.FindAccount("player2").Reports.Count == 1, 30));
-                Assert.Equal("1001:4:rude chat", (string)run.Server.FindAccount("player2").Reports[0]);
             }
         }
         finally

@@ -112,12 +112,9 @@ public abstract class DailyQuestPopupBase : PopupBase, IPopupOption_CloseOnCurta
         // A fresh list is made on every enable. The items a previous enable created were cleared
         // in OnDisable.
         _listDailyQuestItem = new List<DailyQuestItemBase>();
-        // The popup shows the quest list the lobby keeps (once it came), and again on each list or
-        // reward answer.
+        // The popup shows the quest list the lobby keeps, and again on each list or reward answer.
         ClassSingleton<ObserverDailyQuest>.Instance.Attach(OnQuestEvent);
-        IQuestListInfo kept = DataHelper.Instance().Find<IQuestListInfo>();
-        if( kept != null)
-            DailyQuestUIRefresh(kept);
+        DailyQuestUIRefresh(DataHelper.Instance().Find<IQuestListInfo>());
     }
     void OnQuestEvent(Quest.E_Event __event, object __tParam) {
         DailyQuestUIRefresh(DataHelper.Instance().Find<IQuestListInfo>());

@@ -301,7 +301,7 @@ public class Define
 		eTournaStatus_PlayingTournament = FPDefineMC.MD_CTS_PLAY,
 	}
 
-	// 상금 종류: bPrizeSet as TournamentData.GetPrizeList and Dealer.DealerTouraInfo read it (0 chips, 1 tickets, 2 the second chip table)
+	// The prize kind: bPrizeSet as TournamentData.GetPrizeList and Dealer.DealerTouraInfo read it (0 chips, 1 tickets, 2 the second chip table)
 	public enum eTournament_Prize_Set
 	{
 		ePRIZE_KIND_CHIP			= 0,

@@ -68,12 +68,11 @@ namespace StubServer
         public readonly int[] Actions = new int[4];
         // The tables waited for (their wait lists), by table number, with the game server each names.
         public readonly Dictionary<int, byte> WaitTables = new Dictionary<int, byte>();
-        // The profile's status text, the avatars owned (by code) and the one worn, the reports against
-        // the account ("plaintiff:category:comment"), and whether a lobby connection is logged in as this account.
+        // The profile's status text, the avatars owned (by code) and the one worn, and whether a lobby
+        // connection is logged in as this account.
         public string Thinking = "";
         public readonly List<string> Avatars = new List<string>();
         public string Avatar = "";
-        public readonly List<string> Reports = new List<string>();
         public bool Online;
     }
 

@@ -8,14 +8,13 @@ namespace StubServer
     static class JobsEconomy
     {
         // What each account holds here beyond its chips: the attendance days taken (of five) and the
-        // day of the last; diamonds; the bonus spin's grade, when the next spin is due and the spin not
+        // day of the last; the bonus spin's grade, when the next spin is due and the spin not
         // yet collected; the ads left today and when the next may be watched; the board game's place,
         // its tickets (three basic, a silver and a gold to start) and today's throws.
         class State
         {
             public int DaysTaken;
             public DateTime LastDay = DateTime.MinValue;
-            public long Diamond;
             public int SpinGrade = 1;
             public DateTime NextSpin = DateTime.MinValue;
             public string PendingSpin;
@@ -131,11 +130,11 @@ namespace StubServer
                 }
             };
 
-            // The user's diamonds.
+            // The user's diamonds: no account holds any here (the login info's n64Diamond is 0 too).
             GameServerHost.WebAnswers["api_diamondinfo_get.asp"] = query =>
             {
                 Account user = query.User("USN");
-                return user == null ? "{\"ReturnCode\":11}" : "{\"ReturnCode\":0,\"Diamond\":" + Of(user).Diamond + "}";
+                return user == null ? "{\"ReturnCode\":11}" : "{\"ReturnCode\":0,\"Diamond\":0}";
             };
 
             // The bonus spin's state: the prizes and bonus tables, the spin grade, the seconds to the

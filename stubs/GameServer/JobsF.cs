@@ -231,15 +231,12 @@ namespace StubServer
             };
 
             // A report (badUserReport.asp, a form: plaintiffUsn with its login token, defendantUsn,
-            // reportType, reportComment), kept on the reported account; proc_stat 12 for a wrong token or
-            // an unknown account.
+            // reportType, reportComment); proc_stat 12 for a wrong token or an unknown account.
             GameServerHost.WebAnswers["baduserreport.asp"] = query =>
             {
                 Account user = query.User("plaintiffUsn"), reported = query.User("defendantUsn");
                 if (user == null || reported == null || user.LoginToken != query.GetValueOrDefault("plaintiffLoginToken"))
                     return "{\"proc_stat\":12}";
-                lock (reported.Reports)
-                    reported.Reports.Add(user.UserNo + ":" + query.GetValueOrDefault("reportType") + ":" + query.GetValueOrDefault("reportComment"));
                 return "{\"proc_stat\":0}";
             };
 
