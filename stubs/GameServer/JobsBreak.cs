@@ -143,7 +143,7 @@ namespace StubServer
                 for (int i = 0; i < entrants.Count; i++)
                 {
                     bool mine = entrants[i].userNo == session.User.UserNo;
-                    string name = mine ? session.User.Nickname : entrants[i].name;
+                    byte[] name = System.Text.Encoding.UTF8.GetBytes(mine ? session.User.Nickname : entrants[i].name);
                     (int rebuys, int addOns, int entries) made = mine ? Made(t, session.User) : (0, 0, 0);
                     body.AddRange(BitConverter.GetBytes((ushort)(i + 1)));
                     body.AddRange(BitConverter.GetBytes(entrants[i].userNo));
@@ -154,7 +154,7 @@ namespace StubServer
                     body.Add((byte)made.entries);
                     body.AddRange(BitConverter.GetBytes((ushort)made.rebuys));
                     body.AddRange(BitConverter.GetBytes((ushort)made.addOns));
-                    body.AddRange(System.Text.Encoding.ASCII.GetBytes(name));
+                    body.AddRange(name);
                 }
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_ENTRANTS_INFO_TAG, body);
             };
@@ -220,7 +220,7 @@ namespace StubServer
                 for (int i = 0; i < cleared.Count; i++)
                 {
                     body.AddRange(BitConverter.GetBytes((ushort)(i + 1)));
-                    HS_PK_HEADER.WriteASCIIArray(body, cleared[i].user.Nickname, 33);
+                    JobsA.WriteText(body, cleared[i].user.Nickname, 33);
                     body.Add(cleared[i].p.ClearTime);
                     body.Add(cleared[i].p.Combo);
                     body.AddRange(BitConverter.GetBytes(cleared[i].p.Points));

@@ -253,7 +253,7 @@ namespace StubServer
                 if (user == null)
                     return;
                 ArrayList body = new ArrayList();
-                HS_PK_HEADER.WriteASCIIArray(body, user.Nickname, FPDefineMC.MD_MAX_NICKNAME);
+                JobsA.WriteText(body, user.Nickname, FPDefineMC.MD_MAX_NICKNAME);
                 body.Add((byte)1);
                 body.AddRange(new byte[2]);
                 lock (user)
