@@ -110,14 +110,6 @@ public partial class PlayerHost
         GameObject ui = EngineHost.NewPrefab("GameUI");
         GameUI gameUI = ui.AddComponent<GameUI>();
         EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
-        bet._qbtnBet = Parts<UIQuickBetButton>(bet.gameObject, "QuickBet", 3);
-        bet._qbtnPot = Parts<UIQuickBetButton>(bet.gameObject, "QuickPot", 3);
-        for (int i = 0; i < 3; i++)
-        {
-            bet._qbtnBet[i].gameObject.AddComponent<UIButton>();
-            bet._qbtnPot[i].gameObject.AddComponent<UIButton>();
-        }
-        bet._qbtnLabel = Parts<UILabel>(bet.gameObject, "QuickLabel", 3);
         // The fold, check and call buttons, each calling its handler.
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");
         bet._objCheck = BetButton(bet, "Check", "OnCheckButton");
@@ -138,6 +130,11 @@ public partial class PlayerHost
         drag.onRelease.Add(new EventDelegate(bet, "OnSliderRelease"));
         bet._objPlus = StepButton(bet, "btnPlus");
         bet._objMinus = StepButton(bet, "btnMinus");
+        // Beside the slider its quick buttons, named as the handlers read them, each with its light:
+        // the multiples before the flop (their labels, which the code names) and the pot shares after it.
+        bet._qbtnBet = QuickButtons(bet, "btnBet", "OnSliderBet");
+        bet._qbtnPot = QuickButtons(bet, "btnPot", "OnSliderPot");
+        bet._qbtnLabel = Array.ConvertAll(bet._qbtnBet, q => Part<UILabel>(q.gameObject, "Label"));
         // I'm back, and the menu (its button opens it) with the sit-out reservation button and its label.
         bet._objImBack = BetButton(bet, "ImBack", "OnImBackButton");
         // The wait-list button (the code leaves it as the prefab shows it) with its waiting players' label.
@@ -160,8 +157,12 @@ public partial class PlayerHost
         menu.lblSitOutResv = Part<UILabel>(sitOut.gameObject, "Label");
         menuNode.SetActive(false);
         Part<UIButton>(ui, "Btn_Menu").onClick.Add(new EventDelegate(menu, "ActivePopup"));
+        // The change-table panel, its up and down buttons' sprites named as the prefab shows them.
         ChildPrefabSystem change = Part<ChildPrefabSystem>(ui, "ChangeTable");
-        change.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = Prefab("UI_ChangeTable", typeof(UI_ChangeTable)) });
+        GameObject panel = Prefab("UI_ChangeTable", typeof(UI_ChangeTable));
+        foreach (string sprite in new[] { "_spr_btn_Up", "_spr_btn_Down" })
+            ((UISprite)FieldOf(panel.GetComponent<UI_ChangeTable>(), sprite)).spriteName = "ingame_tableChange_btn_normal";
+        change.listChildPrefabModel.Add(new ChildPrefabSystem.ChildPrefabModel { refPrefab = panel });
         gameUI.obj_ChangeTable = change.gameObject;
         change.gameObject.SetActive(false);
         GameObject camera = Node(screen, "MainCamera");
@@ -200,6 +201,20 @@ public partial class PlayerHost
         UIButton button = Part<UIButton>(__bet._objSlider, __name);
         Pass(button, __bet, "OnSliderStep", button.gameObject);
         return button.gameObject;
+    }
+
+    // The slider's three quick buttons of a kind (name1-3), whose click calls the handler with the button itself.
+    static UIQuickBetButton[] QuickButtons(EventBetButtonController __bet, string __name, string __handler)
+    {
+        UIQuickBetButton[] buttons = new UIQuickBetButton[3];
+        for (int i = 0; i < 3; i++)
+        {
+            UIButton button = Part<UIButton>(__bet._objSlider, __name + (i + 1));
+            Pass(button, __bet, __handler, button.gameObject);
+            buttons[i] = button.gameObject.AddComponent<UIQuickBetButton>();
+            buttons[i]._objActiveBG = Node(button.gameObject, "ActiveBG");
+        }
+        return buttons;
     }
 
     // The hand-history popup: the rows' grid, the row prefab (a player's 4 hole cards and the 5 board

@@ -1,6 +1,6 @@
 // The host's part of MainScene for the tournament jobs (J25, J27-J30): the table screen's tournament parts
 // (the tournament row's toggle group, the Sit & Go row's ticket toggle, the seats' tournament badges, the table's tournament info and add-on buttons, the rebuy/add-on/re-entry choices and OK buttons, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
-// and Sit & Go waiting popups' prefabs), the result popup's groups and buttons, the table's tournament detail's ranking and prize lists, and the ticket list's row with its tournament list button, with blank art.
+// popup's prefab and the Sit & Go waiting popup's with its buttons and card-matching game), the result popup's groups and buttons, the table's tournament detail's ranking and prize lists, and the ticket list's row with its tournament list button, with blank art.
 using System.Reflection;
 using UnityEngine;
 
@@ -10,7 +10,20 @@ public partial class PlayerHost
     {
         GameSceneManager scene = __screens[2].GetComponent<GameSceneManager>();
         SetField(scene, "_refPopupBreakTime", Prefab("PopupBreakTime", typeof(PopupBreakTime), typeof(UIPanel)));
-        SetField(scene, "_refPopupWaitingQuarevan", Prefab("PopupWaitingQuarevan", typeof(PopupWaitingQuarevan), typeof(UIPanel)));
+        // The Sit & Go waiting popup: its center menu's card-matching button, its top menu's back
+        // button and the restart question's (hidden) OK, restart and close buttons; the card-matching
+        // game (shown with the top menu), its card and its tooltip button.
+        GameObject waitingPrefab = Prefab("PopupWaitingQuarevan", typeof(PopupWaitingQuarevan), typeof(UIPanel));
+        SetField(scene, "_refPopupWaitingQuarevan", waitingPrefab);
+        PopupWaitingQuarevan waiting = waitingPrefab.GetComponent<PopupWaitingQuarevan>();
+        waiting._goRestart.SetActive(false);
+        foreach ((GameObject parent, string handler) in new[] { (waiting._goCenterMenu, "onClickCardMatching"), (waiting._goTopMenu, "onClickBackTable"),
+            (waiting._goRestart, "onClickOK"), (waiting._goRestart, "onClickRestart"), (waiting._goRestart, "closeRestartPopup") })
+            Part<UIButton>(parent, "Btn_" + handler).onClick.Add(new EventDelegate(waiting, handler));
+        WaitingQuarevan_MiniGame cards = (WaitingQuarevan_MiniGame)FieldOf(waiting, "miniGame");
+        waiting._goMiniGame = cards.gameObject;
+        SetField(cards, "miniGameCard", Prefab("WaitingQuarevan_MiniGameCard", typeof(WaitingQuarevan_MiniGameCard), typeof(UIWidget)).GetComponent<WaitingQuarevan_MiniGameCard>());
+        Button(cards, "Btn_ToolTip", "OnClick_ToolTip");
 
         // The tournament message: its three child prefabs in the order TournamentGameUI.Start takes
         // them (message, blind-up, situation animation); the message's radio object holds a part per

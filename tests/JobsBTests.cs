@@ -241,10 +241,11 @@ public class JobsBTests
     }
 
     // The player (the big blind, its stack 4,900 after it) is offered a bet of a big blind; it bets
-    // with the slider dragged halfway from there to its stack, rounded to big blinds (100 + 4,800 / 2),
-    // the house calls and the hand is checked down to its result: a pot of 2 x 2,600. In the next
-    // hand, the small blind, it raises by the slider's plus button: the least raise (50 to call and a
-    // big blind) and a big blind more, 250; the pot is 2 x 300.
+    // with the slider dragged halfway, where it stops at the x4 quick amount (400 in all: 300 more);
+    // the house calls. At the flop it bets by the "Pot" quick button (the 800 in the pot), the house
+    // calls and the hand is checked down to its result: a pot of 2 x 1,200. In the next hand, the
+    // small blind, it raises by the slider's plus button: the least raise (50 to call and a big
+    // blind) and a big blind more, 250; the pot is 2 x 300.
     [Fact]
     public void J18_AHoldemHandIsBetAndRaisedByTheSliderAndSettled()
     {
@@ -258,6 +259,7 @@ public class JobsBTests
             Assert.Equal((string)money.ToStringMoney(200L, ingame), (string)bet._lblBetMoney.text);     // the big blind and the bet
             run.Click(bets);
             run.Run(() => false, 2);
+            Assert.Equal(new[] { "x3", "x4", "x6" }, ((object[])bet._qbtnLabel).Select(l => (string)((dynamic)l).text));
             dynamic slider = bet._Slider;
             run.Press(slider);
             slider.value = 0.5f;
@@ -266,10 +268,19 @@ public class JobsBTests
             Assert.True(run.RunUntilServerSaw("packet 4097/280"));
             byte[] select = run.Packets(4097, 280).LastOrDefault();
             Assert.Equal(32u, BitConverter.ToUInt32(select, 10));
-            Assert.Equal(2500L, BitConverter.ToInt64(select, 14));
+            Assert.Equal(300L, BitConverter.ToInt64(select, 14));
+            Assert.True(run.Run(() => (bool)bets.activeSelf, 300));
+            run.Click(bets);
+            run.Run(() => false, 2);
+            run.Click(bet._qbtnPot[2]);
+            run.Click(bet._objConfirm);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 4097/280") == 2, 100));
+            select = run.Packets(4097, 280).LastOrDefault();
+            Assert.Equal(32u, BitConverter.ToUInt32(select, 10));
+            Assert.Equal(800L, BitConverter.ToInt64(select, 14));
             PlayUntilHandEnd(run, bet, 1, false);
             dynamic hand = LastHand(run);
-            Assert.Equal(5200L, (long)hand.lTotalPot);
+            Assert.Equal(2400L, (long)hand.lTotalPot);
             Assert.DoesNotContain((byte)0, (byte[])hand.bArrBCard);
             Assert.NotEqual("NONE", hand.arrHistoryUserInfo[3].board1.eResult.ToString());
 
@@ -337,6 +348,15 @@ public class JobsBTests
             Assert.True(run.Run(() => run.ServerSawCount("packet 4097/258") == 2, 100));
             Assert.False((bool)run.Static("PopupManager", "Instance").isEvtSitout);
             PlayUntilHandEnd(run, bet, 3, true);
+            // Still seated: the exit closes the seat and the table chips go back to the account, less
+            // the blinds lost (100, 50, 100, and the next hand's small blind, 50).
+            run.Click(run.Find("GameSceneManager").gameUI.btn_Exit);
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
+            run.Click(popup.goButtons[0]);
+            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+            Assert.True(run.ServerSaw("packet 1/3"));
+            Assert.Equal(1000000L - 300L, (long)run.Server.FindAccount("player1").Money);
         }
     }
 

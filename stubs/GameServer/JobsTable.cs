@@ -179,10 +179,10 @@ namespace StubServer
         }
 
         /// <summary>
-        /// A tournament's table (numbered as the tournament): each seat but the last taken by a house
-        /// player, all with the same starting chips.
+        /// A tournament's table (numbered as the tournament): that many seats (the first) taken by
+        /// house players, all with the same starting chips.
         /// </summary>
-        public static Table Tournament(GameServerHost __host, int __no, int __seats, long __chips, long __seed)
+        public static Table Tournament(GameServerHost __host, int __no, int __seats, int __houses, long __chips, long __seed)
         {
             lock (Tables)
             {
@@ -191,16 +191,45 @@ namespace StubServer
                 {
                     Tables[(__host, __no)] = table = new Table(__no, false, __seed, __seats);
                     table._startChips = __chips;
-                    for (sbyte i = 0; i < __seats - 1; i++)
-                        table._seat[i] = new Seat { No = i, UserNo = HouseUserNo - i, Name = "house" + i, Chips = __chips, User = new Account() };
+                    table._seat[0] = null;
+                    for (int i = 0; i < __houses; i++)
+                        table.House();
                 }
                 return table;
             }
         }
 
+        // A house player at the first free seat, with the starting chips: the seat, null when none is free.
+        Seat House()
+        {
+            sbyte free = (sbyte)Array.IndexOf(_seat, null);
+            return free < 0 ? null : _seat[free] = new Seat { No = free, UserNo = HouseUserNo - free, Name = "house" + free, Chips = _startChips, User = new Account() };
+        }
+
+        /// <summary>
+        /// A house player sits down at the tournament's table (MPSC_SeatDown2 to the table, the
+        /// client counts the seats by it); the first hand starts when the table is full. False when
+        /// no seat was free.
+        /// </summary>
+        public bool SeatHouse()
+        {
+            lock (this)
+            {
+                Seat s = House();
+                if (s == null)
+                    return false;
+                ArrayList down = new ArrayList { (byte)s.No };
+                WriteSeatData(down, s);
+                Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_SEAT_DOWN2_TAG, down);
+                Resume();
+                return true;
+            }
+        }
+
         /// <summary>
         /// A tournament player comes to the table: seated in the free seat with the starting chips,
-        /// shown the table, told the tournament's state (__seated), then the first hand starts.
+        /// shown the table, told the tournament's state (__seated), then the first hand starts once
+        /// every seat is taken.
         /// </summary>
         public void Enter(LobbySession __session, Action __seated)
         {
@@ -211,8 +240,7 @@ namespace StubServer
                     _seat[free] = new Seat { No = free, Session = __session, User = __session.User, UserNo = __session.User.UserNo, Name = __session.User.Id, Chips = _startChips };
                 Join(__session);
                 __seated();
-                if (_turn < 0 && !_waitEnd)
-                    StartHand();
+                Resume();
             }
         }
 
@@ -501,12 +529,14 @@ namespace StubServer
             __session.Send(__hWord, __lWord, body);
         }
 
-        // The seat's chips go back to the account; a player in a hand folds first.
+        // The seat's chips go back to the account (a tournament's chips are not the account's); a
+        // player in a hand folds first.
         void Stand(Seat __s)
         {
             if (__s.InHand && !__s.Folded && _turn >= 0)
                 Apply(__s, FPDefine.MD_BTN_FOLD, 0, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_CLOSE_REQUEST);
-            Pay(__s.User, __s.Chips);
+            if (_startChips == 0)
+                Pay(__s.User, __s.Chips);
             __s.Chips = 0;
             // What it bet this round stays in the pot.
             _pot += __s.RoundBet;
@@ -549,7 +579,9 @@ namespace StubServer
         /// <summary>
         /// MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat): told back to the
         /// table with the seat; type 2 (sit out next hand) keeps the seat out of the hands until it
-        /// is unticked (I'm back), when a hand starts if none is running; the seat's state follows.
+        /// is unticked (I'm back), when a hand starts if none is running; the seat's state follows,
+        /// with the reserve bit of a seat kept (GameSceneManager.OnResSeatInfo reads a state without
+        /// it as the player's seat gone).
         /// </summary>
         public void OnCheckOption(LobbySession __session, byte __type, byte __check)
         {
@@ -562,7 +594,7 @@ namespace StubServer
                 if (__type != (byte)MPBT_HO_CheckOptionInfo.Type.eCI_SITOUTNEXTHAND)
                     return;
                 s.SitOut = __check != 0;
-                SeatInfo(s.No, State(s));
+                SeatInfo(s.No, State(s) | FPDefine.MD_ST_PLAY_RESERVE);
                 if (!s.SitOut && _turn < 0 && !_waitEnd)
                     StartHand();
             }
@@ -704,13 +736,32 @@ namespace StubServer
             _actionId++;
             Seat s = _seat[__seat];
             long toCall = Math.Min(_curBet - s.RoundBet, s.Chips);
+            // The least bet (a big blind) or raise (the call and a big blind); a stack that it takes
+            // whole is offered the all-in instead.
+            long least = toCall + BBlind;
             uint flags = FPDefine.MD_BTN_FOLD;
             if (toCall == 0)
-                flags |= FPDefine.MD_BTN_CHECK | FPDefine.MD_BTN_BET;
+                flags |= FPDefine.MD_BTN_CHECK;
             else if (toCall >= s.Chips)
                 flags |= FPDefine.MD_BTN_ALLIN_CALL;
             else
-                flags |= FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_RAISE;
+                flags |= FPDefine.MD_BTN_CALL;
+            if (toCall < s.Chips)
+                flags |= s.Chips <= least ? FPDefine.MD_BTN_ALLIN_RAISE : toCall == 0 ? FPDefine.MD_BTN_BET : FPDefine.MD_BTN_RAISE;
+            // The quick amounts (low, middle, high) as the buttons name them: before the flop
+            // multiples of the table's bet (Hold'em x3, x4, x6; Omaha x2, x3 and the pot), after it
+            // half, two thirds and the whole pot (with the call: pot-limit sizes); each offered
+            // where it is a bet or raise the stack can make.
+            long pot = _pot + Seated.Sum(o => o.RoundBet) + toCall;
+            long bet = Math.Max(_curBet, BBlind);
+            bool first = _state == (uint)FPDefineTableState.HO_STATE_BET_FIRST;
+            long[] quick = first ? (Omaha ? new[] { 2 * bet - s.RoundBet, 3 * bet - s.RoundBet, toCall + pot } : new[] { 3 * bet - s.RoundBet, 4 * bet - s.RoundBet, 6 * bet - s.RoundBet })
+                : new[] { toCall + pot / 2, toCall + pot * 2 / 3, toCall + pot };
+            uint[] quickFlags = first ? new[] { FPDefine.MD_BTN_2MULTIPLE, FPDefine.MD_BTN_4MULTIPLE, FPDefine.MD_BTN_6MULTIPLE }
+                : new[] { FPDefine.MD_BTN_HALF_BETPOT, FPDefine.MD_BTN_TWOTHIRDS_BETPOT, FPDefine.MD_BTN_BETPOT };
+            for (int q = 0; q < 3; q++)
+                if ((flags & (FPDefine.MD_BTN_BET | FPDefine.MD_BTN_RAISE)) != 0 && quick[q] >= least && quick[q] <= s.Chips)
+                    flags |= quickFlags[q];
             if (s.Session == null)
             {
                 Apply(s, toCall == 0 ? FPDefine.MD_BTN_CHECK : flags & (FPDefine.MD_BTN_CALL | FPDefine.MD_BTN_ALLIN_CALL), toCall, 0);
@@ -723,11 +774,10 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes(s.Chips + s.RoundBet));
             // The bet: what is left to call, or when nothing is, the least bet (a big blind).
             body.AddRange(BitConverter.GetBytes(toCall > 0 ? toCall : Math.Min(BBlind, s.Chips)));
-            body.AddRange(BitConverter.GetBytes(Math.Min(toCall + BBlind, s.Chips)));
+            body.AddRange(BitConverter.GetBytes(Math.Min(least, s.Chips)));
             body.AddRange(BitConverter.GetBytes(s.Chips));
-            body.AddRange(BitConverter.GetBytes(_pot));
-            body.AddRange(BitConverter.GetBytes(_pot / 2));
-            body.AddRange(BitConverter.GetBytes(_pot / 3));
+            for (int q = 2; q >= 0; q--)
+                body.AddRange(BitConverter.GetBytes(quick[q]));
             body.AddRange(BitConverter.GetBytes(_actionId));
             // The turn's time to every seat (3/66), the request, then the time bank left to the seat
             // (3/128, its button enabled) and to every seat (3/130, the bank taken when the turn's time runs out).
@@ -1001,11 +1051,11 @@ namespace StubServer
             Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_END_REQ_TAG, new ArrayList());
         }
 
-        /// <summary>Deals the next hand after a pause (a tournament's break), unless one is running.</summary>
+        /// <summary>Deals the next hand after a pause (a tournament's break), unless one is running or (a tournament's first) a seat is free.</summary>
         public void Resume()
         {
             lock (this)
-                if (_turn < 0 && !_waitEnd)
+                if (_turn < 0 && !_waitEnd && (_startChips == 0 || Array.IndexOf(_seat, null) < 0))
                     StartHand();
         }
 

@@ -55,6 +55,8 @@ namespace StubServer
             public int ReEntries;
             public readonly Dictionary<Account, int> ReEntered = new Dictionary<Account, int>();
             public readonly HashSet<Account> Out = new HashSet<Account>();
+            // A Sit & Go's clock that seats its house players (HouseEvery).
+            public System.Threading.Timer Seating;
             // Each player's connection to the table (its seat's).
             public readonly Dictionary<Account, LobbySession> Connections = new Dictionary<Account, LobbySession>();
             public readonly List<Account> Players = new List<Account>();
@@ -70,6 +72,8 @@ namespace StubServer
         internal const long StartChips = 1000;
         const long SmallBlind = 500;
         const ushort LevelSeconds = 60;
+        // A Sit & Go's table fills as its house players sit down, one every two seconds.
+        static readonly TimeSpan HouseEvery = TimeSpan.FromSeconds(2);
         static readonly Dictionary<int, int[]> Splits = new Dictionary<int, int[]> { { 3, new[] { 100 } }, { 5, new[] { 70, 30 } }, { 9, new[] { 50, 30, 20 } } };
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -264,13 +268,14 @@ namespace StubServer
         /// <summary>
         /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
         /// table (a player who re-entered leaves the seat of its former connection first), then the
-        /// tournament option (0x3065/0x201: running, seconds to the next level, one level, the
-        /// rebuy's and the add-on's money and chips, the re-entries made), the level (35/116) and the
-        /// standing (36/161); then the first hand starts.
+        /// tournament option (0x3065/0x201: running, seconds to the next level (a Sit & Go's: its
+        /// option number), one level, the rebuy's and the add-on's money and chips, the re-entries
+        /// made), the level (35/116) and the standing (36/161); a Sit & Go's house players then sit
+        /// down one by one; the first hand starts when the table is full.
         /// </summary>
         internal static void Sit(LobbySession __session, Tournament __t)
         {
-            Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, StartChips, SmallBlind);
+            Table table = Table.Tournament(__session.Host, __t.No, __t.Seats, __t.OptionNo != 0 ? 0 : __t.Seats - 1, StartChips, SmallBlind);
             Account user = __session.User;
             LobbySession former;
             lock (__t)
@@ -298,10 +303,11 @@ namespace StubServer
             };
             table.Enter(__session, () =>
             {
-                // A Sit & Go's option gives its register money (in thousands) as the rebuy money.
+                // A Sit & Go's option gives its option number in the level's time (HoldemGame keeps it
+                // for the result's "again") and its register money (in thousands) as the rebuy money.
                 ArrayList option = new ArrayList();
                 option.Add((byte)0);
-                option.AddRange(BitConverter.GetBytes((uint)LevelSeconds));
+                option.AddRange(BitConverter.GetBytes((uint)(__t.OptionNo != 0 ? __t.OptionNo : LevelSeconds)));
                 option.Add((byte)1);
                 option.AddRange(BitConverter.GetBytes((uint)(__t.Money / 1000)));
                 option.AddRange(BitConverter.GetBytes((uint)(__t.Rebuys > 0 ? StartChips : 0)));   // lRebuyChips
@@ -319,6 +325,14 @@ namespace StubServer
                 __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_LEVEL_INFO_TAG, level);
                 SendSemiInfo(__session, __t, table.Stacks(__session));
             });
+            // A Sit & Go's house players come one at a time, until the table is full.
+            if (__t.OptionNo != 0)
+                lock (__t)
+                    __t.Seating ??= new System.Threading.Timer(o =>
+                    {
+                        if (!table.SeatHouse())
+                            __t.Seating.Dispose();
+                    }, null, HouseEvery, HouseEvery);
         }
 
         // MPSC_SemiInfo (36/161): players left, entrants (every seat), the player's rank by chips, no break.

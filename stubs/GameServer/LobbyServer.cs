@@ -98,6 +98,8 @@ namespace StubServer
             if (User != null && User.Session == this)
                 User.Session = null;
             _client.Close();
+            // A game connection closed without MPBT_ConnectClose leaves its table as that close does (its seat stands).
+            GameServerHost.LobbyAnswers[(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG)](this, new byte[HS_PK_HEADER.header_length]);
         }
 
         void Handle(byte[] __pk)
@@ -308,6 +310,8 @@ namespace StubServer
             byte[] bytes = (byte[])plain.ToArray(typeof(byte));
             lock (_send)
             {
+                if (!_client.Connected)
+                    return;     // closed: its table takes it off (Run)
                 if (!_send.ScramblePacket(bytes, (uint)bytes.Length))
                 {
                     _host.Write("[lobby] packet too long: " + __hWord + "/" + __lWord);
