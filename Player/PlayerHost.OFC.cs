@@ -1,6 +1,7 @@
 // The host's part of MainScene for the OFC table (J25): the table screen's OFC prefab (refOFCGameScene) as the
 // code reads it: OFCGame with its UserManager (three OFC seats, their score boards and dealer positions), each
-// seat's sit button and card area (13 board cards, the hand, the row labels) and the OFC buttons, with blank art.
+// seat's sit button and card area (13 board cards, the hand with its sort buttons, the row labels) and the OFC
+// buttons (away, wait list, auto-move, confirm, under, add-on), with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -42,6 +43,11 @@ public partial class PlayerHost
         buttons._arrThrowAwayCard = new OFCCard[4];
         for (int i = 0; i < 4; i++)
             buttons._arrThrowAwayCard[i] = Part<OFCCard>(buttons.gameObject, "ThrowAwayCard" + i);
+        // The away toggle (shown once seated; a change asks to sit out) and the wait-list button with its waiting players' label.
+        buttons._tglAway = Part<UIToggle>(buttons.gameObject, "TglAway");
+        buttons._tglAway.onChange.Add(new EventDelegate(buttons, "OnClickAway"));
+        buttons._objJoinWaitList = Button(buttons, "JoinWaitList", "OnClickJoinWaitList").gameObject;
+        buttons._lblWaitPlayer = Part<UILabel>(buttons._objJoinWaitList, "Label");
         buttons._btnAutoMove = Button(buttons, "BtnAutoMove", "OnAutoMove");
         buttons._btnConfirm = Button(buttons, "BtnConfirm", "OnConfirm");
         buttons._btnUnder = Button(buttons, "BtnUnder", "OnUnder");
@@ -53,8 +59,10 @@ public partial class PlayerHost
         __screens[2].GetComponent<GameSceneManager>().refOFCGameScene = game;
     }
 
-    // A seat's card area: the 13 board places (bottom 0-4, middle 5-9, top 10-12), the hand's grid,
-    // the rows' hand names, their backgrounds and scores; its card events go to the OFC buttons.
+    // A seat's card area: the 13 board places (bottom 0-4, middle 5-9, top 10-12), the hand's grid
+    // (its cards in the order of their names) with the sort buttons (by number, by suit; hidden until
+    // a hand is dealt), the rows' hand names, their backgrounds and scores; its card events go to the
+    // OFC buttons.
     static OFCCardArea CardArea(GameObject __user, GameObject __card, GameObject __buttons)
     {
         OFCCardArea area = Part<OFCCardArea>(__user, "CardArea");
@@ -63,7 +71,12 @@ public partial class PlayerHost
         area._refMoveCard = __card;
         area._objCardEventObject = __buttons;
         area._gridHand = Part<UIGrid>(area.gameObject, "Hand");
+        area._gridHand.sorting = UIGrid.Sorting.Alphabetic;
         area._trHand = area._gridHand.transform;
+        area._objSortNum = Button(area, "SortNumber", "OnClickSortNumber").gameObject;
+        area._objSortPattern = Button(area, "SortPattern", "OnClickSortPattern").gameObject;
+        area._objSortNum.SetActive(false);
+        area._objSortPattern.SetActive(false);
         area._lblHandHi = Parts<UILabel>(area.gameObject, "HandHi", 3);
         area._sprHandHiBG = Parts<UISprite>(area.gameObject, "HandHiBG", 3);
         area._lblScore = Parts<UILabel>(area.gameObject, "Score", 3);

@@ -218,7 +218,8 @@ public class JobsCTests
     // lists what a ticket pays for. With an OFC ticket (20000) given, its row's tournament list shows
     // the OFC tournament; its join and the confirm register by the ticket (spent), and the start
     // notice (kind 106) connects the player to the tournament's OFC table (9003), seated against the
-    // house. The player places each turn's cards with the auto-move and confirm buttons, the
+    // house. The player asks to sit out by the away toggle and sorts the dealt five by the hand's
+    // sort buttons; it places each turn's cards with the auto-move and confirm buttons, the
     // stand-in scores the thirteen-card boards row by row, and the table closes: a first place
     // (not behind the house) wins the prize (50000), and the client is back in the lobby.
     [Fact]
@@ -247,6 +248,23 @@ public class JobsCTests
             dynamic game = null;
             Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game.bMySeat == 1, 100));
             dynamic buttons = game._ButtonController;
+            // The away toggle asks to sit out (4102/258); the table's answer shows the away panel.
+            Assert.True(run.Run(() => (bool)buttons._tglAway.gameObject.activeInHierarchy, 100));
+            run.Run(() => false, 2);
+            run.Click(buttons._tglAway);
+            Assert.True(run.RunUntilServerSaw("packet 4102/258", 60));
+            Assert.Equal(new byte[] { 2, 1 }, run.Packets(4102, 258).LastOrDefault().Skip(10).Take(2).ToArray());
+            Assert.True(run.Run(() => (bool)buttons._tpAway.gameObject.activeSelf, 60));
+            // The dealt five sorted by number (aces first, then down), then by suit, by the hand's sort buttons.
+            dynamic area = game._UserManager._arrUserData[1]._CardArea;
+            Func<int, int[]> hand = by => ((System.Collections.IEnumerable)area._gridHand.GetChildList()).Cast<dynamic>()
+                .Select(t => (int)t.GetComponent(run.Type("OFCCard"))._bCardNum).Select(c => by == 0 ? ((c - 1) % 13 == 0 ? 13 : (c - 1) % 13) : (c - 1) / 13).ToArray();
+            Assert.True(run.Run(() => (bool)area._objSortNum.activeSelf && hand(0).Length == 5, 200));
+            run.Click(area._objSortNum);
+            Assert.Equal(hand(0).OrderByDescending(n => n), hand(0));
+            Assert.True((bool)area._objSortPattern.activeSelf);
+            run.Click(area._objSortPattern);
+            Assert.Equal(hand(1).OrderByDescending(n => n), hand(1));
             for (int turn = 1; turn <= 5; turn++)
             {
                 Assert.True(run.Run(() => buttons._btnAutoMove.gameObject.activeSelf, 200), "turn " + turn);
@@ -322,6 +340,43 @@ public class JobsCTests
             int tournamentNo = BitConverter.ToInt32(pk, 18);
             Assert.Equal(new[] { tournamentNo }, ((System.Collections.Generic.List<int>)account.Registrations).ToArray());
             Assert.Equal(tournamentNo, (int)run.Find("LobbyManager").iTournaRoomNo);
+
+            // At the table the waiting popup counts the seats as the house players sit down; meanwhile
+            // its card-matching game (its button, then its start) is played: a pair turned up stays
+            // matched, two other cards turn back. It closes when the last seat fills and the hand starts.
+            dynamic waiting = null;
+            Assert.True(run.Run(() => (waiting = run.Find("PopupWaitingQuarevan")) != null, 600));
+            dynamic count = run.Find("UI_SitAndGo")._SitAndGoMessage._lblUserCnt;
+            System.Collections.Generic.HashSet<string> counts = new System.Collections.Generic.HashSet<string>();
+            Func<bool> counting = () => { counts.Add((string)count.text); return false; };
+            run.Run(counting, 3);
+            run.Click(waiting._goCenterMenu.transform.Find("Btn_onClickCardMatching"));
+            dynamic game = ProgramRun.Field(waiting, "miniGame");
+            Assert.True((bool)game.gameObject.activeInHierarchy);
+            run.Run(counting, 2);
+            run.Click(ProgramRun.Field(game, "btnRemainTime"));
+            System.Collections.Generic.List<dynamic> cards = ((System.Collections.IEnumerable)ProgramRun.Field(game, "cardList")).Cast<dynamic>().ToList();
+            Type listener = run.EngineType("GameObject").Assembly.GetType("UIEventListener");
+            Assert.True(run.Run(() => counting() || cards[17].objCard.GetComponent(listener).onClick != null, 300));
+            dynamic first = cards[0];
+            dynamic pair = cards.Skip(1).First(c => (string)c.sprFrontName == (string)first.sprFrontName);
+            run.Click(first.objCard);
+            run.Click(pair.objCard);
+            dynamic other = cards.First(c => !(bool)c.onHit);
+            dynamic miss = cards.First(c => !(bool)c.onHit && (string)c.sprFrontName != (string)other.sprFrontName);
+            run.Run(counting, 5);
+            run.Click(other.objCard);
+            run.Click(miss.objCard);
+            Type sprite = listener.Assembly.GetType("UISprite");
+            Assert.True(run.Run(() => counting() || (string)other.objCard.GetComponent(sprite).spriteName == (string)other.sprFrontName, 30));
+            Assert.True(run.Run(() => counting() || (string)other.objCard.GetComponent(sprite).spriteName == "card_back_009", 60));
+            Assert.True((bool)first.onHit && (bool)pair.onHit);
+            Assert.False((bool)other.onHit || (bool)miss.onHit);
+            Assert.True((bool)waiting.gameObject.activeSelf);
+            Assert.True(run.Run(() => counting() || !(bool)waiting.gameObject.activeSelf, 600));
+            Assert.Equal("5/5", (string)count.text);
+            Assert.Equal(new[] { "1/5", "2/5", "3/5", "4/5" }, counts.Where(c => c != "" && c != "5/5").OrderBy(c => c));
+            Assert.True(run.Run(() => (bool)run.Find("EventBetButtonController")._objFold.activeSelf, 300));
         }
     }
 
@@ -502,8 +557,10 @@ public class JobsCTests
     }
 
     // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
-    // option and level (blinds 500/1000 on 1000 chips), hands are dealt until the player is out or
-    // alone, and the result popup shows the rank the server paid (70/30 of 15000).
+    // option and level (blinds 500/1000 on 1000 chips), its house players sit down, hands are dealt
+    // (the player folds) until the player is out or alone, and the result popup shows the rank the
+    // server paid (all of 15000 to the winner). Its "again" button leaves the table (its chips are the
+    // tournament's, not the account's) and registers for the same option (5500 paid): seated anew.
     [Fact]
     public void J29_SitAndGoIsPlayedToItsResult()
     {
@@ -515,15 +572,21 @@ public class JobsCTests
             run.Run(() => false, 5);
             run.Click(ProgramRun.Field(SitAndGoRow(run, 3), "_btnEnter"));
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("TournamentResultPopup")) != null, 1500));
+            dynamic popup = FoldUntil(run, "TournamentResultPopup", 1500);
+            Assert.NotNull(popup);
             dynamic account = run.Server.FindAccount("player1");
             Assert.Empty(account.Registrations);
             int rank = (int)ProgramRun.Field(popup, "_iRank");
-            Assert.Equal(rank == 1 ? 1009500L : 994500L, (long)account.Money);   // 5500 paid, 15000 to the winner
+            long paid = rank == 1 ? 1009500L : 994500L;                  // 5500 paid, 15000 to the winner
+            Assert.Equal(paid, (long)account.Money);
             Assert.Equal(rank.ToString(), (string)((dynamic)ProgramRun.Field(popup, "_subGroup"))._lblRank.text);
-            run.Click(popup.transform.Find("Btn_OK"));                   // the popup's OK: leave the table
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
+            run.Run(() => false, 5);
+            run.Click(((dynamic)ProgramRun.Field(popup, "_subGroup"))._goBtnAgain);
+            Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
+            Assert.Equal(3, BitConverter.ToUInt16(run.Packets(33280, 33285).LastOrDefault(), 10));
+            Assert.Equal(paid - 5500L, (long)account.Money);
+            Assert.Single(account.Registrations);
+            Assert.Equal("HoldemGame", run.OpenScene);
         }
     }
 

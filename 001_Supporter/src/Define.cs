@@ -362,7 +362,7 @@ public class Define
 
 	public enum eOPTION_EVT_TYPE
 	{
-		EVT_TYPE_SITOUT = 1,
+		EVT_TYPE_SITOUT = 2,
 	}
 
 	public static class eNextHandState

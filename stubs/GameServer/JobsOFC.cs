@@ -114,6 +114,14 @@ namespace StubServer
             On(FPPacketOFC.MPCS_OFC_MOVECARD_REQ_TAG, (t, s, pk) => t.OnMoveCard(s, BitConverter.ToUInt32(pk, at), pk.Skip(at + 5).Take(FPDefineOFC.OFC_MAX_HCARD).ToArray()));
             // MPCS_OFC_MakingHandRes (dwActionId, wRemainTime, DRATATIA_OFCBCard: state, count, 13 cards).
             On(FPPacketOFC.MPCS_OFC_MAKINGHAND_RES_TAG, (t, s, pk) => t.OnMakingHand(s, BitConverter.ToUInt32(pk, at), BitConverter.ToUInt16(pk, at + 4), pk.Skip(at + 8).Take(FPDefineOFC.OFC_MAX_BCARD).ToArray()));
+            // MPBT_OFC_CheckOptionInfo (bType, bCheck, cSeat; the away toggle's sit-out, type 2):
+            // told back to the table with the seat. The round plays on (a table deals one round).
+            On(FPPacketOFC.MPBT_OFC_CHECKOPTION_INFO_TAG, (t, s, pk) =>
+            {
+                Seat seat = t.SeatOf(s);
+                if (seat != null)
+                    t.Broadcast(FPPacketOFC.MPBT_OFC_CHECKOPTION_INFO_TAG, new ArrayList { pk[at], pk[at + 1], (byte)seat.No });
+            });
         }
 
         static void On(int __lWord, Action<OfcTable, LobbySession, byte[]> __answer)

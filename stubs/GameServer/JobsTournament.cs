@@ -72,8 +72,8 @@ namespace StubServer
         internal const long StartChips = 1000;
         const long SmallBlind = 500;
         const ushort LevelSeconds = 60;
-        // A Sit & Go's table fills as its house players sit down, one every two seconds.
-        static readonly TimeSpan HouseEvery = TimeSpan.FromSeconds(2);
+        // A Sit & Go's table fills as its house players sit down, one every three seconds.
+        static readonly TimeSpan HouseEvery = TimeSpan.FromSeconds(3);
         static readonly Dictionary<int, int[]> Splits = new Dictionary<int, int[]> { { 3, new[] { 100 } }, { 5, new[] { 70, 30 } }, { 9, new[] { 50, 30, 20 } } };
 
         [System.Runtime.CompilerServices.ModuleInitializer]

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIGrid: Reposition lays the active children out in cells (cellWidth x cellHeight, maxPerLine to a line).
+// Stand-in for NGUI's UIGrid: Reposition lays the active children out in cells (cellWidth x cellHeight, maxPerLine to a line), sorted by name if asked.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,7 +10,14 @@ public class UIGrid : UIWidgetContainer
 		Vertical,
 	}
 
+	public enum Sorting
+	{
+		None,
+		Alphabetic,
+	}
+
 	public Arrangement arrangement = Arrangement.Horizontal;
+	public Sorting sorting = Sorting.None;
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -33,7 +40,7 @@ public class UIGrid : UIWidgetContainer
 		if (mReposition) Reposition();
 	}
 
-	// The active children, in hierarchy order.
+	// The active children, in hierarchy order (or by their names).
 	public List<Transform> GetChildList()
 	{
 		List<Transform> list = new List<Transform>();
@@ -42,6 +49,7 @@ public class UIGrid : UIWidgetContainer
 			Transform t = transform.GetChild(i);
 			if (t.gameObject.activeSelf) list.Add(t);
 		}
+		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		return list;
 	}
 
