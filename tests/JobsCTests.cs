@@ -618,7 +618,7 @@ public class JobsCTests
     }
 
     // The first row a list of the lobby's main view shows (null until it does).
-    static dynamic Row(ProgramRun run, string list, string script)
+    internal static dynamic Row(ProgramRun run, string list, string script)
     {
         foreach (dynamic item in Rows(run, list, script))
             return item;

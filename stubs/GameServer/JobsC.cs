@@ -73,7 +73,7 @@ namespace StubServer
 
         // MS_T_TourInfo of the scheduled tournament as this account sees it: number, start, its
         // buy-in (chips or a ticket of it) and fee, a guarantee, its double buy-in, registering,
-        // whether the account joined, Hold'em, the chip lobby.
+        // whether the account joined (or is out of it with a re-entry left), Hold'em, the chip lobby.
         static void WriteTourInfo(ArrayList __body, Account __user)
         {
             __body.AddRange(BitConverter.GetBytes(TournamentNo));
@@ -88,7 +88,7 @@ namespace StubServer
             {
                 __body.AddRange(BitConverter.GetBytes((ushort)Scheduled.Players.Count));   // wTotalEntrantCnt
                 __body.Add((byte)(Started ? FPDefineMC.MD_CTS_PLAY : FPDefineMC.MD_CTS_REGISTRATION));   // bCurrentState
-                __body.Add((byte)(Scheduled.Players.Contains(__user) ? 1 : 0));            // bParticipated
+                __body.Add((byte)(Scheduled.Players.Contains(__user) ? 1 : Scheduled.Out.Contains(__user) ? 2 : 0));   // bParticipated: 2 out, a re-entry left
             }
             __body.Add((byte)0);                                                   // bTournamentType
             __body.Add((byte)TournamentSINo);
@@ -209,7 +209,7 @@ namespace StubServer
             // an unknown option is ER_NO_TMS, one already joined ER_ALREADY_REGISTRATION; by ticket
             // (MD_BT_TICKET) a ticket of the option's register money is spent (ER_NO_TICKET without
             // one), else chips short of money and fee are ER_NO_MONEY. Otherwise a new tournament on
-            // this listener, its other seats taken by house players so that its table is full.
+            // this listener, whose other seats house players take one by one (JobsTournament.Sit).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 ushort optionNo = BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length);
