@@ -175,6 +175,9 @@ public class JobsCTests
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
             Assert.Equal(301, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
+            // The seat kept for the player at the table left unseated went with that table.
+            run.Run(() => false, 10);
+            Assert.Single((object[])run.EngineType("Object").GetMethod("FindObjectsOfType", new[] { typeof(Type) }).Invoke(null, new object[] { run.Type("PlayableUser") }));
         }
     }
 

@@ -465,6 +465,8 @@ public class UserSlot : MonoBehaviour, IUserCommunicationReceiver
         {
             _objPlayer = Instantiate(_ref_Player, Vector3.zero, Quaternion.identity) as GameObject;
             _objPlayer.name = string.Format("User(M)", "");
+            // Under the slot from the start, so that a table left unseated takes it along.
+            _objPlayer.transform.parent = myTrans;
         }
 
         _objPlayer.GetComponent<UserBase>().SetUserActive(false);
