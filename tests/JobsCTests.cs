@@ -457,7 +457,8 @@ public class JobsCTests
     // after the server) sends the registered player its start notice and the client connects to
     // its table. The player folds at each turn. Out of chips in the rebuy period (two hands), the
     // rebuy popup offers the double rebuy: chosen, the account pays two buy-ins for twice the
-    // starting chips. At the period's end the add-on popup opens: refused by the server while the
+    // starting chips; in the next hand, its stack no more than the least bet, it goes all in by the
+    // all-in button. At the period's end the add-on popup opens: refused by the server while the
     // account is short (the table's add-on button stays), then bought from the table's add-on
     // button (10000 for 1500 chips). Out of chips again, the result offers the re-entry: its
     // popup registers again (buy-in and fee) and the player is seated anew; out once more, the
@@ -488,6 +489,18 @@ public class JobsCTests
                 Assert.True(run.Run(() => (long)account.Money == 1000000L - 11000 - 20000, 100));
                 Assert.Equal(2, run.Packets(35, 132).LastOrDefault()[10]);               // ReBuy_Double
                 Assert.Equal(1, (int)ProgramRun.Field(tournament, "Rebought")[account]);
+                // The next hand, with the big blind (1000) posted and 1000 behind, short of more
+                // than the least bet: the all-in button (2000 in all) is offered and sends the stack.
+                dynamic buttons = run.Find("EventBetButtonController");
+                int selects = run.ServerSawCount("packet 4097/280");
+                Assert.True(run.Run(() => (bool)buttons._objFold.activeSelf, 600));
+                Assert.True((bool)buttons._objAllin.activeSelf);
+                Assert.False((bool)buttons._objBet.activeSelf);
+                run.Click(buttons._objAllin);
+                Assert.True(run.Run(() => run.ServerSawCount("packet 4097/280") > selects, 100));
+                byte[] allIn = run.Packets(4097, 280).LastOrDefault();
+                Assert.Equal(0x200u, BitConverter.ToUInt32(allIn, 10));
+                Assert.Equal(1000L, BitConverter.ToInt64(allIn, 14));
 
                 dynamic addOn = FoldUntil(run, "TournamentAddOnPopup", 900);
                 Assert.NotNull(addOn);

@@ -66,48 +66,6 @@ public class JobsTournamentTests
         }
     }
 
-    // J28, the row's re-entry: the stand-in's tournament (made to start 20 s after the server, here
-    // without its rebuy) deals a hand; the player out of chips gets the result with the re-entry,
-    // whose OK leaves for the lobby. There the tournament's row shows the re-entry mark; its press
-    // registers the re-entry (buy-in and fee) and the start notice seats the player anew.
-    [Fact]
-    public void J28_TheRowsReEntryMarkRegistersAPlayerOutOfTheTournament()
-    {
-        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
-        try
-        {
-            using (var run = new ProgramRun())
-            {
-                dynamic row = JobsCTests.OpenTournament(run);
-                object tournament = run.Server.GetType().Assembly.GetType("StubServer.JobsC").GetField("Scheduled", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-                tournament.GetType().GetField("Rebuys").SetValue(tournament, 0);
-                run.Click(ProgramRun.Field(row, "_btn_Register"));
-                dynamic result = null;
-                Assert.True(run.Run(() => (result = run.Find("TournamentResultPopup")) != null, 1500));
-                run.Run(() => false, 5);
-                Assert.True((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeInHierarchy);
-                run.Click(result.transform.Find("Btn_OK"));
-                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
-                dynamic account = run.Server.FindAccount("player1");
-                long money = (long)account.Money;
-                run.Run(() => false, 30);
-                run.Press(run.LobbyTab(3));
-                dynamic mark = null;
-                Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
-                    && (mark = ProgramRun.Field(row, "_objRevenge")).activeInHierarchy, 200));
-                Assert.Equal("REENTRY", row.curStateType.ToString());
-                run.Click(mark);
-                Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
-                Assert.Equal(money - 11000L, (long)account.Money);
-                Assert.Single(account.Registrations);
-            }
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
-        }
-    }
-
     // J30, vouchers: in the gold lobby (the account holds gold), the tournament tab's voucher button's list shows the
     // account's gold vouchers (two of 3000 gold) and none of its tickets.
     [Fact]
@@ -137,9 +95,12 @@ public class JobsTournamentTests
     }
 
     // J28, the table's tournament info: at the scheduled tournament's table (made to start 20 s
-    // after the server), the table's tournament info button opens the detail, which the server
-    // answers from its tournament: its number, buy-in and fee (10000 + 1000), its three seats, the
-    // prize pool (its label and list), and its table's players.
+    // after the server, here without its rebuy), the table's tournament info button opens the
+    // detail, which the server answers from its tournament: its number, buy-in and fee (10000 +
+    // 1000), its three seats, the prize pool (its label and list), and its table's players. The
+    // player out of chips in the first hand gets the result with the re-entry, whose OK leaves for
+    // the lobby; there the tournament's row shows the re-entry mark, whose press registers the
+    // re-entry (buy-in and fee), and the start notice seats the player anew.
     [Fact]
     public void J28_TheTournamentTablesInfoIsTheServersTournament()
     {
@@ -149,6 +110,8 @@ public class JobsTournamentTests
             using (var run = new ProgramRun())
             {
                 dynamic row = JobsCTests.OpenTournament(run);
+                object tournament = run.Server.GetType().Assembly.GetType("StubServer.JobsC").GetField("Scheduled", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                tournament.GetType().GetField("Rebuys").SetValue(tournament, 0);
                 run.Click(ProgramRun.Field(row, "_btn_Register"));
                 Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 1500), "open scene " + run.OpenScene);
                 dynamic game = run.Find("HoldemGame");
@@ -166,6 +129,25 @@ public class JobsTournamentTests
                 // Its players (the view change's answer): the table's three seats, ranked.
                 Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblEntries").text == "3", 30));
                 Assert.Equal(3, (int)((dynamic)ProgramRun.Field(ProgramRun.Field(popup, "_scrViewRanking"), "_scrWrapper")).transform.childCount);
+
+                dynamic result = null;
+                Assert.True(run.Run(() => (result = run.Find("TournamentResultPopup")) != null, 1500));
+                run.Run(() => false, 5);
+                Assert.True((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeInHierarchy);
+                run.Click(result.transform.Find("Btn_OK"));
+                Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
+                dynamic account = run.Server.FindAccount("player1");
+                long money = (long)account.Money;
+                run.Run(() => false, 30);
+                run.Press(run.LobbyTab(3));
+                dynamic mark = null;
+                Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
+                    && (mark = ProgramRun.Field(row, "_objRevenge")).activeInHierarchy, 200));
+                Assert.Equal("REENTRY", row.curStateType.ToString());
+                run.Click(mark);
+                Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
+                Assert.Equal(money - 11000L, (long)account.Money);
+                Assert.Single(account.Registrations);
             }
         }
         finally

@@ -330,8 +330,15 @@ namespace StubServer
                 lock (__t)
                     __t.Seating ??= new System.Threading.Timer(o =>
                     {
-                        if (!table.SeatHouse())
-                            __t.Seating.Dispose();
+                        try
+                        {
+                            if (!table.SeatHouse())
+                                __t.Seating.Dispose();
+                        }
+                        catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                        {
+                            // The player's connection closed while its first hand was dealt.
+                        }
                     }, null, HouseEvery, HouseEvery);
         }
 
