@@ -420,7 +420,7 @@ namespace StubServer
             __body.Add((byte)0);
             __body.Add((byte)1);
             __body.AddRange(BitConverter.GetBytes(0L));
-            HS_PK_HEADER.WriteASCIIArray(__body, __name, 33);
+            JobsA.WriteText(__body, __name, 33);
             __body.Add((byte)0);
             __body.Add((byte)161);
             HS_PK_HEADER.WriteASCIIArray(__body, "US", 3);
