@@ -163,7 +163,7 @@ public partial class PlayerHost
         RadioObjects(pages, left.gameObject, right.gameObject);
         pages.gameObject.SetActive(true);
         foreach (string tab in new[] { "OnClickTabGameSupport", "OnClickTabAccount" })
-            Part<UIButton>(__popup.gameObject, "Btn_" + tab.Substring(10)).onClick.Add(new EventDelegate(__popup, tab));
+            Button(__popup, "Btn_" + tab.Substring(10), tab);
         ((UIButton)FieldOf(left, "_btnTutorial")).onClick.Add(new EventDelegate(left, "OnClick_Tutorail"));
         ((UIButton)FieldOf(left, "_btnFunctionExplain")).onClick.Add(new EventDelegate(left, "OnClick_FunctionExplain"));
         foreach (string link in new[] { "OnClickCustomerService", "OnClickPrivacyPolicy", "OnClickTermsOfService", "OnClickOfficialCafe", "OnClickRandomDealing" })

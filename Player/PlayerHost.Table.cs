@@ -89,7 +89,7 @@ public partial class PlayerHost
         SetField(chat, "_ro", radio);
         // The bottom buttons, named by their tab's index, switch the tabs.
         for (int i = 0; i < tabs.Length; i++)
-            Part<UIButton>(community, i.ToString()).onClick.Add(new EventDelegate(chat, "OnClick_BottomButton"));
+            Button(chat, i.ToString(), "OnClick_BottomButton");
         // The first tab's emoticons, named by their number in the game's emoticon messages.
         for (int i = 0; i < 16; i++)
             Part<UIEventTrigger>(grids[0].gameObject, i.ToString()).onClick.Add(new EventDelegate(chat, "OnEmoticonIconClick"));
@@ -100,7 +100,7 @@ public partial class PlayerHost
         phrase.GetComponent<CommunityBubble>().lblCommunityMSG = Part<UILabel>(phrase, "Label");
         chat.ref_BtnBubble = phrase.GetComponent<CommunityBubble>();
         chat.grid_CommunityBubble = grids[2];
-        Part<UIButton>(community, "Btn_Send").onClick.Add(new EventDelegate(chat, "OnChatSubmit"));
+        Button(chat, "Btn_Send", "OnChatSubmit");
         SetField(scene, "_refCommunityPopupGlobal", community);
         scene.getCommunityPopup = null;     // made from the prefab when first opened
         SetField(scene, "_refCommunityPopupKorea", community);

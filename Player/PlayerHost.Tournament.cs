@@ -1,6 +1,10 @@
 // The host's part of MainScene for the tournament jobs (J25, J27-J30): the table screen's tournament parts
-// (the tournament row's toggle group and re-entry mark, the Sit & Go row's ticket toggle, the seats' tournament badges, the table's tournament info and add-on buttons, the rebuy/add-on/re-entry choices and OK buttons, the Sit & Go header with its prize list, the tournament message with its child prefabs, the break
-// popup's prefab and the Sit & Go waiting popup's with its buttons and card-matching game), the result popup's groups and buttons, the table's tournament detail's ranking and prize lists, and the ticket list's row with its tournament list button, with blank art.
+// (the tournament row's toggle group and re-entry mark, the Sit & Go row's ticket toggle, the seats'
+// tournament badges, the table's tournament info and add-on buttons, the rebuy/add-on/re-entry choices and
+// OK buttons, the Sit & Go header with its prize list, the tournament message with its child prefabs, the
+// break popup's prefab and the Sit & Go waiting popup's with its buttons and card-matching game), the
+// result popup's groups and buttons, the table's tournament detail's ranking and prize lists, and the
+// ticket list's row with its tournament list button, with blank art.
 using System.Reflection;
 using UnityEngine;
 

@@ -176,7 +176,7 @@ public class JobsATests
             OpenLoginPopup(run);
             foreach (int button in new[] { 1, 0 })
             {
-                BackKey(run);
+                run.BackKey();
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = LastPopup(run)) != null, 30));
                 Assert.Equal(run.Text("STRING_LOGIN_POPUP_OFF_MAG"), (string)box.lblMessage.text);
@@ -691,9 +691,7 @@ public class JobsATests
     // The lobby's options (the sub-menu's option button), account tab (its tab button).
     static dynamic OpenAccountTab(ProgramRun run)
     {
-        dynamic menu = run.Find("SubMenu");
-        run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
-        run.Press(ProgramRun.Field(menu, "_btnOption"));
+        run.PressSubMenu("_btnOption");
         dynamic options = null;
         Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null, 30));
         run.Run(() => false, 2);
@@ -712,11 +710,6 @@ public class JobsATests
         return login;
     }
 
-    internal static void BackKey(ProgramRun run)
-    {
-        run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
-    }
-
     // Closes the open popups as a user does, every few frames until done holds: a message box by its OK
     // button, another popup by the back key (which closes the topmost).
     static bool CloseUntil(ProgramRun run, Func<bool> done, int maxFrames)
@@ -730,7 +723,7 @@ public class JobsATests
             if (box != null)
                 run.Click(box.goButtons[0]);
             else if (frame % 10 == 0 && run.Find("PopupBase") != null)
-                BackKey(run);
+                run.BackKey();
             return false;
         }, maxFrames);
     }
@@ -785,15 +778,7 @@ public class JobsATests
     }
 
     // The last LMCS_LoginReq4 (20481/3): szID 51 bytes, then szPW 16 at body offset 51.
-    static string LoginPacketId(ProgramRun run) { return Ascii(run.Packets(20481, 3).Last(), 10, 51); }
-
-    static string Ascii(byte[] b, int at, int len)
-    {
-        int end = at;
-        while (end < at + len && b[end] != 0)
-            end++;
-        return System.Text.Encoding.ASCII.GetString(b, at, end - at);
-    }
+    static string LoginPacketId(ProgramRun run) { return ProgramRun.Ascii(run.Packets(20481, 3).Last(), 10, 51); }
 
     static void WithAccounts(string accounts, Action body) { WithSettings(body, "STUB_ACCOUNTS", accounts); }
 

@@ -14,11 +14,6 @@ public class JobsBTests
         return helper.GetType().GetMethod("Find").MakeGenericMethod(run.Type(typeName)).Invoke(helper, null);
     }
 
-    static string Ascii(byte[] pk, int at, int length)
-    {
-        return Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
-    }
-
     // Enters the lobby and joins the option's table by its row's play button.
     static void JoinTable(ProgramRun run, int optionNo, string scene)
     {
@@ -120,7 +115,7 @@ public class JobsBTests
             byte[] connect = run.Packets(17, 1).LastOrDefault();
             Assert.Equal(1, BitConverter.ToUInt16(connect, 10));
             Assert.Equal(101, BitConverter.ToUInt16(connect, 18));
-            Assert.Equal("player1", Ascii(connect, 46, 51));
+            Assert.Equal("player1", ProgramRun.Ascii(connect, 46, 51));
             Assert.Equal(3, connect[130]);
         }
     }
@@ -263,7 +258,7 @@ public class JobsBTests
             dynamic slider = bet._Slider;
             run.Press(slider);
             slider.value = 0.5f;
-            slider.gameObject.SendMessage("OnPress", false);
+            run.Release(slider);
             run.Click(bet._objConfirm);
             Assert.True(run.RunUntilServerSaw("packet 4097/280"));
             byte[] select = run.Packets(4097, 280).LastOrDefault();

@@ -17,17 +17,14 @@ public class JobsCTests
     {
         using (var run = new ProgramRun())
         {
-            run.SaveIdLogin("player1", "secret1");
-            run.Start();
-            run.Server.FindAccount("player1").Gold = 300000L;
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
+            run.StartInLobby(beforeLobby: () => run.Server.FindAccount("player1").Gold = 300000L);
             run.Run(() => false, 60);
             Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
             run.Run(() => false, 60);
             GoldTab(run, 1);
             Assert.True(run.RunUntilServerSaw("packet 20482/8193"));
             run.Run(() => false, 20);
-            Press(run, ProgramRun.Field(GoldController(run, "GoldBottomController").viewBase, "_BtnMakeTable"));
+            Press(run, ProgramRun.Field(run.GoldController("GoldBottomController").viewBase, "_BtnMakeTable"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("MakeRoomPopup")) != null, 10));
             run.Run(() => false, 2);
@@ -63,7 +60,7 @@ public class JobsCTests
             run.Run(() => false, 40);
             GoldTab(run, 1);
             dynamic rows = null;
-            Assert.True(run.Run(() => (rows = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_arrSuperScrollListWrapper")[1].transform).childCount == 1
+            Assert.True(run.Run(() => (rows = ProgramRun.Field(run.GoldController("GoldCenterController").viewBase, "_arrSuperScrollListWrapper")[1].transform).childCount == 1
                 && rows.GetChild(0).GetChild(0).gameObject.activeInHierarchy, 100));      // the list has slid in
             dynamic row = rows.GetChild(0).GetComponent(run.Type("Item_GoldOmaha"));
             Assert.Equal((int)room.TableNo, (int)row.GetTableNumber());
@@ -81,7 +78,7 @@ public class JobsCTests
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
             byte[] connect = run.Packets(17, 1).FirstOrDefault();
             Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(connect, 18));
-            Assert.Equal("4321", Ascii(connect, 20, 26));
+            Assert.Equal("4321", ProgramRun.Ascii(connect, 20, 26));
         }
     }
 
@@ -135,7 +132,7 @@ public class JobsCTests
     // The private-match page of the social popup, opened by the sub-menu's social button and its tab.
     static dynamic OpenPrivateMatch(ProgramRun run)
     {
-        ((dynamic)ProgramRun.Field(run.Find("SubMenu"), "_btnSocial")).SendMessage("OnPress", true);
+        run.PressSubMenu("_btnSocial");
         dynamic social = null;
         Assert.True(run.Run(() => (social = run.Find("SocialPopup")) != null, 30));
         run.Run(() => false, 3);
@@ -201,7 +198,7 @@ public class JobsCTests
                 popup.sliderUI.value = 0.2f;                               // the slider dragged to its second step
                 Assert.Equal(102, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
                 Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
-                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                run.BackKey();
                 Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
                 Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
                 dynamic message = null;
@@ -233,7 +230,7 @@ public class JobsCTests
             run.StartInLobby();
             dynamic account = run.Server.FindAccount("player1");
             account.Tickets[20000] = 1;
-            run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnTicket"));
+            run.PressSubMenu("_btnTicket");
             dynamic row = null;
             Assert.True(run.Run(() => (row = TicketRow(run, 20000L)) != null && (bool)ProgramRun.Field(row, "_btnList").isEnabled, 200));
             run.Click(ProgramRun.Field(row, "_btnList"));                    // the row's tournament list button
@@ -676,15 +673,8 @@ public class JobsCTests
     // A press on a tab of the gold lobby's tab bar (0 Hold'em, 1 Omaha, 2 tournament).
     internal static void GoldTab(ProgramRun run, int index)
     {
-        dynamic tabs = ProgramRun.Field(GoldController(run, "GoldCenterController").viewBase, "_TabGoldType");
+        dynamic tabs = ProgramRun.Field(run.GoldController("GoldCenterController").viewBase, "_TabGoldType");
         run.Press(ProgramRun.Field(ProgramRun.Field(tabs, "_arrTabGame")[index], "_tf"));
-    }
-
-    // The open gold lobby's controller of that type.
-    internal static dynamic GoldController(ProgramRun run, string type)
-    {
-        object lobby = run.Find("LobbyScene");
-        return lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type(type)).Invoke(lobby, null);
     }
 
     // The first packet the server stand-in got with these words, running frames until it comes.
@@ -693,10 +683,5 @@ public class JobsCTests
         byte[] found = null;
         run.Run(() => (found = run.Packets(hWord, lWord).FirstOrDefault()) != null, maxFrames);
         return found;
-    }
-
-    static string Ascii(byte[] pk, int at, int length)
-    {
-        return System.Text.Encoding.ASCII.GetString(pk, at, length).TrimEnd('\0');
     }
 }

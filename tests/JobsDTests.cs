@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 // Jobs J30-J37 (tickets, shop, free refill, daily bonus, quests, bonus spin, mini game, ad reward), run
@@ -19,7 +18,7 @@ public class JobsDTests
             run.StartInLobby();
             dynamic account = run.Server.FindAccount("player1");
             account.Tickets[30000] = 3;
-            run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnTicket"));
+            run.PressSubMenu("_btnTicket");
             Assert.True(run.RunUntilServerSaw("packet 20486/28768"));
             Assert.Equal(1, run.Packets(20486, 28768).Last()[10]);                   // bCountryCode
             dynamic tickets = null;
@@ -137,9 +136,8 @@ public class JobsDTests
             run.Server.FindAccount("player1").Gold = 2500L;
             run.Press(ProgramRun.Field(run.Find("BottomController").viewBase, "_btnLand").transform.GetChild(0));
             object lobby = run.Find("LobbyScene");
-            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
             dynamic top = null;
-            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            Assert.True(run.Run(() => !run.IsNull(top = run.GoldController("GoldTopController")) && (bool)top.gameObject.activeInHierarchy, 100));
             dynamic free = ProgramRun.Field(ProgramRun.Field(top, "_GoldView_Top"), "_btnfreeGold").transform.GetChild(0);
             run.Click(free);
             Assert.True(run.RunUntilServerSaw("packet 20485/24658", 100));
@@ -174,11 +172,9 @@ public class JobsDTests
             account.Gold = 2500L;
             account.GoldRakeBack = 4321L;
             CloseStartPopups(run);
-            object lobby = run.Find("LobbyScene");
             run.Press(ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand").transform.GetChild(0));
-            MethodInfo gold = lobby.GetType().GetMethod("GetGoldController").MakeGenericMethod(run.Type("GoldTopController"));
             dynamic top = null;
-            Assert.True(run.Run(() => !run.IsNull(top = gold.Invoke(lobby, null)) && (bool)top.gameObject.activeInHierarchy, 100));
+            Assert.True(run.Run(() => !run.IsNull(top = run.GoldController("GoldTopController")) && (bool)top.gameObject.activeInHierarchy, 100));
             Assert.True(run.RunUntilServerSaw("packet 20485/24656", 100));     // the gold lobby's start: the free gold's wait
             run.Run(() => false, 10);
             run.Press(ProgramRun.Field(top.viewBase, "_BtnProfile").transform.GetChild(0));
@@ -220,7 +216,7 @@ public class JobsDTests
                 string label = (string)run.Static("GameManager", "Instance").ToStringMoney(2000000L + 5000, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true);
                 Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == label, 100));
 
-                PressSubMenu(run, "_btnCheck");
+                run.PressSubMenu("_btnCheck");
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("DailyBonusPopup")) != null, 100));
                 dynamic days = null;
@@ -302,7 +298,7 @@ public class JobsDTests
     static dynamic QuestList(ProgramRun run)
     {
         run.Run(() => false, 30);
-        PressSubMenu(run, "_btnQuest");
+        run.PressSubMenu("_btnQuest");
         dynamic popup = null;
         Assert.True(run.Run(() => (popup = run.Find("DailyQuestPopup")) != null, 100));
         dynamic view = popup._objDaily.GetComponent(run.Type("DailyQuest_VDaily"));
@@ -362,7 +358,7 @@ public class JobsDTests
             dynamic lever = popup.mainSpin.eventTrigger_mainSpin;
             Assert.True((bool)lever.gameObject.activeInHierarchy);
             run.Press(lever);
-            lever.gameObject.SendMessage("OnPress", false);                // released
+            run.Release(lever);                                            // released
             Assert.True(run.RunUntilServerSaw("api_BonusSpin_SpinPlay_Set.asp?USN=1001", 100));
             dynamic panel = popup.bonusSpin_resultInfo;
             Assert.True(run.Run(() => popup.GetSpinState().ToString() == "RESULT" && (bool)panel.gameObject.activeSelf, 300));
@@ -417,7 +413,7 @@ public class JobsDTests
                 float at = (float)board.localPosition.x;
                 Assert.True((bool)center.gameObject.activeInHierarchy);
                 run.Press(center);
-                center.gameObject.SendMessage("OnPress", false);           // let go
+                run.Release(center);                                       // let go
                 dynamic play = null;
                 Assert.True(run.Run(() => (int)(play = game.gamePlayInfo).TotalDistance > distance, 100));
                 Assert.InRange((int)play.RollNumber, kind == "Basic" ? 1 : 4, kind == "Basic" ? 2 : 6);
@@ -471,7 +467,7 @@ public class JobsDTests
             Assert.True(frame < 900, "the start's popups keep coming");
             quiet = ProgramRun.Field(popups, "_listPop").Count > 0 ? 0 : quiet + 1;
             if (quiet == 0 && frame % 10 == 0)
-                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                run.BackKey();
             run.Run(() => false, 1);
         }
     }
@@ -482,17 +478,6 @@ public class JobsDTests
         dynamic button = ProgramRun.Field(run.Find("View_Top"), field).transform.GetChild(0);
         Assert.True((bool)button.gameObject.activeInHierarchy);
         return button;
-    }
-
-    // Opens the lobby's sub-menu by its button and presses one of its buttons.
-    internal static void PressSubMenu(ProgramRun run, string button)
-    {
-        dynamic menu = run.Find("SubMenu");
-        run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
-        Assert.True(run.Run(() => (bool)ProgramRun.Field(menu, "_btnCurtain").activeSelf, 30));
-        dynamic go = ProgramRun.Field(menu, button);
-        Assert.True((bool)go.activeInHierarchy);
-        run.Press(go);
     }
 
     // The instance of a game's ClassSingleton<T>.

@@ -7,20 +7,6 @@ using Xunit;
 // Jobs J38-J45 run from the lobby through the game's own code against the server stand-in.
 public class JobsETests
 {
-    // The saved login's start up to the open lobby (its Start run). beforeLobby runs once MainScene is up.
-    static void StartInLobby(ProgramRun run, long money = 0, Action beforeLobby = null)
-    {
-        run.SaveIdLogin("player1", "secret1");
-        run.Start();
-        if (money > 0)
-            run.Server.FindAccount("player1").Money = money;
-        Assert.True(run.Run(() => run.Find("SceneManager") != null, 900));
-        if (beforeLobby != null)
-            beforeLobby();
-        Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
-        Assert.True(run.Run(() => ProgramRun.Field(run.Find("SceneManager")._goOpenScene.GetComponent(run.Type("LobbyScene")), "listControllers") != null, 30));
-    }
-
     // The text of the toast on show, or null.
     static string Toast(ProgramRun run)
     {
@@ -50,7 +36,7 @@ public class JobsETests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run, 3000000);
+            run.StartInLobby(3000000);
             int asked = run.Packets(20485, 24660).Count;
             JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
             dynamic popup = null;
@@ -102,8 +88,8 @@ public class JobsETests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run);
-            JobsDTests.PressSubMenu(run, "_btnOption");
+            run.StartInLobby();
+            run.PressSubMenu("_btnOption");
             dynamic option = null;
             Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
             run.Run(() => false, 2);
@@ -136,8 +122,8 @@ public class JobsETests
         {
             using (var run = new ProgramRun())
             {
-                StartInLobby(run);
-                run.Press(ProgramRun.Field(run.Find("SubMenu"), "_btnOption"));
+                run.StartInLobby();
+                run.PressSubMenu("_btnOption");
                 dynamic option = null;
                 Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
                 run.Run(() => false, 10);
@@ -184,7 +170,7 @@ public class JobsETests
     {
         using (var run = new ProgramRun())
         {
-            StartInLobby(run, beforeLobby: () => OpenPush(run, new Dictionary<string, object> { { "RewardCode", "spring" } }));
+            run.StartInLobby(beforeLobby: () => OpenPush(run, new Dictionary<string, object> { { "RewardCode", "spring" } }));
             Assert.True(run.RunUntilServerSaw("api_PushReward_get.asp?RewardCode=spring&USN=1001", 300));
             dynamic popup = null;
             int frame = 0;
@@ -193,7 +179,7 @@ public class JobsETests
                 if ((popup = Popup(run, "REWARD_POPUP")) != null)
                     return true;
                 if (Popup(run, "OPEN_BANNER_POPUP") != null && ++frame % 10 == 0)
-                    JobsATests.BackKey(run);
+                    run.BackKey();
                 return false;
             }, 300));
             Assert.Equal(string.Format(run.Text("STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
@@ -348,7 +334,7 @@ public class JobsETests
         using (var run = new ProgramRun())
         {
             // The account placed second in the event's last ranking, with a prize of 200,000.
-            StartInLobby(run, 0, () =>
+            run.StartInLobby(0, () =>
             {
                 run.Server.FindAccount("player1").EventPlace = 2;
                 run.Server.FindAccount("player1").EventPrize = 200000L;

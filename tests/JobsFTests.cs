@@ -69,9 +69,7 @@ public class JobsFTests
                 friend.Avatar = "B3";
                 run.Server.FindAccount("player1").Friends.Add(1002);
                 friend.Friends.Add(1001);
-                dynamic menu = run.Find("SubMenu");
-                run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
-                run.Press(ProgramRun.Field(menu, "_btnSocial"));
+                run.PressSubMenu("_btnSocial");
                 Assert.True(run.RunUntilServerSaw("buddyServerCall.asp?method=BUMsgSC_BuddyUserListAns"));
                 string token = (string)run.Static("GlobalData", "GetDBLoginInfo").szLoginToken;
                 Assert.Contains("userUSN=1001&userLoginToken=" + token + "&pageNo=1", Seen(run, "BuddyUserListAns"));
@@ -138,9 +136,7 @@ public class JobsFTests
                     request.Title = "player" + i;
                     user.Inbox.Add(request);
                 }
-                dynamic menu = run.Find("SubMenu");
-                run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
-                run.Press(ProgramRun.Field(menu, "_btnInbox"));
+                run.PressSubMenu("_btnInbox");
                 dynamic gift = null;
                 Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "4", 300));
                 Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
@@ -188,9 +184,7 @@ public class JobsFTests
         {
             run.StartInLobby();
             // The sub-menu's button opens it, its option button the popup, showing the game support page.
-            dynamic menu = run.Find("SubMenu");
-            run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
-            run.Press(ProgramRun.Field(menu, "_btnOption"));
+            run.PressSubMenu("_btnOption");
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(popup, "leftTab"), "_optionPopup") != null, 100));
             dynamic left = ProgramRun.Field(popup, "leftTab");
@@ -244,7 +238,7 @@ public class JobsFTests
             for (int i = 0; i < 10 && run.Find("OptionPopup") != null; i++)
             {
                 run.Run(() => !(bool)run.Static("GlobalData", "_isRewardToday"), 300);
-                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                run.BackKey();
                 run.Run(() => run.Find("OptionPopup") == null, 30);
             }
             Assert.Null(run.Find("OptionPopup"));
@@ -289,9 +283,7 @@ public class JobsFTests
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 60));
             // The options' tutorial button asks first; OK closes the options and opens the tutorial.
-            dynamic menu = run.Find("SubMenu");
-            run.Click(ProgramRun.Field(menu, "btn_SubMenu").transform.GetChild(0));
-            run.Press(ProgramRun.Field(menu, "_btnOption"));
+            run.PressSubMenu("_btnOption");
             dynamic options = null;
             Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_optionPopup") != null, 100));
             run.Click(ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_btnTutorial"));
@@ -356,7 +348,7 @@ public class JobsFTests
             Assert.True(run.Run(() => run.Find("LoginScene") != null && (bool)run.Find("LoginScene").goBtnFulPot.activeSelf, 900));
             PropertyInfo quitting = run.EngineType("Application").GetProperty("isQuitting");
             Assert.False((bool)quitting.GetValue(null));
-            run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+            run.BackKey();
             Assert.True(run.Run(() => (bool)quitting.GetValue(null), 5));
         }
     }
@@ -380,7 +372,7 @@ public class JobsFTests
             dynamic popup = null;
             for (int i = 0; i < 4 && popup == null; i++)
             {
-                run.EngineType("Input").GetMethod("PressKey").Invoke(null, new[] { Enum.Parse(run.EngineType("KeyCode"), "Escape") });
+                run.BackKey();
                 run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == quit, 30);
                 if (popup != null && (string)popup.lblMessage.text != quit)
                     popup = null;

@@ -73,19 +73,19 @@ public class JobsTournamentTests
     {
         using (var run = new ProgramRun())
         {
-            run.SaveIdLogin("player1", "secret1");
-            run.Start();
-            dynamic account = run.Server.FindAccount("player1");
-            account.Gold = 300000L;
-            account.Vouchers[3000] = 2;
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 1200));
+            run.StartInLobby(beforeLobby: () =>
+            {
+                dynamic account = run.Server.FindAccount("player1");
+                account.Gold = 300000L;
+                account.Vouchers[3000] = 2;
+            });
             run.Run(() => false, 60);
             JobsCTests.Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
             run.Run(() => false, 60);
             // The gold lobby's tournament tab shows the voucher button in the create-table button's place.
             JobsCTests.GoldTab(run, 2);
             run.Run(() => false, 10);
-            JobsCTests.Press(run, ProgramRun.Field(JobsCTests.GoldController(run, "GoldBottomController").viewBase, "_BtnVoucherListPopup"));
+            JobsCTests.Press(run, ProgramRun.Field(run.GoldController("GoldBottomController").viewBase, "_BtnVoucherListPopup"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("VoucherListPopup")) != null && (int)popup._grid.transform.childCount > 0, 100));
             Assert.Equal(1, (int)popup._grid.transform.childCount);                 // the one voucher kind, no ticket
