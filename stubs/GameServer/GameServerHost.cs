@@ -164,15 +164,21 @@ namespace StubServer
                 string[] parts = entry.Substring(colon + 1).Split(new[] { ':' }, 2);
                 AddAccount(entry.Substring(0, colon).Trim(), parts[0].Trim(), parts.Length > 1 ? parts[1].Trim() : "");
             }
-            foreach (string id in (Environment.GetEnvironmentVariable("STUB_UNCERTIFIED") ?? "").Split(','))
+            foreach (Account account in Listed("STUB_UNCERTIFIED"))
+                account.Certified = false;
+            foreach (Account account in Listed("STUB_PASSWORD_CHANGE"))
+                account.PasswordChange = true;
+        }
+
+        // The accounts whose IDs a setting lists ("id,id2"); an ID of no account is passed over.
+        IEnumerable<Account> Listed(string __variable)
+        {
+            foreach (string id in (Environment.GetEnvironmentVariable(__variable) ?? "").Split(','))
             {
                 Account account = FindAccount(id.Trim());
                 if (account != null)
-                    account.Certified = false;
+                    yield return account;
             }
-            foreach (string id in (Environment.GetEnvironmentVariable("STUB_PASSWORD_CHANGE") ?? "").Split(','))
-                if (FindAccount(id.Trim()) != null)
-                    FindAccount(id.Trim()).PasswordChange = true;
         }
 
         /// <summary>A new account (also a sign-up's), named by its ID; null when the ID is taken.</summary>

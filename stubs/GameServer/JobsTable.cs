@@ -191,7 +191,7 @@ namespace StubServer
                 {
                     Tables[(__host, __no)] = table = new Table(__no, false, __seed, __seats);
                     table._startChips = __chips;
-                    table._seat[0] = null;
+                    table._seat[0] = null;      // no cash table's house player: the tournament's sit below
                     for (int i = 0; i < __houses; i++)
                         table.House();
                 }
