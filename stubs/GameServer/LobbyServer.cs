@@ -99,7 +99,14 @@ namespace StubServer
                 User.Session = null;
             _client.Close();
             // A game connection closed without MPBT_ConnectClose leaves its table as that close does (its seat stands).
-            GameServerHost.LobbyAnswers[(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG)](this, new byte[HS_PK_HEADER.header_length]);
+            try
+            {
+                GameServerHost.LobbyAnswers[(FPPacket.HPD_CONNECT, FPPacket.MPBT_CONNECT_CLOSE_TAG)](this, new byte[HS_PK_HEADER.header_length]);
+            }
+            catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+            {
+                // Its user's lobby connection is broken too: only what it was told is lost.
+            }
         }
 
         void Handle(byte[] __pk)
