@@ -376,8 +376,7 @@ public class JobsATests
             Assert.Equal("newbie77", LoginPacketId(run));
             dynamic reward = null;
             Assert.True(CloseUntil(run, () => (reward = run.Find("RewardPopup")) != null, 600));
-            Assert.Equal(string.Format(run.Text("STRING_REWARD_PUSH_CHIP"), run.Static("GameManager", "Instance").ToStringMoney(1000000L,
-                (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true)), (string)reward._lblChips.text);
+            Assert.Equal("STRING_REWARD_PUSH_CHIP $ 10M", (string)reward._lblChips.text);
         }
     }
 
