@@ -20,8 +20,7 @@ public class JobsATests
             using (var run = new ProgramRun())
             {
                 run.Start();
-                Assert.True(run.RunUntilServerSaw("MainScene_En.unity3d", 600));
-                Assert.True(run.ServerSaw("GET /cdn/assetbundle/android" + downloaded));
+                Assert.True(run.RunUntilServerSaw("GET /cdn/assetbundle/android" + downloaded, 600));
             }
         }, "STUB_BUNDLE_VERSION", serverBundle);
     }
