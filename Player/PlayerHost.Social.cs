@@ -1,6 +1,6 @@
 // MainScene's part for the competition and social jobs (J42-J52): what the ranking, arena, profile,
-// report, event reward, opening banner, social, inbox and option popups' prefabs and the lobby's arena
-// and league buttons and process object hold beyond the blank placeholders.
+// report, event reward, opening banner, social, inbox and option popups' prefabs (the profiles' league trophy), the
+// lobby's arena and league buttons, process object and feature explainer hold beyond the blank placeholders.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -21,6 +21,10 @@ public partial class PlayerHost
         // The league button: its first child takes the press, its collider switched off while a request waits.
         Node(bottom.btnLeagueRanking, "Button").AddComponent<BoxCollider>();
         lobby._goProcess.gameObject.SetActive(true);
+        // The profiles' league trophy opens the league.
+        foreach (PopupBase profile in new[] { popups._profilePopup, popups._goldprofilePopup })
+            ((UISprite)FieldOf(profile, "_sprLeagueTrophy")).gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(profile, "OnClickLeague"));
+        BuildExplainer(LobbyPart(lobby, 0, typeof(FunctionExplainController)).GetComponent<FunctionExplainController>());
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
         BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);
         BuildReport(popups._reportPopup as ReportPopup);
@@ -67,6 +71,27 @@ public partial class PlayerHost
             Part<UIEventTrigger>(Node(area, "Ranker" + i), "sprBG" + i).onClick.Add(new EventDelegate(rank, "OnClickUserInfo"));
         // The list of the ranks below the top three.
         WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
+    }
+
+    // The feature explainer, hidden until asked for: each explanation's animation with a clip a page (named by its
+    // page from 0, as next plays them), and a skip button in each.
+    static void BuildExplainer(FunctionExplainController __explainer)
+    {
+        UIWidget[] explanations = { __explainer.con_LobbyExplain, __explainer.con_TounamentExplain, __explainer.con_SitandGoExplain, __explainer.widget_QuickPlaySetting };
+        __explainer.root_Function_Explain.gameObject.SetActive(false);
+        __explainer.widget_Cancel.gameObject.SetActive(false);
+        string[] clips = { "Lobby", "Tournament", "SitAndGo", "QuickPlaySetting" };
+        int[] pages = { 5, 4, 3, 2 };
+        __explainer.btn_Skip = new UIButton[explanations.Length];
+        for (int i = 0; i < explanations.Length; i++)
+        {
+            explanations[i].gameObject.SetActive(false);
+            Animation animation = explanations[i].gameObject.AddComponent<Animation>();
+            for (int page = 0; page < pages[i]; page++)
+                Clip(animation, "Anim_Explain_" + clips[i] + "_" + page, 0.5f, null);
+            __explainer.btn_Skip[i] = Button(__explainer, "Skip", "OnClick_Skip");
+            __explainer.btn_Skip[i].transform.SetParent(explanations[i].transform, false);
+        }
     }
 
     // Another user's profile: the play counts by mode (holdem, omaha, tournament, sit & go) and the

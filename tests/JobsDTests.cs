@@ -161,7 +161,8 @@ public class JobsDTests
 
     // J32, rake-back: in the gold lobby the profile button asks the user's gold profile, which
     // brings the rake-back the account put aside; the profile's rake-back button shows it with its OK
-    // uncovered, and the OK moves it into the account's gold.
+    // uncovered, and the OK moves it into the account's gold. The profile's league trophy (J42, in the gold
+    // lobby the only way in) opens the league.
     [Fact]
     public void RakeBackShowsWhatTheAccountPutAsideAndCollectsIt()
     {
@@ -192,6 +193,8 @@ public class JobsDTests
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountGold") == 2500 + 4321, 100));
             Assert.Equal(2500L + 4321, (long)account.Gold);
             Assert.Equal(0L, (long)account.GoldRakeBack);
+            run.Click(ProgramRun.Field(profile, "_sprLeagueTrophy"));
+            Assert.True(run.Run(() => run.Find("RankingPopup") != null, 100));
         }
     }
 
@@ -238,9 +241,10 @@ public class JobsDTests
         }
     }
 
-    // J34, from the lobby with no quest done: the quest list (the sub-menu's quest button); the Hold'em
-    // "Play" quest's go button joins the table of its blinds (500/1000). There a hand bet and checked down
-    // meets the Raise and Showdown quests and half the Play quest: the table's quest button shows its
+    // J34, from the lobby with no quest done and the options' quest notice turned on: the quest list (the
+    // sub-menu's quest button); the Hold'em "Play" quest's go button joins the table of its blinds (500/1000).
+    // There the bet meets the Raise quest: the table's notice shows it, and its reward chip collects it. The hand
+    // checked down meets the Showdown quest and half the Play quest: the table's quest button shows its
     // bar half full; a second hand fills it, and its row's collect button credits its reward. The
     // Omaha "Play" quest's go joins the Omaha table, where a folded hand meets it; with the four daily
     // quests done, the final daily quest's row collects its reward and the lobby's top bar shows the
@@ -253,11 +257,23 @@ public class JobsDTests
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
             CloseStartPopups(run);
+            run.PressSubMenu("_btnOption");
+            dynamic options = null;
+            Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_optionPopup") != null, 100));
+            run.Click(ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "arrGameOptionRadioObjectButton")[10]);
+            run.BackKey();
+            Assert.True(run.Run(() => run.Find("OptionPopup") == null, 30));
             dynamic account = run.Server.FindAccount("player1");
             dynamic bet = Go(run, 0, "HoldemGame", 102);
             Assert.True(run.Run(() => (bool)ProgramRun.Field(bet, "_objBet").activeSelf, 300));
             run.Click(ProgramRun.Field(bet, "_objBet"));
             run.Click(bet._objConfirm);
+            dynamic notice = run.Find("DailyQuestGameUI");
+            dynamic alarm = ProgramRun.Field(notice, "viewQuestClearAlarm");
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(notice, "goDailyQuestCompleteAlarm").activeSelf && (int)alarm.wQuestNo == 602, 100));
+            long before = (long)account.Money;
+            run.Click(alarm.sprRewardChip);
+            Assert.True(run.Run(() => (long)account.Money == before + 2000, 100));
             JobsBTests.PlayUntilHandEnd(run, bet, 1, false);
             run.Click(run.Find("GameSceneManager").gameUI.transform.Find("Btn_DailyQuest"));
             dynamic quests = null;
@@ -274,7 +290,7 @@ public class JobsDTests
             JobsBTests.PlayUntilHandEnd(run, bet, 2, false);
             Assert.True(run.Run(() => bar("601") == 1f, 200));
             dynamic collect = ProgramRun.Field(row("601"), "btnComplete");
-            long before = (long)account.Money;
+            before = (long)account.Money;
             run.Click(collect);
             Assert.True(run.Run(() => (long)account.Money == before + 1000 && (long)run.Static("GlobalData", "lAccountMoney") == before + 1000, 100));
             JobsCTests.LeaveTable(run);
@@ -295,7 +311,7 @@ public class JobsDTests
     }
 
     // The daily page of the quest list, opened by the sub-menu's quest button once the lobby is up.
-    static dynamic QuestList(ProgramRun run)
+    internal static dynamic QuestList(ProgramRun run)
     {
         run.Run(() => false, 30);
         run.PressSubMenu("_btnQuest");
@@ -308,7 +324,7 @@ public class JobsDTests
     }
 
     // The go button of a daily quest's row (in progress) joins its table; seated at seat 3 with the default buy-in.
-    static dynamic Go(ProgramRun run, int index, string scene, int tableNo)
+    internal static dynamic Go(ProgramRun run, int index, string scene, int tableNo)
     {
         dynamic row = QuestList(run)._item[index];
         Assert.False((bool)row._objRewardBtn.activeSelf);
@@ -381,7 +397,8 @@ public class JobsDTests
     // J36: with the board game running, its button opens the game, which asks the user's tickets; a throw of the
     // basic wheel (its centre pressed and let go), then of the gold one (its button picks it) each spends a ticket
     // of its kind, and once the wheel's result state has played the piece moves step by step to the server's
-    // square, which credits its prize; then the next throw is taken, and the game closes by its button.
+    // square, which credits its prize, the tile under the piece that square; then the next throw is taken, and
+    // the game closes by its button.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -400,6 +417,7 @@ public class JobsDTests
             long before = (long)run.Server.FindAccount("player1").Money;
 
             dynamic board = ProgramRun.Field(run.Find("MiniGame_CtlTile"), "_grid").transform;
+            float point = (float)run.Find("MiniGame_CtlTile").transform.Find("point").localPosition.x;
             int distance = 0;
             long credited = 0;
             foreach (string kind in new[] { "Basic", "Gold" })
@@ -423,6 +441,12 @@ public class JobsDTests
                 // The piece stops on the server's square: the board moved a block (95) a step, no more, no less.
                 Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 600));
                 Assert.Equal(at - 95 * (int)play.RollNumber, (float)board.localPosition.x, 1f);
+                dynamic under = null;
+                foreach (dynamic tile in board)
+                    if ((float)board.localPosition.x + (float)tile.localPosition.x < point && point < (float)board.localPosition.x + (float)tile.localPosition.x + 95)
+                        under = tile.GetComponent(run.Type("itemMiniGameBlock"));
+                Assert.Equal((int)play.NowDistance, (int)under.Distance);
+                Assert.Equal((long)play.ItemCount1, (long)under.ITEM_COUNT);
             }
             Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2 && (int)game.userInfo.Ticket3 == 0, 100));
             Assert.Equal(before + credited, (long)run.Server.FindAccount("player1").Money);

@@ -27,10 +27,10 @@ public class JobsETests
         return (string)run.Static("GameManager", "Instance").ToStringMoney(money, type, true, false, true);
     }
 
-    // J38: the safe box button's popup, a deposit from the keypad: the chips move from the account
-    // into the box (server and client); on the withdraw tab the max key types the box's chips, the
-    // clear key clears them, a typo goes by the back key and the withdraw moves 60,000 back; the
-    // history tab lists them; reopened, the box shows what the server keeps.
+    // J38: the safe box button's popup, a deposit from the keypad (its label showing the amount): the chips
+    // move from the account into the box (server and client); on the withdraw tab the max key types the box's
+    // chips, the clear key clears them, a typo goes by the back key and the withdraw moves 60,000 back; the
+    // history tab lists them; reopened from the profile's safe-box button, the box shows what the server keeps.
     [Fact]
     public void J38_SafeBoxDepositAndWithdrawMoveChipsBetweenTheAccountAndTheBox()
     {
@@ -46,6 +46,7 @@ public class JobsETests
             dynamic keypad = ProgramRun.Field(popup, "_keypad");
             Action<string> keys = digits => { foreach (char key in digits) run.Click(keypad.transform.Find("Btn_Num_" + key)); };
             keys("145");
+            Assert.Equal(Money(run, 145000), (string)ProgramRun.Field(keypad, "_LabelView")[0].text);
             run.Click(ProgramRun.Field(popup, "_btn_Deposit"));
             Assert.True(run.RunUntilServerSaw("packet 20485/24662", 100));
             byte[] req = run.Packets(20485, 24662)[0];
@@ -77,12 +78,16 @@ public class JobsETests
 
             run.Click(popup.transform.Find("Btn_Close"));
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
-            JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btn_SafeBox"));
+            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
+            dynamic profile = null;
+            Assert.True(run.Run(() => (profile = Popup(run, "PROFILE_POPUP")) != null, 100));
+            run.Click(profile.transform.Find("Btn_SafeBox"));
             Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 85000), 200));
         }
     }
 
-    // J38: the loss limit from the option popup's button: the chosen limit is sent and then locked for the day.
+    // J38: the loss limit from the option popup's button: the question's Cancel sends nothing; its OK sends
+    // the chosen limit, then locked for the day, as it still is when the popup is opened again.
     [Fact]
     public void J38_DailyLossLimitIsSetAndThenLockedForTheDay()
     {
@@ -94,20 +99,59 @@ public class JobsETests
             Assert.True(run.Run(() => (option = Popup(run, "OPTION_POPUP")) != null, 30));
             run.Run(() => false, 2);
             run.Click(option.transform.Find("Btn_Account"));
-            run.Click(ProgramRun.Field(ProgramRun.Field(option, "rightTab"), "_btn_DailyLossLimit"));
+            dynamic account = ProgramRun.Field(option, "rightTab");
+            run.Click(ProgramRun.Field(account, "_btn_DailyLossLimit"));
             dynamic popup = Popup(run, "DAILYLOSS_CONFIG_POPUP");
-            dynamic buttons = ProgramRun.Field(popup, "_buttonList_Money");
             Assert.True(run.Run(() => (int)ProgramRun.Field(popup, "_idx_Setup") == 4, 100));
 
-            run.Click(buttons[0]);
+            dynamic question = ProgramRun.Field(popup, "_obj_ConfirmPopup");
+            run.Click(ProgramRun.Field(popup, "_buttonList_Money")[0]);
             run.Click(ProgramRun.Field(popup, "_btn_Confirm"));
-            run.Click(ProgramRun.Field(popup, "_obj_ConfirmPopup").transform.Find("Btn_OK"));
+            run.Click(question.transform.Find("Btn_Cancel"));
+            Assert.False((bool)question.activeSelf);
+            run.Click(ProgramRun.Field(popup, "_btn_Confirm"));
+            run.Click(question.transform.Find("Btn_OK"));
             Assert.True(run.RunUntilServerSaw("packet 20485/24667", 100));
-            byte[] req = run.Packets(20485, 24667)[0];
-            Assert.Equal(70000000L, BitConverter.ToInt64(req, 11));
+            Assert.Single(run.Packets(20485, 24667));
+            Assert.Equal(70000000L, BitConverter.ToInt64(run.Packets(20485, 24667)[0], 11));
             Assert.True(run.Run(() => (bool)ProgramRun.Field(popup, "_isLocked"), 100));
+            run.BackKey();
+            Assert.True(run.Run(() => Popup(run, "DAILYLOSS_CONFIG_POPUP") == null, 100));
+            run.Click(ProgramRun.Field(account, "_btn_DailyLossLimit"));
+            popup = Popup(run, "DAILYLOSS_CONFIG_POPUP");
+            Assert.True(run.Run(() => (int)ProgramRun.Field(popup, "_idx_Setup") == 0 && (bool)ProgramRun.Field(popup, "_isLocked"), 100));
             Assert.Equal(Money(run, 70000000), (string)ProgramRun.Field(popup, "_lbl_LossMoney").text);
-            Assert.False((bool)buttons[1].GetComponent(run.EngineType("BoxCollider")).enabled);
+            Assert.False((bool)ProgramRun.Field(popup, "_buttonList_Money")[1].GetComponent(run.EngineType("BoxCollider")).enabled);
+        }
+    }
+
+    // J38/J16: with a loss limit of 20,000 (the account's), a quest's go joins the 500/1,000 table (its entry
+    // 20,000); a hand folded there and the table left lose chips: the next join (another quest's go) is stopped
+    // by the daily-loss notice (the limit less the day's losses below the entry), which the back key closes.
+    [Fact]
+    public void J38_TheDaysLossesAtTheTablesCountAgainstTheLossLimit()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            dynamic account = run.Server.FindAccount("player1");
+            account.DailyLossLimit = 20000L;
+            JobsDTests.CloseStartPopups(run);
+            long before = (long)account.Money;
+            JobsBTests.PlayUntilHandEnd(run, JobsDTests.Go(run, 0, "HoldemGame", 102), 1, true);
+            JobsCTests.LeaveTable(run);
+            long lost = before - (long)account.Money;
+            Assert.InRange(lost, 500L, 1500L);
+            int asked = run.ServerSawCount("userDailyLossLimitRemainCntGet.asp");
+            run.Click(JobsDTests.QuestList(run)._item[1]._objActGo);
+            dynamic notice = null;
+            Assert.True(run.Run(() => (notice = Popup(run, "DAILYLOSS_NOTICE_POPUP")) != null, 300));
+            Assert.Equal(asked + 1, run.ServerSawCount("userDailyLossLimitRemainCntGet.asp"));
+            Assert.Equal(20000L - lost, (long)run.Static("GlobalData", "lLimitChips"));
+            Assert.Equal(20000L, (long)run.Static("GlobalData", "lFixLimitChips"));
+            Assert.Equal("Lobby", run.OpenScene);
+            run.BackKey();
+            Assert.True(run.Run(() => Popup(run, "DAILYLOSS_NOTICE_POPUP") == null, 100));
         }
     }
 
@@ -240,10 +284,13 @@ public class JobsETests
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => (long)user.Money == 1025000L && (bool)ProgramRun.Field(notice, "isPlaced"), 100));
                 Assert.Equal(0L, (long)user.LeaguePrize);
-                // The next time, the league: second of the grade's two accounts.
+                // The next time, from the profile's league trophy, the league: second of the grade's two accounts.
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => Popup(run, "RANKING_POPUP") == null, 100));
-                run.Press(button);
+                run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
+                dynamic profile = null;
+                Assert.True(run.Run(() => (profile = Popup(run, "PROFILE_POPUP")) != null, 100));
+                run.Click(ProgramRun.Field(profile, "_sprLeagueTrophy"));
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 dynamic main = popup.view_RankingMain;
                 Assert.True((bool)main.gameObject.activeSelf);

@@ -293,6 +293,51 @@ public class JobsFTests
         }
     }
 
+    // J50/J49: the first lobby visit's feature explainer and the first Sit & Go tab visit's go page by page
+    // (each page its clip) to their last, where next ends them; the options' function explanation opens the
+    // lobby's again, which its skip button ends.
+    [Fact]
+    public void J50_FeatureExplainersEndByNextAfterTheirLastPageOrBySkip()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            dynamic explainer = null;
+            Assert.True(run.Run(() => (explainer = run.Find("FunctionExplainController")) != null && (bool)explainer.con_LobbyExplain.gameObject.activeInHierarchy, 300));
+            Assert.Equal("LOBBY", explainer.curMODE.ToString());
+            dynamic root = explainer.root_Function_Explain.gameObject;
+            Action<int> pages = count =>
+            {
+                for (int page = 1; page < count; page++)
+                {
+                    run.Click(explainer.btn_Next);
+                    Assert.True((bool)root.activeSelf);
+                    run.Run(() => false, 5);
+                }
+                run.Click(explainer.btn_Next);
+                Assert.False((bool)root.activeSelf);
+            };
+            pages(5);
+            JobsDTests.CloseStartPopups(run);
+            run.Press(run.LobbyTab(4));
+            Assert.True(run.Run(() => (bool)explainer.con_SitandGoExplain.gameObject.activeInHierarchy, 300));
+            Assert.Equal("SIT_AND_GO", explainer.curMODE.ToString());
+            pages(3);
+            run.PressSubMenu("_btnOption");
+            dynamic left = null;
+            Assert.True(run.Run(() => run.Find("OptionPopup") != null && (left = ProgramRun.Field(run.Find("OptionPopup"), "leftTab")) != null
+                && ProgramRun.Field(left, "_optionPopup") != null, 100));
+            run.Click(ProgramRun.Field(left, "_btnFunctionExplain"));
+            dynamic popup = null;
+            Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
+            run.Run(() => false, 2);
+            run.Click(popup.btn_ExplainLobby);
+            Assert.True(run.Run(() => (bool)explainer.con_LobbyExplain.gameObject.activeInHierarchy, 300));
+            run.Click(explainer.btn_Skip[0]);
+            Assert.False((bool)root.activeSelf);
+        }
+    }
+
     [Fact]
     public void J51_ReportFromTheArenaRankersProfileSendsTheReportOfThatUser()
     {

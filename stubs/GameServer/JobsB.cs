@@ -71,12 +71,14 @@ namespace StubServer
                 session.Send(FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_GSLIST_TAG, gs);
             };
 
-            // mem/userDailyLossLimitRemainCntGet.asp: the account's chips as today's remaining limit.
+            // mem/userDailyLossLimitRemainCntGet.asp: what the account may still lose today (JobsE) and its
+            // loss limit (that same amount without one).
             GameServerHost.WebAnswers["userdailylosslimitremaincntget.asp"] = query =>
             {
                 Account user = query.User("usn");
-                long money = user == null ? 0 : user.Money;
-                return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + money + ",\"public_daily_limit_chips\":" + money
+                long remaining = user == null ? 0 : JobsE.RemainingLoss(user);
+                long limit = user == null || user.DailyLossLimit == 0 ? remaining : user.DailyLossLimit;
+                return "{\"proc_stat\":0,\"LOSS_LIMIT_REMAIN\":[{\"user_daily_limit_chips\":" + remaining + ",\"public_daily_limit_chips\":" + limit
                     + ",\"proc_msg\":\"SUCCESS\",\"leftsecondtime\":3600}]}";
             };
 

@@ -1,4 +1,4 @@
-// Stand-in answers of the game's lobby and web servers for jobs J38-J45 (safe box, referral, push reward, league, arena, event game, banners).
+// Stand-in answers of the game's lobby and web servers for jobs J38-J45 (safe box and loss limit, referral, push reward, league, arena, event game, banners).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +14,17 @@ namespace StubServer
         // Referral codes registered and push reward codes claimed, by user number.
         static readonly HashSet<string> Referred = new HashSet<string>();
         static readonly HashSet<string> Claimed = new HashSet<string>();
+
+        // Each account's day (UTC): whether its loss limit was set that day, the result in chips of its hands at
+        // the cash tables, and its stack at the start of the hand dealt at each table.
+        class LossDay
+        {
+            public readonly DateTime Day = DateTime.UtcNow.Date;
+            public bool LimitSet;
+            public long Result;
+            public readonly Dictionary<Table, long> Dealt = new Dictionary<Table, long>();
+        }
+        static readonly Dictionary<Account, LossDay> Days = new Dictionary<Account, LossDay>();
 
         // The monthly arena: the turbo Holdem arena on table option 2001 (a channel of JobsB's table list).
         internal const byte ArenaSINo = FPDefine.MD_CLIENTTYPE_MONTHLY_TURBO_HO;
@@ -71,19 +82,30 @@ namespace StubServer
             };
 
             // LMCS_SafeBoxLossLimitReq (bMoneyType, n64DailyLossLimit) -> LMSC_SafeBoxLossLimitRes: the
-            // limit set whole, locked until the day ends (todaySetLeftTime).
+            // limit set whole, kept until the day ends (todaySetLeftTime); a second change that day, like a
+            // negative limit, is refused (11) with the limit kept and the time left.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_LOSSLIMIT_REQ_TAG)] = (session, pk) =>
             {
                 int at = HS_PK_HEADER.header_length;
                 long limit = BitConverter.ToInt64(pk, at + 1);
-                if (limit >= 0)
-                    session.User.DailyLossLimit = limit;
+                Account user = session.User;
+                byte error = 11;
+                lock (Days)
+                {
+                    LossDay day = Today(user);
+                    if (limit >= 0 && !day.LimitSet)
+                    {
+                        user.DailyLossLimit = limit;
+                        day.LimitSet = true;
+                        error = 0;
+                    }
+                }
                 ArrayList body = new ArrayList();
-                body.Add((byte)(limit < 0 ? 11 : 0));
+                body.Add(error);
                 body.Add(pk[at]);
-                body.AddRange(BitConverter.GetBytes(limit));                        // n64DailyLossLimit
-                body.AddRange(BitConverter.GetBytes(limit));                        // n64RemainLossLimit
-                body.AddRange(BitConverter.GetBytes(86400 - Now % 86400));          // todaySetLeftTime
+                body.AddRange(BitConverter.GetBytes(user.DailyLossLimit));         // n64DailyLossLimit
+                body.AddRange(BitConverter.GetBytes(RemainingLoss(user)));         // n64RemainLossLimit
+                body.AddRange(BitConverter.GetBytes(LimitLockLeft(user)));         // todaySetLeftTime
                 body.AddRange(BitConverter.GetBytes(0L));                           // reserved
                 session.Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_LOSSLIMIT_RES_TAG, body);
             };
@@ -292,6 +314,57 @@ namespace StubServer
                     + "{\"BannerSeq\":7,\"BannerImage\":\"" + banners + lang + "/shop.png\",\"BannerType\":7,\"BannerContent\":\"shop\",\"SortNum\":1},"
                     + "{\"BannerSeq\":8,\"BannerImage\":\"" + banners + lang + "/event.png\",\"BannerType\":1,\"BannerContent\":\"" + banners + "event.htm\",\"SortNum\":5}]}";
             };
+        }
+
+        // What the account may still lose today: its loss limit less the day's losses at the cash tables (none
+        // below 0); without a limit (0), its chips.
+        internal static long RemainingLoss(Account __user)
+        {
+            if (__user.DailyLossLimit == 0)
+                return __user.Money;
+            lock (Days)
+                return Math.Max(0, __user.DailyLossLimit + Math.Min(0, Today(__user).Result));
+        }
+
+        // The seconds until the day ends when the loss limit was set today (it holds until then), else 0.
+        internal static uint LimitLockLeft(Account __user)
+        {
+            lock (Days)
+                return Today(__user).LimitSet ? (uint)(86400 - Now % 86400) : 0;
+        }
+
+        // A hand dealt at a cash table (JobsTable's StartHand; no gold room's, no tournament's): each player's
+        // stack at its start.
+        internal static void Dealt(Table __table, IEnumerable<(Account user, long chips)> __seats)
+        {
+            if (__table.Gold || __table.HandOver != null)
+                return;
+            lock (Days)
+                foreach (var seat in __seats)
+                    Today(seat.user).Dealt[__table] = seat.chips;
+        }
+
+        // That hand settled (JobsTable's Settle): each player's stack now less its stack at the start goes to the
+        // day's result.
+        internal static void Settled(Table __table, IEnumerable<(Account user, long chips)> __seats)
+        {
+            lock (Days)
+                foreach (var seat in __seats)
+                {
+                    LossDay day = Today(seat.user);
+                    long dealt;
+                    if (day.Dealt.TryGetValue(__table, out dealt) && day.Dealt.Remove(__table))
+                        day.Result += seat.chips - dealt;
+                }
+        }
+
+        // The account's day (UTC), a new one once the day has turned; under lock (Days).
+        static LossDay Today(Account __user)
+        {
+            LossDay day;
+            if (!Days.TryGetValue(__user, out day) || day.Day != DateTime.UtcNow.Date)
+                Days[__user] = day = new LossDay();
+            return day;
         }
 
         // This month's arena ranking: the accounts with arena points, more points first.

@@ -673,6 +673,7 @@ namespace StubServer
                     mark |= 1u << s.No;
             }
             _dealer = Next(_dealer, o => o.InHand);
+            JobsE.Dealt(this, players.Select(o => (o.User, o.Chips)));
             SendState((uint)FPDefineTableState.HO_STATE_START_TIME);
             ArrayList stage = new ArrayList();
             stage.AddRange(BitConverter.GetBytes(_stageNo));
@@ -1040,6 +1041,7 @@ namespace StubServer
             foreach (Seat o in Seated.Where(o => o.InHand))
                 o.User.Hands[Omaha ? 1 : 0]++;
             JobsD.Settled(this, Seated.Where(o => o.InHand).Select(o => (o.Session, show && !o.Folded)).ToList());
+            JobsE.Settled(this, Seated.Where(o => o.InHand).Select(o => (o.User, o.Chips)));
             ArrayList result = new ArrayList();
             for (int i = 0; i < _arrays; i++)
                 result.AddRange(BitConverter.GetBytes(i < _seats && _seat[i] != null ? _seat[i].Chips : 0L));

@@ -175,14 +175,15 @@ namespace StubServer
                 }
                 case (FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMCS_SAFEBOX_DATA_REQ_TAG):
                 {
-                    // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (daily loss limit, remaining
-                    // limit, box, reserved: the account's), nMaxHistoryCount, todaySetLeftTime.
+                    // LMSC_SafeBoxDataRes: bErrorCode ER_NO, MS_SafeBoxData (daily loss limit, what may still
+                    // be lost today, box, reserved: the account's), nMaxHistoryCount, todaySetLeftTime (JobsE).
                     ArrayList body = new ArrayList();
                     body.Add((byte)0);
                     body.AddRange(BitConverter.GetBytes(User.DailyLossLimit));
-                    body.AddRange(BitConverter.GetBytes(User.DailyLossLimit));
+                    body.AddRange(BitConverter.GetBytes(JobsE.RemainingLoss(User)));
                     body.AddRange(BitConverter.GetBytes(User.SafeBox));
-                    body.AddRange(new byte[8 + 4 + 4]);
+                    body.AddRange(new byte[8 + 4]);
+                    body.AddRange(BitConverter.GetBytes(JobsE.LimitLockLeft(User)));
                     Send(FPPacket_LSMC.HPD_LM_ASK, FPPacket_LSMC.LMSC_SAFEBOX_DATA_RES_TAG, body);
                     break;
                 }
