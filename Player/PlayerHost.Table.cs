@@ -109,6 +109,9 @@ public partial class PlayerHost
         // camera (whose first child is the culling camera).
         GameObject ui = EngineHost.NewPrefab("GameUI");
         GameUI gameUI = ui.AddComponent<GameUI>();
+        // The top notice (the arena's rule line, the private match's seed notice), shown as the
+        // prefab holds it: its Start hides its own background until a notice comes.
+        gameUI._objTopNotification.gameObject.SetActive(true);
         EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
         // The fold, check and call buttons, each calling its handler.
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");

@@ -9,9 +9,9 @@ using Xunit;
 public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
-    // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table and
-    // the maker enters it; back in the lobby (via the Hold'em tab) the room is listed, a wrong
-    // password is refused and the right one joins it.
+    // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table of its
+    // two seats and the maker enters it (the table's top notice tells the seed money); back in the
+    // lobby (via the Hold'em tab) the room is listed, a wrong password is refused and the right one joins it.
     [Fact]
     public void J22_AnOwnSecretRoomIsMadeListedAndJoinedWithItsPassword()
     {
@@ -36,10 +36,12 @@ public class JobsCTests
             Assert.Equal(2501, (int)room.OptionNo);
             Assert.Equal("4321", (string)room.Password);
             Assert.Equal(8, (int)room.OptionType);                       // the password bit
+            dynamic notice = run.Find("GameSceneManager").gameUI._objTopNotification;     // a private room's seed notice at the top
+            Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
             // A gold room (of two seats) buys in in gold (the free seat's button, the buy-in popup's OK) and pays the seat's gold back at leaving.
             dynamic account = run.Server.FindAccount("player1");
             dynamic sits = null;
-            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count > 1
+            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 2
                 && ProgramRun.Field(sits[1], "_objButton").activeInHierarchy, 200));           // two seats: the house's and this one
             run.Click(ProgramRun.Field(sits[1], "_objButton"));
             dynamic buyin = null;
@@ -83,8 +85,8 @@ public class JobsCTests
     }
 
     // J23: the sub-menu's social button, private-match tab: "create" (limits from the web, the daily
-    // loss check) opens a free room, a table whose join code the table shows; back in the lobby a
-    // wrong code is refused and the room's code joins it.
+    // loss check) opens a free room, a table of nine seats whose join code the table shows; back in
+    // the lobby a wrong code is refused and the room's code joins it.
     [Fact]
     public void J23_APrivateMatchIsMadeAndJoinedByItsCode()
     {
@@ -99,6 +101,7 @@ public class JobsCTests
             int code = (int)room.Code;
             Assert.InRange(code, 10000, 99999);
             Assert.Equal(32, (int)room.OptionType);                      // a free room
+            Assert.True(run.Run(() => run.Find("UserSlot") != null && ProgramRun.Field(run.Find("UserSlot"), "lSit").Count == 9, 100));   // its nine seats
             Assert.True(run.Run(() => run.Find("SocialManager") != null && (int)run.Find("SocialManager").GetRoomPw() == code, 60));
 
             LeaveTable(run);

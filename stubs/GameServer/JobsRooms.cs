@@ -28,7 +28,7 @@ namespace StubServer
         /// <summary>The rooms made on every server of this process.</summary>
         public static readonly List<Room> Rooms = new List<Room>();
 
-        /// <summary>Opens a room as a new table: Omaha for an Omaha kind, its blinds from the option's seed; a free room gets a five-digit join code.</summary>
+        /// <summary>Opens a room as a new table of its seats and option bits: Omaha for an Omaha kind, its blinds from the option's seed; a free room gets a five-digit join code.</summary>
         public static Room Open(GameServerHost __host, MS_CreateRoom __req, bool __free)
         {
             Room room = new Room { Host = __host, TableNo = (ushort)Interlocked.Increment(ref _lastTableNo), SINo = __req.bSINo, OptionNo = __req.wTableOptionNo,
@@ -39,7 +39,7 @@ namespace StubServer
                     room.Code = Codes.Next(10000, 100000);
                 Rooms.Add(room);
             }
-            Table.Get(__host, room.TableNo, FPDefine.IS_GAMEKIND_OMAHA(room.SINo), JobsB.Seed(room.OptionNo), FPDefine.GAME_CURRENCY(room.SINo) == Define.E_Currency.eCurrency_Second);
+            Table.Get(__host, room.TableNo, FPDefine.IS_GAMEKIND_OMAHA(room.SINo), JobsB.Seed(room.OptionNo), FPDefine.GAME_CURRENCY(room.SINo) == Define.E_Currency.eCurrency_Second, room.MaxSeat).OptionType = room.OptionType;
             return room;
         }
 

@@ -111,6 +111,8 @@ namespace StubServer
         public readonly long BBlind;
         // A gold room's table buys in and pays out in the account's gold.
         public bool Gold;
+        // A room's option bits as it was made (a private match's, a password's), which its table option tells.
+        public byte OptionType;
         readonly int _seats;
         readonly int _hw;
         readonly int _arrays;
@@ -166,14 +168,14 @@ namespace StubServer
         public long BuyinMin { get { return BBlind * 20; } }
         public long BuyinMax { get { return BBlind * 100; } }
 
-        /// <summary>The table of this number on this server, made on first use.</summary>
-        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed, bool __gold = false)
+        /// <summary>The table of this number on this server, made on first use (with that many seats).</summary>
+        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed, bool __gold = false, int __seats = 6)
         {
             lock (Tables)
             {
                 Table table;
                 if (!Tables.TryGetValue((__host, __no), out table))
-                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed) { Gold = __gold };
+                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed, __seats) { Gold = __gold };
                 return table;
             }
         }
@@ -327,7 +329,7 @@ namespace StubServer
 
         // ---- joining, seats and buy-in ----
 
-        /// <summary>After the connect reply: the table option (0x101) and the table as this viewer sees it (0x140).</summary>
+        /// <summary>After the connect reply: the table option (0x101: seats, game type, option bits, blinds, turn time) and the table as this viewer sees it (0x140).</summary>
         public void Join(LobbySession __session)
         {
             lock (this)
@@ -337,7 +339,7 @@ namespace StubServer
                 ArrayList option = new ArrayList();
                 option.Add((byte)_seats);
                 option.Add((byte)0);
-                option.Add((byte)0);
+                option.Add(OptionType);
                 option.AddRange(BitConverter.GetBytes(SBlind));
                 option.AddRange(BitConverter.GetBytes(BBlind));
                 option.Add(_turnTime);
