@@ -71,7 +71,7 @@ public class JobsBTests
     }
 
     // The tab bar asks for its tab's lists once its slide ends: the first tab (event) by itself at the
-    // start, the omaha tab when pressed, whose list rows then slide in showing the offered options (301, 302);
+    // start, the omaha tab when pressed, whose list rows then slide in showing the offered options (301-306);
     // the land button then switches to the gold lobby, which asks for its hold'em list.
     [Fact]
     public void J15_ALobbyTabFillsItsRowsAndTheLandButtonOpensTheGoldLobby()
@@ -86,9 +86,9 @@ public class JobsBTests
             // (With the monthly arena on, the first tab's arena info asks for the arena's list too.)
             Assert.True(run.Run(() => run.Packets(20490, 45059).Skip(asked).Any(p => p[10] == 3), 100));
             dynamic rows = view._omahaListController.wrapper.transform;
-            Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
-            // The higher stake first (302), then 301.
-            dynamic row = rows.GetChild(1).GetComponent(run.Type("Item_Chanel"));
+            Assert.True(run.Run(() => rows.childCount == 6 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
+            // The higher stakes first (306 ...), 301 last.
+            dynamic row = rows.GetChild(5).GetComponent(run.Type("Item_Chanel"));
             Assert.Equal(301, (int)row.GetOptionNo());
             dynamic money = run.Find("GameManager");
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);

@@ -144,9 +144,10 @@ public class JobsCTests
         return social.social_private;
     }
 
-    // J24: quick play with no saved setting opens the setting popup; Omaha chosen there (its one
-    // stake, option 301) and started, it joins the Omaha table; back in the lobby quick play joins
-    // the saved Omaha table at once.
+    // J24: quick play with no saved setting opens the setting popup; each step of its slider saves
+    // that step's stake of the chosen game (the lobby's six Hold'em, Sit & Go and Omaha stakes, lowest
+    // first). Omaha's last step (option 306) started, it joins that Omaha table; back in the lobby
+    // quick play joins the saved Omaha table at once.
     [Fact]
     public void J24_QuickPlaySavesTheChosenOmahaSettingAndJoinsItsTable()
     {
@@ -161,19 +162,27 @@ public class JobsCTests
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
             run.Run(() => false, 3);
-            popup.GameKindPopupList.value = "STRING_OMAHA_U";
-            Assert.Equal(3, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
-            Assert.Equal(301, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+            foreach ((string kind, int siNo, int[] options) in new[] { ("STRING_HOLDEM_U", 1, new[] { 101, 102, 103, 104, 105, 106 }),
+                ("STRING_SITANDGO_U", 16, new[] { 3, 5, 13, 15, 9, 19 }), ("STRING_OMAHA_U", 3, new[] { 301, 302, 303, 304, 305, 306 }) })
+            {
+                popup.GameKindPopupList.value = kind;
+                Assert.Equal(siNo, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
+                for (int step = 0; step < options.Length; step++)
+                {
+                    popup.sliderUI.value = step * 0.2f;                    // the slider dragged to the step
+                    Assert.Equal(options[step], (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+                }
+            }
             run.Click(popup.btnOk);
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
-            Assert.Equal(301, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
+            Assert.Equal(306, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
 
             LeaveTable(run);
             run.Run(() => false, 30);
             int joins = run.ServerSawCount("packet 20490/45061");
             Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
-            Assert.Equal(301, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
+            Assert.Equal(306, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
             // The seat kept for the player at the table left unseated went with that table.
             run.Run(() => false, 10);

@@ -10,10 +10,11 @@ namespace StubServer
         // Tournament numbers of the Sit & Go games the stand-in starts.
         static int _lastTournamentNo = 7000;
 
-        // The Sit & Go options the stand-in runs (UI_SitAndGo splits prizes for 3, 5 or 9 seats):
-        // option no, seats, register money, fee; the 5-seat one also takes the account's tickets (of
-        // its register money, as the ticket list says).
-        internal static readonly (ushort no, byte seats, long money, long fee)[] SitAndGo = { (3, 3, 5000, 500), (5, 5, 10000, 1000), (9, 9, 50000, 5000) };
+        // The Sit & Go options the stand-in runs (UI_SitAndGo splits prizes for 3, 5 or 9 seats), six
+        // as the quick start's slider has steps: option no, seats, register money, fee; the 5-seat one
+        // of 10000 also takes the account's tickets (of its register money, as the ticket list says).
+        internal static readonly (ushort no, byte seats, long money, long fee)[] SitAndGo = { (3, 3, 5000, 500), (5, 5, 10000, 1000), (9, 9, 50000, 5000),
+            (13, 3, 20000, 2000), (15, 5, 30000, 3000), (19, 9, 100000, 10000) };
 
         // The scheduled tournament the stand-in lists: number, name.
         const int TournamentNo = 9001;
