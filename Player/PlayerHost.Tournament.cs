@@ -1,5 +1,5 @@
 // The host's part of MainScene for the tournament jobs (J25, J27-J30): the table screen's tournament parts
-// (the tournament row's toggle group and re-entry mark, the Sit & Go row's ticket toggle, the seats'
+// (the tournament row's toggle group, the Sit & Go row's ticket toggle, the seats'
 // tournament badges, the table's tournament info and add-on buttons, the rebuy/add-on/re-entry choices and
 // OK buttons, the Sit & Go header with its prize list, the tournament message with its child prefabs, the
 // break popup's prefab and the Sit & Go waiting popup's with its buttons and card-matching game), the
@@ -68,11 +68,9 @@ public partial class PlayerHost
         // hides the group).
         View_Main lobby = LobbyPart(__screens[1].GetComponent<LobbyScene>(), 0, typeof(MainController)).GetComponent<View_Main>();
         GameObject row = lobby._tournaListController.ref_ListItem;
-        GameObject toggles = Node(row, "Toggles");
+        GameObject toggles = Node(row.transform.GetChild(0).gameObject, "Toggles");
         foreach (string toggle in new[] { "_toggle_Double", "_toggle_Ticket" })
             ((UIToggle)typeof(Item_Tournament).GetField(toggle, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<Item_Tournament>())).transform.SetParent(toggles.transform, false);
-        // Its re-entry mark, shown in the re-entry state, registers the re-entry.
-        ((GameObject)FieldOf(row.GetComponent<Item_Tournament>(), "_objRevenge")).AddComponent<UIButton>().onClick.Add(new EventDelegate(row.GetComponent<Item_Tournament>(), "OnClickRegister"));
 
         // The Sit & Go row's ticket toggle tells the row of its change (its buy-in label then says "ticket").
         item_SitAndGo sitAndGoRow = lobby._sitandgoListController.ref_ListItem.GetComponent<item_SitAndGo>();

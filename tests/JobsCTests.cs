@@ -392,10 +392,11 @@ public class JobsCTests
         }
     }
 
-    // J28: the Tournament tab lists the server's tournament 9001; its register button first opens the
-    // detail (the server's tournament info), then registers: with the account short of 11000 the
-    // server says "no money"; with chips it takes 11000 and keeps the registration; the same button
-    // then unregisters, and the chips come back.
+    // J28: the Tournament tab lists the server's tournament 9001, its row without the re-entry mark
+    // or the password pad; its register button first opens the detail (the server's tournament
+    // info), then registers: with the account short of 11000 the server says "no money"; with chips
+    // it takes 11000 and keeps the registration; the same button then unregisters, and the chips
+    // come back; the top bar follows each change.
     [Fact]
     public void J28_TournamentTabRegistersAndUnregisters()
     {
@@ -403,6 +404,8 @@ public class JobsCTests
         {
             dynamic row = OpenTournament(run);
             Assert.Equal(9001, (int)row.TournaNo);
+            Assert.False((bool)ProgramRun.Field(row, "_objRevenge").activeInHierarchy);
+            Assert.False((bool)row._page_Tournament_Password.gameObject.activeInHierarchy);
             Assert.True(run.ServerSaw("packet 20490/45057"));          // the detail with the server's info
             dynamic register = ProgramRun.Field(row, "_btn_Register");
 
@@ -420,12 +423,14 @@ public class JobsCTests
             Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
             Assert.Equal(39000L, (long)account.Money);
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 39000L, 30));
             run.Click(popup.goButtons[0]);
             run.Run(() => false, 10);
 
             run.Click(register);                                        // now the unregister button
             Assert.True(run.Run(() => account.Registrations.Count == 0, 60));
             Assert.Equal(50000L, (long)account.Money);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 50000L, 30));
         }
     }
 
@@ -466,12 +471,12 @@ public class JobsCTests
     // after the server) sends the registered player its start notice and the client connects to
     // its table. The player folds at each turn. Out of chips in the rebuy period (two hands), the
     // rebuy popup offers the double rebuy: chosen, the account pays two buy-ins for twice the
-    // starting chips; in the next hand, its stack no more than the least bet, it goes all in by the
-    // all-in button. At the period's end the add-on popup opens: refused by the server while the
-    // account is short (the table's add-on button stays), then bought from the table's add-on
-    // button (10000 for 1500 chips). Out of chips again, the result offers the re-entry: its
-    // popup registers again (buy-in and fee) and the player is seated anew; out once more, the
-    // result offers none and the tournament is over for the account.
+    // starting chips (the top bar told); in the next hand, its stack no more than the least bet,
+    // it goes all in by the all-in button. At the period's end the add-on popup opens: refused by
+    // the server while the account is short (the table's add-on button stays), then bought from
+    // the table's add-on button (10000 for 1500 chips). Out of chips again, the result offers the
+    // re-entry: its popup registers again (buy-in and fee) and the player is seated anew; out once
+    // more, the result offers none and the tournament is over for the account.
     [Fact]
     public void J28_RegisteredTournamentIsPlayedToItsResult()
     {
@@ -496,6 +501,7 @@ public class JobsCTests
                 run.Click(ProgramRun.Field(rebuy, "_roDoubleRebuy"));
                 run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
                 Assert.True(run.Run(() => (long)account.Money == 1000000L - 11000 - 20000, 100));
+                Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 1000000L - 11000 - 20000, 30));   // the top bar told
                 Assert.Equal(2, run.Packets(35, 132).LastOrDefault()[10]);               // ReBuy_Double
                 Assert.Equal(1, (int)ProgramRun.Field(tournament, "Rebought")[account]);
                 // The next hand, with the big blind (1000) posted and 1000 behind, short of more
@@ -584,8 +590,9 @@ public class JobsCTests
     // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
     // option and level (blinds 500/1000 on 1000 chips), its house players sit down, hands are dealt
     // (the player folds) until the player is out or alone, and the result popup shows the rank the
-    // server paid (all of 15000 to the winner). Its "again" button leaves the table (its chips are the
-    // tournament's, not the account's) and registers for the same option (5500 paid): seated anew.
+    // server paid (all of 15000 to the winner; the top bar told). Its "again" button leaves the
+    // table (its chips are the tournament's, not the account's) and registers for the same option
+    // (5500 paid): seated anew.
     [Fact]
     public void J29_SitAndGoIsPlayedToItsResult()
     {
@@ -604,12 +611,14 @@ public class JobsCTests
             int rank = (int)ProgramRun.Field(popup, "_iRank");
             long paid = rank == 1 ? 1009500L : 994500L;                  // 5500 paid, 15000 to the winner
             Assert.Equal(paid, (long)account.Money);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == paid, 30));    // the top bar told
             Assert.Equal(rank.ToString(), (string)((dynamic)ProgramRun.Field(popup, "_subGroup"))._lblRank.text);
             run.Run(() => false, 5);
             run.Click(((dynamic)ProgramRun.Field(popup, "_subGroup"))._goBtnAgain);
             Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
             Assert.Equal(3, BitConverter.ToUInt16(run.Packets(33280, 33285).LastOrDefault(), 10));
             Assert.Equal(paid - 5500L, (long)account.Money);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == paid - 5500L, 30));
             Assert.Single(account.Registrations);
             Assert.Equal("HoldemGame", run.OpenScene);
         }

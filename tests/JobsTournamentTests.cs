@@ -95,12 +95,14 @@ public class JobsTournamentTests
     }
 
     // J28, the table's tournament info: at the scheduled tournament's table (made to start 20 s
-    // after the server, here without its rebuy), the table's tournament info button opens the
-    // detail, which the server answers from its tournament: its number, buy-in and fee (10000 +
-    // 1000), its three seats, the prize pool (its label and list), and its table's players. The
-    // player out of chips in the first hand gets the result with the re-entry, whose OK leaves for
-    // the lobby; there the tournament's row shows the re-entry mark, whose press registers the
-    // re-entry (buy-in and fee), and the start notice seats the player anew.
+    // after the server), the table's tournament info button opens the detail, which the server
+    // answers from its tournament: its number, buy-in and fee (10000 + 1000), its three seats, the
+    // prize pool (its label and list), and its table's players. The player, registered with 9999
+    // chips left (the top bar told them), is out of chips in the first hand: the rebuy's OK is
+    // refused by the client's own check (its popup closes unanswered), the stand-in ends the stage
+    // once the offer's wait has run out, and the result offers the re-entry, whose OK leaves for the
+    // lobby; there the tournament's row shows the re-entry mark, its register button opens the
+    // detail and then registers the re-entry (buy-in and fee), and the start notice seats the player anew.
     [Fact]
     public void J28_TheTournamentTablesInfoIsTheServersTournament()
     {
@@ -110,9 +112,10 @@ public class JobsTournamentTests
             using (var run = new ProgramRun())
             {
                 dynamic row = JobsCTests.OpenTournament(run);
-                object tournament = run.Server.GetType().Assembly.GetType("StubServer.JobsC").GetField("Scheduled", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-                tournament.GetType().GetField("Rebuys").SetValue(tournament, 0);
+                dynamic account = run.Server.FindAccount("player1");
+                account.Money = 20999L;
                 run.Click(ProgramRun.Field(row, "_btn_Register"));
+                Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 9999L, 100));
                 Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 1500), "open scene " + run.OpenScene);
                 dynamic game = run.Find("HoldemGame");
                 Assert.True(run.Run(() => (bool)game._objTournaInfo.activeInHierarchy, 100));
@@ -130,23 +133,32 @@ public class JobsTournamentTests
                 Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblEntries").text == "3", 30));
                 Assert.Equal(3, (int)((dynamic)ProgramRun.Field(ProgramRun.Field(popup, "_scrViewRanking"), "_scrWrapper")).transform.childCount);
 
+                dynamic rebuy = null;
+                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
+                run.Run(() => false, 5);
+                run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
+                dynamic box = null;
+                Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 30));
+                Assert.Equal("STRING_POPUP_TOURNAMENT_REBUY_NOTENOUGHTMONEY", (string)box.lblMessage.text);
+                Assert.False(run.ServerSaw("packet 35/132"));
                 dynamic result = null;
                 Assert.True(run.Run(() => (result = run.Find("TournamentResultPopup")) != null, 1500));
                 run.Run(() => false, 5);
                 Assert.True((bool)((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry.activeInHierarchy);
+                account.Money = 50000L;
                 run.Click(result.transform.Find("Btn_OK"));
                 Assert.True(run.Run(() => run.OpenScene == "Lobby", 600), "open scene " + run.OpenScene);
-                dynamic account = run.Server.FindAccount("player1");
-                long money = (long)account.Money;
                 run.Run(() => false, 30);
                 run.Press(run.LobbyTab(3));
-                dynamic mark = null;
                 Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
-                    && (mark = ProgramRun.Field(row, "_objRevenge")).activeInHierarchy, 200));
+                    && ProgramRun.Field(row, "_objRevenge").activeInHierarchy, 200));
                 Assert.Equal("REENTRY", row.curStateType.ToString());
-                run.Click(mark);
+                run.Run(() => false, 10);                                   // the row appears
+                run.Click(ProgramRun.Field(row, "_btn_Register"));          // the detail first, then the registration
+                Assert.True(run.Run(() => (bool)row.isOpen, 100));
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
                 Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
-                Assert.Equal(money - 11000L, (long)account.Money);
+                Assert.Equal(50000L - 11000L, (long)account.Money);
                 Assert.Single(account.Registrations);
             }
         }

@@ -210,7 +210,8 @@ namespace StubServer
             // an unknown option is ER_NO_TMS, one already joined ER_ALREADY_REGISTRATION; by ticket
             // (MD_BT_TICKET) a ticket of the option's register money is spent (ER_NO_TICKET without
             // one), else chips short of money and fee are ER_NO_MONEY. Otherwise a new tournament on
-            // this listener, whose other seats house players take one by one (JobsTournament.Sit).
+            // this listener, whose other seats house players take one by one (JobsTournament.Sit),
+            // and the account told to the lobby connection.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMCS_QUAREVAN_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 ushort optionNo = BitConverter.ToUInt16(pk, HS_PK_HEADER.header_length);
@@ -242,6 +243,8 @@ namespace StubServer
                 body.Add((byte)0);                                             // bRegistrationType: not a server move
                 body.Add((byte)error);
                 session.Send(FPPacket_LSMC.HPD_QUAREVAN_TOURNAMENT, FPPacket_LSMC.LMSC_QUAREVAN_REGISTRATION_RES_TAG, body);
+                if (error == LMSC_QuarevanRegistrationRes.E_ResultCode.ER_NO)
+                    Table.TellLobby(user);
             };
 
             // LMCS_QuarevanInplayConnectInfoReq (nInplayTournamentNo) -> LMSC_QuarevanInplayConnectInfoRes
@@ -329,7 +332,8 @@ namespace StubServer
             // 3 started already, 5 already registered, 6 chips short, 10 no ticket for it. After the
             // start only a player out of it with a re-entry left registers (a re-entry); the start
             // notice then brings it back to the table. The OFC tournament (OfcTournament) registers
-            // the same way, its buy-in its own; its first registration sets its start.
+            // the same way, its buy-in its own; its first registration sets its start. A registration
+            // or its cancel tells the account (its chips, its tickets) to the lobby connection.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
@@ -386,6 +390,8 @@ namespace StubServer
                 body.Add(type);
                 body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
+                if (error == 0)
+                    Table.TellLobby(user);
                 if (error == 0 && type != FPDefineMC.MD_TRT_BUYIN_CANCEL && t != Scheduled)
                     OfcTournament.Registered(t);
                 else if (error == 0 && started && type != FPDefineMC.MD_TRT_BUYIN_CANCEL)

@@ -450,8 +450,8 @@ namespace StubServer
 
         /// <summary>
         /// The tournament's end after its round: each player's rank by chips (one more than the
-        /// seats holding more), the prize to a first place, the registration over; the table tells
-        /// each player it closes (MPSC_CloseInfo 1/4) and is gone.
+        /// seats holding more), the prize to a first place (told to its lobby connection), the
+        /// registration over; the table tells each player it closes (MPSC_CloseInfo 1/4) and is gone.
         /// </summary>
         void EndTournament()
         {
@@ -465,6 +465,8 @@ namespace StubServer
                         s.User.Money += OfcTournament.Prize;
                     s.User.Registrations.Remove(Tournament.No);
                 }
+                if (rank == 1)
+                    Table.TellLobby(s.User);
                 _seat[s.No] = null;
                 _viewers.Remove(s.Session);
                 s.Session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_CLOSE_INFO_TAG, new ArrayList { (byte)s.No });

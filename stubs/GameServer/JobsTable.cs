@@ -531,6 +531,25 @@ namespace StubServer
             __session.Send(__hWord, __lWord, body);
         }
 
+        /// <summary>
+        /// The account (LMSC_AccountInfo3) to its lobby connection, if it has one, after a change the
+        /// client asks nothing of (a registration, a rebuy, a prize); one broken meanwhile loses only that.
+        /// </summary>
+        internal static void TellLobby(Account __user)
+        {
+            LobbySession lobby = __user.Session;
+            if (lobby == null)
+                return;
+            try
+            {
+                SendAccount(lobby, __user, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
+            }
+            catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+            {
+                // The lobby connection is broken: the client asks for its account at its next lobby visit.
+            }
+        }
+
         // The seat's chips go back to the account (a tournament's chips are not the account's); a
         // player in a hand folds first.
         void Stand(Seat __s)
@@ -1061,6 +1080,17 @@ namespace StubServer
             lock (this)
                 if (_turn < 0 && !_waitEnd && (_startChips == 0 || Array.IndexOf(_seat, null) < 0))
                     StartHand();
+        }
+
+        /// <summary>The number of the hand dealt last (its stage).</summary>
+        public uint StageNo { get { return _stageNo; } }
+
+        /// <summary>The stage of this number ended as its end answer would end it, if it still waits for it.</summary>
+        public void EndStage(uint __stageNo)
+        {
+            lock (this)
+                if (_stageNo == __stageNo)
+                    OnStageEnd(null);
         }
 
         /// <summary>MPCS_StageEndRes (3/70): the stage clear (3/71), then the next hand.</summary>

@@ -55,8 +55,10 @@ namespace StubServer
             public int ReEntries;
             public readonly Dictionary<Account, int> ReEntered = new Dictionary<Account, int>();
             public readonly HashSet<Account> Out = new HashSet<Account>();
-            // A Sit & Go's clock that seats its house players (HouseEvery).
+            // A Sit & Go's clock that seats its house players (HouseEvery), and the clock that ends
+            // the stage of a rebuy offer left unanswered.
             public System.Threading.Timer Seating;
+            public System.Threading.Timer RebuyClock;
             // Each player's connection to the table (its seat's).
             public readonly Dictionary<Account, LobbySession> Connections = new Dictionary<Account, LobbySession>();
             public readonly List<Account> Players = new List<Account>();
@@ -72,6 +74,8 @@ namespace StubServer
         internal const long StartChips = 1000;
         const long SmallBlind = 500;
         const ushort LevelSeconds = 60;
+        // The seconds a rebuy offer waits for the player's choice.
+        const byte RebuyWait = 30;
         // A Sit & Go's table fills as its house players sit down, one every three seconds.
         static readonly TimeSpan HouseEvery = TimeSpan.FromSeconds(3);
         static readonly Dictionary<int, int[]> Splits = new Dictionary<int, int[]> { { 3, new[] { 100 } }, { 5, new[] { 70, 30 } }, { 9, new[] { 50, 30, 20 } } };
@@ -103,8 +107,9 @@ namespace StubServer
             // money each, an add-on (0x04, once, after the rebuy period) its chips for its money; a
             // ticket of the register money (0x08) pays one register money of it. The seat gets the
             // chips (MPSC_MoreChipsResult, 35/133: bErrorCode, bButton, cSeat, n64Chips the seat's
-            // chips, bMethod) and, as the rebuy popup answers the stage end for the client, the next
-            // hand is dealt. With none left, out of its time or short of chips, error 1 and nothing changes.
+            // chips, bMethod), the account is told to the lobby connection and, as the rebuy popup
+            // answers the stage end for the client, the next hand is dealt. With none left, out of its
+            // time or short of chips, error 1 (to the player's seat, its chips as they were) and nothing changes.
             GameServerHost.LobbyAnswers[(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPCS_MORECHIPS_REQ_TAG)] = (session, pk) =>
             {
                 Table table = Table.Of(session);
@@ -136,7 +141,9 @@ namespace StubServer
                         }
                     }
                 }
-                (sbyte seat, long chips) stack = error == 0 ? table.AddChips(session, addOn ? t.AddOnChips : StartChips * count) : ((sbyte)-1, 0L);
+                if (error == 0)
+                    Table.TellLobby(user);
+                (sbyte seat, long chips) stack = table.AddChips(session, error != 0 ? 0 : addOn ? t.AddOnChips : StartChips * count);
                 ArrayList body = new ArrayList();
                 body.Add(error);
                 body.Add(button);
@@ -295,11 +302,28 @@ namespace StubServer
             table.HandOver = tb => Next(__session, __t, tb);
             // A player out of chips with a rebuy left in the rebuy period: the rebuy popup
             // (MPSC_MoreChipsInfo, 35/131: cSeat, bMode 0, bButton 1 a rebuy (| 2 may be doubled),
-            // bWaitTime 30 s).
+            // bWaitTime). Shown 2 s after the offer, the popup answers the stage end itself a second
+            // after its wait has run out; one that its own money check closed answers nothing, so
+            // the stage ends (unless it has already) a little after that.
             table.Busted = (tb, session, seat) =>
             {
                 if ((__t.Rebought.TryGetValue(session.User, out int n) ? n : 0) < __t.Rebuys && (__t.RebuyHands == 0 || __t.Hands < __t.RebuyHands))
-                    session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), (byte)30 });
+                {
+                    session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), RebuyWait });
+                    uint stage = tb.StageNo;
+                    __t.RebuyClock?.Dispose();
+                    __t.RebuyClock = new System.Threading.Timer(o =>
+                    {
+                        try
+                        {
+                            tb.EndStage(stage);
+                        }
+                        catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+                        {
+                            // The player's connection closed meanwhile.
+                        }
+                    }, null, TimeSpan.FromSeconds(RebuyWait + 5), System.Threading.Timeout.InfiniteTimeSpan);
+                }
             };
             table.Enter(__session, () =>
             {
@@ -357,9 +381,9 @@ namespace StubServer
         // After a hand: play goes on while the player and another seat have chips, the player
         // offered the add-on (35/131: my seat -1, bMode 1, bButton 4, no wait) when the hand ends the
         // rebuy period; otherwise the player's rank (1 when alone with chips, else one behind those
-        // left), the prize of that rank paid to the account (MPSC_PrizeInfo3, 35/118), and the game
-        // is over for the account, unless a re-entry is left for it: the result offers it and the
-        // game goes on at the table.
+        // left), the prize of that rank paid to the account (and told to its lobby connection) with
+        // MPSC_PrizeInfo3 (35/118), and the game is over for the account, unless a re-entry is left
+        // for it: the result offers it and the game goes on at the table.
         static bool Next(LobbySession __session, Tournament __t, Table __table)
         {
             lock (__t)
@@ -391,6 +415,8 @@ namespace StubServer
                     else
                         __t.Finished = true;
                 }
+            if (prize > 0)
+                Table.TellLobby(user);
             ArrayList body = new ArrayList();
             body.AddRange(BitConverter.GetBytes((ushort)rank));
             body.Add((byte)(prize > 0 ? 1 : 0));                        // bTicketType: chips, or no prize
