@@ -1,7 +1,7 @@
 // The host's part of MainScene for the OFC table (J25): the table screen's OFC prefab (refOFCGameScene) as the
 // code reads it: OFCGame with its UserManager (three OFC seats, their score boards and dealer positions), each
 // seat's sit button and card area (13 board cards, the hand with its sort buttons, the row labels) and the OFC
-// buttons (away, wait list, auto-move, confirm, under, add-on), with blank art.
+// buttons (away with its panel of reasons, wait list, auto-move, confirm, under, add-on), with blank art.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -46,6 +46,19 @@ public partial class PlayerHost
         // The away toggle (shown once seated; a change asks to sit out) and the wait-list button with its waiting players' label.
         buttons._tglAway = Part<UIToggle>(buttons.gameObject, "TglAway");
         buttons._tglAway.onChange.Add(new EventDelegate(buttons, "OnClickAway"));
+        // The away panel (hidden until the table says the seat sits out) and its reasons, named as
+        // OnClickAwayType reads them, each a toggle button whose click tells the reason.
+        buttons._tpAway = Part<TweenPosition>(buttons.gameObject, "Away");
+        buttons._tpAway.gameObject.SetActive(false);
+        string[] reasons = { "tglToilet", "tglCall", "tglTea", "tglSmoke" };
+        buttons._goAwayIcon = new GameObject[reasons.Length];
+        for (int i = 0; i < reasons.Length; i++)
+        {
+            buttons._goAwayIcon[i] = Node(buttons._tpAway.gameObject, reasons[i]);
+            buttons._goAwayIcon[i].AddComponent<BoxCollider>();
+            buttons._goAwayIcon[i].AddComponent<UIToogleButton>();
+            buttons._goAwayIcon[i].AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(buttons, "OnClickAwayType"));
+        }
         buttons._objJoinWaitList = Button(buttons, "JoinWaitList", "OnClickJoinWaitList").gameObject;
         buttons._lblWaitPlayer = Part<UILabel>(buttons._objJoinWaitList, "Label");
         buttons._btnAutoMove = Button(buttons, "BtnAutoMove", "OnAutoMove");

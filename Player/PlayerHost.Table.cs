@@ -19,6 +19,8 @@ public partial class PlayerHost
             assign.listEmoticon.Add(Prefab("Emoticon" + i, typeof(UISpriteAnimation)));
         PopupManager popups = Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         BuyinKeyPad(popups._buyinPopup.gameObject);
+        // The daily-loss notice (a table join above the day's limit) closes by its OK.
+        Button(popups._dailyLoss_Notice, "Btn_OK", "OnClick_OK");
         HandHistory(popups._handHistoryPopup.gameObject);
         // The user box's play-style radar: an icon for each trend (cold ... hot).
         GameObject radar = Prefab("ProfileRadar", typeof(ProfileRadar));

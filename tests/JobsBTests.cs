@@ -129,9 +129,13 @@ public class JobsBTests
             dynamic row = Row(run, 101);
             run.Server.FindAccount("player1").Money = 1999L;
             run.Click(ProgramRun.Field(row, "_btn_PlayNow_default"));
-            Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") != null, 300));
+            dynamic notice = null;
+            Assert.True(run.Run(() => (notice = run.Find("DailyLoss_Notice_Popup")) != null, 300));
             Assert.False(run.ServerSaw("packet 20490/45061"));
             Assert.Equal(1999L, (long)run.Static("GlobalData", "lLimitChips"));
+            run.Run(() => false, 5);
+            run.Click(notice.transform.Find("Btn_OK"));                  // the notice's OK closes it
+            Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") == null, 60));
         }
     }
 

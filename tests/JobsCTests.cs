@@ -260,13 +260,17 @@ public class JobsCTests
             dynamic game = null;
             Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game.bMySeat == 1, 100));
             dynamic buttons = game._ButtonController;
-            // The away toggle asks to sit out (4102/258); the table's answer shows the away panel.
+            // The away toggle asks to sit out (4102/258); the table's answer shows the away panel,
+            // whose tea reason is told to the table (19/81: type 0, reason 3).
             Assert.True(run.Run(() => (bool)buttons._tglAway.gameObject.activeInHierarchy, 100));
             run.Run(() => false, 2);
+            Assert.False((bool)buttons._tpAway.gameObject.activeSelf);
             run.Click(buttons._tglAway);
             Assert.True(run.RunUntilServerSaw("packet 4102/258", 60));
             Assert.Equal(new byte[] { 2, 1 }, run.Packets(4102, 258).LastOrDefault().Skip(10).Take(2).ToArray());
             Assert.True(run.Run(() => (bool)buttons._tpAway.gameObject.activeSelf, 60));
+            run.Click(buttons._tpAway.transform.Find("tglTea"));
+            Assert.True(run.Run(() => run.Packets(19, 81).Any(p => p[10] == 0 && p[11] == 3), 60));
             // The dealt five sorted by number (aces first, then down), then by suit, by the hand's sort buttons.
             dynamic area = game._UserManager._arrUserData[1]._CardArea;
             Func<int, int[]> hand = by => ((System.Collections.IEnumerable)area._gridHand.GetChildList()).Cast<dynamic>()
