@@ -87,8 +87,8 @@ public class JobsBTests
             Assert.True(run.Run(() => run.Packets(20490, 45059).Skip(asked).Any(p => p[10] == 3), 100));
             dynamic rows = view._omahaListController.wrapper.transform;
             Assert.True(run.Run(() => rows.childCount == 6 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
-            // The higher stakes first (306 ...), 301 last.
-            dynamic row = rows.GetChild(5).GetComponent(run.Type("Item_Chanel"));
+            // The higher stakes first (302), then 301.
+            dynamic row = rows.GetChild(1).GetComponent(run.Type("Item_Chanel"));
             Assert.Equal(301, (int)row.GetOptionNo());
             dynamic money = run.Find("GameManager");
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);

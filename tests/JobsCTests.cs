@@ -146,7 +146,7 @@ public class JobsCTests
 
     // J24: quick play with no saved setting opens the setting popup; each step of its slider saves
     // that step's stake of the chosen game (the lobby's six Hold'em, Sit & Go and Omaha stakes, lowest
-    // first). Omaha's last step (option 306) started, it joins that Omaha table; back in the lobby
+    // first). Omaha's last step (option 302) started, it joins that Omaha table; back in the lobby
     // quick play joins the saved Omaha table at once.
     [Fact]
     public void J24_QuickPlaySavesTheChosenOmahaSettingAndJoinsItsTable()
@@ -162,8 +162,8 @@ public class JobsCTests
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
             run.Run(() => false, 3);
-            foreach ((string kind, int siNo, int[] options) in new[] { ("STRING_HOLDEM_U", 1, new[] { 101, 102, 103, 104, 105, 106 }),
-                ("STRING_SITANDGO_U", 16, new[] { 3, 5, 13, 15, 9, 19 }), ("STRING_OMAHA_U", 3, new[] { 301, 302, 303, 304, 305, 306 }) })
+            foreach ((string kind, int siNo, int[] options) in new[] { ("STRING_HOLDEM_U", 1, new[] { 103, 104, 105, 106, 101, 102 }),
+                ("STRING_SITANDGO_U", 16, new[] { 3, 5, 13, 15, 9, 19 }), ("STRING_OMAHA_U", 3, new[] { 303, 304, 305, 306, 301, 302 }) })
             {
                 popup.GameKindPopupList.value = kind;
                 Assert.Equal(siNo, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
@@ -175,14 +175,14 @@ public class JobsCTests
             }
             run.Click(popup.btnOk);
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
-            Assert.Equal(306, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
+            Assert.Equal(302, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
 
             LeaveTable(run);
             run.Run(() => false, 30);
             int joins = run.ServerSawCount("packet 20490/45061");
             Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
-            Assert.Equal(306, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
+            Assert.Equal(302, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
             // The seat kept for the player at the table left unseated went with that table.
             run.Run(() => false, 10);
@@ -190,7 +190,7 @@ public class JobsCTests
         }
     }
 
-    // J24, short of chips: with 30,000 the popup's higher Hold'em stake (seed 500, 40,000 to sit,
+    // J24, short of chips: with 30,000 the popup's highest Hold'em stake (seed 500, 40,000 to sit,
     // option 102) offers chips instead of the start; saved, quick play asks for chips and joins no table.
     [Fact]
     public void J24_QuickPlayShortOfChipsJoinsNoTable()
@@ -207,7 +207,7 @@ public class JobsCTests
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
                 run.Run(() => false, 3);
-                popup.sliderUI.value = 0.2f;                               // the slider dragged to its second step
+                popup.sliderUI.value = 1f;                                 // the slider dragged to its last step
                 Assert.Equal(102, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
                 Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
                 run.BackKey();

@@ -12,10 +12,11 @@ namespace StubServer
         // gold rooms' stakes), seed; buy-in 20..100 big blinds (recommended 50). Each option has one table,
         // numbered as the option; any table number a game connection names is served (own rooms,
         // tournaments too). Six Hold'em and six Omaha stakes, one for each step of the quick start's
-        // slider (GameQuickStart), the table-change panel stepping to a neighbouring one; the last is
-        // the monthly arena's (JobsE).
-        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (103, 1, 1000), (104, 1, 2000), (105, 1, 5000), (106, 1, 10000),
-            (301, 3, 50), (302, 3, 500), (303, 3, 1000), (304, 3, 2000), (305, 3, 5000), (306, 3, 10000), (601, 6, 50), (2401, 24, 100), (2501, 25, 100),
+        // slider (GameQuickStart): four small ones below 50/100, whose table the table-change panel
+        // steps up from to 500/1,000, the highest stake, which a recommendation (a quest's shortcut)
+        // takes; the last is the monthly arena's (JobsE).
+        static readonly (ushort no, byte siNo, long seed)[] Options = { (101, 1, 50), (102, 1, 500), (103, 1, 15), (104, 1, 20), (105, 1, 25), (106, 1, 40),
+            (301, 3, 50), (302, 3, 500), (303, 3, 15), (304, 3, 20), (305, 3, 25), (306, 3, 40), (601, 6, 50), (2401, 24, 100), (2501, 25, 100),
             (JobsE.ArenaOption, JobsE.ArenaSINo, 100) };
 
         // Where every game server that the lobby names is (dwServerIp): this listener. There is one a
