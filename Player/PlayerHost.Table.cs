@@ -19,6 +19,8 @@ public partial class PlayerHost
             assign.listEmoticon.Add(Prefab("Emoticon" + i, typeof(UISpriteAnimation)));
         PopupManager popups = Array.Find(__managers, m => m.name == "PopupManager").GetComponent<PopupManager>();
         BuyinKeyPad(popups._buyinPopup.gameObject);
+        // The daily-loss notice (a table join above the day's limit) closes by its OK.
+        Button(popups._dailyLoss_Notice, "Btn_OK", "OnClick_OK");
         HandHistory(popups._handHistoryPopup.gameObject);
         // The user box's play-style radar: an icon for each trend (cold ... hot).
         GameObject radar = Prefab("ProfileRadar", typeof(ProfileRadar));
@@ -109,6 +111,9 @@ public partial class PlayerHost
         // camera (whose first child is the culling camera).
         GameObject ui = EngineHost.NewPrefab("GameUI");
         GameUI gameUI = ui.AddComponent<GameUI>();
+        // The top notice (the arena's rule line, the private match's seed notice), shown as the
+        // prefab holds it: its Start hides its own background until a notice comes.
+        gameUI._objTopNotification.gameObject.SetActive(true);
         EventBetButtonController bet = Part<EventBetButtonController>(ui, "EventBetButtonController");
         // The fold, check and call buttons, each calling its handler.
         bet._objFold = BetButton(bet, "Fold", "OnFoldButton");

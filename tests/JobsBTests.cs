@@ -71,7 +71,7 @@ public class JobsBTests
     }
 
     // The tab bar asks for its tab's lists once its slide ends: the first tab (event) by itself at the
-    // start, the omaha tab when pressed, whose list rows then slide in showing the offered options (301, 302);
+    // start, the omaha tab when pressed, whose list rows then slide in showing the offered options (301-306);
     // the land button then switches to the gold lobby, which asks for its hold'em list.
     [Fact]
     public void J15_ALobbyTabFillsItsRowsAndTheLandButtonOpensTheGoldLobby()
@@ -86,8 +86,8 @@ public class JobsBTests
             // (With the monthly arena on, the first tab's arena info asks for the arena's list too.)
             Assert.True(run.Run(() => run.Packets(20490, 45059).Skip(asked).Any(p => p[10] == 3), 100));
             dynamic rows = view._omahaListController.wrapper.transform;
-            Assert.True(run.Run(() => rows.childCount == 2 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
-            // The higher stake first (302), then 301.
+            Assert.True(run.Run(() => rows.childCount == 6 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
+            // The higher stakes first (302), then 301.
             dynamic row = rows.GetChild(1).GetComponent(run.Type("Item_Chanel"));
             Assert.Equal(301, (int)row.GetOptionNo());
             dynamic money = run.Find("GameManager");
@@ -129,9 +129,13 @@ public class JobsBTests
             dynamic row = Row(run, 101);
             run.Server.FindAccount("player1").Money = 1999L;
             run.Click(ProgramRun.Field(row, "_btn_PlayNow_default"));
-            Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") != null, 300));
+            dynamic notice = null;
+            Assert.True(run.Run(() => (notice = run.Find("DailyLoss_Notice_Popup")) != null, 300));
             Assert.False(run.ServerSaw("packet 20490/45061"));
             Assert.Equal(1999L, (long)run.Static("GlobalData", "lLimitChips"));
+            run.Run(() => false, 5);
+            run.Click(notice.transform.Find("Btn_OK"));                  // the notice's OK closes it
+            Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") == null, 60));
         }
     }
 

@@ -9,9 +9,9 @@ using Xunit;
 public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
-    // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table and
-    // the maker enters it; back in the lobby (via the Hold'em tab) the room is listed, a wrong
-    // password is refused and the right one joins it.
+    // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table of its
+    // two seats and the maker enters it (the table's top notice tells the seed money); back in the
+    // lobby (via the Hold'em tab) the room is listed, a wrong password is refused and the right one joins it.
     [Fact]
     public void J22_AnOwnSecretRoomIsMadeListedAndJoinedWithItsPassword()
     {
@@ -36,10 +36,12 @@ public class JobsCTests
             Assert.Equal(2501, (int)room.OptionNo);
             Assert.Equal("4321", (string)room.Password);
             Assert.Equal(8, (int)room.OptionType);                       // the password bit
+            dynamic notice = run.Find("GameSceneManager").gameUI._objTopNotification;     // a private room's seed notice at the top
+            Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
             // A gold room (of two seats) buys in in gold (the free seat's button, the buy-in popup's OK) and pays the seat's gold back at leaving.
             dynamic account = run.Server.FindAccount("player1");
             dynamic sits = null;
-            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count > 1
+            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 2
                 && ProgramRun.Field(sits[1], "_objButton").activeInHierarchy, 200));           // two seats: the house's and this one
             run.Click(ProgramRun.Field(sits[1], "_objButton"));
             dynamic buyin = null;
@@ -83,8 +85,8 @@ public class JobsCTests
     }
 
     // J23: the sub-menu's social button, private-match tab: "create" (limits from the web, the daily
-    // loss check) opens a free room, a table whose join code the table shows; back in the lobby a
-    // wrong code is refused and the room's code joins it.
+    // loss check) opens a free room, a table of nine seats whose join code the table shows; back in
+    // the lobby a wrong code is refused and the room's code joins it.
     [Fact]
     public void J23_APrivateMatchIsMadeAndJoinedByItsCode()
     {
@@ -99,6 +101,7 @@ public class JobsCTests
             int code = (int)room.Code;
             Assert.InRange(code, 10000, 99999);
             Assert.Equal(32, (int)room.OptionType);                      // a free room
+            Assert.True(run.Run(() => run.Find("UserSlot") != null && ProgramRun.Field(run.Find("UserSlot"), "lSit").Count == 9, 100));   // its nine seats
             Assert.True(run.Run(() => run.Find("SocialManager") != null && (int)run.Find("SocialManager").GetRoomPw() == code, 60));
 
             LeaveTable(run);
@@ -141,9 +144,10 @@ public class JobsCTests
         return social.social_private;
     }
 
-    // J24: quick play with no saved setting opens the setting popup; Omaha chosen there (its one
-    // stake, option 301) and started, it joins the Omaha table; back in the lobby quick play joins
-    // the saved Omaha table at once.
+    // J24: quick play with no saved setting opens the setting popup; each step of its slider saves
+    // that step's stake of the chosen game (the lobby's six Hold'em, Sit & Go and Omaha stakes, lowest
+    // first). Omaha's last step (option 302) started, it joins that Omaha table; back in the lobby
+    // quick play joins the saved Omaha table at once.
     [Fact]
     public void J24_QuickPlaySavesTheChosenOmahaSettingAndJoinsItsTable()
     {
@@ -158,19 +162,27 @@ public class JobsCTests
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
             run.Run(() => false, 3);
-            popup.GameKindPopupList.value = "STRING_OMAHA_U";
-            Assert.Equal(3, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
-            Assert.Equal(301, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+            foreach ((string kind, int siNo, int[] options) in new[] { ("STRING_HOLDEM_U", 1, new[] { 103, 104, 105, 106, 101, 102 }),
+                ("STRING_SITANDGO_U", 16, new[] { 3, 5, 13, 15, 9, 19 }), ("STRING_OMAHA_U", 3, new[] { 303, 304, 305, 306, 301, 302 }) })
+            {
+                popup.GameKindPopupList.value = kind;
+                Assert.Equal(siNo, (int)run.Prefs("GetInt", "GameQuickStart_bSINo"));
+                for (int step = 0; step < options.Length; step++)
+                {
+                    popup.sliderUI.value = step * 0.2f;                    // the slider dragged to the step
+                    Assert.Equal(options[step], (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+                }
+            }
             run.Click(popup.btnOk);
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
-            Assert.Equal(301, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
+            Assert.Equal(302, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
 
             LeaveTable(run);
             run.Run(() => false, 30);
             int joins = run.ServerSawCount("packet 20490/45061");
             Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
-            Assert.Equal(301, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
+            Assert.Equal(302, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
             // The seat kept for the player at the table left unseated went with that table.
             run.Run(() => false, 10);
@@ -178,7 +190,7 @@ public class JobsCTests
         }
     }
 
-    // J24, short of chips: with 30,000 the popup's higher Hold'em stake (seed 500, 40,000 to sit,
+    // J24, short of chips: with 30,000 the popup's highest Hold'em stake (seed 500, 40,000 to sit,
     // option 102) offers chips instead of the start; saved, quick play asks for chips and joins no table.
     [Fact]
     public void J24_QuickPlayShortOfChipsJoinsNoTable()
@@ -195,7 +207,7 @@ public class JobsCTests
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
                 run.Run(() => false, 3);
-                popup.sliderUI.value = 0.2f;                               // the slider dragged to its second step
+                popup.sliderUI.value = 1f;                                 // the slider dragged to its last step
                 Assert.Equal(102, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
                 Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
                 run.BackKey();
@@ -248,13 +260,17 @@ public class JobsCTests
             dynamic game = null;
             Assert.True(run.Run(() => (game = run.Find("OFCGame")) != null && (int)game.bMySeat == 1, 100));
             dynamic buttons = game._ButtonController;
-            // The away toggle asks to sit out (4102/258); the table's answer shows the away panel.
+            // The away toggle asks to sit out (4102/258); the table's answer shows the away panel,
+            // whose tea reason is told to the table (19/81: type 0, reason 3).
             Assert.True(run.Run(() => (bool)buttons._tglAway.gameObject.activeInHierarchy, 100));
             run.Run(() => false, 2);
+            Assert.False((bool)buttons._tpAway.gameObject.activeSelf);
             run.Click(buttons._tglAway);
             Assert.True(run.RunUntilServerSaw("packet 4102/258", 60));
             Assert.Equal(new byte[] { 2, 1 }, run.Packets(4102, 258).LastOrDefault().Skip(10).Take(2).ToArray());
             Assert.True(run.Run(() => (bool)buttons._tpAway.gameObject.activeSelf, 60));
+            run.Click(buttons._tpAway.transform.Find("tglTea"));
+            Assert.True(run.Run(() => run.Packets(19, 81).Any(p => p[10] == 0 && p[11] == 3), 60));
             // The dealt five sorted by number (aces first, then down), then by suit, by the hand's sort buttons.
             dynamic area = game._UserManager._arrUserData[1]._CardArea;
             Func<int, int[]> hand = by => ((System.Collections.IEnumerable)area._gridHand.GetChildList()).Cast<dynamic>()
@@ -380,10 +396,11 @@ public class JobsCTests
         }
     }
 
-    // J28: the Tournament tab lists the server's tournament 9001; its register button first opens the
-    // detail (the server's tournament info), then registers: with the account short of 11000 the
-    // server says "no money"; with chips it takes 11000 and keeps the registration; the same button
-    // then unregisters, and the chips come back.
+    // J28: the Tournament tab lists the server's tournament 9001, its row without the re-entry mark
+    // or the password pad; its register button first opens the detail (the server's tournament
+    // info), then registers: with the account short of 11000 the server says "no money"; with chips
+    // it takes 11000 and keeps the registration; the same button then unregisters, and the chips
+    // come back; the top bar follows each change.
     [Fact]
     public void J28_TournamentTabRegistersAndUnregisters()
     {
@@ -391,6 +408,8 @@ public class JobsCTests
         {
             dynamic row = OpenTournament(run);
             Assert.Equal(9001, (int)row.TournaNo);
+            Assert.False((bool)ProgramRun.Field(row, "_objRevenge").activeInHierarchy);
+            Assert.False((bool)row._page_Tournament_Password.gameObject.activeInHierarchy);
             Assert.True(run.ServerSaw("packet 20490/45057"));          // the detail with the server's info
             dynamic register = ProgramRun.Field(row, "_btn_Register");
 
@@ -408,12 +427,14 @@ public class JobsCTests
             Assert.True(run.Run(() => account.Registrations.Count == 1, 60));
             Assert.Equal(39000L, (long)account.Money);
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 39000L, 30));
             run.Click(popup.goButtons[0]);
             run.Run(() => false, 10);
 
             run.Click(register);                                        // now the unregister button
             Assert.True(run.Run(() => account.Registrations.Count == 0, 60));
             Assert.Equal(50000L, (long)account.Money);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 50000L, 30));
         }
     }
 
@@ -454,12 +475,12 @@ public class JobsCTests
     // after the server) sends the registered player its start notice and the client connects to
     // its table. The player folds at each turn. Out of chips in the rebuy period (two hands), the
     // rebuy popup offers the double rebuy: chosen, the account pays two buy-ins for twice the
-    // starting chips; in the next hand, its stack no more than the least bet, it goes all in by the
-    // all-in button. At the period's end the add-on popup opens: refused by the server while the
-    // account is short (the table's add-on button stays), then bought from the table's add-on
-    // button (10000 for 1500 chips). Out of chips again, the result offers the re-entry: its
-    // popup registers again (buy-in and fee) and the player is seated anew; out once more, the
-    // result offers none and the tournament is over for the account.
+    // starting chips (the top bar told); in the next hand, its stack no more than the least bet,
+    // it goes all in by the all-in button. At the period's end the add-on popup opens: refused by
+    // the server while the account is short (the table's add-on button stays), then bought from
+    // the table's add-on button (10000 for 1500 chips). Out of chips again, the result offers the
+    // re-entry: its popup registers again (buy-in and fee) and the player is seated anew; out once
+    // more, the result offers none and the tournament is over for the account.
     [Fact]
     public void J28_RegisteredTournamentIsPlayedToItsResult()
     {
@@ -484,6 +505,7 @@ public class JobsCTests
                 run.Click(ProgramRun.Field(rebuy, "_roDoubleRebuy"));
                 run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
                 Assert.True(run.Run(() => (long)account.Money == 1000000L - 11000 - 20000, 100));
+                Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 1000000L - 11000 - 20000, 30));   // the top bar told
                 Assert.Equal(2, run.Packets(35, 132).LastOrDefault()[10]);               // ReBuy_Double
                 Assert.Equal(1, (int)ProgramRun.Field(tournament, "Rebought")[account]);
                 // The next hand, with the big blind (1000) posted and 1000 behind, short of more
@@ -572,8 +594,9 @@ public class JobsCTests
     // J29: a 3-seat Sit & Go from its lobby row to its end: the table opens with the tournament's
     // option and level (blinds 500/1000 on 1000 chips), its house players sit down, hands are dealt
     // (the player folds) until the player is out or alone, and the result popup shows the rank the
-    // server paid (all of 15000 to the winner). Its "again" button leaves the table (its chips are the
-    // tournament's, not the account's) and registers for the same option (5500 paid): seated anew.
+    // server paid (all of 15000 to the winner; the top bar told). Its "again" button leaves the
+    // table (its chips are the tournament's, not the account's) and registers for the same option
+    // (5500 paid): seated anew.
     [Fact]
     public void J29_SitAndGoIsPlayedToItsResult()
     {
@@ -592,12 +615,14 @@ public class JobsCTests
             int rank = (int)ProgramRun.Field(popup, "_iRank");
             long paid = rank == 1 ? 1009500L : 994500L;                  // 5500 paid, 15000 to the winner
             Assert.Equal(paid, (long)account.Money);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == paid, 30));    // the top bar told
             Assert.Equal(rank.ToString(), (string)((dynamic)ProgramRun.Field(popup, "_subGroup"))._lblRank.text);
             run.Run(() => false, 5);
             run.Click(((dynamic)ProgramRun.Field(popup, "_subGroup"))._goBtnAgain);
             Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
             Assert.Equal(3, BitConverter.ToUInt16(run.Packets(33280, 33285).LastOrDefault(), 10));
             Assert.Equal(paid - 5500L, (long)account.Money);
+            Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == paid - 5500L, 30));
             Assert.Single(account.Registrations);
             Assert.Equal("HoldemGame", run.OpenScene);
         }

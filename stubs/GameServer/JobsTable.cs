@@ -111,6 +111,8 @@ namespace StubServer
         public readonly long BBlind;
         // A gold room's table buys in and pays out in the account's gold.
         public bool Gold;
+        // A room's option bits as it was made (a private match's, a password's), which its table option tells.
+        public byte OptionType;
         readonly int _seats;
         readonly int _hw;
         readonly int _arrays;
@@ -166,14 +168,14 @@ namespace StubServer
         public long BuyinMin { get { return BBlind * 20; } }
         public long BuyinMax { get { return BBlind * 100; } }
 
-        /// <summary>The table of this number on this server, made on first use.</summary>
-        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed, bool __gold = false)
+        /// <summary>The table of this number on this server, made on first use (with that many seats).</summary>
+        public static Table Get(GameServerHost __host, int __no, bool __omaha, long __seed, bool __gold = false, int __seats = 6)
         {
             lock (Tables)
             {
                 Table table;
                 if (!Tables.TryGetValue((__host, __no), out table))
-                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed) { Gold = __gold };
+                    Tables[(__host, __no)] = table = new Table(__no, __omaha, __seed, __seats) { Gold = __gold };
                 return table;
             }
         }
@@ -327,7 +329,7 @@ namespace StubServer
 
         // ---- joining, seats and buy-in ----
 
-        /// <summary>After the connect reply: the table option (0x101) and the table as this viewer sees it (0x140).</summary>
+        /// <summary>After the connect reply: the table option (0x101: seats, game type, option bits, blinds, turn time) and the table as this viewer sees it (0x140).</summary>
         public void Join(LobbySession __session)
         {
             lock (this)
@@ -337,7 +339,7 @@ namespace StubServer
                 ArrayList option = new ArrayList();
                 option.Add((byte)_seats);
                 option.Add((byte)0);
-                option.Add((byte)0);
+                option.Add(OptionType);
                 option.AddRange(BitConverter.GetBytes(SBlind));
                 option.AddRange(BitConverter.GetBytes(BBlind));
                 option.Add(_turnTime);
@@ -527,6 +529,25 @@ namespace StubServer
             body.AddRange(BitConverter.GetBytes(0L));
             body.AddRange(BitConverter.GetBytes(__user.Gold));
             __session.Send(__hWord, __lWord, body);
+        }
+
+        /// <summary>
+        /// The account (LMSC_AccountInfo3) to its lobby connection, if it has one, after a change the
+        /// client asks nothing of (a registration, a rebuy, a prize); one broken meanwhile loses only that.
+        /// </summary>
+        internal static void TellLobby(Account __user)
+        {
+            LobbySession lobby = __user.Session;
+            if (lobby == null)
+                return;
+            try
+            {
+                SendAccount(lobby, __user, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
+            }
+            catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
+            {
+                // The lobby connection is broken: the client asks for its account at its next lobby visit.
+            }
         }
 
         // The seat's chips go back to the account (a tournament's chips are not the account's); a
@@ -1061,6 +1082,17 @@ namespace StubServer
             lock (this)
                 if (_turn < 0 && !_waitEnd && (_startChips == 0 || Array.IndexOf(_seat, null) < 0))
                     StartHand();
+        }
+
+        /// <summary>The number of the hand dealt last (its stage).</summary>
+        public uint StageNo { get { return _stageNo; } }
+
+        /// <summary>The stage of this number ended as its end answer would end it, if it still waits for it.</summary>
+        public void EndStage(uint __stageNo)
+        {
+            lock (this)
+                if (_stageNo == __stageNo)
+                    OnStageEnd(null);
         }
 
         /// <summary>MPCS_StageEndRes (3/70): the stage clear (3/71), then the next hand.</summary>
