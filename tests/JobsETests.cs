@@ -349,6 +349,13 @@ public class JobsETests
                 Assert.True(run.Run(() => (int)rows.childCount == 2, 30));
                 Assert.Equal("player5", (string)ProgramRun.Field(rows.GetChild(1).GetComponent(run.Type("itemMonthlyArenaRank")), "_lblNickName").text);
                 Assert.Equal(0, BitConverter.ToInt32(run.Packets(33536, 33541)[0], 10));
+                // Play Now joins the arena table, whose top notice shows the arena's rule line.
+                run.BackKey();
+                run.Press(ProgramRun.Field(main, "_btnEnter"));
+                Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+                dynamic notice = null;
+                Assert.True(run.Run(() => (notice = run.Find("TopNotification")) != null
+                    && (string)notice.lbl_NotifLabel.text == "STRING_DEFORMED_HOLDEM_INGAME_STR2", 200));
             }
         }
         finally
