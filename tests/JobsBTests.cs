@@ -144,13 +144,7 @@ public class JobsBTests
     static dynamic SitDown(ProgramRun run, int optionNo, string scene, int seat)
     {
         JoinTable(run, optionNo, scene);
-        dynamic sits = null;
-        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6
-            && ProgramRun.Field(sits[seat], "_objButton").activeInHierarchy, 200));
-        run.Click(ProgramRun.Field(sits[seat], "_objButton"));
-        dynamic popup = null;
-        Assert.True(run.Run(() => (popup = run.Find("BuyinPopup")) != null, 300));
-        return popup;
+        return run.Sit(seat);
     }
 
     [Fact]
@@ -180,12 +174,8 @@ public class JobsBTests
     // Sits at seat 3 with the default buy-in (the popup's OK): the bet controller.
     static dynamic SitWithBuyin(ProgramRun run, int optionNo, string scene)
     {
-        dynamic popup = SitDown(run, optionNo, scene, 3);
-        run.Run(() => false, 2);
-        run.Click(ProgramRun.Field(popup, "_btn_OK"));
-        dynamic bet = null;
-        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
-        return bet;
+        JoinTable(run, optionNo, scene);
+        return run.SitWithBuyin();
     }
 
     // Sits and plays the dealt hand: at each turn the call or check button, or fold; returns once the hand is settled.
@@ -349,11 +339,7 @@ public class JobsBTests
             PlayUntilHandEnd(run, bet, 3, true);
             // Still seated: the exit closes the seat and the table chips go back to the account, less
             // the blinds lost (100, 50, 100, and the next hand's small blind, 50).
-            run.Click(run.Find("GameSceneManager").gameUI.btn_Exit);
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null, 100));
-            run.Click(popup.goButtons[0]);
-            Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
+            run.LeaveTable();
             Assert.True(run.ServerSaw("packet 1/3"));
             Assert.Equal(1000000L - 300L, (long)run.Server.FindAccount("player1").Money);
         }

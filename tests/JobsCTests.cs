@@ -53,7 +53,7 @@ public class JobsCTests
             Assert.True(run.Run(() => (long)account.Gold == 300000L - paid, 100));
             Assert.Equal(1000000L, (long)account.Money);
 
-            LeaveTable(run);
+            run.LeaveTable();
             Assert.InRange((long)account.Gold, 300000L - paid + 1, 300000L);
             Assert.Equal(1000000L, (long)account.Money);
             run.Run(() => false, 40);
@@ -104,7 +104,7 @@ public class JobsCTests
             Assert.True(run.Run(() => run.Find("UserSlot") != null && ProgramRun.Field(run.Find("UserSlot"), "lSit").Count == 9, 100));   // its nine seats
             Assert.True(run.Run(() => run.Find("SocialManager") != null && (int)run.Find("SocialManager").GetRoomPw() == code, 60));
 
-            LeaveTable(run);
+            run.LeaveTable();
             run.Run(() => false, 30);
             page = OpenPrivateMatch(run);
             page.input_code.value = (code == 99999 ? 10000 : code + 1).ToString();
@@ -119,17 +119,6 @@ public class JobsCTests
             Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 300));
             Assert.Equal((int)room.TableNo, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
         }
-    }
-
-    // Leaves the table by its exit button and the box that asks first, back to the lobby.
-    internal static void LeaveTable(ProgramRun run)
-    {
-        run.Run(() => false, 5);                                    // the table's UI starts
-        run.Click(run.Find("GameSceneManager").gameUI.btn_Exit);
-        dynamic box = null;
-        Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 100));
-        run.Click(box.goButtons[0]);
-        Assert.True(run.Run(() => run.OpenScene == "Lobby", 300));
     }
 
     // The private-match page of the social popup, opened by the sub-menu's social button and its tab.
@@ -177,7 +166,7 @@ public class JobsCTests
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
             Assert.Equal(302, BitConverter.ToUInt16(run.Packets(17, 1).FirstOrDefault(), 18));
 
-            LeaveTable(run);
+            run.LeaveTable();
             run.Run(() => false, 30);
             int joins = run.ServerSawCount("packet 20490/45061");
             Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));

@@ -293,11 +293,11 @@ public class JobsDTests
             before = (long)account.Money;
             run.Click(collect);
             Assert.True(run.Run(() => (long)account.Money == before + 1000 && (long)run.Static("GlobalData", "lAccountMoney") == before + 1000, 100));
-            JobsCTests.LeaveTable(run);
+            run.LeaveTable();
 
             bet = Go(run, 3, "OmahaGame", 302);
             JobsBTests.PlayUntilHandEnd(run, bet, 3, true);            // the third hand the client ended
-            JobsCTests.LeaveTable(run);
+            run.LeaveTable();
             dynamic final = QuestList(run)._finalItem;
             Assert.Equal("605", (string)final.gameObject.name);
             Assert.True((bool)final._objRewardBtn.activeSelf);
@@ -331,17 +331,7 @@ public class JobsDTests
         run.Click(row._objActGo);
         Assert.True(run.Run(() => run.OpenScene == scene, 600), "open scene " + run.OpenScene);
         Assert.Equal(tableNo, BitConverter.ToUInt16(run.Packets(17, 1).Last(), 18));
-        dynamic sits = null;
-        Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6
-            && ProgramRun.Field(sits[3], "_objButton").activeInHierarchy, 200));
-        run.Click(ProgramRun.Field(sits[3], "_objButton"));
-        dynamic buyin = null;
-        Assert.True(run.Run(() => (buyin = run.Find("BuyinPopup")) != null, 300));
-        run.Run(() => false, 2);
-        run.Click(ProgramRun.Field(buyin, "_btn_OK"));
-        dynamic bet = null;
-        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null, 100));
-        return bet;
+        return run.SitWithBuyin();
     }
 
     // J34's rule: quest numbers strictly between 600 and 605 are daily quests, others monthly.

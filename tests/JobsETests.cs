@@ -139,7 +139,7 @@ public class JobsETests
             JobsDTests.CloseStartPopups(run);
             long before = (long)account.Money;
             JobsBTests.PlayUntilHandEnd(run, JobsDTests.Go(run, 0, "HoldemGame", 102), 1, true);
-            JobsCTests.LeaveTable(run);
+            run.LeaveTable();
             long lost = before - (long)account.Money;
             Assert.InRange(lost, 500L, 1500L);
             int asked = run.ServerSawCount("userDailyLossLimitRemainCntGet.asp");
@@ -226,7 +226,7 @@ public class JobsETests
                     run.BackKey();
                 return false;
             }, 300));
-            Assert.Equal(string.Format(run.Text("STRING_REWARD_PUSH_CHIP"), Money(run, 10000)), (string)popup._lblChips.text);
+            Assert.Equal("STRING_REWARD_PUSH_CHIP $ 100K", (string)popup._lblChips.text);
             Assert.Equal(1000000L + 10000, (long)run.Server.FindAccount("player1").Money);
         }
     }
