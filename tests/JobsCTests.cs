@@ -37,7 +37,7 @@ public class JobsCTests
             Assert.Equal("4321", (string)room.Password);
             Assert.Equal(8, (int)room.OptionType);                       // the password bit
             dynamic notice = run.Find("GameSceneManager").gameUI._objTopNotification;     // a private room's seed notice at the top
-            Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
+            Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT 17.5M" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
             // A gold room (of two seats) buys in in gold (the free seat's button, the buy-in popup's OK) and pays the seat's gold back at leaving.
             dynamic account = run.Server.FindAccount("player1");
             dynamic sits = null;

@@ -566,8 +566,8 @@ namespace StubServer
             if (__s.Session != null)
                 SendAccount(__s.Session, __s.User);
             // ... and to its lobby connection, which a leaver (a table change) goes on reading.
-            if (__s.Session != null && __s.User.Session != null)
-                SendAccount(__s.User.Session, __s.User, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
+            if (__s.Session != null)
+                TellLobby(__s.User);
             // The first account waiting for this table with a lobby connection is told of the free
             // seat (LMSC_WaitListNoticeReq: its MS_WaitInfo) and leaves the wait list.
             Account next = __s.Session?.Host.Accounts.FirstOrDefault(a => a.WaitTables.ContainsKey(No) && a.Session != null);
