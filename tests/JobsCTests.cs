@@ -40,12 +40,7 @@ public class JobsCTests
             Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT 17.5M" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
             // A gold room (of two seats) buys in in gold (the free seat's button, the buy-in popup's OK) and pays the seat's gold back at leaving.
             dynamic account = run.Server.FindAccount("player1");
-            dynamic sits = null;
-            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 2
-                && ProgramRun.Field(sits[1], "_objButton").activeInHierarchy, 200));           // two seats: the house's and this one
-            run.Click(ProgramRun.Field(sits[1], "_objButton"));
-            dynamic buyin = null;
-            Assert.True(run.Run(() => (buyin = run.Find("BuyinPopup")) != null, 300));
+            dynamic buyin = run.Sit(1, 2);                              // two seats: the house's and this one
             run.Run(() => false, 2);
             run.Click(ProgramRun.Field(buyin, "_btn_OK"));
             Assert.True(run.RunUntilServerSaw("packet 19/53"));

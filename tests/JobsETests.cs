@@ -21,6 +21,15 @@ public class JobsETests
         return run.IsNull(popup) ? null : popup;
     }
 
+    // The user's profile, opened by the top bar's profile button.
+    static dynamic OpenProfile(ProgramRun run)
+    {
+        run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
+        dynamic profile = null;
+        Assert.True(run.Run(() => (profile = Popup(run, "PROFILE_POPUP")) != null, 100));
+        return profile;
+    }
+
     static string Money(ProgramRun run, long money)
     {
         dynamic type = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
@@ -78,10 +87,7 @@ public class JobsETests
 
             run.Click(popup.transform.Find("Btn_Close"));
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
-            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
-            dynamic profile = null;
-            Assert.True(run.Run(() => (profile = Popup(run, "PROFILE_POPUP")) != null, 100));
-            run.Click(profile.transform.Find("Btn_SafeBox"));
+            run.Click(OpenProfile(run).transform.Find("Btn_SafeBox"));
             Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 85000), 200));
         }
     }
@@ -287,10 +293,7 @@ public class JobsETests
                 // The next time, from the profile's league trophy, the league: second of the grade's two accounts.
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => Popup(run, "RANKING_POPUP") == null, 100));
-                run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
-                dynamic profile = null;
-                Assert.True(run.Run(() => (profile = Popup(run, "PROFILE_POPUP")) != null, 100));
-                run.Click(ProgramRun.Field(profile, "_sprLeagueTrophy"));
+                run.Click(ProgramRun.Field(OpenProfile(run), "_sprLeagueTrophy"));
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 dynamic main = popup.view_RankingMain;
                 Assert.True((bool)main.gameObject.activeSelf);
