@@ -78,7 +78,7 @@ public class JobsBTests
     {
         using (var run = new ProgramRun())
         {
-            run.StartInLobby();
+            run.StartInLobby(3000);
             Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
             dynamic view = run.Find("View_Main");
             int asked = run.ServerSawCount("packet 20490/45059");
@@ -87,12 +87,21 @@ public class JobsBTests
             Assert.True(run.Run(() => run.Packets(20490, 45059).Skip(asked).Any(p => p[10] == 3), 100));
             dynamic rows = view._omahaListController.wrapper.transform;
             Assert.True(run.Run(() => rows.childCount == 6 && rows.GetChild(0).GetChild(0).gameObject.activeSelf, 100));
-            // The higher stakes first (302), then 301.
+            // The highest stake the chips give first (305), then 304; those they fall short of last (306, 301, 302).
             dynamic row = rows.GetChild(1).GetComponent(run.Type("Item_Chanel"));
-            Assert.Equal(301, (int)row.GetOptionNo());
+            Assert.Equal(304, (int)row.GetOptionNo());
             dynamic money = run.Find("GameManager");
             dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
-            Assert.Equal(money.ToStringMoney(50L, chips) + " / " + money.ToStringMoney(100L, chips), (string)ProgramRun.Field(row, "_lblStake_value").text);
+            Assert.Equal(money.ToStringMoney(20L, chips) + " / " + money.ToStringMoney(40L, chips), (string)ProgramRun.Field(row, "_lblStake_value").text);
+            // Once they slid in, 302 (20,000 to sit) shows its lock, 304 (800) its play button; no hot badge.
+            run.Run(() => false, 60);
+            dynamic locked = rows.GetChild(5).GetComponent(run.Type("Item_Chanel"));
+            Assert.Equal(302, (int)locked.GetOptionNo());
+            Assert.True((bool)ProgramRun.Field(locked, "Group_Lock").activeInHierarchy);
+            Assert.False((bool)ProgramRun.Field(locked, "_btn_PlayNow_default").gameObject.activeInHierarchy);
+            Assert.False((bool)ProgramRun.Field(row, "Group_Lock").activeInHierarchy);
+            Assert.True((bool)ProgramRun.Field(row, "_btn_PlayNow_default").gameObject.activeInHierarchy);
+            Assert.False((bool)ProgramRun.Field(row, "_obj_EffHot").activeInHierarchy);
 
             dynamic land = ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand");
             run.Press(land.transform.GetChild(0));
