@@ -1,6 +1,7 @@
 // MainScene's part for the competition and social jobs (J42-J52): what the ranking, arena, profile,
-// report, event reward, opening banner, social, inbox and option popups' prefabs (the profiles' league trophy), the
-// lobby's arena and league buttons, process object and feature explainer hold beyond the blank placeholders.
+// report, event reward, opening banner, social, inbox, option and quick start popups' prefabs (the profiles' league
+// trophy), the lobby's arena, league and quick start setting buttons, process object and feature explainer hold beyond
+// the blank placeholders.
 using UnityEngine;
 
 public partial class PlayerHost
@@ -20,6 +21,10 @@ public partial class PlayerHost
         ((GameObject)FieldOf(bottom, "_btnArena")).SetActive(false);
         // The league button: its first child takes the press, its collider switched off while a request waits.
         Node(bottom.btnLeagueRanking, "Button").AddComponent<BoxCollider>();
+        // The quick start's setting button, and the quick start's minus and plus (its stake slider's steps).
+        Button(bottom.GetComponent<BottomController>(), "btnQuickPlaySetting", "OnClick_btnQuickPlaySetting");
+        foreach (string step in new[] { "onClickMinus", "onClickPlus" })
+            Button(popups._gameQuickStart, "btn" + step.Substring(7), step);
         lobby._goProcess.gameObject.SetActive(true);
         // The profiles' league trophy opens the league.
         foreach (PopupBase profile in new[] { popups._profilePopup, popups._goldprofilePopup })
@@ -73,10 +78,12 @@ public partial class PlayerHost
         WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
     }
 
-    // The feature explainer, hidden until asked for: each explanation's animation with a clip a page (named by its
-    // page from 0, as next plays them), and a skip button in each.
+    // The feature explainer, hidden until asked for, on its panel (which the quick start's explanation raises above
+    // the popups): each explanation's animation with a clip a page (named by its page from 0, as next plays them),
+    // and a skip button in each.
     static void BuildExplainer(FunctionExplainController __explainer)
     {
+        __explainer.root_Function_Explain.transform.parent.gameObject.AddComponent<UIPanel>();
         UIWidget[] explanations = { __explainer.con_LobbyExplain, __explainer.con_TounamentExplain, __explainer.con_SitandGoExplain, __explainer.widget_QuickPlaySetting };
         __explainer.root_Function_Explain.gameObject.SetActive(false);
         __explainer.widget_Cancel.gameObject.SetActive(false);

@@ -131,7 +131,8 @@ public class JobsCTests
     // J24: quick play with no saved setting opens the setting popup; each step of its slider saves
     // that step's stake of the chosen game (the lobby's six Hold'em, Sit & Go and Omaha stakes, lowest
     // first). Omaha's last step (option 302) started, it joins that Omaha table; back in the lobby
-    // quick play joins the saved Omaha table at once.
+    // the setting button reopens the popup, whose plus and minus step the stake, and quick play joins
+    // the saved Omaha table at once.
     [Fact]
     public void J24_QuickPlaySavesTheChosenOmahaSettingAndJoinsItsTable()
     {
@@ -163,10 +164,25 @@ public class JobsCTests
 
             run.LeaveTable();
             run.Run(() => false, 30);
+            // The setting button reopens the popup, under its feature explainer (ended by its skip), on Omaha at
+            // the step its last close kept (the table's opening closed it unasked: the first, 303); the plus
+            // steps the stake up (304), the minus back (303), and closing keeps it.
+            run.Click(run.Controller("BottomController").transform.Find("btnQuickPlaySetting"));
+            dynamic explainer = null;
+            Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null && (explainer = run.Find("FunctionExplainController")) != null
+                && (bool)explainer.widget_QuickPlaySetting.gameObject.activeInHierarchy, 100));
+            run.Click(explainer.btn_Skip[3]);
+            Assert.Equal(303, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+            run.Click(popup.transform.Find("btnPlus"));
+            Assert.Equal(304, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+            run.Click(popup.transform.Find("btnMinus"));
+            Assert.Equal(303, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+            run.BackKey();
+            Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
             int joins = run.ServerSawCount("packet 20490/45061");
             Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45061") > joins, 100));
-            Assert.Equal(302, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
+            Assert.Equal(303, BitConverter.ToUInt16(run.Packets(20490, 45061).LastOrDefault(), 11));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
             // The seat kept for the player at the table left unseated went with that table.
             run.Run(() => false, 10);

@@ -335,6 +335,13 @@ public class JobsFTests
             Assert.True(run.Run(() => (bool)explainer.con_LobbyExplain.gameObject.activeInHierarchy, 300));
             run.Click(explainer.btn_Skip[0]);
             Assert.False((bool)root.activeSelf);
+            // The quick start's setting button explains the popup on its first press, to its end; the back key then closes the popup.
+            run.Click(run.Controller("BottomController").transform.Find("btnQuickPlaySetting"));
+            Assert.True(run.Run(() => run.Find("GameQuickStart") != null && (bool)explainer.widget_QuickPlaySetting.gameObject.activeInHierarchy, 100));
+            Assert.Equal("QUICK_PLAY_SETTING", explainer.curMODE.ToString());
+            pages(2);
+            run.BackKey();
+            Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
         }
     }
 
