@@ -307,6 +307,14 @@ public class JobsDTests
             Assert.Equal(before + 5000, (long)account.Money);
             string label = (string)run.Static("GameManager", "Instance").ToStringMoney(before + 5000, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT"), true, false, true);
             Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsUp").text == label, 100));
+            // Back from the Omaha table, the monthly Hold'em "Play" quest's go (its page's first row) joins the Hold'em table.
+            dynamic popup = run.Find("DailyQuestPopup");
+            run.Click(popup.transform.Find("Anchor(Center)/Popup_Container/btnMonthly"));
+            dynamic monthly = popup._objMonthly.GetComponent(run.Type("DailyQuest_VMonthly"))._item[0];
+            Assert.Equal("701", (string)monthly.gameObject.name);
+            run.Click(monthly._objActGo);
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+            Assert.Equal(102, BitConverter.ToUInt16(run.Packets(17, 1).Last(), 18));
         }
     }
 

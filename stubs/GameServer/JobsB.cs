@@ -23,6 +23,9 @@ namespace StubServer
         // game kind offered, numbered as the kind (bGSNo).
         public static readonly byte[] ServerIp = { 127, 0, 0, 1 };
 
+        // The logins (by their token) whose lobby was sent the table options and the game servers.
+        static readonly HashSet<string> Listed = new HashSet<string>();
+
         // An option's seed (the first option's for an unknown one).
         public static long Seed(ushort __optionNo)
         {
@@ -40,12 +43,14 @@ namespace StubServer
                 if (session.User != null)
                     Table.SendAccount(session, session.User, FPPacket_LSMC.HPD_LM_DATA, FPPacket_LSMC.LMSC_ACCOUNT_INFO3_TAG);
             };
-            // LMCS_M_ViewChangeReq (bIsView): on entering the lobby view, the table options and the
-            // game servers (LMSC_TableOptionList, LMSC_GSList).
+            // LMCS_M_ViewChangeReq (bIsView): on entering the lobby view the first time a login, the table
+            // options and the game servers (LMSC_TableOptionList, LMSC_GSList), which the client keeps
+            // until its next login (new options would drop the money type that its table lists set).
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_MOBILE, FPPacket_LSMC.LMCS_M_VIEWCHANGE_REQ_TAG)] = (session, pk) =>
             {
-                if (pk[HS_PK_HEADER.header_length] == 0)
-                    return;
+                lock (Listed)
+                    if (pk[HS_PK_HEADER.header_length] == 0 || !Listed.Add(session.User.LoginToken))
+                        return;
                 ArrayList body = new ArrayList();
                 body.Add((byte)Options.Length);
                 body.Add((byte)1);
