@@ -2,6 +2,7 @@
 // report, event reward, opening banner, social, inbox, option and quick start popups' prefabs (the profiles' league
 // trophy), the lobby's arena, league and quick start setting buttons, process object and feature explainer hold beyond
 // the blank placeholders.
+using System.Linq;
 using UnityEngine;
 
 public partial class PlayerHost
@@ -46,7 +47,8 @@ public partial class PlayerHost
     }
 
     // The ranking popup's two views (0 the season notice, 1 the league), made when it wakes; the
-    // zone colours (promotion, safe, relegation), the top three rows and the list's row.
+    // zone colours (promotion, safe, relegation), the top three rows and the list's row, each with its
+    // own-row mark hidden (the code shows it on the player's row alone).
     static void BuildRanking(RankingPopup __popup)
     {
         Color[] zones = { new Color(0.2f, 0.6f, 1f), Color.white, new Color(1f, 0.3f, 0.3f) };
@@ -58,6 +60,8 @@ public partial class PlayerHost
         for (int i = 0; i < 3; i++)
             league.item_SpecialRanker[i] = Part<Item_LeagueRanker>(league.gameObject, "Ranker" + (i + 1));
         league.ref_Item_LeagueRanker = (Item_LeagueRanker)Prefab("Item_LeagueRanker", typeof(Item_LeagueRanker)).GetComponent(typeof(Item_LeagueRanker));
+        foreach (Item_LeagueRanker ranker in league.item_SpecialRanker.Append(league.ref_Item_LeagueRanker))
+            ranker.spr_overay.gameObject.SetActive(false);
     }
 
     // The arena popup's container makes its views by EMONTHLY_POPUP's order: the main view when it

@@ -306,6 +306,10 @@ public class JobsETests
                 // The rows' pictures: each account's avatar (player2's worn, the user's the default one).
                 dynamic ranker = league.trParent_PromotionZoneChild.GetChild(0).GetComponent(run.Type("Item_LeagueRanker"));
                 Assert.True(run.Run(() => run.ServerSaw("GET /cdn/avatar/C9.png") && ranker.tex_UserProfile.mainTexture != null, 100));
+                // Only the user's row is marked as its own (not player2's, nor the top three's).
+                Assert.True((bool)league.trParent_SafeZoneChild.GetChild(0).GetComponent(run.Type("Item_LeagueRanker")).spr_overay.gameObject.activeInHierarchy);
+                Assert.False((bool)ranker.spr_overay.gameObject.activeInHierarchy);
+                Assert.False((bool)league.item_SpecialRanker[0].spr_overay.gameObject.activeInHierarchy);
             }
         }
         finally
