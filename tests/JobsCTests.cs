@@ -31,6 +31,10 @@ public class JobsCTests
             ProgramRun.Field(popup, "_input_Password").value = "4321";
             run.Click(ProgramRun.Field(popup, "_btn_OK"));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));
+            // The two-seat room's toast shows its heads-up key (as the code spells it, its space included).
+            dynamic toast = null;
+            Assert.True(run.Run(() => (toast = run.Find("Toast")) != null, 60));
+            Assert.Equal("STRING_HEADSUP_WATCHING_GETOUT ", (string)ProgramRun.Field(toast, "_lbl").text);
             dynamic room = Rooms(run)[0];
             Assert.Equal(25, (int)room.SINo);                            // gold Omaha
             Assert.Equal(2501, (int)room.OptionNo);
