@@ -1,6 +1,8 @@
 // MainScene's part for the competition and social jobs (J42-J52): what the ranking, arena, profile,
-// report, event reward, opening banner, social, inbox and option popups' prefabs (the profiles' league trophy), the
-// lobby's arena and league buttons, process object and feature explainer hold beyond the blank placeholders.
+// report, event reward, opening banner, social, inbox, option and quick start popups' prefabs (the profiles' league
+// trophy), the lobby's arena, league and quick start setting buttons, process object and feature explainer hold beyond
+// the blank placeholders.
+using System.Linq;
 using UnityEngine;
 
 public partial class PlayerHost
@@ -20,6 +22,10 @@ public partial class PlayerHost
         ((GameObject)FieldOf(bottom, "_btnArena")).SetActive(false);
         // The league button: its first child takes the press, its collider switched off while a request waits.
         Node(bottom.btnLeagueRanking, "Button").AddComponent<BoxCollider>();
+        // The quick start's setting button, and the quick start's minus and plus (its stake slider's steps).
+        Button(bottom.GetComponent<BottomController>(), "btnQuickPlaySetting", "OnClick_btnQuickPlaySetting");
+        foreach (string step in new[] { "onClickMinus", "onClickPlus" })
+            Button(popups._gameQuickStart, "btn" + step.Substring(7), step);
         lobby._goProcess.gameObject.SetActive(true);
         // The profiles' league trophy opens the league.
         foreach (PopupBase profile in new[] { popups._profilePopup, popups._goldprofilePopup })
@@ -41,7 +47,8 @@ public partial class PlayerHost
     }
 
     // The ranking popup's two views (0 the season notice, 1 the league), made when it wakes; the
-    // zone colours (promotion, safe, relegation), the top three rows and the list's row.
+    // zone colours (promotion, safe, relegation), the top three rows and the list's row, each with its
+    // own-row mark hidden (the code shows it on the player's row alone).
     static void BuildRanking(RankingPopup __popup)
     {
         Color[] zones = { new Color(0.2f, 0.6f, 1f), Color.white, new Color(1f, 0.3f, 0.3f) };
@@ -53,6 +60,8 @@ public partial class PlayerHost
         for (int i = 0; i < 3; i++)
             league.item_SpecialRanker[i] = Part<Item_LeagueRanker>(league.gameObject, "Ranker" + (i + 1));
         league.ref_Item_LeagueRanker = (Item_LeagueRanker)Prefab("Item_LeagueRanker", typeof(Item_LeagueRanker)).GetComponent(typeof(Item_LeagueRanker));
+        foreach (Item_LeagueRanker ranker in league.item_SpecialRanker.Append(league.ref_Item_LeagueRanker))
+            ranker.spr_overay.gameObject.SetActive(false);
     }
 
     // The arena popup's container makes its views by EMONTHLY_POPUP's order: the main view when it
@@ -73,10 +82,12 @@ public partial class PlayerHost
         WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
     }
 
-    // The feature explainer, hidden until asked for: each explanation's animation with a clip a page (named by its
-    // page from 0, as next plays them), and a skip button in each.
+    // The feature explainer, hidden until asked for, on its panel (which the quick start's explanation raises above
+    // the popups): each explanation's animation with a clip a page (named by its page from 0, as next plays them),
+    // and a skip button in each.
     static void BuildExplainer(FunctionExplainController __explainer)
     {
+        __explainer.root_Function_Explain.transform.parent.gameObject.AddComponent<UIPanel>();
         UIWidget[] explanations = { __explainer.con_LobbyExplain, __explainer.con_TounamentExplain, __explainer.con_SitandGoExplain, __explainer.widget_QuickPlaySetting };
         __explainer.root_Function_Explain.gameObject.SetActive(false);
         __explainer.widget_Cancel.gameObject.SetActive(false);
