@@ -384,11 +384,12 @@ public class JobsDTests
         }
     }
 
-    // J36: with the board game running, its button opens the game, which asks the user's tickets; a throw of the
-    // basic wheel (its centre pressed and let go), then of the gold one (its button picks it) each spends a ticket
-    // of its kind, and once the wheel's result state has played the piece moves step by step to the server's
-    // square, which credits its prize, the tile under the piece that square; then the next throw is taken, and
-    // the game closes by its button.
+    // J36: with the board game running, its button opens the game, which asks the user's tickets and place (190
+    // paces on the server); a throw of the basic wheel (its centre pressed and let go), then of the gold one (its
+    // button picks it) each spends a ticket of its kind, and once the wheel's result state has played the piece
+    // moves step by step to the server's square, which credits its prize (the first throw also the round's box at
+    // 200), the tile under the piece that square, its sign the new total; then the next throw is taken, and the
+    // game closes by its button.
     [Fact]
     public void MiniGameThrowMovesByTheServersWheel()
     {
@@ -399,6 +400,9 @@ public class JobsDTests
             dynamic game = ClassSingleton(run, "ObserverMiniGame");
             Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
             CloseStartPopups(run);
+            object place = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
+                .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
+            place.GetType().GetField("TotalDistance").SetValue(place, 190);
             run.Press(ProgramRun.Field(run.Find("View_Bottom"), "_btnMiniGame").transform.GetChild(0));
             dynamic popup = run.Find("MiniGamePopup");
             Assert.NotNull(popup);
@@ -408,7 +412,7 @@ public class JobsDTests
 
             dynamic board = ProgramRun.Field(run.Find("MiniGame_CtlTile"), "_grid").transform;
             float point = (float)run.Find("MiniGame_CtlTile").transform.Find("point").localPosition.x;
-            int distance = 0;
+            int distance = 190;
             long credited = 0;
             foreach (string kind in new[] { "Basic", "Gold" })
             {
@@ -427,6 +431,7 @@ public class JobsDTests
                 Assert.InRange((int)play.RollNumber, kind == "Basic" ? 1 : 4, kind == "Basic" ? 2 : 6);
                 Assert.Equal(distance + (int)play.RollNumber * 10, (int)play.TotalDistance);
                 distance = (int)play.TotalDistance;
+                Assert.Equal(kind == "Basic" ? 200000L : 0L, (long)play.ItemCount2);
                 credited += (long)play.ItemCount1 + (long)play.ItemCount2;
                 // The piece stops on the server's square: the board moved a block (95) a step, no more, no less.
                 Assert.True(run.Run(() => game.GetCurEvent().ToString() == "Evt_Api_GamePlayReady", 600));
@@ -437,6 +442,8 @@ public class JobsDTests
                         under = tile.GetComponent(run.Type("itemMiniGameBlock"));
                 Assert.Equal((int)play.NowDistance, (int)under.Distance);
                 Assert.Equal((long)play.ItemCount1, (long)under.ITEM_COUNT);
+                Assert.Equal(distance, (int)ProgramRun.Field(under, "m_TotalDistance"));
+                run.Run(() => false, 45);                                  // its prize flies off (the round's box passed readied the game before it)
             }
             Assert.True(run.Run(() => (int)game.userInfo.Ticket1 == 2 && (int)game.userInfo.Ticket3 == 0, 100));
             Assert.Equal(before + credited, (long)run.Server.FindAccount("player1").Money);

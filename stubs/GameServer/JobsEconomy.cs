@@ -37,8 +37,9 @@ namespace StubServer
         static readonly TimeSpan SpinWait = TimeSpan.FromHours(4);
         const long AdReward = 10000;
         static readonly TimeSpan AdWait = TimeSpan.FromMinutes(10);
-        // The board: twenty squares of ten paces a round, and the chips (ItemType 1) on each square:
-        // every fifth square 20,000, the others 1,000; a first whole round pays 200,000.
+        // The board: twenty squares of ten paces a round (the first at ten paces, the last at the round's
+        // end), and the chips (ItemType 1) on each square: every fifth square 20,000, the others 1,000; a
+        // first whole round pays 200,000.
         const int Squares = 20;
         // The numbers on each ticket type's wheel (the basic, silver and gold spins).
         static readonly int[][] Wheels = { new[] { 1, 2 }, new[] { 1, 2, 3, 4 }, new[] { 4, 5, 6 } };
@@ -240,7 +241,7 @@ namespace StubServer
                     .Append(",\"HoldemBlindInfo\":[{\"BigBlind\":100,\"TicketType\":1},{\"BigBlind\":1000,\"TicketType\":2},{\"BigBlind\":10000,\"TicketType\":3}]")
                     .Append(",\"OmahaBlindInfo\":[{\"BigBlind\":100,\"TicketType\":1}],\"Distance_PrizeInfo\":[");
                 for (int i = 0; i < Squares; i++)
-                    sb.Append(i == 0 ? "" : ",").Append("{\"Distance\":").Append(i * Pace).Append(",\"DistanceColor\":").Append(i % 3).Append(",\"ItemType\":1,\"ItemCount\":").Append(SquarePrize(i)).Append('}');
+                    sb.Append(i == 0 ? "" : ",").Append("{\"Distance\":").Append((i + 1) * Pace).Append(",\"DistanceColor\":").Append(i % 3).Append(",\"ItemType\":1,\"ItemCount\":").Append(SquarePrize(i)).Append('}');
                 return sb.Append("],\"TotalDistance_PrizeInfo\":[{\"Distance\":").Append(Squares * Pace).Append(",\"DistanceColor\":0,\"ItemType\":1,\"ItemCount\":").Append(RoundPrize).Append("}]}").ToString();
             };
 
@@ -282,8 +283,8 @@ namespace StubServer
                     // The piece moves roll squares; it takes the square it lands on, and the first whole round.
                     long round = state.TotalDistance < Squares * Pace && state.TotalDistance + roll * Pace >= Squares * Pace ? RoundPrize : 0;
                     state.TotalDistance += roll * Pace;
-                    state.NowDistance = state.TotalDistance % (Squares * Pace);
-                    long square = SquarePrize(state.NowDistance / Pace);
+                    state.NowDistance = (state.TotalDistance - Pace) % (Squares * Pace) + Pace;
+                    long square = SquarePrize(state.NowDistance / Pace - 1);
                     lock (user)
                         user.Money += square + round;
                     return "{\"Result\":0,\"RtnMsg\":\"\",\"RollNumber\":" + roll + ",\"TotalDistance\":" + state.TotalDistance + ",\"NowDistance\":" + state.NowDistance
