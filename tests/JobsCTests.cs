@@ -384,7 +384,7 @@ public class JobsCTests
     // or the password pad; its register button first opens the detail (the server's tournament
     // info), then registers: with the account short of 11000 the server says "no money"; with chips
     // it takes 11000 and keeps the registration; the same button then unregisters, and the chips
-    // come back; the top bar follows each change.
+    // come back; the top bar and the row's entrant count follow each change.
     [Fact]
     public void J28_TournamentTabRegistersAndUnregisters()
     {
@@ -412,6 +412,7 @@ public class JobsCTests
             Assert.Equal(39000L, (long)account.Money);
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 39000L, 30));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(row, "_lbl_wTotalEntrantCnt").text == "1", 30));
             run.Click(popup.goButtons[0]);
             run.Run(() => false, 10);
 
@@ -419,6 +420,7 @@ public class JobsCTests
             Assert.True(run.Run(() => account.Registrations.Count == 0, 60));
             Assert.Equal(50000L, (long)account.Money);
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 50000L, 30));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(row, "_lbl_wTotalEntrantCnt").text == "0", 30));
         }
     }
 

@@ -103,6 +103,7 @@ public class JobsTournamentTests
     // once the offer's wait has run out, and the result offers the re-entry, whose OK leaves for the
     // lobby; there the tournament's row shows the re-entry mark, its register button opens the
     // detail and then registers the re-entry (buy-in and fee), and the start notice seats the player anew.
+    // Back in the lobby by the table's exit, the running tournament's row takes the player to its table again.
     [Fact]
     public void J28_TheTournamentTablesInfoIsTheServersTournament()
     {
@@ -160,6 +161,15 @@ public class JobsTournamentTests
                 Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
                 Assert.Equal(50000L - 11000L, (long)account.Money);
                 Assert.Single(account.Registrations);
+
+                Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+                run.LeaveTable();
+                run.Press(run.LobbyTab(3));
+                Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
+                    && row.curStateType.ToString() == "PLAYING", 200));
+                run.Run(() => false, 10);                                   // the row appears
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 3 && run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
             }
         }
         finally

@@ -1,6 +1,7 @@
 // Stand-in answers of the game's lobby and game servers for jobs J22-J29 (own and private rooms, Sit & Go, tournaments).
 using System;
 using System.Collections;
+using System.Linq;
 using System.Threading;
 
 namespace StubServer
@@ -49,7 +50,8 @@ namespace StubServer
                         SendEntrance(user.Session, __t.No, __t.Seats, __siNo);
         }
 
-        // LMSC_TEntranceNotice2 (this listener as the game server, tournament start, the
+        // LMSC_TLGameServerInfo (this listener as the tournament's game server, which the running
+        // row's press connects to), then LMSC_TEntranceNotice2 (the same, tournament start, the
         // tournament's seats and game kind), so that the client connects.
         internal static void SendEntrance(LobbySession __session, int __no, int __seats, byte __siNo)
         {
@@ -57,6 +59,7 @@ namespace StubServer
             body.AddRange(JobsB.ServerIp);
             body.AddRange(BitConverter.GetBytes((ushort)__session.Host.LobbyPort));
             body.AddRange(BitConverter.GetBytes(__no));
+            ArrayList server = new ArrayList(body);
             body.Add((byte)LMSC_TEntranceNotice2.Type.eTournamentStart);
             body.Add((byte)__seats);
             body.Add(__siNo);
@@ -64,6 +67,7 @@ namespace StubServer
             body.AddRange(new byte[8]);
             try
             {
+                __session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_GAMESSERVER_INFO_TAG, server);
                 __session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_ENTRANCE_NOTICE_TAG, body);
             }
             catch (Exception)
@@ -333,7 +337,8 @@ namespace StubServer
             // start only a player out of it with a re-entry left registers (a re-entry); the start
             // notice then brings it back to the table. The OFC tournament (OfcTournament) registers
             // the same way, its buy-in its own; its first registration sets its start. A registration
-            // or its cancel tells the account (its chips, its tickets) to the lobby connection.
+            // or its cancel tells the account (its chips, its tickets) to the lobby connection, and the
+            // tournament's entrants (LMSC_TListChangePlayer: its number, its players) to every one.
             GameServerHost.LobbyAnswers[(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMCS_TL_REGISTRATION_REQ_TAG)] = (session, pk) =>
             {
                 int tournamentNo = BitConverter.ToInt32(pk, HS_PK_HEADER.header_length);
@@ -391,7 +396,14 @@ namespace StubServer
                 body.Add(error);
                 session.Send(FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_TL_REGISTRATION_RES_TAG, body);
                 if (error == 0)
+                {
                     Table.TellLobby(user);
+                    ArrayList entrants = new ArrayList(BitConverter.GetBytes(tournamentNo));
+                    lock (t)
+                        entrants.AddRange(BitConverter.GetBytes((ushort)t.Players.Count));
+                    LobbySession.SendAll(session.Host.Accounts.Where(a => a.Session != null).Select(a => a.Session).ToList(),
+                        FPPacket_LSMC.HPD_LM_T_DATA, FPPacket_LSMC.LMSC_T_LIST_CHANGEPLAYER_TAG, entrants);
+                }
                 if (error == 0 && type != FPDefineMC.MD_TRT_BUYIN_CANCEL && t != Scheduled)
                     OfcTournament.Registered(t);
                 else if (error == 0 && started && type != FPDefineMC.MD_TRT_BUYIN_CANCEL)

@@ -329,7 +329,7 @@ namespace StubServer
             }
         }
 
-        /// <summary>To each of these viewers of a table; one whose connection has closed (a table change drops it) leaves them.</summary>
+        /// <summary>To each of these connections (a table's viewers, the lobby's); one whose connection has closed (a table change drops it) leaves them.</summary>
         public static void SendAll(List<LobbySession> __viewers, int __hWord, int __lWord, ArrayList __body)
         {
             foreach (LobbySession s in __viewers.ToList())
