@@ -582,7 +582,8 @@ public class JobsCTests
     // (the player folds) until the player is out or alone, and the result popup shows the rank the
     // server paid (all of 15000 to the winner; the top bar told). Its "again" button leaves the
     // table (its chips are the tournament's, not the account's) and registers for the same option
-    // (5500 paid): seated anew.
+    // (5500 paid): seated anew. Played to its result again with the account short of the 5500 on the
+    // server, "again" is refused ("no money"), and the table's exit then reaches the lobby.
     [Fact]
     public void J29_SitAndGoIsPlayedToItsResult()
     {
@@ -611,6 +612,19 @@ public class JobsCTests
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == paid - 5500L, 30));
             Assert.Single(account.Registrations);
             Assert.Equal("HoldemGame", run.OpenScene);
+
+            Assert.True(run.Run(() => run.Find("TournamentResultPopup") == null, 300));
+            popup = FoldUntil(run, "TournamentResultPopup", 1500);
+            Assert.NotNull(popup);
+            account.Money = 5000L;
+            run.Run(() => false, 5);
+            run.Click(((dynamic)ProgramRun.Field(popup, "_subGroup"))._goBtnAgain);
+            dynamic box = null;
+            Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 300));
+            Assert.Equal("STRING_TN_MONEY", (string)box.lblMessage.text);
+            run.Click(box.goButtons[0]);
+            Assert.True(run.Run(() => run.Find("CommonPopup") == null, 60));
+            run.LeaveTable();
         }
     }
 

@@ -598,6 +598,22 @@ namespace StubServer
         }
 
         /// <summary>
+        /// A tournament player whose game is over (its result told): its seat's state to the table
+        /// without the play reserve bit, no hand being its any more. The client then takes the seat as
+        /// no longer its own (GameSceneManager.OnResSeatInfo), so its "again" and its exit leave the
+        /// table without a close, which a refused "again" has already made.
+        /// </summary>
+        public void Over(LobbySession __session)
+        {
+            lock (this)
+            {
+                Seat s = SeatOf(__session);
+                if (s != null)
+                    SeatInfo(s.No, State(s));
+            }
+        }
+
+        /// <summary>
         /// MPBT_HO_CheckOptionInfo / MPBT_OH_CheckOptionInfo (bType, bCheck, cSeat): told back to the
         /// table with the seat; type 2 (sit out next hand) keeps the seat out of the hands until it
         /// is unticked (I'm back), when a hand starts if none is running; the seat's state follows,

@@ -382,8 +382,8 @@ namespace StubServer
         // offered the add-on (35/131: my seat -1, bMode 1, bButton 4, no wait) when the hand ends the
         // rebuy period; otherwise the player's rank (1 when alone with chips, else one behind those
         // left), the prize of that rank paid to the account (and told to its lobby connection) with
-        // MPSC_PrizeInfo3 (35/118), and the game is over for the account, unless a re-entry is left
-        // for it: the result offers it and the game goes on at the table.
+        // MPSC_PrizeInfo3 (35/118), its seat out of play (Table.Over), and the game is over for the
+        // account, unless a re-entry is left for it: the result offers it and the game goes on at the table.
         static bool Next(LobbySession __session, Tournament __t, Table __table)
         {
             lock (__t)
@@ -428,6 +428,7 @@ namespace StubServer
             body.Add(unchecked((byte)-1));                              // cTopRankSeatIdx: not the final table's end
             body.Add((byte)(reEnter ? 1 : 0));                          // bShowReEntry
             __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_PRIZE_INFO3_TAG, body);
+            __table.Over(__session);
             return false;
         }
 
