@@ -404,7 +404,7 @@ public class JobsCTests
     // or the password pad; its register button first opens the detail (the server's tournament
     // info), then registers: with the account short of 11000 the server says "no money"; with chips
     // it takes 11000 and keeps the registration; the same button then unregisters, and the chips
-    // come back; the top bar follows each change.
+    // come back; the top bar and the row's entrant count follow each change.
     [Fact]
     public void J28_TournamentTabRegistersAndUnregisters()
     {
@@ -432,6 +432,7 @@ public class JobsCTests
             Assert.Equal(39000L, (long)account.Money);
             Assert.True(run.Run(() => (popup = run.Find("CommonPopup")) != null && (string)popup.lblMessage.text == "STRING_TN_SUCCESS", 60));
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 39000L, 30));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(row, "_lbl_wTotalEntrantCnt").text == "1", 30));
             run.Click(popup.goButtons[0]);
             run.Run(() => false, 10);
 
@@ -439,6 +440,7 @@ public class JobsCTests
             Assert.True(run.Run(() => account.Registrations.Count == 0, 60));
             Assert.Equal(50000L, (long)account.Money);
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == 50000L, 30));
+            Assert.True(run.Run(() => (string)ProgramRun.Field(row, "_lbl_wTotalEntrantCnt").text == "0", 30));
         }
     }
 
@@ -600,7 +602,8 @@ public class JobsCTests
     // (the player folds) until the player is out or alone, and the result popup shows the rank the
     // server paid (all of 15000 to the winner; the top bar told). Its "again" button leaves the
     // table (its chips are the tournament's, not the account's) and registers for the same option
-    // (5500 paid): seated anew.
+    // (5500 paid): seated anew. Played to its result again with the account short of the 5500 on the
+    // server, "again" is refused ("no money"), and the table's exit then reaches the lobby.
     [Fact]
     public void J29_SitAndGoIsPlayedToItsResult()
     {
@@ -629,6 +632,19 @@ public class JobsCTests
             Assert.True(run.Run(() => (long)run.Static("GlobalData", "lAccountMoney") == paid - 5500L, 30));
             Assert.Single(account.Registrations);
             Assert.Equal("HoldemGame", run.OpenScene);
+
+            Assert.True(run.Run(() => run.Find("TournamentResultPopup") == null, 300));
+            popup = FoldUntil(run, "TournamentResultPopup", 1500);
+            Assert.NotNull(popup);
+            account.Money = 5000L;
+            run.Run(() => false, 5);
+            run.Click(((dynamic)ProgramRun.Field(popup, "_subGroup"))._goBtnAgain);
+            dynamic box = null;
+            Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 300));
+            Assert.Equal("STRING_TN_MONEY", (string)box.lblMessage.text);
+            run.Click(box.goButtons[0]);
+            Assert.True(run.Run(() => run.Find("CommonPopup") == null, 60));
+            run.LeaveTable();
         }
     }
 
