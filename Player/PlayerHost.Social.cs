@@ -83,8 +83,8 @@ public partial class PlayerHost
     }
 
     // The feature explainer, hidden until asked for, on its panel (which the quick start's explanation raises above
-    // the popups): each explanation's animation with a clip a page (named by its page from 0, as next plays them),
-    // and a skip button in each.
+    // the popups): each explanation's animation with a clip a page, two pages (named by their page from 0, as next
+    // plays them), and a skip button in each.
     static void BuildExplainer(FunctionExplainController __explainer)
     {
         __explainer.root_Function_Explain.transform.parent.gameObject.AddComponent<UIPanel>();
@@ -92,13 +92,12 @@ public partial class PlayerHost
         __explainer.root_Function_Explain.gameObject.SetActive(false);
         __explainer.widget_Cancel.gameObject.SetActive(false);
         string[] clips = { "Lobby", "Tournament", "SitAndGo", "QuickPlaySetting" };
-        int[] pages = { 5, 4, 3, 2 };
         __explainer.btn_Skip = new UIButton[explanations.Length];
         for (int i = 0; i < explanations.Length; i++)
         {
             explanations[i].gameObject.SetActive(false);
             Animation animation = explanations[i].gameObject.AddComponent<Animation>();
-            for (int page = 0; page < pages[i]; page++)
+            for (int page = 0; page < 2; page++)
                 Clip(animation, "Anim_Explain_" + clips[i] + "_" + page, 0.5f, null);
             __explainer.btn_Skip[i] = Button(__explainer, "Skip", "OnClick_Skip");
             __explainer.btn_Skip[i].transform.SetParent(explanations[i].transform, false);

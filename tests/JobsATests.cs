@@ -239,9 +239,7 @@ public class JobsATests
         using (var run = new ProgramRun())
         {
             run.StartInLobby();
-            JobsCTests.Press(run, ProgramRun.Field(run.Controller("TopController").viewBase, "_btnProfile"));
-            dynamic profile = null;
-            Assert.True(run.Run(() => (profile = run.Find("ProfilePopup")) != null, 100));
+            dynamic profile = run.OpenProfile();
             run.Run(() => false, 2);
             dynamic change = profile.changeNickName;
             run.Click(profile.transform.Find("Btn_ChangeNickName"));
@@ -689,9 +687,7 @@ public class JobsATests
     // The lobby's options (the sub-menu's option button), account tab (its tab button).
     static dynamic OpenAccountTab(ProgramRun run)
     {
-        run.PressSubMenu("_btnOption");
-        dynamic options = null;
-        Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null, 30));
+        dynamic options = run.OpenOptions();
         run.Run(() => false, 2);
         run.Click(options.transform.Find("Btn_Account"));
         dynamic account = ProgramRun.Field(options, "rightTab");

@@ -257,9 +257,7 @@ public class JobsDTests
             run.StartInLobby();
             Assert.True(run.RunUntilServerSaw("api_DailyQuestInfo_Get.asp?QuestVersion=4"));
             CloseStartPopups(run);
-            run.PressSubMenu("_btnOption");
-            dynamic options = null;
-            Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_optionPopup") != null, 100));
+            dynamic options = run.OpenOptions();
             run.Click(ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "arrGameOptionRadioObjectButton")[10]);
             run.BackKey();
             Assert.True(run.Run(() => run.Find("OptionPopup") == null, 30));
@@ -319,7 +317,7 @@ public class JobsDTests
     }
 
     // The daily page of the quest list, opened by the sub-menu's quest button once the lobby is up.
-    internal static dynamic QuestList(ProgramRun run)
+    static dynamic QuestList(ProgramRun run)
     {
         run.Run(() => false, 30);
         run.PressSubMenu("_btnQuest");
@@ -332,7 +330,7 @@ public class JobsDTests
     }
 
     // The go button of a daily quest's row (in progress) joins its table; seated at seat 3 with the default buy-in.
-    internal static dynamic Go(ProgramRun run, int index, string scene, int tableNo)
+    static dynamic Go(ProgramRun run, int index, string scene, int tableNo)
     {
         dynamic row = QuestList(run)._item[index];
         Assert.False((bool)row._objRewardBtn.activeSelf);

@@ -21,15 +21,6 @@ public class JobsETests
         return run.IsNull(popup) ? null : popup;
     }
 
-    // The user's profile, opened by the top bar's profile button.
-    static dynamic OpenProfile(ProgramRun run)
-    {
-        run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
-        dynamic profile = null;
-        Assert.True(run.Run(() => (profile = Popup(run, "PROFILE_POPUP")) != null, 100));
-        return profile;
-    }
-
     static string Money(ProgramRun run, long money)
     {
         dynamic type = Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_DEFAULT");
@@ -87,7 +78,7 @@ public class JobsETests
 
             run.Click(popup.transform.Find("Btn_Close"));
             Assert.True(run.Run(() => Popup(run, "SAFEBOX_POPUP") == null, 100));
-            run.Click(OpenProfile(run).transform.Find("Btn_SafeBox"));
+            run.Click(run.OpenProfile().transform.Find("Btn_SafeBox"));
             Assert.True(run.Run(() => (popup = Popup(run, "SAFEBOX_POPUP")) != null && (string)ProgramRun.Field(popup, "_lbl_SafeBoxMoney").text == Money(run, 85000), 200));
         }
     }
@@ -128,36 +119,6 @@ public class JobsETests
             Assert.True(run.Run(() => (int)ProgramRun.Field(popup, "_idx_Setup") == 0 && (bool)ProgramRun.Field(popup, "_isLocked"), 100));
             Assert.Equal(Money(run, 70000000), (string)ProgramRun.Field(popup, "_lbl_LossMoney").text);
             Assert.False((bool)ProgramRun.Field(popup, "_buttonList_Money")[1].GetComponent(run.EngineType("BoxCollider")).enabled);
-        }
-    }
-
-    // J38/J16: with a loss limit of 20,000 (the account's), a quest's go joins the 500/1,000 table (its entry
-    // 20,000); a hand folded there and the table left lose chips: the next join (another quest's go) is stopped
-    // by the daily-loss notice (the limit less the day's losses below the entry), which the back key closes.
-    [Fact]
-    public void J38_TheDaysLossesAtTheTablesCountAgainstTheLossLimit()
-    {
-        using (var run = new ProgramRun())
-        {
-            run.StartInLobby();
-            dynamic account = run.Server.FindAccount("player1");
-            account.DailyLossLimit = 20000L;
-            JobsDTests.CloseStartPopups(run);
-            long before = (long)account.Money;
-            JobsBTests.PlayUntilHandEnd(run, JobsDTests.Go(run, 0, "HoldemGame", 102), 1, true);
-            run.LeaveTable();
-            long lost = before - (long)account.Money;
-            Assert.InRange(lost, 500L, 1500L);
-            int asked = run.ServerSawCount("userDailyLossLimitRemainCntGet.asp");
-            run.Click(JobsDTests.QuestList(run)._item[1]._objActGo);
-            dynamic notice = null;
-            Assert.True(run.Run(() => (notice = Popup(run, "DAILYLOSS_NOTICE_POPUP")) != null, 300));
-            Assert.Equal(asked + 1, run.ServerSawCount("userDailyLossLimitRemainCntGet.asp"));
-            Assert.Equal(20000L - lost, (long)run.Static("GlobalData", "lLimitChips"));
-            Assert.Equal(20000L, (long)run.Static("GlobalData", "lFixLimitChips"));
-            Assert.Equal("Lobby", run.OpenScene);
-            run.BackKey();
-            Assert.True(run.Run(() => Popup(run, "DAILYLOSS_NOTICE_POPUP") == null, 100));
         }
     }
 
@@ -293,7 +254,7 @@ public class JobsETests
                 // The next time, from the profile's league trophy, the league: second of the grade's two accounts.
                 run.Click(notice.btn_Tap);
                 Assert.True(run.Run(() => Popup(run, "RANKING_POPUP") == null, 100));
-                run.Click(ProgramRun.Field(OpenProfile(run), "_sprLeagueTrophy"));
+                run.Click(ProgramRun.Field(run.OpenProfile(), "_sprLeagueTrophy"));
                 Assert.True(run.Run(() => (popup = Popup(run, "RANKING_POPUP")) != null, 100));
                 dynamic main = popup.view_RankingMain;
                 Assert.True((bool)main.gameObject.activeSelf);

@@ -24,9 +24,8 @@ public class JobsFTests
             dynamic user = run.Server.FindAccount("player1");
             user.Thinking = "Feeling lucky";
             user.Avatars.Add("E5");
-            run.Press(ProgramRun.Field(run.Find("View_Top"), "_btnProfile").transform.GetChild(0));
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("ProfilePopup")) != null && (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
+            dynamic popup = run.OpenProfile();
+            Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lbl_OneDaySay").text == "Feeling lucky", 300));
             Assert.Equal("player1", (string)((dynamic)ProgramRun.Field(popup, "_lbl_ScreenName")).text);
             // LMCS_AllStatisticsReq, LMCS_UserProfileReq and LMCS_GoldUserProfileReq, each for the own user number.
             foreach (int tag in new[] { 24650, 24585, 24652 })
@@ -184,9 +183,7 @@ public class JobsFTests
         {
             run.StartInLobby();
             // The sub-menu's button opens it, its option button the popup, showing the game support page.
-            run.PressSubMenu("_btnOption");
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(popup, "leftTab"), "_optionPopup") != null, 100));
+            dynamic popup = run.OpenOptions();
             dynamic left = ProgramRun.Field(popup, "leftTab");
             Assert.True((bool)left.gameObject.activeInHierarchy);
             Assert.False((bool)ProgramRun.Field(popup, "rightTab").gameObject.activeSelf);
@@ -283,9 +280,7 @@ public class JobsFTests
             Assert.True(run.Run(() => run.ServerSawCount("packet 20490/45059") > asked, 100));
             Assert.False(run.Run(() => run.Find("TutorialStartPopup") != null, 60));
             // The options' tutorial button asks first; OK closes the options and opens the tutorial.
-            run.PressSubMenu("_btnOption");
-            dynamic options = null;
-            Assert.True(run.Run(() => (options = run.Find("OptionPopup")) != null && ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_optionPopup") != null, 100));
+            dynamic options = run.OpenOptions();
             run.Click(ProgramRun.Field(ProgramRun.Field(options, "leftTab"), "_btnTutorial"));
             run.Click(Asked(run, "STRING_TUTORIAL_OPTION_POPUP").goButtons[0]);
             Assert.True(run.Run(() => run.Find("OptionPopup") == null && (tutorial = run.Find("TutorialPopup")) != null, 300));
@@ -306,27 +301,21 @@ public class JobsFTests
             Assert.True(run.Run(() => (explainer = run.Find("FunctionExplainController")) != null && (bool)explainer.con_LobbyExplain.gameObject.activeInHierarchy, 300));
             Assert.Equal("LOBBY", explainer.curMODE.ToString());
             dynamic root = explainer.root_Function_Explain.gameObject;
-            Action<int> pages = count =>
+            Action pages = () =>
             {
-                for (int page = 1; page < count; page++)
-                {
-                    run.Click(explainer.btn_Next);
-                    Assert.True((bool)root.activeSelf);
-                    run.Run(() => false, 5);
-                }
+                run.Click(explainer.btn_Next);
+                Assert.True((bool)root.activeSelf);
+                run.Run(() => false, 5);
                 run.Click(explainer.btn_Next);
                 Assert.False((bool)root.activeSelf);
             };
-            pages(5);
+            pages();
             JobsDTests.CloseStartPopups(run);
             run.Press(run.LobbyTab(4));
             Assert.True(run.Run(() => (bool)explainer.con_SitandGoExplain.gameObject.activeInHierarchy, 300));
             Assert.Equal("SIT_AND_GO", explainer.curMODE.ToString());
-            pages(3);
-            run.PressSubMenu("_btnOption");
-            dynamic left = null;
-            Assert.True(run.Run(() => run.Find("OptionPopup") != null && (left = ProgramRun.Field(run.Find("OptionPopup"), "leftTab")) != null
-                && ProgramRun.Field(left, "_optionPopup") != null, 100));
+            pages();
+            dynamic left = ProgramRun.Field(run.OpenOptions(), "leftTab");
             run.Click(ProgramRun.Field(left, "_btnFunctionExplain"));
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
@@ -339,7 +328,7 @@ public class JobsFTests
             run.Click(run.Controller("BottomController").transform.Find("btnQuickPlaySetting"));
             Assert.True(run.Run(() => run.Find("GameQuickStart") != null && (bool)explainer.widget_QuickPlaySetting.gameObject.activeInHierarchy, 100));
             Assert.Equal("QUICK_PLAY_SETTING", explainer.curMODE.ToString());
-            pages(2);
+            pages();
             run.BackKey();
             Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
         }

@@ -23,10 +23,7 @@ public class JobsTournamentTests
             {
                 dynamic row = JobsCTests.OpenTournament(run);
                 run.Click(ProgramRun.Field(row, "_btn_Register"));
-                dynamic rebuy = null;
-                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
-                run.Run(() => false, 5);
-                run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
+                PressRebuyOk(run);
                 dynamic popup = null;
                 Assert.True(run.Run(() => (popup = run.Find("GameSceneManager").GetPopupBreakTime()) != null && (bool)popup._CenterBreakTime.gameObject.activeSelf, 300));
 
@@ -134,10 +131,7 @@ public class JobsTournamentTests
                 Assert.True(run.Run(() => (string)ProgramRun.Field(popup, "_lblEntries").text == "3", 30));
                 Assert.Equal(3, (int)((dynamic)ProgramRun.Field(ProgramRun.Field(popup, "_scrViewRanking"), "_scrWrapper")).transform.childCount);
 
-                dynamic rebuy = null;
-                Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
-                run.Run(() => false, 5);
-                run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
+                PressRebuyOk(run);
                 dynamic box = null;
                 Assert.True(run.Run(() => (box = run.Find("CommonPopup")) != null, 30));
                 Assert.Equal("STRING_POPUP_TOURNAMENT_REBUY_NOTENOUGHTMONEY", (string)box.lblMessage.text);
@@ -176,5 +170,14 @@ public class JobsTournamentTests
         {
             Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
         }
+    }
+
+    // The rebuy popup's OK, once a bust in the rebuy period offers it.
+    static void PressRebuyOk(ProgramRun run)
+    {
+        dynamic rebuy = null;
+        Assert.True(run.Run(() => (rebuy = run.Find("TournamentRebuyPopup")) != null, 1500));
+        run.Run(() => false, 5);
+        run.Click(ProgramRun.Field(rebuy, "_arrBtnOkButton")[0]);
     }
 }

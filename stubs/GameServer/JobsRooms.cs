@@ -39,7 +39,8 @@ namespace StubServer
                     room.Code = Codes.Next(10000, 100000);
                 Rooms.Add(room);
             }
-            Table.Get(__host, room.TableNo, FPDefine.IS_GAMEKIND_OMAHA(room.SINo), JobsB.Seed(room.OptionNo), FPDefine.GAME_CURRENCY(room.SINo) == Define.E_Currency.eCurrency_Second, room.MaxSeat).OptionType = room.OptionType;
+            Table.Get(__host, room.TableNo, FPDefine.IS_GAMEKIND_OMAHA(room.SINo), JobsB.Seed(room.OptionNo),
+                FPDefine.GAME_CURRENCY(room.SINo) == Define.E_Currency.eCurrency_Second, room.MaxSeat).OptionType = room.OptionType;
             return room;
         }
 

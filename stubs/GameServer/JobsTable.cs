@@ -564,10 +564,11 @@ namespace StubServer
             _seat[__s.No] = null;
             SeatInfo(__s.No, 0);
             if (__s.Session != null)
+            {
                 SendAccount(__s.Session, __s.User);
-            // ... and to its lobby connection, which a leaver (a table change) goes on reading.
-            if (__s.Session != null)
+                // ... and to its lobby connection, which a leaver (a table change) goes on reading.
                 TellLobby(__s.User);
+            }
             // The first account waiting for this table with a lobby connection is told of the free
             // seat (LMSC_WaitListNoticeReq: its MS_WaitInfo) and leaves the wait list.
             Account next = __s.Session?.Host.Accounts.FirstOrDefault(a => a.WaitTables.ContainsKey(No) && a.Session != null);

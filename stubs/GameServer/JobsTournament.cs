@@ -309,7 +309,8 @@ namespace StubServer
             {
                 if ((__t.Rebought.TryGetValue(session.User, out int n) ? n : 0) < __t.Rebuys && (__t.RebuyHands == 0 || __t.Hands < __t.RebuyHands))
                 {
-                    session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), RebuyWait });
+                    session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG,
+                        new ArrayList { (byte)seat, (byte)0, (byte)(__t.Double ? 3 : 1), RebuyWait });
                     uint stage = tb.StageNo;
                     __t.RebuyClock?.Dispose();
                     __t.RebuyClock = new System.Threading.Timer(o =>

@@ -105,7 +105,8 @@ namespace StubServer
             }
             catch (Exception e) when (e is ObjectDisposedException || e is System.IO.IOException)
             {
-                // Its user's lobby connection is broken too: only what it was told is lost.
+                // What the close sends another connection (the wait list's notice to another account's lobby,
+                // the next turn to another seat) found it broken: only that is lost.
             }
         }
 
