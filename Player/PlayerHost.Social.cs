@@ -24,8 +24,8 @@ public partial class PlayerHost
         Node(bottom.btnLeagueRanking, "Button").AddComponent<BoxCollider>();
         // The quick start's setting button, and the quick start's minus and plus (its stake slider's steps).
         Button(bottom.GetComponent<BottomController>(), "btnQuickPlaySetting", "OnClick_btnQuickPlaySetting");
-        foreach (string step in new[] { "onClickMinus", "onClickPlus" })
-            Button(popups._gameQuickStart, "btn" + step.Substring(7), step);
+        foreach (string step in new[] { "Minus", "Plus" })
+            Button(popups._gameQuickStart, "btn" + step, "onClick" + step);
         lobby._goProcess.gameObject.SetActive(true);
         // The profiles' league trophy opens the league.
         foreach (PopupBase profile in new[] { popups._profilePopup, popups._goldprofilePopup })
