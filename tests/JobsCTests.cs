@@ -41,7 +41,7 @@ public class JobsCTests
             Assert.Equal("4321", (string)room.Password);
             Assert.Equal(8, (int)room.OptionType);                       // the password bit
             dynamic notice = run.Find("GameSceneManager").gameUI._objTopNotification;     // a private room's seed notice at the top
-            Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT 17.5M" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
+            Assert.True(run.Run(() => (string)notice.lbl_NotifLabel.text == "FRIENDMATCH_ALERT 1.75K" && (bool)notice.spr_NotifBg.gameObject.activeInHierarchy, 60));
             // A gold room (of two seats) buys in in gold (the free seat's button, the buy-in popup's OK) and pays the seat's gold back at leaving.
             dynamic account = run.Server.FindAccount("player1");
             dynamic buyin = run.Sit(1, 2);                              // two seats: the house's and this one
@@ -56,6 +56,8 @@ public class JobsCTests
             Assert.InRange((long)account.Gold, 300000L - paid + 1, 300000L);
             Assert.Equal(1000000L, (long)account.Money);
             run.Run(() => false, 40);
+            // Back in the lobby the chips read as chips again, not at the gold room's scale.
+            Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsDown").text == "$ 10M", 60));
             // The Hold'em tab hides the Omaha list; back on the Omaha tab its row is made while the list is still hidden.
             GoldTab(run, 0);
             run.Run(() => false, 40);

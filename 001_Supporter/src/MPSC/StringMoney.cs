@@ -6,7 +6,9 @@ namespace MPSC
 	/// <summary>
 	/// Money as text. Chips are scaled by FPDefine.MD_MULTIPLY_CHIPS and shortened to T/B/M/K with
 	/// one decimal ("$ 2.5B"), or written in full with separators; tournament chips are written
-	/// unscaled in full. Gold (a gold room or a gold amount) has no "$".
+	/// unscaled in full. Gold (a gold room or a gold amount) is scaled by FPDefine.MD_GOLD_CHIPS, its
+	/// decimals cut to two as the gold text cuts them ("#,##0.##": 4,321 gives "4.32", 1,750,000
+	/// gives "1.75K"), and has no "$".
 	/// </summary>
 	public class StringMoney
 	{
@@ -29,9 +31,9 @@ namespace MPSC
 			}
 			else
 			{
-				long lValue = (long)(__lMoney * FPDefine.MD_MULTIPLY_CHIPS);
-				strMoney = __isEngFullExp ? lValue.ToString("N0", CultureInfo.InvariantCulture) : Shorten(lValue, __isRounds);
 				bool isGold = _isGoldRoom || __eTypeMoney == Define.eMoneyType.MONEY_GOLD;
+				double dValue = isGold ? (double)(Math.Truncate(__lMoney * (decimal)FPDefine.MD_GOLD_CHIPS * 100) / 100) : (long)(__lMoney * FPDefine.MD_MULTIPLY_CHIPS);
+				strMoney = __isEngFullExp ? dValue.ToString("#,##0.##", CultureInfo.InvariantCulture) : Shorten(dValue, isGold ? 2 : 1, __isRounds);
 				if (__isDollar && isGold == false)
 				{
 					strMoney = "$ " + strMoney;
@@ -45,21 +47,22 @@ namespace MPSC
 			return strMoney;
 		}
 
-		static string Shorten(long __lValue, bool __isRounds)
+		static string Shorten(double __dValue, int __iDecimals, bool __isRounds)
 		{
 			long[] arrUnit = { 1000000000000L, 1000000000L, 1000000L, 1000L };
 			string[] arrMark = { "T", "B", "M", "K" };
-			long lAbs = Math.Abs(__lValue);
+			double dAbs = Math.Abs(__dValue);
+			double dPow = Math.Pow(10, __iDecimals);
 			for (int i = 0; i < arrUnit.Length; i++)
 			{
-				if (lAbs >= arrUnit[i])
+				if (dAbs >= arrUnit[i])
 				{
-					double dValue = (double)__lValue / arrUnit[i];
-					dValue = __isRounds ? Math.Round(dValue, 1, MidpointRounding.AwayFromZero) : Math.Truncate(dValue * 10) / 10;
-					return dValue.ToString("0.#", CultureInfo.InvariantCulture) + arrMark[i];
+					double dValue = __dValue / arrUnit[i];
+					dValue = __isRounds ? Math.Round(dValue, __iDecimals, MidpointRounding.AwayFromZero) : Math.Truncate(dValue * dPow) / dPow;
+					return dValue.ToString("0.##", CultureInfo.InvariantCulture) + arrMark[i];
 				}
 			}
-			return __lValue.ToString(CultureInfo.InvariantCulture);
+			return __dValue.ToString("0.##", CultureInfo.InvariantCulture);
 		}
 	}
 }
