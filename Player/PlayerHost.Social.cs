@@ -22,15 +22,23 @@ public partial class PlayerHost
         ((GameObject)FieldOf(bottom, "_btnArena")).SetActive(false);
         // The league button: its first child takes the press, its collider switched off while a request waits.
         Node(bottom.btnLeagueRanking, "Button").AddComponent<BoxCollider>();
-        // The quick start's setting button, and the quick start's minus and plus (its stake slider's steps).
+        // The quick start's setting button, and the quick start's minus and plus (its stake slider's steps); the slider
+        // off its steps (at its middle), so that the step the popup sets at its start (the first at a first opening)
+        // moves it.
         Button(bottom.GetComponent<BottomController>(), "btnQuickPlaySetting", "OnClick_btnQuickPlaySetting");
         foreach (string step in new[] { "Minus", "Plus" })
             Button(popups._gameQuickStart, "btn" + step, "onClick" + step);
+        ((GameQuickStart)popups._gameQuickStart).sliderUI.value = 0.5f;
         lobby._goProcess.gameObject.SetActive(true);
         // The profiles' league trophy opens the league.
         foreach (PopupBase profile in new[] { popups._profilePopup, popups._goldprofilePopup })
             ((UISprite)FieldOf(profile, "_sprLeagueTrophy")).gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(profile, "OnClickLeague"));
-        BuildExplainer(LobbyPart(lobby, 0, typeof(FunctionExplainController)).GetComponent<FunctionExplainController>());
+        FunctionExplainController chip = LobbyPart(lobby, 0, typeof(FunctionExplainController)).GetComponent<FunctionExplainController>();
+        chip.btn_Skip = BuildExplainer(chip, chip.root_Function_Explain, chip.widget_Cancel, new[] { chip.con_LobbyExplain, chip.con_TounamentExplain,
+            chip.con_SitandGoExplain, chip.widget_QuickPlaySetting }, new[] { "Lobby", "Tournament", "SitAndGo", "QuickPlaySetting" }, "OnClick_Skip");
+        GoldExplainController gold = LobbyPart(lobby, 1, typeof(GoldExplainController)).GetComponent<GoldExplainController>();
+        gold.btn_Skip = BuildExplainer(gold, gold.root_Function_Explain, gold.widget_Cancel, new[] { gold.widget_LobbyGold, gold.widget_CreateTable },
+            new[] { "LobbyGold", "CreateTable" }, null);
         BuildUserBox(popups._userBoxPopup as UserBoxPopup);
         BuildProfileConfig(((ProfilePopup)popups._profilePopup).profileConfigPanel);
         BuildReport(popups._reportPopup as ReportPopup);
@@ -82,26 +90,27 @@ public partial class PlayerHost
         WrapperList<MontylyArenaRankListView_Lobby>(Node(Node(frame, "trRight"), "trRankArea"), typeof(itemMonthlyArenaRank)).gameObject.name = "MonthlyArenaRankListView";
     }
 
-    // The feature explainer, hidden until asked for, on its panel (which the quick start's explanation raises above
-    // the popups): each explanation's animation with a clip a page, two pages (named by their page from 0, as next
-    // plays them), and a skip button in each.
-    static void BuildExplainer(FunctionExplainController __explainer)
+    // A lobby's feature explainer (the chip lobby's, the gold lobby's), hidden until asked for, on its panel (which
+    // the quick start's and the make-table explanations raise above the popups): each explanation's animation with a
+    // clip a page, two pages (named by their page from 0, as next plays them), and a skip button in each, wired to
+    // __skip (the gold one wires its own as it wakes).
+    static UIButton[] BuildExplainer(ControllerBase __explainer, UIWidget __root, UIWidget __cancel, UIWidget[] __explanations, string[] __clips, string __skip)
     {
-        __explainer.root_Function_Explain.transform.parent.gameObject.AddComponent<UIPanel>();
-        UIWidget[] explanations = { __explainer.con_LobbyExplain, __explainer.con_TounamentExplain, __explainer.con_SitandGoExplain, __explainer.widget_QuickPlaySetting };
-        __explainer.root_Function_Explain.gameObject.SetActive(false);
-        __explainer.widget_Cancel.gameObject.SetActive(false);
-        string[] clips = { "Lobby", "Tournament", "SitAndGo", "QuickPlaySetting" };
-        __explainer.btn_Skip = new UIButton[explanations.Length];
-        for (int i = 0; i < explanations.Length; i++)
+        __root.transform.parent.gameObject.AddComponent<UIPanel>();
+        __root.gameObject.SetActive(false);
+        __cancel.gameObject.SetActive(false);
+        UIButton[] skips = new UIButton[__explanations.Length];
+        for (int i = 0; i < __explanations.Length; i++)
         {
-            explanations[i].gameObject.SetActive(false);
-            Animation animation = explanations[i].gameObject.AddComponent<Animation>();
+            __explanations[i].gameObject.SetActive(false);
+            Animation animation = __explanations[i].gameObject.AddComponent<Animation>();
             for (int page = 0; page < 2; page++)
-                Clip(animation, "Anim_Explain_" + clips[i] + "_" + page, 0.5f, null);
-            __explainer.btn_Skip[i] = Button(__explainer, "Skip", "OnClick_Skip");
-            __explainer.btn_Skip[i].transform.SetParent(explanations[i].transform, false);
+                Clip(animation, "Anim_Explain_" + __clips[i] + "_" + page, 0.5f, null);
+            skips[i] = Part<UIButton>(__explanations[i].gameObject, "Skip");
+            if (__skip != null)
+                skips[i].onClick.Add(new EventDelegate(__explainer, __skip));
         }
+        return skips;
     }
 
     // Another user's profile: the play counts by mode (holdem, omaha, tournament, sit & go) and the

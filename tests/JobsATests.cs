@@ -186,6 +186,27 @@ public class JobsATests
         }
     }
 
+    // J3: with a lobby that takes the connection and never answers, the popup's own wait ends in its
+    // network box, which asks for its key as the code spells it (a trailing space too).
+    [Fact]
+    public void J3_ALobbyThatNeverAnswersEndsInTheLoginPopupsNetworkBox()
+    {
+        using (var run = new ProgramRun())
+        {
+            dynamic popup = OpenLoginPopup(run);
+            ProgramRun.Field(run.Server, "_lobby").Stop();
+            var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, (int)run.Server.LobbyPort);
+            silent.Start();
+            popup.input_Id.value = "player1";
+            popup.input_Pw.value = "secret1";
+            run.Click(popup.btn_Main);
+            dynamic box = null;
+            Assert.True(run.Run(() => (box = LastPopup(run)) != null, 600));
+            Assert.Equal("STRING_POP_NETWORK_ERROR ", (string)box.lblMessage.text);
+            silent.Stop();
+        }
+    }
+
     // J4 + J12: Facebook sign-in sends fb@{user} to the sign-in API, logs in to the lobby with the token
     // it answers; the lobby then asks for a first nickname, which the nickname API takes once it keeps the
     // client's rule (a name too short or with a sign is refused with its message).

@@ -171,11 +171,7 @@ public class JobsCTests
             // The setting button reopens the popup, under its feature explainer (ended by its skip), on Omaha at
             // the step its last close kept (the table's opening closed it unasked: the first, 303); the plus
             // steps the stake up (304), the minus back (303), and closing keeps it.
-            run.Click(run.Controller("BottomController").transform.Find("btnQuickPlaySetting"));
-            dynamic explainer = null;
-            Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null && (explainer = run.Find("FunctionExplainController")) != null
-                && (bool)explainer.widget_QuickPlaySetting.gameObject.activeInHierarchy, 100));
-            run.Click(explainer.btn_Skip[3]);
+            popup = ReopenQuickStart(run);
             Assert.Equal(303, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
             run.Click(popup.transform.Find("btnPlus"));
             Assert.Equal(304, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
@@ -214,6 +210,14 @@ public class JobsCTests
                 popup.sliderUI.value = 1f;                                 // the slider dragged to its last step
                 Assert.Equal(102, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
                 Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
+                run.BackKey();
+                Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
+                // Reopened by the setting button (its explainer skipped), at that last step: its stake and buy-in show.
+                popup = ReopenQuickStart(run);
+                dynamic money = run.Find("GameManager");
+                dynamic chips = Enum.ToObject(run.Type("Define+eMoneyType"), 0);
+                Assert.Equal(money.ToStringMoney(500L, chips, true, false, true) + "/" + money.ToStringMoney(1000L, chips, true, false, true), (string)popup.lblBuyInContents.text);
+                Assert.Equal(money.ToStringMoney(40000L, chips, true, false, true), (string)popup.lblBuyIn.text);
                 run.BackKey();
                 Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
                 Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
@@ -707,6 +711,17 @@ public class JobsCTests
     internal static void Press(ProgramRun run, dynamic button)
     {
         run.Press(button.transform.GetChild(0));
+    }
+
+    // The setting button reopens the quick start, under its feature explainer, which its skip ends.
+    static dynamic ReopenQuickStart(ProgramRun run)
+    {
+        run.Click(run.Controller("BottomController").transform.Find("btnQuickPlaySetting"));
+        dynamic popup = null, explainer = null;
+        Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null && (explainer = run.Find("FunctionExplainController")) != null
+            && (bool)explainer.widget_QuickPlaySetting.gameObject.activeInHierarchy, 100));
+        run.Click(explainer.btn_Skip[3]);
+        return popup;
     }
 
     // The rooms the server stand-in opened.

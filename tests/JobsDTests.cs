@@ -459,7 +459,8 @@ public class JobsDTests
     }
 
     // J37: the lobby asks the ad wait; none left, the ad button opens the ad popup, whose play button
-    // plays an ad; the watched ad is reported, the account gets the reward and the button waits again.
+    // plays an ad; the watched ad is reported, the account gets the reward and the button waits again,
+    // after the day's last ad till the day's reset.
     [Fact]
     public void AdButtonPlaysAnAdAndTheServerPaysIt()
     {
@@ -470,6 +471,9 @@ public class JobsDTests
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
             CloseStartPopups(run);
+            object ads = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
+                .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
+            ads.GetType().GetField("AdsLeft").SetValue(ads, 1);                 // the day's last ad
             long before = (long)run.Server.FindAccount("player1").Money;
             run.Press(TopButton(run, "_btnAdvertising"));
             dynamic popup = run.Find("AdvertisingPopup");
@@ -480,6 +484,8 @@ public class JobsDTests
             Assert.True(run.Run(() => run.IsNull(popup) || !(bool)popup.gameObject.activeInHierarchy, 100));
             Assert.Equal(before + 10000, (long)run.Server.FindAccount("player1").Money);
             Assert.True(run.Run(() => !(bool)ProgramRun.Field(top, "bAbleAd"), 30));
+            TimeSpan wait = TimeSpan.Parse((string)run.Find("View_Top").lblAdvertising.text);
+            Assert.InRange((DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow - wait).TotalSeconds, -5, 5);
         }
     }
 

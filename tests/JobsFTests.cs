@@ -290,7 +290,8 @@ public class JobsFTests
 
     // J50/J49: the first lobby visit's feature explainer and the first Sit & Go tab visit's go page by page
     // (each page its clip) to their last, where next ends them; the options' function explanation opens the
-    // lobby's again, which its skip button ends.
+    // lobby's again, which its skip button ends. So too the gold lobby's, by its first visit and its make-table
+    // button, and by the function explanation's gold button.
     [Fact]
     public void J50_FeatureExplainersEndByNextAfterTheirLastPageOrBySkip()
     {
@@ -301,20 +302,20 @@ public class JobsFTests
             Assert.True(run.Run(() => (explainer = run.Find("FunctionExplainController")) != null && (bool)explainer.con_LobbyExplain.gameObject.activeInHierarchy, 300));
             Assert.Equal("LOBBY", explainer.curMODE.ToString());
             dynamic root = explainer.root_Function_Explain.gameObject;
-            Action pages = () =>
+            Action<dynamic> pages = shown =>
             {
-                run.Click(explainer.btn_Next);
-                Assert.True((bool)root.activeSelf);
+                run.Click(shown.btn_Next);
+                Assert.True((bool)shown.root_Function_Explain.gameObject.activeSelf);
                 run.Run(() => false, 5);
-                run.Click(explainer.btn_Next);
-                Assert.False((bool)root.activeSelf);
+                run.Click(shown.btn_Next);
+                Assert.False((bool)shown.root_Function_Explain.gameObject.activeSelf);
             };
-            pages();
+            pages(explainer);
             JobsDTests.CloseStartPopups(run);
             run.Press(run.LobbyTab(4));
             Assert.True(run.Run(() => (bool)explainer.con_SitandGoExplain.gameObject.activeInHierarchy, 300));
             Assert.Equal("SIT_AND_GO", explainer.curMODE.ToString());
-            pages();
+            pages(explainer);
             dynamic left = ProgramRun.Field(run.OpenOptions(), "leftTab");
             run.Click(ProgramRun.Field(left, "_btnFunctionExplain"));
             dynamic popup = null;
@@ -328,9 +329,29 @@ public class JobsFTests
             run.Click(run.Controller("BottomController").transform.Find("btnQuickPlaySetting"));
             Assert.True(run.Run(() => run.Find("GameQuickStart") != null && (bool)explainer.widget_QuickPlaySetting.gameObject.activeInHierarchy, 100));
             Assert.Equal("QUICK_PLAY_SETTING", explainer.curMODE.ToString());
-            pages();
+            pages(explainer);
             run.BackKey();
             Assert.True(run.Run(() => run.Find("GameQuickStart") == null, 60));
+            // The gold lobby's: its first visit's (by the land button) and the make-table button's to their end; back in
+            // the chip lobby, the function explanation's gold button opens it again, which skip ends.
+            JobsCTests.Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
+            dynamic gold = null;
+            Assert.True(run.Run(() => (gold = run.Find("GoldExplainController")) != null && (bool)gold.widget_LobbyGold.gameObject.activeInHierarchy, 300));
+            pages(gold);
+            dynamic bottom = run.GoldController("GoldBottomController").viewBase;
+            JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnMakeTable"));
+            Assert.True(run.Run(() => run.Find("MakeRoomPopup") != null && (bool)gold.widget_CreateTable.gameObject.activeInHierarchy, 100));
+            pages(gold);
+            run.BackKey();
+            Assert.True(run.Run(() => run.Find("MakeRoomPopup") == null, 60));
+            JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnBack"));
+            run.Click(ProgramRun.Field(ProgramRun.Field(run.OpenOptions(), "leftTab"), "_btnFunctionExplain"));
+            Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
+            run.Run(() => false, 2);
+            run.Click(popup.btn_Gold);
+            Assert.True(run.Run(() => (bool)gold.widget_LobbyGold.gameObject.activeInHierarchy, 300));
+            run.Click(gold.btn_Skip[0]);
+            Assert.False((bool)gold.root_Function_Explain.gameObject.activeSelf);
         }
     }
 

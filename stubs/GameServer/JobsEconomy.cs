@@ -19,7 +19,7 @@ namespace StubServer
             public DateTime NextSpin = DateTime.MinValue;
             public string PendingSpin;
             public long PendingSpinChips;
-            public int AdsLeft = 5;
+            public int AdsLeft = AdsADay;
             public DateTime NextAd = DateTime.MinValue;
             public int TotalDistance;
             public int NowDistance;
@@ -36,6 +36,7 @@ namespace StubServer
         static readonly int[] SpinGradeBonus = { 0, 10, 20, 30, 40, 50 };
         static readonly TimeSpan SpinWait = TimeSpan.FromHours(4);
         const long AdReward = 10000;
+        const int AdsADay = 5;
         static readonly TimeSpan AdWait = TimeSpan.FromMinutes(10);
         // The board: twenty squares of ten paces a round (the first at ten paces, the last at the round's
         // end), and the chips (ItemType 1) on each square: every fifth square 20,000, the others 1,000; a
@@ -294,7 +295,8 @@ namespace StubServer
 
             // The ad reward (Shop/AdvertisingGift/{USN}/{SetType}/{Advertising}): SetType 0 asks the ads
             // left and the wait; 3 reports an ad watched to the end, which credits the reward when one is
-            // due (else Result 11) and starts the next wait.
+            // due (else Result 11) and starts the next wait, after the day's last one till the day's reset,
+            // which gives the day's ads again.
             GameServerHost.WebAnswers["shop/advertisinggift"] = query =>
             {
                 Account user = SegmentUser(query);
@@ -303,6 +305,8 @@ namespace StubServer
                 State state = Of(user);
                 lock (state)
                 {
+                    if (state.AdsLeft == 0 && SecondsUntil(state.NextAd) == 0)
+                        state.AdsLeft = AdsADay;
                     int result = 0;
                     if (query.Segments[1] == "3")
                     {
@@ -311,7 +315,7 @@ namespace StubServer
                         else
                         {
                             state.AdsLeft--;
-                            state.NextAd = DateTime.UtcNow + AdWait;
+                            state.NextAd = state.AdsLeft == 0 ? DateTime.UtcNow.Date.AddDays(1) : DateTime.UtcNow + AdWait;
                             lock (user)
                                 user.Money += AdReward;
                         }
