@@ -24,17 +24,20 @@ public class JobsBTests
 
     // The option's row of the hold'em (or Omaha) tab, pressed once the first tab's lists went out;
     // the tab's first-visit tutorial offer is declined by its cancel button. The tab shows its rows
-    // and makes them again from the list it asks for.
-    static dynamic Row(ProgramRun run, int optionNo)
+    // and makes them again from the list it asks for (a later visit has no offer).
+    static dynamic Row(ProgramRun run, int optionNo, bool firstVisit = true)
     {
         bool omaha = optionNo / 100 == 3;
         Assert.True(run.RunUntilServerSaw("packet 20486/28673", 100));
         int asked = run.ServerSawCount("packet 20490/45059");
         run.Press(run.LobbyTab(omaha ? 2 : 1));
         dynamic offer = null;
-        Assert.True(run.Run(() => (offer = run.Find("TutorialStartPopup")) != null, 100));
-        run.Run(() => false, 2);
-        run.Press(offer.btnCancel);
+        if (firstVisit)
+        {
+            Assert.True(run.Run(() => (offer = run.Find("TutorialStartPopup")) != null, 100));
+            run.Run(() => false, 2);
+            run.Press(offer.btnCancel);
+        }
         dynamic view = run.Find("View_Main");
         dynamic rows = (omaha ? view._omahaListController : view._holdemListController).wrapper.transform;
         Func<dynamic> find = () =>
@@ -317,6 +320,10 @@ public class JobsBTests
             Assert.Same(run.Find("LobbyScene").gameObject, run.Find("View_Main").transform.root.gameObject);
             // The next hand had started: the player, now the dealer, left its small blind too.
             Assert.Equal(1000000L - 100L - 50L, (long)run.Server.FindAccount("player1").Money);
+            // Back at the table, whose hand the house ended with no one there: sat and bought in, the next hand is dealt.
+            run.Click(ProgramRun.Field(Row(run, 101, false), "_btn_PlayNow_default"));
+            Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+            PlayUntilHandEnd(run, run.SitWithBuyin(), 2, true);
         }
     }
 

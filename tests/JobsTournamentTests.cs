@@ -11,7 +11,8 @@ public class JobsTournamentTests
     // break screen's center opens the player's play so far (one hand, one rebuy made, none left);
     // the top bar's memory-game tab opens the memory game, its start deals the cards, each pair
     // turned up clears the game (every pair a combo), and the ranking button shows the server's
-    // ranking with the cleared score.
+    // ranking with the cleared score. Left during the break and back by the tournament's row, the
+    // player finds the break screen again and no hand dealt.
     [Fact]
     public void J29_TheBreakShowsThePlaySoFarAndTheMemoryGameRanking()
     {
@@ -54,6 +55,12 @@ public class JobsTournamentTests
                 dynamic item = ((dynamic)ProgramRun.Field(ranking._scrViewRanking, "_scrWrapper")).transform.GetChild(0).GetComponent(run.Type("itemTourna_BreakRanking"));
                 Assert.Equal("player1", (string)item.lblNickName.text);
                 Assert.Equal(score.ToString(), (string)item.lblScore.text);
+
+                // Left in the break and back by the running row: the break screen again, and no hand dealt after the first.
+                ComeBack(run, 2);
+                Assert.True(run.Run(() => (popup = run.Find("GameSceneManager").GetPopupBreakTime()) != null && (bool)popup._CenterBreakTime.gameObject.activeSelf, 100));
+                dynamic bet = run.Find("EventBetButtonController");
+                Assert.False(run.Run(() => (uint)bet.StageNo > 1, 300));
             }
         }
         finally
@@ -99,8 +106,10 @@ public class JobsTournamentTests
     // refused by the client's own check (its popup closes unanswered), the stand-in ends the stage
     // once the offer's wait has run out, and the result offers the re-entry, whose OK leaves for the
     // lobby; there the tournament's row shows the re-entry mark, its register button opens the
-    // detail and then registers the re-entry (buy-in and fee), and the start notice seats the player anew.
-    // Back in the lobby by the table's exit, the running tournament's row takes the player to its table again.
+    // detail and then registers the re-entry by a double buy-in (two buy-ins and the fee), and the
+    // start notice seats the player anew with twice the starting chips. Left in its first hand, back
+    // in the lobby by the table's exit, the running tournament's row takes the player back to its
+    // seat and the stack it left with, and the next hand is dealt.
     [Fact]
     public void J28_TheTournamentTablesInfoIsTheServersTournament()
     {
@@ -151,25 +160,50 @@ public class JobsTournamentTests
                 run.Run(() => false, 10);                                   // the row appears
                 run.Click(ProgramRun.Field(row, "_btn_Register"));          // the detail first, then the registration
                 Assert.True(run.Run(() => (bool)row.isOpen, 100));
+                dynamic twice = ProgramRun.Field(row, "_toggle_Double");
+                Assert.True(run.Run(() => (bool)twice.GetComponent(run.EngineType("BoxCollider")).enabled, 100));
+                run.Click(twice);                                           // a double buy-in
                 run.Click(ProgramRun.Field(row, "_btn_Register"));
                 Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2, 600));
-                Assert.Equal(50000L - 11000L, (long)account.Money);
+                Assert.Equal(50000L - 21000L, (long)account.Money);
                 Assert.Single(account.Registrations);
 
+                // Seated with the double stack (behind and bet at its turn in the table's second hand),
+                // left in that hand and back: its seat and the stack it left with, in the next hand.
                 Assert.True(run.Run(() => run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
-                run.LeaveTable();
-                run.Press(run.LobbyTab(3));
-                Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
-                    && row.curStateType.ToString() == "PLAYING", 200));
-                run.Run(() => false, 10);                                   // the row appears
-                run.Click(ProgramRun.Field(row, "_btn_Register"));
-                Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 3 && run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+                (uint stage, sbyte seat, long behind, long bet) first = Turn(run);
+                Assert.Equal((2u, 2000L), (first.stage, first.behind + first.bet));
+                ComeBack(run, 3);
+                (uint stage, sbyte seat, long behind, long bet) back = Turn(run);
+                Assert.Equal((3u, first.seat, first.behind), (back.stage, back.seat, back.behind + back.bet));
             }
         }
         finally
         {
             Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
         }
+    }
+
+    // Leaves the table by its exit, then the running tournament's row takes the player back to it (its nth game connection).
+    static void ComeBack(ProgramRun run, int connects)
+    {
+        run.LeaveTable();
+        run.Press(run.LobbyTab(3));
+        dynamic row = null;
+        Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
+            && row.curStateType.ToString() == "PLAYING", 200));
+        run.Run(() => false, 10);                                   // the row appears
+        run.Click(ProgramRun.Field(row, "_btn_Register"));
+        Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == connects && run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+    }
+
+    // The player's turn at the table: the hand's stage, its seat, the chips behind and what it bet in the hand.
+    static (uint stage, sbyte seat, long behind, long bet) Turn(ProgramRun run)
+    {
+        dynamic bet = null;
+        Assert.True(run.Run(() => (bet = run.Find("EventBetButtonController")) != null && (bool)bet._objFold.activeSelf, 900));
+        sbyte seat = (sbyte)run.Find("UserSlot").bMySeat;
+        return ((uint)bet.StageNo, seat, (long)bet.Get64Account(), (long)ProgramRun.Field(bet, "_listTotBetMoney")[seat]);
     }
 
     // The rebuy popup's OK, once a bust in the rebuy period offers it.

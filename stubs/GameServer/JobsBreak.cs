@@ -77,13 +77,13 @@ namespace StubServer
                 p.Breaks++;
                 p.NextBreak = DateTime.UtcNow.AddSeconds(BreakSeconds + p.Every);
             }
-            ArrayList body = new ArrayList { (byte)1, p.Breaks };
-            body.AddRange(BitConverter.GetBytes((uint)BreakSeconds));
-            __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_BREAKTIME_INFO_TAG, body);
+            Notice(__session, p.Breaks, BreakSeconds);
+            __table.OnBreak = true;
             Timer end = null;
             end = new Timer(_ =>
             {
                 end.Dispose();
+                __table.OnBreak = false;
                 try
                 {
                     __table.Resume();
@@ -94,6 +94,24 @@ namespace StubServer
                 }
             }, null, BreakSeconds * 1000, Timeout.Infinite);
             return false;
+        }
+
+        // The break notice: its number and its seconds.
+        static void Notice(LobbySession __session, byte __index, uint __seconds)
+        {
+            ArrayList body = new ArrayList { (byte)1, __index };
+            body.AddRange(BitConverter.GetBytes(__seconds));
+            __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_BREAKTIME_INFO_TAG, body);
+        }
+
+        /// <summary>A player back at its table on its break: the break notice with the seconds left of it.</summary>
+        internal static void Back(LobbySession __session, JobsTournament.Tournament __t, Table __table)
+        {
+            if (!__table.OnBreak)
+                return;
+            Play p = PlayOf(__t, __session.User);
+            lock (p)
+                Notice(__session, p.Breaks, (uint)Math.Max(0, (p.NextBreak.AddSeconds(-p.Every) - DateTime.UtcNow).TotalSeconds));
         }
 
         // The rebuys, add-ons and re-entries this account made in the tournament.

@@ -142,6 +142,8 @@ namespace StubServer
         public Func<Table, bool> HandOver;
         // ... and a player whose chips ran out is offered the tournament's rebuy before the stage ends.
         public Action<Table, LobbySession, sbyte> Busted;
+        // A tournament's break (JobsBreak): no hand is dealt until it is over.
+        public bool OnBreak;
 
         Table(int __no, bool __omaha, long __seed, int __seats = 6)
         {
@@ -229,17 +231,20 @@ namespace StubServer
         }
 
         /// <summary>
-        /// A tournament player comes to the table: seated in the free seat with the starting chips,
-        /// shown the table, told the tournament's state (__seated), then the first hand starts once
-        /// every seat is taken.
+        /// A tournament player comes to the table: back in the seat it kept (Stand), or seated in the
+        /// free seat with its starting chips, shown the table, told the tournament's state (__seated),
+        /// then the next hand starts once every seat is taken.
         /// </summary>
-        public void Enter(LobbySession __session, Action __seated)
+        public void Enter(LobbySession __session, long __chips, Action __seated)
         {
             lock (this)
             {
                 sbyte free = (sbyte)Array.IndexOf(_seat, null);
-                if (SeatOf(__session) == null && free >= 0)
-                    _seat[free] = new Seat { No = free, Session = __session, User = __session.User, UserNo = __session.User.UserNo, Name = __session.User.Id, Chips = _startChips };
+                Seat kept = Seated.FirstOrDefault(s => s.User == __session.User);
+                if (kept != null)
+                    kept.Session = __session;
+                else if (free >= 0)
+                    _seat[free] = new Seat { No = free, Session = __session, User = __session.User, UserNo = __session.User.UserNo, Name = __session.User.Id, Chips = __chips };
                 Join(__session);
                 __seated();
                 Resume();
@@ -550,12 +555,15 @@ namespace StubServer
             }
         }
 
-        // The seat's chips go back to the account (a tournament's chips are not the account's); a
-        // player in a hand folds first.
+        // The seat's chips go back to the account (a tournament's chips are not the account's: its
+        // seat keeps them and its place for its player's return, unless they ran out); a player in a
+        // hand folds first.
         void Stand(Seat __s)
         {
             if (__s.InHand && !__s.Folded && _turn >= 0)
                 Apply(__s, FPDefine.MD_BTN_FOLD, 0, (byte)MPSC_HO_SelectInfo.Type.eSELECT_BY_CLOSE_REQUEST);
+            if (_startChips != 0 && __s.Chips > 0)
+                return;
             if (_startChips == 0)
                 Pay(__s.User, __s.Chips);
             __s.Chips = 0;
@@ -582,7 +590,10 @@ namespace StubServer
             }
         }
 
-        /// <summary>MPBT_ConnectClose (1/3): the close info (1/4) to the leaver, who stands up and leaves the table.</summary>
+        /// <summary>
+        /// MPBT_ConnectClose (1/3): the close info (1/4) to the leaver, who stands up (Stand) and
+        /// leaves the table; a stage end that no connection is left to answer ends as its answer would.
+        /// </summary>
         public void OnClose(LobbySession __session)
         {
             lock (this)
@@ -594,6 +605,8 @@ namespace StubServer
                 _viewers.Remove(__session);
                 if (s != null)
                     Stand(s);
+                if (_viewers.Count == 0)
+                    OnStageEnd(null);
                 __session.Send(FPPacket.HPD_CONNECT, FPPacket.MPSC_CONNECT_CLOSE_INFO_TAG, body);
             }
         }
@@ -1093,11 +1106,15 @@ namespace StubServer
             Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_END_REQ_TAG, new ArrayList());
         }
 
-        /// <summary>Deals the next hand after a pause (a tournament's break), unless one is running or (a tournament's first) a seat is free.</summary>
+        /// <summary>
+        /// Deals the next hand after a stage or a pause, unless one is running, a tournament's seat
+        /// is free or it is on its break, or a player's seat has no connection at the table.
+        /// </summary>
         public void Resume()
         {
             lock (this)
-                if (_turn < 0 && !_waitEnd && (_startChips == 0 || Array.IndexOf(_seat, null) < 0))
+                if (_turn < 0 && !_waitEnd && !OnBreak && (_startChips == 0 || Array.IndexOf(_seat, null) < 0)
+                    && Seated.All(s => s.Session == null || _viewers.Contains(s.Session)))
                     StartHand();
         }
 
@@ -1128,7 +1145,7 @@ namespace StubServer
                 _state = 0;
                 Broadcast(FPPacket.HPD_PLAY, FPPacket.MPSC_STAGE_CLEAR_TAG, new ArrayList());
                 if (HandOver == null || HandOver(this))
-                    StartHand();
+                    Resume();
             }
         }
     

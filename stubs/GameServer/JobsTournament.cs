@@ -274,7 +274,7 @@ namespace StubServer
 
         /// <summary>
         /// After the game connection's yes (MPCS_T_ConnectReq): the player's seat at the tournament's
-        /// table (a player who re-entered leaves the seat of its former connection first), then the
+        /// table (its former connection closed first: a seat kept with its chips is its again), then the
         /// tournament option (0x3065/0x201: running, seconds to the next level (a Sit & Go's: its
         /// option number), one level, the rebuy's and the add-on's money and chips, the re-entries
         /// made), the level (35/116) and the standing (36/161); a Sit & Go's house players then sit
@@ -326,7 +326,11 @@ namespace StubServer
                     }, null, TimeSpan.FromSeconds(RebuyWait + 5), System.Threading.Timeout.InfiniteTimeSpan);
                 }
             };
-            table.Enter(__session, () =>
+            // A double buy-in (two buy-ins paid, a ticket's counted) starts with twice the chips.
+            (long money, int ticketNo) paid;
+            lock (__t)
+                __t.Paid.TryGetValue(user, out paid);
+            table.Enter(__session, paid.money + (paid.ticketNo != 0 ? __t.Money : 0) >= 2 * __t.Money ? 2 * StartChips : StartChips, () =>
             {
                 // A Sit & Go's option gives its option number in the level's time (HoldemGame keeps it
                 // for the result's "again") and its register money (in thousands) as the rebuy money.
@@ -349,6 +353,7 @@ namespace StubServer
                 level.AddRange(BitConverter.GetBytes(LevelSeconds));
                 __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_LEVEL_INFO_TAG, level);
                 SendSemiInfo(__session, __t, table.Stacks(__session));
+                JobsBreak.Back(__session, __t, table);
             });
             // A Sit & Go's house players come one at a time, until the table is full.
             if (__t.OptionNo != 0)
