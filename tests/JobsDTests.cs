@@ -406,9 +406,7 @@ public class JobsDTests
             dynamic game = ClassSingleton(run, "ObserverMiniGame");
             Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
             CloseStartPopups(run);
-            object place = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
-                .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
-            place.GetType().GetField("TotalDistance").SetValue(place, 190);
+            SetEconomy(run, "TotalDistance", 190);
             run.Press(ProgramRun.Field(run.Find("View_Bottom"), "_btnMiniGame").transform.GetChild(0));
             dynamic popup = run.Find("MiniGamePopup");
             Assert.NotNull(popup);
@@ -471,9 +469,7 @@ public class JobsDTests
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
             CloseStartPopups(run);
-            object ads = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
-                .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
-            ads.GetType().GetField("AdsLeft").SetValue(ads, 1);                 // the day's last ad
+            SetEconomy(run, "AdsLeft", 1);                                     // the day's last ad
             long before = (long)run.Server.FindAccount("player1").Money;
             run.Press(TopButton(run, "_btnAdvertising"));
             dynamic popup = run.Find("AdvertisingPopup");
@@ -506,6 +502,14 @@ public class JobsDTests
     }
 
     // A button of the lobby's top bar (View_Top binds its first child).
+    // Sets a field of player1's state in the stand-in's economy (the board's paces, the day's ads left).
+    static void SetEconomy(ProgramRun run, string field, int value)
+    {
+        object state = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
+            .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
+        state.GetType().GetField(field).SetValue(state, value);
+    }
+
     static dynamic TopButton(ProgramRun run, string field)
     {
         dynamic button = ProgramRun.Field(run.Find("View_Top"), field).transform.GetChild(0);
