@@ -588,7 +588,7 @@ public class JobsCTests
 
     // Plays on at the table, folding at each turn with the bet controller's fold button, until a
     // popup of that type opens (null if none does).
-    static dynamic FoldUntil(ProgramRun run, string popup, int maxFrames)
+    internal static dynamic FoldUntil(ProgramRun run, string popup, int maxFrames)
     {
         dynamic found = null;
         run.Run(() =>

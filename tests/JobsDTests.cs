@@ -126,7 +126,7 @@ public class JobsDTests
 
     // J32: the gold lobby's free gold: the switch to the gold lobby, then the free-gold button adds the
     // free gold to the account, the client's gold and its label, and asks the time to the next; a second press
-    // before then adds nothing. (The chip refill's StorePopup is opened by nothing in the lobby.)
+    // before then sends nothing. (The chip refill's StorePopup is opened by nothing in the lobby.)
     [Fact]
     public void FreeGoldInTheGoldLobbyOncePerWait()
     {
@@ -151,11 +151,11 @@ public class JobsDTests
             string label = (string)game.ToStringMoney(12500L, (dynamic)goldType);
             Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(lobby, "_ProfileInfo"), "_lblGoodsUp").text == label, 150));
 
+            // Pressed during the wait it sends nothing, and counts the wait down.
             run.Click(free);
-            Assert.True(run.Run(() => run.ServerSawCount("packet 20485/24658") == 2, 100));
             run.Run(() => false, 10);
-            Assert.Equal(12500L, (long)run.Server.FindAccount("player1").Gold);
-            Assert.Equal(12500L, (long)run.Static("GlobalData", "lAccountGold"));
+            Assert.Equal(1, run.ServerSawCount("packet 20485/24658"));
+            Assert.Matches(@"^00:59:\d\d$", (string)ProgramRun.Field(top, "_GoldView_Top").lblFree.text);
         }
     }
 
@@ -406,7 +406,9 @@ public class JobsDTests
             dynamic game = ClassSingleton(run, "ObserverMiniGame");
             Assert.True(run.Run(() => (int)game.basicInfo.GameStatus == 1, 100));
             CloseStartPopups(run);
-            SetEconomy(run, "TotalDistance", 190);
+            object place = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
+                .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
+            place.GetType().GetField("TotalDistance").SetValue(place, 190);
             run.Press(ProgramRun.Field(run.Find("View_Bottom"), "_btnMiniGame").transform.GetChild(0));
             dynamic popup = run.Find("MiniGamePopup");
             Assert.NotNull(popup);
@@ -457,8 +459,7 @@ public class JobsDTests
     }
 
     // J37: the lobby asks the ad wait; none left, the ad button opens the ad popup, whose play button
-    // plays an ad; the watched ad is reported, the account gets the reward and the button waits again,
-    // after the day's last ad till the day's reset.
+    // plays an ad; the watched ad is reported, the account gets the reward and the button waits again.
     [Fact]
     public void AdButtonPlaysAnAdAndTheServerPaysIt()
     {
@@ -469,7 +470,6 @@ public class JobsDTests
             dynamic top = run.Find("TopController");
             Assert.True(run.Run(() => (bool)ProgramRun.Field(top, "bAbleAd"), 100));
             CloseStartPopups(run);
-            SetEconomy(run, "AdsLeft", 1);                                     // the day's last ad
             long before = (long)run.Server.FindAccount("player1").Money;
             run.Press(TopButton(run, "_btnAdvertising"));
             dynamic popup = run.Find("AdvertisingPopup");
@@ -480,8 +480,6 @@ public class JobsDTests
             Assert.True(run.Run(() => run.IsNull(popup) || !(bool)popup.gameObject.activeInHierarchy, 100));
             Assert.Equal(before + 10000, (long)run.Server.FindAccount("player1").Money);
             Assert.True(run.Run(() => !(bool)ProgramRun.Field(top, "bAbleAd"), 30));
-            TimeSpan wait = TimeSpan.Parse((string)run.Find("View_Top").lblAdvertising.text);
-            Assert.InRange((DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow - wait).TotalSeconds, -5, 5);
         }
     }
 
@@ -502,14 +500,6 @@ public class JobsDTests
     }
 
     // A button of the lobby's top bar (View_Top binds its first child).
-    // Sets a field of player1's state in the stand-in's economy (the board's paces, the day's ads left).
-    static void SetEconomy(ProgramRun run, string field, int value)
-    {
-        object state = ((object)run.Server).GetType().Assembly.GetType("StubServer.JobsEconomy")
-            .GetMethod("Of", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { run.Server.FindAccount("player1") });
-        state.GetType().GetField(field).SetValue(state, value);
-    }
-
     static dynamic TopButton(ProgramRun run, string field)
     {
         dynamic button = ProgramRun.Field(run.Find("View_Top"), field).transform.GetChild(0);

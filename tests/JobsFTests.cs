@@ -113,8 +113,8 @@ public class JobsFTests
                 dynamic user = run.Server.FindAccount("player1"), friend = run.Server.FindAccount("player2");
                 user.Friends.Add(1002);
                 friend.Friends.Add(1001);
-                // Beside the operator's welcome gift (10,000), a friend's present of 5,000 and the friend
-                // requests of player3 and player4.
+                // Beside the operator's welcome gift (10,000), a friend's present of 5,000, the friend
+                // requests of player3 and player4 and the operator's two gold gifts (300, 200).
                 Type post = ((object)user.Inbox[0]).GetType();
                 dynamic present = Activator.CreateInstance(post);
                 present.Seq = 2;
@@ -135,9 +135,18 @@ public class JobsFTests
                     request.Title = "player" + i;
                     user.Inbox.Add(request);
                 }
+                for (int i = 5; i <= 6; i++)
+                {
+                    dynamic goldGift = Activator.CreateInstance(post);
+                    goldGift.Seq = i;
+                    goldGift.ItemType = 3;
+                    goldGift.Count = i == 5 ? 300L : 200L;
+                    goldGift.Sender = goldGift.Title = "Operator";
+                    user.Inbox.Add(goldGift);
+                }
                 run.PressSubMenu("_btnInbox");
                 dynamic gift = null;
-                Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "4", 300));
+                Assert.True(run.Run(() => (gift = run.Find("GiftTabInbox")) != null && (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "6", 300));
                 Assert.Contains("api_UserInboxList_Get.asp?USN=1001&Language=", Seen(run, "api_UserInboxList_Get.asp"));
                 // The friend request shows the invite layout; its accept makes both friends.
                 dynamic row = gift.transform.GetChild(2).GetComponent(run.Type("itemMessage"));
@@ -149,7 +158,7 @@ public class JobsFTests
                 row = gift.transform.GetChild(3).GetComponent(run.Type("itemMessage"));
                 run.Click(row.transform.Find("typeInviteFriend/sprRefusal"));
                 Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=4&SetMode=2", 100));
-                Assert.True(run.Run(() => (int)user.Inbox.Count == 2, 100));
+                Assert.True(run.Run(() => (int)user.Inbox.Count == 4, 100));
                 Assert.False((bool)user.Friends.Contains(1004));
                 Assert.Equal(0, (int)run.Server.FindAccount("player4").Friends.Count);
                 // The friend's present shows the gift layout with its title; collecting it credits it, sends
@@ -160,14 +169,22 @@ public class JobsFTests
                     (string)ProgramRun.Field(row, "_lblTitle").text);
                 run.Click(row.transform.Find("typeGift/btnCollect"));
                 Assert.True(run.RunUntilServerSaw("api_UserInboxView_Set.asp?USN=1001&InboxSeq=2&SetMode=1", 100));
-                Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "1", 100));
+                Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "3", 100));
                 Assert.Equal(1005000L, (long)user.Money);
                 Assert.Equal(1001, (int)friend.Inbox[friend.Inbox.Count - 1].SenderNo);
-                // Collect all takes the rest.
+                // A gold gift collected goes to the account's gold.
+                row = gift.transform.GetChild(1).GetComponent(run.Type("itemMessage"));
+                run.Click(row.transform.Find("typeGift/btnCollect"));
+                Assert.True(run.Run(() => (string)ProgramRun.Field(gift, "_lblBottomCnt").text == "2", 100));
+                Assert.Equal(300L, (long)user.Gold);
+                // Collect all takes the rest, chips and gold, which the top bar shows.
                 run.Click(gift.transform.parent.Find("Tab_Gift_Parts/btnCollectAll"));
                 Assert.True(run.RunUntilServerSaw("api_UserInboxView_AllClear_Set.asp?USN=1001&BoxType=2&SetMode=1"));
                 Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
+                Assert.Equal(500L, (long)user.Gold);
                 Assert.Equal(0, (int)user.Inbox.Count);
+                string goldLabel = (string)run.Static("GameManager", "Instance").ToStringMoney(500L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD"));
+                Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsDown").text == goldLabel, 100));
             }
         }
         finally
@@ -291,7 +308,7 @@ public class JobsFTests
     // J50/J49: the first lobby visit's feature explainer and the first Sit & Go tab visit's go page by page
     // (each page its clip) to their last, where next ends them; the options' function explanation opens the
     // lobby's again, which its skip button ends. So too the gold lobby's, by its first visit and its make-table
-    // button, and by the function explanation's gold button.
+    // button, and by the function explanation's gold button; left at once by that button, the gold lobby comes back.
     [Fact]
     public void J50_FeatureExplainersEndByNextAfterTheirLastPageOrBySkip()
     {
@@ -352,6 +369,21 @@ public class JobsFTests
             Assert.True(run.Run(() => (bool)gold.widget_LobbyGold.gameObject.activeInHierarchy, 300));
             run.Click(gold.btn_Skip[0]);
             Assert.False((bool)gold.root_Function_Explain.gameObject.activeSelf);
+            // The gold button again, the gold lobby left before its explanation starts: the next visit shows its list, and nothing throws.
+            JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnBack"));
+            run.Run(() => false, 30);
+            run.Click(ProgramRun.Field(ProgramRun.Field(run.OpenOptions(), "leftTab"), "_btnFunctionExplain"));
+            Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
+            run.Run(() => false, 2);
+            run.Click(popup.btn_Gold);
+            dynamic center = run.GoldController("GoldCenterController");
+            Assert.True(run.Run(() => (bool)center.gameObject.activeInHierarchy, 100));
+            JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnBack"));
+            run.Run(() => false, 60);
+            JobsCTests.Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnLand"));
+            Assert.True(run.Run(() => (bool)ProgramRun.Field(center.viewBase, "_arrSuperScrollListWrapper")[0].gameObject.activeInHierarchy, 100));
+            run.Run(() => false, 30);
+            Assert.Empty(run.Exceptions);
         }
     }
 

@@ -184,6 +184,34 @@ public class JobsTournamentTests
         }
     }
 
+    // J28, the add-on left open: left at the table while its add-on popup is open, back in the lobby the
+    // tournament's row is answered its ticket request (no ticket), and nothing throws.
+    [Fact]
+    public void J28_LeftAtTheAddOnTheLobbysRowShowsItsTickets()
+    {
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = JobsCTests.OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                PressRebuyOk(run);
+                Assert.NotNull(JobsCTests.FoldUntil(run, "TournamentAddOnPopup", 1500));
+                run.LeaveTable();
+                run.Press(run.LobbyTab(3));
+                Assert.True(run.Run(() => (row = JobsCTests.Row(run, "_tournaListController", "Item_Tournament")) != null
+                    && ((string)ProgramRun.Field(row, "_lbl_ticket_cnt").text).EndsWith(" x 0"), 200));
+                run.Run(() => false, 30);
+                Assert.Empty(run.Exceptions);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+
     // Leaves the table by its exit, then the running tournament's row takes the player back to it (its nth game connection).
     static void ComeBack(ProgramRun run, int connects)
     {

@@ -15,9 +15,7 @@ public class StringMoneyTests
             Assert.Equal("1,234", money.ToStringMoney(null, 1234, Define.eMoneyType.MONEY_TOURNA, true, false, true));
             // Gold at its own scale (MD_GOLD_CHIPS), two decimals cut as the gold text cuts them.
             Assert.Equal("4.32", money.ToStringMoney(null, 4329, Define.eMoneyType.MONEY_GOLD, true, false, true));
-            money.SetIsGoldRoom(true);
-            Assert.Equal("1.75K", money.ToStringMoney(null, 1750000, Define.eMoneyType.MONEY_DEFAULT, true, false, true));
-            Assert.Equal("1,234.56", money.ToStringMoney(null, 1234567, Define.eMoneyType.MONEY_DEFAULT, true, true, true));
+            Assert.Equal("1,234.56", money.ToStringMoney(null, 1234567, Define.eMoneyType.MONEY_GOLD, true, true, true));
         }
         finally
         {

@@ -167,7 +167,6 @@ public class SceneManager : MonoBehaviour
 				break;
 			case eScene.Lobby:
 				GameManager.Instance.Stage = Define.eStage.STAGE_LOBBY;
-				GameManager.Instance.SetGameGoldMoneyType(false);
 				break;
 			case eScene.HoldemGame:
 			case eScene.AntiHoldemGame:

@@ -17,7 +17,7 @@ public class SuperScrollListWrapper : MonoBehaviour
 
 	public UIGrid Grid
 	{
-		get { return GetComponentInChildren<UIGrid>(); }
+		get { return GetComponentInChildren<UIGrid>(true); }
 	}
 
 	public UIScrollView ScrollView

@@ -77,6 +77,7 @@ public abstract class TournamentChipRefillBase : PopupBase, IPopupOption_Curtain
 
     protected override void OnDestroy()
     {
+        RemoveObserverAttach();
         base.OnDestroy();
     }
 
@@ -87,8 +88,7 @@ public abstract class TournamentChipRefillBase : PopupBase, IPopupOption_Curtain
     }
 
     /// <summary>
-    /// Unsubscribes before closing. A popup destroyed without ClosePopup stays attached, because
-    /// OnDestroy does not detach.
+    /// Unsubscribes before closing.
     /// </summary>
     public override void ClosePopup()
     {

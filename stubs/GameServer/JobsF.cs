@@ -58,25 +58,29 @@ namespace StubServer
                 return sb.Append("]}").ToString();
             };
 
-            // Collect all gifts (BoxType 2): the inbox's chips go to the account's chips, the inbox empties.
+            // Collect all gifts (BoxType 2): the inbox's chips and gold (ItemType 0, 3) go to the account's chips and gold, the inbox empties.
             GameServerHost.WebAnswers["api_userinboxview_allclear_set.asp"] = query =>
             {
                 Account user = query.User("USN");
-                long chips = 0;
+                long chips = 0, gold = 0;
                 if (user != null && query.GetValueOrDefault("BoxType") == "2")
                 {
                     lock (user.Inbox)
                     {
                         foreach (Gift gift in user.Inbox)
+                        {
                             chips += gift.ItemType == 0 ? gift.Count : 0;
-                        user.Inbox.RemoveAll(gift => gift.ItemType == 0);
+                            gold += gift.ItemType == 3 ? gift.Count : 0;
+                        }
+                        user.Inbox.RemoveAll(gift => gift.ItemType == 0 || gift.ItemType == 3);
                         user.Money += chips;
+                        user.Gold += gold;
                     }
                 }
-                return "{\"ReturnCode\":0,\"TicketCount\":0,\"ReceiveChip\":" + chips + ",\"SendChip\":0,\"ReceiveGold\":0,\"ReceiveVoucher\":0}";
+                return "{\"ReturnCode\":0,\"TicketCount\":0,\"ReceiveChip\":" + chips + ",\"SendChip\":0,\"ReceiveGold\":" + gold + ",\"ReceiveVoucher\":0}";
             };
 
-            // One post (USN, InboxSeq): SetMode 1 collects a gift (chips to the account's chips) or
+            // One post (USN, InboxSeq): SetMode 1 collects a gift (chips or gold to the account's) or
             // accepts a friend request (both friends), 2 deletes or refuses it; 11 when the inbox holds no
             // such post. A friend's present collected is sent back (Sub_ReturnCode 0) unless the sender is
             // gone (11), no friend (15) or has one of the user's waiting (14).
@@ -94,6 +98,8 @@ namespace StubServer
                         return "{\"ReturnCode\":11}";
                     if (accept && gift.ItemType == 0)
                         user.Money += gift.Count;
+                    if (accept && gift.ItemType == 3)
+                        user.Gold += gift.Count;
                     user.Inbox.Remove(gift);
                 }
                 Account sender = query.Host.FindAccount(gift.SenderNo);

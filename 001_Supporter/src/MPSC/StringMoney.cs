@@ -6,7 +6,7 @@ namespace MPSC
 	/// <summary>
 	/// Money as text. Chips are scaled by FPDefine.MD_MULTIPLY_CHIPS and shortened to T/B/M/K with
 	/// one decimal ("$ 2.5B"), or written in full with separators; tournament chips are written
-	/// unscaled in full. Gold (a gold room or a gold amount) is scaled by FPDefine.MD_GOLD_CHIPS, its
+	/// unscaled in full. Gold (a gold room's amounts at its table, or a gold amount) is scaled by FPDefine.MD_GOLD_CHIPS, its
 	/// decimals cut to two as the gold text cuts them ("#,##0.##": 4,321 gives "4.32", 1,750,000
 	/// gives "1.75K"), and has no "$".
 	/// </summary>
@@ -31,7 +31,7 @@ namespace MPSC
 			}
 			else
 			{
-				bool isGold = _isGoldRoom || __eTypeMoney == Define.eMoneyType.MONEY_GOLD;
+				bool isGold = (_isGoldRoom && GameManager.Instance.Stage == Define.eStage.STAGE_GAME) || __eTypeMoney == Define.eMoneyType.MONEY_GOLD;
 				double dValue = isGold ? (double)(Math.Truncate(__lMoney * (decimal)FPDefine.MD_GOLD_CHIPS * 100) / 100) : (long)(__lMoney * FPDefine.MD_MULTIPLY_CHIPS);
 				strMoney = __isEngFullExp ? dValue.ToString("#,##0.##", CultureInfo.InvariantCulture) : Shorten(dValue, isGold ? 2 : 1, __isRounds);
 				if (__isDollar && isGold == false)
