@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shared base for tournament chip-refill popups. It subscribes to lobby-info and ticket replies
-/// for its whole life until ClosePopup.
+/// for its whole life until ClosePopup or its destruction.
 /// </summary>
 public abstract class TournamentChipRefillBase : PopupBase, IPopupOption_CurtainAlphaClear_OnAlways
 {

@@ -6,9 +6,9 @@ namespace MPSC
 	/// <summary>
 	/// Money as text. Chips are scaled by FPDefine.MD_MULTIPLY_CHIPS and shortened to T/B/M/K with
 	/// one decimal ("$ 2.5B"), or written in full with separators; tournament chips are written
-	/// unscaled in full. Gold (a gold room's amounts at its table, or a gold amount) is scaled by FPDefine.MD_GOLD_CHIPS, its
-	/// decimals cut to two as the gold text cuts them ("#,##0.##": 4,321 gives "4.32", 1,750,000
-	/// gives "1.75K"), and has no "$".
+	/// unscaled in full. Gold (a gold room's amounts at its table, or a gold amount) is scaled by
+	/// FPDefine.MD_GOLD_CHIPS, its decimals cut to two as the gold text cuts them ("#,##0.##": 4,321
+	/// gives "4.32", 1,750,000 gives "1.75K"), and has no "$".
 	/// </summary>
 	public class StringMoney
 	{
