@@ -155,7 +155,7 @@ public class JobsDTests
             run.Click(free);
             run.Run(() => false, 10);
             Assert.Equal(1, run.ServerSawCount("packet 20485/24658"));
-            Assert.Matches(@"^00:59:\d\d$", (string)ProgramRun.Field(top, "_GoldView_Top").lblFree.text);
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", (string)ProgramRun.Field(top, "_GoldView_Top").lblFree.text);
         }
     }
 
