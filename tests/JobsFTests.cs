@@ -333,12 +333,16 @@ public class JobsFTests
             Assert.True(run.Run(() => (bool)explainer.con_SitandGoExplain.gameObject.activeInHierarchy, 300));
             Assert.Equal("SIT_AND_GO", explainer.curMODE.ToString());
             pages(explainer);
-            dynamic left = ProgramRun.Field(run.OpenOptions(), "leftTab");
-            run.Click(ProgramRun.Field(left, "_btnFunctionExplain"));
-            dynamic popup = null;
-            Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
-            run.Run(() => false, 2);
-            run.Click(popup.btn_ExplainLobby);
+            // The options' function explanation popup, opened by its button.
+            Func<dynamic> explanations = () =>
+            {
+                run.Click(ProgramRun.Field(ProgramRun.Field(run.OpenOptions(), "leftTab"), "_btnFunctionExplain"));
+                dynamic shown = null;
+                Assert.True(run.Run(() => (shown = run.Find("FunctionExplainPopup")) != null, 30));
+                run.Run(() => false, 2);
+                return shown;
+            };
+            run.Click(explanations().btn_ExplainLobby);
             Assert.True(run.Run(() => (bool)explainer.con_LobbyExplain.gameObject.activeInHierarchy, 300));
             run.Click(explainer.btn_Skip[0]);
             Assert.False((bool)root.activeSelf);
@@ -362,20 +366,14 @@ public class JobsFTests
             run.BackKey();
             Assert.True(run.Run(() => run.Find("MakeRoomPopup") == null, 60));
             JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnBack"));
-            run.Click(ProgramRun.Field(ProgramRun.Field(run.OpenOptions(), "leftTab"), "_btnFunctionExplain"));
-            Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
-            run.Run(() => false, 2);
-            run.Click(popup.btn_Gold);
+            run.Click(explanations().btn_Gold);
             Assert.True(run.Run(() => (bool)gold.widget_LobbyGold.gameObject.activeInHierarchy, 300));
             run.Click(gold.btn_Skip[0]);
             Assert.False((bool)gold.root_Function_Explain.gameObject.activeSelf);
             // The gold button again, the gold lobby left before its explanation starts: the next visit shows its list, and nothing throws.
             JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnBack"));
             run.Run(() => false, 30);
-            run.Click(ProgramRun.Field(ProgramRun.Field(run.OpenOptions(), "leftTab"), "_btnFunctionExplain"));
-            Assert.True(run.Run(() => (popup = run.Find("FunctionExplainPopup")) != null, 30));
-            run.Run(() => false, 2);
-            run.Click(popup.btn_Gold);
+            run.Click(explanations().btn_Gold);
             dynamic center = run.GoldController("GoldCenterController");
             Assert.True(run.Run(() => (bool)center.gameObject.activeInHierarchy, 100));
             JobsCTests.Press(run, ProgramRun.Field(bottom, "_BtnBack"));
