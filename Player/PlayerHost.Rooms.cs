@@ -26,7 +26,7 @@ public partial class PlayerHost
     }
 
     // The create-room popup: its game-kind toggles (group 82, named by MakeRoom.GameKind.TYPE), the
-    // seat-count toggles (group 83, by MakeRoom.MaxSeat's index) with their labels, and the password.
+    // seat-count toggles (group 83, by MakeRoom.MaxSeat's index) with their labels, the password and the closed stake list.
     static void BuildMakeRoom(MakeRoomPopup __popup)
     {
         GameObject go = __popup.gameObject;
@@ -48,6 +48,9 @@ public partial class PlayerHost
         SetField(__popup, "_lblList_MaxSeat", Parts<UILabel>(go, "MaxSeatLabel", 3));
         SetField(__popup, "_lblList_MaxSeat_Selected", Parts<UILabel>(go, "MaxSeatLabelSelected", 3));
         BuildPassword(__popup);
+        // The stake list, its curtain and its background start closed, as the stake button opens them together.
+        foreach (string closed in new[] { "_obj_Buyin_List_Root", "_obj_Buyin_List_Curtain", "_spr_Buyin_BgList" })
+            ((GameObject)FieldOf(__popup, closed)).SetActive(false);
     }
 
     // A room popup's password: the input (its events wired as it wakes) and the four letters it shows.

@@ -9,7 +9,7 @@ using Xunit;
 public class JobsCTests
 {
     // J22: in the gold lobby (the account holds gold), the Omaha tab's create-table popup makes a
-    // secret Omaha room (the gold Omaha stake, password 4321): the stand-in opens it as a table of its
+    // secret Omaha room (the gold Omaha stake picked from its stake list, password 4321): the stand-in opens it as a table of its
     // two seats and the maker enters it (the table's top notice tells the seed money); back in the
     // lobby (via the Hold'em tab) the room is listed, a wrong password is refused and the right one joins it.
     [Fact]
@@ -28,6 +28,16 @@ public class JobsCTests
             dynamic popup = null;
             Assert.True(run.Run(() => (popup = run.Find("MakeRoomPopup")) != null, 10));
             run.Run(() => false, 2);
+            // The stake button opens the closed stake list; a stake picked is set and closes it.
+            dynamic list = ProgramRun.Field(popup, "_obj_Buyin_List_Root");
+            Assert.False((bool)list.activeSelf);
+            run.Click(ProgramRun.Field(popup, "_btn_Buyin"));
+            dynamic stakes = ProgramRun.Field(popup, "_grid_Buyin_List").transform;
+            Assert.True(run.Run(() => (bool)list.activeSelf && (int)stakes.childCount > 0, 10));
+            run.Click(stakes.GetChild(0));                              // the one gold Omaha stake, $ 5
+            Assert.True(run.Run(() => !(bool)list.activeSelf, 10));
+            Assert.Equal(5000L, (long)ProgramRun.Field(popup, "_selected_Buyin"));
+            Assert.Equal("$ 5", (string)ProgramRun.Field(popup, "_lbl_Buyin_Money").text);
             ProgramRun.Field(popup, "_input_Password").value = "4321";
             run.Click(ProgramRun.Field(popup, "_btn_OK"));
             Assert.True(run.Run(() => run.OpenScene == "OmahaGame", 300));

@@ -183,7 +183,13 @@ public class JobsFTests
                 Assert.True(run.Run(() => (long)user.Money == 1015000L, 100));
                 Assert.Equal(500L, (long)user.Gold);
                 Assert.Equal(0, (int)user.Inbox.Count);
-                string goldLabel = (string)run.Static("GameManager", "Instance").ToStringMoney(500L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD"));
+                // Its result's first tile tells the chips received (the welcome gift).
+                dynamic game = run.Static("GameManager", "Instance");
+                dynamic tiles = ProgramRun.Field(ProgramRun.Field(gift, "_presentPopup"), "_grd").transform;
+                Assert.True(run.Run(() => (int)tiles.childCount == 2, 100));
+                dynamic tile = tiles.GetChild(0).GetComponent(run.Type("itemPresent"));
+                Assert.Equal("STRING_INBOX_ALLRESEND_RESULT_GETCHIPS " + (string)game.ToStringMoney(10000L), (string)ProgramRun.Field(tile, "_lblText").text);
+                string goldLabel = (string)game.ToStringMoney(500L, (dynamic)Enum.Parse(run.Type("Define+eMoneyType"), "MONEY_GOLD"));
                 Assert.True(run.Run(() => (string)ProgramRun.Field(ProgramRun.Field(run.Find("LobbyScene"), "_ProfileInfo"), "_lblGoodsDown").text == goldLabel, 100));
             }
         }

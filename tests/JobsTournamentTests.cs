@@ -184,8 +184,46 @@ public class JobsTournamentTests
         }
     }
 
+    // J28, the result's re-entry: out of chips in the first hand of the double buy-in tournament and the
+    // rebuy left unanswered, the result's re-entry opens its popup with the double choice; taken, its OK
+    // registers a double re-entry (two buy-ins and the fee), seated with twice the starting chips.
+    [Fact]
+    public void J28_TheResultsReEntryTakesTheDoubleChoice()
+    {
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = JobsCTests.OpenTournament(run);
+                dynamic account = run.Server.FindAccount("player1");
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                dynamic result = null;                                      // the rebuy offered and left unanswered
+                Assert.True(run.Run(() => (result = run.Find("TournamentResultPopup")) != null, 1500));
+                run.Run(() => false, 5);
+                run.Click(((dynamic)ProgramRun.Field(result, "_subGroup"))._goBtnReEntry);
+                dynamic reEntry = null;
+                Assert.True(run.Run(() => (reEntry = run.Find("TournamentReEntryPopup")) != null, 60));
+                run.Run(() => false, 5);
+                dynamic twice = ProgramRun.Field(reEntry, "_roDoubleReEntry");
+                Assert.True((bool)twice.gameObject.activeSelf);
+                run.Click(twice);
+                run.Click(ProgramRun.Field(reEntry, "_arrBtnOkButton")[0]);
+                Assert.True(run.Run(() => run.ServerSawCount("packet 33/1") == 2 && run.OpenScene == "HoldemGame", 600), "open scene " + run.OpenScene);
+                Assert.Equal(1000000L - 11000L - 21000L, (long)account.Money);
+                (uint stage, sbyte seat, long behind, long bet) first = Turn(run);
+                Assert.Equal(2000L, first.behind + first.bet);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+
     // J28, the add-on left open: left at the table while its add-on popup is open, back in the lobby the
-    // tournament's row is answered its ticket request (no ticket), and nothing throws.
+    // tournament's row is answered its ticket request (no ticket), and nothing throws; the row takes the
+    // player back to the table, whose add-on button's OK pays the add-on once.
     [Fact]
     public void J28_LeftAtTheAddOnTheLobbysRowShowsItsTickets()
     {
@@ -204,6 +242,20 @@ public class JobsTournamentTests
                     && ((string)ProgramRun.Field(row, "_lbl_ticket_cnt").text).EndsWith(" x 0"), 200));
                 run.Run(() => false, 30);
                 Assert.Empty(run.Exceptions);
+                // The row takes the player back to its seat, offered the add-on again: its button's OK pays it once.
+                dynamic account = run.Server.FindAccount("player1");
+                long money = (long)account.Money;
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                dynamic bet = null;
+                Assert.True(run.Run(() => run.OpenScene == "HoldemGame" && (bet = run.Find("EventBetButtonController")) != null && (bool)bet._objAddOn.activeInHierarchy, 600), "open scene " + run.OpenScene);
+                run.Click(bet._objAddOn);
+                dynamic addOn = null;
+                Assert.True(run.Run(() => (addOn = run.Find("TournamentAddOnPopup")) != null, 60));
+                run.Run(() => false, 5);
+                run.Click(ProgramRun.Field(addOn, "_arrBtnOkButton")[0]);
+                Assert.True(run.Run(() => (long)account.Money == money - 10000L && !(bool)bet._objAddOn.activeSelf, 100));
+                run.Run(() => false, 30);
+                Assert.Equal(money - 10000L, (long)account.Money);
             }
         }
         finally

@@ -1,5 +1,5 @@
 public enum E_BitTournamentButton
 {
 	ReBuy_Double = (int)E_BitTournamentRegButton.ReBuy_Double,
-	ReEntry_Double = (int)E_BitTournamentRegButton.ReBuy_Double,
+	ReEntry_Double = (int)FPDefineMC.ME_TourOptionType.DOUBLE,
 }

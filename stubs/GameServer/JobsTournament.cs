@@ -354,6 +354,10 @@ namespace StubServer
                 __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_LEVEL_INFO_TAG, level);
                 SendSemiInfo(__session, __t, table.Stacks(__session));
                 JobsBreak.Back(__session, __t, table);
+                // Seated again after the rebuy period with the add-on not taken: the add-on offered anew, as at that period's end (Next).
+                lock (user)
+                    if (__t.AddOnMoney > 0 && __t.RebuyHands > 0 && __t.Hands >= __t.RebuyHands && !__t.AddedOn.Contains(user))
+                        __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
             });
             // A Sit & Go's house players come one at a time, until the table is full.
             if (__t.OptionNo != 0)
