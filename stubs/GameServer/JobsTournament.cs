@@ -64,6 +64,9 @@ namespace StubServer
             public readonly List<Account> Players = new List<Account>();
             // What each registered account paid: chips, and the ticket spent (its number, 0 for none).
             public readonly Dictionary<Account, (long money, int ticketNo)> Paid = new Dictionary<Account, (long, int)>();
+
+            // The add-on is open to a player from the rebuy period's end until taken.
+            public bool AddOnOpen(Account __user) => AddOnMoney > 0 && Hands >= RebuyHands && !AddedOn.Contains(__user);
         }
 
         static readonly Dictionary<int, Tournament> Tournaments = new Dictionary<int, Tournament>();
@@ -125,7 +128,7 @@ namespace StubServer
                 lock (user)
                 {
                     int made = t.Rebought.TryGetValue(user, out int n) ? n : 0;
-                    bool open = addOn ? t.AddOnMoney > 0 && t.Hands >= t.RebuyHands && !t.AddedOn.Contains(user) : made < t.Rebuys;
+                    bool open = addOn ? t.AddOnOpen(user) : made < t.Rebuys;
                     if (open && ((button & 0x08) == 0 || SpendTicket(user, t.Money) != 0))
                     {
                         if ((button & 0x08) != 0)
@@ -356,8 +359,8 @@ namespace StubServer
                 JobsBreak.Back(__session, __t, table);
                 // Seated again after the rebuy period with the add-on not taken: the add-on offered anew, as at that period's end (Next).
                 lock (user)
-                    if (__t.AddOnMoney > 0 && __t.RebuyHands > 0 && __t.Hands >= __t.RebuyHands && !__t.AddedOn.Contains(user))
-                        __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
+                    if (__t.RebuyHands > 0 && __t.AddOnOpen(user))
+                        OfferAddOn(__session);
             });
             // A Sit & Go's house players come one at a time, until the table is full.
             if (__t.OptionNo != 0)
@@ -374,6 +377,12 @@ namespace StubServer
                             // The player's connection closed while its first hand was dealt.
                         }
                     }, null, HouseEvery, HouseEvery);
+        }
+
+        // The add-on offer (35/131).
+        static void OfferAddOn(LobbySession __session)
+        {
+            __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
         }
 
         // MPSC_SemiInfo (36/161): players left, entrants (every seat), the player's rank by chips, no break.
@@ -404,7 +413,7 @@ namespace StubServer
             {
                 SendSemiInfo(__session, __t, stacks);
                 if (__t.Hands == __t.RebuyHands && __t.AddOnMoney > 0)
-                    __session.Send(FPPacket_T.HPD_PLAY_T, FPPacket_T.MPSC_MORECHIPS_INFO_TAG, new ArrayList { unchecked((byte)-1), (byte)1, (byte)0x04, (byte)0 });
+                    OfferAddOn(__session);
                 return JobsBreak.HandOver(__session, __t, __table, stacks);
             }
             int rank = inPlay ? 1 : stacks.Count + 1;
