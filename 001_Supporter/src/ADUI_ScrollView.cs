@@ -28,9 +28,9 @@ abstract public class ADUI_ScrollView<TScrollItem, TData> : ADUI_ScrollViewBase<
     /// </summary>
     public override void CreateScrollViewItems() 
     {
-        // The flag is set before any early return, so Update starts evaluating state even when the
+        // The flag stays off until the list is loaded, so Update does not evaluate state when the
         // list turns out empty.
-        _isInitialized = true;
+        _isInitialized = false;
         _isHorizontalScroll = getScrollView().movement == UIScrollView.Movement.Horizontal;
         _eScrollViewStateCurrent = E_ScrollViewState.NONE;
 
@@ -62,6 +62,8 @@ abstract public class ADUI_ScrollView<TScrollItem, TData> : ADUI_ScrollViewBase<
         {
             return;
         }
+
+        _isInitialized = true;
 
         // The index must be set before the pinned copies are made, because they read
         // getUniqueItemIndex.
@@ -112,7 +114,7 @@ abstract public class ADUI_ScrollView<TScrollItem, TData> : ADUI_ScrollViewBase<
                 if (_isHorizontalScroll == true)
                 {
                     getScrollView().panel.clipOffset = new Vector2(_fItemSize * getUniqueItemIndex + getScrollView().panel.baseClipRegion.x, getScrollView().panel.clipOffset.y);
-                    getScrollView().transform.localPosition = new Vector3(_fItemSize * getUniqueItemIndex + getScrollView().panel.baseClipRegion.x, getScrollView().transform.localPosition.y, getScrollView().transform.localPosition.z); // 스크롤뷰 바련포지션 수정
+                    getScrollView().transform.localPosition = new Vector3(-(_fItemSize * getUniqueItemIndex + getScrollView().panel.baseClipRegion.x), getScrollView().transform.localPosition.y, getScrollView().transform.localPosition.z); // 스크롤뷰 바련포지션 수정
                 }
                 else
                 {
