@@ -123,12 +123,14 @@ abstract public class ADUI_ScrollViewBase<TScrollItem, TData> : MonoBehaviour
            return;
         }
 
-        // Only the y offset is compared here, including for horizontal lists.
-        if (getScrollView().panel.clipOffset.y > _fEndCutline)
+        // Horizontal lists compare the x offset, negated because it grows the way the y offset
+        // shrinks as the list scrolls on; vertical lists compare the y offset.
+        float fClipOffset = _isHorizontalScroll ? -getScrollView().panel.clipOffset.x : getScrollView().panel.clipOffset.y;
+        if (fClipOffset > _fEndCutline)
         {
             SetScrollViewState(E_ScrollViewState.UNIQUEITEM_STAY_ON_BOTTOM);
         }
-        else if (getScrollView().panel.clipOffset.y < _fBeginCutline)
+        else if (fClipOffset < _fBeginCutline)
         {
             SetScrollViewState(E_ScrollViewState.UNIQUEITEM_STAY_ON_TOP);
         }
