@@ -22,7 +22,7 @@ abstract public class ADUI_Wrapper_ScrollView<TScrollItem, TData> : ADUI_ScrollV
     /// </summary>
     void Awake()
     {
-        if (_isHorizontalScroll == true)
+        if (getScrollView().movement == UIScrollView.Movement.Horizontal)
         {
             _originLocalPosAxisValue = getScrollView().transform.localPosition.x;
         }
@@ -105,6 +105,9 @@ abstract public class ADUI_Wrapper_ScrollView<TScrollItem, TData> : ADUI_ScrollV
 
         Debug.Log("ADUI_Wrapper_ScrollView::ReadjustPosition _fItemSize:" + _fItemSize + " _fBeginCutline:" + _fBeginCutline + " _fEndCutline:" + _fEndCutline + " _iUniqueItemIndex:" + getUniqueItemIndex + " _scrView.panel.y:" + getScrollView().panel.GetViewSize().y);
 
+        // ResetPosition runs first on every call, so the auto focus below has the final say on where the view sits.
+        getScrollView().ResetPosition();
+
         if (_isAutoFocusUniqueItem_OnStart == true) // 시작할 때 유니크 아이템위치로 자동으로 스크롤 뷰 정렬 (재사용 할 때 처음에 항상 기본 유니크 아이템를 체크하기 위한 용도)
         {
             SetScrollViewState();
@@ -128,8 +131,6 @@ abstract public class ADUI_Wrapper_ScrollView<TScrollItem, TData> : ADUI_ScrollV
             getScrollView().RestrictWithinBounds(true); // 경계선 밖으로 나가는 컨텐츠 들여온다
         }
 
-        // ResetPosition runs last on every call, so it has the final say on where the view sits.
-        getScrollView().ResetPosition();
     }
 
     private void SetUniqueItemIndex()
