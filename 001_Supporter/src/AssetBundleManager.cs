@@ -99,6 +99,8 @@ public class AssetBundleManager : MonoBehaviour
             deleteOldAsset(p_szLevelName);
             yield return StartCoroutine(DownloadAndCacheFirst(p_szLevelName, p_version, lblProgress, bar, false));
         }
+        if (!dicAssetBundle.ContainsKey(p_szLevelName))
+            yield break;
         Debug.Log("CheckDownloadAndCache LoadLevelAddScene Name:"+ p_szLevelName);
         StartCoroutine("LoadLevelAddScene", p_szLevelName);
         
@@ -130,14 +132,37 @@ public class AssetBundleManager : MonoBehaviour
         szBundleURL = GetBundleURL(p_szLevelName, p_version);
         Debug.Log("DownloadAndCacheFirst BundleURL:" + szBundleURL);
         float currentSize = 0;
-        // A blocking HEAD request is used only to get the size shown in the progress text.
+        // A HEAD request is used only to get the size shown in the progress text.
         var _myweb = HttpWebRequest.Create(szBundleURL);
         _myweb.Method = WebRequestMethods.Http.Head;
-        using (var resp = _myweb.GetResponse())
+        IAsyncResult headResult = null;
+        try
         {
-            // Integer division happens before the float conversion, so sizes round down to whole
-            // MB; for example, 2,500,000 bytes shows as 2.
-            currentSize = resp.ContentLength / 1000000;
+            headResult = _myweb.BeginGetResponse(null, null);
+        }
+        catch (Exception e)
+        {
+            Debug.Log("AssetBundleManager::DownloadAndCacheFirst HEAD ErrorMsg:" + e.Message);
+        }
+        while (headResult != null && !headResult.IsCompleted)
+        {
+            yield return null;
+        }
+        if (headResult != null)
+        {
+            try
+            {
+                using (var resp = _myweb.EndGetResponse(headResult))
+                {
+                    // Integer division happens before the float conversion, so sizes round down to whole
+                    // MB; for example, 2,500,000 bytes shows as 2.
+                    currentSize = resp.ContentLength / 1000000;
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.Log("AssetBundleManager::DownloadAndCacheFirst HEAD ErrorMsg:" + e.Message);
+            }
         }
 
 		using (WWW www = WWW.LoadFromCacheOrDownload(szBundleURL, p_version))
@@ -155,13 +180,14 @@ public class AssetBundleManager : MonoBehaviour
             }
 
             lblProgress.text = string.Format("Loading... ");
-            // On failure the partial cache is removed, but the bundle entry is still added to the
+            // On failure the partial cache is removed and no bundle entry is added to the
             // dictionary.
             if (www.error != null)
             {
                 Debug.Log("에셋번들 장면 가져오기 실패 : " + www.error);
                 deleteOldAsset(p_szLevelName);
                 lblProgress.text = string.Format("Failed to Download");
+                yield break;
             }
             Debug.Log("AssetBundleManager::DownloadAndCacheFirst p_szLevelName:" + p_szLevelName);
             dicAssetBundle.Add(p_szLevelName, www.assetBundle);
