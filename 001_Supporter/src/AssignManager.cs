@@ -632,7 +632,7 @@ public class AssignManager : MonoBehaviour
 			}
 			else if (!Define.BITCOMPAREEQUAL(_gtList1.bSINo, 8u) && Define.BITCOMPAREEQUAL(_gtList2.bSINo, 8u))
 			{
-				return 0;
+				return 1;
 			}
 			return -1;
 		}
