@@ -60,6 +60,12 @@ public class AudioModelBgm : AudioModelBase<AudioModelBgm.E_Bgm>
 		{
 			return;
 		}
+		// A paused track of the same clip is resumed from where it stopped.
+		if (_audioSource.clip == _clip && _audioSource.time > 0.0f)
+		{
+			_audioSource.UnPause();
+			return;
+		}
 		_audioSource.clip = _clip;
 		_audioSource.Stop();
 		_audioSource.Play();

@@ -15,9 +15,11 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public float volume { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
+        public float time { get; set; }
 
         public void Play() { isPlaying = clip != null; }
         public void Pause() { isPlaying = false; }
+        public void UnPause() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
