@@ -143,13 +143,13 @@ public class AvatarManager : Singleton<AvatarManager>
             {
                 if (info._isCache)
                 {
-                    // Requeuing drops msgTarget, so a retried load sends no message to the
+                    // Requeuing keeps msgTarget, so a retried load still messages the
                     // original target.
-                    EnqueueReadyAvata(info._iUsn, info._tex);
+                    EnqueueReadyAvata(info._iUsn, info._tex, info._msgTarget);
                 }
                 else
                 {
-                    EnqueueNonCacheReadyAvata(info._iUsn, info._tex);
+                    EnqueueNonCacheReadyAvata(info._iUsn, info._tex, info._msgTarget);
                 }
             }
             else
