@@ -765,6 +765,11 @@ public abstract class BaseGame : MonoBehaviour, IEscapeKey
             if (isShow == true)
             {
                 _objWarning.SetActive(true);
+                foreach (TweenAlpha oldTween in _objWarning.GetComponents<TweenAlpha>())
+                {
+                    oldTween.value = 1f;
+                    Destroy(oldTween);
+                }
                 _lblWarning.text = string.Format(StringPack.GetString("OFC_WARNING_MESSAGE"), _bRebuyPercent);
             }
             else
@@ -933,7 +938,7 @@ public abstract class BaseGame : MonoBehaviour, IEscapeKey
         {
             // Scaled by timeScale so the timeout follows game time: at 5x speed the 18-second
             // limit is reached after about 3.6 real seconds.
-            _fLockTime += Time.deltaTime * Time.timeScale;
+            _fLockTime += Time.deltaTime;
             // Safety release: if a handler never calls OnPacketUnLock, the queue would stall
             // forever, so after 18 scaled seconds the lock is forced open and an error is logged.
             if (_fLockTime > 18f)
