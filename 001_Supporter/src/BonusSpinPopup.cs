@@ -199,6 +199,7 @@ public class BonusSpinPopup : PopupBase
 	/// </summary>
 	public void SetMegaSpinPopup()
 	{
+		btn_Close.gameObject.SetActive(true);
 		if(!isMegaSpin) {
 			init();
 		} else {
