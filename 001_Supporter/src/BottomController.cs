@@ -420,13 +420,13 @@ public class BottomController : ControllerBase
 			}
 			else
 			{
-				// With no stored ticket mode, this writes mode 1, and the list stays empty, so the
-				// index read below throws.
+				// With no stored ticket mode, this writes mode 1, and the list stays empty.
 				PlayerPrefs.SetInt("GameQuickStart_bUseTicketBuyinYn", 1);
 			}
+			int nListIndex = PlayerPrefs.GetInt("GameQuickStart_nBuyInPopupListIndex");
 			// Sit and Go passes when the balance covers buy-in plus fee, or when the option at the
 			// stored index is bought with a ticket.
-			result = ((num < (long)PlayerPrefs.GetInt("GameQuickStart_nSnGmoney") + (long)PlayerPrefs.GetInt("GameQuickStart_nSnGfee") && list[PlayerPrefs.GetInt("GameQuickStart_nBuyInPopupListIndex")].bTicketBuyinYn != 1) ? false : true);
+			result = ((num < (long)PlayerPrefs.GetInt("GameQuickStart_nSnGmoney") + (long)PlayerPrefs.GetInt("GameQuickStart_nSnGfee") && (nListIndex < 0 || nListIndex >= list.Count || list[nListIndex].bTicketBuyinYn != 1)) ? false : true);
 		}
 		return result;
 	}
