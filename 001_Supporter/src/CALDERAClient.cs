@@ -46,6 +46,10 @@ public class CALDERAClient : CBaseDisposable
 	/// CALDERAElement를 저장하는 큐
 	/// </summary>
 	private Queue<CALDERAElement> m_queue = null;
+	/// <summary>
+	/// 실행 중인 통신 스레드 코루틴 목록
+	/// </summary>
+	private List<Coroutine> m_threads = new List<Coroutine>();
 
 	private DateTime epoc = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
@@ -106,7 +110,7 @@ public class CALDERAClient : CBaseDisposable
 
 			for (int i = 0; i < _maxThread; ++i)
 			{
-				NativePluginManager.Instance.StartCoroutine(CALDERAThread(i));
+				m_threads.Add(NativePluginManager.Instance.StartCoroutine(CALDERAThread(i)));
 			}
 		}
 	}
@@ -119,10 +123,11 @@ public class CALDERAClient : CBaseDisposable
 		{
 			m_threadRun = false;
 
-			for (int i = 0; i < _maxThread; ++i)
+			for (int i = 0; i < m_threads.Count; ++i)
 			{
-				NativePluginManager.Instance.StopCoroutine(CALDERAThread(i));
+				if (m_threads[i] != null) NativePluginManager.Instance.StopCoroutine(m_threads[i]);
 			}
+			m_threads.Clear();
 		}
 	}
 
@@ -474,6 +479,7 @@ public class CALDERAClient : CBaseDisposable
 					.ResetBodyParam()
 					.ResetLoadingIndicatorInfo();
 			
+			if (_pool == null) return;
 			_pool.Enqueue(aElement);
 		}
 
