@@ -849,9 +849,8 @@ public class LMCS_MEnableRegTourReq : HS_PK_HEADER
 
     public override void WriteContent(System.Collections.ArrayList buffer)
     {
-        // ArrayList.Add boxes the Int32 as one object instead of adding its 4 bytes as the other
-        // writers do with BitConverter.GetBytes.
-        buffer.Add(nTicketNo);
+        // The Int32 is added as its 4 bytes, as the other writers do with BitConverter.GetBytes.
+        buffer.AddRange(BitConverter.GetBytes(nTicketNo));
     }
 }
 
@@ -1087,13 +1086,14 @@ public class LMSC_TLEntrantsInfo : HS_PK_HEADER     // 해당 GS에 참여한 �
             if (data.wTotalEntrantCnt > 2)
             {
                 // Entrants sort by ascending wRank, and within an equal rank by descending
-                // n64Chips. Ties on both return 1 and never 0, so the order between fully equal
-                // entrants is not stable.
+                // n64Chips. Ties on both return 0, and the sort does not keep the order between
+                // fully equal entrants.
                 data.infos.Sort((MS_T_EntrantInfo s, MS_T_EntrantInfo d) => {
                     if (s.wRank < d.wRank) return -1;
                     if (s.wRank > d.wRank) return 1;
                     if (s.n64Chips > d.n64Chips) return -1;
-                    return 1;
+                    if (s.n64Chips < d.n64Chips) return 1;
+                    return 0;
                 });
             }
         }
