@@ -101,7 +101,7 @@ public class ChanelList_Controller : MonoBehaviour  {
         else
             list_Tournament.Clear();
 
-        list_Tournament = __tournamentList;
+        list_Tournament = new List<TournamentInfo>(__tournamentList);
 
         wrapper.SetRefreshCallback(
             new SuperScrollListWrapper.OnItemRefresh(OnTournamentItemRefresh)
