@@ -29,18 +29,18 @@ public class ColorTransfer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Meant as a progress bar change callback, since it reads UIProgressBar.current. At value 1
-	/// with a 4-entry table, CeilToInt gives 4, so the lookups one past that index go beyond the
-	/// table.
+	/// Meant as a progress bar change callback, since it reads UIProgressBar.current. The value is
+	/// spread across the table's segments and the two neighbouring entries are blended.
 	/// </summary>
 	public void OnValueChange()
 	{		
 
-		int curValueFloor = Mathf.CeilToInt (color_Table.Length * UIProgressBar.current.value);
+		float scaledValue = (color_Table.Length - 1) * UIProgressBar.current.value;
+		int curValueFloor = Mathf.Clamp (Mathf.FloorToInt (scaledValue), 0, Mathf.Max (0, color_Table.Length - 2));
 		int nextValueFloor = curValueFloor;
-		int nextValue = curValueFloor + 1;
+		int nextValue = Mathf.Min (curValueFloor + 1, color_Table.Length - 1);
 
-		float curStepRatio = (color_Table [nextValue].r - color_Table [nextValueFloor].r) * UIProgressBar.current.value + color_Table [nextValueFloor].r;
+		float curStepRatio = scaledValue - nextValueFloor;
 
 		float r = (color_Table [nextValue].r - color_Table [nextValueFloor].r) * curStepRatio + color_Table [nextValueFloor].r;
 		float g = (color_Table [nextValue].g - color_Table [nextValueFloor].g) * curStepRatio + color_Table [nextValueFloor].g;
