@@ -93,7 +93,7 @@ public class DailyBonusPopup : PopupBase
         string param = string.Format("USN={0}&CheckType={1}", GlobalData.g_iMyUserNo, CHECKTYPE);
         string url = GameManager.Instance.GetWebUrl(ADDRESSTYPE, param);
         
-        DownManager.AddDelegateCallback(EDownManagerType.API, url, false, OnSuccessGetMyDailyBonusData, OnFailedGetMyDailyBonusData);
+        DownManager.AddDelegateCallback(EDownManagerType.API, url, false, OnSuccessGetMyDailyBonusData, OnFailedCheckDailyBounsData);
     }
 
     public static void GetAPI_GetCheckDailyBonusData()
@@ -147,11 +147,12 @@ public class DailyBonusPopup : PopupBase
     }
 
     /// <summary>
-    /// A failed request leaves no order registered; only the flag is reset.
+    /// A failed request resets the flag and registers the DAILY_BONUS order so the queue moves on.
     /// </summary>
     public static void OnFailedCheckDailyBounsData(CDownManagerItem __json)
     {
         GlobalData._isRewardToday = false;
+        ClassSingleton<PopupOrderManager>.Instance.OnOrderRegistered(PopupOrderManager.E_ORDER_KIND.DAILY_BONUS);
     }
 
     /// <summary>
