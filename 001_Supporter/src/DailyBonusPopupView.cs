@@ -19,6 +19,7 @@ public class DailyBonusPopupView
     [SerializeField] private ChildPrefabSystem _childPrefabSystem;
 
     private WaitForSeconds _wfsRemainResetTimeRefresh;
+    private Coroutine _coRemainResetTimeSchedule;
     private StringBuilder _sbRemainTimeDay;
     private StringBuilder _sbRemainTimeHHMMSS;
     #endregion
@@ -65,8 +66,10 @@ public class DailyBonusPopupView
         {
             if ( null != _data.mono )
             {
-                // StopCoroutine is given a new iterator instance rather than the running one.
-                _data.mono.StopCoroutine( IERemainResetTimeSchedule() );
+                // StopCoroutine is given the running countdown coroutine.
+                if ( null != _coRemainResetTimeSchedule )
+                    _data.mono.StopCoroutine( _coRemainResetTimeSchedule );
+                _coRemainResetTimeSchedule = null;
                 _data.mono  = null;
             }
         }
@@ -78,7 +81,7 @@ public class DailyBonusPopupView
     #region Custom Method
     public void RunRemainResetTimeSchedule()
     {
-        _data.mono.StartCoroutine(IERemainResetTimeSchedule());
+        _coRemainResetTimeSchedule = _data.mono.StartCoroutine(IERemainResetTimeSchedule());
     }
 
     /// <summary>
