@@ -102,7 +102,10 @@ public class DailyLoss_Config_Popup : PopupBase
         // Zero remaining seconds means no lock is active, and the buttons keep the state set by
         // the caller.
         if (__remainTime_Reset <= 0)
+        {
+            _isLocked = false;
             return;
+        }
         
         // Example: 3600 seconds left puts the deadline one hour from now on the local clock.
         _date_Reset = DateTime.Now.AddSeconds(__remainTime_Reset);
@@ -146,6 +149,7 @@ public class DailyLoss_Config_Popup : PopupBase
         if (timeDiff.Ticks < 0)
         {
             _lbl_BtnConfirm.text = "--:--";
+            _isLocked = false;
             if (null != COR_Timer_RemainReset)
                 StopCoroutine(COR_Timer_RemainReset);
             return;
