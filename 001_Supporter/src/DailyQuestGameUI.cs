@@ -88,6 +88,8 @@ public class DailyQuestGameUI : MonoBehaviour
         // moved it.
         viewQuestClearAlarm.vec3RewardValueOrigin = viewQuestClearAlarm.lblRewardValue.transform.localPosition;
         ClassSingleton<ObserverDailyQuest>.Instance.Attach(DailyQuestUIRefresh);
+        if (listQuestJob.Count > 0)
+            StartCoroutine(IEDoAnimating());
     }
 
     /// <summary>
@@ -97,6 +99,7 @@ public class DailyQuestGameUI : MonoBehaviour
     private void OnDisable()
     {
         ClassSingleton<ObserverDailyQuest>.Instance.Detach(DailyQuestUIRefresh);
+        _isAnimating = false;
     }
 
     private void OnUpdateRes(MS_Quest __quest)
