@@ -208,8 +208,16 @@ public abstract class DailyQuestItemBase : MonoBehaviour
 		{
             // The collider is what blocks input, so an in-progress reward button stays visible but
             // cannot be pressed.
-            case MS_Quest.Status.InProgress:    btnComplete.GetComponent<BoxCollider>().enabled = false;    break;
-            case MS_Quest.Status.Completed:     btnComplete.GetComponent<BoxCollider>().enabled = true;     break;
+            case MS_Quest.Status.InProgress:
+                goCompleteText.SetActive(false);
+                btnComplete.gameObject.SetActive(true);
+                btnComplete.GetComponent<BoxCollider>().enabled = false;
+                break;
+            case MS_Quest.Status.Completed:
+                goCompleteText.SetActive(false);
+                btnComplete.gameObject.SetActive(true);
+                btnComplete.GetComponent<BoxCollider>().enabled = true;
+                break;
 
             case MS_Quest.Status.Rewarded:
                 goCompleteText.SetActive(true);
