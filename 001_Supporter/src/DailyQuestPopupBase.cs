@@ -319,14 +319,14 @@ public abstract class DailyQuestPopupBase : PopupBase, IPopupOption_CloseOnCurta
         _gridCurrent.gameObject.SetActive(true);
 
         
-        if ( !__isSkipItemAnimation && _gridCurrent.transform.childCount > 0 ) {
+        if ( !__isSkipItemAnimation && _gridCurrent.transform.childCount > 0 && _listDailyQuestItem != null && _listDailyQuestItem.Count > 0 ) {
             
             if( _listDailyQuestItem != null) {
                 for(int j=0; j < _listDailyQuestItem.Count; ++j) {
                     if(j == _listDailyQuestItem.Count -1) {
                         // Only the last item's tween calls CreateScrollItems when it completes. It
-                        // has the longest duration, (Count - 1) * 0.25 s, so it finishes last. If
-                        // the list is empty, no tween runs and nothing is rebuilt.
+                        // has the longest duration, (Count - 1) * 0.25 s, so it finishes last. An
+                        // empty list does not reach this branch.
                         iTween.MoveTo( _listDailyQuestItem[j].gameObject, iTween.Hash("x",-GetAniatingPosX(), "time", j *0.25f, "easeType", iTween.EaseType.easeInOutCirc, "isLocal", true, "Space", Space.Self
                             , "oncompletetarget", gameObject, "oncomplete", "CreateScrollItems" ) );
                     }
