@@ -843,8 +843,7 @@ public class GameTable
 		else if (Define.BITGAMEKIND(8, bSINo))
 		{
 			lDefaltBuyin = GetDefaultBuyin(sOption.bSINo, sOption.n64SeedMoney, sOption.n64TableMoney);
-			// The first argument is the option's SINo, whereas the MS_TableInfo constructor passes
-			// bGSNo in this position.
+			// The first argument is the option's SINo, as in the MS_TableInfo constructor.
 			lEnterFee = GetEnterFee(sOption.bSINo, lDefaltBuyin, BBlindMoney);
 		}
 		else if (Define.BITGAMEKIND(7, bSINo))
@@ -887,8 +886,8 @@ public class GameTable
 		}
 		else if (Define.BITGAMEKIND(8, bSINo))
 		{
-			lDefaltBuyin = GetDefaultBuyin(info.bGSNo, sOption.n64SeedMoney, sOption.n64TableMoney);
-			lEnterFee = GetEnterFee(info.bGSNo, lDefaltBuyin, BBlindMoney);
+			lDefaltBuyin = GetDefaultBuyin(sOption.bSINo, sOption.n64SeedMoney, sOption.n64TableMoney);
+			lEnterFee = GetEnterFee(sOption.bSINo, lDefaltBuyin, BBlindMoney);
 		}
 		else if (Define.BITGAMEKIND(7, bSINo))
 		{
