@@ -275,10 +275,7 @@ public class CDownManagerItem
             }
         }		
 		if (objDownloaded == null) {
-            if (eType != EDownManagerType.ASSETBUNDLE)
-            {
-                DownManager.GetInstance.StartCoroutine(RetriedAndCountOver("ERROR : Downloaded Object is NULL!"));
-            }
+            DownManager.GetInstance.StartCoroutine(RetriedAndCountOver("ERROR : Downloaded Object is NULL!"));
             yield break;
         }
 
