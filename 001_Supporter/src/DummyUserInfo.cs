@@ -202,9 +202,9 @@ public class DummyUserInfo : MonoBehaviour
     {
         setGoodsUpText(tmpMoney);
         yield return new WaitForSeconds(0.5f);
-        // Counts down in steps of a tenth of the big blind, about eleven updates. The step is zero
-        // if the blind is under 10, so this assumes a blind of at least 10.
-        for (long idx = 0; idx <= Dealer._lBBlind; idx += ((long)Dealer._lBBlind/10))
+        // Counts down in steps of a tenth of the big blind, about eleven updates. The step is at
+        // least 1, so it always ends.
+        for (long idx = 0; idx <= Dealer._lBBlind; idx += System.Math.Max(1L, (long)Dealer._lBBlind/10))
         {
             setGoodsUpText(tmpMoney - idx);
             yield return new WaitForSeconds(0.001f);
