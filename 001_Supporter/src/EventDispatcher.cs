@@ -34,12 +34,16 @@ public class EventDispatcher
 			}
 			return;
 		}
-		int iLength = listEventHandlerBase.Count;
-		// The count is read once before the loop, so a handler that adds or removes handlers of
-		// the same type during dispatch can skip or miss entries, or index past the end.
+		EventHandlerBase[] arrEventHandlerBase = listEventHandlerBase.ToArray();
+		int iLength = arrEventHandlerBase.Length;
+		// Dispatch walks a copy taken before the loop; handlers removed during dispatch are skipped
+		// and handlers added during dispatch are not called until the next event.
 		for (int i = 0; i < iLength; ++i)
 		{
-			listEventHandlerBase[i].ExecuteEvent(__event);
+			if (listEventHandlerBase.Contains(arrEventHandlerBase[i]))
+			{
+				arrEventHandlerBase[i].ExecuteEvent(__event);
+			}
 		}
 		if (isUseDebugLog)
 		{
@@ -66,8 +70,8 @@ public class EventDispatcher
 			int iLenght = listEventHandlerBase.Count;
 			for (int i = 0; i < iLenght; ++i)
 			{
-				// Duplicates are detected by method alone, so two delegates to the same method on
-				// different instances count as one registration.
+				// Duplicates are detected by method and target instance, so two delegates to the same
+				// method on different instances count as separate registrations.
 				if (listEventHandlerBase[i].IsHasEvent(__event))
 				{
 					if (isUseDebugLog)
@@ -177,7 +181,7 @@ public class EventDispatcher
 		}
 
 		/// <summary>
-		/// Compares only the method, ignoring the target instance.
+		/// Compares both the method and the target instance.
 		/// </summary>
 		public override bool IsHasEvent(System.Delegate t)
 		{
@@ -185,7 +189,7 @@ public class EventDispatcher
 			if (t.Method == null) return false;
 
 			if (this.OnExecuteEvent == null) return false;
-			if (t.Method == this.OnExecuteEvent.Method) return true;
+			if (t.Method == this.OnExecuteEvent.Method && ReferenceEquals(t.Target, this.OnExecuteEvent.Target)) return true;
 			return false;
 		}
 
