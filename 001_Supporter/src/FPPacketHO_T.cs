@@ -39,11 +39,11 @@ public class MPSC_HO_TournamentOption : HS_PK_HEADER {
 		bCurrentState		= buff[index];	index++;
 		dwRemainOrPassedTime= BitConverter.ToUInt32(buff, index);	index += 4;
 		bMaxLevel			= buff[index];	index++;
-		// The uint × int multiply happens in 64-bit arithmetic before assignment, so values above
+		// The uint is widened to long before the multiply, so the product is 64-bit and values above
 		// uint.MaxValue / 1000 do not wrap.
-		lRequireRebuyMoney	= BitConverter.ToUInt32(buff,index)*1000;	index+=4;
+		lRequireRebuyMoney	= (long)BitConverter.ToUInt32(buff,index)*1000;	index+=4;
 		lRebuyChips			= BitConverter.ToUInt32(buff, index);	index += 4;
-		lRequireAddonMoney	= BitConverter.ToUInt32(buff,index)*1000;	index+=4;
+		lRequireAddonMoney	= (long)BitConverter.ToUInt32(buff,index)*1000;	index+=4;
 		lAddonChips			= BitConverter.ToUInt32(buff, index);	index += 4;
 		bReEntryCount		= buff[index];	index++;
 		// Five trailing bytes are consumed as text so the index lands past the end of this
