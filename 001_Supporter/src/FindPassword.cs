@@ -106,7 +106,7 @@ public class FindPassword : MonoBehaviour {
 
 	public void Req_FindPassword()
 	{
-		// The main button shows loading until the success callback clears it.
+		// The main button shows loading until the success or failure callback clears it.
 		_loginPopup.Loading_MainButton (true);
 		isSended_FindPasswordMail = false;
 		str_curUserId = input_UserID.value;
@@ -175,6 +175,7 @@ public class FindPassword : MonoBehaviour {
 	void CBApiFailFindPassword()
 	{
 		Debug.Log(string.Format("CBApiFailAvatarChange"));
+		_loginPopup.Loading_MainButton(false);
 		PopupManager.Instance.DeleteLoading ();
 	}
 
