@@ -42,7 +42,15 @@ public class GPGSManager : Singleton<GPGSManager>
                 {
                     StartCoroutine(TryGoogle());
                 }
+                else
+                {
+                    _CBLoginResult(false);
+                }
             });
+        }
+        else
+        {
+            _CBLoginResult(true);
         }
     }
 
@@ -108,6 +116,10 @@ public class GPGSManager : Singleton<GPGSManager>
                 if (success)
                 {
                     StartCoroutine(TryGooglePlayGames());
+                }
+                else
+                {
+                    _CBLoginResult(false);
                 }
             });
         }
