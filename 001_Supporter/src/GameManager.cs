@@ -75,6 +75,10 @@ public class GameManager : MonoBehaviour
                         _BestHandCached.listHands = listDCard;
                         break;
                     }
+                    else if (cardNum1 > cardNum2)
+                    {
+                        break;
+                    }
                 }
             }
         }
@@ -2561,6 +2565,11 @@ public class GameManager : MonoBehaviour
             lRet = l1;
         }
 
+        if (lRet < lMin)
+            lRet = lMin;
+        else if (lRet > lMax)
+            lRet = lMax;
+
         return lRet;
     }
 
@@ -2859,12 +2868,20 @@ public class GameManager : MonoBehaviour
         switch (iSINo)
         {
             case (byte)eSelectedItemNo.HOLDEM_SEEDMONEY:
+            case (byte)eSelectedItemNo.ANTE_HOLDEM_SEEDMONEY:
+            case (byte)eSelectedItemNo.FL_HOLDEM_SEEDMONEY:
             case (byte)eSelectedItemNo.SPEED_HOLDEM_SEEDMONEY:
             case (byte)eSelectedItemNo.DEEP_HOLDEM_SEEDMONEY:
             case (byte)eSelectedItemNo.SHORT_HOLDEM_SEEDMONEY:
                 {
                     dwHand = pBestHand.dwHoldemHand;
                     listCard.AddRange(pBestHand.listHoldemHand);
+                }
+                break;
+            case (byte)eSelectedItemNo.ROYAL_HOLDEM_SEEDMONEY:
+                {
+                    dwHand = pBestHand.dwRoyalHoldemHand;
+                    listCard.AddRange(pBestHand.listRoyalHoldemHand);
                 }
                 break;
             case (byte)eSelectedItemNo.OMAHA_SEEDMONEY:
@@ -3006,6 +3023,10 @@ public class GameManager : MonoBehaviour
                 if (cardNum1 < cardNum2)
                 {
                     isBestHand = true;
+                    break;
+                }
+                else if (cardNum1 > cardNum2)
+                {
                     break;
                 }
             }
