@@ -328,7 +328,7 @@ public class GameQuickStart : PopupBase, IPopupOption_NonCurtain {
         }
 
         // Item 1 is the ticket entry, so a ticket starts the game even when chips fall short.
-        if (playMoney >= lobbyMoney || BuyInPopupList.items.IndexOf(BuyInPopupList.value) == 1) {
+        if (playMoney >= lobbyMoney || (PlayerPrefs.GetInt("GameQuickStart_bSINo") == 16 && BuyInPopupList.items.IndexOf(BuyInPopupList.value) == 1)) {
             lblOk.text = "[FFFFFFFF]" + StringPack.GetString("STRING_QUICKSTART_START") + "[-]";
             // The other handler is removed before adding, so one click never both joins and opens
             // the shop.
