@@ -1676,7 +1676,10 @@ public class GameSceneManager : MonoBehaviour
 			}
 		}
 		else
+		{
 			Debug.LogError("LMSC_MTableInfoRes Null OptionInfo");
+			return;
+		}
 
 		ClassSingleton<ConnectGameInfo>.Instance.ConnectGameServerInfo(gsInfo, recvData.wTableNo, (byte)0, curOption.bSINo, (byte)bRebuyAndAddon, (byte)eBITCONNECT.AUTO, LobbyManager.Instance._wGameTableOptionNo);
 	}
