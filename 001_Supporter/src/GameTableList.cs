@@ -215,13 +215,12 @@ public class GameTableList
                 continue;
             }
 
-            // Beyond an exact match, a table is also admitted when both clauses hold. Asking for
+            // Beyond an exact match, a table is also admitted when either clause holds. Asking for
             // OFC_PINEAPPLE also brings in SAG_POKER tables, and asking for Holdem also brings in
-            // TexasHoldem and feverFlash. Asking for any other style lets both clauses pass, so
-            // every table that is not hidden is returned.
+            // TexasHoldem and feverFlash. Asking for any other style returns only exact matches.
             if (findTable.bSINo == bSINo ||
-                ((bSINo != (byte)eSTYLE_NO.OFC_PINEAPPLE || findTable.bSINo == (byte)eSTYLE_NO.SAG_POKER) &&
-                 (bSINo != (byte)eSTYLE_NO.Holdem || findTable.bSINo == (byte)eSTYLE_NO.TexasHoldem || findTable.bSINo == (byte)eSTYLE_NO.feverFlash)))
+                ((bSINo == (byte)eSTYLE_NO.OFC_PINEAPPLE && findTable.bSINo == (byte)eSTYLE_NO.SAG_POKER) ||
+                 (bSINo == (byte)eSTYLE_NO.Holdem && (findTable.bSINo == (byte)eSTYLE_NO.TexasHoldem || findTable.bSINo == (byte)eSTYLE_NO.feverFlash))))
             {
                 // Contains is a linear scan, making this loop quadratic in table count; dictionary
                 // values are already distinct.
