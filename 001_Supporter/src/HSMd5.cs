@@ -29,7 +29,7 @@ public class HSMd5
     public void MD5Update(ref byte[] buf, uint len, int start_idx)
     {
         uint t;
-        int start = 0;
+        int start = start_idx;
 
         /* Update bitcount */
         t = bits[0];
