@@ -169,6 +169,7 @@ public class HSRecvBuffer
         recvPacketData.Clear();
         recvPacketData.AddRange(data);
         recvPacketData.RemoveRange(0, (int)headerLen);
+        recvPacketData.RemoveRange((int)recvPacketSize, recvPacketData.Count - (int)recvPacketSize);
 
         return true;
     }
