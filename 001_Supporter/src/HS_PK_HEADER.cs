@@ -213,14 +213,14 @@ public abstract class HS_PK_HEADER
 	///////////////////////////////////////////////////////////////////////////////
 	public static void WriteASCIIArray(ArrayList array, string str, int maxlength)
     {
-        // Text longer than maxlength bytes is not written at all, only logged. The field is then
-        // missing from the buffer, which shifts every later field.
+        // Text longer than maxlength bytes is logged and cut to maxlength bytes, so the field
+        // keeps its fixed width.
         Byte[] bytes = System.Text.Encoding.ASCII.GetBytes(str);
 
 		if( bytes.Length > maxlength )
 		{
 			UnityEngine.Debug.Log("string is too long");
-			return;
+			Array.Resize(ref bytes, maxlength);
 		}
 		array.AddRange(bytes);
 
