@@ -941,12 +941,12 @@ public class HandCardRank: UnityEngine.MonoBehaviour
 					if (array[0] == 2 && array[1] == 3 && array[2] == 4 && array[3] == 5 && array[4] == 14)
 					{
 						pointer_pVal = 15;
-						return false;
+						return true;
 					}
 					if (array[0] + 1 == array[1] && array[1] + 1 == array[2] && array[2] + 1 == array[3] && array[3] + 1 == array[4])
 					{
 						pointer_pVal = array[4];
-						return false;
+						return true;
 					}
 					return false;
 				}
