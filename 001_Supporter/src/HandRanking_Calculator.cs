@@ -572,7 +572,7 @@ public class HandRanking_Calculator
             for (int i=0; i<onefairCards.Count; i++)
             {
                 // 숫자 7.1 모양은 모양 승부 체크 소숫점이하 첫째짜리
-                float resultVhf = CardGrader(onefairCards[i][0]) + CardGrader(onefairCards[i][1]) + (CardShaper(onefairCards[i][0]) + CardShaper(onefairCards[i][1]) * 0.1f);
+                float resultVhf = CardGrader(onefairCards[i][0]) + CardGrader(onefairCards[i][1]) + ((CardShaper(onefairCards[i][0]) + CardShaper(onefairCards[i][1])) * 0.1f);
 
                 if (Math.Abs(resultVhf) >= Math.Abs(maxResultVhf))
                 {
@@ -603,7 +603,7 @@ public class HandRanking_Calculator
             for (int i = 0; i < strResultRch.Count; i++)
             {
                 // 숫자 7.1 모양은 모양 승부 체크 소숫점이하 첫째짜리
-                float resultVhf = CardGrader(strResultRch[i][0]) + CardGrader(strResultRch[i][1]) + (CardShaper(strResultRch[i][0]) + CardShaper(strResultRch[i][1]) * 0.1f);
+                float resultVhf = CardGrader(strResultRch[i][0]) + CardGrader(strResultRch[i][1]) + ((CardShaper(strResultRch[i][0]) + CardShaper(strResultRch[i][1])) * 0.1f);
 
                 if (Math.Abs(resultVhf) >= Math.Abs(maxResultVhf))
                 {
