@@ -399,7 +399,8 @@ public class HoldemGame : BaseGame
             }
         }
         byte autoRebuy = (byte)(GameManager.Instance.GetOption(stOPTION_DATA.eGameOption.GAME_OPTION_AUTOREBUY) ? 1 : 0);
-        SendPacketManager.Send_MPCS_ClientOptionInfo(GameManager.Instance.FindGameInfo(ServerID)._SINo, ServerID, autoRebuy, 100);
+        byte autoRebuyRate = (byte)(GameManager.Instance.GetOptionAutoRebuy() * 100f);
+        SendPacketManager.Send_MPCS_ClientOptionInfo(GameManager.Instance.FindGameInfo(ServerID)._SINo, ServerID, autoRebuy, autoRebuyRate);
 		byte timebankCnt = (byte)( GameManager.Instance.GetOption(stOPTION_DATA.eGameOption.GAME_OPTION_DEDUCT_CHIP)?1:0);
 		SendPacketManager.Send_MPCS_R_StatusReq(ServerID, 5, timebankCnt, 0);
         GameObject.Find("EventBetButtonController").GetComponent<EventBetButtonController>().EnableStartOption(bMySeat >= 0);
@@ -2419,7 +2420,7 @@ public class HoldemGame : BaseGame
         if (prizeInfo.cTopRankSeatIdx == -1 || prizeInfo.cTopRankSeatIdx == _bMySeat)
         {
             TournamentResultPopup.SetVictoryCard(new byte[] {
-                _CardInfo.bUserCard[_bMySeat, 0], _CardInfo.bUserCard[_bMySeat, 1],
+                _bMySeat >= 0 ? _CardInfo.bUserCard[_bMySeat, 0] : (byte)0, _bMySeat >= 0 ? _CardInfo.bUserCard[_bMySeat, 1] : (byte)0,
                 _CardInfo.bTableCard[0], _CardInfo.bTableCard[1], _CardInfo.bTableCard[2], _CardInfo.bTableCard[3], _CardInfo.bTableCard[4] });
             TournamentResultPopup.SetKnockedMeOut(_listKnockedOut);
             TournamentResultPopup._cbOnClickAgainButton = _SitAndGo.OnResultPopup_OnClickAgain;
