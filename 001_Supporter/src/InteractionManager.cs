@@ -28,7 +28,8 @@ public class InteractionManager : Singleton<InteractionManager> {
 		param.value = value;
 		param.expectedType = type;
 
-		delg.parameters[0] = param;
+		if (delg.parameters != null && delg.parameters.Length > 0)
+			delg.parameters[0] = param;
 
 		EventDelegate.Add(btn.onClick, delg);
 	}
