@@ -532,15 +532,15 @@ public class Item_Chanel : MonoBehaviour
 				TimeSpan timeSpan2 = ClassSingleton<MonthlyArena.Process>.Instance.GetCurrentRemainEndTime();
 				if (timeSpan2.TotalSeconds >= 0.0)
 				{
-					// Hours and Minutes drop whole days, so 1 day 2 h 5 min shows as 2 and 5.
-					iRemainHours = timeSpan2.Hours;
+					// Whole days are counted into the hours, so 1 day 2 h 5 min shows as 26 and 5.
+					iRemainHours = (int)timeSpan2.TotalHours;
 					iRemainMinutes = timeSpan2.Minutes;
 					keystr_Remain = "STRING_DEFORMED_HOLDEM_LOBBY_STR4";
 				}
 			}
 			else
 			{
-				iRemainHours = timeSpan.Hours;
+				iRemainHours = (int)timeSpan.TotalHours;
 				iRemainMinutes = timeSpan.Minutes;
 				keystr_Remain = "STRING_DEFORMED_HOLDEM_LOBBY_STR3";
 			}
