@@ -22,8 +22,7 @@ public class Item_Profile_DetailInfoAll : Item_Profile_DetailInfo
 	public UISprite _sprBestHand;
 
 	/// <summary>
-	/// The rates are stored only on the first call; later calls keep the first values and just
-	/// refresh the UI.
+	/// The rates are stored on every call, replacing earlier values, and the UI is refreshed.
 	/// </summary>
 	public void SetDetailInfo(byte bTotalRaiseRate, byte bTotalCallRate, byte bTotalFoldRate, byte bTotalCheckRate, bool bGold = false)
 	{
@@ -32,11 +31,12 @@ public class Item_Profile_DetailInfoAll : Item_Profile_DetailInfo
 		if (_listDatas == null)
 		{
 			_listDatas = new List<byte>();
-			_listDatas.Add(bTotalRaiseRate);
-			_listDatas.Add(bTotalCallRate);
-			_listDatas.Add(bTotalFoldRate);
-			_listDatas.Add(bTotalCheckRate);
 		}
+		_listDatas.Clear();
+		_listDatas.Add(bTotalRaiseRate);
+		_listDatas.Add(bTotalCallRate);
+		_listDatas.Add(bTotalFoldRate);
+		_listDatas.Add(bTotalCheckRate);
 		InitUI();
 		UpdateUI(bGold);
 	}
