@@ -271,6 +271,7 @@ public class Item_SocialUser : MonoBehaviour {
 
     public void SetAvatar(int __iUsn)
     {
+        StopCoroutine("IEEventImgWebDownload");
         StartCoroutine("IEEventImgWebDownload", __iUsn);
     }
 
@@ -336,9 +337,11 @@ public class Item_SocialUser : MonoBehaviour {
             else
             {
                 bool bError = false;
+                Texture2D downloaded = null;
                 try
                 {
-                    tex_Avatar.mainTexture = pic.texture;
+                    downloaded = pic.texture;
+                    tex_Avatar.mainTexture = downloaded;
                 }
                 catch(System.Exception e)
                 {
@@ -351,7 +354,7 @@ public class Item_SocialUser : MonoBehaviour {
                     // texture did not throw.
                     if (!bError)
                     {
-                        Singleton<LocalCacheTexture>.Instance.Write(resUrl, pic.texture);
+                        Singleton<LocalCacheTexture>.Instance.Write(resUrl, downloaded);
                         _isTextureLoaded = true;
                     }
                 }
