@@ -32,6 +32,11 @@ public class Item_ToolTip : MonoBehaviour
 		}
 		else
 		{
+			StopCoroutine("Scheduler_ShowSpecialToolTip");
+			TweenAlpha ta = this.gameObject.GetComponent<TweenAlpha>();
+			if(ta != null) ta.enabled = false;
+			UIWidget w = this.gameObject.GetComponent<UIWidget>();
+			if(w != null) w.alpha = 1.0f;
 			widget_Main.transform.position		= spawnTarget.position;
 		}
 
