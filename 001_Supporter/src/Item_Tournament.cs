@@ -591,10 +591,11 @@ public class Item_Tournament : MonoBehaviour
             else
             {
                 // A non-participant past the start time is switched straight to LATEREGI from
-                // inside the timer.
+                // inside the timer, unless the tournament has already finished.
                 isLateRegi = true;
                 _lbl_Time_value.text = StringPack.GetString(SpecialCharacters.LOBBY_TOURNALIST_LATE_REG);
-                Update_ButtonState(StateType.LATEREGI);
+                if (StateType.FINISH != curStateType)
+                    Update_ButtonState(StateType.LATEREGI);
             }
         }
         else
