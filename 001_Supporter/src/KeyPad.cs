@@ -190,7 +190,7 @@ public abstract class KeyPad : MonoBehaviour
             double tmpValue = 0;
             try
             {
-                tmpValue = System.Convert.ToDouble(sb.ToString());
+                tmpValue = System.Convert.ToDouble(sb.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 tmpValue *= inputRatio;
                 try
                 {
@@ -247,7 +247,7 @@ public abstract class KeyPad : MonoBehaviour
             double tmpValue = 0;
             try
             {
-                tmpValue = System.Convert.ToDouble(sb.ToString());
+                tmpValue = System.Convert.ToDouble(sb.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 tmpValue *= inputRatio;
                 try
                 {
