@@ -240,14 +240,15 @@ public class LoadingScene : MonoBehaviour
 					Debug.Log("IEVersionCheck " + www.text );
 
 					GlobalDefine.szAPKFileName = strAPKFileName;
-					// The bundle check only starts after a parsed reply; a failed request leaves
-					// loading stopped with just a log line.
+					// The bundle check only starts after a parsed reply; a failed request opens
+					// the error popup.
 					CheckAssetBundleVersion();
 				}
 			}
 			else
 			{
 				Debug.LogError("Error VersionCheck - " + www.error);
+				OpenPopUp_ErrMessage();
 			}
 		}
 	}
@@ -319,7 +320,7 @@ public class LoadingScene : MonoBehaviour
 			}
 		}
 		// @note 3번이상 실패시 한국서버로 교체
-		if( _bGlobalURLCnt > 3)
+		if( _bGlobalURLCnt <= 3)
 		{
 			if( string.IsNullOrEmpty(GlobalDefine.szFtpUrl) )
 			{
