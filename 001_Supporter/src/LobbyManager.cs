@@ -418,8 +418,8 @@ public class LobbyManager : MonoBehaviour
         string strURL = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_DailyLossLimit, strParam);
         DownManager.Add(EDownManagerType.API, strURL, false, this.gameObject, "CBApiCheckDailyLossLimit", "CBApiFailCheckDailyLossLimit");
 
-        // A table change skips the loading overlay; the success callback closes it only on the
-        // limit-exceeded path.
+        // A table change skips the loading overlay; the success callback closes it on the
+        // limit-exceeded path and when the response is not a success.
         if(!isChangeTable)
             PopupManager.Instance.AddLoading();
     }
@@ -429,10 +429,13 @@ public class LobbyManager : MonoBehaviour
         JSONNode node = JSONNode.Parse(item.objDownloaded as string);
         if (node == null)
         {
+            PopupManager.Instance.DeleteLoading();
             return;
         }
 
         JSONNode subNode = node["LOSS_LIMIT_REMAIN"];
+        if (subNode == null)
+            PopupManager.Instance.DeleteLoading();
         if (subNode != null)
         {
             // Only the first element of LOSS_LIMIT_REMAIN is read; amounts come as doubles and are
@@ -444,9 +447,13 @@ public class LobbyManager : MonoBehaviour
             long lTimeSecond = (long)subNode[0]["leftsecondtime"].AsDouble;
             // The join continues only when proc_msg is exactly SUCCESS; the limit values are
             // stored below regardless.
-            if (strMsg.Equals("SUCCESS"))
+            if ("SUCCESS".Equals(strMsg))
             {
                 OnJoinTable(lPublicDailyLimitAmount, lDailyLimitAmount, lTimeSecond);
+            }
+            else
+            {
+                PopupManager.Instance.DeleteLoading();
             }
 
             GlobalData.lLimitChips = lDailyLimitAmount;
