@@ -1386,6 +1386,7 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 		TournamentList tl = DataHelper.Instance().Find<TournamentList>();
 		if (tl == null)
 		{
+			PopupManager.Instance.DeleteLoading();
 			yield break;
 		}
 
@@ -1395,6 +1396,7 @@ public class LobbyScene : ChildPrefabSystem, IEscapeKey
 
 		if (tlCount == 0 || findTournaNoIndex == -1)
 		{
+			PopupManager.Instance.DeleteLoading();
 			yield break;
 		}
 
