@@ -57,7 +57,13 @@ public class LocalCacheTexture : Singleton<LocalCacheTexture>
         //주의: 지원되는 파일, 한계 크기에 대해서는 Texture2D.LoadImage. 텍스처의 크기는 자동으로로드 된 이미지, DDS 파일 등에 의해 결정된다.
         Texture2D texture2D = new Texture2D(2, 2, TextureFormat.RGB24, false);
 
-        texture2D.LoadImage(byBinary);
+        if (!texture2D.LoadImage(byBinary))
+        {
+            UnityEngine.Object.Destroy(texture2D);
+            File.Delete(strLocalTextureDirectoryPath + strFilename);
+            __isExistFileReadComplete = false;
+            return null;
+        }
 
         __isExistFileReadComplete = true;
 
