@@ -30,8 +30,7 @@ public class LogPopup : Singleton<LogPopup>
 			// arrived.
 			UnityThread.WaitAction(3f, delegate
 			{
-				UnityEngine.Object.Destroy(listMessageUnit[0]);
-				UnityEngine.Object.Destroy(listMessageUnit[0]);
+				UnityEngine.Object.Destroy(listMessageUnit[0].gameObject);
 				listMessageUnit.RemoveAt(0);
 			});
 		}
