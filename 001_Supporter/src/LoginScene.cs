@@ -2,6 +2,7 @@ using DataCache;
 using SimpleJSON;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class CGoldUserInfo
@@ -301,7 +302,7 @@ public class LoginScene : MonoBehaviour, IEscapeKey
 
                 if (node_GameMoneyBalance != null)
                 {
-                    FPDefine.MD_MULTIPLY_CHIPS = float.Parse(node_GameMoneyBalance.Value);
+                    FPDefine.MD_MULTIPLY_CHIPS = float.Parse(node_GameMoneyBalance.Value, CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -441,7 +442,10 @@ public class LoginScene : MonoBehaviour, IEscapeKey
     IEnumerator IEReqApiInitialize()
     {
         yield return YieldCache.WaitForSeconds(3f);
-        InitializeFB();
+        if (isInitCompleteFB)
+            ApiInitialize();
+        else
+            InitializeFB();
     }
 
 	// Update is called once per frame
