@@ -24,7 +24,7 @@ public class MPSC_PrizeInfo : HS_PK_HEADER
 		wRank				= BitConverter.ToUInt16 (buff, index);	index += 2;
 		bTicketType			= (byte)buff[index];					index++;
 		n64Prize			= BitConverter.ToInt64 (buff, index);	index += 8;
-		wssTicketName		= ReadASCIIArray(buff, index, 101);
+		wssTicketName		= ReadASCIIArray(buff, index, 101);	index += 101;
 		n64TournamentBonusFP	= BitConverter.ToInt64 (buff, index);	index += 8;
 		bUserLevel			= (byte)buff[index];					index++;
 		n64LevelUpBonusMoney	= BitConverter.ToInt64 (buff, index);	index += 8;
