@@ -60,7 +60,7 @@ public class MS_QuarevanOptionSV : MS_QuarevanOption
         nStartingChips = BitConverter.ToInt32(buff, index);
         // The index moves by the sizes written here, not by the sizes of the fields read, so the
         // next field's offset depends on these exact steps.
-        index += sizeof(UInt16);
+        index += sizeof(Int32);
 
         bBlindSetNo = buff[index];
         index += sizeof(byte);
