@@ -220,7 +220,7 @@ public class MS_OrderList
         index += sizeof(Int32);
 
         bEventState = buff[index];
-        index += sizeof(Int32);
+        index += sizeof(byte);
         return index;
     }
 
