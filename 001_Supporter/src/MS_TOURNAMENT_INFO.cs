@@ -263,9 +263,8 @@ public class MS_T_QuarevanInfo
 	{
         buffer.AddRange(BitConverter.GetBytes(nTournamentNo));
         buffer.AddRange(BitConverter.GetBytes(wQuarevanOptionNo));
-        // The state is widened to short, so it takes two bytes on the way out while ReadContents
-        // takes one. The written record is therefore one byte longer than the one read.
-        buffer.AddRange(BitConverter.GetBytes((short)bCurrentState));
+        // The state is written as a single byte, the same width ReadContents takes.
+        buffer.Add(bCurrentState);
         for (int i = 0; i < 9; ++i)
         {
             buffer.AddRange(BitConverter.GetBytes(nUserNo[i]));
