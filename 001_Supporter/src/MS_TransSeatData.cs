@@ -24,7 +24,7 @@ public class MS_TransSeatData
 		nAccountSeqNo = BitConverter.ToInt32(buff, index);  index = index + sizeof(Int32);
 		n64PlayMoney = BitConverter.ToInt64(buff, index); 	index = index + sizeof(Int64);
 		dwSeatState = BitConverter.ToUInt32(buff, index); 	index = index + sizeof(UInt32);
-		n64BuyInChips = BitConverter.ToInt64(buff, index); 	index = index + sizeof(Int32);
+		n64BuyInChips = BitConverter.ToInt64(buff, index); 	index = index + sizeof(Int64);
 		// The six trailing fields are single bytes read back to back.
 		bCheckedBlind = buff[index]; 						index = index + sizeof(byte);
 		bSBlindMissCount = buff[index]; 					index = index + sizeof(byte);
