@@ -419,12 +419,26 @@ public class MakeRoomPopup : PopupBase, IPopupOption_CloseOnCurtainClick
             else
             {
                 // Keeps the current stake when the new kind also offers it and updates only its
-                // client type. If the stake is not offered, the old client type is left unchanged.
+                // client type. If the stake is not offered, the highest affordable stake of the new
+                // kind is picked instead, or the stake becomes 0 if none is affordable.
                 MakeRoom.Buyin.TakeOut_BuyinDict(__kind, ref dict_list);
 
                 if(dict_list.ContainsKey(_selected_Buyin))
                 {
                     _selected_ClientType = dict_list[_selected_Buyin];
+                }
+                else
+                {
+                    _selected_Buyin = 0;
+                    foreach (var item in dict_list.OrderByDescending(item => item.Key))
+                    {
+                        if(GlobalData.lAccountGold >= item.Key)
+                        {
+                            _selected_Buyin = item.Key;
+                            _selected_ClientType = item.Value;
+                            break;
+                        }
+                    }
                 }
             }
 
