@@ -67,13 +67,13 @@ public class MiniGame_BgController : MonoBehaviour
 	private void RePos_BG()
 	{
 		// 가장 왼쪽으로 갔을 때,
-		Vector3 _POS = _lst_BG[0].transform.localPosition;	_POS.x = (_lst_BG[1].transform.localPosition.x + m_BGWidth);
+		Vector3 _POS = _lst_BG[0].transform.localPosition;	_POS.x = (_lst_BG[_lst_BG.Count - 1].transform.localPosition.x + m_BGWidth);
 		_lst_BG[0].transform.localPosition = _POS;
 		
 		// 목록 정렬
 		_lst_BG.Sort((GameObject lhs, GameObject rhs) =>
 		                        {
-			return 1;
+			return lhs.transform.localPosition.x.CompareTo(rhs.transform.localPosition.x);
 		});	
 	}
 	// 동작 여부
