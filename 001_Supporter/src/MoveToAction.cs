@@ -58,8 +58,5 @@ public class MoveToAction : MonoBehaviour
 	void OnDisable()
 	{
 		iTween.Stop(objActionTarget);
-		// Clearing the target makes the next OnEnable fail on a null target, so this component
-		// does not survive a second enable.
-		objActionTarget = null;
 	}
 }
