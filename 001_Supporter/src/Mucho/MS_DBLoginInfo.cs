@@ -5,7 +5,7 @@
 	{
 		/// <summary>
 		/// The fields of the base version are always copied. Fields from later versions are copied
-		/// only when the runtime type is exactly that version.
+		/// when the runtime type is that version or derives from it.
 		/// </summary>
 		public MS_DBLoginInfo(MS_DBLoginInfoBase __info)
 		{
@@ -29,12 +29,12 @@
 			this.havePremiumTicket	= __info.havePremiumTicket;
 
 
-			// This is an exact type match, so a subclass of version 4 or 5 gets only the base
-			// fields. Version 5 does not also receive the version 4 fields here.
-			if(__info.GetType().Equals(typeof(MS_DBLoginInfo4)))
+			// A subclass of version 4 or 5 also receives the fields of those versions.
+			// Version 5 receives the version 4 fields as well.
+			if(__info is MS_DBLoginInfo4)
 				SetType((MS_DBLoginInfo4)__info);
 
-			if(__info.GetType().Equals(typeof(MS_DBLoginInfo5)))
+			if(__info is MS_DBLoginInfo5)
 				SetType((MS_DBLoginInfo5)__info);
 		}
 
