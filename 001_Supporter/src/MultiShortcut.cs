@@ -62,6 +62,8 @@ public class MultiShortcut : MonoBehaviour
 
 	public void ClearTable()
 	{
+		foreach (ShortcutItem item in _listShortcutItem)
+			Destroy(item.gameObject);
 		_listShortcutItem.Clear();
 	}
 
