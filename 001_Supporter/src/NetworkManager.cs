@@ -141,7 +141,15 @@ public class NetworkManager : MonoBehaviour, SocketReceiver {
         else
             eServerKind = GlobalDefine._eServerKind;
 
-        _strLocalIP = GetLocalIPAddress();
+        try
+        {
+            _strLocalIP = GetLocalIPAddress();
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogWarning("GetLocalIPAddress failed: " + e.Message);
+            _strLocalIP = "0.0.0.0";
+        }
 		syviTia.Singleton<XmlNetwork>.Instance().prefix = "http://"+_svr_ip+":8080/";
 
 		for(int i=0;i<MAX_NETWORKER;i++) {
