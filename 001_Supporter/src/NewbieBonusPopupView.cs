@@ -22,6 +22,7 @@ public class NewbieBonusPopupView
     /// Kept in one field so the countdown loop reuses a single one-second wait each tick.
     /// </summary>
     private WaitForSeconds _wfsRemainResetTimeRefresh;
+    private Coroutine _coRemainResetTime;
     private StringBuilder _sbRemainTimeDay;
     private StringBuilder _sbRemainTimeHHMMSS;
 
@@ -70,10 +71,12 @@ public class NewbieBonusPopupView
         {
             if (_data.mono != null)
             {
-                // This call builds a new enumerator, so it does not stop the loop that
-                // RunRemainResetTimeSchedule started; that loop ends only when its host object
-                // stops running coroutines.
-                _data.mono.StopCoroutine(IERemainResetTimeSchedule());
+                // Stops the loop that RunRemainResetTimeSchedule started, using its saved handle.
+                if (_coRemainResetTime != null)
+                {
+                    _data.mono.StopCoroutine(_coRemainResetTime);
+                    _coRemainResetTime = null;
+                }
                 _data.mono = null;
             }
         }
@@ -84,7 +87,7 @@ public class NewbieBonusPopupView
     public void RunRemainResetTimeSchedule()
     {
         // Needs SetData to have run with a data object whose mono is set, or this call throws.
-        _data.mono.StartCoroutine(IERemainResetTimeSchedule());
+        _coRemainResetTime = _data.mono.StartCoroutine(IERemainResetTimeSchedule());
     }
 
     /// <summary>
