@@ -787,6 +787,12 @@ public class OFCCardArea : MonoBehaviour
         return card1.gameObject.name.CompareTo(card2.gameObject.name);
     }
 
+    private byte GetHCardPos(byte bCardNum)
+    {
+        byte bPos;
+        return _listHCardPos.TryGetValue(bCardNum, out bPos) ? bPos : (byte)0;
+    }
+
     //편성된 족보에 카드가 다 놓였는가
     public byte CheckHandCard()
     {
@@ -800,7 +806,7 @@ public class OFCCardArea : MonoBehaviour
         byte bCountPos = 0;
         foreach (byte cardNum in _listHCardNum)
         {
-            if (_listHCardPos[cardNum] > 0)
+            if (GetHCardPos(cardNum) > 0)
             {
                 bCountPos++;
             }
@@ -858,7 +864,7 @@ public class OFCCardArea : MonoBehaviour
         byte bPosCnt = 0;
         foreach (byte cardNum in this._listHCardNum)
         {
-            if (_listHCardPos[cardNum] > 0)
+            if (GetHCardPos(cardNum) > 0)
             {
                 bPosCnt++;
             }
@@ -905,7 +911,7 @@ public class OFCCardArea : MonoBehaviour
         {
             byte bCardNum = _listHCardNum[i];
 
-            bBoardPos = _listHCardPos[bCardNum];
+            bBoardPos = GetHCardPos(bCardNum);
 
             Debug.Log("UserOFCCard::ResetHCard i:" + i + " CardNum:" + bCardNum + " Pos:" + bBoardPos + " => " + rHCardFPos.bPos[i]);
 
@@ -944,7 +950,7 @@ public class OFCCardArea : MonoBehaviour
         {
             byte bCardNum = _listHCardNum[i];
 
-            bBoardPos = _listHCardPos[bCardNum];
+            bBoardPos = GetHCardPos(bCardNum);
 
             Debug.Log("UserOFCCard::ResetHCard i:" + i + " CardNum:" + bCardNum + " Pos:" + bBoardPos + " => " + rHCardPos.bPos[i]);
 
@@ -986,7 +992,7 @@ public class OFCCardArea : MonoBehaviour
         // is emptied.
         foreach (byte bCardNum in _listHCardNum)
         {
-            bBoardPos = _listHCardPos[bCardNum];
+            bBoardPos = GetHCardPos(bCardNum);
             if (bBoardPos > 0)
             {
                 _arrBCard[bBoardPos - 1].SetCard(0);
