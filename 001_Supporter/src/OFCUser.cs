@@ -268,6 +268,7 @@ public class OFCUser : MonoBehaviour
 					Handheld.Vibrate();
 				}
 
+				StopCoroutine( "IETurnTime" );
 				StartCoroutine( "IETurnTime" );
 			}
 		}
