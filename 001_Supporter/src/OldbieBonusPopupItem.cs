@@ -117,6 +117,8 @@ public class OldbieBonusPopupItem : MonoBehaviour
 
     private int getDay = 0;
     private bool isEmBg = false;
+    private int _completeBaseWidth = 0;
+    private int _completeBaseHeight = 0;
 
     #endregion
 
@@ -446,10 +448,11 @@ public class OldbieBonusPopupItem : MonoBehaviour
         //check 스프라이트 조절
         if (_eReceivedState == DailyInformation.E_ReceivedState.RECEIVED || _eReceivedState == DailyInformation.E_ReceivedState.TODAY) {
 
-            // The check mark is scaled up by 140% of its current size on each draw of a RECEIVED
-            // or TODAY slot, so repeated draws make it grow with no limit.
-            _sprComplete.width = _sprComplete.width * 14/10;
-            _sprComplete.height = _sprComplete.height * 14 / 10;
+            // The check mark is scaled to 140% of its size at first draw of a RECEIVED or TODAY
+            // slot, so repeated draws keep the same size.
+            if (_completeBaseWidth == 0) { _completeBaseWidth = _sprComplete.width; _completeBaseHeight = _sprComplete.height; }
+            _sprComplete.width = _completeBaseWidth * 14/10;
+            _sprComplete.height = _completeBaseHeight * 14 / 10;
         }
     }
 
