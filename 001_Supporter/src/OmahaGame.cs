@@ -2275,8 +2275,8 @@ public class OmahaGame : BaseGame
             // The victory card set is this client's first two hole cards plus the five board
             // cards, seven values in all. The other two Omaha hole cards are not included.
             byte[] tmp = new byte[7];
-            tmp[0] = _CardInfo.bUserCard[this._bMySeat, 0];
-            tmp[1] = _CardInfo.bUserCard[this._bMySeat, 1];
+            tmp[0] = this._bMySeat >= 0 ? _CardInfo.bUserCard[this._bMySeat, 0] : (byte)0;
+            tmp[1] = this._bMySeat >= 0 ? _CardInfo.bUserCard[this._bMySeat, 1] : (byte)0;
             tmp[2] = _CardInfo.bTableCard[0];
             tmp[3] = _CardInfo.bTableCard[1];
             tmp[4] = _CardInfo.bTableCard[2];
