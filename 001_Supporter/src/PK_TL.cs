@@ -638,9 +638,9 @@ public class LMSC_ExchangeTicketRes : HS_PK_HEADER//270
         nTicketNo = BitConverter.ToInt32(buff, index);
         index += 4;
         n64Money = BitConverter.ToInt64(buff, index);
-        // The money field is eight bytes, but the cursor only moves four, so the following counts
-        // are read from offsets that overlap its upper half.
-        index += 4;
+        // The money field is eight bytes, and the cursor moves past all of it before the
+        // following counts are read.
+        index += 8;
         nChangedCnt = BitConverter.ToInt32(buff, index);
         index += 4;
         nRemainCnt = BitConverter.ToInt32(buff, index);
