@@ -39,9 +39,9 @@ public class LMSC_T_ListRes5 : LMSC_T_ListResBase
 
 
                 szTouraNames[i] = string.Empty;
-                // The read length is one byte short of the name's byte count, but the cursor below
-                // still advances by the full count so the next entry stays aligned.
-                szTouraNames[i] = ReadUTF16Array(buff, index, infos[i].bTourNameLength * 2 - 1);
+                // The read length is the name's full byte count, and the cursor below
+                // advances by the same count so the next entry stays aligned.
+                szTouraNames[i] = ReadUTF16Array(buff, index, infos[i].bTourNameLength * 2);
                 index += infos[i].bTourNameLength * 2;
             }
         }
@@ -65,8 +65,7 @@ public class LMSC_T_ListRes : LMSC_T_ListResBase
     public string[] szTouraNames;
 
     /// <summary>
-    /// Same layout as the versioned list reply above, except entries use MS_T_TourInfo and the name
-    /// is read at its full byte length.
+    /// Same layout as the versioned list reply above, except entries use MS_T_TourInfo.
     /// </summary>
     public override int ReadContent(byte[] buff, int index)
     {
