@@ -24,7 +24,7 @@ public class ParticleRenderSetting : MonoBehaviour
 	private void Awake()
     {
 		// Collects only when the list is empty, so SetSort's Awake call does not collect again.
-		if( null == arrPaticleSystem )
+		if( null == arrPaticleSystem || arrPaticleSystem.Count == 0 )
 		{
 			arrPaticleSystem = new List<Renderer>();
 			FindChild( gameObject.transform );
@@ -59,7 +59,7 @@ public class ParticleRenderSetting : MonoBehaviour
 			    {
 				    render.sortingOrder = sortingOrder;
 			    }
-			    if( renderQueue != 0 )
+			    if( renderQueue != 0 || oldRenderQueue != 0 )
 			    {
 				    Material[] materials = render.materials;
 				    for( int j=0; j<materials.Length; ++j )
