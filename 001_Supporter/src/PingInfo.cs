@@ -61,7 +61,15 @@ public class PingInfo
         if (string.IsNullOrEmpty(__strDomain))
             return null;
 
-        IPHostEntry temp = Dns.GetHostEntry(__strDomain);
+        IPHostEntry temp;
+        try
+        {
+            temp = Dns.GetHostEntry(__strDomain);
+        }
+        catch (SocketException)
+        {
+            return null;
+        }
 
         for (int i = 0; i < temp.AddressList.Length; i++)
         {
