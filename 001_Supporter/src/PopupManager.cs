@@ -1410,7 +1410,7 @@ public class PopupManager : MonoBehaviour
 
     /// <summary>
     /// Takes the text up to the first '&gt;' and accepts only the form &lt;n~&gt;; "&lt;12~&gt; hi"
-    /// looks up 12. Anything else returns "". A non-numeric n makes int.Parse throw.
+    /// looks up 12. Anything else, including a non-numeric n, returns "".
     /// </summary>
     public string GetCommunityItemName(string msg)
     {
@@ -1427,7 +1427,9 @@ public class PopupManager : MonoBehaviour
         {
             strTempFileName = strTempFileName.Trim(new char[] { '<', '~', '>' });
 
-            int iStrTempFileName = int.Parse(strTempFileName);
+            int iStrTempFileName;
+            if (!int.TryParse(strTempFileName, out iStrTempFileName))
+                return "";
 
             strTempFileName = SearchCommunityItem(iStrTempFileName);
 
