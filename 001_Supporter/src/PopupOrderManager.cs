@@ -63,6 +63,7 @@ public class PopupOrderManager : ClassSingleton<PopupOrderManager>
     }
 
     private bool _isShowDebugLog = true;
+    private bool _isOrderPlaying = false;
 
 
     protected override void Init()
@@ -103,8 +104,9 @@ public class PopupOrderManager : ClassSingleton<PopupOrderManager>
         }
 
         // The first order adds a loading overlay and schedules AbsOrderPlay, so the queue can
-        // still start if not every kind reports. PopupOrderDequeue removes the overlay.
-        if(PopupManager.Instance.LoadingCount == 0)
+        // still start if not every kind reports. PopupOrderDequeue removes the overlay. An order
+        // added while the queue plays waits for the close chain instead.
+        if(PopupManager.Instance.LoadingCount == 0 && !_isOrderPlaying)
         {
             PopupManager.Instance.AddLoading();
             UnityThread.WaitAction(2, AbsOrderPlay);
@@ -150,6 +152,7 @@ public class PopupOrderManager : ClassSingleton<PopupOrderManager>
     public void Clear()
     {
         _iRegisteredOrderCount = 0;
+        _isOrderPlaying = false;
         
         if(_listPopupOrder != null)
         {
@@ -190,7 +193,7 @@ public class PopupOrderManager : ClassSingleton<PopupOrderManager>
             return;
         }
 
-        if (_iRegisteredOrderCount < TOTAL_ORDER_COUNT)
+        if (_iRegisteredOrderCount < TOTAL_ORDER_COUNT || _isOrderPlaying)
             return;
 
         PopupOrderDequeue();
@@ -201,10 +204,12 @@ public class PopupOrderManager : ClassSingleton<PopupOrderManager>
         // Leaving the lobby drops every pending order rather than opening it in another scene.
         if (SceneManager.Instance._eOpenScene != SceneManager.eScene.Lobby)
         {
+            PopupManager.Instance.DeleteLoading();
             this.Clear();
             return;
         }
 
+        _isOrderPlaying = true;
         PopupManager.Instance.DeleteLoading();
 
         IPopupOrder ipopupOrder = _listPopupOrder[0];
