@@ -58,6 +58,8 @@ public class ProfileConfigPanel : MonoBehaviour
 
     private int _myUsn = 0;
     private string _strCurrentTodayThinking = "";
+    private string _strPrevTodayThinking = "";
+    private string _strPendingFacebookUrl = null;
     public string strCurrentTodayThinking
     {
         set
@@ -171,8 +173,8 @@ public class ProfileConfigPanel : MonoBehaviour
         _grid_AvatarList.transform.DetachChildren();
 
         // The Facebook slot is always created first, so it is always the first entry in _listItem
-        // and the first child of the grid. SetFaceBookAvatar fills it in later by reference, so
-        // this grid must exist before the Facebook avatar response is handled.
+        // and the first child of the grid. SetFaceBookAvatar fills it in later by reference; a
+        // Facebook avatar response that arrives earlier is kept and applied once the slot exists.
         _objFacebookAvatar = Instantiate(_ref_item_Avatar) as item_Avatar;
         _objFacebookAvatar.transform.parent = _grid_AvatarList.transform;
         _objFacebookAvatar.transform.localScale = new Vector3(1, 1, 1);
@@ -180,6 +182,12 @@ public class ProfileConfigPanel : MonoBehaviour
         _objFacebookAvatar.transform.GetChild(0).gameObject.SetActive(true);
         _objFacebookAvatar.InitItems();
         _listItem.Add(_objFacebookAvatar);
+        if (_strPendingFacebookUrl != null)
+        {
+            string pendingUrl = _strPendingFacebookUrl;
+            _strPendingFacebookUrl = null;
+            SetFaceBookAvatar(pendingUrl);
+        }
 
         for (int i = 0; i < _listAvatar.Count; i++)
         {
@@ -253,6 +261,12 @@ public class ProfileConfigPanel : MonoBehaviour
         if (avatarUrl == null)
             avatarUrl = "";
 
+        if (_objFacebookAvatar == null)
+        {
+            _strPendingFacebookUrl = avatarUrl;
+            return;
+        }
+
         CAvatarInvenItem info = new CAvatarInvenItem();
         info.iLimitDate = 0;
         info.strCode = "Facebook";
@@ -292,7 +306,7 @@ public class ProfileConfigPanel : MonoBehaviour
         {
             PopupManager.Instance.AddLoading();
 
-            string Param = string.Format("USN={0}&AvatarCode={1}&AvatarImage={2}", GlobalData.g_iMyUserNo, _infoSelect.strCode, _infoSelect.strUrl);
+            string Param = string.Format("USN={0}&AvatarCode={1}&AvatarImage={2}", GlobalData.g_iMyUserNo, _infoSelect.strCode, UnityEngine.WWW.EscapeURL(_infoSelect.strUrl));
             string url = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_AvatarChangeReq, Param);
             DownManager.Add(EDownManagerType.API,
                             url, false, this.gameObject, "CBApiAvatarChange", "CBApiFailAvatarChange");
@@ -347,6 +361,7 @@ public class ProfileConfigPanel : MonoBehaviour
 
         // The cached text is updated before the request is sent, so a second call with the same
         // text is skipped even while the first request is still pending.
+        _strPrevTodayThinking = _strCurrentTodayThinking;
         _strCurrentTodayThinking = _input_TodaySay.value;
 
         //투데이 말 변경
@@ -370,6 +385,16 @@ public class ProfileConfigPanel : MonoBehaviour
 
             (PopupManager.Instance.GetPopupByType(PopupManager.Popup_Type.PROFILE_POPUP) as ProfilePopup).UpdateOneDaySay();
         }
+        else
+        {
+            _strCurrentTodayThinking = _strPrevTodayThinking;
+        }
+    }
+
+    void CBApiFailSetToday(CDownManagerItem p_item)
+    {
+        PopupManager.Instance.DeleteLoading();
+        _strCurrentTodayThinking = _strPrevTodayThinking;
     }
 
 
