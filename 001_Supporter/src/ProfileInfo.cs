@@ -119,27 +119,29 @@ public class ProfileInfo : MonoBehaviour
     IEnumerator IEEffectFreeGoldUp(long tmpAccountGold)
     {
         yield return new WaitForSeconds(0.5f);
+        UILabel lblGold = LobbyManager.Instance.CUR_VIEW_STATE == LobbyManager.VIEW_STATE.CHIP ? _lblGoodsDown : _lblGoodsUp;
         // The step is a fiftieth of the gain, at least 1, so about 50 ticks: a gain of 1000 steps
         // by 20; a gain of 30 steps by 1 for 31 ticks. A zero gain shows one tick; a negative gain
         // skips the loop.
         for (long i = 0; i <= GlobalData.lAccountGold - tmpAccountGold; i += System.Math.Max(1L, (GlobalData.lAccountGold - tmpAccountGold) / 50))
         {
-            _lblGoodsUp.text = GameManager.Instance.ToStringMoney(tmpAccountGold + i, Define.eMoneyType.MONEY_GOLD);
+            lblGold.text = GameManager.Instance.ToStringMoney(tmpAccountGold + i, Define.eMoneyType.MONEY_GOLD);
             yield return new WaitForSeconds(0.005f);
         }
 
         // The loop can stop short of the total when the gain is not a multiple of the step, so the
         // exact final balance is written afterwards.
-        _lblGoodsUp.text = GameManager.Instance.ToStringMoney(GlobalData.lAccountGold, Define.eMoneyType.MONEY_GOLD);
+        lblGold.text = GameManager.Instance.ToStringMoney(GlobalData.lAccountGold, Define.eMoneyType.MONEY_GOLD);
     }
 
     IEnumerator IEEffectFreeGoldPlus(string totalGold)
     {
         yield return new WaitForSeconds(0.5f);
-        Vector3 pos = DirectionManager.Instance.GetCalculatePos(_lblGoodsUp.gameObject);
+        UILabel lblGold = LobbyManager.Instance.CUR_VIEW_STATE == LobbyManager.VIEW_STATE.CHIP ? _lblGoodsDown : _lblGoodsUp;
+        Vector3 pos = DirectionManager.Instance.GetCalculatePos(lblGold.gameObject);
         // Places the "+" label 30 units right of the gold label's current width, so it sits after
         // the number whatever its length.
-        pos.x += _lblGoodsUp.width + 30;
+        pos.x += lblGold.width + 30;
 
         string str = "[-][60FF67]+ " + totalGold;
         GameObject obj = DirectionManager.Instance.CreateDirObject(DirectionManager.DIR_OBJECT_TYPE.LABEL, Define.NO_POSITION, str, "");
