@@ -45,9 +45,8 @@ public class PromotionEventPopup : MonoBehaviour
 	{
 		string text = json.objDownloaded as string;
 		Debug.Log($"CBMyLuckyBoxCount => {text}");
+		isLoading = false;
 		JSONNode jSONNode = JSONNode.Parse(text);
-		// When parsing fails, isLoading stays true and later GetAPI_MyLuckyBoxCount calls are
-		// ignored.
 		if (jSONNode == null)
 		{
 			return;
@@ -73,8 +72,8 @@ public class PromotionEventPopup : MonoBehaviour
 
 	public void GetAPI_MyLuckyBoxCount()
 	{
-		// isLoading blocks a second request while one is running, and every callback path except
-		// an unparsable reply clears it.
+		// isLoading blocks a second request while one is running, and every callback path clears
+		// it.
 		if (!isLoading)
 		{
 			isLoading = true;
@@ -88,6 +87,7 @@ public class PromotionEventPopup : MonoBehaviour
 	{
 		string text = json.objDownloaded as string;
 		Debug.Log($"CBMyLuckyBoxCount => {text}");
+		isLoading = false;
 		JSONNode jSONNode = JSONNode.Parse(text);
 		if (jSONNode != null)
 		{
