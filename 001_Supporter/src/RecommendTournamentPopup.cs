@@ -102,7 +102,7 @@ public class RecommendTournamentPopup : PopupBase, IEventProcess, IPopupOption_C
 		}
 
 		//액션 ing 처리.
-		if( true == action_Item_Tournament.isAnim ) {
+		if( null == action_Item_Tournament || true == action_Item_Tournament.isAnim ) {
 			// The side panels and slide-in run only when no animation is in progress, so a popup
 			// that is already animating is not opened a second time.
 			return;
