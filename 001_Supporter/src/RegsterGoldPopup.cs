@@ -35,9 +35,14 @@ public class RegsterGoldPopup : MonoBehaviour
 
         if (false == Define.BITCOMPARE(__bOptionType, 4u) || __dwBuyin == 0)
         {
-            // Only the collider is disabled, so a toggle value left over from an earlier opening
-            // is not reset here and still doubles the labels and the request option.
+            // The collider is disabled and a toggle value left over from an earlier opening
+            // is cleared, so it does not double the labels or the request option.
+            _tglDoubleBuyin.value = false;
             _tglDoubleBuyin.GetComponent<BoxCollider>().enabled = false;
+        }
+        else
+        {
+            _tglDoubleBuyin.GetComponent<BoxCollider>().enabled = true;
         }
 
         Update_Label();
