@@ -70,7 +70,7 @@ public class RoyalHoldem_Item_Chanel_DefaultSetter : MonoBehaviour
 
 		Debug.Log("RoyalHoldem Event _hasGameTable:" + _hasGameTable
 					+ " __isEventTime:" + isEventTime
-					+ " royalHo.bGameStatus:" + royalHo.bGameStatus);
+					+ " royalHo.bGameStatus:" + (royalHo != null ? royalHo.bGameStatus.ToString() : "null"));
 
 		if (_hasGameTable)
 		{
