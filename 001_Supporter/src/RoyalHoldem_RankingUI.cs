@@ -23,6 +23,7 @@ public class RoyalHoldem_RankingUI : ADUI_Wrapper_ScrollView<RoyalHoldem_Ranking
     bool _isTimeOver = false;
 
     int _nRankingResetTime;
+    bool _isRankingResetTimeChanged = false;
     /// <summary>
     /// Compared against the stopwatch running time passed to ScrollViewRefreshTimeCheck, so the
     /// refresh fires once that time passes 60, not after 60 minutes of any other unit.
@@ -116,6 +117,7 @@ public class RoyalHoldem_RankingUI : ADUI_Wrapper_ScrollView<RoyalHoldem_Ranking
         }
 
         _nRankingResetTime = __evgameToApply.nRankingResetTime;
+        _isRankingResetTimeChanged = true;
 
         _goPrizePool.GetComponent<UILabel>().text = GameManager.Instance.ToStringMoney_FullExp( __evgameToApply.n64TotalRankingPrizeChips, Define.eMoneyType.MONEY_DEFAULT, false);
     }
@@ -155,6 +157,14 @@ public class RoyalHoldem_RankingUI : ADUI_Wrapper_ScrollView<RoyalHoldem_Ranking
 
     void SetTimeLeftLabel(float __f)
     {
+        // A new reset time restarts the countdown stopwatch so elapsed time is measured from it.
+        if (_isRankingResetTimeChanged)
+        {
+            _isRankingResetTimeChanged = false;
+            syviTia.Singleton<StopWatchManager>.Instance().Reset(_strStopwatchKey_RoyalHoRankingUI_TimeLeft);
+            syviTia.Singleton<StopWatchManager>.Instance().Start(_strStopwatchKey_RoyalHoRankingUI_TimeLeft);
+            __f = 0f;
+        }
         SetTimeLeftLabel(_nRankingResetTime, __f);
     }
     /// <summary>
