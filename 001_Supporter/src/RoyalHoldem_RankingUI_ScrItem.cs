@@ -27,6 +27,7 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
     bool _isMedalist = false;
     bool _isUniqueItem = false;
     bool _isTextureLoaded = false;
+    Texture2D _texDownloaded = null;
 
     public override void SetData( APINewGameRankingListRes.APIRankingList __data, int __iIndex, bool __isUniqueIndex)
     {
@@ -106,6 +107,11 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
         // reused row never shows another player's avatar while loading.
         StopCoroutine(nameof(IEEventImgWebDownload));
         _goTexProfile.GetComponent<UITexture>().mainTexture = null;
+        if (_texDownloaded != null)
+        {
+            Destroy(_texDownloaded);
+            _texDownloaded = null;
+        }
         SetAvatar(__data.USN);
     }
 
@@ -175,6 +181,9 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
         if (texture != null && bChk)
         {
             target_Texture.mainTexture = texture;
+            if (_texDownloaded != null && _texDownloaded != texture)
+                Destroy(_texDownloaded);
+            _texDownloaded = texture;
             _isTextureLoaded = true;
             yield break;
         }
@@ -190,10 +199,15 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
             else // STEP4 : 다운로드 완료된 이미지를 저장
             {
                 bool bException = false;
+                Texture2D tDownloaded = null;
 
                 try
                 {
-                    target_Texture.mainTexture = www.texture;
+                    tDownloaded = www.texture;
+                    target_Texture.mainTexture = tDownloaded;
+                    if (_texDownloaded != null && _texDownloaded != tDownloaded)
+                        Destroy(_texDownloaded);
+                    _texDownloaded = tDownloaded;
                 }
                 catch (System.Exception e)
                 {
@@ -207,7 +221,7 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
                     if (!bException)
                     {
                         //로컬 캐시에 저장
-                        Singleton<LocalCacheTexture>.Instance.Write(sAvatarKey, www.texture);
+                        Singleton<LocalCacheTexture>.Instance.Write(sAvatarKey, tDownloaded);
                         _isTextureLoaded = true;
                     }
                 }
