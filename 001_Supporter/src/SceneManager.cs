@@ -92,6 +92,12 @@ public class SceneManager : MonoBehaviour
 
 		GameManager.Instance.Stage = Define.eStage.STAGE_GAME;
 		getOpenScene.SendMessage("AddGameKind", serverIdInfo, SendMessageOptions.DontRequireReceiver);
+
+		if (_onSuccess != null)
+		{
+			_onSuccess();
+			_onSuccess = null;
+		}
 	}
 
 	public void SetScene(eScene eSceneState, int iServerid = 0, Action __onSuccess = null, bool __isShowLoading = true)
