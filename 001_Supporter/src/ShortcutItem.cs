@@ -283,6 +283,7 @@ public class ShortcutItem : MonoBehaviour
 		{
 			// Values above 32767 wrap negative and hide the counter.
 			_sTurnTime = (short)wTurnTime;
+			StopCoroutine("IETurnTime");
 			StartCoroutine("IETurnTime");
 		}
 		
