@@ -841,7 +841,7 @@ namespace SignInWithApple
 
 				if (web_request.isNetworkError)
 				{
-					responseCode = web_request.responseCode;
+					responseCode = web_request.responseCode != 0 ? web_request.responseCode : -1;
 				}
 				else if (!string.IsNullOrEmpty(downloaded_error))
 				{
@@ -930,7 +930,7 @@ namespace SignInWithApple
 
 				if (web_request.isNetworkError)
 				{
-					responseCode = web_request.responseCode;
+					responseCode = web_request.responseCode != 0 ? web_request.responseCode : -1;
 				}
 				else if (!string.IsNullOrEmpty(downloaded_error))
 				{
