@@ -141,7 +141,7 @@ namespace SignInWithApple
 			//一旦、content部分をパースして取得
 			if (token_values.Length >= 3)
 			{
-				string padded = token_values[1];
+				string padded = token_values[1].Replace('-', '+').Replace('_', '/');
 				int pad = padded.Length % 4;
 				if (pad > 0)
 				{
