@@ -913,7 +913,7 @@ public class SignUp : MonoBehaviour
 				_strEmail = input_Email.value;
 
 				//인증메일보내기(uri에 Sitekey랑 유저언어 포함)
-				string uri2 = string.Format("email={0}&SiteKey={1}&LangType={2}",_strEmail,GlobalDefine.iSiteKey,(int)GlobalDefine.eLanguage);
+				string uri2 = string.Format("email={0}&SiteKey={1}&LangType={2}",UnityWebRequest.EscapeURL(_strEmail),GlobalDefine.iSiteKey,(int)GlobalDefine.eLanguage);
 				string url2 = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_AuthMailSend, uri2);
 
 				DownManager.Add(EDownManagerType.API, url2, false, this.gameObject, "CBApiValidateEmail", "CBApiFailValidateEmail");
@@ -975,14 +975,14 @@ public class SignUp : MonoBehaviour
 		if (_strEmail.Equals(email))
 		{
 			//인증메일보내기(uri에 Sitekey랑 유저언어 포함)
-			string uri2 = string.Format("email={0}&SiteKey={1}&LangType={2}",_strEmail,GlobalDefine.iSiteKey,(int)GlobalDefine.eLanguage);
+			string uri2 = string.Format("email={0}&SiteKey={1}&LangType={2}",UnityWebRequest.EscapeURL(_strEmail),GlobalDefine.iSiteKey,(int)GlobalDefine.eLanguage);
 			string url2 = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_AuthMailSend, uri2);
 
 			DownManager.Add(EDownManagerType.API, url2, false, this.gameObject, "CBApiValidateEmail", "CBApiFailValidateEmail");
 		}
 		else 
 		{
-			string uri = string.Format("checkType=2&checkVal={0}",email);
+			string uri = string.Format("checkType=2&checkVal={0}",UnityWebRequest.EscapeURL(email));
 			string url = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqaddressType_SignIn, uri);
 			DownManager.Add(EDownManagerType.API, url, false, this.gameObject, "CBApiEmail", "CBApiFailEmail");
 		}
