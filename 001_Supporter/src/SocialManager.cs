@@ -359,6 +359,15 @@ public class SocialManager : Singleton<SocialManager>
             if(cnt >= _listUSN.Count)
             {
                 iSplitReqCnt = cnt;
+                if (strNames.Length == 0)
+                {
+                    var dicEmptyList = isReqFriend ? _dicFirendInfo : _dicOnlineInfo;
+                    if (callback_CurTarget != null)
+                        callback_CurTarget(new List<Info_SocialUser>(dicEmptyList.Values), isResetScroolView);
+                    isResetScroolView = false;
+                    UpdateCheerupCount();
+                    yield break;
+                }
                 OnApiGetPlayerInfos(strNames.ToString());
                 yield break;
 
@@ -393,8 +402,8 @@ public class SocialManager : Singleton<SocialManager>
     }
     /// <summary>
     /// An empty group means nothing was appended, which happens when the batch start is already
-    /// past the end of _listUSN. No request is sent, so no response arrives to fire
-    /// callback_CurTarget.
+    /// past the end of _listUSN. No request is sent; IEReqApiSplitPlayerInfo then hands the empty
+    /// list to callback_CurTarget itself.
     /// </summary>
     void OnApiGetPlayerInfos(string usnGroup)
     {
