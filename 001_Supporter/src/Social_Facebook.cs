@@ -277,18 +277,19 @@ public class Social_Facebook : MonoBehaviour
 		if (!(jSONNode == null))
 		{
 			_ = jSONNode["Result"];
+			Item_FBFriend target = temp_inviteCompleteTarget;
 			// The reply's counts are applied only when the success animation finishes, and the row
 			// is then destroyed.
-			temp_inviteCompleteTarget.ActionStart_InviteSuccess(trCompleteAnimTarget, delegate
+			target.ActionStart_InviteSuccess(trCompleteAnimTarget, delegate
 			{
 				UpdateInviteInfos(jSONNode);
 				iTween.PunchScale(lbl_curInviteCount.gameObject, new Vector3(1.1f, 1.1f, 0f), 0.7f);
-				Object.DestroyImmediate(temp_inviteCompleteTarget.gameObject);
+				Object.DestroyImmediate(target.gameObject);
 			}, delegate
 			{
 				// When the animation starts, the row is moved out of the grid so the grid closes
 				// the gap.
-				temp_inviteCompleteTarget.transform.parent = grid_FBUserList.transform.parent;
+				target.transform.parent = grid_FBUserList.transform.parent;
 				grid_FBUserList.repositionNow = true;
 			});
 		}
