@@ -153,7 +153,7 @@ public abstract class SpinRoot : MonoBehaviour
         m_IsTween = true;
         TweenRotation tr = TweenRotation.Begin(m_RotObject, 0.1f, Quaternion.identity);
         tr.from = m_RotObject.transform.localEulerAngles;
-        tr.to = new Vector3(0, 0, (transform.localEulerAngles.z + (-360)));
+        tr.to = new Vector3(0, 0, (m_RotObject.transform.localEulerAngles.z + (-360)));
         tr.method = UITweener.Method.Linear;
         tr.style = UITweener.Style.Loop;
         tr.ignoreTimeScale = false;
