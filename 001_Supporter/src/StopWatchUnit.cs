@@ -17,6 +17,7 @@ public class StopWatchUnit
     private bool _isUseDebugLog;
     private bool _isLooping;
     private IEnumerator ieLoopRoutine;
+    private int _loopId = 0;
     private List<Action<float>> _listLoopAction = new List<Action<float>>();
 
     public StopWatchUnit(bool __isUseDebugLog)
@@ -87,16 +88,17 @@ public class StopWatchUnit
         if (_isLooping)
         {
             // Each call with true starts its own coroutine.
-            UnityThread.DoStartCoroutine(IELoop());
+            ++_loopId;
+            UnityThread.DoStartCoroutine(IELoop(_loopId));
         }
     }
 
-    private IEnumerator IELoop()
+    private IEnumerator IELoop(int __loopId)
     {
         WaitForSeconds wfs = YieldCache.WaitForSeconds(0.5f);
         // Exits when the stopwatch stops or is discarded, when looping is switched off, or when no
         // actions remain.
-        while (stopWatch != null && stopWatch.IsRunning && _isLooping && _listLoopAction != null && _listLoopAction.Count > 0)
+        while (__loopId == _loopId && stopWatch != null && stopWatch.IsRunning && _isLooping && _listLoopAction != null && _listLoopAction.Count > 0)
         {
             int iLoopCnt = _listLoopAction.Count;
             for(int i = 0, iCnt = iLoopCnt; i < iCnt; ++i)
@@ -114,8 +116,12 @@ public class StopWatchUnit
         }
         // When the loop ends, all actions are dropped and the stopwatch is discarded, so a later
         // AddLoop starts again from zero.
-        _listLoopAction.Clear();
-        Stop();
+        if (__loopId == _loopId)
+        {
+            _isLooping = false;
+            _listLoopAction.Clear();
+            Stop();
+        }
     }
 
     public bool IsRunning()
