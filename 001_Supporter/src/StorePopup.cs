@@ -193,7 +193,10 @@ public class StorePopup : PopupBase, IEventProcess
             }
             _sprCashNew.enabled = bIsNew;
 
-            OnRegisterItemList(_listCash);
+            if (_eType == eType_Store.eType_Cash)
+            {
+                OnRegisterItemList(_listCash);
+            }
         }
         else       //실패
         {
