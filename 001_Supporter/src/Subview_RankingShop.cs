@@ -82,10 +82,10 @@ public class Subview_RankingShop : MonoBehaviour
                 {
                     if (i == _curGrade)
                     {
-                        // The item moved to the front is taken from the unsorted list at the grade
-                        // position, not from the reversed buyable list.
-                        _curGradeProduct = list[i];
-                        _curGradeProductList.Remove(list[i]);
+                        // The item moved to the front is taken from the reversed buyable list at the
+                        // grade position.
+                        _curGradeProduct = _curGradeProductList[i];
+                        _curGradeProductList.RemoveAt(i);
                         _curGradeProductList.Insert(0, (_curGradeProduct));
                     }
                 }
