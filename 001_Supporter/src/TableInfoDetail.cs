@@ -56,10 +56,12 @@ public class TableInfoDetail : MonoBehaviour
         InitTableInfo();
 
         _iOptionNo = optionNo;
+
+        StartCoroutine("IESetDetail");
     }
 
     /// <summary>
-    /// Nothing in this class starts this coroutine; it only returns early if the options or option
+    /// SetTableInfo starts this coroutine; it only returns early if the options or option
     /// number cannot be found.
     /// </summary>
     IEnumerator IESetDetail()
