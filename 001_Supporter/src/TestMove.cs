@@ -36,11 +36,11 @@ public class TestMove : MonoBehaviour
 		{
 			TweenPosition tPosition = User[i].GetComponent<TweenPosition>();
 			tPosition.from = User[i].transform.localPosition;
-			// User names must parse as ints or Parse throws. If index is 0 or less, it wraps
+			// User names must parse as ints or Parse throws. If index is negative, it wraps
 			// around by tPos.Length.
 			int index = int.Parse(User[i].name) - iMove;
 			Debug.Log("User Number : " + index);
-			if(index <= 0)
+			if(index < 0)
 			{
 				index = tPos.Length + index;
 			}
