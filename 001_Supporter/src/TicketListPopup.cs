@@ -274,7 +274,8 @@ public class TicketListPopup : PopupBase, IPopupOption_CloseOnCurtainClick
 		// The registered tournament is looked up in the tournament data cached by
 		// OnEnableRegTourRes.
 		MS_M_EnableRegTourInfo item = ClassSingleton<TicketListData.Data>.Instance.GetTournaInfo(packet.nTournamentNo);
-		_TicketArea.RegistedTourInfo(item.nTournamentNo, item.tStartTime, item.tRegistEndTime, item.n64TotalPrize, item.bTournamentType);
+		if(item != null)
+			_TicketArea.RegistedTourInfo(item.nTournamentNo, item.tStartTime, item.tRegistEndTime, item.n64TotalPrize, item.bTournamentType);
 		OnConfirmPopup(TicketListEvent.eEvent.Evt_TicketReg, null);
 	}
 
