@@ -203,7 +203,7 @@ public class ToolTip : Singleton<ToolTip>, IEscapeKey
 
         if (isSchedule == false)
         {
-            item_LeagueRankingToolTip.gameObject.SetActive(false);
+            StartCoroutine("Scheduler_ToolTip");
         }
     }
 
