@@ -46,6 +46,8 @@ public class TopNotification : MonoBehaviour {
         // The background is 90 pixels wider than the text, e.g. 300 becomes 390.
         spr_NotifBg.width = lbl_NotifLabel.width + 90;
 
+        iTween.Stop(spr_NotifBg.gameObject);
+        spr_NotifBg.gameObject.SetActive(true);
         iTween.MoveTo(spr_NotifBg.gameObject, iTween.Hash("y", -180, "time", 1, "isLocal", true));
         // Runs by name so Show can cancel it.
         StartCoroutine("delayAfterHide", 5);
