@@ -170,9 +170,8 @@ public class TournaListArea : TicketListAreaBase
             }
         }
 
-        // SetScrollList shows _listData as it stands, without the type filter or the end-time sort
-        // applied.
-        SetScrollList(_listData);
+        // The rebuilt list keeps the selected type filter and the end-time sort.
+        ScrollList(SortingAndAgreement(_listData));
     }
 
     void ButtonListReload_Enable(bool isEnable)
