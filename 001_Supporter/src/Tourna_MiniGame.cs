@@ -395,9 +395,8 @@ public class Tourna_MiniGame : MonoBehaviour
                 {
                     strCard1 = cardList[_indexCard].sprFrontName;
                     indexCard1 = _indexCard;
-                    // The combo is updated before ComboCheck is set for this turn. So ComboCount
-                    // shows whether the last turn matched: a match right after a match raises the
-                    // combo.
+                    // A match right after a match raises the combo; a miss resets it.
+                    ComboCheck = ComboCheck && strCard0 == strCard1;
                     ComboFunc();
                     if (strCard0 == strCard1)
                     {
