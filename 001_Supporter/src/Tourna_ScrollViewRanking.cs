@@ -12,6 +12,7 @@ public class Tourna_ScrollViewRanking : ADUI_Wrapper_ScrollView<itemTourna_Break
             UnityEngine.Debug.Log("MS_MemoryRakingInfo is null");
             return new List<MS_MemoryRakingInfo>();
         }
+        _listEntrantData.Clear();
         // Each entry gets a rank that follows the server's list order, starting from 1.
         for (int i = 0; i < mPSC_MemoryRankingRes.infos.Count; i++)
         {
