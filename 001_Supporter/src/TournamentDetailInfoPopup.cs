@@ -172,7 +172,7 @@ public class TournamentDetailInfoPopup : PopupBase, IPopupOption_CloseOnCurtainC
         {
             nMakeTime += (ONE_MINUTE_TO_SECONDS * _bLevelUpTime);
 
-            if (i % _bLevelForBreakTime == 0)
+            if (_bLevelForBreakTime > 0 && i % _bLevelForBreakTime == 0)
             {
                 // 브레이크 타임이다.
                 TimeSpan ts = new TimeSpan(0, 0, nMakeTime);
