@@ -9,7 +9,7 @@ public class TournamentInfoPopup_BlindTab : MonoBehaviour
 
     /// <summary>
     /// Rebuilds the blind list; a break row follows every bLevelForBreakTime levels, and a zero
-    /// there would throw on the modulo.
+    /// there means no break rows.
     /// </summary>
     public void SetBlind(LMSC_TMLobbyInfoRes info)
     {
@@ -38,7 +38,7 @@ public class TournamentInfoPopup_BlindTab : MonoBehaviour
             _obj.SetBlindInfo(_level, _lbl_blind, _lbl_ante, value, index++);
 
             //쉬는시간.
-            if (_level % info.t_semi_info.bLevelForBreakTime == 0)
+            if (info.t_semi_info.bLevelForBreakTime != 0 && _level % info.t_semi_info.bLevelForBreakTime == 0)
             {
                 itemGoldTournaBlind _break = Instantiate(ref_Blind) as itemGoldTournaBlind;
                 _break.transform.SetParent(grid_Blind.transform, false);
