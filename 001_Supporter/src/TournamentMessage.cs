@@ -75,6 +75,10 @@ public class TournamentMessage : MonoBehaviour
     public void SetTableBalancing()
     {
 		StopAllCoroutines();
+		if (StopWatchManager.Instance().IsRunning(STR_STOPWATCH_KEY) == true)
+		{
+			StopWatchManager.Instance().Remove(STR_STOPWATCH_KEY);
+		}
 
 		roMainUI.Set((int)E_UIIndex.TABLE_BALANING, true);
 		gameObject.SetActive(true);
