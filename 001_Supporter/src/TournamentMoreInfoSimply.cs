@@ -30,6 +30,11 @@ public class TournamentMoreInfoSimply : MonoBehaviour
     {
         Init();
 
+        if (_isPassedTimeReceived)
+        {
+            StartCoroutine(IEPassedTimeView());
+        }
+
         ClassSingletonInDictionary<ObserverParam_MPSC_SemiInfo>.Instance(-999).Attach(OnResMPSC_SemiInfo);
         ClassSingleton<ObserverParam_LMSC_TMLobbyInfoRes>.Instance.Attach(OnResLMSC_TMLobbyInfoRes);
 
@@ -124,8 +129,8 @@ public class TournamentMoreInfoSimply : MonoBehaviour
         {
             nTotalSec += ONE_MINUTE_TO_SECONDS * _bLevelUpTime;
 
-            // A _bLevelForBreakTime of 0 makes this modulo throw DivideByZeroException.
-            if (level % _bLevelForBreakTime == 0)
+            // A _bLevelForBreakTime of 0 means no breaks are scheduled.
+            if (_bLevelForBreakTime > 0 && level % _bLevelForBreakTime == 0)
             {
                 TimeSpan remainBreakTime = new TimeSpan(0, 0, nTotalSec);
 
