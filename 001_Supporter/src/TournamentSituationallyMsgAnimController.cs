@@ -80,14 +80,13 @@ public class TournamentSituationallyMsgAnimController : MonoBehaviour {
                     _arrAnimation1Step[i] = false;
                     listPlayAnimation.Clear();
                 }
-                // After the reset, jumping to the shared branch adds NONE to the list, and
-                // DoAnimationPlay would then index the clip array with -1.
-                goto case E_Animation.DOUBLE_UP;
+                // After the reset nothing is queued, so NONE never reaches the clip array.
+                return;
 
             case E_Animation.CHIP_LEADER:
                 _arrAnimation1Step[0] = true;
-                // While nothing is current, a chip leader is only flagged and not queued.
-                if (_eAnimation1StepCurrent == E_Animation.NONE)
+                // While chip leader is already current, it is only flagged and not queued again.
+                if (_eAnimation1StepCurrent == E_Animation.CHIP_LEADER)
                 {
                     return;
                 }
@@ -104,7 +103,6 @@ public class TournamentSituationallyMsgAnimController : MonoBehaviour {
                 // can reach the shared branch again; Contains there stops a duplicate.
                 if (_eAnimation1StepCurrent == E_Animation.NONE)
                 {
-                    listPlayAnimation.Add(__eAnimation);
                     goto case E_Animation.DOUBLE_UP;
                 }
                 _eAnimation1StepCurrent = E_Animation.TABLE_BOSS;
@@ -119,7 +117,6 @@ public class TournamentSituationallyMsgAnimController : MonoBehaviour {
                 if (_eAnimation1StepCurrent == E_Animation.NONE ||
                     _eAnimation1StepCurrent == E_Animation.TABLE_BOSS)
                 {
-                    listPlayAnimation.Add(__eAnimation);
                     goto case E_Animation.DOUBLE_UP;
                 }
                 _eAnimation1StepCurrent = E_Animation.TABLE_KILLER;
