@@ -452,7 +452,7 @@ public class TrackingManager : MonoBehaviour, IAppsFlyerConversionData
         {
             Debug.Log("reward value:" + RewardCode);
 
-            Instance.dicPushReward.Add("RewardCode", RewardCode);
+            Instance.dicPushReward["RewardCode"] = RewardCode;
         }
     }
 
