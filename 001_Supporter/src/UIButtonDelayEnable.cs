@@ -8,6 +8,17 @@ public class UIButtonDelayEnable : MonoBehaviour {
 
     public float _fDelayTime = 3f;
     UIButton _btn;
+    bool _bDelaying;
+
+    void OnEnable()
+    {
+        // The delay coroutine does not survive deactivation, so restore the button when shown again.
+        if (_bDelaying && _btn != null)
+        {
+            _bDelaying = false;
+            _btn.isEnabled = true;
+        }
+    }
 
     void Start()
     {
@@ -31,9 +42,11 @@ public class UIButtonDelayEnable : MonoBehaviour {
 
     IEnumerator IEDelayEnable()
     {
+        _bDelaying = true;
         _btn.isEnabled = false;
         yield return YieldCache.WaitForSeconds(_fDelayTime);
         _btn.isEnabled = true;
+        _bDelaying = false;
     }
 
 }
