@@ -64,6 +64,6 @@ public class UILabelIncrease : MonoBehaviour {
     void Counter(int __lNum)
     {
         // N0 adds thousands separators with no decimals, following the current culture.
-        SetLabel(string.Format("{0:N0}", __lNum * REPLACEMENT));
+        SetLabel(string.Format("{0:N0}", (long)__lNum * REPLACEMENT));
     }
 }
