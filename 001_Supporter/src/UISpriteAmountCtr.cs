@@ -54,8 +54,8 @@ public class UISpriteAmountCtr : MonoBehaviour
             // one runs.
             _oncomplete = oncomplete;
             iTween.ValueTo(this.gameObject, iTween.Hash(
-                "from", 0,
-                "to", 1,
+                "from", 0f,
+                "to", 1f,
                 "delay", DelayTime,
                 "time", AnimationTime,
                 "easeType", iTween.EaseType.linear,
