@@ -31,9 +31,6 @@ public class UIToogleButton : MonoBehaviour
 			_boxCol.enabled = value;
 			if (_sprDisable != null)
 			{
-				// _isEnable is already set here, so this unchecks the button only when it is being
-				// enabled.
-				Check = false;
 				_sprDisable.enabled = !_isEnable;
 			}
 		}
