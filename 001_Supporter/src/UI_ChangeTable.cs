@@ -172,14 +172,21 @@ public class UI_ChangeTable : MonoBehaviour
 
                 if (index == 0)
                 {
-                    option_Up = option[index + 1];
+                    if (option.Count > 1)
+                        option_Up = option[index + 1];
 
                     // The "empty" sprite marks that no lower level exists. Check_ButtonState tests
                     // this name so it does not overwrite it.
                     _spr_btn_Down.spriteName = "ingame_tableChange_empty";
                     _btn_Down.GetComponent<BoxCollider>().enabled = false;
 
-                    _lbl_UpBlind_value.text = string.Format("{0}/\n{1}", GameManager.Instance.ToStringMoney(option_Up.n64SeedMoney, Define.eMoneyType.MONEY_DEFAULT), GameManager.Instance.ToStringMoney(option_Up.n64SeedMoney * 2, Define.eMoneyType.MONEY_DEFAULT));
+                    if (option_Up != null)
+                        _lbl_UpBlind_value.text = string.Format("{0}/\n{1}", GameManager.Instance.ToStringMoney(option_Up.n64SeedMoney, Define.eMoneyType.MONEY_DEFAULT), GameManager.Instance.ToStringMoney(option_Up.n64SeedMoney * 2, Define.eMoneyType.MONEY_DEFAULT));
+                    else
+                    {
+                        _spr_btn_Up.spriteName = "ingame_tableChange_empty";
+                        _btn_Up.GetComponent<BoxCollider>().enabled = false;
+                    }
 
                     _btn_Up.gameObject.SetActive(true);
                 }
