@@ -676,7 +676,7 @@ public class UI_HandRankingTable : MonoBehaviour
             hasChange = false;
 
             // With -1, no row has been flipped yet, so there is nothing to restore.
-            if(preHandRanking > -1 && preHandRanking != curHandRanking)
+            if(preHandRanking > -1 && preHandRanking != handRanking)
                 Anim_CardFlip(preHandRanking, true);
 
             preHandRanking = handRanking;
@@ -796,7 +796,7 @@ public class UI_HandRankingTable : MonoBehaviour
     {
         SetData_array_sprAnimateCardGroup(iHandRank, isDefault, bHandRankCards);
 
-        if (routain_Scheduler_CardFlip != null)
+        if (routain_Scheduler_CardFlip != null && isDefault)
             StopCoroutine(routain_Scheduler_CardFlip);
 
         routain_Scheduler_CardFlip = StartCoroutine (Scheduler_CardFlip (iHandRank, isDefault));
@@ -874,7 +874,7 @@ public class UI_HandRankingTable : MonoBehaviour
         {
             hasChange = false;
 
-            if(preHandRanking != 0 && preHandRanking != curHandRanking)
+            if(preHandRanking > -1 && preHandRanking != curHandRanking)
                 Anim_CardFlip(preHandRanking, true);
 
             preHandRanking = curHandRanking;
