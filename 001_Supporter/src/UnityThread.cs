@@ -17,6 +17,7 @@ public class UnityThread : MonoBehaviour
     /// must move in step with every Enqueue and Dequeue.
     /// </summary>
     private static int _iThreadCount = 0;
+    private static readonly object _lockUnityThread = new object();
 
 
     /// <summary>
@@ -66,17 +67,20 @@ public class UnityThread : MonoBehaviour
 
 
     /// <summary>
-    /// Clears and nulls the shared collections, so any Add or Remove call after this object is
-    /// destroyed fails on a null collection.
+    /// Clears the shared collections and replaces them with empty ones, so Add and Remove calls
+    /// after this object is destroyed still work.
     /// </summary>
     protected void OnDestroy()
     {       
-        _queueUnityThread.Clear();
-        _queueUnityThread = null;
-        _iThreadCount = 0;
+        lock (_lockUnityThread)
+        {
+            _queueUnityThread.Clear();
+            _queueUnityThread = new Queue<System.Action>();
+            _iThreadCount = 0;
+        }
 
         _listUnityThreadLoop.Clear();
-        _listUnityThreadLoop = null;
+        _listUnityThreadLoop = new List<System.Action>();
         _iThreadLoopCount = 0;
         _iThreadLoopIndex = 0;
     }
@@ -88,8 +92,11 @@ public class UnityThread : MonoBehaviour
     /// <param name="__action"></param>
     public static void AddThread(System.Action __action)
     {
-        _queueUnityThread.Enqueue(__action);
-        _iThreadCount++;
+        lock (_lockUnityThread)
+        {
+            _queueUnityThread.Enqueue(__action);
+            _iThreadCount++;
+        }
     }
 
 
@@ -147,8 +154,12 @@ public class UnityThread : MonoBehaviour
         {
             // Only one queued action runs per frame, so a burst of N actions takes N frames to
             // drain.
-            System.Action __action = _queueUnityThread.Dequeue();
-            _iThreadCount--;
+            System.Action __action;
+            lock (_lockUnityThread)
+            {
+                __action = _queueUnityThread.Dequeue();
+                _iThreadCount--;
+            }
 
             // Actions with no target object (static methods) and null entries are dequeued but
             // skipped, not run.
