@@ -502,7 +502,7 @@ public class UserBase : MonoBehaviour
 	public void EvtUser( MS_SeatData2 sData )
 	{
 		_strUserName = sData.osNickName;
-		SetName( string.Format( sData.osNickName ) );
+		SetName( sData.osNickName );
 		SetPanMoney( sData.n64Account );
 
 		// _sData is replaced after the name and money are set, but before anything that reads USN
