@@ -271,7 +271,16 @@ public class UserChip : MonoBehaviour
             _listBetChipPos.Clear();
             _listDealerPos.Clear();
             _listUserPos.Clear();
+            foreach (BetChip oldChip in _listBetChip)
+            {
+                if (oldChip != null) Destroy(oldChip.gameObject);
+            }
+            foreach (BetChipAni oldAni in _listBetAni)
+            {
+                if (oldAni != null) Destroy(oldAni.gameObject);
+            }
             _listBetChip.Clear();
+            _listBetAni.Clear();
             _listMoney.Clear();
         }
         // 초기화
