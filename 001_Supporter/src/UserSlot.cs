@@ -1772,7 +1772,7 @@ public class UserSlot : MonoBehaviour, IUserCommunicationReceiver
             if (i == mySeat)
                 continue;
 
-            bool isMask = EvtUser_IsPlayingMask(mySeat);
+            bool isMask = EvtUser_IsPlayingMask((byte)i);
 
             if (lUser[i].IsFold() == false && lUser[i].trUserActive.activeSelf && isMask == true)
             {
