@@ -194,7 +194,7 @@ public static class Util
         }
         catch
         {
-            Debug.LogError("Not found Path Util::SafeFindGameObject Name:" + tr.name + " path:" + path);
+            Debug.LogError("Not found Path Util::SafeFindGameObject Name:" + (null != tr ? tr.name : "null") + " path:" + path);
             return false;
         }
     }
@@ -235,7 +235,7 @@ public static class Util
         }
         catch
         {
-            Debug.LogError("Not found Path Util::SafeFindComponent Name:" + tr.name + " path:" + path);            
+            Debug.LogError("Not found Path Util::SafeFindComponent Name:" + (null != tr ? tr.name : "null") + " path:" + path);            
             return false;
         }
     }
