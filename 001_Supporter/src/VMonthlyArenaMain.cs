@@ -693,6 +693,8 @@ public class VMonthlyArenaMain : MonoBehaviour, IEventProcess
     void OnEnable()
     {
         EventManager.Instance.RegistEvtObject(this);
+        if (_MonthlyPopup != null)
+            InitEvent();
     }
     /// <summary>
     /// Unregisters first, so no event reaches this object while it is disabled.
