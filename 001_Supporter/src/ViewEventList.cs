@@ -16,7 +16,7 @@ public class ViewEventList : ViewBase
 		public GameObject[] goArrChildClone;
 
 		/// <summary>
-		/// Destroys only the arena clones stored here; the table entries are not tracked.
+		/// Destroys only the arena clones stored here; OnDespawned destroys the table entries.
 		/// </summary>
 		public void Dispose()
 		{
@@ -36,6 +36,8 @@ public class ViewEventList : ViewBase
 
 	public UIScrollView _scrollView;
 
+	private List<GameObject> _listTableClone = new List<GameObject>();
+
 	public override void Init(params object[] pArr)
 	{
 		base.Init(pArr);
@@ -47,6 +49,12 @@ public class ViewEventList : ViewBase
 	protected override void OnDespawned()
 	{
 		_objList.Dispose();
+		for (int i = 0; i < _listTableClone.Count; i++)
+		{
+			UnityEngine.Object.Destroy(_listTableClone[i]);
+		}
+		_listTableClone.Clear();
+		_objList.goItem.SetActive(value: true);
 		if ((bool)_scrollView)
 		{
 			_scrollView.ResetPosition();
@@ -87,6 +95,7 @@ public class ViewEventList : ViewBase
 				component3.SetItem(tableOption);
 			}
 			gameObject2.name = tableOption.wTableOptionNo.ToString();
+			_listTableClone.Add(gameObject2);
 		});
 		DataHelper.Instance().FindOrCreateNew<TableOptions>().List_SortTop().ForEach(delegate(TableOption tableOption)
 		{
@@ -103,6 +112,7 @@ public class ViewEventList : ViewBase
 				component2.SetItem(tableOption, DataHelper.Instance().FindOrCreateNew<TableOptions>().List_SortTop().Count);
 			}
 			gameObject.name = tableOption.wTableOptionNo.ToString();
+			_listTableClone.Add(gameObject);
 		});
 		// The template is hidden only after cloning, so the clones are created from the active
 		// template.
@@ -114,8 +124,8 @@ public class ViewEventList : ViewBase
 	{
 		Transform parent = _objList.goItem.transform.parent;
 		List<MonthlyArena.Data.TableInfo> list = (isNormal ? ClassSingleton<MonthlyArena.Data.PacketData>.Instance.Get_ArrayList_NormalMode() : ClassSingleton<MonthlyArena.Data.PacketData>.Instance.Get_ArrayList_FastMode());
-		// A null list adds nothing and leaves its slot empty; an empty list fails at index 0.
-		if (list == null)
+		// A null or empty list adds nothing and leaves its slot empty.
+		if (list == null || list.Count == 0)
 		{
 			return;
 		}
