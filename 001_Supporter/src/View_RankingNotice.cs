@@ -136,8 +136,7 @@ public class View_RankingNotice : MonoBehaviour
 
     /// <summary>
     /// Shows the previous season's grade, rank, points and prize. The reward response is then
-    /// routed to callBack_LeagueRankingRewardRes, either through the popup's callback field or
-    /// through the parameter.
+    /// routed to callBack_LeagueRankingRewardRes through the popup's callback field.
     /// </summary>
     public void SetResult(LMSC_LeagueRankingInfoRes __info_Ranking, Action<LMSC_LeagueRankingRewardRes> callback = null)
     {
@@ -145,11 +144,11 @@ public class View_RankingNotice : MonoBehaviour
 
         _curInfo = __info_Ranking;
 
-        // Assigning to the parameter only changes the local copy, so when a callback is passed in,
-        // nothing outside this method receives the handler.
+        // Assigning to the parameter would only change the local copy, so the handler is connected
+        // through the popup's callback field.
         if (callback != null)
         {
-            callback = callBack_LeagueRankingRewardRes;
+            _base_RankingPopup.callback_LMSC_LeagueRankingRewardRes = callBack_LeagueRankingRewardRes;
             Debug.Log("Connect callback");
         }
         else
