@@ -190,6 +190,7 @@ public class itemTournaGold : BaseItemGold
                         ClassSingleton<ConnectGameInfo>.Instance.ConnectGameServerInfo(LobbyManager.Instance.dicTournaGSInfo[data.info.nTournamentNo], 0, 0, data.info.bSINo, 0, 1, 0, data.info.nTournamentNo);
                         return;
                     }
+                    PopupManager.Instance.DeleteLoading();
                 }
                 break;
 
@@ -302,6 +303,7 @@ public class itemTournaGold : BaseItemGold
 
         float fDelay = 0;
 
+        _isLoopTick = true;
         while (_isLoopTick)
         {
             PrintTime(tsGap);
@@ -330,8 +332,7 @@ public class itemTournaGold : BaseItemGold
     }
 
     /// <summary>
-    /// Never set back to true, so after one countdown reaches zero later restarts of IETimeTick
-    /// print nothing.
+    /// Set back to true each time IETimeTick starts, and cleared once the countdown reaches zero.
     /// </summary>
     private bool _isLoopTick = true;
 
