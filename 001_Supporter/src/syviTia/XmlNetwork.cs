@@ -37,10 +37,17 @@ namespace syviTia
 						// by the receiver also takes the SvrError path.
 						receiver.ReceiveXml(result);
 					}
-					catch( System.InvalidOperationException )
+					catch( System.InvalidOperationException e )
 					{
-						SvrError svr_error	= XmlHelper.Deserialize( www.text, typeof( SvrError ) ) as SvrError;
-						receiver.NetError(svr_error.err_msg);
+						SvrError svr_error	= null;
+						try
+						{
+							svr_error	= XmlHelper.Deserialize( www.text, typeof( SvrError ) ) as SvrError;
+						}
+						catch( System.InvalidOperationException )
+						{
+						}
+						receiver.NetError( svr_error != null ? svr_error.err_msg : e.Message );
 					}
 				}
 			}
