@@ -37,7 +37,7 @@ abstract public class ADUI_Wrapper_ScrollView<TScrollItem, TData> : ADUI_ScrollV
     /// </summary>
     public override void CreateScrollViewItems()
     {
-        _isInitialized = true;
+        _isInitialized = false;
         _isHorizontalScroll = getScrollView().movement == UIScrollView.Movement.Horizontal;
         _eScrollViewStateCurrent = E_ScrollViewState.NONE;
 
@@ -68,6 +68,8 @@ abstract public class ADUI_Wrapper_ScrollView<TScrollItem, TData> : ADUI_ScrollV
         {
             return;
         }
+
+        _isInitialized = true;
 
         SetUniqueItemIndex();
 
