@@ -246,6 +246,48 @@ public class JobsCTests
         }
     }
 
+    // J24, short of chips (30,000) with a Sit & Go ticket: the Sit & Go stake that the ticket pays
+    // (10,000) offers it, and picked it starts; then on Hold'em at its highest stake (40,000 to sit)
+    // the popup offers chips instead of the start, and its button joins no table.
+    [Fact]
+    public void J24_ASitAndGoTicketPickedDoesNotStartAHoldemStakeShortOfChips()
+    {
+        Environment.SetEnvironmentVariable("STUB_MONEY", "30000");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                StartWithTableOptions(run);
+                run.Server.FindAccount("player1").Tickets[1001] = 1;          // a ticket of 10,000
+                run.PressSubMenu("_btnTicket");                              // the ticket list asks for the account's tickets
+                Assert.True(run.Run(() => run.Static("LobbyManager", "Instance")._listTicket.Count == 1, 100));
+                run.BackKey();
+                Assert.True(run.Run(() => run.Find("TicketListPopup") == null, 60));
+                Press(run, ProgramRun.Field(run.Controller("BottomController").viewBase, "_btnQuickPlay"));
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("GameQuickStart")) != null, 10));
+                run.Run(() => false, 3);
+                popup.GameKindPopupList.value = "STRING_SITANDGO_U";
+                popup.sliderUI.value = 0.2f;                               // the second step: option 5, 10,000
+                Assert.Equal(5, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+                Assert.Equal(1, (int)popup.BuyInPopupList.items.IndexOf("STRING_TICKET_U"));   // the ticket entry after the money
+                popup.BuyInPopupList.value = "STRING_TICKET_U";
+                Assert.Contains("STRING_QUICKSTART_START", (string)popup.lblOk.text);
+                popup.GameKindPopupList.value = "STRING_HOLDEM_U";
+                popup.sliderUI.value = 1f;                                 // the last step: option 102
+                Assert.Equal(102, (int)run.Prefs("GetInt", "GameQuickStart_wOptionNo"));
+                Assert.Contains("STRING_POPUP_TOURNAMENT_ADDON_GETCHIP_BUTTON", (string)popup.lblOk.text);
+                run.Click(popup.btnOk);
+                run.Run(() => false, 60);
+                Assert.False(run.ServerSaw("packet 20490/45061"));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_MONEY", null);
+        }
+    }
+
     // J25: no lobby list shows an OFC table (the client's filters keep kind 6 out); the ticket list
     // lists what a ticket pays for. With an OFC ticket (20000) given, its row's tournament list shows
     // the OFC tournament; its join and the confirm register by the ticket (spent), and the start
