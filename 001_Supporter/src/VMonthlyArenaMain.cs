@@ -591,7 +591,7 @@ public class VMonthlyArenaMain : MonoBehaviour, IEventProcess
         if (tsRemain.Ticks < 0)
             tsRemain = _spZeroTime;
 
-        string strRemainTime = tsRemain.Hours.ToString("00") + ":" + tsRemain.Minutes.ToString("00") + ":" + tsRemain.Seconds.ToString("00");
+        string strRemainTime = ((int)tsRemain.TotalHours).ToString("00") + ":" + tsRemain.Minutes.ToString("00") + ":" + tsRemain.Seconds.ToString("00");
         _lblRemainStartTime.text = string.Format(strRemainFormat, strRemainTime);
     }
     
