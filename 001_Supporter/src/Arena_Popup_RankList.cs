@@ -104,8 +104,8 @@ public class Arena_Popup_RankList : PopupBase , IPopupOption_CloseOnCurtainClick
 	}
 	
 	/// <summary>
-	/// Refreshes the countdown every second until the coroutine is stopped. Only hours, minutes and
-	/// seconds are shown, so whole days are dropped from the display.
+	/// Refreshes the countdown every second until the coroutine is stopped. Whole days are counted
+	/// into the hours.
 	/// </summary>
 	private IEnumerator IEUpdate_Arena_Time()
 	{
@@ -113,7 +113,7 @@ public class Arena_Popup_RankList : PopupBase , IPopupOption_CloseOnCurtainClick
 		{
 			System.TimeSpan remainTime = ClassSingleton<MonthlyArena.Process>.Instance.GetCurrentRemainEndTime();
 			
-			string strRemainTime = string.Format("{0:00}:{1:00}:{2:00}", remainTime.Hours, remainTime.Minutes, remainTime.Seconds );
+			string strRemainTime = string.Format("{0:00}:{1:00}:{2:00}", (int)remainTime.TotalHours, remainTime.Minutes, remainTime.Seconds );
 			
 			_lbl_Timer.text = string.Format( StringPack.GetString("STRING_DEFORMED_HOLDEM_INGAME_STR12"), strRemainTime );
 		
