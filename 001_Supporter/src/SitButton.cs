@@ -78,8 +78,8 @@ public class SitButton : MonoBehaviour {
 
 	public void OnSitButtonClick()
 	{
-		// The loading indicator goes up here, before the web request, and the callback below never
-		// removes it.
+		// The loading indicator goes up here, before the web request; the callback below removes it
+		// only when the reply can't be read.
 		PopupManager.Instance.AddLoading();
 		UserDailyLossLimit();
 	}
@@ -102,7 +102,11 @@ public class SitButton : MonoBehaviour {
         // JSN 파싱
         SimpleJSON.JSONNode jsonNodeRoot = SimpleJSON.JSONNode.Parse(_response);
         // If parsing fails the method just returns, so no seat request and no notice go out.
-        if (jsonNodeRoot == null) return;   // 파싱 에러
+        if (jsonNodeRoot == null)
+        {
+            PopupManager.Instance.DeleteLoading();
+            return;   // 파싱 에러
+        }
 
         SimpleJSON.JSONNode node_limit_remain = jsonNodeRoot["LOSS_LIMIT_REMAIN"];
         {
@@ -136,6 +140,8 @@ public class SitButton : MonoBehaviour {
 				}
 
             }
+            else
+                PopupManager.Instance.DeleteLoading();
 
         }
 
