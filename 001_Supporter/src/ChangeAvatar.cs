@@ -44,7 +44,7 @@ public class ChangeAvatar : MonoBehaviour {
 		if (_SelectItem == null)
 			return;
 		Debug.Log(" AvatarCode:" + _SelectItem.AvatarCode + " url:" + _SelectItem.AvatarUrl);
-		string strData = string.Format("USN={0}&AvatarCode={1}&AvatarImage={2}", GlobalData.g_iMyUserNo, _SelectItem.AvatarCode, _SelectItem.AvatarUrl);
+		string strData = string.Format("USN={0}&AvatarCode={1}&AvatarImage={2}", GlobalData.g_iMyUserNo, _SelectItem.AvatarCode, WWW.EscapeURL(_SelectItem.AvatarUrl));
 		string strUrl = GameManager.Instance.GetWebUrl(GameManager.eWebReqAddressType.eWebReqAddressType_AvatarChangeReq, strData);
 		DownManager.Add(EDownManagerType.API, strUrl, false, gameObject, "CBApiAvatarChange", "CBApiFailAvatarChange");
 	}
