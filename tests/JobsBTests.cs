@@ -500,6 +500,30 @@ public class JobsBTests
         }
     }
 
+    // A chat typed in the form of a phrase number with letters inside, <hi~>, is no phrase: the seat's
+    // bubble shows it as typed.
+    [Fact]
+    public void J20_AChatLikeAPhraseNumberShowsAsTypedInTheSeatsBubble()
+    {
+        using (var run = new ProgramRun())
+        {
+            SitWithBuyin(run, 101, "HoldemGame");
+            dynamic gameUI = run.Find("GameSceneManager").gameUI;
+            dynamic panel = ((dynamic)run.Find("PlayableUser"))._panelEmoticon.transform;
+            Assert.True(run.Run(() => panel.childCount == 1, 150));       // the seat-down's greeting, (hi!), for 3 s
+            Assert.True(run.Run(() => panel.childCount == 0, 150));
+            run.Click(gameUI.btn_Emoticon);
+            dynamic community = null;
+            Assert.True(run.Run(() => (community = run.Find("GameSceneManager").getCommunityPopup) != null && community.gameObject.activeSelf, 50));
+            ProgramRun.Field(community, "_input").value = "<hi~>";
+            run.Click(community.transform.Find("Btn_Send"));
+            Assert.True(run.Run(() => run.ServerSawCount("packet 2/34") == 2, 100));
+            Assert.True(run.Run(() => panel.childCount == 1, 150), "children " + panel.childCount);
+            Assert.Equal("<hi~>", (string)panel.GetChild(0).GetComponent(run.Type("ChatBubble"))._lblString.text);
+            Assert.Empty(run.Exceptions);
+        }
+    }
+
     // Seated, the community popup's first tab (its bottom button) offers the emoticons: the one
     // picked, (goodluck!), shows at the seat; its third tab the server's phrases: the first picked
     // is sent by its number and the seat's bubble shows its text.
