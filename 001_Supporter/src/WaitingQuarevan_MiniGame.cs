@@ -346,6 +346,7 @@ public class WaitingQuarevan_MiniGame : MonoBehaviour
                 strCard1 = cardList[_indexCard].sprFrontName;
                 indexCard1 = _indexCard;
 
+                ComboCheck = ComboCheck && strCard0 == strCard1;
                 ComboFunc();
 
                 if (strCard0 == strCard1)
