@@ -101,6 +101,36 @@ public class JobsFTests
         }
     }
 
+    // J47, the online players' tab: the only other player online is a friend, so the tab has no one
+    // to list; it says so, and its loading stops.
+    [Fact]
+    public void J47_OnlineTabWithOnlyFriendsOnlineSaysNoPlayers()
+    {
+        Environment.SetEnvironmentVariable("STUB_ACCOUNTS", "player1:secret1,player2:secret2");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                run.StartInLobby();
+                dynamic friend = run.Server.FindAccount("player2");
+                run.Server.FindAccount("player1").Friends.Add(1002);
+                friend.Friends.Add(1001);
+                friend.Online = true;
+                run.PressSubMenu("_btnSocial");
+                dynamic list = null;
+                Assert.True(run.Run(() => (list = run.Find("Social_FriendList")) != null && (int)list._listWrapper.transform.childCount == 1, 200));
+                run.Click(list.btn_OnlinePlayerTap);
+                Assert.True(run.RunUntilServerSaw("method=BUMsgSC_BuddyWaitListAns", 100));
+                Assert.True(run.Run(() => (string)list.lbl_Msg_NoUser.text == "STRING_POPUP_SOCIAL_FRIENDS_NO_PLAYERS", 100));
+                Assert.False((bool)list.Anim_Loading.activeSelf);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_ACCOUNTS", null);
+        }
+    }
+
     [Fact]
     public void J48_GiftTabListsTheAccountsGiftsCollectsOneAndThenTheRest()
     {
