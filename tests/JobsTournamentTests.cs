@@ -70,6 +70,51 @@ public class JobsTournamentTests
         }
     }
 
+    // J29, the break's memory game: five pairs turned up in a row, then two cards that differ (they
+    // turn back), then the other four pairs. The miss ends the run of five, so the server is sent
+    // combo 5 and the points of combo 5 for the seconds left.
+    [Fact]
+    public void J29_AMissInTheMemoryGameEndsItsCombo()
+    {
+        Environment.SetEnvironmentVariable("STUB_BREAK_EVERY", "0");
+        Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", "20");
+        try
+        {
+            using (var run = new ProgramRun())
+            {
+                dynamic row = JobsCTests.OpenTournament(run);
+                run.Click(ProgramRun.Field(row, "_btn_Register"));
+                PressRebuyOk(run);
+                dynamic popup = null;
+                Assert.True(run.Run(() => (popup = run.Find("GameSceneManager").GetPopupBreakTime()) != null && (bool)popup._CenterBreakTime.gameObject.activeSelf, 300));
+                run.Click(popup._CenterBreakTime.transform.Find("btn_MiniGame"));
+                dynamic game = null;
+                Assert.True(run.Run(() => (game = ProgramRun.Field(popup._ContentsBreakTime, "_Tourna_MiniGame")) != null, 30));
+                run.Run(() => false, 2);
+                run.Click(ProgramRun.Field(game, "elRemainTime"));
+                var cards = ((System.Collections.IEnumerable)ProgramRun.Field(game, "cardList")).Cast<dynamic>().OrderBy(c => (string)c.sprFrontName).ToList();
+                Type listener = run.EngineType("GameObject").Assembly.GetType("UIEventListener");
+                Assert.True(run.Run(() => cards[17].objCard.GetComponent(listener).onClick != null, 300));
+                for (int i = 0; i < 10; i++)
+                    run.Click(cards[i].objCard);
+                run.Click(cards[10].objCard);
+                run.Click(cards[12].objCard);
+                Assert.True(run.Run(() => cards[10].objCard.GetComponent(listener).onClick != null, 100));
+                for (int i = 10; i < 18; i++)
+                    run.Click(cards[i].objCard);
+                Assert.True(run.RunUntilServerSaw("packet 35/153", 30));
+                byte[] pk = run.Packets(35, 153)[0];                    // MPCS_MemoryGameResultReq: seconds left, combo, points
+                Assert.Equal(5, (int)pk[11]);
+                Assert.Equal(1800u + 100u * pk[10] + 500u * 2, BitConverter.ToUInt32(pk, 12));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("STUB_BREAK_EVERY", null);
+            Environment.SetEnvironmentVariable("STUB_TOURNAMENT_START", null);
+        }
+    }
+
     // J30, vouchers: in the gold lobby (the account holds gold), the tournament tab's voucher button's list shows the
     // account's gold vouchers (two of 3000 gold) and none of its tickets.
     [Fact]
