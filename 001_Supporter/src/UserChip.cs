@@ -27,10 +27,17 @@ public class UserChip : MonoBehaviour
         _chipPots[0].SetMoney(0, _bGameKind);
         _chipPots[1].SetMoney(0, _bGameKind);
 
-        // Re-init drops the old references without destroying the GameObjects created earlier.
         if (_listBetDealerTipChip.Count > 0)
         {
             _listDealerTipPos.Clear();
+            foreach (BetDealerTipChip oldChip in _listBetDealerTipChip)
+            {
+                if (oldChip != null) Destroy(oldChip.gameObject);
+            }
+            foreach (BetDealerTipAni oldAni in _listBetDealerTipAni)
+            {
+                if (oldAni != null) Destroy(oldAni.gameObject);
+            }
             _listBetDealerTipChip.Clear();
             _listBetDealerTipAni.Clear();
         }
