@@ -225,7 +225,7 @@ public class OFCUser : MonoBehaviour
 			_isMe = true;
 		}
 
-		_UserArea.SetName( string.Format( data.osNickName ) );
+		_UserArea.SetName( data.osNickName );
 		_UserArea.SetPanMoney( data.n64Account );
 
 		if( _isMe )
