@@ -225,7 +225,7 @@ public class OFCUser : MonoBehaviour
 			_isMe = true;
 		}
 
-		_UserArea.SetName( string.Format( data.osNickName ) );
+		_UserArea.SetName( data.osNickName );
 		_UserArea.SetPanMoney( data.n64Account );
 
 		if( _isMe )
@@ -268,6 +268,7 @@ public class OFCUser : MonoBehaviour
 					Handheld.Vibrate();
 				}
 
+				StopCoroutine( "IETurnTime" );
 				StartCoroutine( "IETurnTime" );
 			}
 		}

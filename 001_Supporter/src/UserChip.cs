@@ -27,10 +27,17 @@ public class UserChip : MonoBehaviour
         _chipPots[0].SetMoney(0, _bGameKind);
         _chipPots[1].SetMoney(0, _bGameKind);
 
-        // Re-init drops the old references without destroying the GameObjects created earlier.
         if (_listBetDealerTipChip.Count > 0)
         {
             _listDealerTipPos.Clear();
+            foreach (BetDealerTipChip oldChip in _listBetDealerTipChip)
+            {
+                if (oldChip != null) Destroy(oldChip.gameObject);
+            }
+            foreach (BetDealerTipAni oldAni in _listBetDealerTipAni)
+            {
+                if (oldAni != null) Destroy(oldAni.gameObject);
+            }
             _listBetDealerTipChip.Clear();
             _listBetDealerTipAni.Clear();
         }
@@ -271,7 +278,16 @@ public class UserChip : MonoBehaviour
             _listBetChipPos.Clear();
             _listDealerPos.Clear();
             _listUserPos.Clear();
+            foreach (BetChip oldChip in _listBetChip)
+            {
+                if (oldChip != null) Destroy(oldChip.gameObject);
+            }
+            foreach (BetChipAni oldAni in _listBetAni)
+            {
+                if (oldAni != null) Destroy(oldAni.gameObject);
+            }
             _listBetChip.Clear();
+            _listBetAni.Clear();
             _listMoney.Clear();
         }
         // 초기화
