@@ -457,7 +457,7 @@ public class EventBetButtonController : MonoBehaviour
 		}
 		else
 		{
-			SendJaribium();
+			SendTimeOutInfo();
 		}
 	}
 
@@ -502,7 +502,7 @@ public class EventBetButtonController : MonoBehaviour
 		else
 		{
 			SendPacketManager.Send_MPCS_TimeBankEnd(ServerID, 0, 0);
-			SendJaribium();
+			SendTimeOutInfo();
 		}
 
 	}
@@ -1552,7 +1552,7 @@ public class EventBetButtonController : MonoBehaviour
 		}
 	}
 
-	void SendJaribium()
+	void SendTimeOutInfo()
 	{
 		SendPacketManager.Send_MPCS_TimeOutInfo(ServerID, _uiActionID);
 	}
