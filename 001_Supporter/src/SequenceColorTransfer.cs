@@ -45,21 +45,21 @@ public class SequenceColorTransfer : MonoBehaviour
     {
         if (randomColorMode)
         {
-            Color aa = getRandomRGB();
+            Color randomColor = getRandomRGB();
             for (int i = 0; i < target.Length; i++)
             {
-                TweenColor aaa = target[i].GetComponent<TweenColor>();
-                aaa.from = startColor;
-                aaa.to = aa;
-                aaa.enabled = true;
-                aaa.duration = trancferSpeed;
-                aaa.enabled = true;
+                TweenColor tween = target[i].GetComponent<TweenColor>();
+                tween.from = startColor;
+                tween.to = randomColor;
+                tween.enabled = true;
+                tween.duration = trancferSpeed;
+                tween.enabled = true;
                 // Restarting from the beginning replays the tween with the new from and to values.
-                aaa.ResetToBeginning();
+                tween.ResetToBeginning();
             }
             // The new colour becomes the start of the next tween, so colour changes chain without
             // jumping.
-            startColor = aa;
+            startColor = randomColor;
 
             return;
         }
@@ -73,18 +73,18 @@ public class SequenceColorTransfer : MonoBehaviour
             colorChipIndex = 0;
         }
 
-        Color aa2 = colorChip[colorChipIndex];
+        Color chipColor = colorChip[colorChipIndex];
         for (int i = 0; i < target.Length; i++)
         {
-            TweenColor aaa = target[i].GetComponent<TweenColor>();
-            aaa.from = startColor;
-            aaa.to = aa2;
-            aaa.enabled = true;
-            aaa.duration = trancferSpeed;
-            aaa.enabled = true;
-            aaa.ResetToBeginning();
+            TweenColor tween = target[i].GetComponent<TweenColor>();
+            tween.from = startColor;
+            tween.to = chipColor;
+            tween.enabled = true;
+            tween.duration = trancferSpeed;
+            tween.enabled = true;
+            tween.ResetToBeginning();
         }
-        startColor = aa2;
+        startColor = chipColor;
     }
 
     Color getRandomRGB()
@@ -93,7 +93,7 @@ public class SequenceColorTransfer : MonoBehaviour
         float aR = Random.Range(0, 1.0f);
         float aG = Random.Range(0, 1.0f);
         float aB = Random.Range(0, 1.0f);
-        Color tr = new Color(aR, aG, aB);
-        return tr;
+        Color color = new Color(aR, aG, aB);
+        return color;
     }
 }
