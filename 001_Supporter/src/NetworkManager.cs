@@ -519,7 +519,7 @@ public class NetworkManager : MonoBehaviour, SocketReceiver {
                         GameManager.Instance._CALDERA.SetDeviceID(NativePluginManager.Instance.devId);
                         GameManager.Instance._CALDERA.SetServiceKey(gameice_service_key);
                         
-                        //DEV-424 추가접속 로직 삭제/재접속 중이였다면 1대1 게임중 씬으로 진입 되서 로비씬으로 강제 진입 안함
+                        // 추가접속 로직 삭제/재접속 중이였다면 1대1 게임중 씬으로 진입 되서 로비씬으로 강제 진입 안함
                         if (ReconnectBase.isReconnecting == true && SceneManager.Instance._eOpenScene > SceneManager.eScene.Lobby)
                             return true;
 
@@ -612,9 +612,9 @@ public class NetworkManager : MonoBehaviour, SocketReceiver {
                 if (ReconnectBase.isReconnecting == true)
                     return false;
 
-                if (SceneManager.Instance._eOpenScene > SceneManager.eScene.Lobby)//DEV-18119 [로비 방장] 20190628 보너스 토너먼트 이동부분 수정
+                if (SceneManager.Instance._eOpenScene > SceneManager.eScene.Lobby)// [로비 방장] 20190628 보너스 토너먼트 이동부분 수정
                 {
-                    //DEV-18119 [로비 방장] 보너스 토너먼트바로가기
+                    // [로비 방장] 보너스 토너먼트바로가기
                     if (ClassSingleton<TournamentController>.Instance.bReEntryOkButton)
                     {
                         ClassSingleton<ConnectGameInfo>.Instance.ConnectGameServerInfo(tLMSC_TEntranceNotice2.gs_info, 0, 0, tLMSC_TEntranceNotice2.bSINo, 0, 1, 0, tLMSC_TEntranceNotice2.nTournamentNo);
@@ -665,7 +665,7 @@ public class NetworkManager : MonoBehaviour, SocketReceiver {
                 if (tPck.bRegistrationType == (byte)emQuarevanRegistration.ER_NO_SERVER_MOVE)
                     return true;
 
-                if (tPck.bErrorCode == 0) //DEV-12940 [로비 유저] 토너먼트 입장 시도하면 팝업 발생하며 입장 지연현상 (로딩 없어졌을 때 서버연동 끊기는 부분 때문에)
+                if (tPck.bErrorCode == 0) // [로비 유저] 토너먼트 입장 시도하면 팝업 발생하며 입장 지연현상 (로딩 없어졌을 때 서버연동 끊기는 부분 때문에)
                 {
                     if (ReconnectBase.isReconnecting == true)
                         return false;
@@ -735,7 +735,7 @@ public class NetworkManager : MonoBehaviour, SocketReceiver {
                             });
 
                             break;
-                        case (byte)emQuarevanRegistrationRes.ER_TN_JUST_ONEGAME_FOR_KOR: //DEV-127857 국내 유저 토너먼트, 캐릭터 게임에 1개 모두 참여하도록 조건 지정 요청
+                        case (byte)emQuarevanRegistrationRes.ER_TN_JUST_ONEGAME_FOR_KOR: // 국내 유저 토너먼트, 캐릭터 게임에 1개 모두 참여하도록 조건 지정 요청
                             PopupManager.Instance.CreatePopup_Ok(StringPack.GetString(StringFPS.STRING_TNRES_JUST_ONEGAME_FOR_KOR), null, CLEAR_OPEN_SCENE_TYPE.LOUNGE);
                             break;
                         case (byte)emQuarevanRegistrationRes.ER_TN_SITE_DOWN:
@@ -1190,7 +1190,7 @@ public class NetworkManager : MonoBehaviour, SocketReceiver {
 		string strIp = PingCheckerManager.Instance.GetRecommendIP();
 		if (string.IsNullOrEmpty(strIp) == false) ip = strIp;
 
-		//DEV-73421 [라이브] 도메인으로 접근하는 서버 핑 로그 전송
+		// [라이브] 도메인으로 접근하는 서버 핑 로그 전송
 		if (ip.Equals("203.0.113.38") || ip.Equals("203.0.113.40"))
 		{
 			PingCheckerManager.Instance.LogConnect(ip, port);

@@ -22,13 +22,13 @@ public class UserBase : MonoBehaviour
 		return false;
 	}
 
-	//CSP# 액션 이모티콘을 첨 할때 열때마다 한번 보여줘야 하는 조건 로직.
+	// 액션 이모티콘을 첨 할때 열때마다 한번 보여줘야 하는 조건 로직.
 	public void InitActionEmoticonGuide(GameObject obj)
 	{
 		_ActionEmoticonGuide = obj;
 	}
 
-	//CSP# 액션 이모티콘을 첨 할때 열때마다 한번 보여줘야 하는 조건 로직.(close가 없는 OnOffActionEmoticonGuide)
+	// 액션 이모티콘을 첨 할때 열때마다 한번 보여줘야 하는 조건 로직.(close가 없는 OnOffActionEmoticonGuide)
 	public void OnOffActionEmoticonGuide(bool b)
 	{
 		if(null != _ActionEmoticonGuide)
@@ -71,7 +71,7 @@ public class UserBase : MonoBehaviour
 
 	}
 
-	//CSP# 리타이아 로직
+	// 리타이아 로직
 	[HeaderAttribute("RunItTwice")] public GameObject[] _RIT_goWinner;//승리배너
 	public UISprite[] _RIT_sprShowDownHand;//족보
 	public UILabel[]   _RIT_lblKicker;
@@ -897,7 +897,7 @@ public class UserBase : MonoBehaviour
 
         _sprShowDownHand.gameObject.SetActive(false);
 
-        //CSPP#201 Allin Effect
+        // Allin Effect
         _objAllinEffect.SetActive(false);
 		
 		_FoldCard[0].SetParent(_trFoldCards);
@@ -1545,8 +1545,6 @@ public class UserBase : MonoBehaviour
 
 	public void PlayEff_LevelUP(bool isGradeChange)
 	{
-		//CSP#13068 시작
-		//CSP#10525 시작
 		if(isGradeChange == true)
 		{
 			// Turning the object off and on restarts its animation, even when the effect is
@@ -1563,8 +1561,6 @@ public class UserBase : MonoBehaviour
 			Singleton<AudioManager>.Instance.VOICE.Play(AudioModelVoice.E_Voice.LEVELUP);			
 			_animobj_LevelupTierUp.GetComponent<Animation>().Play("LevelUp_Renewal");
 		}
-		//CSP#10525 끝
-		//CSP#13068 끝
 	}
 
 	public UISprite _sprGradeMark_LvUp;
@@ -1577,7 +1573,7 @@ public class UserBase : MonoBehaviour
 
     public UISprite _spr_UserBox;
 
-		//CSP# Arena
+		// Arena
 
 	public UISprite _spr_ArenaMark;
 	public void Set_ArenaRank( int __rank)
@@ -1594,7 +1590,7 @@ public class UserBase : MonoBehaviour
 		MonthlyArena.DEF.eGrade rankGrade = MonthlyArena.DEF.Get_GradeByRank(__rank);
 
 		// Rank 0 maps to no grade, which hides the arena mark.
-		if(MonthlyArena.DEF.eGrade.NONE == rankGrade) //CSP# 요청받은형식이 __rank가 0일때 랭커프레임 제거임.
+		if(MonthlyArena.DEF.eGrade.NONE == rankGrade) // 요청받은형식이 __rank가 0일때 랭커프레임 제거임.
 		{								   				    //_iRank는 보여주지 않는다고 하여, 조건문에서 뺌.			
 			_spr_ArenaMark.gameObject.SetActive(false);
 			return;
@@ -1633,7 +1629,7 @@ public class UserBase : MonoBehaviour
         yield return YieldCache.WaitForSeconds(1.0f);
     }
 
-	//CSP# LevelUpEff
+	// LevelUpEff
 	private void EndEff()
 	{
 	}
