@@ -150,8 +150,8 @@ public class MPBT_HO_CheckOptionInfo : HS_PK_HEADER {
 	public MPBT_HO_CheckOptionInfo() {
 		// These routing words must match HPD_HO and MPBT_HO_CHECKOPTION_INFO_TAG above, because
 		// this class both decodes and encodes.
-		HWord	= 0x1001;
-		LWord	= 0x0102;
+		HWord	= FPPacketHO.HPD_HO;
+		LWord	= FPPacketHO.MPBT_HO_CHECKOPTION_INFO_TAG;
 	}
 
 	public override int ReadContent(byte[] buff, int index) {
@@ -310,8 +310,8 @@ public class MPCS_HO_SelectRes : HS_PK_HEADER {
 
 	public MPCS_HO_SelectRes() {
 		// Routing words must equal HPD_HO and MPCS_HO_SELECT_RES_TAG.
-		HWord	= 0x1001;
-		LWord	= 0x0118;
+		HWord	= FPPacketHO.HPD_HO;
+		LWord	= FPPacketHO.MPCS_HO_SELECT_RES_TAG;
 	}
 	public override int ReadContent(byte[] buff, int index) {
 		dwBtnFlags		= BitConverter.ToUInt32(buff, index);		index = index + 4;
@@ -396,9 +396,9 @@ public class MPCS_HO_ShowRes : HS_PK_HEADER {
 	public uint		dwBtnFlags;				//  Next Stage Button Flags
 
 	public MPCS_HO_ShowRes() {
-		HWord	= 0x1001;
+		HWord	= FPPacketHO.HPD_HO;
 		// Routing words must equal HPD_HO and MPCS_HO_SHOW_RES_TAG.
-		LWord	= 0x0121;
+		LWord	= FPPacketHO.MPCS_HO_SHOW_RES_TAG;
 	}
 	public override int ReadContent(byte[] buff, int index) {
 

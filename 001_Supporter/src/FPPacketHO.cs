@@ -324,8 +324,8 @@ public class MPCS_DisconnectReq : HS_PK_HEADER {
 	public MPCS_DisconnectReq() {
 		// Routing words are fixed in the constructor so the request can be sent without setting
 		// them.
-		HWord	= 3;
-		LWord	= 112;
+		HWord	= FPPacket.HPD_PLAY;
+		LWord	= FPPacket.MPCS_DISCONNECT_REQ_TAG;
 	}
 	public override int ReadContent(byte[] buff, int index) {
 		return	index;
@@ -335,8 +335,8 @@ public class MPCS_DisconnectReq : HS_PK_HEADER {
 }
 public class MPCS_MonthlyArenaDailyRankingReq : HS_PK_HEADER {
 	public MPCS_MonthlyArenaDailyRankingReq() {
-		HWord	= 3;
-		LWord	= 1800;
+		HWord	= FPPacket.HPD_PLAY;
+		LWord	= FPPacket.MPCS_MONTHLY_ARENA_DAILY_RANKING_REQ_TAG;
 	}
 	public override int ReadContent(byte[] buff, int index) {
 		return	index;

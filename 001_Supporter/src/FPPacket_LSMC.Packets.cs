@@ -47,8 +47,8 @@ public class LMCS_LoginReq4 : HS_PK_HEADER
     /// </summary>
     public LMCS_LoginReq4()
     {
-        base.HWord = 20481;
-        base.LWord = 3;
+        base.HWord = FPPacket_LSMC.HPD_LM_SYNC;
+        base.LWord = FPPacket_LSMC.LMCS_LOGIN_REQ4_TAG;
     }
 
     public override int ReadContent(byte[] buff, int index)
@@ -165,8 +165,8 @@ public class LMCS_LoginByTokenReq3 : HS_PK_HEADER
     /// </summary>
     public LMCS_LoginByTokenReq3()
     {
-        base.HWord = 20482;
-        base.LWord = 4105;
+        base.HWord = FPPacket_LSMC.HPD_LM_DATA;
+        base.LWord = FPPacket_LSMC.LMCS_LOGIN_BY_TOKEN_REQ3_TAG;
     }
 
     public override int ReadContent(byte[] buff, int index)

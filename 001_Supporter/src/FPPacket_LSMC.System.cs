@@ -8,8 +8,8 @@ public class HSD_AlivePing : HS_PK_HEADER
 	public HSD_AlivePing()
 	{		
 		// HWord 0xFF00 with LWord 0 marks this packet. It has no body, so only the header is sent.
-		this.HWord = 0xFF00;
-		this.LWord = 0;
+		this.HWord = FPPacket_LSMC.HSD_PK_SYSTEM;
+		this.LWord = FPPacket_LSMC.HSD_PK_ALIVE_PING;
 	}
 
 	public override int ReadContent(byte[] buff, int index)
@@ -31,8 +31,8 @@ public class MPCS_SecretNumReq : HS_PK_HEADER
 	public MPCS_SecretNumReq()
 	{		
 		// Shares HWord 0xFF00 with the other packets in this file. Only LWord tells them apart.
-		this.HWord = 0xFF00;
-		this.LWord = 1;
+		this.HWord = FPPacket_LSMC.HSD_PK_SYSTEM;
+		this.LWord = FPPacket_LSMC.HSD_PK_REQ_SECRET_NUM;
 	}
 
 	public override int ReadContent(byte[] buff, int index)
@@ -79,8 +79,8 @@ public class MPCS_SecretCLRPT : HS_PK_HEADER
 {
     public MPCS_SecretCLRPT()
     {		
-        this.HWord = 0xFF00;
-        this.LWord = 3;
+        this.HWord = FPPacket_LSMC.HSD_PK_SYSTEM;
+        this.LWord = FPPacket_LSMC.HSD_PK_RPT_CL_SECRET;
     }
 
     public override int ReadContent(byte[] buff, int index)
