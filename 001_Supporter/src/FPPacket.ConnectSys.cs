@@ -81,7 +81,7 @@ public class MPBT_SysError : HS_PK_HEADER
 	public override void WriteContent(ArrayList buffer)
 	{
 		buffer.Add(bType);
-		buffer.AddRange(System.BitConverter.GetBytes((uint)dwCode));
+		buffer.AddRange(System.BitConverter.GetBytes(dwCode));
 		buffer.AddRange(System.BitConverter.GetBytes(wHWord));
 		buffer.AddRange(System.BitConverter.GetBytes(wLWord));		
 	}

@@ -57,59 +57,59 @@ class FPPacket_T
 	{
 		switch (HWord)
 		{
-		case (int)FPPacket_T.HPD_CONNECT_T:
+		case FPPacket_T.HPD_CONNECT_T:
 			switch (LWord)
 			{
-			case (int)FPPacket_T.MPCS_T_CONNECT_REQ_TAG:
+			case FPPacket_T.MPCS_T_CONNECT_REQ_TAG:
 				return new MPCS_T_ConnectReq();
 			}
 			// A known group with an unknown tag breaks out of the switch and also returns null.
 			break;
-		case (int)FPPacket_T.HPD_PLAY_T: 	// Tournament			
+		case FPPacket_T.HPD_PLAY_T: 	// Tournament			
 			switch (LWord)
 			{
-			case (int)FPPacket_T.MPSC_T_STATUS_INFO_TAG:
+			case FPPacket_T.MPSC_T_STATUS_INFO_TAG:
 				return new MPSC_T_StatusInfo();
-			case (int)FPPacket_T.MPCS_T_STATUS_REQ_TAG:
+			case FPPacket_T.MPCS_T_STATUS_REQ_TAG:
 				return new MPCS_T_StatusReq();
-			case (int)FPPacket_T.MPSC_TOURNAMENT_START_TAG:
+			case FPPacket_T.MPSC_TOURNAMENT_START_TAG:
 				return new MPSC_TournamentStart();
-			case (int)FPPacket_T.MPSC_BREAKTIME_INFO_TAG:
+			case FPPacket_T.MPSC_BREAKTIME_INFO_TAG:
 				return new MPSC_BreakTimeInfo();
-			case (int)FPPacket_T.MPCS_BREAK_TIME_UI_INFO_REQ_TAG:
+			case FPPacket_T.MPCS_BREAK_TIME_UI_INFO_REQ_TAG:
 				return new MPCS_BreakTimeUIInfoReq();
-			case (int)FPPacket_T.MPSC_BREAK_TIME_UI_INFO_RES_TAG:
+			case FPPacket_T.MPSC_BREAK_TIME_UI_INFO_RES_TAG:
 				return new MPSC_BreakTimeUIInfoRes();
-			case (int)FPPacket_T.MPCS_MEMORY_GAME_RESULT_TAG:
+			case FPPacket_T.MPCS_MEMORY_GAME_RESULT_TAG:
 				return new MPCS_MemoryGameResultReq();
-			case (int)FPPacket_T.MPCS_MEMORY_RANKING_REQ_TAG:
+			case FPPacket_T.MPCS_MEMORY_RANKING_REQ_TAG:
 				return new MPCS_MemoryRankingReq();
-			case (int)FPPacket_T.MPSC_MEMORY_RANKING_RES_TAG:
+			case FPPacket_T.MPSC_MEMORY_RANKING_RES_TAG:
 				return new MPSC_MemoryRankingRes();
-			case (int)FPPacket_T.MPSC_PRIZE_INFO_TAG:
+			case FPPacket_T.MPSC_PRIZE_INFO_TAG:
 				return new MPSC_PrizeInfo();
-			case (int)FPPacket_T.MPSC_LEVEL_INFO_TAG:
+			case FPPacket_T.MPSC_LEVEL_INFO_TAG:
 				return new MPSC_LevelInfo();
-			case (int)FPPacket_T.MPSC_PRIZE_INFO2_TAG:
+			case FPPacket_T.MPSC_PRIZE_INFO2_TAG:
 				return new MPSC_PrizeInfo2();
-			case (int)FPPacket_T.MPSC_PRIZE_INFO3_TAG:
+			case FPPacket_T.MPSC_PRIZE_INFO3_TAG:
 				return new MPSC_PrizeInfo3();
-			case (int)FPPacket_T.MPSC_MORECHIPS_BTN_TAG:
+			case FPPacket_T.MPSC_MORECHIPS_BTN_TAG:
 				return new MPSC_MoreChipsButton();
-			case (int)FPPacket_T.MPSC_MORECHIPS_INFO_TAG:
+			case FPPacket_T.MPSC_MORECHIPS_INFO_TAG:
 				return new MPSC_MoreChipsInfo();
-			case (int)FPPacket_T.MPCS_MORECHIPS_REQ_TAG:
+			case FPPacket_T.MPCS_MORECHIPS_REQ_TAG:
 				return new MPCS_MoreChipsReq();
-			case (int)FPPacket_T.MPSC_MORECHIPS_RESULT_TAG:
+			case FPPacket_T.MPSC_MORECHIPS_RESULT_TAG:
 				return new MPSC_MoreChipsResult();
 			}
 			break;
-		case (int)FPPacket_T.HPD_MOBILE_T: 	// Tournament + Async Call
+		case FPPacket_T.HPD_MOBILE_T: 	// Tournament + Async Call
 			switch (LWord)
 			{
-			case (int)FPPacket_T.MPSC_SEMI_INFO_TAG:
+			case FPPacket_T.MPSC_SEMI_INFO_TAG:
 				return new MPSC_SemiInfo();
-			case (int)FPPacket_T.MPSC_LOBBYINFO_RES_TAG:
+			case FPPacket_T.MPSC_LOBBYINFO_RES_TAG:
 				return new MPSC_LobbyInfoRes();
 			}
 			break;

@@ -148,7 +148,7 @@ public class HSRandom
         if (0 < remain)
         {
             dNextValue = Generate32();
-            loop = (int)0;
+            loop = 0;
             while (loop < remain)
             {
                 if (pMemory[idx] != (byte)((dNextValue & (0xFF << (byte)(loop * sizeof(byte) * 8))) >> (byte)(loop * sizeof(byte) * 8)))

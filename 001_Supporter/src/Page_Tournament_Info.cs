@@ -77,7 +77,7 @@ public class Page_Tournament_Info : MonoBehaviour
 	private void Update_StartIn(uint dwRemainOrPassedTime, uint tStartTime, byte bCurrentState)
 	{
 		Debug.Log("SetTournaPop::SetInfoPop tStartTime:" + tStartTime + " dwRemainOrPassedTime:" + dwRemainOrPassedTime);
-		uint remainTime = (uint)dwRemainOrPassedTime;
+		uint remainTime = dwRemainOrPassedTime;
 
 
 		dtStartTime = DateTime.UtcNow;
