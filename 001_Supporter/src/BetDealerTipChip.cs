@@ -653,8 +653,7 @@ public class BetDealerTipChip : MonoBehaviour
 	{
 		// Wraps at 12 to match the sprite set; index 12 maps back to "chip_0".
 		int iIdx = __iIdx % 12;
-		string strResult = string.Format("chip_{0}", iIdx);
-		return strResult;
+		return string.Format("chip_{0}", iIdx);
 	}
 
 	private void SetCenterChipsPosition()

@@ -150,11 +150,9 @@ public class OmahaGame : BaseGame
         iCards[1] = _CardInfo.bUserCard[__bSeat, 1];
         iCards[2] = _CardInfo.bUserCard[__bSeat, 2];
         iCards[3] = _CardInfo.bUserCard[__bSeat, 3];
-        byte[] bPlayerCard = new byte[2];
-        bPlayerCard = ClassSingleton<HandCalculator>.Instance.Check_FreFlopOmahaHand(iCards);
+        byte[] bPlayerCard = ClassSingleton<HandCalculator>.Instance.Check_FreFlopOmahaHand(iCards);
         byte[] bCard = { bPlayerCard[0], bPlayerCard[1], 0, 0, 0 };
-        HandCalculator.HandInfo _tmpInfo = ClassSingleton<HandCalculator>.Instance.GetHandInfo(bCard);
-        return _tmpInfo;
+        return ClassSingleton<HandCalculator>.Instance.GetHandInfo(bCard);
     }
 
     protected override void PrintHand_Preflop(sbyte __bSeat)

@@ -93,7 +93,6 @@ public class SequenceColorTransfer : MonoBehaviour
         float aR = Random.Range(0, 1.0f);
         float aG = Random.Range(0, 1.0f);
         float aB = Random.Range(0, 1.0f);
-        Color color = new Color(aR, aG, aB);
-        return color;
+        return new Color(aR, aG, aB);
     }
 }
