@@ -434,8 +434,6 @@ public class LobbyManager : MonoBehaviour
         }
 
         JSONNode subNode = node["LOSS_LIMIT_REMAIN"];
-        if (subNode == null)
-            PopupManager.Instance.DeleteLoading();
         if (subNode != null)
         {
             // Only the first element of LOSS_LIMIT_REMAIN is read; amounts come as doubles and are
@@ -459,6 +457,8 @@ public class LobbyManager : MonoBehaviour
             GlobalData.lLimitChips = lDailyLimitAmount;
             GlobalData.lFixLimitChips = lPublicDailyLimitAmount;
         }
+        else
+            PopupManager.Instance.DeleteLoading();
     }
 
     void CBApiFailCheckDailyLossLimit()

@@ -83,16 +83,7 @@ public class ProfileRadar : MonoBehaviour {
 	public void InitData(List<byte> _listDatas)
 	{
 		this._listDatas=_listDatas;
-
-        if (_ArrColors == null)
-        {
-            _ArrColors = new Color32[5];
-            _ArrColors[0] = (new Color32((byte)104, (byte)84, (byte)229, (byte)255)); // COLD
-            _ArrColors[1] = (new Color32((byte)10, (byte)139, (byte)162, (byte)255)); // COOL
-            _ArrColors[2] = (new Color32((byte)09, (byte)155, (byte)15, (byte)255)); // BALANCE
-            _ArrColors[3] = (new Color32((byte)174, (byte)103, (byte)19, (byte)255)); // WARM
-            _ArrColors[4] = (new Color32((byte)191, (byte)37, (byte)160, (byte)255)); // HOT
-        }
+        InitColors();
 	}
 
     public void InitData(byte bTotalRaiseRate, byte bTotalCallRate, byte bTotalFoldRate, byte bTotalCheckRate)
@@ -106,7 +97,14 @@ public class ProfileRadar : MonoBehaviour {
         _listDatas.Add(bTotalCallRate);
         _listDatas.Add(bTotalFoldRate);
         _listDatas.Add(bTotalCheckRate);
+        InitColors();
+	}
 
+    /// <summary>
+    /// Fills the trend colours (indexed by eTREND) once, for either InitData.
+    /// </summary>
+    void InitColors()
+    {
         if (_ArrColors == null)
         {
             _ArrColors = new Color32[5];
@@ -116,7 +114,7 @@ public class ProfileRadar : MonoBehaviour {
             _ArrColors[3] = (new Color32((byte)174, (byte)103, (byte)19, (byte)255)); // WARM
             _ArrColors[4] = (new Color32((byte)191, (byte)37, (byte)160, (byte)255)); // HOT
         }
-	}
+    }
 
     public UnityEngine.GameObject[] _refEffects;
     UnityEngine.GameObject _Effect;

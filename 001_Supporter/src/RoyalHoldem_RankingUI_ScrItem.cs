@@ -107,12 +107,19 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
         // reused row never shows another player's avatar while loading.
         StopCoroutine(nameof(IEEventImgWebDownload));
         _goTexProfile.GetComponent<UITexture>().mainTexture = null;
-        if (_texDownloaded != null)
-        {
-            Destroy(_texDownloaded);
-            _texDownloaded = null;
-        }
+        KeepDownloadedTexture(null);
         SetAvatar(__data.USN);
+    }
+
+    /// <summary>
+    /// Keeps the texture this row made (from the cache or a download), destroying the one it
+    /// replaces; null just frees the old one.
+    /// </summary>
+    void KeepDownloadedTexture(Texture2D __tex)
+    {
+        if (_texDownloaded != null && _texDownloaded != __tex)
+            Destroy(_texDownloaded);
+        _texDownloaded = __tex;
     }
 
   /// <summary>
@@ -181,9 +188,7 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
         if (texture != null && bChk)
         {
             target_Texture.mainTexture = texture;
-            if (_texDownloaded != null && _texDownloaded != texture)
-                Destroy(_texDownloaded);
-            _texDownloaded = texture;
+            KeepDownloadedTexture(texture);
             _isTextureLoaded = true;
             yield break;
         }
@@ -205,9 +210,7 @@ public class RoyalHoldem_RankingUI_ScrItem : ADUI_Wrapper_ScrollItem<APINewGameR
                 {
                     tDownloaded = www.texture;
                     target_Texture.mainTexture = tDownloaded;
-                    if (_texDownloaded != null && _texDownloaded != tDownloaded)
-                        Destroy(_texDownloaded);
-                    _texDownloaded = tDownloaded;
+                    KeepDownloadedTexture(tDownloaded);
                 }
                 catch (System.Exception e)
                 {

@@ -361,11 +361,7 @@ public class SocialManager : Singleton<SocialManager>
                 iSplitReqCnt = cnt;
                 if (strNames.Length == 0)
                 {
-                    var dicEmptyList = isReqFriend ? _dicFirendInfo : _dicOnlineInfo;
-                    if (callback_CurTarget != null)
-                        callback_CurTarget(new List<Info_SocialUser>(dicEmptyList.Values), isResetScroolView);
-                    isResetScroolView = false;
-                    UpdateCheerupCount();
+                    HandOverPlayerList();
                     yield break;
                 }
                 OnApiGetPlayerInfos(strNames.ToString());
@@ -486,16 +482,26 @@ public class SocialManager : Singleton<SocialManager>
             // scroll-reset flag is then cleared so later refreshes keep the scroll position.
             if (iSplitReqCnt >= _listUSN.Count)
             {
-                List<Info_SocialUser> infoList = new List<Info_SocialUser>(dicOnlineList.Values);
-                callback_CurTarget(infoList, isResetScroolView);
-                isResetScroolView = false;
-
-
-                UpdateCheerupCount();
+                HandOverPlayerList();
             }
             else
                 StartCoroutine("IEReqApiSplitPlayerInfo");
         }
+    }
+
+    /// <summary>
+    /// Once every batch is in (or none was needed), hands the filled dictionary that isReqFriend
+    /// picks to the list callback, and clears the scroll-reset flag.
+    /// </summary>
+    void HandOverPlayerList()
+    {
+        var dicOnlineList = isReqFriend ? _dicFirendInfo : _dicOnlineInfo;
+        List<Info_SocialUser> infoList = new List<Info_SocialUser>(dicOnlineList.Values);
+        callback_CurTarget(infoList, isResetScroolView);
+        isResetScroolView = false;
+
+
+        UpdateCheerupCount();
     }
     /// <summary>
     /// Fetches details for one USN, which creates a friend entry if it is not present, and passes

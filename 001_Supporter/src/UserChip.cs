@@ -18,6 +18,18 @@ public class UserChip : MonoBehaviour
 
     protected ushort _bGameKind;                    // 게임코드(핸드로우일 경우 GAME_KIND_HLHB가되어 
     protected int _iServerId;
+
+    /// <summary>
+    /// Destroys the objects of the chips or animations that a re-init drops from its lists.
+    /// </summary>
+    static void DestroyObjects(IEnumerable<Component> __list)
+    {
+        foreach (Component item in __list)
+        {
+            if (item != null) Destroy(item.gameObject);
+        }
+    }
+
     public void InitDealerTipChips(byte bMaxPlayer, int iServerid)
     {
         // Relies on _bMaxUser, _bGameKind and _chipPots already set by InitChips, so that runs
@@ -30,14 +42,8 @@ public class UserChip : MonoBehaviour
         if (_listBetDealerTipChip.Count > 0)
         {
             _listDealerTipPos.Clear();
-            foreach (BetDealerTipChip oldChip in _listBetDealerTipChip)
-            {
-                if (oldChip != null) Destroy(oldChip.gameObject);
-            }
-            foreach (BetDealerTipAni oldAni in _listBetDealerTipAni)
-            {
-                if (oldAni != null) Destroy(oldAni.gameObject);
-            }
+            DestroyObjects(_listBetDealerTipChip);
+            DestroyObjects(_listBetDealerTipAni);
             _listBetDealerTipChip.Clear();
             _listBetDealerTipAni.Clear();
         }
@@ -278,14 +284,8 @@ public class UserChip : MonoBehaviour
             _listBetChipPos.Clear();
             _listDealerPos.Clear();
             _listUserPos.Clear();
-            foreach (BetChip oldChip in _listBetChip)
-            {
-                if (oldChip != null) Destroy(oldChip.gameObject);
-            }
-            foreach (BetChipAni oldAni in _listBetAni)
-            {
-                if (oldAni != null) Destroy(oldAni.gameObject);
-            }
+            DestroyObjects(_listBetChip);
+            DestroyObjects(_listBetAni);
             _listBetChip.Clear();
             _listBetAni.Clear();
             _listMoney.Clear();
