@@ -52,6 +52,8 @@ public class DailyBonusPopupItem : MonoBehaviour
     [SerializeField] private GameObject _goParentAfter;
 
     private bool isReceivedNow = false;
+    private int _iCompleteWidth = 0;
+    private int _iCompleteHeight = 0;
     private GameObject goBase;
     DailyBonusPopup.AttendanceContent _attendanceContent;
     #endregion
@@ -255,12 +257,17 @@ public class DailyBonusPopupItem : MonoBehaviour
 
         _sprRewardType.spriteName = setSpr;
         _sprRewardType.MakePixelPerfect();
-        // Each RECEIVED redraw shrinks the complete mark to 70 percent of its current size, so
-        // repeated redraws keep shrinking it: 100 becomes 70 and then 49.
+        // A RECEIVED draw shows the complete mark at 70 percent of its size before the first
+        // such draw, so a redraw keeps it there: 100 stays 70.
         if (E_ReceivedState.RECEIVED == _eReceivedState)
         {
-            _sprComplete.width = (_sprComplete.width * 7) / 10;
-            _sprComplete.height = (_sprComplete.height * 7) / 10;
+            if (0 == _iCompleteWidth)
+            {
+                _iCompleteWidth = _sprComplete.width;
+                _iCompleteHeight = _sprComplete.height;
+            }
+            _sprComplete.width = (_iCompleteWidth * 7) / 10;
+            _sprComplete.height = (_iCompleteHeight * 7) / 10;
         }
     }
     #endregion    
