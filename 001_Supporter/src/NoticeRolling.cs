@@ -37,8 +37,8 @@ public class NoticeRolling : MonoBehaviour
     private Queue<NoticeRollingInfo> _queueMessage = new Queue<NoticeRollingInfo>();
 
 	/// <summary>
-	/// True from Show until Hide. While it is true, RegistNotice only queues, so a second fade-in
-	/// never starts on top of the first.
+	/// True from Show until OnReady finds the queue empty, the fade-out included. While it is true,
+	/// RegistNotice only queues, so a second fade-in never starts on top of the first.
 	/// </summary>
 	private bool _isActive = false;
 
@@ -66,6 +66,7 @@ public class NoticeRolling : MonoBehaviour
 			Show();
 			return;
 		}
+		_isActive = false;
         DirClear();
 
     }
@@ -79,7 +80,6 @@ public class NoticeRolling : MonoBehaviour
 	
 	public void Hide()
 	{
-		_isActive = false;
 		FadeOut();
 	}
 
