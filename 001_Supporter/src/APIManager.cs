@@ -80,13 +80,13 @@ public class APIManager : Singleton<APIManager>
     /// <param name="__paramType"> Request Parameter Format </param>
     public void SendAPI<TRes>(API_HEADER_REQ __req, EventDispatcher.EventDelegate<TRes> __res, eParamType __paramType = eParamType.QueryString)
     {
-        AddCallbackListener(__res);
-
         string szParam = MakeStringParam(__req, __paramType);
         string szUrl = __req.GetWebUrl(szParam);
 
         //item, type
-        DownManager.AddAPIManagerCallback(EDownManagerType.API, szUrl, false, OnAPI_Success, OnAPI_Failed, typeof(TRes));
+        // The callback is listed only when this request's own answer arrives, so another request
+        // of the same response type still waiting gets its own answer, not this one.
+        DownManager.AddAPIManagerCallback(EDownManagerType.API, szUrl, false, (__item, __type) => { AddCallbackListener(__res); OnAPI_Success(__item, __type); }, OnAPI_Failed, typeof(TRes));
     }
 
     /// <summary>
