@@ -94,12 +94,11 @@ public class Subview_RankingShop : MonoBehaviour
                 _resortList_lux.AddRange(_curGradeProductList);
                 _resortList_lux.AddRange(_lockedProductList);
                 _resortList_lux.AddRange(_disAbledProductList);
-                for (int i = 0; i < _resortList_lux.Count; i++)
+                for (int i = 0; i < _resortList_lux.Count && i < item_Products.Length; i++)
                 {
                     _resortList_lux[i].onPurchaseComplete = OnPurchaseSuccess;
                     _resortList_lux[i].onPurchaseFail = OnPurchaseFail;
-                    // item_Products must have at least as many slots as products returned, or this
-                    // indexes past its end.
+                    // Products beyond the last slot are not shown.
                     item_Products[i].SetItem(_resortList_lux[i], i);
                 }
             }
