@@ -185,9 +185,12 @@ public class BuyinPopup : PopupBase, IPopupOption_CloseOnCurtainClick
         Debug.Log("[dev]Reslt(Game) n64Account" + result.n64Account + " n64DefaultBuyinAccount:" + result.n64DefaultBuyinAccount + " n64Min:" + result.n64Min + " n64Max:" + result.n64Max);
 
         // The maximum never exceeds the player's own balance. This runs after the option and
-        // game-kind rules, so it can pull the max below the min or the default.
-        if (__info.n64Account < __info.n64Max)
+        // game-kind rules, so it can pull the max below the default; a balance below the min
+        // pulls the min down with it.
+        if (__info.n64Account < result.n64Max)
             result.n64Max = __info.n64Account;
+        if (result.n64Max < result.n64Min)
+            result.n64Min = result.n64Max;
         return result;
     }
 
