@@ -285,7 +285,7 @@ public class EventScroll : MonoBehaviour
 			topList.Sort((x, y) => {return (-x.iSortNum.CompareTo(y.iSortNum));});
 
 			// Items are rebuilt only when the count changes; with the same count the existing
-			// items keep their old data and are not refreshed.
+			// items are given the new data.
 			if(topList.Count != listTopItem.Count)
 			{
 				listTopItem.Clear();
@@ -307,6 +307,13 @@ public class EventScroll : MonoBehaviour
 				}
 				
 				this.Navigation_SetSlot(topList.Count);
+			}
+			else
+			{
+				for(int i = 0 ; i < topList.Count ; i++)
+				{
+					listTopItem[i].SetItem(topList[i]);
+				}
 			}
 			
 			if(topList.Count > 1)
