@@ -369,8 +369,8 @@ public class EventScroll : MonoBehaviour
 			
 			bottomList.Sort((x, y) => {return (-x.iSortNum.CompareTo(y.iSortNum));});
 			
-			// As with the top list, an unchanged count leaves the existing items and their
-			// contents in place.
+			// As with the top list, an unchanged count keeps the existing items and gives them the
+			// new data.
 			if(listBottomItem.Count != bottomList.Count)
 			{
 				listBottomItem.Clear();
@@ -394,6 +394,13 @@ public class EventScroll : MonoBehaviour
 				
 				grdView_Bottom.Reposition();
 				scrView_Bottom.ResetPosition();
+			}
+			else
+			{
+				for(int i = 0; i < bottomList.Count; i++)
+				{
+					listBottomItem[i].SetItem( bottomList[i] );
+				}
 			}
 
 			// The slide-in runs on every successful response, even when the items were not
