@@ -285,7 +285,7 @@ public class EventScroll : MonoBehaviour
 			topList.Sort((x, y) => {return (-x.iSortNum.CompareTo(y.iSortNum));});
 
 			// Items are rebuilt only when the count changes; with the same count the existing
-			// items keep their old data and are not refreshed.
+			// items are given the new data.
 			if(topList.Count != listTopItem.Count)
 			{
 				listTopItem.Clear();
@@ -307,6 +307,13 @@ public class EventScroll : MonoBehaviour
 				}
 				
 				this.Navigation_SetSlot(topList.Count);
+			}
+			else
+			{
+				for(int i = 0 ; i < topList.Count ; i++)
+				{
+					listTopItem[i].SetItem(topList[i]);
+				}
 			}
 			
 			if(topList.Count > 1)
@@ -362,8 +369,8 @@ public class EventScroll : MonoBehaviour
 			
 			bottomList.Sort((x, y) => {return (-x.iSortNum.CompareTo(y.iSortNum));});
 			
-			// As with the top list, an unchanged count leaves the existing items and their
-			// contents in place.
+			// As with the top list, an unchanged count keeps the existing items and gives them the
+			// new data.
 			if(listBottomItem.Count != bottomList.Count)
 			{
 				listBottomItem.Clear();
@@ -387,6 +394,13 @@ public class EventScroll : MonoBehaviour
 				
 				grdView_Bottom.Reposition();
 				scrView_Bottom.ResetPosition();
+			}
+			else
+			{
+				for(int i = 0; i < bottomList.Count; i++)
+				{
+					listBottomItem[i].SetItem( bottomList[i] );
+				}
 			}
 
 			// The slide-in runs on every successful response, even when the items were not
