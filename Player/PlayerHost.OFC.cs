@@ -36,6 +36,8 @@ public partial class PlayerHost
             OFCUser user = Part<OFCUser>(users.gameObject, "OFCUser" + i);
             user._UserArea = Part<OFCUserArea>(user.gameObject, "UserArea");
             user._UserArea._objSitButton = Button(user._UserArea, "SitButton", "OnClickSitButton").gameObject;
+            // The next hand's fantasy-land badge, hidden until the table marks the seat for it.
+            user._UserArea._objNextFantasy.SetActive(false);
             user._CardArea = CardArea(user.gameObject, card, buttons.gameObject);
             users._arrUserData[i] = user;
         }

@@ -370,6 +370,44 @@ public class JobsCTests
         }
     }
 
+    // J25: the five turns placed by the auto-move button foul the player's board (a row stronger
+    // than the row below it; the stand-in's board state 1): the board shows fouled, and the seat
+    // is not marked for the next hand's fantasy land.
+    [Fact]
+    public void J25_AFouledBoardIsNotMarkedForFantasyLand()
+    {
+        using (var run = new ProgramRun())
+        {
+            run.StartInLobby();
+            run.Server.FindAccount("player1").Tickets[20000] = 1;
+            run.PressSubMenu("_btnTicket");
+            dynamic row = null;
+            Assert.True(run.Run(() => (row = TicketRow(run, 20000L)) != null && (bool)ProgramRun.Field(row, "_btnList").isEnabled, 200));
+            run.Click(ProgramRun.Field(row, "_btnList"));
+            dynamic tourna = null;
+            Assert.True(run.Run(() => (tourna = run.Find("itemTournaListArea")) != null, 100));
+            run.Run(() => false, 5);
+            run.Click(ProgramRun.Field(tourna, "_btnJoin"));
+            run.Click(ProgramRun.Field(ProgramRun.Field(run.Find("TicketListPopup"), "_TicketRegPopup"), "_btnOK"));
+            dynamic game = null;
+            Assert.True(run.Run(() => run.OpenScene == "OFC" && (game = run.Find("OFCGame")) != null && (int)game.bMySeat == 1, 600));
+            dynamic buttons = game._ButtonController;
+            for (int turn = 1; turn <= 5; turn++)
+            {
+                Assert.True(run.Run(() => buttons._btnAutoMove.gameObject.activeSelf, 200), "turn " + turn);
+                run.Click(buttons._btnAutoMove);
+                Assert.True(run.Run(() => buttons._btnConfirm.gameObject.activeSelf, 60), "confirm " + turn);
+                run.Click(buttons._btnConfirm);
+                Assert.True(run.Run(() => run.ServerSawCount("packet 4102/273") == turn, 60));
+            }
+            dynamic users = game._UserManager;
+            Assert.True(run.Run(() => (bool)users.GetResutAnimation(), 100));
+            dynamic me = users._arrUserData[1];
+            Assert.True((bool)me.IsFoul() && (bool)me._CardArea._objCrash.activeSelf);
+            Assert.False((bool)me._UserArea._objNextFantasy.activeSelf);
+        }
+    }
+
     // The ticket list popup's row of the tickets of that buy-in (null until it shows).
     static dynamic TicketRow(ProgramRun run, long buyin)
     {

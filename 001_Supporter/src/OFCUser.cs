@@ -650,7 +650,7 @@ public class OFCUser : MonoBehaviour
 	public void EvtCard_EventHandsState( byte bHandState )
 	{
 		// The foul is applied once; a repeat of the same state after a foul is ignored.
-		if( bHandState == (byte)Define.eOFC_ResultBonus.eOFC_BONUSRESULT_FANTASY && !IsFoul() )
+		if( bHandState == (byte)DRATATIA_OFCBCard.eOFCBCard.eHS_Foul && !IsFoul() )
 		{
 			// call 파울 함수
 			_CardArea.SetEventFoul();

@@ -1,5 +1,5 @@
-// OFC 핸드 상태(bHandState): OFCUser 가 같은 값을 eOFC_ResultBonus 로 읽는다
+// OFC 핸드 상태(bHandState): 다음 판 판타지랜드, DRATATIA_OFCBCard.eOFCBCard 의 값 (1 은 파울)
 public enum CARD
 {
-	CARD_FANTASY = (int)Define.eOFC_ResultBonus.eOFC_BONUSRESULT_FANTASY,
+	CARD_FANTASY = (int)DRATATIA_OFCBCard.eOFCBCard.eHS_NextFantasyLand,
 }
