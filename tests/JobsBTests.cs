@@ -183,6 +183,27 @@ public class JobsBTests
         }
     }
 
+    // J17: with nothing left of the daily loss allowance (no limit set: the account's chips, spent
+    // after the join) the sit button brings the daily-loss notice, asks for no seat, and takes the
+    // loading indicator it put up away.
+    [Fact]
+    public void J17_SittingWithNoDailyAllowanceLeftShowsTheNoticeWithoutTheLoading()
+    {
+        using (var run = new ProgramRun())
+        {
+            JoinTable(run, 101, "HoldemGame");
+            run.Server.FindAccount("player1").Money = 0L;
+            dynamic sits = null;
+            Assert.True(run.Run(() => run.Find("UserSlot") != null && (sits = ProgramRun.Field(run.Find("UserSlot"), "lSit")).Count == 6
+                && ProgramRun.Field(sits[3], "_objButton").activeInHierarchy, 200));
+            run.Run(() => false, 30);                                   // the table's info shown (it clears the loading)
+            run.Click(ProgramRun.Field(sits[3], "_objButton"));
+            Assert.True(run.Run(() => run.Find("DailyLoss_Notice_Popup") != null, 300));
+            Assert.Null(run.Packets(19, 49).LastOrDefault());
+            Assert.Equal(0, (int)run.Find("PopupManager").LoadingCount);
+        }
+    }
+
     // Sits at seat 3 with the default buy-in (the popup's OK): the bet controller.
     static dynamic SitWithBuyin(ProgramRun run, int optionNo, string scene)
     {

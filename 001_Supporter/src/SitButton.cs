@@ -79,7 +79,7 @@ public class SitButton : MonoBehaviour {
 	public void OnSitButtonClick()
 	{
 		// The loading indicator goes up here, before the web request; the callback below removes it
-		// only when the reply can't be read.
+		// when the reply can't be read or fails, and before the daily-loss notice.
 		PopupManager.Instance.AddLoading();
 		UserDailyLossLimit();
 	}
@@ -132,6 +132,7 @@ public class SitButton : MonoBehaviour {
 				} 
 				else
 				{				
+					PopupManager.Instance.DeleteLoading();
 					DailyLoss_Notice_Popup DailyLossNotice = PopupManager.Instance.CreatePopup(PopupManager.Popup_Type.DAILYLOSS_NOTICE_POPUP, PopupManager.Popup_ActionType.ScaleAction) as DailyLoss_Notice_Popup;
 					if (DailyLossNotice != null)
 					{
@@ -147,5 +148,9 @@ public class SitButton : MonoBehaviour {
 
     }
 
+    private void CBApiFailDailyLossLimit()
+    {
+        PopupManager.Instance.DeleteLoading();
+    }
 
 }
