@@ -95,6 +95,19 @@ public class ProcessLobby : MonoBehaviour
             JSONNode fcop_list = jsonChannel[2]["FCOP"];
             JSONNode queen_list = jsonChannel[3]["Queen"];
 
+            for (int i = 0; i < poy_list.Count; i++)
+            {
+                AddMarkUser(ref GameManager.Instance._listGameMarkFP, poy_list[i].AsInt, Define.eGMAEUSER.GAMEUSER_POY);
+            }
+            for (int i = 0; i < fcop_list.Count; i++)
+            {
+                AddMarkUser(ref GameManager.Instance._listGameMarkFP, fcop_list[i].AsInt, Define.eGMAEUSER.GAMEUSER_FCOP);
+            }
+            for (int i = 0; i < queen_list.Count; i++)
+            {
+                AddMarkUser(ref GameManager.Instance._listGameMarkFP, queen_list[i].AsInt, Define.eGMAEUSER.GAMEUSER_QUEEN);
+            }
+            // TeamPro is written last, so a user in another list too keeps the TeamPro mark the seats show.
             for (int i = 0; i < teampro_list.Count; i++)
             {
                 AddMarkUser(ref GameManager.Instance._listGameMarkFP, teampro_list[i].AsInt, Define.eGMAEUSER.GAMEUSER_TEAMPRO);
