@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Confirmation popup for ticket registration. OK runs the stored callback and then hides the
-/// panel.
+/// Confirmation popup for ticket registration. OK hides the panel and then runs the stored
+/// callback.
 /// </summary>
 public class RegTournaTicketPopup : MonoBehaviour
 {
@@ -84,13 +84,13 @@ public class RegTournaTicketPopup : MonoBehaviour
 
 	private void OnClickOK()
 	{
-		// The callback runs before the panel is hidden, so it may reopen the popup through
-		// OpenPopup.
+		// The panel is hidden before the callback runs, so the callback may reopen the popup
+		// through OpenPopup.
+		_panel.gameObject.SetActive(value: false);
 		if (_cbOK != null)
 		{
 			_cbOK();
 		}
-		_panel.gameObject.SetActive(value: false);
 	}
 
 	private void OnClickCancel()
