@@ -116,6 +116,7 @@ public class SetCreate : MonoBehaviour {
                                    bOptionType   = bytOptionType,        // 0 : 빠름 / 1 : 정상
                                    bSINo         = info.bSINo,
                                    wTableOptionNo= info.wTableOptionNo,        // 키값
+                                   szTablePW     = ipPass.value,
                                  },
 
             cSeat                   =   sbytPlaceType,
