@@ -249,7 +249,10 @@ namespace syviTia {
             _isConnecting = false;
             _isConnected = false;
             _isRequestDisconnect = false;
-            // Drops the socket reference without closing it.
+            // Closes a socket left from the last attempt (one that never connected, or whose
+            // Shutdown failed) before dropping the reference.
+            if (null != _socket)
+                _socket.Close();
             _socket = null;
             _sending = false;
 
@@ -290,6 +293,7 @@ namespace syviTia {
 	                try
 					{
 						_socket.Shutdown(SocketShutdown.Both);
+						_socket.Close();
 						// The reference is cleared only after a successful Shutdown. The callbacks
 						// check for null and stop early once it is cleared.
 						_socket = null;
