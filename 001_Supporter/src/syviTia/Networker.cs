@@ -225,7 +225,7 @@ namespace syviTia {
 
         /// <summary>
         /// Must be called before Connect. The reusable send and receive event args are created once
-        /// here. Terminate at the end resets the state without touching any socket.
+        /// here. Terminate at the end resets the state; no socket exists yet.
         /// </summary>
         public void Initialize(int id)
         {
