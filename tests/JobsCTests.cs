@@ -361,50 +361,16 @@ public class JobsCTests
             // The result: my rows against the house (bottom, middle, top, scoop bonus), shown on my
             // score board (panel 0) once the result has played.
             Assert.True(run.Run(() => (bool)users.GetResutAnimation(), 100));
+            // These rows foul the board (a row stronger than the row below it): it shows fouled, and
+            // the seat is not marked for the next hand's fantasy land.
+            Assert.True((bool)users._arrUserData[1].IsFoul() && (bool)users._arrUserData[1]._CardArea._objCrash.activeSelf);
+            Assert.False((bool)users._arrUserData[1]._UserArea._objNextFantasy.activeSelf);
             Assert.True(run.Run(() => !(bool)users.GetResutAnimation(), 300));
             int total = (int)users._nScore[1, 0, 0] + (int)users._nScore[1, 0, 1] + (int)users._nScore[1, 0, 2] + (int)users._nScore[1, 0, 3];
             Assert.Equal(total > 0 ? "+" + total : total.ToString(), (string)users._arrUserScore[0]._lblTotalScore.text);
             Assert.True(run.Run(() => run.OpenScene == "Lobby", 300), "open scene " + run.OpenScene);
             Assert.Empty(account.Registrations);
             Assert.Equal(money + (total >= 0 ? 50000 : 0), (long)account.Money);
-        }
-    }
-
-    // J25: the five turns placed by the auto-move button foul the player's board (a row stronger
-    // than the row below it; the stand-in's board state 1): the board shows fouled, and the seat
-    // is not marked for the next hand's fantasy land.
-    [Fact]
-    public void J25_AFouledBoardIsNotMarkedForFantasyLand()
-    {
-        using (var run = new ProgramRun())
-        {
-            run.StartInLobby();
-            run.Server.FindAccount("player1").Tickets[20000] = 1;
-            run.PressSubMenu("_btnTicket");
-            dynamic row = null;
-            Assert.True(run.Run(() => (row = TicketRow(run, 20000L)) != null && (bool)ProgramRun.Field(row, "_btnList").isEnabled, 200));
-            run.Click(ProgramRun.Field(row, "_btnList"));
-            dynamic tourna = null;
-            Assert.True(run.Run(() => (tourna = run.Find("itemTournaListArea")) != null, 100));
-            run.Run(() => false, 5);
-            run.Click(ProgramRun.Field(tourna, "_btnJoin"));
-            run.Click(ProgramRun.Field(ProgramRun.Field(run.Find("TicketListPopup"), "_TicketRegPopup"), "_btnOK"));
-            dynamic game = null;
-            Assert.True(run.Run(() => run.OpenScene == "OFC" && (game = run.Find("OFCGame")) != null && (int)game.bMySeat == 1, 600));
-            dynamic buttons = game._ButtonController;
-            for (int turn = 1; turn <= 5; turn++)
-            {
-                Assert.True(run.Run(() => buttons._btnAutoMove.gameObject.activeSelf, 200), "turn " + turn);
-                run.Click(buttons._btnAutoMove);
-                Assert.True(run.Run(() => buttons._btnConfirm.gameObject.activeSelf, 60), "confirm " + turn);
-                run.Click(buttons._btnConfirm);
-                Assert.True(run.Run(() => run.ServerSawCount("packet 4102/273") == turn, 60));
-            }
-            dynamic users = game._UserManager;
-            Assert.True(run.Run(() => (bool)users.GetResutAnimation(), 100));
-            dynamic me = users._arrUserData[1];
-            Assert.True((bool)me.IsFoul() && (bool)me._CardArea._objCrash.activeSelf);
-            Assert.False((bool)me._UserArea._objNextFantasy.activeSelf);
         }
     }
 
